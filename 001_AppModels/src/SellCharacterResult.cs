@@ -1,0 +1,28 @@
+using System;
+using System.Collections.Generic;
+using ProtoBuf;
+
+namespace App.Models
+{
+    /// <summary>
+    /// Sale reply carrying the profit entries. It is empty when the server sends none.
+    /// </summary>
+    [ProtoContract(Name=@"SellCharacterResult")]
+    [global::System.Serializable]
+    public class SellCharacterResult : IExtensible
+    {
+        /// <summary>
+        /// Getter-only list. protobuf-net appends decoded entries into it.
+        /// </summary>
+        private readonly List<App.Models.SellProfitItem> _profits = new List<App.Models.SellProfitItem>();
+        [ProtoMember(1, Name=@"profits", DataFormat = DataFormat.Default)]
+        public List<App.Models.SellProfitItem> profits
+        {
+            get { return _profits; }
+        }
+  
+        private IExtension extensionObject;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+          => Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
+    }
+}

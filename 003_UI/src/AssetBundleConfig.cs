@@ -1,0 +1,11 @@
+using System;
+using UnityEngine;
+using Vexe.Runtime.Types;
+
+[Serializable]
+public class AssetBundleConfig {
+    /// <summary>
+    /// HideAttribute keeps the URL out of the inspector while it stays serialized.
+    /// </summary>
+    [HideAttribute][SerializeField] public string BaseUrl;
+}

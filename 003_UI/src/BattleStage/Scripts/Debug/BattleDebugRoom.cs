@@ -1,0 +1,15 @@
+using BattleStage.Scripts.Avatar;
+using BattleStage.Scripts.Domain;
+using BattleStage.Scripts.Domain.Models.Party;
+using Program.Scripts.Domains.Battle;
+using UnityEngine;
+
+namespace BattleStage.Scripts.Debug
+{
+    #if !PRODUCTION
+    public
+	#endif
+	class BattleDebugRoom : SingletonMonoBehaviour<BattleDebugRoom>
+	{
+    }
+}

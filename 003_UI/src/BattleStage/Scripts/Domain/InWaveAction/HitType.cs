@@ -1,0 +1,28 @@
+using Program.Scripts.Utils;
+
+namespace BattleStage.Scripts.Domain.InWaveAction
+{
+    /// <summary>
+    /// Heal and Resurrection sit beside damage kinds, so a hit is not always damage.
+    /// </summary>
+    public enum HitType
+    {
+        [Display(Name = "通常ダメージ")]
+        Normal,
+
+        [Display(Name = "クリティカルダメージ")]
+        Critical,
+
+        [Display(Name = "ブロックダメージ")]
+        Block,
+
+        [Display(Name = "回復")]
+        Heal,
+
+        [Display(Name = "蘇生")]
+        Resurrection,
+
+        [Display(Name = "ミス")]
+        Miss,
+    }
+}

@@ -1,0 +1,19 @@
+using SimpleJSON;
+
+namespace Program.Scripts.Components.Communication.TellMeDomain.Response
+{
+    /// <summary>
+    /// API and resource addresses chosen for the GooglePlay platform.
+    /// </summary>
+    public class GooglePlay
+    {
+        public string api_url;
+        public string resource_url;
+
+        public GooglePlay(JSONNode node)
+        {
+            api_url = node["api_url"].Value;
+            resource_url = node["resource_url"].Value;
+        }
+    }
+}

@@ -1,0 +1,37 @@
+using System.Collections.Generic;
+using System.Linq;
+using Program.Scripts.Domains.Equipment.EquipmentSortFilter.Comparer;
+using Program.Scripts.Domains.Library;
+using Program.Scripts.Interface.Sort;
+using UI.Scripts.UIEnum;
+
+namespace Program.Scripts.Domains.Equipment.EquipmentSortFilter.Sorter
+{
+    public class GradeSorter : ISorter<global::Equipment>
+    {
+        readonly IComparer<global::Equipment> _comparer;
+
+        public GradeSorter()
+        {
+            // Grade comes first. Level, group ID and acquisition time only decide between items of
+            // the same grade.
+            _comparer = new MultipleComparer<global::Equipment>(new List<IComparer<global::Equipment>>
+            {
+                new GradeComparer(),
+                new LevelComparer(),
+                new GroupIDComparer(),
+                new AcquisitionTimeComparer()
+            });
+        }
+
+        /// <summary>
+        /// Descending order reverses grade and all of the tie-break steps together.
+        /// </summary>
+        public IOrderedEnumerable<global::Equipment> Sort(IEnumerable<global::Equipment> contentList, SortOrder sortOrder)
+        {
+            return sortOrder == SortOrder.Ascending
+                ? contentList.OrderBy(equipment => equipment, _comparer)
+                : contentList.OrderByDescending(equipment => equipment, _comparer);
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Program.Scripts.Domains.Event
+{
+    public enum EventType
+    {
+        LimitedQuest = 1,
+    }
+}

@@ -1,0 +1,14 @@
+namespace Program.Scripts.Domains.Guild
+{
+    public enum DeleteGuildResultType
+    {
+        /// <summary>
+        /// Success is 0, so an unset or defaulted value of this type reads as Success rather than
+        /// Unknown.
+        /// </summary>
+        Success = 0,
+        Unknown = 1,
+        AlreadyDissolution = 2,
+        NotToBeMaster = 3,
+    }
+}

@@ -1,0 +1,9 @@
+using UniRx;
+
+namespace Program.Scripts.Domains.Item
+{
+    public interface IGoldRepository
+    {
+        IObservable<int> GetGold();
+    }
+}

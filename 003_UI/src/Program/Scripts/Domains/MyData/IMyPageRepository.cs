@@ -1,0 +1,14 @@
+using UniRx;
+using Program.Scripts.Domains.MyPage;
+
+namespace Program.Scripts.Domains.MyData
+{
+    /// <summary>
+    /// Both calls return streams; the result arrives asynchronously through the subscriber.
+    /// </summary>
+    public interface IMyPageRepository
+    {
+        IObservable<MyPage.MyPage> Get();
+        IObservable<MyPageScenario> GetMyPageScenarios();
+    }
+}

@@ -1,0 +1,13 @@
+using Program.Scripts.Domains.Missions;
+using Program.Scripts.Repository.Missions;
+
+namespace UI.Scripts.Interfaces.Mission
+{
+    /// <summary>
+    /// Supplies the guide character image of the mission screen.
+    /// </summary>
+    public interface IMissionNaviCharaViewModel
+    {
+        string NaviCharaImageID { get; }
+    }
+}

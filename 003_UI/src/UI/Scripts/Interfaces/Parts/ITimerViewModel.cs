@@ -1,0 +1,21 @@
+using BattleStage.Scripts;
+using Program.Scripts.Utils;
+using UI.Scripts.UIEnum;
+using UniRx;
+using Unit = BattleStage.Scripts.Unit;
+
+namespace UI.Scripts.Interfaces.Parts
+{
+    /// <summary>
+    /// A countdown to EndsAt.
+    /// </summary>
+    public interface ITimerViewModel
+    {
+        bool IsVisible { get; }
+        UnixTime EndsAt { get; }
+        /// <summary>
+        /// Emits once the time is up; UniRx.Unit is written out because of the alias.
+        /// </summary>
+        IObservable<UniRx.Unit> OnExpired {get; }
+    }
+}

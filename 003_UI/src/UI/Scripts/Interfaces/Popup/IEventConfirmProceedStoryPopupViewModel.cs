@@ -1,0 +1,14 @@
+using UI.Scripts.Interfaces.Parts;
+using UI.Scripts.UIEnum;
+
+namespace UI.Scripts.Interfaces.Popup
+{
+  /// <summary>
+  /// Confirmation popup shown before the story of an event is played.
+  /// </summary>
+  public interface IEventConfirmProceedStoryPopupViewModel
+  {
+    IStoryImageCardViewModel Card { get; }
+    string Title { get; }
+  }
+}

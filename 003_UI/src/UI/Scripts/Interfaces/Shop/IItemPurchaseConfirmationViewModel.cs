@@ -1,0 +1,15 @@
+using UI.Scripts.Interfaces.Gacha;
+using UI.Scripts.Interfaces.Tutorial;
+using UI.Scripts.UIEnum;
+
+namespace UI.Scripts.Interfaces.Shop
+{
+    /// <summary>
+    /// Item shown in a purchase confirmation, with its description text.
+    /// </summary>
+    public interface IItemPurchaseConfirmationViewModel
+    {
+        public IItemListNodeGetViewModel ItemViewModel { get; }
+        public string DescriptionText { get; }
+    }
+}

@@ -1,0 +1,40 @@
+using System.Collections;
+using Program.Scripts.Domains.Equipment;
+using UI.Scripts.PageViewModels.Equipment;
+using UI.Scripts.PageViewModels.Popup.SubPage;
+using UniRx;
+
+namespace UI.Scripts.PageTransitions.Popup.SubPage
+{
+    /// <summary>
+    /// Sort and filter sub-page. It uses a subject the caller supplies, so the caller sees each
+    /// change.
+    /// </summary>
+    public class EquipmentSortTransition : CommonSubPageTransition
+    {
+        private BehaviorSubject<EquipmentSortFilter.EquipmentSortAndFilter> _sortFilter;
+
+        public override IEnumerator LoadAsync()
+        {
+            // Loading is set to true and never set back to false here.
+            _loading.Value = true;
+            yield break;
+        }
+
+
+        public override void BindLoadedModels()
+        {
+            var viewModel = new EquipmentSortFilterViewModel(_sortFilter);
+            var view =_pageInstance.gameObject.GetComponent<SortFilterEquipmentView>();
+            view.Bind(viewModel);
+        }
+
+        /// <summary>
+        /// Has to be called before binding. The subject is shared, not copied.
+        /// </summary>
+        public void Bind(BehaviorSubject<EquipmentSortFilter.EquipmentSortAndFilter> sortFilter)
+        {
+            _sortFilter = sortFilter;
+        }
+    }
+}

@@ -1,0 +1,36 @@
+using System.Collections;
+using System.Collections.Generic;
+using Program.Scripts.Components.ReviewInfo;
+using Program.Scripts.Domains.ReviewInfo;
+using Program.Scripts.Network.DTOModels;
+using TMPro;
+using UI.Scripts.PageViewModels.Popup.Basic;
+using UI.Scripts.PageViewModels.Popup.SubPage;
+using UI.Scripts.Parts.Popup;
+using UniRx;
+
+namespace UI.Scripts.PageTransitions.Popup.SubPage
+{
+    /// <summary>
+    /// レビューリクエスト通知の遷移
+    /// </summary>
+    public class ReviewRequestNotificationTransition : CommonSubPageTransition
+    {
+        /// <summary>
+        /// This popup needs no data: LoadAsync ends at once and nothing is bound.
+        /// </summary>
+        public ReviewRequestNotificationTransition()
+        {
+
+        }
+
+        public override IEnumerator LoadAsync()
+        {
+            yield break;
+        }
+
+        public override void BindLoadedModels()
+        {
+        }
+    }
+}

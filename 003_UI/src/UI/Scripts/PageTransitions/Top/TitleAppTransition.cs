@@ -1,0 +1,27 @@
+using System.Collections;
+using AssetBundles;
+using Program.Scripts.Components.Communication.TellMeDomain;
+using Program.Scripts.Controllers;
+using UI.Scripts.Page;
+using UI.Scripts.PageViewModels.Top;
+using UI.Scripts.Settings.Event;
+using UniRx;
+using UnityEngine;
+
+namespace UI.Scripts.PageTransitions.Top
+{
+    /// <summary>
+    /// Title page for the app build; it loads and binds nothing, so the page must work on its own.
+    /// </summary>
+    public class TitleAppTransition: PageTransition
+    {
+        public TitleAppTransition() {}
+        public override IEnumerator LoadAsync()
+        {
+            // Ends at once without waiting a frame, unlike the other title transitions.
+            yield break;
+        }
+
+        public override void BindLoadedModels() { }
+    }
+}

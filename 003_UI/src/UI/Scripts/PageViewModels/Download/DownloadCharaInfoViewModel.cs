@@ -1,0 +1,21 @@
+using Program.Scripts.Domains.Character.Master;
+using Program.Scripts.Domains.Title;
+using Program.Scripts.Utility.Constant;
+using UI.Scripts.Interfaces.Download;
+using UI.Scripts.Utility.Constant;
+
+namespace UI.Scripts.PageViewModels.Download
+{
+  /// <summary>
+  /// Holds the character model shown on the download screen.
+  /// </summary>
+  public class DownloadCharaInfoViewModel : IDownloadCharaInfoViewModel
+  {
+    public DownloadCharaInfoViewModel(DownloadPageCharacterModel downloadPageCharacterModel)
+    {
+      DownloadPageCharacterModel = downloadPageCharacterModel;
+    }
+
+    public DownloadPageCharacterModel DownloadPageCharacterModel { get; private set; }
+  }
+}

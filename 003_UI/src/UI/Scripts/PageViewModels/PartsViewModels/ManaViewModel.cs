@@ -1,0 +1,21 @@
+using BattleStage.Scripts.Domain.BattleUnit;
+using UI.Scripts.UIEnum;
+using UniRx;
+using UI.Scripts.Interfaces.Parts;
+using Object = UnityEngine.Object;
+
+namespace UI.Scripts.PageViewModels.PartsViewModels
+{
+    /// <summary>
+    /// Holds only the element to show. Quest cards pass the quest battle's recommended mana.
+    /// </summary>
+    public class ManaViewModel : IManaViewModel
+    {
+        public ManaViewModel(Element manaType)
+        {
+            ManaType = manaType;
+        }
+
+        public Element ManaType { get; private set; }
+    }
+}

@@ -1,0 +1,21 @@
+using System;
+using UI.Scripts.UIEnum;
+using UniRx;
+using UI.Scripts.Interfaces.Parts;
+using Object = UnityEngine.Object;
+
+namespace UI.Scripts.PageViewModels.PartsViewModels
+{
+    /// <summary>
+    /// Wraps the stream that fires on page entry; nothing is subscribed to it here.
+    /// </summary>
+    public class PageEnterViewModel : IPageEnterViewModel
+    {
+        public PageEnterViewModel(IObservable<Unit> onPageEnter)
+        {
+            OnPageEnter = onPageEnter;
+        }
+
+        public IObservable<Unit> OnPageEnter { get; private set; }
+    }
+}

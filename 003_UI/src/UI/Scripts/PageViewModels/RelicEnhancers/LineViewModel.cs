@@ -1,0 +1,80 @@
+using System;
+using UI.Scripts.Interfaces.RelicEnhancers;
+using UI.Scripts.UIEnum;
+using UniRx;
+
+namespace UI.Scripts.PageViewModels.RelicEnhancers
+{
+    /// <summary>
+    /// Links two cells and forwards their open and uninvoked animation events, tagged with the cell
+    /// that caused them.
+    /// </summary>
+    public class LineViewModel : ILineViewModel
+    {
+        public ICellViewModel FromCellViewModel { get; private set; }
+
+        public ICellViewModel ToCellViewModel { get; private set; }
+
+        /// <summary>
+        /// Computed on every read from the current cell conditions, so it is never cached and
+        /// always follows later condition changes.
+        /// </summary>
+        public bool IsOpen
+        {
+            get
+            {
+                EnhancerConditionCellType cond = FromCellViewModel.Condition;
+                EnhancerConditionCellType cond2 = ToCellViewModel.Condition;
+
+                // The line counts as open only when both ends are at CurrentLevel; any other pair
+                // of conditions, including just one end at CurrentLevel, reads as closed.
+                if (cond == EnhancerConditionCellType.CurrentLevel && cond2 == EnhancerConditionCellType.CurrentLevel)
+                {
+                    return true;
+                }
+
+                return false;
+            }
+        }
+
+        public LineViewModel(ICellViewModel cellViewModel1, ICellViewModel cellViewModel2)
+        {
+            FromCellViewModel = cellViewModel1;
+            ToCellViewModel = cellViewModel2;
+
+            // These subscriptions are never disposed, so this line stays subscribed to both cells
+            // for as long as they emit.
+            FromCellViewModel.OpenCellLineObservable.Subscribe(_ => { _isOpenAnimationSubject.OnNext(FromCellViewModel); });
+
+            FromCellViewModel.ChangeUnivokedAnimationObservable.Subscribe(_ =>
+                {
+                    _isUninvokedAnimationSubject.OnNext(FromCellViewModel);
+                }
+            );
+
+            // The same line emits once per cell event, so a listener can receive events from both
+            // ends and tell them apart by the cell passed.
+            ToCellViewModel.OpenCellLineObservable.Subscribe(_ =>
+                {
+                    _isOpenAnimationSubject.OnNext(ToCellViewModel);
+                }
+            );
+
+            ToCellViewModel.ChangeUnivokedAnimationObservable.Subscribe(_ =>
+                {
+                    _isUninvokedAnimationSubject.OnNext(ToCellViewModel);
+                }
+            );
+        }
+
+        #region IObservable
+
+        Subject<ICellViewModel> _isOpenAnimationSubject = new Subject<ICellViewModel>();
+        Subject<ICellViewModel> _isUninvokedAnimationSubject = new Subject<ICellViewModel>();
+        public IObservable<ICellViewModel> OpenLineAnimationObservable => _isOpenAnimationSubject;
+
+        public IObservable<ICellViewModel> UninvokedLineAnimationObservable => _isUninvokedAnimationSubject;
+
+        #endregion
+    }
+}

@@ -1,0 +1,19 @@
+using System.Collections.Generic;
+using Program.Scripts.Domains.Character;
+using Program.Scripts.Domains.Character.CharacterSortFilter.Comparer;
+
+namespace UI.Scripts.PageViewModels.UnitPage.SortFilter.CharacterSortConditions
+{
+    /// <summary>
+    /// Orders list nodes by their underlying Character using the domain EvolutionGroupComparer.
+    /// </summary>
+    public class CharacterEvolutionGroupComaprer : IComparer<CharacterListNodeViewModel>
+    {
+        public int Compare(CharacterListNodeViewModel x, CharacterListNodeViewModel y)
+        {
+            // A new domain comparer is built on every comparison rather than being shared.
+            EvolutionGroupComparer comparer = new EvolutionGroupComparer();
+            return comparer.Compare(x.Character, y.Character);
+        }
+    }
+}

@@ -1,0 +1,48 @@
+using System;
+using UI.Scripts.Common.AssetBundle;
+using UniRx;
+using UnityEngine;
+using UnityEngine.UI;
+namespace UI.Scripts.Settings.Mypage
+{
+	public class LimitedMypageBackgroundSetting : MonoBehaviour
+	{
+		private const string DEFAULT_BACKGROUND_RESOURCE_ID = "Mybg0001";
+		public DatetimeSetting StartDate;
+		public DatetimeSetting EndDate;
+		[SerializeField]
+		[Header("背景Image")]
+		private Image _background;
+		private void Awake()
+		{
+			DateTime now = DateTime.Now;
+			// Seconds are zeroed and local time is used. Out-of-range date fields throw when the
+			// DateTime is built in Awake.
+			DateTime t = new DateTime(StartDate.Year, StartDate.Month, StartDate.Day, StartDate.Hour, StartDate.Minute, 0);
+			DateTime t2 = new DateTime(EndDate.Year, EndDate.Month, EndDate.Day, EndDate.Hour, EndDate.Minute, 0);
+			string resourceId = "Mybg0001";
+			if (now >= t && now <= t2)
+			{
+			}
+			// If the image fails to load, the background is hidden instead of keeping an old
+			// sprite.
+			MyPageBackgroundLoader.LoadImage(resourceId).Subscribe(delegate(Sprite sprite)
+			{
+				_background.sprite = sprite;
+				_background.gameObject.SetActive(true);
+			}, delegate
+			{
+				_background.gameObject.SetActive(false);
+			});
+		}
+		[Serializable]
+		public class DatetimeSetting
+		{
+			public int Year;
+			public int Month;
+			public int Day;
+			public int Hour;
+			public int Minute;
+		}
+	}
+}

@@ -1,0 +1,20 @@
+using Program.Scripts.Utils;
+using UnityEngine;
+
+namespace UI.Scripts.UIEnum {
+
+    /// <summary>
+    /// 次へ列挙の値
+    /// </summary>
+    public enum BattleResultNextType {
+
+        //クエストトップへ
+        QuestTop,
+
+        //リトライ
+        Retry,
+
+        //次のストーリーへ
+        NextStory,
+    }
+}

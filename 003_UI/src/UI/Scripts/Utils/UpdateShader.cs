@@ -1,0 +1,12 @@
+using UnityEngine;
+
+namespace UI.Scripts.Utils
+{
+    public class UpdateShader : MonoBehaviour
+    {
+        void Start()
+        {
+
+        }
+    }
+}
