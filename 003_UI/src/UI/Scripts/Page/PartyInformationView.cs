@@ -17,7 +17,7 @@ namespace UI.Scripts.Page
     /// Popup listing the player's quest parties and arena party; Bind must be called before the
     /// subscriptions it sets up can react to any button.
     /// </summary>
-    public class PartyInformationView : Popup
+    public class PartyInformationView : Parts.Popup
     {
         [SerializeField] private Animator _popupAnimation;
         [SerializeField] private Button _closeButton;

@@ -13,7 +13,7 @@ namespace UI.Scripts.SubPage
 	/// <summary>
 	/// アドバイスオラクルアシスト画面
 	/// </summary>
-	public class AdviceOracleAssistView : Popup
+	public class AdviceOracleAssistView : Parts.Popup
     {
 		/// <summary>
 		/// ポップアップアニメーション（出現トリガー）

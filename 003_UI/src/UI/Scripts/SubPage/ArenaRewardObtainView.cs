@@ -13,7 +13,7 @@ namespace UI.Scripts.SubPage
     /// Pop-up showing the rewards of an arena class: two currency thumbnails with capped amounts,
     /// the class name, and OK and close buttons.
     /// </summary>
-    public class ArenaRewardObtainView : Popup
+    public class ArenaRewardObtainView : Parts.Popup
     {
         [SerializeField, Header("共通サムネイル：アイテムのGameObjectに紐付いているView")]
         CommonItemThumbnail _itemThumbnailView;

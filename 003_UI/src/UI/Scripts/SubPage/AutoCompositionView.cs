@@ -14,7 +14,7 @@ namespace UI.Scripts.SubPage
     /// Pop-up for automatic team building: gathers role, colour and favoured stat and passes them
     /// to the view model.
     /// </summary>
-    public class AutoCompositionView : Popup
+    public class AutoCompositionView : Parts.Popup
     {
         [SerializeField] AutoCompositionCharacterTypeView _autoCompositionCharacterTypeView;
         [SerializeField] AutoCompositionAttributeView _autoCompositionAttributeView;

@@ -17,7 +17,7 @@ namespace UI.Scripts.SubPage
     /// Popup for running out of BP, offering a small or large recovery paid with the main currency,
     /// or the shop when the balance is short.
     /// </summary>
-    public class BpShortageView : Popup 
+    public class BpShortageView : Parts.Popup 
     {
         private const string SUBPAGE_POPUP_ANIMATION_OPEN = "SubPageIndexAnimation_Open";
         private const string SUBPAGE_POPUP_ANIMATION_CLOSE = "SubPageIndexAnimation_Close";

@@ -14,7 +14,7 @@ namespace UI.Scripts.SubPage
     /// <summary>
     /// クエスト挑戦不可
     /// </summary>
-    public class ChallengeDisableQuestView : Popup
+    public class ChallengeDisableQuestView : Parts.Popup
     {
         #region Constants
 

@@ -12,7 +12,7 @@ namespace UI.Scripts.SubPage
     /// Pop-up where the player enters a transfer code and password to receive save data; the view
     /// only forwards input and close requests.
     /// </summary>
-    public class DataFederationView : Popup
+    public class DataFederationView : Parts.Popup
     {
         [SerializeField] private Animator _popupAnimation;
         [SerializeField] private Button _closeButton;

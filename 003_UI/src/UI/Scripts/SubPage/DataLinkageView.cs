@@ -12,7 +12,7 @@ namespace UI.Scripts.SubPage
     /// Pop-up that issues a transfer ID and password and shows when it was issued and when it
     /// expires.
     /// </summary>
-    public class DataLinkageView : Popup
+    public class DataLinkageView : Parts.Popup
     {
         [SerializeField] private Animator _popupAnimation;
         [SerializeField] private Button _closeButton;

@@ -26,7 +26,7 @@ namespace UI.Scripts.SubPage
     /// Popup listing the equipment that fits one slot of one character; tapping an entry equips or
     /// unequips it through the server and then closes the popup.
     /// </summary>
-    public class EquipmentChangeView : Popup
+    public class EquipmentChangeView : Parts.Popup
     {
         [SerializeField]
         Animator _popupAnimation;

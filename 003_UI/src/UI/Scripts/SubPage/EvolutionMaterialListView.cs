@@ -19,7 +19,7 @@ namespace UI.Scripts.SubPage
     /// Popup listing evolution materials in four groups and opening an item detail popup when one
     /// is tapped.
     /// </summary>
-    public class EvolutionMaterialListView : Popup
+    public class EvolutionMaterialListView : Parts.Popup
     {
         /// <summary>
         /// Common popup ID used both to build the detail popup and to listen for its button.

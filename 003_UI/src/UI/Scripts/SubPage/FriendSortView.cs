@@ -14,7 +14,7 @@ namespace UI.Scripts.SubPage {
     /// Popup for choosing the friend list sort order; the choice is reported to the view model only
     /// when the change button is pressed.
     /// </summary>
-    public class FriendSortView : Popup {
+    public class FriendSortView : Parts.Popup {
         private const string SUBPAGE_POPUP_ANIMATION_OPEN = "SubPageIndexAnimation_Open";
 
         private const string SUBPAGE_POPUP_ANIMATION_CLOSE = "SubPageIndexAnimation_Close";

@@ -21,7 +21,7 @@ using UnityEngine.UI;
 
 namespace UI.Scripts.SubPage
 {
-    public class GachaAnimationDesignatedView : Popup
+    public class GachaAnimationDesignatedView : Parts.Popup
     {
         const string OPEN_ANIMATION_NAME = "GachaAnimation_PageIn";
         const string TAP_TO_NEXT_ANIMATION_NAME = "GachaAnimation_TapToNext";

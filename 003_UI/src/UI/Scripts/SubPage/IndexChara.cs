@@ -13,7 +13,7 @@ namespace UI.Scripts.SubPage {
     /// Character sub-menu pop-up. It starts hidden, and each button closes every open pop-up before
     /// forwarding the tap to the bound view model.
     /// </summary>
-    public class IndexChara : Popup {
+    public class IndexChara : Parts.Popup {
         [SerializeField] private Animator _openCloseAnimator;
         [SerializeField] private Button _closeButton;
         [SerializeField] private ButtonController _characterPartyButton;

@@ -13,7 +13,7 @@ namespace UI.Scripts.SubPage {
     /// Equipment sub-menu pop-up. It starts hidden, and each button closes every open pop-up and
     /// then forwards to the view model.
     /// </summary>
-    public class IndexEquip : Popup {
+    public class IndexEquip : Parts.Popup {
         [SerializeField] private Animator _openCloseAnimator;
         [SerializeField] private Button _closeButton;
         [SerializeField] private Button _listButton;

@@ -13,7 +13,7 @@ namespace UI.Scripts.SubPage {
     /// Friend sub-menu pop-up. Callers subscribe to the button streams themselves. The view model
     /// only drives the notice badges.
     /// </summary>
-    public class IndexFriend : Popup {
+    public class IndexFriend : Parts.Popup {
         [SerializeField] private Animator _openCloseAnimator;
         [SerializeField] private Button _closeButton;
         [SerializeField] private Button _friendMainButton;

@@ -13,7 +13,7 @@ namespace UI.Scripts.SubPage {
     /// Settings and other-features sub-menu pop-up. Its buttons forward to the view model without
     /// closing any pop-up.
     /// </summary>
-    public class IndexOther : Popup {
+    public class IndexOther : Parts.Popup {
         [SerializeField] private Animator _openCloseAnimator;
         [SerializeField] private Button _profileButton;
         [SerializeField] private Button _itemButton;

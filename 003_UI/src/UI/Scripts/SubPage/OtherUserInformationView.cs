@@ -17,7 +17,7 @@ namespace UI.Scripts.SubPage {
     /// Profile popup for another player. Bind must be called before the buttons do anything beyond
     /// close, since every other button subscription is made there.
     /// </summary>
-    public class OtherUserInformationView : Popup {
+    public class OtherUserInformationView : Parts.Popup {
         private const string POPUP_ANIMATION_OPEN = "SubPageIndexAnimation_Open";
 
         private const string POPUP_ANIMATION_CLOSE = "SubPageIndexAnimation_Close";

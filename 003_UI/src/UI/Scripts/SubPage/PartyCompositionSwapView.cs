@@ -20,7 +20,7 @@ namespace UI.Scripts.SubPage
     /// <summary>
     /// Party member swap popup with a sort button, a sort order toggle and a character list.
     /// </summary>
-    public class PartyCompositionSwapView : Popup
+    public class PartyCompositionSwapView : Parts.Popup
     {
         [SerializeField]
         private Button _sortButton = default;

@@ -12,7 +12,7 @@ namespace UI.Scripts.SubPage
     /// Popup that asks the player for a review. Closing it and choosing "next time" behave the same
     /// way, and cheering opens the store's review page first.
     /// </summary>
-    public class ReviewRequestNotificationView : Popup
+    public class ReviewRequestNotificationView : Parts.Popup
     {
 
         /// <summary>

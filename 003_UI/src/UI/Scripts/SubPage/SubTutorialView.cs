@@ -18,7 +18,7 @@ using Picker;
 
 namespace UI.Scripts.SubPage
 {
-    public class SubTutorialView : Popup
+    public class SubTutorialView : Parts.Popup
     {
         [SerializeField] private Animator _popupAnimation;
         [SerializeField] private Button _closeButton;

@@ -15,7 +15,7 @@ namespace UI.Scripts.SubPage.Battle
     /// Pause screen with the element chart and resume, retire and settings buttons. Its wiring
     /// waits until a view model is bound, and that can happen before or after Start.
     /// </summary>
-    public class BattlePauseAView : Popup
+    public class BattlePauseAView : Parts.Popup
     {
         /// <summary> サブページ開閉アニメーション状態名 </summary>
         private const string SUBPAGE_POPUP_ANIMATION_OPEN = "SubPageIndexAnimation_Open";

@@ -18,7 +18,7 @@ namespace UI.Scripts.SubPage.Battle
     /// Pause screen that shows three stage goals, the counts of the four drop kinds and gold, plus
     /// resume, retire and settings buttons.
     /// </summary>
-    public class BattlePauseBView : Popup
+    public class BattlePauseBView : Parts.Popup
     {
         /// <summary> サブページ開閉アニメーション状態名 </summary>
         private const string SUBPAGE_POPUP_ANIMATION_OPEN = "SubPageIndexAnimation_Open";

@@ -23,7 +23,7 @@ namespace UI.Scripts.SubPage.Battle
     /// <summary>
     ///  コンテニューリザルトのUIのviewのScriptです
     /// </summary>
-    public class ContinueConfirmView : Popup
+    public class ContinueConfirmView : Parts.Popup
     {
         /// <summary>
         /// The id of the common popup that asks for confirmation before spending premium currency

@@ -15,7 +15,7 @@ namespace UI.Scripts.SubPage.Battle
     /// Confirmation popup shown before leaving a battle, listing the gold and the four drop crystal
     /// counts that would be lost.
     /// </summary>
-    public class WarningDropLostView : Popup 
+    public class WarningDropLostView : Parts.Popup 
     {
         private const string POPUP_ANIMATION_OPEN = "SubPageIndexAnimation_Open";
         private const string POPUP_ANIMATION_CLOSE = "SubPageIndexAnimation_Close";

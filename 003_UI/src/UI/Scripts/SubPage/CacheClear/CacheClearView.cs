@@ -12,7 +12,7 @@ namespace UI.Scripts.SubPage.CacheClear
     /// Popup that runs the cache clear and mirrors its progress in a gauge; it cannot be dismissed
     /// by the user.
     /// </summary>
-    public class CacheClearView : Popup 
+    public class CacheClearView : Parts.Popup 
     {
         [SerializeField, Header("ポップアップAnimator")]
         private Animator _popupAnimator;

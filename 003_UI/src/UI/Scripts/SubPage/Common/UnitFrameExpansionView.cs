@@ -14,7 +14,7 @@ namespace UI.Scripts.SubPage.Common
     /// Popup offering to spend premium currency on more character slots, with a jump to the shop
     /// when the player cannot afford it.
     /// </summary>
-    public class UnitFrameExpansionView : Popup
+    public class UnitFrameExpansionView : Parts.Popup
     {
         /// <summary>
         /// Id of the common popup shown when currency is short; its second button leads to the

@@ -15,7 +15,7 @@ using Vexe.Runtime.Extensions;
 
 namespace UI.Scripts.SubPage.Contact
 {
-    public class BillingCurrencyContactView : Popup
+    public class BillingCurrencyContactView : Parts.Popup
     {
         private const string SUBPAGE_POPUP_ANIMATION_OPEN = "SubPageIndexAnimation_Open";
         private const string SUBPAGE_POPUP_ANIMATION_CLOSE = "SubPageIndexAnimation_Close";

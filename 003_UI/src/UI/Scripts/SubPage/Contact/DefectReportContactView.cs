@@ -16,7 +16,7 @@ namespace UI.Scripts.SubPage.Contact
     /// <summary>
     /// おっからボタンからの「不具合報告」を押下したときに表示される画面。
     /// </summary>
-    public class DefectReportContactView : Popup
+    public class DefectReportContactView : Parts.Popup
     {
         private const string SUBPAGE_POPUP_ANIMATION_OPEN = "SubPageIndexAnimation_Open";
         private const string SUBPAGE_POPUP_ANIMATION_CLOSE = "SubPageIndexAnimation_Close";

@@ -12,7 +12,7 @@ namespace UI.Scripts.SubPage.Contact
     /// <summary>
     /// この画面は宝石店の談俺伊図のShop(ガシャ)の質問アイコンから遷移する
     /// </summary>
-    public class KindSelectView : Popup
+    public class KindSelectView : Parts.Popup
     {
         private const string SUBPAGE_POPUP_ANIMATION_OPEN = "SubPageIndexAnimation_Open";
         private const string SUBPAGE_POPUP_ANIMATION_CLOSE = "SubPageIndexAnimation_Close";

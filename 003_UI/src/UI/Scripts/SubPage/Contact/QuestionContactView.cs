@@ -10,7 +10,7 @@ using UnityEngine.UI;
 
 namespace UI.Scripts.SubPage.Contact
 {
-    public class QuestionContactView : Popup
+    public class QuestionContactView : Parts.Popup
     {
         private const string SUBPAGE_POPUP_ANIMATION_OPEN = "SubPageIndexAnimation_Open";
         private const string SUBPAGE_POPUP_ANIMATION_CLOSE = "SubPageIndexAnimation_Close";

@@ -25,7 +25,7 @@ namespace UI.Scripts.SubPage.Enhance
     /// Result popup: banners, character and material pictures, and the parameter panel; the
     /// animation order is driven by the view model's EnhanceResultConductor.
     /// </summary>
-    public class CharacterEnhanceResultView : Popup
+    public class CharacterEnhanceResultView : Parts.Popup
     {
         private const string POPUP_ANIMATION_OPEN = "UnitEnchanceResult_PageIn";
         private const string POPUP_ANIMATION_CLOSE = "UnitEnchanceResult_Close";

@@ -19,7 +19,7 @@ namespace UI.Scripts.SubPage.Equipment
     /// <summary>
     /// 装備品強化結果画面のView
     /// </summary>
-    public class EquipmentEnhanceResultView : Popup, IEquipmentEnhanceResultView {
+    public class EquipmentEnhanceResultView : Parts.Popup, IEquipmentEnhanceResultView {
         /// <summary>
         /// These strings must match Animator state names exactly; PlayAsync is given them directly.
         /// </summary>

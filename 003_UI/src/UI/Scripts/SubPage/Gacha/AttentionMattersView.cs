@@ -10,7 +10,7 @@ namespace UI.Scripts.SubPage.Gacha {
     /// <summary>
     /// Notice popup for a draw. Its close button closes every open popup, not just this one.
     /// </summary>
-    public class AttentionMattersView : Popup {
+    public class AttentionMattersView : Parts.Popup {
         [SerializeField, Header ("アニメーション")]
         private Animator _popupAnimation;
 

@@ -12,7 +12,7 @@ namespace UI.Scripts.SubPage.Gacha {
     /// Confirms how much currency a draw will spend. Yes goes to the view model, and No or the
     /// close button closes only this popup.
     /// </summary>
-    public class ConsumptionConfirmGachaView : Popup {
+    public class ConsumptionConfirmGachaView : Parts.Popup {
         [SerializeField, Header ("アニメーション")]
         private Animator _popupAnimation;
 

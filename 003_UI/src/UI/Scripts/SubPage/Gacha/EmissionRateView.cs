@@ -11,7 +11,7 @@ namespace UI.Scripts.SubPage.Gacha {
     /// <summary>
     /// Shows the draw banner and two drop-rate images. Closing it closes every open popup.
     /// </summary>
-    public class EmissionRateView : Popup {
+    public class EmissionRateView : Parts.Popup {
         [SerializeField, Header ("アニメーション")]
         private Animator _popupAnimation;
 

@@ -18,7 +18,7 @@ namespace UI.Scripts.SubPage.Gacha
     /// Confirmation popup for a gacha draw; it builds its contents only once a non-null view model
     /// has been bound.
     /// </summary>
-    public class GachaConfirmationView : Popup
+    public class GachaConfirmationView : Parts.Popup
     {
         const string POPUP_ANIMATION_OPEN = "SubPageIndexAnimation_Open";
         const string POPUP_ANIMATION_CLOSE = "SubPageIndexAnimation_Close";

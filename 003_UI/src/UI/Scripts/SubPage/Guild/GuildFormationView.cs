@@ -24,7 +24,7 @@ namespace UI.Scripts.SubPage.Guild
     /// view model's results are shown as a timed duplicate warning or as success and failure
     /// dialogs.
     /// </summary>
-    public class GuildFormationView : Popup
+    public class GuildFormationView : Parts.Popup
     {
         /// <summary> 警告文言を消すまでの秒数 </summary>
         private const int SECONDS_UNTIL_DISAPPEAR_WARNING_TEXT = 2; 

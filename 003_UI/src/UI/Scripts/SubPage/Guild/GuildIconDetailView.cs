@@ -22,7 +22,7 @@ namespace UI.Scripts.SubPage.Guild
     /// Popup for choosing a guild icon. It marks the standard-icon toggle when any icon is unseen,
     /// previews the selected icon, and confirms the choice through a common dialog.
     /// </summary>
-    public class GuildIconDetailView : Popup
+    public class GuildIconDetailView : Parts.Popup
     {
         private const string POPUP_ANIMATION_OPEN = "SubPageIndexAnimation_Open";
         private const string POPUP_ANIMATION_CLOSE = "SubPageIndexAnimation_Close";

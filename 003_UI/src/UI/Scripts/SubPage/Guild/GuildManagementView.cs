@@ -23,7 +23,7 @@ namespace UI.Scripts.SubPage.Guild
 	/// Guild management popup; wires its buttons to the bound view model once one is set, and shows
 	/// the master-only group only to the guild master.
 	/// </summary>
-	public class GuildManagementView : Popup
+	public class GuildManagementView : Parts.Popup
 	{
 		private const string POPUP_ANIMATION_OPEN = "SubPageIndexAnimation_Open";
 

@@ -19,7 +19,7 @@ namespace UI.Scripts.SubPage.Guild
 	/// each list is fetched with GetComponent.
 	/// </summary>
 	[RequireComponent(typeof(ManageMemberListView), typeof(ManageJoinRequestListView), typeof(ManageScoutListView))]
-	public class GuildMemberManageView : Popup
+	public class GuildMemberManageView : Parts.Popup
 	{
 		private const string POPUP_ANIMATION_OPEN = "SubPageIndexAnimation_Open";
 

@@ -15,7 +15,7 @@ using UnityEngine.UI;
 
 namespace UI.Scripts.SubPage.Guild
 {
-    public class MasterDelegationView : Popup
+    public class MasterDelegationView : Parts.Popup
     {
         private const int GUILD_MEMBER_MAX_COUNT = 30;
         private const string STANDARD_COLOR = "#FFFFFF";

@@ -21,7 +21,7 @@ using UnityEngine.UI;
 
 namespace UI.Scripts.SubPage.Guild
 {
-    public class OtherGuildView : Popup
+    public class OtherGuildView : Parts.Popup
     {
         #region 定数
 

@@ -17,7 +17,7 @@ namespace UI.Scripts.SubPage.Guild {
     /// Popup listing received scouts with a counter and bulk rejection; Bind must run after the
     /// list data is ready because it reads the count once and does not react to later changes.
     /// </summary>
-    public class ScoutListView : Popup {
+    public class ScoutListView : Parts.Popup {
         private const string POPUP_ANIMATION_OPEN = "SubPageIndexAnimation_Open";
 
         private const string POPUP_ANIMATION_CLOSE = "SubPageIndexAnimation_Close";

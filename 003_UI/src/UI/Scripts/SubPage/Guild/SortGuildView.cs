@@ -17,7 +17,7 @@ namespace UI.Scripts.SubPage.Guild {
     /// Sort chooser; the selected type is applied only when the change button is pressed, while the
     /// close button discards it.
     /// </summary>
-    public class SortGuildView : Popup {
+    public class SortGuildView : Parts.Popup {
         private const string POPUP_ANIMATION_OPEN = "SubPageIndexAnimation_Open";
 
         private const string POPUP_ANIMATION_CLOSE = "SubPageIndexAnimation_Close";

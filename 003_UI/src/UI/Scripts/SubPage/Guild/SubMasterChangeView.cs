@@ -16,7 +16,7 @@ namespace UI.Scripts.SubPage.Guild {
     /// <summary>
     /// Deputy leader picker listing members with sort type, order toggle and a member counter.
     /// </summary>
-    public class SubMasterChangeView : Popup {
+    public class SubMasterChangeView : Parts.Popup {
         /// <summary>
         /// Counter is highlighted only at exactly this many members.
         /// </summary>

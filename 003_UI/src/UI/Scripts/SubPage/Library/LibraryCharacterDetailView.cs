@@ -17,7 +17,7 @@ namespace UI.Scripts.SubPage.Library
     /// Popup for one character's library entry. Nothing is wired until a view model is bound and
     /// Start has run, and the two may happen in either order.
     /// </summary>
-    public class LibraryCharacterDetailView : Popup
+    public class LibraryCharacterDetailView : Parts.Popup
     {
         private const string POPUP_ANIMATION_OPEN = "SubPageIndexAnimation_Open";
         private const string POPUP_ANIMATION_CLOSE = "SubPageIndexAnimation_Close";

@@ -16,7 +16,7 @@ namespace UI.Scripts.SubPage.Library
     /// Popup for one equipment item's library entry. Bind fills every field directly, and each call
     /// overwrites the previous values.
     /// </summary>
-    public class LibraryEquipmentDetailView : Popup
+    public class LibraryEquipmentDetailView : Parts.Popup
     {
         private const string POPUP_ANIMATION_OPEN = "SubPageIndexAnimation_Open";
         private const string POPUP_ANIMATION_CLOSE = "SubPageIndexAnimation_Close";

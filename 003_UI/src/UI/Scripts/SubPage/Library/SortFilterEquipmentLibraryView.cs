@@ -19,7 +19,7 @@ namespace UI.Scripts.SubPage.Library
     /// Sort and filter popup for the equipment library. Choices stay local until the change button
     /// hands them to the view model in one call.
     /// </summary>
-    public class SortFilterEquipmentLibraryView : Popup
+    public class SortFilterEquipmentLibraryView : Parts.Popup
     {
         /// <summary>
         /// Bind may run before or after Start. Because this is a reactive property, Initialize runs

@@ -23,7 +23,7 @@ namespace UI.Scripts.SubPage.Library
     /// Glossary popup. An index strip of toggles is linked to a slide list of entries, and the
     /// panel shows the chosen entry's text, optional image and voice buttons.
     /// </summary>
-    public class WordLibraryView : Popup
+    public class WordLibraryView : Parts.Popup
     {
         private readonly ReactiveProperty<IWordLibraryViewModel> _viewModel = new ReactiveProperty<IWordLibraryViewModel>();
 

@@ -17,7 +17,7 @@ namespace UI.Scripts.SubPage.LimitedQuest
     /// Popup with mission and shop tabs; it keeps both view models so it can clean them up when
     /// destroyed.
     /// </summary>
-    public class LimitedQuestShopMissionView : Popup
+    public class LimitedQuestShopMissionView : Parts.Popup
     {
         [SerializeField, Header("アニメーター")]
         Animator _animator = null;

@@ -18,7 +18,7 @@ namespace UI.Scripts.Subpage.LimitedQuest
     /// Quest menu popup with difficulty cards, currency and key items, unlock button, lock timer
     /// and AP header.
     /// </summary>
-    public class LimitedQuestSubpageView : Popup
+    public class LimitedQuestSubpageView : Parts.Popup
     {
         [SerializeField, Header("リミテッドクエストの交換アイテムのビューのコンポーネント")]
         ItemView _currencyItem;

@@ -19,7 +19,7 @@ namespace UI.Scripts.SubPage.MessageWindow
     /// Pop-up that plays a list of message pages: each page animates in, plays its voice once every
     /// active layer has settled, waits for a tap, then animates out before the next page is bound.
     /// </summary>
-    public class GenericMessageWindowView : Popup
+    public class GenericMessageWindowView : Parts.Popup
     {
         [SerializeField]
         [Header("ベース制御用のView")]

@@ -18,7 +18,7 @@ namespace UI.Scripts.SubPage.MessageWindow
     /// PageLoadCompletedWait, ShowingStarting, PageNextWait, ShowingFinishing, then back to
     /// PageInitialize until the queue is empty.
     /// </summary>
-    public class MessageWindowView : Popup
+    public class MessageWindowView : Parts.Popup
     {
         [SerializeField]
         [Header("ベース制御用のView")]

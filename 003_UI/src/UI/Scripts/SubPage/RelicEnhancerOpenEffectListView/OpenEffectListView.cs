@@ -15,7 +15,7 @@ namespace UI.Scripts.SubPage.RelicEnhancerOpenEffectListView
     /// Popup that lists every unlocked effect as a flat run of rows under _content: one name row
     /// per effect, then a name row and a value row for each of its stats.
     /// </summary>
-    public class OpenEffectListView : Popup
+    public class OpenEffectListView : Parts.Popup
     {
         /// <summary>
         /// These strings must match child object names inside the prefabs, because Transform.Find

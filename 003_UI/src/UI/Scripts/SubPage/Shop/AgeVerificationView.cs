@@ -15,7 +15,7 @@ using Picker;
 namespace UI.Scripts.SubPage.Shop
 {
     /// <summary>年齢認証ビュー</summary>
-    public class AgeVerificationView : Popup
+    public class AgeVerificationView : Parts.Popup
     {
         /// <summary>表示のアニメーション</summary>
         private const string POPUP_ANIMATION_OPEN = "SubPageIndexAnimation_Open";

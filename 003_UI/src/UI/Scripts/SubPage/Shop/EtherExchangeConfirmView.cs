@@ -16,7 +16,7 @@ using UnityEngine.UI;
 namespace UI.Scripts.SubPage.Shop
 {
     /// <summary>ショップ：エーテル交換確認ウィンドウ</summary>
-    public class EtherExchangeConfirmView : Popup
+    public class EtherExchangeConfirmView : Parts.Popup
     {
         /// <summary>表示アニメーション</summary>
         private const string POPUP_ANIMATION_OPEN = "SubPageIndexAnimation_Open";

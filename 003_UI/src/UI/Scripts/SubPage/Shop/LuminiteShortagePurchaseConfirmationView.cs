@@ -22,7 +22,7 @@ namespace UI.Scripts.SubPage.Shop
     /// shop offers and the legal notice buttons for the store the game runs on. It does nothing
     /// until Bind supplies a view model.
     /// </summary>
-    public class LuminiteShortagePurchaseConfirmationView : Popup
+    public class LuminiteShortagePurchaseConfirmationView : Parts.Popup
     {
         //アニメーションのId
         private const string POPUP_ANIMATION_OPEN = "SubPageIndexAnimation_Open";

@@ -24,7 +24,7 @@ namespace UI.Scripts.SubPage.Shop
     /// the balance before and after the purchase and chains the result popups raised by the view
     /// model.
     /// </summary>
-    public class PurchaseConfirmationView : Popup
+    public class PurchaseConfirmationView : Parts.Popup
     {
         //購入完了時のポップアップのPopupId
         private const int SHOW_SUCCESS_POPUP_ID = 234;

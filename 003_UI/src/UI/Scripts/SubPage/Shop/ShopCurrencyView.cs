@@ -21,7 +21,7 @@ namespace UI.Scripts.SubPage.Shop
 	/// Popup for the paid-currency shop. Bind may run before or after Start; views are built only
 	/// once Start subscribes and a non-null view model is present.
 	/// </summary>
-	public class ShopCurrencyView : Popup
+	public class ShopCurrencyView : Parts.Popup
 	{
 		private const string POPUP_ANIMATION_OPEN = "SubPageIndexAnimation_Open"; //すべてを開くアニメーション
 

@@ -24,7 +24,7 @@ namespace UI.Scripts.SubPage.Shop
 	/// Ether exchange list popup. Picking an ether plays the confirmation animation and passes the
 	/// choice to the exchange view.
 	/// </summary>
-	public class ShopEtherExchangeListView : Popup
+	public class ShopEtherExchangeListView : Parts.Popup
 	{
 		private const string POPUP_ANIMATION_OPEN = "SubPageIndexAnimation_Open"; //すべてを開くアニメーション
 

@@ -22,7 +22,7 @@ namespace UI.Scripts.SubPage.Shop
     /// notice buttons; setup waits until both Start has run and Bind has supplied a non-null view
     /// model.
     /// </summary>
-    public class ShopMainCurrencyPurchaseView : Popup
+    public class ShopMainCurrencyPurchaseView : Parts.Popup
     {
         /// <summary>
         /// 背景のカラー

@@ -21,7 +21,7 @@ namespace UI.Scripts.SubPage.Shop
     /// Shop popup with two product lists, bargains and items, each showing a fixed text when empty,
     /// plus a toggle group for choosing the first tab.
     /// </summary>
-    public class ShopMainCurrencyView : Popup
+    public class ShopMainCurrencyView : Parts.Popup
     {
         /// <summary>
         /// 背景のカラー

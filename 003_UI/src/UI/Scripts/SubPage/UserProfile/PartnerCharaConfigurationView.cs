@@ -15,7 +15,7 @@ using Logger = UI.Scripts.Common.Logger;
 
 namespace UI.Scripts.SubPage.UserProfile
 {
-    public class PartnerCharaConfigurationView : Popup
+    public class PartnerCharaConfigurationView : Parts.Popup
     {
         private const string POPUP_ANIMATION_OPEN = "SubPageIndexAnimation_Open";
         private const string POPUP_ANIMATION_CLOSE = "SubPageIndexAnimation_Close";

@@ -17,7 +17,7 @@ namespace UI.Scripts.SubPage.UserProfile
     /// again runs the whole setup again with fresh subscriptions that all live until this object is
     /// destroyed.
     /// </summary>
-    public class UserProfileView : Popup
+    public class UserProfileView : Parts.Popup
     {
         #region Constant
         private const string POPUP_ANIMATION_OPEN = "SubPageIndexAnimation_Open";

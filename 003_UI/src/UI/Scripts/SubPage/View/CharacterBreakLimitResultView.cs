@@ -20,7 +20,7 @@ namespace UI.Scripts.SubPage.View
     /// Result popup for a raised level cap. Nothing is built until Start has run and a view model
     /// has been bound; Initialize runs once for each non-null view model assigned through Bind.
     /// </summary>
-    public class CharacterBreakLimitResultView : Popup
+    public class CharacterBreakLimitResultView : Parts.Popup
     {
         private const string SUBPAGE_POPUP_ANIMATION_OPEN = "SubPageIndexAnimation_Open";
         private const string SUBPAGE_POPUP_ANIMATION_CLOSE = "SubPageIndexAnimation_Close";

@@ -20,7 +20,7 @@ namespace UI.Scripts.SubPage.View
     /// Result popup for a grade promotion. Stars are lit up to the new grade, with one extra star
     /// animated on skip.
     /// </summary>
-    public class CharacterEvolutionResultView : Popup
+    public class CharacterEvolutionResultView : Parts.Popup
     {
         private const string PAGEIN_ANIMATION_NAME = "UnitEvolutionResult_PageIn";
         private const string WAITING_ANIMATION_NAME = "UnitEvolutionResult_Waiting";

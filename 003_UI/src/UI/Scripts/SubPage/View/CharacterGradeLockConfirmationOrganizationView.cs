@@ -15,7 +15,7 @@ namespace UI.Scripts.SubPage.View {
     /// Popup that steps through up to three confirmations (locked, high grade, in a party) before
     /// reporting yes; No and Close end the sequence at any step.
     /// </summary>
-    public class CharacterGradeLockConfirmationOrganizationView : Popup {
+    public class CharacterGradeLockConfirmationOrganizationView : Parts.Popup {
         private const string OPEN_STATE_NAME = "SubPageIndexAnimation_Open";
         private const string CLOSE_STATE_NAME = "SubPageIndexAnimation_Close";
 

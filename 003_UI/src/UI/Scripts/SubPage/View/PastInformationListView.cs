@@ -14,7 +14,7 @@ namespace UI.Scripts.SubPage.View
     /// Shows the past notices ten per page, with next and previous buttons that appear only when
     /// there is another page in that direction.
     /// </summary>
-    public class PastInformationListView : Popup
+    public class PastInformationListView : Parts.Popup
     {
         [SerializeField] private Animator _popupAnimation;
 

@@ -14,7 +14,7 @@ namespace UI.Scripts.SubPage.View
     /// Sort and filter popup for units, driven by one of two view model kinds through the matching
     /// Bind overload.
     /// </summary>
-    public class SortFilterUnitView : Popup
+    public class SortFilterUnitView : Parts.Popup
     {
         [SerializeField] private Button _resetButton;
 

@@ -15,7 +15,7 @@ namespace UI.Scripts.SubPage.Other.Item.MainCurrency
     /// Premium currency detail popup showing the paid, free and total amounts, and on non-iOS
     /// platforms the paid breakdown list.
     /// </summary>
-    public class SubPageMainCurrencyDetailView : Popup
+    public class SubPageMainCurrencyDetailView : Parts.Popup
     {
         [SerializeField] private CommonSoundType _closeButtonSoundType = default;
         [SerializeField] private NodeFactory _thumbnail = default;

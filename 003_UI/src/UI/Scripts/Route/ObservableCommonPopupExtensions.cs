@@ -1,0 +1,21 @@
+using UI.Scripts.Parts.CommonPopup;
+using UniRx;
+
+namespace UI.Scripts.Route
+{
+    public static class ObservableCommonPopupExtensions
+    {
+        /// <summary>
+        /// For each value, opens the common popup of this ID, closes it once the player chooses,
+        /// and then emits the choice.
+        /// </summary>
+        public static IObservable<SelectType> OpenAndCloseCommonPopup<T>(this IObservable<T> source, int popupID)
+        {
+            return source
+                .SelectMany(_ => PopupController.Instance.ObservableCommonPopupSelectButton(popupID).First())
+                .SelectMany(selected => Observable.FromCoroutine(() => PopupController.Instance.Close())
+                    .Last()
+                    .Select(__ => selected));
+        }
+    }
+}
