@@ -18,6 +18,7 @@ using UniRx;
 using Random = UnityEngine.Random;
 using UI.Scripts.PageTransitions.Popup.SubPage;
 using Vexe.Runtime.Extensions;
+using CommonPopup = UI.Scripts.Parts.CommonPopup;
 
 namespace UI.Scripts.Page
 {
@@ -200,7 +201,7 @@ namespace UI.Scripts.Page
             {
                 // The popup instance exists only once OpenPopup has completed, so the close and
                 // Button3 handlers are attached here.
-                CommonPopup callbackPopup = popupTransition.GetPopupInstance<CommonPopup>();
+                CommonPopup.CommonPopup callbackPopup = popupTransition.GetPopupInstance<CommonPopup.CommonPopup>();
                 callbackPopup.GetComponentInChildren<ClassUpPopupView>().SetArenaClassID(endMatchResultViewModel.RankingAfter.ClassID.Value);
                 callbackPopup.OnSelectButtonObservable(CommonPopup.SelectType.Close).Subscribe(x =>
                 {

@@ -245,7 +245,7 @@ namespace UI.Scripts.Parts
 			PopupController.Instance.ObservableCommonPopupSelectButton (POPUP_ID).Subscribe (
 				selectType => {
 					// 決定ボタンか閉じるボタンか
-					if (selectType == CommonPopup.SelectType.OK)
+					if (selectType == CommonPopup.SelectType.Button1)
 					{
 						viewModel.OnClickApRecoveryConfirmButton();
 					}

@@ -7,6 +7,7 @@ using UI.Scripts.Route;
 using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
+using CommonPopup = UI.Scripts.Parts.CommonPopup;
 
 namespace UI.Scripts.SubPage
 {
@@ -147,7 +148,7 @@ namespace UI.Scripts.SubPage
 		        .ToObservable()
 		        .Subscribe(_ =>
 		        {
-		            var component = transition.GetPopupInstance<CommonPopup>();
+		            var component = transition.GetPopupInstance<CommonPopup.CommonPopup>();
 		            // Button1 and Close dismiss the dialog. Only Button2 sends the scout to the
 		            // view model.
 		            component.OnSelectButtonObservable(CommonPopup.SelectType.Button1)

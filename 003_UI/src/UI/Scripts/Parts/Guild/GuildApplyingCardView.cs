@@ -203,7 +203,7 @@ namespace UI.Scripts.Parts.Guild
                     // ポップアップのBigボタンが押されたかで処理を分岐
                     switch (selectType)
                     {
-                        case CommonPopup.SelectType.Big:
+                        case CommonPopup.SelectType.Button1:
                             // Only the Big button withdraws the request; other select types fall
                             // through with no action.
                             viewModel.OnClickCancelPopupButton();

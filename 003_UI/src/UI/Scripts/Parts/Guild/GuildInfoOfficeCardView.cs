@@ -366,7 +366,7 @@ namespace UI.Scripts.Parts.Guild
             SubscribePopUpSelectButton(popupID).Subscribe(selectType =>
             {
                 //選択処理
-                if (selectType != SelectType.EXECUTION)
+                if (selectType != SelectType.Button2)
                 {
                     // Both choices close the popup, but only EXECUTION passes the acceptance on to
                     // the view model.
@@ -411,7 +411,7 @@ namespace UI.Scripts.Parts.Guild
             SubscribePopUpSelectButton(JOIN_REQUEST_POPUP_ID).Subscribe(selectType =>
             {
                 //選択処理
-                if (selectType != SelectType.EXECUTION)
+                if (selectType != SelectType.Button2)
                 {
                     // Both choices close the popup, but only EXECUTION sends the join request.
                     PopupController.Instance.CloseStartAsCoroutine();
@@ -442,7 +442,7 @@ namespace UI.Scripts.Parts.Guild
             SubscribePopUpSelectButton(REQUEST_CANCEL_POPUP_ID).Subscribe(selectType =>
             {
                 //選択処理
-                if (selectType != SelectType.EXECUTION)
+                if (selectType != SelectType.Button2)
                 {
                     // Both choices close the popup, but only EXECUTION sends the cancel.
                     PopupController.Instance.CloseStartAsCoroutine();

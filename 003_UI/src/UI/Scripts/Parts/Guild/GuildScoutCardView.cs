@@ -395,7 +395,7 @@ namespace UI.Scripts.Parts.Guild
                 .Subscribe(selectType =>
                 {
                     // セレクトボタン以外は無視する
-                    if (selectType != CommonPopup.SelectType.SELECT) 
+                    if (selectType != CommonPopup.SelectType.Button2) 
                     {
                         // This coroutine runs on the card, so it stops if the card is disabled or
                         // destroyed before the close finishes.
@@ -464,7 +464,7 @@ namespace UI.Scripts.Parts.Guild
                 .Subscribe(selectType =>
                 {
                     // セレクトボタン以外は無視する
-                    if (selectType != CommonPopup.SelectType.SELECT) 
+                    if (selectType != CommonPopup.SelectType.Button2) 
                     {
                         StartCoroutine(PopupController.Instance.Close());
                         return;

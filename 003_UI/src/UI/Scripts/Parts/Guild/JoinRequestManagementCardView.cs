@@ -253,7 +253,7 @@ namespace UI.Scripts.Parts.Guild
                     // The popup is closed for every choice; only OK goes on to trigger the
                     // approval request.
                     PopupController.Instance.CloseStartAsCoroutine();  // ポップアップを閉じる
-                    if (selectType != SelectType.OK) return;
+                    if (selectType != SelectType.Button2) return;
                     
                     viewModel.OnClickApprovalPopupButton();  // 承認処理
                 }).AddTo(this);
@@ -271,7 +271,7 @@ namespace UI.Scripts.Parts.Guild
                 {
                     // Same pattern as approval: close on any choice, act only on OK.
                     PopupController.Instance.CloseStartAsCoroutine();  // ポップアップを閉じる
-                    if (selectType != SelectType.OK) return;
+                    if (selectType != SelectType.Button2) return;
                     
                     viewModel.OnClickRejectPopupButton();  // 却下処理
                 }).AddTo(this);

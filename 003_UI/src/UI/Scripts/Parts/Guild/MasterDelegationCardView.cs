@@ -193,7 +193,7 @@ namespace UI.Scripts.Parts.Guild
                 {
                     // Cancel closes only this popup. On OK the confirm popup is left open and the
                     // success or failure popup opens above it.
-                    if (selectType != SelectType.OK)
+                    if (selectType != SelectType.Button1)
                     {
                         StartCoroutine(popupController.Close());
                         return;

@@ -161,7 +161,7 @@ namespace UI.Scripts.Parts.Guild
                 {
                     // Only the first button confirms the dismissal. Any other choice just closes
                     // the popup.
-                    if (selectType == CommonPopup.SelectType.FirstButton)
+                    if (selectType == CommonPopup.SelectType.Button1)
                     {
                         viewModel.OnClickDismissPopupButton();
                     }

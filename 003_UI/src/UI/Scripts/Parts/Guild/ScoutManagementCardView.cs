@@ -135,7 +135,7 @@ namespace UI.Scripts.Parts.Guild
                 {
                     // Only the first button confirms the cancel. Any other choice closes just the
                     // top popup.
-                    if (selectType == CommonPopup.SelectType.FirstButton)
+                    if (selectType == CommonPopup.SelectType.Button1)
                     {
                         viewModel.OnClickCancelPopupButton();
                     }

@@ -219,7 +219,7 @@ namespace UI.Scripts.Parts.Guild
                            {
                                // Any answer except Positive just closes the popup and sends no
                                // release request.
-                               if (selectType != CommonPopup.SelectType.Positive)
+                               if (selectType != CommonPopup.SelectType.Button2)
                                {
                                    StartCoroutine(PopupController.Instance.Close());
                                    return;
@@ -254,7 +254,7 @@ namespace UI.Scripts.Parts.Guild
             PopupController.Instance.ObservableCommonPopupSelectButton(POPUP_CHECK_APPOINTMENT_AND_RELEASE)
                            .Subscribe(selectType =>
                            {
-                               if (selectType != CommonPopup.SelectType.Positive)
+                               if (selectType != CommonPopup.SelectType.Button2)
                                {
                                    StartCoroutine(PopupController.Instance.Close());
                                    return;
@@ -278,7 +278,7 @@ namespace UI.Scripts.Parts.Guild
                            {
                                // Cancel closes the popup here with CloseStartAsCoroutine, while
                                // the other confirmation popups use StartCoroutine(Close()).
-                               if (selectType != CommonPopup.SelectType.Positive)
+                               if (selectType != CommonPopup.SelectType.Button2)
                                {
                                    PopupController.Instance.CloseStartAsCoroutine();
                                    return;

@@ -111,7 +111,7 @@ namespace UI.Scripts.SubPage.Battle
                 .Subscribe(
                     type =>
                     {
-                        if (type == SelectType.RIGHT)
+                        if (type == SelectType.Button2)
                         {
                             battlePauseAViewModel.OnClickRetireButton();
                         }

@@ -191,7 +191,7 @@ namespace UI.Scripts.SubPage.Battle
             {
                 // On the right button, every popup is closed before continuing. Any other choice
                 // closes only the confirm popup and leaves this screen open.
-                if (select == SelectType.RIGHT)
+                if (select == SelectType.Button2)
                 {
                     PopupController.Instance.CloseAllStartAsCoroutine();
                     viewModel.OnClickContinueButton();

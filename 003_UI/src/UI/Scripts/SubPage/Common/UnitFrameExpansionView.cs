@@ -7,6 +7,7 @@ using UI.Scripts.Utils;
 using UnityEngine;
 using UnityEngine.UI;
 using UniRx;
+using CommonPopup = UI.Scripts.Parts.CommonPopup;
 
 namespace UI.Scripts.SubPage.Common
 {

@@ -12,6 +12,7 @@ using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
 using Vexe.Runtime.Extensions;
+using CommonPopup = UI.Scripts.Parts.CommonPopup;
 
 namespace UI.Scripts.SubPage.Contact
 {

@@ -151,7 +151,7 @@ namespace UI.Scripts.SubPage.Guild
                 .Subscribe(selectType =>
                 {
                     PopupController.Instance.CloseStartAsCoroutine();
-                    if (selectType != SelectType.YES) return;
+                    if (selectType != SelectType.Button2) return;
                     viewModel.OnClickPopupBulkCancelButton();
                 }).AddTo(this);
         }

@@ -15,6 +15,7 @@ using UniRx;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
+using CommonPopup = UI.Scripts.Parts.CommonPopup;
 
 namespace UI.Scripts.SubPage.Guild
 {

@@ -241,7 +241,7 @@ namespace UI.Scripts.SubPage.Guild
 			// Uses the literal 192, the same value as GUILD_DISOLUTION_CONFIRM_POPUP_ID.
 			PopupController.Instance.ObservableCommonPopupSelectButton(192).Subscribe(delegate(SelectType selectType)
 			{
-				if (selectType == SelectType.Yes)
+				if (selectType == SelectType.Button2)
 				{
 					viewModel.OnClickDisolutedButton();
 				}

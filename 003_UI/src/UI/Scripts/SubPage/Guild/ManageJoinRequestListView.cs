@@ -199,7 +199,7 @@ namespace UI.Scripts.SubPage.Guild
                     // The popup is closed before the choice is checked, so both answers dismiss
                     // it, and only Positive starts the reject.
                     StartCoroutine(PopupController.Instance.Close());
-                    if(selectType != SelectType.Positive) return;
+                    if(selectType != SelectType.Button2) return;
                     viewModel.OnClickPopupBulkRejectButton();
                 })
                 .AddTo(this);

@@ -180,7 +180,7 @@ namespace UI.Scripts.SubPage.Guild
                 .Subscribe(selectType => {
                     // Only Positive triggers the cancel, and the popup is closed afterwards
                     // whatever was chosen, the reverse of the reject view's order.
-                    if(selectType == SelectType.Positive) viewModel.OnClickPopupBulkCancelButton();
+                    if(selectType == SelectType.Button2) viewModel.OnClickPopupBulkCancelButton();
                     PopupController.Instance.CloseStartAsCoroutine();
                 })
                 .AddTo(this);

@@ -20,6 +20,7 @@ using UniRx.Triggers;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
+using CommonPopup = UI.Scripts.Parts.CommonPopup;
 
 namespace UI.Scripts.SubPage.LotteryTicket
 {

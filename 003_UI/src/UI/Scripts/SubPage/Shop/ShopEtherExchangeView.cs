@@ -15,6 +15,7 @@ using UI.Scripts.Utils;
 using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
+using CommonPopup = UI.Scripts.Parts.CommonPopup;
 
 namespace UI.Scripts.SubPage.Shop
 {
