@@ -41,7 +41,7 @@ namespace UI.Scripts.PageTransitions
         /// Emits once, after the open event has fired, every message has played and the popup has
         /// closed. The Where filter drops open events that arrive before Bind has set a view model.
         /// </summary>
-        public IObservable<Unit> ShowMessageWindow()
+        public IObservable<UniRx.Unit> ShowMessageWindow()
         {
             return TransitionEvent
                 .Where(_ => _messageWindowViewModel != null)

@@ -15,7 +15,7 @@ namespace UI.Scripts.PageTransitions
     /// </summary>
     public class ItemListTransition : CommonSubPageTransition
     {
-        private List<Item> _havingItems;
+        private List<Program.Scripts.Domains.Item.Item> _havingItems;
 
         public ItemListTransition() { }
         

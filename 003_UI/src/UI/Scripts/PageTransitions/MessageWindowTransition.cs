@@ -47,7 +47,7 @@ namespace UI.Scripts.PageTransitions
         /// Completes once, on the first Close event, so callers can wait for the window to be
         /// dismissed.
         /// </summary>
-        public IObservable<Unit> OnMessageWindowFinish()
+        public IObservable<UniRx.Unit> OnMessageWindowFinish()
         {
             return TransitionEvent
                 .Where(e => e == Event.Close)

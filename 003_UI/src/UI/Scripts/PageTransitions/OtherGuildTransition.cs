@@ -25,7 +25,7 @@ namespace UI.Scripts.PageTransitions
         IGuildMembers _otherGuildMembers;
         IGuild _otherGuild;
         GuildMember _guildMemberOfMyself;
-        IObserver<Unit> _refreshListAndNoticeIconSubject;
+        IObserver<UniRx.Unit> _refreshListAndNoticeIconSubject;
         IGuild _myGuild;
         ScoutInfoOfGuild _scoutInfoOfGuild;
         EntryInfoOfGuild _entryInfoOfGuild;
@@ -121,7 +121,7 @@ namespace UI.Scripts.PageTransitions
         }
 
         public void BindData(
-            IObserver<Unit> refreshListAndNoticeIconSubject,
+            IObserver<UniRx.Unit> refreshListAndNoticeIconSubject,
             uint guildID
             )
         {

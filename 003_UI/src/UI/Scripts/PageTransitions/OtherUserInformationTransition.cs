@@ -37,7 +37,7 @@ namespace UI.Scripts.PageTransitions
     {
         Program.Scripts.Domains.GameUser.ID _gameUserID;
         UserInformation _otherUserInformation;
-        List<Friend> _friendList;
+        List<Program.Scripts.Domains.Friend.Friend> _friendList;
 
         List<FriendApplicant> _applicantList;
         List<FriendApplicant> _approvalList;

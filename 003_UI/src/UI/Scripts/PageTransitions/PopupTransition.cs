@@ -30,7 +30,7 @@ namespace UI.Scripts.PageTransitions
         /// <summary>
         /// Emits each time this popup has closed.
         /// </summary>
-        public IObservable<Unit> CloseAsObservable()
+        public IObservable<UniRx.Unit> CloseAsObservable()
         {
             return _transitionEvent.Where(e => e == Event.Close).AsUnitObservable();
         }

@@ -22,7 +22,7 @@ namespace UI.Scripts.PageTransitions
     public class ScoutListTransition : CommonSubPageTransition
     {
         List<ScoutInfoOfGuild> _scoutInfoOfGuildList;
-        IObserver<Unit> _refreshListAndNoticeIconSubject;
+        IObserver<UniRx.Unit> _refreshListAndNoticeIconSubject;
 
         public override IEnumerator LoadAsync()
         {
@@ -81,7 +81,7 @@ namespace UI.Scripts.PageTransitions
             scoutListView.Bind(scoutListViewModel);
         }
 
-        public void BindData(IObserver<Unit> refreshListAndNoticeIconSubject)
+        public void BindData(IObserver<UniRx.Unit> refreshListAndNoticeIconSubject)
         {
             _refreshListAndNoticeIconSubject = refreshListAndNoticeIconSubject;
         }

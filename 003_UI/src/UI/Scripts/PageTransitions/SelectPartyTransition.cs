@@ -81,7 +81,7 @@ namespace UI.Scripts.PageTransitions
             _loading.Value = false;
         }
 
-        private IObservable<Unit> LoadSupporter()
+        private IObservable<UniRx.Unit> LoadSupporter()
         {
             var questBattle = _transitObject.QuestBattle;
             // With no quest battle there are no supporters to fetch, and _supporters stays null.
@@ -99,7 +99,7 @@ namespace UI.Scripts.PageTransitions
                     }).AsUnitObservable();
         }
 
-        private IObservable<Unit> LoadHavingEquipment()
+        private IObservable<UniRx.Unit> LoadHavingEquipment()
         {
             return HavingEquipmentComponent.Instance.GetEquipmentList().Do(
                 equipments => _equipments = equipments,
@@ -110,7 +110,7 @@ namespace UI.Scripts.PageTransitions
                 }).AsUnitObservable();
         }
 
-        private IObservable<Unit> LoadParty()
+        private IObservable<UniRx.Unit> LoadParty()
         {
             // Only PVE parties are kept.
             return PartyComponent.Instance.GetList().Select(parties => parties.Where(d => d.PartyType == PartyType.PVE).ToList()).Do(
@@ -122,7 +122,7 @@ namespace UI.Scripts.PageTransitions
                 }).AsUnitObservable();
         }
 
-        private IObservable<Unit> LoadGameUser()
+        private IObservable<UniRx.Unit> LoadGameUser()
         {
             return GameUserComponent.Instance.GetUserProfile().Do(
                 userProfile => MyData.GameUser = userProfile,

@@ -17,14 +17,14 @@ namespace UI.Scripts.Parts
     {
         #region Field
 
-        readonly Equipment _equipment;
+        readonly Program.Scripts.Domains.Equipment.Equipment _equipment;
 
         #endregion Field
 
 
         #region Constructor
 
-        public CharaDetailEquipThumbnailViewModel(Equipment equipment)
+        public CharaDetailEquipThumbnailViewModel(Program.Scripts.Domains.Equipment.Equipment equipment)
         {
             _equipment = equipment;
         }

@@ -10,10 +10,10 @@ namespace UI.Scripts.Parts
     /// </summary>
     public class CharacterExperienceViewModel : ICharacterExperienceViewModel
     {
-        private readonly Character _character;
+        private readonly Program.Scripts.Domains.Character.Character _character;
         private readonly CharacterExperienceTable _experienceTable;
 
-        public CharacterExperienceViewModel(Character character, CharacterExperienceTable experienceTable)
+        public CharacterExperienceViewModel(Program.Scripts.Domains.Character.Character character, CharacterExperienceTable experienceTable)
         {
             _character = character;
             _experienceTable = experienceTable;

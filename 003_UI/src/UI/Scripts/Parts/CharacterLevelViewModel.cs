@@ -9,9 +9,9 @@ namespace UI.Scripts.Parts
     /// </summary>
     public class CharacterLevelViewModel : ICharacterLevelViewModel
     {
-        private readonly Character _character;
+        private readonly Program.Scripts.Domains.Character.Character _character;
 
-        public CharacterLevelViewModel(Character character)
+        public CharacterLevelViewModel(Program.Scripts.Domains.Character.Character character)
         {
             _character = character;
         }

@@ -12,7 +12,7 @@ namespace UI.Scripts.Parts
     {
         #region Field
 
-        readonly Character _character;
+        readonly Program.Scripts.Domains.Character.Character _character;
         readonly Equipments _equipments;
 
         #endregion Field
@@ -21,7 +21,7 @@ namespace UI.Scripts.Parts
         #region Constructor
 
         public CharacterParametersViewModel
-            (Character character,
+            (Program.Scripts.Domains.Character.Character character,
              Equipments equipments = null)
         {
             _character = character;

@@ -14,8 +14,8 @@ namespace UI.Scripts.Parts
         #region  Public Method
 
         public CharacterTotalParametersViewModel
-            (Character character,
-             List<Equipment> equipmentList)
+            (Program.Scripts.Domains.Character.Character character,
+             List<Program.Scripts.Domains.Equipment.Equipment> equipmentList)
         {
             // No equipment is passed here, so this part always holds the character's own values
             // without bonuses.

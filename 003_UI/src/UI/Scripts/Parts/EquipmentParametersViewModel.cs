@@ -12,10 +12,10 @@ namespace UI.Scripts.Parts
     /// </summary>
     public class EquipmentParametersViewModel : ICharacterParametersViewModel
     {
-        private readonly Character _character;
+        private readonly Program.Scripts.Domains.Character.Character _character;
         private readonly Equipments _equipments;
 
-        public EquipmentParametersViewModel(List<Equipment> equipmentList, Character character)
+        public EquipmentParametersViewModel(List<Program.Scripts.Domains.Equipment.Equipment> equipmentList, Program.Scripts.Domains.Character.Character character)
         {
             // The bonus totals are read from the Equipments aggregate, so they must be filled in
             // for this character before any getter is used.

@@ -19,7 +19,7 @@ namespace UI.Scripts.Parts
         private const string MAIN_CURRENCY_NAME = "宝星石";
 
 
-        public ItemListNodeLargeViewModel(Item itemData, bool isUserExpirationDate)
+        public ItemListNodeLargeViewModel(Program.Scripts.Domains.Item.Item itemData, bool isUserExpirationDate)
         {
             ResourceID = itemData.ResourceID;
             Name = itemData.Name;

@@ -22,7 +22,7 @@ namespace UI.Scripts.Parts
     public class PartyMemberThumbnailViewModel :
         IPartyMemberThumbnailViewModel
     {
-        readonly Character _characterModel;
+        readonly Program.Scripts.Domains.Character.Character _characterModel;
         readonly int _position;
         readonly Party _party;
 
@@ -37,7 +37,7 @@ namespace UI.Scripts.Parts
         public int CharacterGrade => CharacterModel.Spec.Grade.Value;
         public CharacterType CharacterType => _characterModel.Spec.CharacterType;
         public bool IsOwn => _characterModel.UserSettings.IsOwn;
-        public Character CharacterModel => _characterModel;
+        public Program.Scripts.Domains.Character.Character CharacterModel => _characterModel;
         public int Position => _position;
         public Party Party => _party;
         public bool IsLocked => _characterModel.UserSettings.IsLock.Value;
@@ -60,7 +60,7 @@ namespace UI.Scripts.Parts
         private IDisposable _disposable;
         private readonly bool _isNPC;
 
-        public PartyMemberThumbnailViewModel(Party party, Character model, int position, PartyInformationPage pageType, bool clickable = true, bool isNPC = false)
+        public PartyMemberThumbnailViewModel(Party party, Program.Scripts.Domains.Character.Character model, int position, PartyInformationPage pageType, bool clickable = true, bool isNPC = false)
         {
             _party = party;
             _position = position;

@@ -51,7 +51,7 @@ namespace UI.Scripts.Parts
 
         public List<IPartyMemberThumbnailViewModel> PartyMemberThumbnailViewModels { get; private set; }
 
-        public Character SubCharacter { get; private set; }
+        public Program.Scripts.Domains.Character.Character SubCharacter { get; private set; }
 
         public bool HasSupporter { get; set; }
 
@@ -73,7 +73,7 @@ namespace UI.Scripts.Parts
         public bool IsSettedPartyMember =>
             PartyMemberThumbnailViewModels.Any(viewModel => viewModel.CharacterModel != null);
 
-        public void SetTheSupporterStatus(Character character, bool isFriend, bool hasSupporter, bool isNPC = false)
+        public void SetTheSupporterStatus(Program.Scripts.Domains.Character.Character character, bool isFriend, bool hasSupporter, bool isNPC = false)
         {
             // The supporter is always the last entry, so the list must not be empty. The
             // replacement keeps that entry's Party and Position.

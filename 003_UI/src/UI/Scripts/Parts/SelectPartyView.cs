@@ -350,13 +350,13 @@ namespace UI.Scripts.Parts
             CharaVoicePlayer.PlayVoice(voiceType, viewModel.LeaderID);
         }
 
-        private bool CheckPartyCharactersRequirementSatisfied(List<IPartyMemberThumbnailViewModel> listMemberViewModel, Quest quest)
+        private bool CheckPartyCharactersRequirementSatisfied(List<IPartyMemberThumbnailViewModel> listMemberViewModel, Program.Scripts.Domains.Quest.Quest quest)
         {
             var conditions = quest.GetQuestBattle().Conditions;
             return listMemberViewModel.Any(memberViewModel => conditions.CharacterRequired(memberViewModel.CharacterModel));
         }
 
-        private bool CheckPartyCharactersProhibitionSatisfied(List<IPartyMemberThumbnailViewModel> listMemberViewModel, Quest quest)
+        private bool CheckPartyCharactersProhibitionSatisfied(List<IPartyMemberThumbnailViewModel> listMemberViewModel, Program.Scripts.Domains.Quest.Quest quest)
         {
             var conditions = quest.GetQuestBattle().Conditions;
             return listMemberViewModel.Any(memberViewModel => conditions.CharacterSatisfied(memberViewModel.CharacterModel));
@@ -399,7 +399,7 @@ namespace UI.Scripts.Parts
             CheckBattleOpen(partySlot, battleTransitObject);
         }
 
-        private bool CheckGoToQuestBattleConditions(IPartyOrganizationCharacterListViewModel currentSelectedPartyViewModel, Quest quest)
+        private bool CheckGoToQuestBattleConditions(IPartyOrganizationCharacterListViewModel currentSelectedPartyViewModel, Program.Scripts.Domains.Quest.Quest quest)
         {
             // The checks run in this order and stop at the first failure, so only one error popup
             // or transition is shown per press. Each failing check plays its own sound and opens
@@ -624,7 +624,7 @@ namespace UI.Scripts.Parts
             return false;
         }
         //開放チェック
-        private bool CheckCurrentQuestOpen(Quest quest)
+        private bool CheckCurrentQuestOpen(Program.Scripts.Domains.Quest.Quest quest)
         {
             QuestBattle questBattle = quest.GetQuestBattle();
             Conditions conditions = questBattle.Conditions;
@@ -652,7 +652,7 @@ namespace UI.Scripts.Parts
             return false;
         }
         //クエスト挑戦数がなくなっていないか
-        private bool CheckCurrentQuestChallengeCount(Quest quest)
+        private bool CheckCurrentQuestChallengeCount(Program.Scripts.Domains.Quest.Quest quest)
         {
             QuestBattle questBattle = quest.GetQuestBattle();
             Conditions conditions = questBattle.Conditions;
@@ -675,7 +675,7 @@ namespace UI.Scripts.Parts
             return false;
         }
 
-        private bool CheckPartyCharactersSatisfiedCondition(IPartyOrganizationCharacterListViewModel currentSelectedPartyViewModel, Quest quest)
+        private bool CheckPartyCharactersSatisfiedCondition(IPartyOrganizationCharacterListViewModel currentSelectedPartyViewModel, Program.Scripts.Domains.Quest.Quest quest)
         {
             // This passes when any party member satisfies the quest's character condition; an
             // empty member list never passes.
@@ -691,7 +691,7 @@ namespace UI.Scripts.Parts
         }
 
 
-        private bool CheckPartyCharactersRequiredCondition(IPartyOrganizationCharacterListViewModel currentSelectedPartyViewModel, Quest quest)
+        private bool CheckPartyCharactersRequiredCondition(IPartyOrganizationCharacterListViewModel currentSelectedPartyViewModel, Program.Scripts.Domains.Quest.Quest quest)
         {
             // This passes when at least one member is a required character; an empty member list
             // never passes.
@@ -708,7 +708,7 @@ namespace UI.Scripts.Parts
         }
 
         // AP上限のチェック
-        private bool CheckMaximumAPCondition(Quest quest)
+        private bool CheckMaximumAPCondition(Program.Scripts.Domains.Quest.Quest quest)
         {
             //数値として十分な範囲に収まっていることを確認
             if (quest.ConsumeApAmount <= (long) MyData.PointData.ApModel.Value.MaxAP)
@@ -722,7 +722,7 @@ namespace UI.Scripts.Parts
             return false;
         }
 
-        private bool CheckAPCondition(Quest quest)
+        private bool CheckAPCondition(Program.Scripts.Domains.Quest.Quest quest)
         {
             // Equal stamina is enough to depart. On shortage no error popup is shown; the stamina
             // shortage transition opens with the cost instead, and departure waits for that flow.

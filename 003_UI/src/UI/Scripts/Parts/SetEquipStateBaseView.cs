@@ -27,13 +27,13 @@ namespace UI.Scripts.Parts
         /// <summary> ランダム効果のテキスト増加値 </summary>
         [SerializeField] private Text _RandomEffectUpwardValueText;
         /// <summary> 装備 </summary>
-        Equipment _equipment;
+        Program.Scripts.Domains.Equipment.Equipment _equipment;
 
         /// <summary>
         /// バインド
         /// </summary>
         /// <param name="equipment">表示する装備</param>
-        public void Bind(Equipment equipment)
+        public void Bind(Program.Scripts.Domains.Equipment.Equipment equipment)
         {
             _equipment = equipment;
             // A null equipment leaves the previous texts in place; SetActive then keeps the panel

@@ -56,11 +56,11 @@ namespace UI.Scripts.Parts
         /// </summary>
         public void Bind(
             Equipments equipmentList,
-            List<Character> characterList,
+            List<Program.Scripts.Domains.Character.Character> characterList,
             EquipmentPageType equipmentPageType = EquipmentPageType.EquipmentList,
             EquipmentViewModel selectEquipmentViewModel = null,
             List<EquipmentViewModel> equipmentHoldList = null,
-            List<Equipment> newEquipments = null
+            List<Program.Scripts.Domains.Equipment.Equipment> newEquipments = null
         )
         {
             // Old cards are destroyed before the new view models are built, so two generations

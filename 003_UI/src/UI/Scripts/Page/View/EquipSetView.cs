@@ -29,6 +29,8 @@ using UI.Scripts.UIEnum;
 
 namespace UI.Scripts.Page.View
 {
+    using Equipment = Program.Scripts.Domains.Equipment.Equipment;
+    using Character = Program.Scripts.Domains.Character.Character;
     /// <summary>
     /// Screen for choosing a character from a sortable slide list and showing its portrait, level,
     /// stats and the four worn items. Bind must run before any thumbnail is tapped, and Start must

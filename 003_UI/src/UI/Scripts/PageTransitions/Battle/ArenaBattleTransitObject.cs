@@ -12,6 +12,7 @@ using UniRx;
 
 namespace UI.Scripts.PageTransitions.Battle
 {
+    using Unit = UniRx.Unit;
     /// <summary>
     /// Ends an arena match after the battle scene exits and routes to the win, lose or arena page.
     /// </summary>

@@ -19,6 +19,7 @@ using UnityEngine;
 
 namespace UI.Scripts.PageTransitions.Battle
 {
+    using Unit = UniRx.Unit;
     /// <summary>
     /// Base for transitions into the battle page: LoadAsync prepares everything, then
     /// BindLoadedModels hands BattleInitializeData and the loaded avatars to the BattleController.

@@ -14,6 +14,7 @@ using UI.Scripts.Page.Transition;
 
 namespace UI.Scripts.PageTransitions.Battle
 {
+    using Unit = UniRx.Unit;
     /// <summary>
     /// Return route after a PvP bout: goes back to the screen the bout was started from and shows
     /// the rival there.

@@ -4,6 +4,7 @@ using UniRx;
 
 namespace UI.Scripts.PageTransitions.Battle
 {
+    using Unit = UniRx.Unit;
     /// <summary>
     /// Leaves the battle scene for a given reason.
     /// </summary>

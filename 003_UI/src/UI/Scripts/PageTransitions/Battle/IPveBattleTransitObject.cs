@@ -4,6 +4,7 @@ using Program.Scripts.Domains.World.Chapter;
 
 namespace UI.Scripts.PageTransitions.Battle
 {
+    using Quest = Program.Scripts.Domains.Quest.Quest;
     /// <summary>
     /// Exit from a PvE battle. It carries the quest, the chapter and the completion caption.
     /// </summary>

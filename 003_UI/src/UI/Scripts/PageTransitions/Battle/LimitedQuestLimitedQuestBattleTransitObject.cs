@@ -11,6 +11,7 @@ using Program.Scripts.Domains.Quest;
 
 namespace UI.Scripts.PageTransitions.Battle
 {
+    using Unit = UniRx.Unit;
     /// <summary>
     /// Return route that opens the limited quest main page, then its limited quest popup on top.
     /// </summary>

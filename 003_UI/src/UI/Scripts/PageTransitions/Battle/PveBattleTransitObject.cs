@@ -22,6 +22,7 @@ using UnityEngine;
 
 namespace UI.Scripts.PageTransitions.Battle
 {
+    using Unit = UniRx.Unit;
     /// <summary> バトルシーンへ遷移するときに渡すデータ </summary>
     public class PveBattleTransitObject : IPveBattleTransitObject
     {

@@ -17,6 +17,7 @@ using UnityEngine;
 
 namespace UI.Scripts.PageTransitions.Battle
 {
+    using Unit = UniRx.Unit;
     /// <summary>
     /// Transition for a normal PvE battle; the initialize data comes from Bind, not from loading.
     /// </summary>

@@ -14,6 +14,7 @@ using Object = UnityEngine.Object;
 
 namespace UI.Scripts.PageTransitions.Battle
 {
+    using Unit = UniRx.Unit;
     /// <summary>
     /// Battle transition for a ranked match or a bout; Bind must run first so the raw begin result
     /// is set before the battle data is loaded.

@@ -15,6 +15,7 @@ using Program.Scripts.Domains.Equipment.Sale;
 
 namespace UI.Scripts.PageTransitions.Equipment
 {
+    using Unit = UniRx.Unit;
     /// <summary>
     /// Sale page. Loads currencies, possession limits and equipment, then the grade icons and the
     /// images for each owned item.

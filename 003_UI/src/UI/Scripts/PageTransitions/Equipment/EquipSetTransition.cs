@@ -24,6 +24,7 @@ using Program.Scripts.Domains.Party;
 
 namespace UI.Scripts.PageTransitions.Equipment
 {
+    using Unit = UniRx.Unit;
     /// <summary>
     /// Page for equipping gear on characters. Loads characters, parties, equipment and currencies,
     /// then every icon the character and equipment lists show.

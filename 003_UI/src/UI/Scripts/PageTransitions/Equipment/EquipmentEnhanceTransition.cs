@@ -24,6 +24,7 @@ using Logger = UnityEngine.Debug;
 
 namespace UI.Scripts.PageTransitions.Equipment
 {
+    using Unit = UniRx.Unit;
     /// <summary>
     /// Equipment enhancement popup; loads owned equipment, characters, currencies and the two
     /// enhancement tables, then preloads their images.

@@ -22,6 +22,7 @@ using Program.Scripts.Domains.Equipment;
 
 namespace UI.Scripts.PageTransitions.Equipment
 {
+    using Unit = UniRx.Unit;
     /// <summary>
     /// Popup page listing the player's equipment. Loads owned equipment, characters, currencies and
     /// possession limits, then the images the list needs, and clears the new flag once the list is

@@ -7,6 +7,7 @@ using UniRx;
 
 namespace UI.Scripts.PageTransitions.EventLimitedQuest
 {
+    using Unit = UniRx.Unit;
     public class LimitedQuestPurchaseConfirmationTransition : PurchaseConfirmationTransition
     {
         public void Bind(EventLimitedQuestInfo eventInfo, Goods selectedGoods, IObserver<Unit> updateShopList)

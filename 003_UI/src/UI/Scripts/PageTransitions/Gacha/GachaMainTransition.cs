@@ -17,6 +17,7 @@ using UnityEngine;
 
 namespace UI.Scripts.PageTransitions.Gacha
 {
+    using Item = Program.Scripts.Domains.Item.Item;
     /// <summary>
     /// Refreshes currencies, owned data and the gacha list together, then builds the main gacha
     /// page for an optional preselected category.

@@ -13,6 +13,7 @@ using UnityEngine;
 
 namespace UI.Scripts.PageTransitions.Guild
 {
+    using Unit = UniRx.Unit;
     /// <summary>
     /// ギルド管理/アイコンの一覧ページTransition
     /// </summary>

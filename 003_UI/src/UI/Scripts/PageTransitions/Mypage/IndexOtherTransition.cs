@@ -4,6 +4,7 @@ using UniRx;
 
 namespace UI.Scripts.PageTransitions.Mypage
 {
+	using Unit = UniRx.Unit;
 	public class IndexOtherTransition : CommonSubPageTransition
 	{
 		private IndexOtherViewModel _viewModel;

@@ -27,6 +27,7 @@ using UI.Scripts.Common;
 
 namespace UI.Scripts.PageTransitions.Mypage
 {
+	using Unit = UniRx.Unit;
 	/// <summary>
 	/// Home page transition. The login bonus is fetched first. If a bonus exists, no home page data
 	/// is loaded and BindLoadedModels hands off to LoginBonusTransition.

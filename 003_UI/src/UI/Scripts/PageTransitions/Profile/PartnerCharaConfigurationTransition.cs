@@ -14,6 +14,7 @@ using Program.Scripts.Domains.MyData;
 
 namespace UI.Scripts.PageTransitions.Profile
 {
+    using Unit = UniRx.Unit;
     /// <summary>
     /// パートナーキャラ設定画面のトランジションクラス
     /// </summary>

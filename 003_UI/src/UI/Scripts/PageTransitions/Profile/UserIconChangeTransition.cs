@@ -14,6 +14,7 @@ using UnityEngine.SceneManagement;
 
 namespace UI.Scripts.PageTransitions.Profile
 {
+    using Unit = UniRx.Unit;
     /// <summary>
     /// ユーザーアイコン変更画面のトランジションクラス
     /// </summary>

@@ -8,6 +8,7 @@ using UnityEngine;
 
 namespace UI.Scripts.PageTransitions.Profile
 {
+    using Unit = UniRx.Unit;
     /// <summary>
     /// ユーザー名変更画面のトランジションクラス
     /// </summary>

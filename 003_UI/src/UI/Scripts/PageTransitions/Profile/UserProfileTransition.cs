@@ -10,6 +10,7 @@ using UnityEngine;
 
 namespace UI.Scripts.PageTransitions.Profile
 {
+    using Unit = UniRx.Unit;
     /// <summary>
     /// ユーザープロフィール画面のトランジションクラス
     /// </summary>

@@ -6,6 +6,7 @@ using UnityEngine;
 using Program.Scripts.Domains.Shop;
 
 namespace UI.Scripts.PageTransitions.Shop {
+	using Unit = UniRx.Unit;
 	
 	public class PurchaseConfirmationTransition : CommonSubPageTransition {
 

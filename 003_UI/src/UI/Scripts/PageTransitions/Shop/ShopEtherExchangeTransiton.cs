@@ -12,6 +12,7 @@ using MyDataProvider = Program.Scripts.Domains.MyData;
 using EtherComponent = Program.Scripts.Components.Shop.EtherComponent;
 
 namespace UI.Scripts.PageTransitions.Shop {
+	using Item = Program.Scripts.Domains.Item.Item;
 	/// <summary>
 	/// 碧晶変換ページのTransition
 	/// </summary>

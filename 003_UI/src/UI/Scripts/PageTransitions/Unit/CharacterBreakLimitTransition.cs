@@ -26,6 +26,7 @@ using UnityEngine.Rendering;
 
 namespace UI.Scripts.PageTransitions.Unit
 {
+    using Item = Program.Scripts.Domains.Item.Item;
     /// <summary>
     /// Prepares the limit-break screen by loading owned characters, materials, items, parties and
     /// equipment, then the icons its thumbnails need.

@@ -22,6 +22,7 @@ using UnityEngine;
 
 namespace UI.Scripts.PageTransitions.Unit
 {
+    using Item = Program.Scripts.Domains.Item.Item;
     /// <summary>
     /// Loads everything the evolution screen needs, data first and images second, then builds the
     /// evolution store and view model.

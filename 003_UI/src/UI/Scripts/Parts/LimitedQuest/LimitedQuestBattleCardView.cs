@@ -20,6 +20,7 @@ using BattleStage.Scripts.Domain.BattleUnit;
 
 namespace UI.Scripts.Parts.LimitedQuest
 {
+    using Quest = Program.Scripts.Domains.Quest.Quest;
     /// <summary>
     /// Card for one limited quest; a click checks AP before opening party selection.
     /// </summary>

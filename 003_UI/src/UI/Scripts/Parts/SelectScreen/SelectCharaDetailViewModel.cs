@@ -9,6 +9,7 @@ using UI.Scripts.PageTransitions;
 
 namespace UI.Scripts.Parts.SelectScreen
 {
+    using Character = Program.Scripts.Domains.Character.Character;
     /// <summary>
     /// Turns a stream of selected characters into per-field observables for the detail view.
     /// </summary>

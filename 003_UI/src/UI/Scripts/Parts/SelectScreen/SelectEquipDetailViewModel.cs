@@ -12,6 +12,7 @@ using UI.Scripts.PageTransitions;
 
 namespace UI.Scripts.Parts.SelectScreen
 {
+    using Equipment = Program.Scripts.Domains.Equipment.Equipment;
     /// <summary>
     /// Turns a stream of selected equipment into per-field observables for the detail view.
     /// </summary>

@@ -5,6 +5,7 @@ using UI.Scripts.Interfaces.SelectScreen;
 
 namespace UI.Scripts.Parts.SelectScreen
 {
+    using Item = Program.Scripts.Domains.Item.Item;
     /// <summary>
     /// Turns a stream of selected items into per-field observables. It takes a plain observable, so
     /// it keeps no current value.

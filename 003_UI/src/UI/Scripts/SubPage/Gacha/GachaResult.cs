@@ -12,6 +12,7 @@ using UI.Scripts.Parts;
 
 namespace UI.Scripts.SubPage.Gacha
 {
+    using Equipment = Program.Scripts.Domains.Equipment.Equipment;
     /// <summary>
     /// One drawn reward, a character, equipment or item; only the field matching GoodsType is set,
     /// so the getters for the other kinds fail.

@@ -31,6 +31,7 @@ using UI.Scripts.SubPage.CharacterDetail;
 
 namespace UI.Scripts.PageTransitions.Popup.SubPage
 {
+    using Unit = UniRx.Unit;
     /// <summary>
     /// Detail popup for an owned character, an NPC or a supporter. One of the Bind overloads must
     /// run before LoadAsync.

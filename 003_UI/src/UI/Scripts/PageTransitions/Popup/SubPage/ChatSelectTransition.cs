@@ -12,6 +12,7 @@ using UniRx;
 
 namespace UI.Scripts.PageTransitions.Popup.SubPage
 {
+    using Friend = Program.Scripts.Domains.Friend.Friend;
     /// <summary>
     /// Loads the guild members and the friend list for picking someone to chat with.
     /// </summary>

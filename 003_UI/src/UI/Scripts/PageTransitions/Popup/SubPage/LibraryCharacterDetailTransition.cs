@@ -16,6 +16,7 @@ using UI.Scripts.PageTransitions.LibraryMain;
 
 namespace UI.Scripts.PageTransitions.Popup.SubPage
 {
+    using Unit = UniRx.Unit;
     /// <summary>
     /// Character library detail page. The content is either passed in ready-made or fetched by
     /// group ID.

@@ -13,6 +13,7 @@ using UnityEngine;
 
 namespace UI.Scripts.PageTransitions.Popup.SubPage
 {
+    using Unit = UniRx.Unit;
     public class SubTutorialTransition : CommonSubPageTransition
     {
         /// <summary>

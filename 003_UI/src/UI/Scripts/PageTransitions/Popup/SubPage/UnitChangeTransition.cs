@@ -22,6 +22,7 @@ using UnityEngine.SceneManagement;
 
 namespace UI.Scripts.PageTransitions.Popup.SubPage
 {
+    using Unit = UniRx.Unit;
     /// <summary>
     /// ユニット変更画面のトランジションクラス
     /// </summary>
