@@ -130,7 +130,7 @@ namespace UI.Scripts.Page
                 .AddTo(this);
 
             // 開放中効果一覧を表示
-            _inputOpenPowerListViewTrigger.OnInputActionAsObservable(InputActionType.PointerClick)
+            _inputOpenPowerListViewTrigger.OnInputActionAsObservable(InputActionType.Click)
                 .Subscribe(_ => { OnClickOpenEffectListButton(); });
 
             //　セルタイプボタンの初期化
@@ -178,19 +178,19 @@ namespace UI.Scripts.Page
         // セルタイプのボタン初期化
         private void InitViewSelectType()
         {
-            _inputStanderdActionEventTrigger.OnInputActionAsObservable(InputActionType.PointerClick)
+            _inputStanderdActionEventTrigger.OnInputActionAsObservable(InputActionType.Click)
                 .Subscribe(_ => { PushToggleButton(EnhancerType.Standard); })
                 .AddTo(this);
 
-            _inputElementActionEventTrigger.OnInputActionAsObservable(InputActionType.PointerClick)
+            _inputElementActionEventTrigger.OnInputActionAsObservable(InputActionType.Click)
                 .Subscribe(_ => { PushToggleButton(EnhancerType.Element); })
                 .AddTo(this);
 
-            _inputCharaTypeActionEventTrigger.OnInputActionAsObservable(InputActionType.PointerClick)
+            _inputCharaTypeActionEventTrigger.OnInputActionAsObservable(InputActionType.Click)
                 .Subscribe(_ => { PushToggleButton(EnhancerType.CharaType); })
                 .AddTo(this);
 
-            _inputBattleTypeActionEventTrigger.OnInputActionAsObservable(InputActionType.PointerClick)
+            _inputBattleTypeActionEventTrigger.OnInputActionAsObservable(InputActionType.Click)
                 .Subscribe(_ => { PushToggleButton(EnhancerType.BattleType); })
                 .AddTo(this);
         }

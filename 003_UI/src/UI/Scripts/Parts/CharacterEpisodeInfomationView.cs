@@ -136,7 +136,7 @@ namespace UI.Scripts.Parts
                 })
                 .SelectMany(isReleased =>
                 {
-                    return _inputActionEventTrigger.OnInputActionAsObservable(InputActionType.UP)
+                    return _inputActionEventTrigger.OnInputActionAsObservable(InputActionType.Click)
                         .Select(_ => isReleased);
                 })
                 .Subscribe(isReleased =>

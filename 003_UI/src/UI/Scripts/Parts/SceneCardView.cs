@@ -104,7 +104,7 @@ namespace UI.Scripts.Parts
             {
                 // Event cards skip the release check and the black overlay, so they are always
                 // tappable and keep the overlay's prefab state.
-                _inputActionEventTrigger.OnInputActionAsObservable(InputActionType.MouseLeftButton)
+                _inputActionEventTrigger.OnInputActionAsObservable(InputActionType.Click)
                     .Subscribe(_ => { viewModel.OnClickEventButton(); })
                     .AddTo(this);
                 
@@ -114,7 +114,7 @@ namespace UI.Scripts.Parts
             //開放されている場合はタッチイベント生成
             if (viewModel.IsReleased)
             {
-                _inputActionEventTrigger.OnInputActionAsObservable(InputActionType.MouseLeftButton)
+                _inputActionEventTrigger.OnInputActionAsObservable(InputActionType.Click)
                     .Subscribe(_ => { viewModel.OnClickEventButton(); })
                     .AddTo(this);
 

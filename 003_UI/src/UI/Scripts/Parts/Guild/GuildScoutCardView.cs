@@ -189,7 +189,7 @@ namespace UI.Scripts.Parts.Guild
         private void SubscribeButton(IGuildScoutCardViewModel viewModel)
         {
             // TOUCH ON CALLBACKのサブスクライブ
-            _inputActionEventTrigger.OnInputActionAsObservable(InputActionType.TouchOn)
+            _inputActionEventTrigger.OnInputActionAsObservable(InputActionType.Click)
                 .Where(inputActionType => inputActionType == InputActionType.Click)
                 .Subscribe(_ =>
                 {

@@ -55,7 +55,7 @@ namespace UI.Scripts.Parts.Guild
             }).AddTo(this);
             // Reacts on pointer down, so the icon is selected as soon as the touch starts, not on
             // release.
-            _inputActionEventTrigger.OnInputActionAsObservable(Common.InputActionType.PointerDown)
+            _inputActionEventTrigger.OnInputActionAsObservable(Common.InputActionType.Click)
                 .Subscribe(_ => viewModel.OnClick());
         }
 

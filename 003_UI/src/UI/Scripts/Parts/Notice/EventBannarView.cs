@@ -38,7 +38,7 @@ namespace UI.Scripts.Parts.Notice
                 _eventBannar.gameObject.SetActive(true);
             }).AddTo(this);
 
-            _eventTrigger.OnInputActionAsObservable(InputActionType.OnPointerClick)
+            _eventTrigger.OnInputActionAsObservable(InputActionType.Click)
                          .Subscribe(_ =>
                           {
                               viewModel.OnClick();

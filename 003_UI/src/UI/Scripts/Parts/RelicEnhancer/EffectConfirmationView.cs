@@ -90,7 +90,7 @@ namespace UI.Scripts.Parts.RelicEnhancer
             CellCondition(viewModel);
             // The subscription lives as long as this component; calling Bind twice adds a second
             // handler, so one click would run OnClickEvent twice.
-            _inputActionEventTrigger.OnInputActionAsObservable(InputActionType.OnPointerClick).Subscribe(_ =>
+            _inputActionEventTrigger.OnInputActionAsObservable(InputActionType.Click).Subscribe(_ =>
             {
                 viewModel.OnClickEvent();
                 // The panel is refreshed from the view model after OnClickEvent, so the closing

@@ -67,7 +67,7 @@ namespace UI.Scripts.Parts.UserProfile
         {
 
             // Clicks are forwarded to the view model, which owns the selection state.
-            var eventTrigger = _eventTrigger.OnInputActionAsObservable(InputActionType.PointerClick)
+            var eventTrigger = _eventTrigger.OnInputActionAsObservable(InputActionType.Click)
                 .Subscribe(_ => {
                     viewModel.OnClickUserImage();
                 });

@@ -97,7 +97,7 @@ namespace UI.Scripts.SubPage.View
                 // view model and the parent view.
                 titleView.OnInputActionAsObservable().Subscribe((type) =>
                 {
-                    if (type == UI.Scripts.Common.InputActionType.Touch)
+                    if (type == UI.Scripts.Common.InputActionType.Click)
                     {
                         titleView.OpenDetilePageView();
                         titleViewModel.ChangeNew();
