@@ -6,8 +6,6 @@ using UI.Scripts.PageTransitions;
 using UI.Scripts.PageTransitions.Mypage;
 using UI.Scripts.Parts;
 using UI.Scripts.Route;
-using UI.Scripts.Templates.Common.About;
-using UI.Scripts.Templates.Story;
 using UnityEngine;
 using UniRx;
 using UniRx.Triggers;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using UI.Scripts.PageRoot;
 using UI.Scripts.PageTransitions;
 using UnityEngine;
 using UnityEngine.UI;

@@ -7,7 +7,6 @@ using UI.Scripts.Interfaces.SubTutorial;
 using UI.Scripts.PageTransitions;
 using UI.Scripts.PageTransitions.Arena;
 using UI.Scripts.Parts;
-using UI.Scripts.Parts.Arena;
 using UI.Scripts.Parts.Common;
 using UI.Scripts.Route;
 using UI.Scripts.Sound;

@@ -1,6 +1,5 @@
 using BattleStage.Scripts.Controller;
 using Program.Scripts.Domains.Battle;
-using UI.Models.PageModels.Battle;
 using UI.Scripts.Interfaces.Battle;
 using UI.Scripts.Parts;
 using UI.Scripts.Parts.Battle;

@@ -11,7 +11,6 @@ using UI.Scripts.Parts;
 using UI.Scripts.Parts.Battle;
 using UI.Scripts.Parts.Common;
 using UI.Scripts.Parts.MyPage;
-using UI.Scripts.Page.UserSwitchControl;
 using UI.Scripts.Sound;
 using UI.Scripts.Utils;
 using UnityEngine;

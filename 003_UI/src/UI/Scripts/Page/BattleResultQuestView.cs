@@ -16,7 +16,6 @@ using UI.Scripts.Parts;
 using UI.Scripts.Parts.Battle;
 using UI.Scripts.Parts.Common;
 using UI.Scripts.Parts.CommonPopup;
-using UI.Scripts.Parts.SlideList;
 using UI.Scripts.UIEnum;
 using UI.Scripts.Utils;
 using UnityEngine;

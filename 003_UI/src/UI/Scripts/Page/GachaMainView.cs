@@ -1,14 +1,10 @@
 using System.Linq;
 using Program.Scripts.Domains.GachaCategory;
 using UI.Scripts.Interfaces.Gacha;
-using UI.Scripts.Page.View.Utils.Carousels;
-using UI.Scripts.Page.View.Utils.MultipurposeModal;
 using UI.Scripts.PageViewModels.Common;
-using UI.Scripts.PageViewModels.Gacha.Main;
 using UI.Scripts.Parts;
 using UI.Scripts.Parts.Common;
 using UI.Scripts.Parts.Gacha;
-using UI.Scripts.Parts.Utils;
 using UI.Scripts.Sound;
 using UI.Scripts.Utils;
 using UniRx;

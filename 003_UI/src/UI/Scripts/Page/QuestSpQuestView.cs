@@ -1,5 +1,4 @@
 using UI.Scripts.Common.AssetBundle;
-using UI.Scripts.Common.Extensions;
 using UI.Scripts.Interfaces;
 using UI.Scripts.Interfaces.Quest;
 using UI.Scripts.PageViewModels.Arena;
@@ -9,9 +8,7 @@ using UI.Scripts.PageViewModels.SubTutorial;
 using UI.Scripts.PageViewModels.Top;
 using UI.Scripts.Parts;
 using UI.Scripts.Parts.Common;
-using UI.Scripts.Parts.HomeParts;
 using UI.Scripts.Parts.Quest;
-using UI.Scripts.Parts.QuestDetail;
 using UI.Scripts.PageTransitions;
 using UI.Scripts.Sound;
 using UI.Scripts.UIEnum;

@@ -4,7 +4,6 @@ using System.Linq;
 using Program.Scripts.Components.Guild.JoinRequest;
 using Program.Scripts.Domains.Guild.GuildJoinRequest;
 using Program.Scripts.Exceptions;
-using UI.Scripts.Page.SubPages;
 using UI.Scripts.Popup;
 using UI.Scripts.PageViewModels.Guild.GuildInfoOffice;
 using UI.Scripts.PageViewModels.Guild.GuildInfoOffice.EntryList;

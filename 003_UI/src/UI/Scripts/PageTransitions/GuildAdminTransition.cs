@@ -11,7 +11,6 @@ using Program.Scripts.Domains.Guild.GuildManagement;
 using Program.Scripts.Domains.Guild.GuildMembers;
 using Program.Scripts.Domains.MyData;
 using Program.Scripts.Exceptions;
-using UI.Scripts.Page.SubPages;
 using UI.Scripts.Popup;
 using UI.Scripts.SubPage.Guild;
 using UniRx;

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using Program.Scripts.Domains.Guild.GuildSearch;
-using UI.Scripts.Page.SubPages;
 using UI.Scripts.PageViewModels.Guild.GuildInfoOffice.DetailSearch;
 using UI.Scripts.SubPage.Guild;
 using UniRx;

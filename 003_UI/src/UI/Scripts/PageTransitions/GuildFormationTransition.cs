@@ -1,6 +1,5 @@
 using System.Collections;
 using Program.Scripts.Exceptions;
-using UI.Scripts.Page.SubPages;
 using UI.Scripts.Popup;
 using UI.Scripts.PageViewModels.Guild.GuildInfoOffice;
 using UI.Scripts.SubPage.Guild;

@@ -1,7 +1,6 @@
 using System.Collections;
 using Program.Scripts.Components.Guild;
 using Program.Scripts.Domains.Guild.GuildMembers;
-using UI.Scripts.Page.SubPages;
 using UI.Scripts.PageViewModels.Guild.MasterDelegation;
 using UI.Scripts.SubPage.Guild;
 using UniRx;

@@ -1,7 +1,6 @@
 using System.Collections;
 using Program.Scripts.Domains.Friend;
 using UI.Scripts.PageViewModels.Friend;
-using UI.Scripts.PageViewModels.SubPageContact;
 using UniRx;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using System.Collections;
 using DG.Tweening;
-using UI.Scripts.Enums;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using UI.Scripts.Parts.BattleUnitStatusIcon;
 using UnityEngine;
 using UnityEngine.UI;
 using UtageExtensions;

@@ -1,6 +1,5 @@
 using Program.Scripts.Domains.Item.QuestOpenItem.Master;
 using UI.Scripts.Common.AssetBundle;
-using UI.Scripts.Common.SemiHeader;
 using UniRx;
 using UnityEngine;
 using UnityEngine.UI;

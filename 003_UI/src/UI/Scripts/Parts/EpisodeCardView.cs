@@ -2,7 +2,6 @@ using UI.Scripts.Common;
 using UI.Scripts.Common.AssetBundle;
 using UI.Scripts.UIEnum;
 using UI.Scripts.Interfaces.Episode;
-using UI.Scripts.Settings.AssetBundle;
 using UI.Scripts.Settings.Sound;
 using UI.Scripts.Sound;
 using UI.Scripts.Utils;

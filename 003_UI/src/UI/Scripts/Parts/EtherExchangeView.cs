@@ -1,6 +1,5 @@
 using UI.Scripts.Interfaces.Shop;
 using UI.Scripts.Utils;
-using UI.Scripts.View.Common;
 using UniRx;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,6 +1,4 @@
 using UI.Scripts.Common.AssetBundle;
-using UI.Scripts.Common.SemiHeader;
-using UI.Scripts.Common.SemiHeader.Arena;
 using UniRx;
 using UnityEngine;
 using UnityEngine.UI;

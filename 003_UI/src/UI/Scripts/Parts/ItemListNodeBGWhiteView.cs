@@ -1,5 +1,4 @@
 using System;
-using UI.Scripts.Extensions;
 using UI.Scripts.Interfaces.Item;
 using UI.Scripts.PageViewModels.Item;
 using UI.Scripts.Sound;

@@ -1,6 +1,4 @@
 using UI.Scripts.Common.AssetBundle;
-using UI.Scripts.Common.AssetBundle.Cache;
-using UI.Scripts.Extensions;
 using UI.Scripts.PageViewModels.Item;
 using UI.Scripts.Common;
 using UniRx;

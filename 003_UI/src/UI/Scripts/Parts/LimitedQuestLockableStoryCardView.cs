@@ -4,7 +4,6 @@ using Master;
 using UI.Scripts.Common;
 using UI.Scripts.Common.AssetBundle;
 using UI.Scripts.Interfaces;
-using UI.Scripts.Interfaces.EventLimitedQuest.OEReadingStory;
 using UI.Scripts.Interfaces.Parts;
 using UI.Scripts.Page;
 using UI.Scripts.Route;

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UI.Scripts.Common.AssetBundle;
-using UI.Scripts.Core.MonoBehaviourFunctions;
 using UI.Scripts.Interfaces.Battle;
 using UI.Scripts.Sound;
 using UI.Scripts.UIEnum;

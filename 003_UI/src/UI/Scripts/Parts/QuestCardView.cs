@@ -1,5 +1,4 @@
 using System;
-using UI.Logger.Scripts;
 using UI.Scripts.Interfaces.Parts;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,7 +1,6 @@
 using System.Collections;
 using UI.Scripts.Common;
 using UI.Scripts.Common.AssetBundle;
-using UI.Scripts.PageTransitions.Page;
 using UnityEngine;
 using UnityEngine.UI;
 using UniRx;

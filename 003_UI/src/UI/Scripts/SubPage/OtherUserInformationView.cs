@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UI.Scripts;
 using UI.Scripts.Common.AssetBundle;
-using UI.Scripts.Extensions;
 using UI.Scripts.Interfaces.Friend.SubPage;
 using UI.Scripts.PageTransitions.Popup.SubPage;
 using UI.Scripts.Parts;

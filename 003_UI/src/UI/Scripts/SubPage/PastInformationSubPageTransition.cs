@@ -5,7 +5,6 @@ using Program.Scripts.Domains.Announce;
 using UI.Scripts.PageTransitions;
 using UI.Scripts.Parts;
 using UI.Scripts.SubPage.View;
-using UI.Scripts.Views.SubPage;
 using UniRx;
 using UnityEngine;
 

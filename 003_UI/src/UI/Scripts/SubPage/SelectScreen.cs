@@ -1,4 +1,3 @@
-using UI.Scripts.Model;
 using UI.Scripts.Page;
 using UI.Scripts.Parts;
 using UI.Scripts.Route;
@@ -7,7 +6,6 @@ using UtageExtensions;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
-using UI.Scripts.Parts.Materials;
 
 namespace UI.Scripts.SubPage
 {

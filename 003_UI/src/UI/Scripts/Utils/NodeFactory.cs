@@ -1,5 +1,4 @@
 using System;
-using UI.Scripts.Models;
 using UniRx;
 using UnityEngine;
 using Object = UnityEngine.Object;

@@ -6,7 +6,6 @@ using BattleStage.Scripts.Effect;
 using BattleStage.Scripts.Utils;
 using Program.Scripts.Domains.Character;
 using System.Collections.Generic;
-using UI.Common;
 using UniRx;
 using UnityEngine;
 

@@ -4,14 +4,12 @@ using UI.Scripts.Interfaces.Character.BreakLimit;
 using UI.Scripts.Parts;
 using UI.Scripts.Parts.Common;
 using UI.Scripts.UIEnum;
-using UI.Scripts.UIPrefabDataHolder;
 using UI.Scripts.Utils;
 using UniRx;
 using UnityEngine;
 using Zenject;
 using UI.Scripts.Sound;
 using UI.Scripts.Common.AssetBundle;
-using UI.Scripts.Common.Utils;
 using UI.Scripts.PageViewModels.Common;
 
 namespace UI.Scripts.Page.Character

@@ -6,7 +6,6 @@ using UI.Scripts.Common.AssetBundle;
 using UI.Scripts.Interfaces.Common;
 using UI.Scripts.Interfaces.Equipment;
 using UI.Scripts.Interfaces.Equipment.New;
-using UI.Scripts.Page.Common;
 using UI.Scripts.Parts;
 using UI.Scripts.Parts.Common;
 using UI.Scripts.Parts.Equipment;

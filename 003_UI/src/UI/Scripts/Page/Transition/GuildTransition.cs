@@ -10,7 +10,6 @@ using Program.Scripts.Domains.Guild.GuildMembers;
 using Program.Scripts.Domains.GameUser;
 using Program.Scripts.Domains.GameUser.GameUserStatus;
 using Program.Scripts.Exceptions;
-using UI.Scripts.GameSystem;
 using UI.Scripts.Interfaces.Guild;
 using UI.Scripts.PageTransitions;
 using UI.Scripts.PageViewModels.Guild;

@@ -1,9 +1,7 @@
 using System.Linq;
 using UI.Scripts.Common.AssetBundle;
-using UI.Scripts.Domains;
 using UI.Scripts.Interfaces.Common;
 using UI.Scripts.Interfaces.Friend.Page;
-using UI.Scripts.PageViewModels.Chat;
 using UI.Scripts.PageViewModels.Common;
 using UI.Scripts.PageViewModels.Friend;
 using UI.Scripts.Parts;

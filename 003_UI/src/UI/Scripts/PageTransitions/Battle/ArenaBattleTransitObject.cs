@@ -2,7 +2,6 @@ using Program.Scripts.Components.Arena;
 using Program.Scripts.Domains.Arena;
 using Program.Scripts.Domains.Battle;
 using Program.Scripts.Domains.Errors;
-using UI.Scripts.PageApis;
 using UI.Scripts.PageTransitions.Arena;
 using UI.Scripts.Parts;
 using UI.Scripts.Route;

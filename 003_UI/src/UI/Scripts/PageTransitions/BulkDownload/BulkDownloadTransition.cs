@@ -1,6 +1,5 @@
 using System.Collections;
 using AssetBundles;
-using UI.Scripts.Models.Title;
 using UI.Scripts.PageViewModels.BulkDownload;
 using UI.Scripts.PageViewModels.Popup.SubPage;
 using UI.Scripts.PageViewModels.Top;

@@ -1,7 +1,4 @@
 using System.Collections;
-using UI.Scripts.Interfaces.Combine;
-using UI.Scripts.PageViewModels.Equipment.Combine;
-using UI.Scripts.SubPage.Equipment.Combine;
 using UI.Scripts.UIEnum;
 
 namespace UI.Scripts.PageTransitions.Equipment

@@ -10,7 +10,6 @@ using Program.Scripts.Domains.MyData;
 using UI.Scripts.PageViewModels.Common;
 using UI.Scripts.PageViewModels.Equipment;
 using UI.Scripts.Parts;
-using UI.Scripts.Parts.PartsModels.Common.Expandable;
 using UI.Scripts.Parts.PartsViewModels.Common;
 using UI.Scripts.Route;
 using UnityEngine;

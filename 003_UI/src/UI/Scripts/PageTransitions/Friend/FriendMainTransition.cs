@@ -4,7 +4,6 @@ using System.Collections;
 using UI.Scripts.Common;
 using UI.Scripts.Page;
 using UI.Scripts.PageViewModels.Friend;
-using UI.Scripts.PageViewModels.Friend.Follow;
 using UI.Scripts.Parts;
 using UnityEngine;
 using UniRx;

@@ -1,7 +1,4 @@
 using System.Collections;
-using UI.Scripts.Page.SubPages;
-using UI.Scripts.PageViewModels.Task;
-using UI.Scripts.SubPage.ResultScreen;
 using UnityEngine;
 
 namespace UI.Scripts.PageTransitions.Guild

@@ -4,7 +4,6 @@ using Program.Scripts.Components.Guild.Icon;
 using Program.Scripts.Domains.Guild;
 using Program.Scripts.Domains.Guild.GuildIcon;
 using Program.Scripts.Exceptions;
-using UI.Scripts.Page.SubPages;
 using UI.Scripts.Popup;
 using UI.Scripts.PageViewModels.Guild.GuildIcon;
 using UI.Scripts.SubPage.Guild;

@@ -2,7 +2,6 @@ using System.Collections;
 using Program.Scripts.Components.Shop;
 using UI.Scripts.PageViewModels.Item;
 using UI.Scripts.Parts.Item;
-using UI.Scripts.UIPartsViewModel;
 using UnityEngine;
 using UniRx;
 

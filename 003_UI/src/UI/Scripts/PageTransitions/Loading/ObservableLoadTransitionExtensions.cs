@@ -4,7 +4,6 @@ using UI.Scripts.Route;
 using UniRx;
 using UnityEngine;
 using Program.Scripts.Util;
-using UI.Scripts.Constants;
 using AssetBundleLoader = UI.Scripts.Common.AssetBundle.AssetBundleLoader;
 using GameConfig = Program.Scripts.Util.GameConfig;
 

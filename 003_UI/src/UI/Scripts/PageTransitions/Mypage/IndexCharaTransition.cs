@@ -1,4 +1,3 @@
-using UI.Scripts.Page.Gacha;
 using UI.Scripts.PageTransitions.Gacha;
 using UI.Scripts.PageViewModels.Gacha;
 using UI.Scripts.PageViewModels.Popup.SubPage;

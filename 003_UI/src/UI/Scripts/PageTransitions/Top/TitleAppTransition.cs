@@ -4,7 +4,6 @@ using Program.Scripts.Components.Communication.TellMeDomain;
 using Program.Scripts.Controllers;
 using UI.Scripts.Page;
 using UI.Scripts.PageViewModels.Top;
-using UI.Scripts.Settings.Event;
 using UniRx;
 using UnityEngine;
 

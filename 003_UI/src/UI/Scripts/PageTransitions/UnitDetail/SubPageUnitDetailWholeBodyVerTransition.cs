@@ -1,12 +1,9 @@
 using System.Collections;
 using Program.Scripts.Contents.Character;
 using UI.Scripts.Common;
-using UI.Scripts.Common.UIAssetBundle;
 using UI.Scripts.PageViewModels;
 using UI.Scripts.PageViewModels.Popup.SubPage;
-using UI.Scripts.PageViewModels.PresentMains;
 using UI.Scripts.Route;
-using UI.Scripts.SubPage.UnitDetailMain;
 using UniRx;
 using UnityEngine;
 using WholeEntity = Program.Scripts.Domains.Character.Entities.WholeEntity;

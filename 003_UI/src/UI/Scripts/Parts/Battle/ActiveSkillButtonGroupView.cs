@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using DG.Tweening;
 using UI.Scripts.Common.AssetBundle;
-using UI.Scripts.Extension;
 using UI.Scripts.Interfaces.Battle;
 using UI.Scripts.Utils;
 using UniRx;

@@ -7,8 +7,6 @@ using UI.Scripts.Interfaces.Battle;
 using UI.Scripts.Parts.Battle;
 using UI.Scripts.Settings.Sound;
 using UI.Scripts.Sound;
-using UI.Scripts.Page.InGame.Battle;
-using UI.Scripts.Page.InGame.Battle.BattleController;
 using UnityEngine;
 using UnityEngine.Serialization;
 using UnityEngine.UI;

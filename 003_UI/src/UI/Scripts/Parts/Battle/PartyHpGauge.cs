@@ -3,7 +3,6 @@ using BattleStage.Scripts.Controller;
 using DG.Tweening;
 using UI.Scripts.Settings.Sound;
 using UI.Scripts.Sound;
-using UI.Scripts.View.BattleUi;
 using UnityEngine;
 using UniRx;
 

@@ -1,6 +1,5 @@
 using BattleStage.Scripts.Domain.Interface.Lifecycles;
 using UI.Scripts.Common.AssetBundle;
-using UI.Scripts.Common.MasterData;
 using UI.Scripts.Interfaces.Battle;
 using UI.Scripts.Utils;
 using UniRx;

@@ -1,6 +1,5 @@
 using UI.Scripts.Interfaces.Download;
 using UI.Scripts.Common.AssetBundle;
-using UI.Scripts.Settings.AssetBundle;
 using UI.Scripts.Utils;
 using UnityEngine;
 using UnityEngine.UI;

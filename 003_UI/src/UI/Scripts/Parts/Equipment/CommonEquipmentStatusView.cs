@@ -1,12 +1,10 @@
 using UI.Scripts.Common;
 using UI.Scripts.Common.AssetBundle;
 using UI.Scripts.Interfaces.Equipment.New;
-using UI.Scripts.Settings.AssetBundle;
 using UI.Scripts.UIEnum;
 using UI.Scripts.Utils;
 using UnityEngine;
 using UnityEngine.UI;
-using UI.Scripts.Constant;
 using UnityEngine.EventSystems;
 using UniRx;
 

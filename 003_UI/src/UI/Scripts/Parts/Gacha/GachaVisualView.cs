@@ -12,7 +12,6 @@ using UI.Scripts.Interfaces.Gacha;
 using UI.Scripts.PageTransitions;
 using UI.Scripts.PageTransitions.Gacha;
 using UI.Scripts.PageViewModels.Gacha;
-using UI.Scripts.Presenters;
 using UI.Scripts.Route;
 using UI.Scripts.UIEnum;
 using UniRx;

@@ -5,7 +5,6 @@ using UI.Scripts.PageTransitions;
 using UI.Scripts.Route;
 using UI.Scripts.Settings.Sound;
 using UI.Scripts.Utils;
-using UI.Scripts.Utils.ButtonControllers;
 using UniRx;
 using UniRx.Triggers;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using UniRx;
 using UI.Scripts.Common;
 using UI.Scripts.Common.AssetBundle;
-using UI.Scripts.Common.Sound.ConcreteNode;
 using UI.Scripts.Interfaces.Guild;
 using UI.Scripts.PageTransitions;
 using UI.Scripts.Route;

@@ -2,7 +2,6 @@ using System;
 using CommonPopup;
 using UI.Scripts.Common;
 using UI.Scripts.Common.AssetBundle;
-using UI.Scripts.Common.GuildMemberAdmin;
 using UI.Scripts.Interfaces.Guild;
 using UI.Scripts.PageTransitions;
 using UI.Scripts.PageTransitions.Guild;

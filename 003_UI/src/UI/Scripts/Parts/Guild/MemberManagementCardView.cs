@@ -7,7 +7,6 @@ using UI.Scripts.PageTransitions;
 using UI.Scripts.Route;
 using UI.Scripts.Settings.Sound;
 using UI.Scripts.UIEnum;
-using UI.Scripts.Utils.Extensions;
 using UniRx;
 using UniRx.Diagnostics;
 using UnityEngine;

@@ -5,7 +5,6 @@ using UI.Scripts.Interfaces.Guild;
 using UI.Scripts.PageTransitions;
 using UI.Scripts.Route;
 using UI.Scripts.UIEnum;
-using UI.Scripts.Utils.Extensions;
 using UniRx;
 using UnityEngine;
 using UnityEngine.Serialization;

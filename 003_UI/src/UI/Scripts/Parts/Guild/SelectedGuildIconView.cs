@@ -2,7 +2,6 @@ using System;
 using UI.Scripts.Common;
 using UI.Scripts.Common.AssetBundle;
 using UI.Scripts.Interfaces.Guild;
-using UI.Scripts.Utils.Extensions;
 using UniRx;
 using UnityEngine;
 using UnityEngine.Serialization;

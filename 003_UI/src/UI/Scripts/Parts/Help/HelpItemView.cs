@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using UniRx;
 using UniRx.Triggers;
-using UI.Scripts.Interfaces.Help;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using System.Linq;

@@ -2,7 +2,6 @@ using System;
 using UI.Scripts.Common;
 using UI.Scripts.Common.AssetBundle;
 using UI.Scripts.Interfaces.Gacha;
-using UI.Scripts.Parties;
 using UI.Scripts.UIEnum;
 using UniRx;
 using UniRx.Triggers;

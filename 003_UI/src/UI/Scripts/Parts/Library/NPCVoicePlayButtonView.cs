@@ -2,7 +2,6 @@ using UI.Scripts.Interfaces.Library;
 using UnityEngine;
 using UnityEngine.UI;
 using UniRx;
-using UI.Scripts.Extensions;
 
 namespace UI.Scripts.Parts.Library
 {

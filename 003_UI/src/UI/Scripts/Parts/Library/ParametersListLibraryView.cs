@@ -1,4 +1,3 @@
-using UI.Scripts.Extensions;
 using UI.Scripts.Interfaces.Library;
 using UI.Scripts.Common.AssetBundle;
 using UI.Scripts.UIEnum;

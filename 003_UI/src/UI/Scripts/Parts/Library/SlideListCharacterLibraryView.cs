@@ -1,7 +1,6 @@
 using UI.Scripts.Common.InfiniteScroll;
 using UI.Scripts.Common.InfiniteScroll.Limited;
 using UI.Scripts.Interfaces.Library;
-using UI.Scripts.Parts.Library.Character;
 using UI.Scripts.UIEnum;
 using UI.Scripts.Utils;
 using UniRx;

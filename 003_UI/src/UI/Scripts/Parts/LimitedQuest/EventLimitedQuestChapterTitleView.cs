@@ -2,7 +2,6 @@ using System;
 using UI.Scripts.Common.AssetBundle;
 using UI.Scripts.Interfaces.Parts;
 using UI.Scripts.PageTransitions;
-using UI.Scripts.Parts.Avatar;
 using UI.Scripts.Route;
 using UI.Scripts.Utils;
 using UniRx;

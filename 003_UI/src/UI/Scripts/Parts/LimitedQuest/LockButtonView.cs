@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UI.Scripts.Interfaces.EventLimitedQuest.OESecretGallery;
 
 namespace UI.Scripts.Parts.LimitedQuest {
     /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using AssetBundles;
-using UI.Scripts.Settings.AssetBundle;
 using UI.Scripts.Sound;
 using UniRx;
 using UnityEngine;

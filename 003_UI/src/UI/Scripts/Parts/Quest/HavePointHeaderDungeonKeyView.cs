@@ -1,4 +1,3 @@
-using UI.Scripts.Domains;
 using UI.Scripts.Interfaces.Quest;
 using UniRx;
 using UnityEngine;

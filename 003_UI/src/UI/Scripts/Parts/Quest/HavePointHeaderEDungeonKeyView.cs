@@ -1,5 +1,4 @@
 using System;
-using UI.Scripts.Domains;
 using UI.Scripts.Interfaces.Quest;
 using UniRx;
 using UnityEngine;

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
-using UI.Logger.Scripts;
 using UI.Scripts.Common;
 using UI.Scripts.Interfaces.Quest;
-using UI.Scripts.UIDomain.Quest.SpecialQuest;
 using UniRx;
 using UniRx.Triggers;
 using UnityEngine;

@@ -2,8 +2,6 @@ using System;
 using UI.Scripts.Common;
 using UI.Scripts.Common.AssetBundle;
 using UI.Scripts.Interfaces.Quest;
-using UI.Scripts.UIEnum.Quest.SpecialQuest;
-using UI.Scripts.Utils.Sound;
 using UniRx;
 using UniRx.Triggers;
 using UnityEngine;

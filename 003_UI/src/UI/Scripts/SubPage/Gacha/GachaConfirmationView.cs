@@ -7,7 +7,6 @@ using UI.Scripts.Interfaces.Gacha;
 using UI.Scripts.Parts;
 using UI.Scripts.Route;
 using UI.Scripts.Utils;
-using UI.Scripts.ViewModels.PageImpl.Gacha;
 using UniRx;
 using UnityEngine;
 using UnityEngine.UI;

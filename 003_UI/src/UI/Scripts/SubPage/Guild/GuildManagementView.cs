@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using DG.Tweening;
 using Program.Scripts.Domains.Guild.GuildJoinRequest;
 using UI.Scripts.Common.AssetBundle;
-using UI.Scripts.Extensions.ExtUniRx;
 using UI.Scripts.Interfaces.Guild;
 using UI.Scripts.PageTransitions;
 using UI.Scripts.PageViewModels.Guild.GuildIcon;

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Program.Scripts.Domains.Guild.GuildJoinRequest;
 using UI.Scripts.Common.AssetBundle;
-using UI.Scripts.Extensions.ExtUniRx;
 using UI.Scripts.Interfaces.Guild;
 using UI.Scripts.Parts;
 using UI.Scripts.Route;

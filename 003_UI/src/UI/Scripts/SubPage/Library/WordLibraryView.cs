@@ -9,7 +9,6 @@ using UI.Scripts.Route;
 using UI.Scripts.Settings.Sound;
 using UI.Scripts.Sound;
 using UI.Scripts.UIEnum;
-using UI.Scripts.UIEnum.LoadConfig;
 using UI.Scripts.Utils;
 using UniRx;
 using UniRx.Triggers;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UI.Scripts.Common;
 using UI.Scripts.Common.AssetBundle;
-using UI.Scripts.Extensions;
 using UI.Scripts.Interfaces.MessageWindow;
 using UI.Scripts.Parts;
 using UI.Scripts.Sound;

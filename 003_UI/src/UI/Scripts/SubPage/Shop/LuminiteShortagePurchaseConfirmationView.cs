@@ -2,7 +2,6 @@
 using System.Collections;
 using DG.Tweening;
 using Modules.Sound.Scripts;
-using UI.Scripts.Common.AssetBundle.Cancel;
 using UI.Scripts.Interfaces.Shop;
 using UI.Scripts.Parts.Shop;
 using UI.Scripts.Route;

@@ -9,7 +9,6 @@ using UI.Scripts.Interfaces.Shop;
 using UI.Scripts.Parts;
 using UI.Scripts.Route;
 using UI.Scripts.UIEnum;
-using UI.Scripts.UseCase.SubPage.Shop;
 using UI.Scripts.Utils;
 using Vexe.Runtime.Extensions;
 using Program.Scripts.Domains.Shop;

@@ -1,7 +1,5 @@
 using System.Collections;
 using UI.Scripts.Common.AssetBundle;
-using UI.Scripts.Common.AssetBundle.Loader;
-using UI.Scripts.Interfaces.Constant;
 using UI.Scripts.Interfaces.Episode;
 using UI.Scripts.Interfaces.Shop;
 using UI.Scripts.Parts;

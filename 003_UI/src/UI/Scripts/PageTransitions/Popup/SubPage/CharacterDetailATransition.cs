@@ -24,10 +24,7 @@ using UI.Scripts.Common.AssetBundle;
 using UI.Scripts.Interfaces.Common;
 using UI.Scripts.PageViewModels.Popup.SubPage;
 using UI.Scripts.PageViewModels.Common;
-using UI.Scripts.PageViewModels.CharacterList;
-using UI.Scripts.PageViewModels.SubPage.CharacterSpecies;
 using UI.Scripts.Parts.Common;
-using UI.Scripts.SubPage.CharacterDetail;
 
 namespace UI.Scripts.PageTransitions.Popup.SubPage
 {

@@ -7,7 +7,6 @@ using Program.Scripts.Domains.MyData;
 using UI.Scripts.Common;
 using UI.Scripts.Common.AssetBundle;
 using UI.Scripts.Interfaces.Gacha;
-using UI.Scripts.Interfaces.RarityCards;
 using UI.Scripts.PageViewModels.Gacha;
 using UI.Scripts.Parts;
 using UI.Scripts.SubPage;

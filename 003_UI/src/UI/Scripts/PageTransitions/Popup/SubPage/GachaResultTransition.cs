@@ -5,7 +5,6 @@ using System.Linq;
 using Program.Scripts.Domains.Gacha;
 using UI.Scripts.Common;
 using UI.Scripts.Common.AssetBundle;
-using UI.Scripts.Domain.Gacha;
 using UI.Scripts.Interfaces.Gacha;
 using UI.Scripts.Parts;
 using UI.Scripts.PageTransitions.Present;

@@ -4,9 +4,7 @@ using Program.Scripts.Components.ReviewInfo;
 using Program.Scripts.Domains.ReviewInfo;
 using Program.Scripts.Network.DTOModels;
 using TMPro;
-using UI.Scripts.PageViewModels.Popup.Basic;
 using UI.Scripts.PageViewModels.Popup.SubPage;
-using UI.Scripts.Parts.Popup;
 using UniRx;
 
 namespace UI.Scripts.PageTransitions.Popup.SubPage

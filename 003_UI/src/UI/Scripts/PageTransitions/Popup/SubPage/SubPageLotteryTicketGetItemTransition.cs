@@ -1,7 +1,5 @@
 using System.Collections;
-using UI.Scripts.Common.UIAssetBundle;
 using UI.Scripts.Interfaces.SelectScreen;
-using UI.Scripts.Route.InfosClass;
 using UI.Scripts.SubPage.LotteryTicket;
 using UniRx;
 using UnityEngine;

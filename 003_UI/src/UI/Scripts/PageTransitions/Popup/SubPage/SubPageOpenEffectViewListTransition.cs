@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using UI.Scripts.Common.UIAssetBundle;
 using UI.Scripts.Interfaces.RelicEnhancers;
 using UI.Scripts.SubPage.RelicEnhancerOpenEffectListView;
 using UI.Scripts.UIEnum;

@@ -8,7 +8,6 @@ using Program.Scripts.Domains.Present.ReceivedHistory;
 using Program.Scripts.Domains.SummonTicket;
 using UI.Scripts.Common;
 using UI.Scripts.Common.AssetBundle;
-using UI.Scripts.Common.View;
 using UI.Scripts.PageViewModels.Present;
 using UI.Scripts.SubPage.Present;
 using UniRx;
