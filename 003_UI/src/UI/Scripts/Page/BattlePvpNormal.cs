@@ -3,6 +3,7 @@ using Program.Scripts.Domains.Battle;
 using UI.Scripts.Interfaces.Battle;
 using UI.Scripts.Parts;
 using UI.Scripts.Parts.Battle;
+using UI.Scripts.Parts.BattleStatusDetail;
 using UI.Scripts.PageTransitions.Battle;
 using UI.Scripts.PageViewModels.Battle;
 using UI.Scripts.Route;

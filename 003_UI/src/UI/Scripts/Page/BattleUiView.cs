@@ -15,6 +15,8 @@ namespace UI.Scripts.Page
     using UI.Scripts.Interfaces.Battle;
     using UI.Scripts.Parts;
     using UI.Scripts.Parts.Battle;
+    using UI.Scripts.Parts.BattleStatusDetail;
+    using UI.Scripts.Parts.BattleStatusFlyText;
     using UI.Scripts.Sound;
     using UI.Scripts.Utils;
     using UniRx;
@@ -310,7 +312,7 @@ namespace UI.Scripts.Page
         /// </summary>
         /// <param name="target">フライテキスト表示位置</param>
         /// <param name="onApplyStatusAsObservable">表示するフライテキストの通知</param>
-        public void CreateBattleStatusFlyText(GameObject target, IObservable<BattleStatusFlyText.StatusFlyTextParam> onApplyStatusAsObservable)
+        public void CreateBattleStatusFlyText(GameObject target, IObservable<StatusFlyTextParam> onApplyStatusAsObservable)
         {
             // Status fly texts are created fresh each call and not pooled; the bound instance
             // handles its own lifetime.
