@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
-using Program.Scripts.Common.Extension;
 using Program.Scripts.Domains;
 using UI.Scripts.Common.AssetBundle;
 using UI.Scripts.Interfaces.Arena;

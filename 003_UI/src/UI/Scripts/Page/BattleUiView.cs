@@ -9,7 +9,6 @@ namespace UI.Scripts.Page
     using BattleStage.Scripts.Domain.Models;
     using BattleStage.Scripts.Sound;
     using BattleStage.Scripts.Utils;
-    using Game.Scripts.Utils;
     using Program.Scripts.Domains.Battle;
     using Program.Scripts.Domains.Character;
     using UI.Scripts.Interfaces.Battle;

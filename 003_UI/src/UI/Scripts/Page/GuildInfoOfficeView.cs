@@ -1,7 +1,6 @@
 using System;
 using Program.Scripts.Domains.GameUser;
 using Program.Scripts.Domains.Guild;
-using Program.Scripts.Domains.User;
 using UI.Scripts.Common;
 using UI.Scripts.Common.AssetBundle;
 using UI.Scripts.Interfaces.Guild;

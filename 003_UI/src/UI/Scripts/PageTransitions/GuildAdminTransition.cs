@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Program.Scripts.Components.Guild;
 using Program.Scripts.Components.Guild.Icon;
 using Program.Scripts.Components.Guild.JoinRequest;
-using Program.Scripts.Debugs;
 using Program.Scripts.Domains.Guild;
 using Program.Scripts.Domains.Guild.GuildIcon;
 using Program.Scripts.Domains.Guild.GuildJoinRequest;

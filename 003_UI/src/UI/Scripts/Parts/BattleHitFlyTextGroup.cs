@@ -2,7 +2,6 @@ using BattleStage.Scripts.Domain.InWaveAction;
 using BattleStage.Scripts.Domain.Models.Core;
 using BattleStage.Scripts.Domain.Models.Events;
 using System;
-using BattleStage.Scripts.View.BattleResult;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;

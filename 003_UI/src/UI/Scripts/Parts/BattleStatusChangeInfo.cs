@@ -1,5 +1,4 @@
 using System.Linq;
-using BattleStage.Scripts.Domain.Models.Dynamics.Buffs;
 using Program.Scripts.Utils;
 using UI.Scripts.Utils;
 using UnityEngine;

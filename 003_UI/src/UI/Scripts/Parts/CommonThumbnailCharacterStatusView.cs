@@ -1,12 +1,7 @@
 using System;
 using DG.Tweening;
-using Program.Models.Character;
-using Program.MonoBehaviours.Image;
 using Program.Scripts;
 using Program.Scripts.Extensions;
-using Program.Scripts.UserCharacter;
-using Program.Scripts.UserCharacterFormation;
-using Programs.Common;
 using UI.Scripts.Common;
 using UI.Scripts.Common.AssetBundle;
 using UI.Scripts.Interfaces.Character;

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using CommonPopup;
 using DG.Tweening;
 using Program.Scripts.Components.Friend;
 using Program.Scripts.Components.Friend.FriendApplicant;

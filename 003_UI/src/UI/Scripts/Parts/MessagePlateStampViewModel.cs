@@ -3,7 +3,6 @@ using Program.Scripts.Components.Chat;
 using Program.Scripts.Domains.Chat;
 using Program.Scripts.Domains.MyData;
 using Program.Scripts.Exceptions;
-using Program.Scripts.Network.RequestSerializeDatas.Chat;
 using UI.Scripts.Interfaces.Chat;
 using UI.Scripts.Interfaces.Common;
 using UI.Scripts.PageTransitions;

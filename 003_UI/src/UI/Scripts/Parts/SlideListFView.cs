@@ -5,7 +5,6 @@ using System.Linq;
 using Program.Scripts.Domains.Character;
 using Program.Scripts.Domains.Equipment;
 using UI.Scripts.Common.InfiniteScroll.Limited;
-using Program.Scripts.SceneManagement;
 using UI.Scripts.Interfaces.Equipment;
 using UI.Scripts.PageTransitions;
 using UI.Scripts.PageTransitions.Popup.SubPage;

@@ -1,5 +1,4 @@
 using System.Linq;
-using Program.Scripts.SceneManagement;
 using UI.Scripts.Interfaces.Arena;
 using UI.Scripts.Sound;
 using UI.Scripts.UIEnum;

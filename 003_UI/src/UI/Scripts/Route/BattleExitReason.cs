@@ -1,5 +1,4 @@
 using UI.Scripts.Route;
-using Program.Scripts.Enum.Battle;
 
 namespace UI.Scripts.Route {
     public enum BattleExitReason {

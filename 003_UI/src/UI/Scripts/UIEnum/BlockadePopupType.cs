@@ -1,5 +1,4 @@
 using System;
-using Program.Scripts.Resource;
 using Program.Scripts.Utils;
 using UnityEngine;
 using UnityEngine.UI;

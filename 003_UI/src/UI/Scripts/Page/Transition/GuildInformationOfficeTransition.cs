@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Program.Scripts.Components.Friend.Friend;
 using Program.Scripts.Components.Friend.FriendApplicant;
 using Program.Scripts.Components.GameUser;
 using Program.Scripts.Components.Guild;

@@ -8,7 +8,6 @@ using Program.Scripts.Domains.Friend;
 using Program.Scripts.Domains.Guild;
 using Program.Scripts.Domains.Guild.GuildMembers;
 using Program.Scripts.Domains.GameUser;
-using Program.Scripts.Domains.GameUser.GameUserStatus;
 using Program.Scripts.Exceptions;
 using UI.Scripts.Interfaces.Guild;
 using UI.Scripts.PageTransitions;

@@ -11,7 +11,6 @@ using UI.Scripts.Utils;
 using UnityEngine;
 using UnityEngine.UI;
 using UniRx;
-using Program.Scripts.Domains.ChatHistory;
 using Program.Scripts.Domains.Friend.FriendApplicant;
 using Program.Scripts.Domains.GameUser;
 

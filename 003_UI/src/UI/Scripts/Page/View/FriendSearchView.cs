@@ -1,5 +1,4 @@
 using System;
-using Program.Scripts.Domains.GameUser.ID;
 using UI.Scripts.Common;
 using UI.Scripts.Common.AssetBundle;
 using UI.Scripts.Interfaces.Common;

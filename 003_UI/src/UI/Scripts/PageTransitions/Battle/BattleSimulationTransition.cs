@@ -3,17 +3,10 @@ using System.Collections;
 using System.Collections.Generic;
 using AssetBundles;
 using BattleStage.Scripts.Controller;
-using BattleStage.Scripts.Domain.Services.Active;
-using BattleStage.Scripts.Domain.Services.Active.ActiveAi;
 using Program.Scripts.Components.Communication.TellMeDomain;
 using Program.Scripts.Domains.Battle;
 using Program.Scripts.Domains.Character;
-using Program.Scripts.Domains.ChatCharacter;
-using Program.Scripts.Domains.Shared.CharacterParameter;
-using Program.Scripts.Domains.Stage;
-using Program.Scripts.Domains.Parameter;
 using Program.Scripts.Domains.Quest;
-using Program.Scripts.Domains.MasterData;
 using Program.Scripts.Domains.Party;
 using Program.Scripts.Domains.World.Chapter;
 using UI.Scripts.Interfaces.Battle;
@@ -22,7 +15,6 @@ using UI.Scripts.Route;
 using UnityEngine;
 using UniRx;
 using Vexe.Runtime.Extensions;
-using Character = BattleStage.Scripts.Character.Character;
 
 namespace UI.Scripts.PageTransitions.Battle
 {

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using AssetBundles;
-using Program.Scripts.Components.AssetLoad;
 using Program.Scripts.Components.Battle;
 using Program.Scripts.Components.Communication.TellMeDomain;
 using Program.Scripts.Components.GameUser;

@@ -5,7 +5,6 @@ using Program.Scripts.Domains.Battle;
 using Program.Scripts.Domains.Party;
 using Program.Scripts.Domains.Quest;
 using Program.Scripts.Domains.Quest.QuestBattle.Achievement;
-using Program.Scripts.Domains.Serif;
 using Program.Scripts.Domains.SupportUser;
 using Program.Scripts.Domains.World.Chapter;
 using Program.Scripts.Exceptions;

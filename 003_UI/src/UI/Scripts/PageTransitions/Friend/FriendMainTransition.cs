@@ -1,5 +1,4 @@
 using Program.Scripts.Components.Friend;
-using Program.Scripts.Components.Follow;
 using System.Collections;
 using UI.Scripts.Common;
 using UI.Scripts.Page;
@@ -12,11 +11,6 @@ using System.Collections.Generic;
 using Program.Scripts.Domains.Friend.Greeting;
 using Program.Scripts.Components.Friend.Greeting;
 using Program.Scripts.Domains.GameUser;
-using Program.Scripts.Domains.Follow.Server.FollowFetch;
-using Program.Scripts.Domains.Follow.Server.FollowFriend;
-using Program.Scripts.Domains.Follow.Server.BreakFollow;
-using Program.Scripts.Domains.Follow.Server.BlockFollow;
-using Program.Scripts.Domains.Follow.Server.DisplayUserInforMation;
 
 namespace UI.Scripts.PageTransitions.Friend 
 {

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Program.Scripts.Components.Friend;
 using Program.Scripts.Components.Friend.FriendApplicant;
-using Program.Scripts.Debugs;
 using Program.Scripts.Domains.Friend;
 using Program.Scripts.Domains.Friend.FriendApplicant;
 using Program.Scripts.Domains.GameUser;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Program.Scripts.Components.Friend;
 using Program.Scripts.Components.Friend.FriendApplicant;
 using Program.Scripts.Components.GameUser;
-using Program.Scripts.Debugs;
 using Program.Scripts.Domains.Friend;
 using Program.Scripts.Domains.Friend.FriendApplicant;
 using Program.Scripts.Domains.GameUser;

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Program.Scripts.Components.Gacha;
-using Program.Scripts.Debugs;
 using Program.Scripts.Domains.Currency.Wallet;
 using Program.Scripts.Domains.GachaCategory;
 using Program.Scripts.Domains.Item;

@@ -3,9 +3,7 @@ using UI.Scripts.Parts;
 using UI.Scripts.Route;
 using UniRx;
 using UnityEngine;
-using Program.Scripts.Util;
 using AssetBundleLoader = UI.Scripts.Common.AssetBundle.AssetBundleLoader;
-using GameConfig = Program.Scripts.Util.GameConfig;
 
 namespace UI.Scripts.PageTransitions.Loading
 {

@@ -1,5 +1,4 @@
 using System.Collections;
-using Program.Scripts.Adapters;
 using Program.Scripts.Domains.Character.Evolution;
 using UI.Scripts.PageViewModels.Character.Evolution;
 using UI.Scripts.SubPage.View;

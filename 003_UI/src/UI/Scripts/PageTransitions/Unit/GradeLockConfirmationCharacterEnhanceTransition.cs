@@ -1,5 +1,4 @@
 using System.Collections;
-using Program.Scripts.Adapters;
 using Program.Scripts.Domains.Character.Enhance;
 using UI.Scripts.Common;
 using UI.Scripts.Page.Character;

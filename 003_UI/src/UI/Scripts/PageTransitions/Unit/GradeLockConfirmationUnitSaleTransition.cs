@@ -1,5 +1,4 @@
 using System.Collections;
-using Program.Scripts.Adapters;
 using Program.Scripts.Domains.Character.Sale;
 using UI.Scripts.PageViewModels.Character.Sale;
 using UI.Scripts.SubPage.View;

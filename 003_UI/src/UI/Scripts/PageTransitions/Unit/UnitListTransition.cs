@@ -7,7 +7,6 @@ using Program.Scripts.Components.Equipment;
 using Program.Scripts.Components.GameUser;
 using Program.Scripts.Components.Party;
 using Program.Scripts.Domains.Character;
-using Program.Scripts.Domains.Character.Thumbnail;
 using Program.Scripts.Domains.Equipment;
 using Program.Scripts.Domains.GameUser;
 using Program.Scripts.Domains.MyData;

@@ -6,7 +6,6 @@ using Program.Scripts.Components.Equipment;
 using Program.Scripts.Components.Party;
 using Program.Scripts.Domains.Character;
 using Program.Scripts.Domains.Character.Sale;
-using Program.Scripts.Domains.Character.Thumbnail;
 using Program.Scripts.Domains.Equipment;
 using Program.Scripts.Domains.MyData;
 using UI.Scripts.Common;

@@ -1,12 +1,10 @@
 using System.Collections;
-using Program.Scripts.Contents.Character;
 using UI.Scripts.Common;
 using UI.Scripts.PageViewModels;
 using UI.Scripts.PageViewModels.Popup.SubPage;
 using UI.Scripts.Route;
 using UniRx;
 using UnityEngine;
-using WholeEntity = Program.Scripts.Domains.Character.Entities.WholeEntity;
 
 namespace UI.Scripts.PageTransitions.UnitDetail
 {

@@ -1,4 +1,3 @@
-using BattleStage.Scripts.Domain.Interface.Lifecycles;
 using UI.Scripts.Common.AssetBundle;
 using UI.Scripts.Interfaces.Battle;
 using UI.Scripts.Utils;

@@ -1,12 +1,8 @@
 using System;
 using System.Linq;
-using Program.Scripts.Domains.GameResource;
 using Program.Scripts.Domains.MyData;
-using Program.Scripts.Domains.GachaBannerListResourceDomain.ValueObjects;
 using Program.Scripts.Domains.Gacha;
-using Program.Scripts.Domains.StageResourceDomain.ValueObjects;
 using Program.Scripts.Extensions;
-using Program.Scripts.Models;
 using UI.Scripts.Common.AssetBundle;
 using UI.Scripts.Interfaces.Gacha;
 using UI.Scripts.PageTransitions;

@@ -1,5 +1,4 @@
 using System;
-using CommonPopup;
 using UI.Scripts.Interfaces.Guild;
 using UI.Scripts.PageTransitions;
 using UI.Scripts.Route;

@@ -1,4 +1,3 @@
-using CommonPopup;
 using UniRx;
 using UI.Scripts.Common;
 using UI.Scripts.Common.AssetBundle;

@@ -1,5 +1,4 @@
 using System;
-using CommonPopup;
 using UI.Scripts.Common;
 using UI.Scripts.Common.AssetBundle;
 using UI.Scripts.Interfaces.Guild;

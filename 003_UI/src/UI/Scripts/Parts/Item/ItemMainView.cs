@@ -1,4 +1,3 @@
-using Program.Scripts.Domains.System;
 using UI.Scripts.Common.AssetBundle;
 using UI.Scripts.Parts.Common;
 using UI.Scripts.PageTransitions.Popup.SubPage;

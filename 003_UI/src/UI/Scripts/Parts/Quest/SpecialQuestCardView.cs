@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using BattleStage.Scripts.Domain.BattleUnit;
-using Program.Scripts.Domains.Item.ItemType;
 using Program.Scripts.Domains.Quest;
 using Program.Scripts.Domains.Quest.QuestBattle;
 using Program.Scripts.Extensions;

@@ -9,7 +9,6 @@ using Program.Scripts.Extensions;
 using UI.Scripts.Utils;
 using UniRx;
 using Vexe.Runtime.Extensions;
-using Program.Scripts.Managers;
 using UnityEngine;
 using UnityEngine.UI;
 

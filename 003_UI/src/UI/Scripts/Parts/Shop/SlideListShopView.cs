@@ -6,7 +6,6 @@ using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
 using Vexe.Runtime.Extensions;
-using Program.Scripts.Managers;
 
 namespace UI.Scripts.Parts.Shop
 {

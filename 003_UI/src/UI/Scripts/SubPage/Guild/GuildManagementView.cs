@@ -15,7 +15,6 @@ using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
 using Vexe.Runtime.Extensions;
-using Program.Scripts.Util;
 namespace UI.Scripts.SubPage.Guild
 {
 	/// <summary>

@@ -1,6 +1,5 @@
 using Cysharp.Threading.Tasks;
 using DG.Tweening;
-using Program.Scripts.Domains.Common;
 using Program.Scripts.Domains.Friend;
 using Program.Scripts.Extensions;
 using System;

@@ -1,5 +1,4 @@
 using Cysharp.Threading.Tasks;
-using Program.Scripts.Domains.Common;
 using Program.Scripts.Domains.Guild.GuildMembers;
 using Program.Scripts.Extensions;
 using Program.Scripts.Utils;

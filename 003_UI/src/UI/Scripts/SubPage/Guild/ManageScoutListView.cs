@@ -1,5 +1,4 @@
 using Cysharp.Threading.Tasks;
-using Program.Scripts.Domains.Common;
 using Program.Scripts.Domains.Friend;
 using Program.Scripts.Extensions;
 using System;

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using UniRx;
 using Program.Scripts.Domains.Library.Character;
 using Program.Scripts.Components.Library.Character;
-using Program.Scripts.Components.AssetBundle;
 using UI.Scripts.Common.AssetBundle;
 using UI.Scripts.PageViewModels.Library;
 using UI.Scripts.SubPage.Library;

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Program.Scripts.Components.Chat;
 using Program.Scripts.Components.Guild;
-using Program.Scripts.Components.Player;
 using Program.Scripts.Domains.Chat;
 using Program.Scripts.Domains.GameUser;
 using Program.Scripts.Domains.MyData;

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Program.Scripts.Components.Friend;
 using Program.Scripts.Components.Guild;
-using Program.Scripts.Components.Player;
 using Program.Scripts.Domains.Friend;
 using Program.Scripts.Domains.Guild.GuildMembers;
 using Program.Scripts.Domains.MyData;

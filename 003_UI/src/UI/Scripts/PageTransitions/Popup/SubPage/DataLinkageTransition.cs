@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using Program.Scripts.Domains.DataLink;
-using Program.Scripts.Twitter;
 using UI.Scripts.PageViewModels.Popup.SubPage;
 using UI.Scripts.SubPage;
 using UniRx;

@@ -1,8 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using Program.Scripts.Components.ReviewInfo;
-using Program.Scripts.Domains.ReviewInfo;
-using Program.Scripts.Network.DTOModels;
 using TMPro;
 using UI.Scripts.PageViewModels.Popup.SubPage;
 using UniRx;

@@ -1,5 +1,4 @@
 using System.Collections;
-using Program.Scripts.Constant;
 using UI.Scripts.Interfaces.Character;
 using UI.Scripts.SubPage.View;
 using UniRx;

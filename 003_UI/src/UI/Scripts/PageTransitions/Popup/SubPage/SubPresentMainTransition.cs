@@ -12,7 +12,6 @@ using UI.Scripts.PageViewModels.Present;
 using UI.Scripts.SubPage.Present;
 using UniRx;
 using UnityEngine;
-using WholeEntity = Program.Scripts.Domains.Character.Entities.WholeEntity;
 
 namespace UI.Scripts.PageTransitions.Popup.SubPage
 {

@@ -1,15 +1,10 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Coffee.UIEffects;
 using Program.Scripts.Components.Character;
 using Program.Scripts.Domains.Character;
-using Program.Scripts.Domains.CharacterList;
-using Program.Scripts.Domains.Equipment.ResourceObjects;
-using Program.Scripts.Domains.Common;
 using Program.Scripts.Domains.Present;
 using Program.Scripts.Domains.Present.PresentContent;
-using Program.Scripts.RemoteRepositories.Rogues.CharacterList.DataStore.Responses;
 using UI.Scripts.PageTransitions.Present;
 using UI.Scripts.PageViewModels.Present;
 using UI.Scripts.Route;
@@ -19,8 +14,6 @@ using UI.Scripts.UIEnum;
 using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
-using ElementType = UI.Scripts.Common.Domains.ElementType.ElementType;
-using RaceType = Program.Scripts.Domains.Character.Traits.RaceType;
 
 namespace UI.Scripts.PageTransitions.Popup.SubPage
 {

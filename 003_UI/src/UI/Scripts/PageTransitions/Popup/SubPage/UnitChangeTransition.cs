@@ -11,7 +11,6 @@ using Program.Scripts.Components.Party;
 using Program.Scripts.Domains.Character;
 using Program.Scripts.Domains.Party;
 using Program.Scripts.Domains.Equipment;
-using Program.Scripts.SingletonModel;
 using UI.Scripts.Common.AssetBundle;
 using UI.Scripts.Interfaces.Character;
 using UI.Scripts.SubPage;

@@ -3,7 +3,6 @@ using System.Collections;
 using UI.Scripts.Common;
 using UI.Scripts.PageViewModels.Word;
 using Program.Scripts.Components.Word;
-using Program.Scripts.SingletonModel;
 using UI.Scripts.SubPage.Library;
 using UniRx;
 
