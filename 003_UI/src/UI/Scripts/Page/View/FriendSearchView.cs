@@ -1,4 +1,5 @@
 using System;
+using ID = Program.Scripts.Domains.GameUser.ID;
 using UI.Scripts.Common;
 using UI.Scripts.Common.AssetBundle;
 using UI.Scripts.Interfaces.Common;
