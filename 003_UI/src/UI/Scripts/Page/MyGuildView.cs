@@ -339,7 +339,7 @@ namespace UI.Scripts.Page
         private IObservable<SelectType> SubscribePopUpSelectButton(int popupID)
         {
             return Observable
-                   .FromCoroutineValue(() => PopupController.Instance.OpenCommonPopup(popupID),
+                   .FromCoroutineValue<IObservable<SelectType>>(() => PopupController.Instance.OpenCommonPopup(popupID),
                                        true)
                    .SelectMany(x => x);
         }

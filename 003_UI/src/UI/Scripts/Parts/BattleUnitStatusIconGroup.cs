@@ -5,6 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UtageExtensions;
 using UniRx;
+using static UI.Scripts.Parts.BattleUnitStatusIcon;
 
 namespace UI.Scripts.Parts
 {

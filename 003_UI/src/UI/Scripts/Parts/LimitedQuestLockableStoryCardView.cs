@@ -1,6 +1,5 @@
 #pragma warning disable CS0108
 using System;
-using Master;
 using UI.Scripts.Common;
 using UI.Scripts.Common.AssetBundle;
 using UI.Scripts.Interfaces;

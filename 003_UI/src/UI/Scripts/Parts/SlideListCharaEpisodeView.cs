@@ -5,6 +5,7 @@ using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;
+using UI.Scripts.Interfaces.Common;
 
 namespace UI.Scripts.Parts
 {

@@ -215,7 +215,7 @@ namespace UI.Scripts.SubPage
         {
             SingletonMonoBehaviour<SoundPlayer>.Instance.PlayCommonSound(CommonSoundType.CommonSE1);
             Observable
-                .FromCoroutineValue(
+                .FromCoroutineValue<IObservable<SelectType>>(
                     () => PopupController.Instance.OpenCommonPopup(EXPIRED_POPUP_ID))
                 .SelectMany(x => x)
                 .Subscribe(type =>
@@ -235,7 +235,7 @@ namespace UI.Scripts.SubPage
                 OVERFLOWED_CHARACTER_BOX_POPUP_ID);
             commonTransition.Formatter = new OverflowCharacterBoxPopupFormatter(false, false);
             Observable
-                .FromCoroutineValue(
+                .FromCoroutineValue<IObservable<SelectType>>(
                     () => PopupController.Instance.OpenCommonPopup(
                         OVERFLOWED_CHARACTER_BOX_POPUP_ID)).SelectMany(x => x)
                 .Subscribe(type =>
@@ -267,7 +267,7 @@ namespace UI.Scripts.SubPage
                 OVERFLOWED_EQUIPMENT_BOX_POPUP_ID);
             commonTransition.Formatter = new OverflowEquipmentBoxPopupFormatter(false);
             Observable
-                .FromCoroutineValue(
+                .FromCoroutineValue<IObservable<SelectType>>(
                     () => PopupController.Instance.OpenCommonPopup(
                         OVERFLOWED_EQUIPMENT_BOX_POPUP_ID)).SelectMany(x => x)
                 .Subscribe(type =>
@@ -298,7 +298,7 @@ namespace UI.Scripts.SubPage
         private void OpenOverflowItemBoxErrorPopup()
         {
             Observable
-                .FromCoroutineValue(
+                .FromCoroutineValue<IObservable<SelectType>>(
                     () => PopupController.Instance.OpenCommonPopup(
                         OVERFLOWED_ITEM_BOX_POPUP_ID)).SelectMany(x => x)
                 .Subscribe(type =>

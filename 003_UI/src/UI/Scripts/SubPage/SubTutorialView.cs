@@ -12,7 +12,6 @@ using UI.Scripts.Utils;
 using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
-using Logger = UI.Scripts.Common.Logger;
 using Object = System.Object;
 using Picker;
 

@@ -5,7 +5,6 @@ using UI.Scripts.UIEnum;
 using UI.Scripts.PageViewModels.Battle;
 using Program.Scripts.Domains.Arena;
 using App.Models;
-using Utility.Modules;
 
 namespace UI.Scripts.PageTransitions.Battle
 {

@@ -8,6 +8,7 @@ using UniRx;
 using UniRx.Triggers;
 using UnityEngine;
 using UnityEngine.UI;
+using UI.Scripts.Parts.CommonPopup;
 
 namespace UI.Scripts.Parts.Guild
 {
@@ -477,7 +478,7 @@ namespace UI.Scripts.Parts.Guild
         /// <summary>ポップアップを開き、選択されたボタンを返す</summary>
         UniRx.IObservable<SelectType> SubscribePopUpSelectButton(int popupID) =>
             Observable
-                .FromCoroutineValue(() => PopupController.Instance.OpenCommonPopup(popupID), true)
+                .FromCoroutineValue<UniRx.IObservable<SelectType>>(() => PopupController.Instance.OpenCommonPopup(popupID), true)
                 .SelectMany(x => x);
     }
 }

@@ -8,6 +8,7 @@ using UI.Scripts.Settings.Sound;
 using UI.Scripts.UIEnum;
 using UnityEngine;
 using UnityEngine.UI;
+using UI.Scripts.Parts.CommonPopup;
 
 namespace UI.Scripts.Parts.Guild
 {

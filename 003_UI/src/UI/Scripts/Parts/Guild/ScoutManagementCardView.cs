@@ -176,7 +176,7 @@ namespace UI.Scripts.Parts.Guild
         /// </summary>
         private IObservable<CommonPopup.SelectType> SubscribePopUpSelectButton(int popupID)
         {
-            return Observable.FromCoroutineValue(() => PopupController.Instance.OpenCommonPopup(popupID))
+            return Observable.FromCoroutineValue<IObservable<CommonPopup.SelectType>>(() => PopupController.Instance.OpenCommonPopup(popupID))
                 .SelectMany(x => x);
         }
     }

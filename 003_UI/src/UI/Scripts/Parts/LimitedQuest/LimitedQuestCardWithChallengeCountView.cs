@@ -1,20 +1,14 @@
 using DG.Tweening;
-using Master;
 using UI.Scripts.Common.AssetBundle;
-using UndergroundLive.UIUtility;
 using UI.Scripts.Interfaces;
 using UI.Scripts.Page;
 using UI.Scripts.Route;
 using UI.Scripts.Utils;
-using UB;
-using UB.IO;
 using UniRx;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using Utility;
 using Vexe.Runtime.Extensions;
-using View.Util;
 using UI.Scripts.Interfaces.EventLimitedQuest;
 
 namespace UI.Scripts.Parts.LimitedQuest {

@@ -2,19 +2,16 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
-using Master;
 using UniRx;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using UI.Scripts.Route;
-using Utility;
 using Vexe.Runtime.Extensions;
 using WebSocketSharp;
 using UI.Scripts.Interfaces;
 using UI.Scripts.Utils;
 using UnityEngine.UI.Extensions;
-using View.Util;
 using UI.Scripts.Interfaces.EventLimitedQuest;
 
 namespace UI.Scripts.Parts.LimitedQuest {

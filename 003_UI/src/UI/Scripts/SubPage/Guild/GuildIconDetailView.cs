@@ -184,7 +184,7 @@ namespace UI.Scripts.SubPage.Guild
         {
             // Runs the open coroutine and takes the observable it yields, then flattens that so
             // callers receive the button the player pressed.
-            return Observable.FromCoroutineValue(() => PopupController.Instance.OpenCommonPopup(popupID)).SelectMany(x => x);
+            return Observable.FromCoroutineValue<IObservable<CommonPopup.SelectType>>(() => PopupController.Instance.OpenCommonPopup(popupID)).SelectMany(x => x);
         }
 
         private void Start()

@@ -207,7 +207,7 @@ namespace UI.Scripts.SubPage.Guild
         /// player's SelectType choice.
         /// </summary>
         IObservable<SelectType> SubscribePopUpSelectButton(int popupID) =>
-            Observable.FromCoroutineValue(
+            Observable.FromCoroutineValue<IObservable<SelectType>>(
                 () => PopupController.Instance.OpenCommonPopup(popupID)
             ).SelectMany(x => x);
     }

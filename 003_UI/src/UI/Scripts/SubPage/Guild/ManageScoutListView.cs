@@ -187,7 +187,7 @@ namespace UI.Scripts.SubPage.Guild
         /// Turns the popup coroutine's yielded observable into a stream of the chosen SelectType.
         /// </summary>
         IObservable<SelectType> SubscribePopUpSelectButton(int popupID) =>
-            Observable.FromCoroutineValue(
+            Observable.FromCoroutineValue<IObservable<SelectType>>(
                 () => PopupController.Instance.OpenCommonPopup(popupID)
             ).SelectMany(x => x);  // CoroutineをObservable<SelectType>にして返す
     }

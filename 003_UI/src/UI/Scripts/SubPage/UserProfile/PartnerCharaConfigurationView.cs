@@ -11,7 +11,6 @@ using UI.Scripts.Utils;
 using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
-using Logger = UI.Scripts.Common.Logger;
 
 namespace UI.Scripts.SubPage.UserProfile
 {

@@ -3,6 +3,7 @@ using Program.Scripts.Domains.Equipment;
 using UI.Scripts.PageViewModels.Equipment;
 using UI.Scripts.PageViewModels.Popup.SubPage;
 using UniRx;
+using EquipmentSortFilter = Program.Scripts.Domains.Equipment.EquipmentSortFilter;
 
 namespace UI.Scripts.PageTransitions.Popup.SubPage
 {
