@@ -44,6 +44,20 @@ namespace Game.Tests.UI
             Assert.Null(router.NextPageTransition);
         }
 
+        [Fact]
+        public void PageRequestedWhileAnotherLoadsIsDropped()
+        {
+            var router = new GameObject("Pages").AddComponent<PageRouter>();
+            var top = router.GetTransition<TopTransition>();
+            var loading = router.Transition(top);
+            Assert.True(loading.MoveNext());
+
+            Run(router.Transition(router.GetTransition<TitleAppTransition>()));
+            Run(loading);
+
+            Assert.Same(top, router.CurrentPageTransition);
+        }
+
         // Steps a coroutine and the coroutines it yields, as the engine's frame loop does.
         private static void Run(IEnumerator routine)
         {

@@ -26,6 +26,14 @@ namespace UI.Scripts.PageTransitions
             get { return _pageInstance; }
         }
 
+        /// <summary>
+        /// A forced transition goes ahead even while another page is still loading.
+        /// </summary>
+        public virtual bool ForceTransition
+        {
+            get { return false; }
+        }
+
         public abstract IEnumerator LoadAsync();
 
         public abstract void BindLoadedModels();

@@ -60,6 +60,13 @@ namespace UI.Scripts.Route
 
         public IEnumerator Transition(PageTransition transition, bool isStack = true)
         {
+            // A second request while a page loads (e.g. a double tap) is dropped unless forced.
+            if (NextPageTransition != null && !transition.ForceTransition)
+            {
+                Debug.LogWarningFormat("[Page] {0} ignored while {1} loads", transition.GetType().Name, NextPageTransition.GetType().Name);
+                yield break;
+            }
+
             var generation = ++_transitionGeneration;
             NextPageTransition = transition;
             yield return transition.LoadAsync();
