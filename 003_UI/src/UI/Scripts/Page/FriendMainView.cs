@@ -132,7 +132,7 @@ namespace UI.Scripts.Page
         /// Sets up both screens' state from one fetched list; call once, since each call adds new
         /// subscriptions to the buttons and toggle.
         /// </summary>
-        public void Bind(List<Friend> friendList, GreetingStatus greetingStatus, GameUser.ID gameUserID = null)
+        public void Bind(List<Friend> friendList, GreetingStatus greetingStatus, Program.Scripts.Domains.GameUser.ID gameUserID = null)
         {
             _friendModelList = friendList;
 

@@ -11,8 +11,8 @@ namespace UI.Scripts.Parts
     public class FriendInformation : IFriendInformationViewModel
     {
         public FriendInformation(
-            Friend.ID friendID,
-            GameUser.ID userId,
+            Program.Scripts.Domains.Friend.ID friendID,
+            Program.Scripts.Domains.GameUser.ID userId,
             string iconResourceId,
             string userName,
             int userRank,
@@ -30,8 +30,8 @@ namespace UI.Scripts.Parts
             GuildID = guildID;
         }
 
-        public Friend.ID FriendID { get; private set; }
-        public GameUser.ID GameUserID { get; private set; }
+        public Program.Scripts.Domains.Friend.ID FriendID { get; private set; }
+        public Program.Scripts.Domains.GameUser.ID GameUserID { get; private set; }
         public string IconResourceId { get; private set; }
         public string UserName { get; private set; }
         public int UserRank { get; private set; }

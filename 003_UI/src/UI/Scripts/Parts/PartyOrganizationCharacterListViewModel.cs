@@ -5,6 +5,7 @@ using BattleStage.Scripts.Domain;
 using Program.Scripts.Domains.Character;
 using Program.Scripts.Domains.Party;
 using UniRx;
+using PartyType = Program.Scripts.Domains.Party.PartyType;
 
 namespace UI.Scripts.Parts
 {

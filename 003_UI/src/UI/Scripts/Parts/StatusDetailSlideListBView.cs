@@ -6,6 +6,7 @@ namespace UI.Scripts.Parts
     using UnityEngine.UI;
     using UniRx;
     using Program.Scripts.Domains.Character.Flavor.Relic;
+using Text = UnityEngine.UI.Text;
 
     public class StatusDetailSlideListBView : MonoBehaviour
     {

@@ -37,7 +37,7 @@ namespace UI.Scripts.Page.Transition
 
         
         private IGuild _guild;
-        private GameUser.ID _otherGameUserID;
+        private Program.Scripts.Domains.GameUser.ID _otherGameUserID;
         
         public GuildTransition()
         {
@@ -108,7 +108,7 @@ namespace UI.Scripts.Page.Transition
             return GuildInformationOfficePageTransition;
         }
 
-        public void Bind(GameUser.ID otherGameUserID)
+        public void Bind(Program.Scripts.Domains.GameUser.ID otherGameUserID)
         {
             _otherGameUserID = otherGameUserID;
         }

@@ -41,7 +41,7 @@ namespace UI.Scripts.Page.View
         /// Call once per page show; each step subscribes to the view model, so repeated calls stack
         /// handlers.
         /// </summary>
-        public void Bind(IFriendRequestViewModel friendRequestViewModel, GameUser.ID otherGameUserID = null)
+        public void Bind(IFriendRequestViewModel friendRequestViewModel, Program.Scripts.Domains.GameUser.ID otherGameUserID = null)
         {
             _friendRequestViewModel = friendRequestViewModel;
             BindHeaderViews();

@@ -5,6 +5,7 @@ using Program.Scripts.Domains.World.Chapter;
 namespace UI.Scripts.PageTransitions.Battle
 {
     using Quest = Program.Scripts.Domains.Quest.Quest;
+using ID = Program.Scripts.Domains.Quest.ID;
     /// <summary>
     /// Exit from a PvE battle. It carries the quest, the chapter and the completion caption.
     /// </summary>

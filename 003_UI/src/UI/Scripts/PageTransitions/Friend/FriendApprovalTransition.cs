@@ -16,6 +16,7 @@ using UniRx;
 using Program.Scripts.Domains.Friend.FriendApplicant;
 using Program.Scripts.Domains.Friend;
 using Program.Scripts.Domains.GameUser;
+using ID = Program.Scripts.Domains.GameUser.ID;
 
 namespace UI.Scripts.PageTransitions.Friend 
 {

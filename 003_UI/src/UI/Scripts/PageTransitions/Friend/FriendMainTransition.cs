@@ -11,6 +11,7 @@ using System.Collections.Generic;
 using Program.Scripts.Domains.Friend.Greeting;
 using Program.Scripts.Components.Friend.Greeting;
 using Program.Scripts.Domains.GameUser;
+using ID = Program.Scripts.Domains.GameUser.ID;
 
 namespace UI.Scripts.PageTransitions.Friend 
 {

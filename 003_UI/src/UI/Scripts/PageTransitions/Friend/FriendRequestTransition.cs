@@ -9,6 +9,7 @@ using UI.Scripts.Page.View;
 using UI.Scripts.PageViewModels.Friend;
 using UniRx;
 using UnityEngine;
+using ID = Program.Scripts.Domains.GameUser.ID;
 
 namespace UI.Scripts.PageTransitions.Friend
 {

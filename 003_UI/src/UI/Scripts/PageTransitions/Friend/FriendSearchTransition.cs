@@ -11,6 +11,7 @@ using UI.Scripts.PageViewModels.Friend;
 using UniRx;
 using UnityEngine;
 using UnityEngine.Purchasing;
+using ID = Program.Scripts.Domains.GameUser.ID;
 
 namespace UI.Scripts.PageTransitions.Friend
 {

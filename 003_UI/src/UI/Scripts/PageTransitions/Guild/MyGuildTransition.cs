@@ -18,6 +18,7 @@ using UI.Scripts.PageViewModels.Guild.MyGuild;
 using UI.Scripts.Popup;
 using UI.Scripts.Route;
 using UniRx;
+using ID = Program.Scripts.Domains.GameUser.ID;
 
 namespace UI.Scripts.PageTransitions.Guild
 {

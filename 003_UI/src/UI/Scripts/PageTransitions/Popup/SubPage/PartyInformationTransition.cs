@@ -10,6 +10,7 @@ using UI.Scripts.Page;
 using UI.Scripts.PageViewModels.UnitPage.Party;
 using UI.Scripts.Parts;
 using UniRx;
+using ID = Program.Scripts.Domains.GameUser.ID;
 
 namespace UI.Scripts.PageTransitions.Popup.SubPage
 {
