@@ -14,28 +14,31 @@ namespace App.Models
         /// <summary>
         /// Repeated field 1. The order of entries is kept as received.
         /// </summary>
-        private readonly List<App.Models.SelectableEquipment> _equipments = new List<App.Models.SelectableEquipment>();
+        private List<App.Models.SelectableEquipment> _equipments = new List<App.Models.SelectableEquipment>();
         [ProtoMember(1, Name=@"equipments", DataFormat = DataFormat.Default)]
         public List<App.Models.SelectableEquipment> equipments
         {
             get { return _equipments; }
+            set { _equipments = value; }
         }
 
         /// <summary>
         /// Getter-only lists. Deserialization appends into them rather than replacing them.
         /// </summary>
-        private readonly List<App.Models.SelectableUnit> _units = new List<App.Models.SelectableUnit>();
+        private List<App.Models.SelectableUnit> _units = new List<App.Models.SelectableUnit>();
         [ProtoMember(2, Name=@"units", DataFormat = DataFormat.Default)]
         public List<App.Models.SelectableUnit> units
         {
             get { return _units; }
+            set { _units = value; }
         }
 
-        private readonly List<App.Models.SelectableItem> _items = new List<App.Models.SelectableItem>();
+        private List<App.Models.SelectableItem> _items = new List<App.Models.SelectableItem>();
         [ProtoMember(3, Name=@"items", DataFormat = DataFormat.Default)]
         public List<App.Models.SelectableItem> items
         {
             get { return _items; }
+            set { _items = value; }
         }
   
         private IExtension extensionObject;

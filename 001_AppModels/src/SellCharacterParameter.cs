@@ -15,11 +15,12 @@ namespace App.Models
         /// Repeated int field, encoded as plain varints. A negative id takes ten bytes on the wire.
         /// An empty list sends nothing for field 1.
         /// </summary>
-        private readonly List<int> _havingCharacterIds = new List<int>();
+        private List<int> _havingCharacterIds = new List<int>();
         [ProtoMember(1, Name=@"havingCharacterIds", DataFormat = DataFormat.TwosComplement)]
         public List<int> havingCharacterIds
         {
             get { return _havingCharacterIds; }
+            set { _havingCharacterIds = value; }
         }
   
         private IExtension extensionObject;

@@ -14,11 +14,12 @@ namespace App.Models
         /// <summary>
         /// Getter-only list. protobuf-net appends decoded entries into it.
         /// </summary>
-        private readonly List<App.Models.SellProfitItem> _profits = new List<App.Models.SellProfitItem>();
+        private List<App.Models.SellProfitItem> _profits = new List<App.Models.SellProfitItem>();
         [ProtoMember(1, Name=@"profits", DataFormat = DataFormat.Default)]
         public List<App.Models.SellProfitItem> profits
         {
             get { return _profits; }
+            set { _profits = value; }
         }
   
         private IExtension extensionObject;

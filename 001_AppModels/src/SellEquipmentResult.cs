@@ -33,11 +33,12 @@ namespace App.Models
         /// <summary>
         /// Repeated field 3. It decodes to an empty list when there are no items.
         /// </summary>
-        private readonly List<App.Models.EquipmentSaleResponseItem> _item = new List<App.Models.EquipmentSaleResponseItem>();
+        private List<App.Models.EquipmentSaleResponseItem> _item = new List<App.Models.EquipmentSaleResponseItem>();
         [ProtoMember(3, Name=@"item", DataFormat = DataFormat.Default)]
         public List<App.Models.EquipmentSaleResponseItem> item
         {
             get { return _item; }
+            set { _item = value; }
         }
 
         private IExtension extensionObject;

@@ -39,11 +39,12 @@ namespace App.Models
         /// <summary>
         /// Getter-only list that is filled in place during deserialization.
         /// </summary>
-        private readonly List<App.Models.SellProfitItem> _items = new List<App.Models.SellProfitItem>();
+        private List<App.Models.SellProfitItem> _items = new List<App.Models.SellProfitItem>();
         [ProtoMember(3, Name=@"items", DataFormat = DataFormat.Default)]
         public List<App.Models.SellProfitItem> items
         {
             get { return _items; }
+            set { _items = value; }
         }
   
         private IExtension extensionObject;

@@ -65,7 +65,7 @@ namespace App.Models {
     /// The list is created once and never replaced. On deserialization protobuf-net adds entries to
     /// this existing instance, so merging into a populated object appends rather than overwrites.
     /// </summary>
-    private readonly global::System.Collections.Generic.List<ListableChapter.ClearStatus> _ChapterStatus = new global::System.Collections.Generic.List<ListableChapter.ClearStatus>();
+    private global::System.Collections.Generic.List<ListableChapter.ClearStatus> _ChapterStatus = new global::System.Collections.Generic.List<ListableChapter.ClearStatus>();
     private int _id;
     private string _name;
     private int _number;
@@ -153,7 +153,10 @@ namespace App.Models {
     public global::System.Collections.Generic.List<ListableChapter.ClearStatus> ChapterStatus
     {
       get { return _ChapterStatus; }
+      set { _ChapterStatus = value; }
     }
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      => global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
   
     /// <summary>
     /// Per-difficulty achievement values for the chapter. All three are required, so each is

@@ -107,10 +107,10 @@ public sealed partial class ProtoSerializer : TypeModel
 			TypeModel.ThrowUnexpectedSubtype(typeof(global::App.Models.ChatIndexMessage), obj.GetType());
 		}
 		int id = obj.id;
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 		ProtoWriter.WriteInt32(id, writer);
 		bool is_guild = obj.is_guild;
-		ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+		ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
 		ProtoWriter.WriteBoolean(is_guild, writer);
 		global::App.Models.ChatGuildMessage chat_guild_message = obj.chat_guild_message;
 		if (chat_guild_message != null)
@@ -127,7 +127,7 @@ public sealed partial class ProtoSerializer : TypeModel
 		// fresh object that is 0.
 		if (guild_id != 0)
 		{
-			ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
 			ProtoWriter.WriteInt32(guild_id, writer);
 		}
 		global::App.Models.ChatPersonalMessage chat_personal_message = obj.chat_personal_message;
@@ -141,14 +141,14 @@ public sealed partial class ProtoSerializer : TypeModel
 		int chatPersonalRoomID = obj.chatPersonalRoomID;
 		if (chatPersonalRoomID != 0)
 		{
-			ProtoWriter.WriteFieldHeader(6, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(6, WireType.Variant, writer);
 			ProtoWriter.WriteInt32(chatPersonalRoomID, writer);
 		}
 		uint created_datetime = obj.created_datetime;
-		ProtoWriter.WriteFieldHeader(7, WireType.Varint, writer);
+		ProtoWriter.WriteFieldHeader(7, WireType.Variant, writer);
 		ProtoWriter.WriteUInt32(created_datetime, writer);
 		bool is_read = obj.is_read;
-		ProtoWriter.WriteFieldHeader(8, WireType.Varint, writer);
+		ProtoWriter.WriteFieldHeader(8, WireType.Variant, writer);
 		ProtoWriter.WriteBoolean(is_read, writer);
 		// Extension data goes after the known fields, so preserved unknown fields trail the known
 		// ones in the output.
@@ -310,11 +310,11 @@ public sealed partial class ProtoSerializer : TypeModel
 		int offsetID = obj.offsetID;
 		if (offsetID != 0)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 			ProtoWriter.WriteInt32(offsetID, writer);
 		}
 		int chatPersonalRoomID = obj.chatPersonalRoomID;
-		ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+		ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
 		ProtoWriter.WriteInt32(chatPersonalRoomID, writer);
 		ProtoWriter.AppendExtensionData(obj, writer);
 	}
@@ -376,10 +376,10 @@ public sealed partial class ProtoSerializer : TypeModel
 			TypeModel.ThrowUnexpectedSubtype(typeof(global::App.Models.ChatPersonalMessage), obj.GetType());
 		}
 		int id = obj.id;
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 		ProtoWriter.WriteInt32(id, writer);
 		int sender_game_user_id = obj.sender_game_user_id;
-		ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+		ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
 		ProtoWriter.WriteInt32(sender_game_user_id, writer);
 		string sender_name = obj.sender_name;
 		if (sender_name != null)
@@ -388,7 +388,7 @@ public sealed partial class ProtoSerializer : TypeModel
 			ProtoWriter.WriteString(sender_name, writer);
 		}
 		int another_game_user_id = obj.another_game_user_id;
-		ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+		ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
 		ProtoWriter.WriteInt32(another_game_user_id, writer);
 		string another_name = obj.another_name;
 		if (another_name != null)
@@ -413,13 +413,13 @@ public sealed partial class ProtoSerializer : TypeModel
 		int stamp = obj.stamp;
 		if (stamp != 0)
 		{
-			ProtoWriter.WriteFieldHeader(8, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(8, WireType.Variant, writer);
 			ProtoWriter.WriteInt32(stamp, writer);
 		}
 		uint created_datetime = obj.created_datetime;
 		// created_datetime is unsigned, so it is written as a plain varint. Values of 2^31 and
 		// above take 5 bytes rather than the 10 a negative int would take.
-		ProtoWriter.WriteFieldHeader(9, WireType.Varint, writer);
+		ProtoWriter.WriteFieldHeader(9, WireType.Variant, writer);
 		ProtoWriter.WriteUInt32(created_datetime, writer);
 		ProtoWriter.AppendExtensionData(obj, writer);
 	}
@@ -577,7 +577,7 @@ public sealed partial class ProtoSerializer : TypeModel
 			TypeModel.ThrowUnexpectedSubtype(typeof(global::App.Models.ChatPersonalPostRequestParameter), obj.GetType());
 		}
 		int chatPersonalRoomID = obj.chatPersonalRoomID;
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 		ProtoWriter.WriteInt32(chatPersonalRoomID, writer);
 		string message = obj.message;
 		if (message != null)
@@ -586,7 +586,7 @@ public sealed partial class ProtoSerializer : TypeModel
 			ProtoWriter.WriteString(message, writer);
 		}
 		int stamp = obj.stamp;
-		ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+		ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
 		ProtoWriter.WriteInt32(stamp, writer);
 		string textID = obj.textID;
 		if (textID != null && !(textID == ""))
@@ -684,7 +684,7 @@ public sealed partial class ProtoSerializer : TypeModel
 			TypeModel.ThrowUnexpectedSubtype(typeof(global::App.Models.ChatPersonalRoomID), obj.GetType());
 		}
 		int id = obj.id;
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 		ProtoWriter.WriteInt32(id, writer);
 		ProtoWriter.AppendExtensionData(obj, writer);
 	}
@@ -733,7 +733,7 @@ public sealed partial class ProtoSerializer : TypeModel
 			TypeModel.ThrowUnexpectedSubtype(typeof(global::App.Models.ChatPostResult), obj.GetType());
 		}
 		bool isSuccess = obj.isSuccess;
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 		ProtoWriter.WriteBoolean(isSuccess, writer);
 		global::App.Models.Error error = obj.error;
 		if (error != null)
@@ -809,7 +809,7 @@ public sealed partial class ProtoSerializer : TypeModel
 			TypeModel.ThrowUnexpectedSubtype(typeof(global::App.Models.CheckSalesItemResult), obj.GetType());
 		}
 		bool canBuy = obj.canBuy;
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 		ProtoWriter.WriteBoolean(canBuy, writer);
 		global::App.Models.Error error = obj.error;
 		if (error != null)
@@ -883,7 +883,7 @@ public sealed partial class ProtoSerializer : TypeModel
 			TypeModel.ThrowUnexpectedSubtype(typeof(global::App.Models.CommunicationMessage), obj.GetType());
 		}
 		uint type = obj.type;
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 		ProtoWriter.WriteUInt32(type, writer);
 		byte[] payload = obj.payload;
 		if (payload != null)

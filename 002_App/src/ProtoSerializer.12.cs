@@ -51,7 +51,7 @@ fieldNumber = source.FieldNumber;
 do {
 SubItemToken token = ProtoReader.StartSubItem(source);
 // Passing null makes every element a new instance instead of a merge into an existing one.
-_messages.Add(Read(null, source));
+_messages.Add(Read((App.Models.CommunicationMessage)null, source));
 ProtoReader.EndSubItem(token, source);
 } while (source.TryReadFieldHeader(fieldNumber));
 continue;

@@ -1,7 +1,7 @@
 using System;
 using ProtoBuf.Meta;
 
-public sealed class ProtoSerializer : TypeModel
+public sealed partial class ProtoSerializer : TypeModel
 {
     /// <summary>
     /// Reads a CurrencyWallet: field 1 is the nested freeCurrency, field 2 a repeated Currency
@@ -59,7 +59,7 @@ public sealed class ProtoSerializer : TypeModel
                         ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(source);
                         // Each element is read into a fresh object, never merged into an existing
                         // one, because null is passed as the instance.
-                        App.Models.Currency obj2 = Read(null, source);
+                        App.Models.Currency obj2 = Read((App.Models.Currency)null, source);
                         ProtoBuf.ProtoReader.EndSubItem(token, source);
                         list.Add(obj2);
                     }
@@ -468,7 +468,7 @@ public sealed class ProtoSerializer : TypeModel
                             ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(source);
                             // Each member is read fresh with a null instance, never merged into an
                             // existing list element.
-                            App.Models.GuildMember obj2 = Read(null, source);
+                            App.Models.GuildMember obj2 = Read((App.Models.GuildMember)null, source);
                             ProtoBuf.ProtoReader.EndSubItem(token, source);
                             list.Add(obj2);
                         }
@@ -870,33 +870,33 @@ public sealed class ProtoSerializer : TypeModel
         // skillCancellable, so the bytes depend on this table rather than on the enum's underlying
         // values; reordering the enum leaves the output unchanged, but adding a member requires
         // adding a branch here.
-        if (parameterType != App.Models.Effect.ParameterType.none)
+        if (parameterType != App.Models.Effect.ParameterType.HP)
         {
-            if (parameterType != App.Models.Effect.ParameterType.movespeedRate)
+            if (parameterType != App.Models.Effect.ParameterType.ATTACK)
             {
-                if (parameterType != App.Models.Effect.ParameterType.attackspeedRate)
+                if (parameterType != App.Models.Effect.ParameterType.DEF)
                 {
-                    if (parameterType != App.Models.Effect.ParameterType.slidespeedRate)
+                    if (parameterType != App.Models.Effect.ParameterType.SPD)
                     {
-                        if (parameterType != App.Models.Effect.ParameterType.weight)
+                        if (parameterType != App.Models.Effect.ParameterType.AGGRESSIVE)
                         {
-                            if (parameterType != App.Models.Effect.ParameterType.physicalDamageRate)
+                            if (parameterType != App.Models.Effect.ParameterType.ADDITIONAL_STATUS_AFFECTION)
                             {
-                                if (parameterType != App.Models.Effect.ParameterType.magicalDamageRate)
+                                if (parameterType != App.Models.Effect.ParameterType.ADDITIONAL_STATUS_RESISTANCE)
                                 {
-                                    if (parameterType != App.Models.Effect.ParameterType.combineRate)
+                                    if (parameterType != App.Models.Effect.ParameterType.EVADE_RATE)
                                     {
-                                        if (parameterType != App.Models.Effect.ParameterType.disassembleRate)
+                                        if (parameterType != App.Models.Effect.ParameterType.DEFENSE_RATE)
                                         {
-                                            if (parameterType != App.Models.Effect.ParameterType.upgradeRate)
+                                            if (parameterType != App.Models.Effect.ParameterType.CRITICAL_ATTACK_RATE)
                                             {
-                                                if (parameterType != App.Models.Effect.ParameterType.repairRate)
+                                                if (parameterType != App.Models.Effect.ParameterType.CRITICAL_DAMAGE_MULTIPLE)
                                                 {
-                                                    if (parameterType != App.Models.Effect.ParameterType.maxAirTime)
+                                                    if (parameterType != App.Models.Effect.ParameterType.ADDITIONAL_ATTACK_RATE)
                                                     {
-                                                        if (parameterType != App.Models.Effect.ParameterType.reactionTime)
+                                                        if (parameterType != App.Models.Effect.ParameterType.SURPRISE_ATTACK_RATE)
                                                         {
-                                                            if (parameterType != App.Models.Effect.ParameterType.skillCancellable)
+                                                            if (parameterType != App.Models.Effect.ParameterType.COUNTER_ATTACK_RATE)
                                                             {
                                                                 // Any ParameterType value outside the fourteen
                                                                 // listed above has no wire number, so writing an

@@ -173,7 +173,7 @@ public sealed partial class ProtoSerializer : TypeModel {
                         // Packed form: the block length bounds the loop, and HasSubValue returns
                         // false once it is used up, so an empty block adds nothing.
                         var tok = ProtoReader.StartSubItem(reader);
-                        while (ProtoReader.HasSubValue(WireType.Varint, reader)) {
+                        while (ProtoReader.HasSubValue(WireType.Variant, reader)) {
                             List<global::App.Models.EndBattleResult.NoticeType> listaddtarget = list4;
                             int enumpreservedvalue0 = reader.ReadInt32();
                             switch (enumpreservedvalue0) {
@@ -210,7 +210,7 @@ public sealed partial class ProtoSerializer : TypeModel {
     /// wire numbers are not contiguous.
     /// </summary>
     private static void Write(global::App.Models.EndBattleResult.NoticeType obj, ProtoWriter writer) {
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
         switch (obj) {
             case global::App.Models.EndBattleResult.NoticeType.NEW_UNIT: {ProtoWriter.WriteInt32(1, writer); break;}
             case global::App.Models.EndBattleResult.NoticeType.NEW_EQUIPMENT: {ProtoWriter.WriteInt32(2, writer); break;}
@@ -258,10 +258,10 @@ public sealed partial class ProtoSerializer : TypeModel {
         uint u0 = obj.pp;
         // Scalars are written unconditionally, including zero and false, so every serialized
         // EndMatchResult carries fields 3, 4 and 6.
-        ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
         ProtoWriter.WriteUInt32(u0, writer);
         uint u1 = obj.winningStreakNumber;
-        ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
         ProtoWriter.WriteUInt32(u1, writer);
         global::App.Models.ArenaStatus.GameStatus val2 = obj.gameStatus;
         if (val2 != null) {ProtoWriter.WriteFieldHeader(5, WireType.String, writer);
@@ -269,7 +269,7 @@ public sealed partial class ProtoSerializer : TypeModel {
             ProtoSerializer.Write(val2, writer);
             ProtoWriter.EndSubItem(token, writer);}
         bool b0 = obj.isSuccess;
-        ProtoWriter.WriteFieldHeader(6, WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(6, WireType.Variant, writer);
         ProtoWriter.WriteBoolean(b0, writer);
         global::App.Models.Error val3 = obj.error;
         if (val3 != null) {ProtoWriter.WriteFieldHeader(7, WireType.String, writer);
@@ -349,7 +349,7 @@ public sealed partial class ProtoSerializer : TypeModel {
         if (obj.GetType() != typeof(global::App.Models.Enemy)) TypeModel.ThrowUnexpectedSubtype(typeof(global::App.Models.Enemy), obj.GetType());
         // id is written as int32, so a negative id encodes as a ten-byte varint on the wire.
         int i0 = obj.id;
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
         ProtoWriter.WriteInt32(i0, writer);
         ProtoWriter.AppendExtensionData(obj, writer);
     }
@@ -422,21 +422,21 @@ public sealed partial class ProtoSerializer : TypeModel {
     private static void Write(global::App.Models.EnhancementExperience obj, ProtoWriter writer) {
         if (obj.GetType() != typeof(global::App.Models.EnhancementExperience)) TypeModel.ThrowUnexpectedSubtype(typeof(global::App.Models.EnhancementExperience), obj.GetType());
         uint u0 = obj.grade;
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
         ProtoWriter.WriteUInt32(u0, writer);
         global::App.Models.CharacterGroupMaster.MaterialType val0 = obj.materialType;
-        ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
         // MaterialType maps by explicit number starting at 0, so MATERIAL is the enum default and
         // a zero on the wire round-trips to it.
         switch (val0) {
-            case global::App.Models.CharacterGroupMaster.MaterialType.MATERIAL: {ProtoWriter.WriteInt32(0, writer); break;}
-            case global::App.Models.CharacterGroupMaster.MaterialType.SPECIALED_MATERIAL: {ProtoWriter.WriteInt32(1, writer); break;}
+            case global::App.Models.CharacterGroupMaster.MaterialType.CHARACTER: {ProtoWriter.WriteInt32(0, writer); break;}
+            case global::App.Models.CharacterGroupMaster.MaterialType.MATERIAL: {ProtoWriter.WriteInt32(1, writer); break;}
             default:
             ProtoWriter.ThrowEnumException(writer, val0);
             break;
         }
         uint u1 = obj.experience;
-        ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
         ProtoWriter.WriteUInt32(u1, writer);
         ProtoWriter.AppendExtensionData(obj, writer);
     }
@@ -459,8 +459,8 @@ public sealed partial class ProtoSerializer : TypeModel {
                     switch (i0) {
                         // Only 0 and 1 are accepted; any other number throws, matching the write
                         // side.
-                        case 0: {val0 = global::App.Models.CharacterGroupMaster.MaterialType.MATERIAL; break;}
-                        case 1: {val0 = global::App.Models.CharacterGroupMaster.MaterialType.SPECIALED_MATERIAL; break;}
+                        case 0: {val0 = global::App.Models.CharacterGroupMaster.MaterialType.CHARACTER; break;}
+                        case 1: {val0 = global::App.Models.CharacterGroupMaster.MaterialType.MATERIAL; break;}
                         default: {reader.ThrowEnumException(typeof(global::App.Models.CharacterGroupMaster.MaterialType), i0); break;}
                     }
                     obj.materialType = val0;
@@ -483,12 +483,12 @@ public sealed partial class ProtoSerializer : TypeModel {
     private static void Write(global::App.Models.EnhancementGoldTable obj, ProtoWriter writer) {
         if (obj.GetType() != typeof(global::App.Models.EnhancementGoldTable)) TypeModel.ThrowUnexpectedSubtype(typeof(global::App.Models.EnhancementGoldTable), obj.GetType());
         uint u0 = obj.grade;
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
         ProtoWriter.WriteUInt32(u0, writer);
         // consumeGold is unsigned, so it cannot represent a negative cost; values up to
         // uint.MaxValue are written as-is.
         uint u1 = obj.consumeGold;
-        ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
         ProtoWriter.WriteUInt32(u1, writer);
         ProtoWriter.AppendExtensionData(obj, writer);
     }
@@ -527,7 +527,7 @@ public sealed partial class ProtoSerializer : TypeModel {
             // Each id gets its own field-1 header (unpacked encoding), so N ids cost N headers;
             // the reader must accept repeated tag 1 varints.
             foreach (int i0 in listtmp0) {
-                ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(i0, writer);
             }
         }

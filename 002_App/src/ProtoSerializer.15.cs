@@ -453,16 +453,16 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel {
         // stored values.
         switch(obj)
         {
-            case global::App.Models.EquipmentGroupMaster.equipmentSiteType.Undefined:
+            case global::App.Models.EquipmentGroupMaster.equipmentSiteType.SITE_HEAD:
                 global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                 break;
-            case global::App.Models.EquipmentGroupMaster.equipmentSiteType.Homepage:
+            case global::App.Models.EquipmentGroupMaster.equipmentSiteType.SITE_ARM:
                 global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                 break;
-            case global::App.Models.EquipmentGroupMaster.equipmentSiteType.Slc:
+            case global::App.Models.EquipmentGroupMaster.equipmentSiteType.SITE_BODY:
                 global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                 break;
-            case global::App.Models.EquipmentGroupMaster.equipmentSiteType.Leisac:
+            case global::App.Models.EquipmentGroupMaster.equipmentSiteType.SITE_LEG:
                 global::ProtoBuf.ProtoWriter.WriteInt32(3, writer);
                 break;
             default:
@@ -482,16 +482,16 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel {
         switch(tmp1)
         {
             case 0:
-                result = global::App.Models.EquipmentGroupMaster.equipmentSiteType.Undefined;
+                result = global::App.Models.EquipmentGroupMaster.equipmentSiteType.SITE_HEAD;
                 break;
             case 1:
-                result = global::App.Models.EquipmentGroupMaster.equipmentSiteType.Homepage;
+                result = global::App.Models.EquipmentGroupMaster.equipmentSiteType.SITE_ARM;
                 break;
             case 2:
-                result = global::App.Models.EquipmentGroupMaster.equipmentSiteType.Slc;
+                result = global::App.Models.EquipmentGroupMaster.equipmentSiteType.SITE_BODY;
                 break;
             case 3:
-                result = global::App.Models.EquipmentGroupMaster.equipmentSiteType.Leisac;
+                result = global::App.Models.EquipmentGroupMaster.equipmentSiteType.SITE_LEG;
                 break;
             default:
                 // A wire value with no mapping, for example 4, throws. The default result is never

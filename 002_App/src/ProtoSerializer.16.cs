@@ -50,17 +50,17 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel {
       uint val___0 = obj.valuation;
       // Field 1 as a varint has header byte 1*8+0 = 8. A valuation of 0 still costs two bytes (08
       // 00), and 300 costs three (08 AC 02).
-      ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+      ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
       ProtoBuf.ProtoWriter.WriteUInt32(val___0, dest);
     }
     {
       bool val___0 = obj.isMaterial;
-      ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, dest);
+      ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
       ProtoBuf.ProtoWriter.WriteBoolean(val___0, dest);
     }
     {
       uint val___0 = obj.experience;
-      ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, dest);
+      ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, dest);
       ProtoBuf.ProtoWriter.WriteUInt32(val___0, dest);
     }
     // Unknown fields read earlier are re-emitted here. On a round trip they move to the end of the
@@ -88,12 +88,12 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel {
     
     if (obj.GetType() != typeof(App.Models.EquipmentMaterialEnhancementGoldTable)) ThrowUnexpectedSubtype(typeof(App.Models.EquipmentMaterialEnhancementGoldTable), obj.GetType());{
       uint val___0 = obj.valuation;
-      ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+      ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
       ProtoBuf.ProtoWriter.WriteUInt32(val___0, dest);
     }
     {
       uint val___0 = obj.consumeGold;
-      ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, dest);
+      ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
       ProtoBuf.ProtoWriter.WriteUInt32(val___0, dest);
     }
     ProtoBuf.ProtoWriter.AppendExtensionData(obj, dest);
@@ -116,13 +116,13 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel {
     
     if (obj.GetType() != typeof(App.Models.EquipmentSale)) ThrowUnexpectedSubtype(typeof(App.Models.EquipmentSale), obj.GetType());{
       int val___0 = obj.rarity;
-      ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+      ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
       // WriteInt32 sign-extends negative values, so a negative rarity or baseGold takes ten bytes.
       ProtoBuf.ProtoWriter.WriteInt32(val___0, dest);
     }
     {
       int val___0 = obj.baseGold;
-      ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, dest);
+      ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
       ProtoBuf.ProtoWriter.WriteInt32(val___0, dest);
     }
     {
@@ -170,12 +170,12 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel {
     
     if (obj.GetType() != typeof(App.Models.EquipmentSaleItem)) ThrowUnexpectedSubtype(typeof(App.Models.EquipmentSaleItem), obj.GetType());{
       int val___0 = obj.itemId;
-      ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+      ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
       ProtoBuf.ProtoWriter.WriteInt32(val___0, dest);
     }
     {
       int val___0 = obj.count;
-      ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, dest);
+      ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
       ProtoBuf.ProtoWriter.WriteInt32(val___0, dest);
     }
     {
@@ -206,12 +206,12 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel {
     
     if (obj.GetType() != typeof(App.Models.EquipmentSaleResponseItem)) ThrowUnexpectedSubtype(typeof(App.Models.EquipmentSaleResponseItem), obj.GetType());{
       uint val___0 = obj.itemMasterId;
-      ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+      ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
       ProtoBuf.ProtoWriter.WriteUInt32(val___0, dest);
     }
     {
       uint val___0 = obj.count;
-      ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, dest);
+      ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
       ProtoBuf.ProtoWriter.WriteUInt32(val___0, dest);
     }
     ProtoBuf.ProtoWriter.AppendExtensionData(obj, dest);
@@ -238,7 +238,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel {
       // for example 08 05 08 07 08 05 for 5, 7, 5.
       if(tmp___0!=null)
       {var list___0 = tmp___0; foreach (int item in list___0)
-      {ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+      {ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
       ProtoBuf.ProtoWriter.WriteInt32(item, dest);}}
     }
     ProtoBuf.ProtoWriter.AppendExtensionData(obj, dest);
@@ -252,7 +252,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel {
           // length-prefixed block of varints. Anything else is the unpacked form written above.
           var list___0 = value.equipmentIdList ?? new System.Collections.Generic.List<int>();if (source.WireType == ProtoBuf.WireType.String)
           {var token___0 = ProtoBuf.ProtoReader.StartSubItem(source);
-          while (ProtoBuf.ProtoReader.HasSubValue(ProtoBuf.WireType.Varint, source)) list___0.Add(source.ReadInt32());
+          while (ProtoBuf.ProtoReader.HasSubValue(ProtoBuf.WireType.Variant, source)) list___0.Add(source.ReadInt32());
           ProtoBuf.ProtoReader.EndSubItem(token___0, source);}
           else
           {int fieldNum = source.FieldNumber;
@@ -278,7 +278,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel {
       // and the reader then leaves the list unchanged.
       if(tmp___0!=null)
       {var list___0 = tmp___0; foreach (int item in list___0)
-      {ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+      {ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
       ProtoBuf.ProtoWriter.WriteInt32(item, dest);}}
     }
     ProtoBuf.ProtoWriter.AppendExtensionData(obj, dest);
@@ -292,7 +292,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel {
           // append to the list already on the instance.
           var list___0 = value.equipmentIdList ?? new System.Collections.Generic.List<int>();if (source.WireType == ProtoBuf.WireType.String)
           {var token___0 = ProtoBuf.ProtoReader.StartSubItem(source);
-          while (ProtoBuf.ProtoReader.HasSubValue(ProtoBuf.WireType.Varint, source)) list___0.Add(source.ReadInt32());
+          while (ProtoBuf.ProtoReader.HasSubValue(ProtoBuf.WireType.Variant, source)) list___0.Add(source.ReadInt32());
           ProtoBuf.ProtoReader.EndSubItem(token___0, source);}
           else
           {int fieldNum = source.FieldNumber;
@@ -311,7 +311,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel {
     
     if (obj.GetType() != typeof(App.Models.Error)) ThrowUnexpectedSubtype(typeof(App.Models.Error), obj.GetType());{
       uint val___0 = obj.code;
-      ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+      ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
       ProtoBuf.ProtoWriter.WriteUInt32(val___0, dest);
     }
     {
@@ -354,7 +354,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel {
     
     if (obj.GetType() != typeof(App.Models.Ether)) ThrowUnexpectedSubtype(typeof(App.Models.Ether), obj.GetType());{
       uint val___0 = obj.etherID;
-      ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+      ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
       ProtoBuf.ProtoWriter.WriteUInt32(val___0, dest);
     }
     {
@@ -367,25 +367,25 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel {
     }
     {
       App.Models.CharacterGroupMaster.Element val___0 = obj.mana;
-      ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, dest);
+      ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, dest);
       // The enum is mapped to wire numbers explicitly. Reordering or renumbering Element members
       // does not change the wire values, provided this switch and the one in Read stay mirrored. A
       // value outside the seven members throws, and nothing is written after the header already
       // emitted.
       switch (val___0) {
-        case App.Models.CharacterGroupMaster.Element.fire: ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
-        case App.Models.CharacterGroupMaster.Element.thunder: ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
-        case App.Models.CharacterGroupMaster.Element.water: ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
-        case App.Models.CharacterGroupMaster.Element.ice: ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
-        case App.Models.CharacterGroupMaster.Element.wind: ProtoBuf.ProtoWriter.WriteInt32(4, dest); break;
-        case App.Models.CharacterGroupMaster.Element.light: ProtoBuf.ProtoWriter.WriteInt32(5, dest); break;
-        case App.Models.CharacterGroupMaster.Element.dark: ProtoBuf.ProtoWriter.WriteInt32(6, dest); break;
+        case App.Models.CharacterGroupMaster.Element.NONE: ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
+        case App.Models.CharacterGroupMaster.Element.RED: ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
+        case App.Models.CharacterGroupMaster.Element.BLUE: ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
+        case App.Models.CharacterGroupMaster.Element.GREEN: ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
+        case App.Models.CharacterGroupMaster.Element.WHITE: ProtoBuf.ProtoWriter.WriteInt32(4, dest); break;
+        case App.Models.CharacterGroupMaster.Element.BLACK: ProtoBuf.ProtoWriter.WriteInt32(5, dest); break;
+        case App.Models.CharacterGroupMaster.Element.NORMAL: ProtoBuf.ProtoWriter.WriteInt32(6, dest); break;
         default: ProtoBuf.ProtoWriter.ThrowEnumException(dest, val___0); break;
       }
     }
     {
       uint val___0 = obj.rank;
-      ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, dest);
+      ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, dest);
       ProtoBuf.ProtoWriter.WriteUInt32(val___0, dest);
     }
     ProtoBuf.ProtoWriter.AppendExtensionData(obj, dest);
@@ -407,13 +407,13 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel {
           var tmp___1 = source.ReadInt32();
           switch (tmp___1)
           {
-            case 0: value.mana = App.Models.CharacterGroupMaster.Element.fire; break;
-            case 1: value.mana = App.Models.CharacterGroupMaster.Element.thunder; break;
-            case 2: value.mana = App.Models.CharacterGroupMaster.Element.water; break;
-            case 3: value.mana = App.Models.CharacterGroupMaster.Element.ice; break;
-            case 4: value.mana = App.Models.CharacterGroupMaster.Element.wind; break;
-            case 5: value.mana = App.Models.CharacterGroupMaster.Element.light; break;
-            case 6: value.mana = App.Models.CharacterGroupMaster.Element.dark; break;
+            case 0: value.mana = App.Models.CharacterGroupMaster.Element.NONE; break;
+            case 1: value.mana = App.Models.CharacterGroupMaster.Element.RED; break;
+            case 2: value.mana = App.Models.CharacterGroupMaster.Element.BLUE; break;
+            case 3: value.mana = App.Models.CharacterGroupMaster.Element.GREEN; break;
+            case 4: value.mana = App.Models.CharacterGroupMaster.Element.WHITE; break;
+            case 5: value.mana = App.Models.CharacterGroupMaster.Element.BLACK; break;
+            case 6: value.mana = App.Models.CharacterGroupMaster.Element.NORMAL; break;
             // An undefined wire number, such as 7 or -1, throws rather than storing an Element
             // value outside the mapped members.
             default: source.ThrowEnumException(typeof(App.Models.CharacterGroupMaster.Element), tmp___1); break;
@@ -433,7 +433,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel {
     if (obj.GetType() != typeof(App.Models.Event)) ThrowUnexpectedSubtype(typeof(App.Models.Event), obj.GetType());{
       // A negative id is sign-extended by WriteInt32 and takes ten bytes.
       int val___0 = obj.id;
-      ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+      ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
       ProtoBuf.ProtoWriter.WriteInt32(val___0, dest);
     }
     {

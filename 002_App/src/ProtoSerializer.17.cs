@@ -78,10 +78,10 @@ public sealed partial class ProtoSerializer : TypeModel
             global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::App.Models.EventEpisode), obj.GetType());
         }
         int num = obj.id;
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
         global::ProtoBuf.ProtoWriter.WriteInt32(num, dest);
         int num2 = obj.index;
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
         global::ProtoBuf.ProtoWriter.WriteInt32(num2, dest);
         string text = obj.title;
         if (text != null)
@@ -96,10 +96,10 @@ public sealed partial class ProtoSerializer : TypeModel
             global::ProtoBuf.ProtoWriter.WriteString(text2, dest);
         }
         int num3 = obj.eventTypeId;
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, dest);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, dest);
         global::ProtoBuf.ProtoWriter.WriteInt32(num3, dest);
         int num4 = obj.eventId;
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Varint, dest);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Variant, dest);
         global::ProtoBuf.ProtoWriter.WriteInt32(num4, dest);
         global::ProtoBuf.ProtoWriter.AppendExtensionData(obj, dest);
     }
@@ -227,26 +227,26 @@ public sealed partial class ProtoSerializer : TypeModel
             global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::App.Models.EventLimitedQuest), obj.GetType());
         }
         int num = obj.eventId;
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
         global::ProtoBuf.ProtoWriter.WriteInt32(num, dest);
         global::App.Models.EventLimitedQuest.EventPeriod period = obj.period;
         // Field 2 is always written, even for Open, which goes out as 0. Readers therefore always
         // see an explicit period.
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
         // Maps each enum member to its wire integer explicitly, so reordering or renumbering the
         // enum members does not change the data. A value outside the three named members goes to
         // ThrowEnumException.
         switch (period)
         {
-            case global::App.Models.EventLimitedQuest.EventPeriod.Open: {
+            case global::App.Models.EventLimitedQuest.EventPeriod.Inactive: {
                 global::ProtoBuf.ProtoWriter.WriteInt32(0, dest);
                 break;
             }
-            case global::App.Models.EventLimitedQuest.EventPeriod.Open1Week: {
+            case global::App.Models.EventLimitedQuest.EventPeriod.PlayPeriod: {
                 global::ProtoBuf.ProtoWriter.WriteInt32(1, dest);
                 break;
             }
-            case global::App.Models.EventLimitedQuest.EventPeriod.Open1WeekThen1Week: {
+            case global::App.Models.EventLimitedQuest.EventPeriod.LootPeriod: {
                 global::ProtoBuf.ProtoWriter.WriteInt32(2, dest);
                 break;
             }
@@ -258,10 +258,10 @@ public sealed partial class ProtoSerializer : TypeModel
         // Integer fields are written unconditionally, so a zero count still produces a header and
         // a value on the wire.
         int num2 = obj.claimableMissionRewardsNum;
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
         global::ProtoBuf.ProtoWriter.WriteInt32(num2, dest);
         int num3 = obj.claimableShopRewardsNum;
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, dest);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
         global::ProtoBuf.ProtoWriter.WriteInt32(num3, dest);
         // String and sub-message fields are written only when non-null. A null member produces no
         // field, and on read the target keeps whatever value it already has.
@@ -278,7 +278,7 @@ public sealed partial class ProtoSerializer : TypeModel
             global::ProtoBuf.ProtoWriter.WriteString(text2, dest);
         }
         int num4 = obj.limitedQuestLockedRemainSecond;
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Varint, dest);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Variant, dest);
         global::ProtoBuf.ProtoWriter.WriteInt32(num4, dest);
         global::App.Models.EventLimitedQuestItem eventQuestKey = obj.eventQuestKey;
         global::ProtoBuf.SubItemToken subItemToken;
@@ -344,7 +344,7 @@ public sealed partial class ProtoSerializer : TypeModel
         }
         // Written unconditionally, so eventShowCaseId is present on the wire even when zero.
         int num5 = obj.eventShowCaseId;
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(14, global::ProtoBuf.WireType.Varint, dest);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(14, global::ProtoBuf.WireType.Variant, dest);
         global::ProtoBuf.ProtoWriter.WriteInt32(num5, dest);
         global::App.Models.SubtutorialInfo subtutorial = obj.subtutorial;
         if (subtutorial != null)
@@ -372,7 +372,7 @@ public sealed partial class ProtoSerializer : TypeModel
         // Field 17 is the highest known number and is written last among the known fields, just
         // before the unknown ones.
         int num6 = obj.currentPeriodRemainingSeconds;
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(17, global::ProtoBuf.WireType.Varint, dest);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(17, global::ProtoBuf.WireType.Variant, dest);
         global::ProtoBuf.ProtoWriter.WriteInt32(num6, dest);
         // Unknown fields captured while reading are written after all known fields, keeping them
         // in the output.
@@ -427,15 +427,15 @@ public sealed partial class ProtoSerializer : TypeModel
                     switch (num9)
                     {
                         case 0: {
-                            eventPeriod = global::App.Models.EventLimitedQuest.EventPeriod.Open;
+                            eventPeriod = global::App.Models.EventLimitedQuest.EventPeriod.Inactive;
                             break;
                         }
                         case 1: {
-                            eventPeriod = global::App.Models.EventLimitedQuest.EventPeriod.Open1Week;
+                            eventPeriod = global::App.Models.EventLimitedQuest.EventPeriod.PlayPeriod;
                             break;
                         }
                         case 2: {
-                            eventPeriod = global::App.Models.EventLimitedQuest.EventPeriod.Open1WeekThen1Week;
+                            eventPeriod = global::App.Models.EventLimitedQuest.EventPeriod.LootPeriod;
                             break;
                         }
                         default: {
@@ -749,22 +749,22 @@ public sealed partial class ProtoSerializer : TypeModel
     /// </summary>
     private static void Write(global::App.Models.EventLimitedQuest.EventPeriod value, global::ProtoBuf.ProtoWriter dest)
     {
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
         switch (value)
         {
-            case global::App.Models.EventLimitedQuest.EventPeriod.Open: {
+            case global::App.Models.EventLimitedQuest.EventPeriod.Inactive: {
                 global::ProtoBuf.ProtoWriter.WriteInt32(0, dest);
                 return;
             }
             default: {
-                if (value == global::App.Models.EventLimitedQuest.EventPeriod.Open1Week)
+                if (value == global::App.Models.EventLimitedQuest.EventPeriod.PlayPeriod)
                 {
                     global::ProtoBuf.ProtoWriter.WriteInt32(1, dest);
                     return;
                 }
                 // Anything that is not one of the three named members reaches ThrowEnumException
                 // and writes no value.
-                if (value != global::App.Models.EventLimitedQuest.EventPeriod.Open1WeekThen1Week)
+                if (value != global::App.Models.EventLimitedQuest.EventPeriod.LootPeriod)
                 {
                     global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, value);
                     return;
@@ -784,19 +784,19 @@ public sealed partial class ProtoSerializer : TypeModel
         int num = source.ReadInt32();
         if (num == 0)
         {
-            return global::App.Models.EventLimitedQuest.EventPeriod.Open;
+            return global::App.Models.EventLimitedQuest.EventPeriod.Inactive;
         }
         if (num != 1)
         {
             if (num == 2)
             {
-                return global::App.Models.EventLimitedQuest.EventPeriod.Open1WeekThen1Week;
+                return global::App.Models.EventLimitedQuest.EventPeriod.LootPeriod;
             }
             source.ThrowEnumException(typeof(global::App.Models.EventLimitedQuest.EventPeriod), num);
         }
         else
         {
-            return global::App.Models.EventLimitedQuest.EventPeriod.Open1Week;
+            return global::App.Models.EventLimitedQuest.EventPeriod.PlayPeriod;
         }
         // Reached only if ThrowEnumException returns. The language requires every path of the
         // method to return a value.
@@ -814,7 +814,7 @@ public sealed partial class ProtoSerializer : TypeModel
             global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::App.Models.EventLimitedQuestItem), obj.GetType());
         }
         int num = obj.id;
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
         global::ProtoBuf.ProtoWriter.WriteInt32(num, dest);
         string text = obj.name;
         if (text != null)
@@ -823,7 +823,7 @@ public sealed partial class ProtoSerializer : TypeModel
             global::ProtoBuf.ProtoWriter.WriteString(text, dest);
         }
         int num2 = obj.count;
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
         global::ProtoBuf.ProtoWriter.WriteInt32(num2, dest);
         string text2 = obj.resourceId;
         if (text2 != null)
@@ -935,10 +935,10 @@ public sealed partial class ProtoSerializer : TypeModel
             global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::App.Models.EventLimitedQuestOpenQuest), obj.GetType());
         }
         int num = obj.eventId;
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
         global::ProtoBuf.ProtoWriter.WriteInt32(num, dest);
         int num2 = obj.limitedQuestLockedRemainSecond;
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
         global::ProtoBuf.ProtoWriter.WriteInt32(num2, dest);
         global::App.Models.EventLimitedQuestItem eventQuestKey = obj.eventQuestKey;
         global::ProtoBuf.SubItemToken subItemToken;

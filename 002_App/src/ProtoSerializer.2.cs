@@ -113,7 +113,7 @@ public sealed partial class ProtoSerializer : TypeModel
 			var val = instance.bannerID;
 			// Field numbers and wire types here must match the Read overload below. Changing
 			// either one on only one side makes old data fail or land in the wrong member.
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 			// uint values go out as varints, so small values are short on the wire. For example,
 			// 300 encodes in two bytes.
 			ProtoWriter.WriteUInt32(val, writer);
@@ -125,7 +125,7 @@ public sealed partial class ProtoSerializer : TypeModel
 		}
 		{
 			var val = instance.resourceKind;
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
 			// Each enum member is mapped to its wire number by hand, for example Video goes out as
 			// 2. Any value outside the four members throws rather than writing a raw number the
 			// reader would reject.
@@ -140,7 +140,7 @@ public sealed partial class ProtoSerializer : TypeModel
 		}
 		{
 			var val = instance.announceID;
-			ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
 			ProtoWriter.WriteUInt32(val, writer);
 		}
 		ProtoWriter.AppendExtensionData(instance, writer);
@@ -223,7 +223,7 @@ public sealed partial class ProtoSerializer : TypeModel
 	/// </summary>
 	private static void Write(AnnounceBannerInfo.Kind instance, ProtoWriter writer)
     {
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 		switch(instance)
 		{
 			case AnnounceBannerInfo.Kind.UNKNOWN : ProtoWriter.WriteInt32(0, writer); break;
@@ -256,12 +256,12 @@ public sealed partial class ProtoSerializer : TypeModel
 		if (instance.GetType() != typeof(App.Models.AnnounceDetail)) TypeModel.ThrowUnexpectedSubtype(typeof(App.Models.AnnounceDetail), instance.GetType());
 		{
 			var val = instance.announceID;
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 			ProtoWriter.WriteUInt32(val, writer);
 		}
 		{
 			var val = instance.startDate;
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
 			ProtoWriter.WriteUInt32(val, writer);
 		}
 		if(instance.announceTitle != null)
@@ -327,12 +327,12 @@ public sealed partial class ProtoSerializer : TypeModel
 		if (instance.GetType() != typeof(App.Models.AnnounceInfo)) TypeModel.ThrowUnexpectedSubtype(typeof(App.Models.AnnounceInfo), instance.GetType());
 		{
 			var val = instance.announceID;
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 			ProtoWriter.WriteUInt32(val, writer);
 		}
 		{
 			var val = instance.startDate;
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
 			ProtoWriter.WriteUInt32(val, writer);
 		}
 		if(instance.announceTitle != null)
@@ -344,7 +344,7 @@ public sealed partial class ProtoSerializer : TypeModel
 			// In AnnounceInfo field 4 is a bool varint, while in AnnounceDetail it is a string.
 			// Fields 1 to 3 line up, but the two messages cannot be read as each other.
 			var val = instance.isNew;
-			ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
 			// The bool is written as a varint of 0 or 1 and is always present, including when it
 			// is false.
 			ProtoWriter.WriteBoolean(val, writer);
@@ -450,17 +450,17 @@ public sealed partial class ProtoSerializer : TypeModel
 		if (instance.GetType() != typeof(App.Models.AP)) TypeModel.ThrowUnexpectedSubtype(typeof(App.Models.AP), instance.GetType());
 		{
 			var val = instance.ap;
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 			ProtoWriter.WriteUInt32(val, writer);
 		}
 		{
 			var val = instance.maxAp;
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
 			ProtoWriter.WriteUInt32(val, writer);
 		}
 		{
 			var val = instance.recoverSeconds;
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
 			ProtoWriter.WriteUInt32(val, writer);
 		}
 		ProtoWriter.AppendExtensionData(instance, writer);
@@ -509,7 +509,7 @@ public sealed partial class ProtoSerializer : TypeModel
 		if (instance.GetType() != typeof(App.Models.ApproveGuildEntryResult)) TypeModel.ThrowUnexpectedSubtype(typeof(App.Models.ApproveGuildEntryResult), instance.GetType());
 		{
 			var val = instance.isSuccess;
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 			ProtoWriter.WriteBoolean(val, writer);
 		}
 		if(instance.error != null)
@@ -566,7 +566,7 @@ public sealed partial class ProtoSerializer : TypeModel
 		if (instance.GetType() != typeof(App.Models.ApproveScoutResult)) TypeModel.ThrowUnexpectedSubtype(typeof(App.Models.ApproveScoutResult), instance.GetType());
 		{
 			var val = instance.isSuccess;
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 			ProtoWriter.WriteBoolean(val, writer);
 		}
 		if(instance.error != null)
@@ -618,17 +618,17 @@ public sealed partial class ProtoSerializer : TypeModel
 		if (instance.GetType() != typeof(App.Models.Arena)) TypeModel.ThrowUnexpectedSubtype(typeof(App.Models.Arena), instance.GetType());
 		{
 			var val = instance.isInSession;
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 			ProtoWriter.WriteBoolean(val, writer);
 		}
 		{
 			var val = instance.arenaEndRemainSeconds;
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
 			ProtoWriter.WriteUInt32(val, writer);
 		}
 		{
 			var val = instance.nextArenaStartRemainSeconds;
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
 			ProtoWriter.WriteUInt32(val, writer);
 		}
 		{
@@ -638,13 +638,13 @@ public sealed partial class ProtoSerializer : TypeModel
 			// is written even when it is zero.
 			if(val != 0u)
 			{
-				ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+				ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
 				ProtoWriter.WriteUInt32(val, writer);
 			}
 		}
 		{
 			var val = instance.nextArenaStartTime;
-			ProtoWriter.WriteFieldHeader(5, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
 			ProtoWriter.WriteUInt32(val, writer);
 		}
 		ProtoWriter.AppendExtensionData(instance, writer);

@@ -13,7 +13,7 @@ public sealed partial class ProtoSerializer : TypeModel
         if (obj.GetType() != typeof(App.Models.GachaCategory)) TypeModel.ThrowUnexpectedSubtype(typeof(App.Models.GachaCategory), obj.GetType());
         uint id = obj.id;
         // id is required and written unconditionally, including 0.
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
         ProtoWriter.WriteUInt32(id, dest);
         string imageResouceID = obj.imageResouceID;
         // A null value skips field 2 entirely. Nothing here enforces IsRequired.
@@ -110,13 +110,13 @@ public sealed partial class ProtoSerializer : TypeModel
         // 0 is the declared default and is not written.
         if (expiryDate != 0u)
         {
-            ProtoWriter.WriteFieldHeader(7, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(7, WireType.Variant, dest);
             ProtoWriter.WriteUInt32(expiryDate, dest);
         }
         App.Models.GachaCategory.GachaKind gachaKind = obj.gachaKind;
         // The header goes out before the switch. An undefined kind, including the default 0,
         // throws after the header is already in dest.
-        ProtoWriter.WriteFieldHeader(8, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(8, WireType.Variant, dest);
         // Each member is mapped to its explicit wire number instead of being cast, so any value
         // outside the enum throws rather than being encoded.
         switch (gachaKind)
@@ -145,7 +145,7 @@ public sealed partial class ProtoSerializer : TypeModel
         }
         uint startDate = obj.startDate;
         // startDate is required and written even when 0, unlike expiryDate.
-        ProtoWriter.WriteFieldHeader(10, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(10, WireType.Variant, dest);
         ProtoWriter.WriteUInt32(startDate, dest);
         string emissionRateID = obj.emissionRateID;
         // The empty string equals the declared default and is skipped like null.
@@ -395,7 +395,7 @@ public sealed partial class ProtoSerializer : TypeModel
     /// </summary>
     private static void Write(App.Models.GachaCategory.GachaKind obj, ProtoWriter dest)
     {
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
         switch (obj)
         {
             case App.Models.GachaCategory.GachaKind.NormalGacha:
@@ -446,7 +446,7 @@ public sealed partial class ProtoSerializer : TypeModel
         // Only the exact type is accepted, for the same reason as in GachaCategory.
         if (obj.GetType() != typeof(App.Models.GachaCost)) TypeModel.ThrowUnexpectedSubtype(typeof(App.Models.GachaCost), obj.GetType());
         App.Models.GachaCost.CostKind kind = obj.kind;
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
         // kind is always written, even Gem (0), because the field is required.
         switch (kind)
         {
@@ -468,7 +468,7 @@ public sealed partial class ProtoSerializer : TypeModel
         }
         uint amount = obj.amount;
         // amount is required and written even when 0.
-        ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
         ProtoWriter.WriteUInt32(amount, dest);
         string resourceID = obj.resourceID;
         // An empty resourceID matches the default and is omitted together with null.
@@ -565,7 +565,7 @@ public sealed partial class ProtoSerializer : TypeModel
     /// </summary>
     private static void Write(App.Models.GachaCost.CostKind obj, ProtoWriter dest)
     {
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
         switch (obj)
         {
             case App.Models.GachaCost.CostKind.Gem:
@@ -616,7 +616,7 @@ public sealed partial class ProtoSerializer : TypeModel
         // Only the exact type is accepted, since no subtype information is written.
         if (obj.GetType() != typeof(App.Models.GachaReceivedContent)) TypeModel.ThrowUnexpectedSubtype(typeof(App.Models.GachaReceivedContent), obj.GetType());
         bool isNewlyAcquired = obj.isNewlyAcquired;
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
         // Always written, false included, because the field is required.
         ProtoWriter.WriteBoolean(isNewlyAcquired, dest);
         App.Models.Equipment havingEquipment = obj.havingEquipment;
@@ -787,7 +787,7 @@ public sealed partial class ProtoSerializer : TypeModel
         // it is not the default.
         if (timesType != App.Models.GachaResult.GachaTimesType.GachaTimesTypeMultiDouble)
         {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
             switch (timesType)
             {
                 case App.Models.GachaResult.GachaTimesType.GachaTimesTypeSingle:
@@ -808,7 +808,7 @@ public sealed partial class ProtoSerializer : TypeModel
         // Premium (4) is the default and is omitted; Normal, Event and Shop are written.
         if (gachaKind != App.Models.GachaResult.GachaKind.Premium)
         {
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
             switch (gachaKind)
             {
                 case App.Models.GachaResult.GachaKind.Normal:
@@ -830,7 +830,7 @@ public sealed partial class ProtoSerializer : TypeModel
         }
         bool isSuccess = obj.isSuccess;
         // isSuccess is required and always written, false included.
-        ProtoWriter.WriteFieldHeader(6, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(6, WireType.Variant, dest);
         ProtoWriter.WriteBoolean(isSuccess, dest);
         App.Models.Error error = obj.error;
         if (error != null)

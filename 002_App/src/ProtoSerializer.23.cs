@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using ProtoBuf;
 using ProtoBuf.Meta;
@@ -38,13 +37,13 @@ public sealed partial class ProtoSerializer : TypeModel
                     switch (rawTimesType = source.ReadInt32())
                     {
                         case 0:
-                            timesType = App.Models.GachaResult.GachaTimesType.Once;
+                            timesType = App.Models.GachaResult.GachaTimesType.GachaTimesTypeSingle;
                             break;
                         case 1:
-                            timesType = App.Models.GachaResult.GachaTimesType.Ten;
+                            timesType = App.Models.GachaResult.GachaTimesType.GachaTimesTypeMulti;
                             break;
                         case 2:
-                            timesType = App.Models.GachaResult.GachaTimesType.Free;
+                            timesType = App.Models.GachaResult.GachaTimesType.GachaTimesTypeMultiDouble;
                             break;
                         // Any other wire number throws instead of being kept as an unnamed enum
                         // value, so a new server-side value must be added here before it can be
@@ -72,13 +71,13 @@ public sealed partial class ProtoSerializer : TypeModel
                             kind = App.Models.GachaResult.GachaKind.Normal;
                             break;
                         case 2:
-                            kind = App.Models.GachaResult.GachaKind.Premium;
+                            kind = App.Models.GachaResult.GachaKind.Event;
                             break;
                         case 3:
-                            kind = App.Models.GachaResult.GachaKind.Friend;
+                            kind = App.Models.GachaResult.GachaKind.Shop;
                             break;
                         case 4:
-                            kind = App.Models.GachaResult.GachaKind.Ticket;
+                            kind = App.Models.GachaResult.GachaKind.Premium;
                             break;
                         default:
                             source.ThrowEnumException(typeof(App.Models.GachaResult.GachaKind), rawKind);
@@ -178,19 +177,19 @@ public sealed partial class ProtoSerializer : TypeModel
     /// </summary>
     private static void Write(App.Models.GachaResult.GachaKind value, ProtoWriter dest)
     {
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
         switch (value)
         {
             case App.Models.GachaResult.GachaKind.Normal:
                 ProtoWriter.WriteInt32(1, dest);
                 break;
-            case App.Models.GachaResult.GachaKind.Premium:
+            case App.Models.GachaResult.GachaKind.Event:
                 ProtoWriter.WriteInt32(2, dest);
                 break;
-            case App.Models.GachaResult.GachaKind.Friend:
+            case App.Models.GachaResult.GachaKind.Shop:
                 ProtoWriter.WriteInt32(3, dest);
                 break;
-            case App.Models.GachaResult.GachaKind.Ticket:
+            case App.Models.GachaResult.GachaKind.Premium:
                 ProtoWriter.WriteInt32(4, dest);
                 break;
             default:
@@ -213,13 +212,13 @@ public sealed partial class ProtoSerializer : TypeModel
                 kind = App.Models.GachaResult.GachaKind.Normal;
                 break;
             case 2:
-                kind = App.Models.GachaResult.GachaKind.Premium;
+                kind = App.Models.GachaResult.GachaKind.Event;
                 break;
             case 3:
-                kind = App.Models.GachaResult.GachaKind.Friend;
+                kind = App.Models.GachaResult.GachaKind.Shop;
                 break;
             case 4:
-                kind = App.Models.GachaResult.GachaKind.Ticket;
+                kind = App.Models.GachaResult.GachaKind.Premium;
                 break;
             default:
                 source.ThrowEnumException(typeof(App.Models.GachaResult.GachaKind), rawKind);
@@ -234,16 +233,16 @@ public sealed partial class ProtoSerializer : TypeModel
     /// </summary>
     private static void Write(App.Models.GachaResult.GachaTimesType value, ProtoWriter dest)
     {
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
         switch (value)
         {
-            case App.Models.GachaResult.GachaTimesType.Once:
+            case App.Models.GachaResult.GachaTimesType.GachaTimesTypeSingle:
                 ProtoWriter.WriteInt32(0, dest);
                 break;
-            case App.Models.GachaResult.GachaTimesType.Ten:
+            case App.Models.GachaResult.GachaTimesType.GachaTimesTypeMulti:
                 ProtoWriter.WriteInt32(1, dest);
                 break;
-            case App.Models.GachaResult.GachaTimesType.Free:
+            case App.Models.GachaResult.GachaTimesType.GachaTimesTypeMultiDouble:
                 ProtoWriter.WriteInt32(2, dest);
                 break;
             default:
@@ -262,13 +261,13 @@ public sealed partial class ProtoSerializer : TypeModel
         switch (rawTimesType = source.ReadInt32())
         {
             case 0:
-                timesType = App.Models.GachaResult.GachaTimesType.Once;
+                timesType = App.Models.GachaResult.GachaTimesType.GachaTimesTypeSingle;
                 break;
             case 1:
-                timesType = App.Models.GachaResult.GachaTimesType.Ten;
+                timesType = App.Models.GachaResult.GachaTimesType.GachaTimesTypeMulti;
                 break;
             case 2:
-                timesType = App.Models.GachaResult.GachaTimesType.Free;
+                timesType = App.Models.GachaResult.GachaTimesType.GachaTimesTypeMultiDouble;
                 break;
             default:
                 source.ThrowEnumException(typeof(App.Models.GachaResult.GachaTimesType), rawTimesType);
@@ -288,7 +287,7 @@ public sealed partial class ProtoSerializer : TypeModel
 			// from field 7 on are skipped when zero, and the reader then leaves whatever value the
 			// target instance already holds.
 			int id = value.id;
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(id, dest);
 			string name = value.name;
 			// A null string is omitted rather than written as empty. The reader only assigns
@@ -303,12 +302,12 @@ public sealed partial class ProtoSerializer : TypeModel
 				ProtoWriter.WriteString(icon, dest);
 			}
 			int rank = value.rank;
-			ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(rank, dest);
 			// last_login_at is unsigned, so it is written as an unsigned varint. Changing its C#
 			// type to int changes how large values are read back.
 			uint lastLoginAt = value.last_login_at;
-			ProtoWriter.WriteFieldHeader(5, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
 			ProtoWriter.WriteUInt32(lastLoginAt, dest);
 			App.Models.BP bp = value.bp;
 			// One token is shared by the bp and ap sub-items. This is fine only because each
@@ -324,27 +323,27 @@ public sealed partial class ProtoSerializer : TypeModel
 			}
 			int experience = value.experience;
 			if(experience != 0){
-				ProtoWriter.WriteFieldHeader(7, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(7, WireType.Variant, dest);
 				ProtoWriter.WriteInt32(experience, dest);
 			}
 			int necessaryExperience = value.necessary_experience;
 			if(necessaryExperience != 0){
-				ProtoWriter.WriteFieldHeader(8, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(8, WireType.Variant, dest);
 				ProtoWriter.WriteInt32(necessaryExperience, dest);
 			}
 			int characterCapacity = value.character_capacity;
 			if(characterCapacity != 0){
-				ProtoWriter.WriteFieldHeader(9, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(9, WireType.Variant, dest);
 				ProtoWriter.WriteInt32(characterCapacity, dest);
 			}
 			int equipmentCapacity = value.equipment_capacity;
 			if(equipmentCapacity != 0){
-				ProtoWriter.WriteFieldHeader(10, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(10, WireType.Variant, dest);
 				ProtoWriter.WriteInt32(equipmentCapacity, dest);
 			}
 			int itemCapacity = value.item_capacity;
 			if(itemCapacity != 0){
-				ProtoWriter.WriteFieldHeader(11, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(11, WireType.Variant, dest);
 				ProtoWriter.WriteInt32(itemCapacity, dest);
 			}
 			App.Models.AP ap = value.ap;
@@ -358,27 +357,27 @@ public sealed partial class ProtoSerializer : TypeModel
 			// value after a round trip.
 			uint birthYear = value.birth_year;
 			if(birthYear != 0u){
-				ProtoWriter.WriteFieldHeader(13, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(13, WireType.Variant, dest);
 				ProtoWriter.WriteUInt32(birthYear, dest);
 			}
 			uint birthMonth = value.birth_month;
 			if(birthMonth != 0u){
-				ProtoWriter.WriteFieldHeader(14, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(14, WireType.Variant, dest);
 				ProtoWriter.WriteUInt32(birthMonth, dest);
 			}
 			int guildMemberType = value.guildMemberType;
 			if(guildMemberType != 0){
-				ProtoWriter.WriteFieldHeader(15, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(15, WireType.Variant, dest);
 				ProtoWriter.WriteInt32(guildMemberType, dest);
 			}
 			int guildID = value.guildID;
 			if(guildID != 0){
-				ProtoWriter.WriteFieldHeader(16, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(16, WireType.Variant, dest);
 				ProtoWriter.WriteInt32(guildID, dest);
 			}
 			// Field 17 needs a two-byte tag: 17<<3 = 136, written as the varint bytes 0x88 0x01.
 			int maxRank = value.maxRank;
-			ProtoWriter.WriteFieldHeader(17, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(17, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(maxRank, dest);
 			// Extension data goes last, after all known fields, and holds whatever unrecognised
 			// fields the last Read stored on this instance.
@@ -634,7 +633,7 @@ public sealed partial class ProtoSerializer : TypeModel
 				TypeModel.ThrowUnexpectedSubtype(typeof(App.Models.GetProgressResult), value.GetType());
 			}
 			uint progressId = value.progressId;
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			ProtoWriter.WriteUInt32(progressId, dest);
 			App.Models.Battle battle = value.battle;
 			if((object)battle != null){
@@ -644,10 +643,10 @@ public sealed partial class ProtoSerializer : TypeModel
 				ProtoWriter.EndSubItem(token, dest);
 			}
 			uint slotNumber = value.slotNumber;
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
 			ProtoWriter.WriteUInt32(slotNumber, dest);
 			uint continueCount = value.continueCount;
-			ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
 			ProtoWriter.WriteUInt32(continueCount, dest);
 			ProtoWriter.AppendExtensionData((IExtensible)value, dest);
 		}
@@ -746,7 +745,7 @@ public sealed partial class ProtoSerializer : TypeModel
 				TypeModel.ThrowUnexpectedSubtype(typeof(App.Models.Gold), value.GetType());
 			}
 			int count = value.count;
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(count, dest);
 			ProtoWriter.AppendExtensionData((IExtensible)value, dest);
 		}
@@ -804,13 +803,13 @@ public sealed partial class ProtoSerializer : TypeModel
 			// The AP values before and after are unsigned. Keeping them as uint on both sides
 			// preserves values above int.MaxValue.
 			uint beforeRecoverAP = value.beforeRecoverAP;
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			ProtoWriter.WriteUInt32(beforeRecoverAP, dest);
 			uint afterRecoverAP = value.afterRecoverAP;
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 			ProtoWriter.WriteUInt32(afterRecoverAP, dest);
 			bool isSuccess = value.isSuccess;
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
 			ProtoWriter.WriteBoolean(isSuccess, dest);
 			App.Models.Error error = value.error;
 			if((object)error != null){
@@ -820,10 +819,10 @@ public sealed partial class ProtoSerializer : TypeModel
 				ProtoWriter.EndSubItem(token, dest);
 			}
 			uint requestCount = value.requestCount;
-			ProtoWriter.WriteFieldHeader(5, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
 			ProtoWriter.WriteUInt32(requestCount, dest);
 			uint successCount = value.successCount;
-			ProtoWriter.WriteFieldHeader(6, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(6, WireType.Variant, dest);
 			ProtoWriter.WriteUInt32(successCount, dest);
 			ProtoWriter.AppendExtensionData((IExtensible)value, dest);
 		}
@@ -944,10 +943,10 @@ public sealed partial class ProtoSerializer : TypeModel
 				TypeModel.ThrowUnexpectedSubtype(typeof(App.Models.GreetingStatus), value.GetType());
 			}
 			int sendGreetingCount = value.sendGreetingCount;
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(sendGreetingCount, dest);
 			int receivedGreetingCount = value.receivedGreetingCount;
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(receivedGreetingCount, dest);
 			ProtoWriter.AppendExtensionData((IExtensible)value, dest);
 		}

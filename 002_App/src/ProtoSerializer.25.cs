@@ -10,21 +10,21 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
         if (obj.GetType() != typeof(global::App.Models.LimitedQuest)) ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::App.Models.LimitedQuest), obj.GetType());
 
         var __typed = obj.cardStatus;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
         // Each enum member is mapped to a fixed wire number rather than cast, so reordering the
         // enum declaration does not change the stored bytes. Renumbering a case here breaks
         // reading of data already stored.
         switch (__typed) {
-            case App.Models.LimitedQuest.CardStatus.Pickup:
+            case App.Models.LimitedQuest.CardStatus.ReleaseImpossible:
                 ProtoBuf.ProtoWriter.WriteInt32((int)0, dest);
                 break;
-            case App.Models.LimitedQuest.CardStatus.Limited:
+            case App.Models.LimitedQuest.CardStatus.ReleasePossible:
                 ProtoBuf.ProtoWriter.WriteInt32((int)1, dest);
                 break;
-            case App.Models.LimitedQuest.CardStatus.Event:
+            case App.Models.LimitedQuest.CardStatus.Released:
                 ProtoBuf.ProtoWriter.WriteInt32((int)2, dest);
                 break;
-            case App.Models.LimitedQuest.CardStatus.Permanent:
+            case App.Models.LimitedQuest.CardStatus.FinishedToday:
                 ProtoBuf.ProtoWriter.WriteInt32((int)3, dest);
                 break;
             default:
@@ -72,18 +72,18 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
     /// rather than a bare value.
     /// </summary>
     private static void Write(global::App.Models.LimitedQuest.CardStatus obj, ProtoBuf.ProtoWriter dest) {
-        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
         switch (obj) {
-            case App.Models.LimitedQuest.CardStatus.Pickup:
+            case App.Models.LimitedQuest.CardStatus.ReleaseImpossible:
                 ProtoBuf.ProtoWriter.WriteInt32((int)0, dest);
                 break;
-            case App.Models.LimitedQuest.CardStatus.Limited:
+            case App.Models.LimitedQuest.CardStatus.ReleasePossible:
                 ProtoBuf.ProtoWriter.WriteInt32((int)1, dest);
                 break;
-            case App.Models.LimitedQuest.CardStatus.Event:
+            case App.Models.LimitedQuest.CardStatus.Released:
                 ProtoBuf.ProtoWriter.WriteInt32((int)2, dest);
                 break;
-            case App.Models.LimitedQuest.CardStatus.Permanent:
+            case App.Models.LimitedQuest.CardStatus.FinishedToday:
                 ProtoBuf.ProtoWriter.WriteInt32((int)3, dest);
                 break;
             default:
@@ -102,10 +102,10 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
         int value = source.ReadInt32();
         switch (value)
         {
-            case 0: result = App.Models.LimitedQuest.CardStatus.Pickup; break;
-            case 1: result = App.Models.LimitedQuest.CardStatus.Limited; break;
-            case 2: result = App.Models.LimitedQuest.CardStatus.Event; break;
-            case 3: result = App.Models.LimitedQuest.CardStatus.Permanent; break;
+            case 0: result = App.Models.LimitedQuest.CardStatus.ReleaseImpossible; break;
+            case 1: result = App.Models.LimitedQuest.CardStatus.ReleasePossible; break;
+            case 2: result = App.Models.LimitedQuest.CardStatus.Released; break;
+            case 3: result = App.Models.LimitedQuest.CardStatus.FinishedToday; break;
             default: source.ThrowEnumException(typeof(App.Models.LimitedQuest.CardStatus), value); break;
         }
         return result;
@@ -120,7 +120,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 
         var __value = obj.id;
         // Write: field: 1;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
         // A negative int32 is encoded as a ten-byte varint under protobuf rules. For example, id
         // -1 costs 10 bytes, while id 300 costs 2.
         ProtoBuf.ProtoWriter.WriteInt32((int)__value, dest);
@@ -136,7 +136,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 
         var __typed = obj.number;
         // Write: field: 3;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, dest);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, dest);
         // Value fields are always written, even when zero or false, so the reader always receives
         // an explicit value for them.
         ProtoBuf.ProtoWriter.WriteInt32((int)__typed, dest);
@@ -181,12 +181,12 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 
         var __typed_1 = obj.hasOpenQuest;
         // Write: field: 21;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(21, ProtoBuf.WireType.Varint, dest);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(21, ProtoBuf.WireType.Variant, dest);
         ProtoBuf.ProtoWriter.WriteBoolean((bool)__typed_1, dest);
         
         var __typed_2 = obj.isNew;
         // Write: field: 22;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(22, ProtoBuf.WireType.Varint, dest);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(22, ProtoBuf.WireType.Variant, dest);
         ProtoBuf.ProtoWriter.WriteBoolean((bool)__typed_2, dest);
         
 
@@ -348,17 +348,17 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 
         var __value = obj.easy;
         // Write: field: 1;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
         ProtoBuf.ProtoWriter.WriteInt32((int)__value, dest);
 
         var __value1 = obj.normal;
         // Write: field: 2;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, dest);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
         ProtoBuf.ProtoWriter.WriteInt32((int)__value1, dest);
 
         var __typed = obj.hard;
         // Write: field: 3;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, dest);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, dest);
         ProtoBuf.ProtoWriter.WriteInt32((int)__typed, dest);
         ProtoBuf.ProtoWriter.AppendExtensionData(obj, dest);
     }
@@ -414,7 +414,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 
         var __typed = obj.isClear;
         // Write: field: isClear;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, dest);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
         ProtoBuf.ProtoWriter.WriteBoolean((bool)__typed, dest);
         ProtoBuf.ProtoWriter.AppendExtensionData(obj, dest);
     }
@@ -534,10 +534,10 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 
         var __value = obj.id;
         // Write: field: 1;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
         ProtoBuf.ProtoWriter.WriteInt32((int)__value, dest);
         // Write: field: 3;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, dest);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, dest);
         ProtoBuf.ProtoWriter.WriteUInt32(obj.grade, dest);
 
         if (obj.group != null) {
@@ -611,22 +611,22 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 
         var __value = obj.hp;
         // Write: field: 1;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
         ProtoBuf.ProtoWriter.WriteUInt32((uint)__value, dest);
 
         var __value1 = obj.attack;
         // Write: field: 2;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, dest);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
         ProtoBuf.ProtoWriter.WriteUInt32((uint)__value1, dest);
 
         var __value2 = obj.defence;
         // Write: field: 3;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, dest);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, dest);
         ProtoBuf.ProtoWriter.WriteUInt32((uint)__value2, dest);
 
         var __typed = obj.agility;
         // Write: field: 4;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, dest);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, dest);
         ProtoBuf.ProtoWriter.WriteUInt32((uint)__typed, dest);
         ProtoBuf.ProtoWriter.AppendExtensionData(obj, dest);
     }
@@ -688,7 +688,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 
         var __value = obj.ID;
         // Write: field: 1;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
         ProtoBuf.ProtoWriter.WriteUInt32((uint)__value, dest);
 
         if (obj.name != null) {
@@ -714,12 +714,12 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
 
         var __value2 = obj.totalMemberCount;
         // Write: field: 5;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Varint, dest);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, dest);
         ProtoBuf.ProtoWriter.WriteUInt32((uint)__value2, dest);
 
         var __typed = obj.maxMemberCount;
         // Write: field: 6;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Varint, dest);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, dest);
         ProtoBuf.ProtoWriter.WriteUInt32((uint)__typed, dest);
         // Extension data goes last, after field 6, so preserved unknown fields follow all known
         // ones.

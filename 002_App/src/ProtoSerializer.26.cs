@@ -84,7 +84,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
         // fields, and its extra data would otherwise be lost silently. obj must not be null; the
         // nested call sites check for null before calling.
         if((object)obj.GetType() != (object)typeof(global::App.Models.ListableHavingItem)) global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::App.Models.ListableHavingItem), obj.GetType());
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
         global::ProtoBuf.ProtoWriter.WriteUInt32(obj.id, dest);
         global::App.Models.ListableItem sobj0001 = obj.master;
         if(sobj0001 != null)
@@ -97,14 +97,14 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
             global::ProtoBuf.ProtoWriter.EndSubItem(token0001, dest);
         }
         // count is always written, even when it is zero, unlike expiredDate.
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
         global::ProtoBuf.ProtoWriter.WriteUInt32(obj.count, dest);
         uint value0001;
         // A zero expiredDate is left out of the output. Read leaves the field at its default when
         // it is absent, so zero and "not sent" look the same to the receiver.
         if((value0001 = obj.expiredDate) != 0U)
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteUInt32((uint)value0001, dest);
         }
         // Preserved unknown fields are written after all known ones, so a round trip keeps their
@@ -167,7 +167,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
     private static void Write(global::App.Models.ListableItem obj, global::ProtoBuf.ProtoWriter dest)
     {
         if((object)obj.GetType() != (object)typeof(global::App.Models.ListableItem)) global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::App.Models.ListableItem), obj.GetType());
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
         global::ProtoBuf.ProtoWriter.WriteUInt32(obj.id, dest);
         string sobj0001;
         // A null name produces no field. An empty string is still written, as a zero-length field.
@@ -188,7 +188,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
             global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.String, dest);
             global::ProtoBuf.ProtoWriter.WriteString(sobj0003, dest);
         }
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, dest);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, dest);
         global::ProtoBuf.ProtoWriter.WriteUInt32(obj.endDate, dest);
         string sobj0004;
         if((sobj0004 = obj.resourceID) != null)
@@ -201,37 +201,37 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
         // endDate fields are always written, even when they are zero.
         if((value0001 = obj.rarity) != 0U)
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteUInt32((uint)value0001, dest);
         }
         // The category field is always written. Its header goes out before the value is checked,
         // so an unlisted category throws with a header already in the output, and that output has
         // to be discarded.
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Varint, dest);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Variant, dest);
         // Wire values are 1 to 7 and don't depend on the enum's numeric values. This mapping must
         // stay the same as the one in Read(ListableItem) and in the standalone enum Write/Read
         // pair, or the two sides will disagree on categories.
         switch(obj.category)
         {
-            case global::App.Models.ListableItem.ItemCategory.Material:
+            case global::App.Models.ListableItem.ItemCategory.FREE_PAYMENT_CURRENCY:
                 global::ProtoBuf.ProtoWriter.WriteInt32(1, dest);
                 break;
-            case global::App.Models.ListableItem.ItemCategory.Memory:
+            case global::App.Models.ListableItem.ItemCategory.CURRENCY:
                 global::ProtoBuf.ProtoWriter.WriteInt32(2, dest);
                 break;
-            case global::App.Models.ListableItem.ItemCategory.Element:
+            case global::App.Models.ListableItem.ItemCategory.EVOLUTION_MATERIAL:
                 global::ProtoBuf.ProtoWriter.WriteInt32(3, dest);
                 break;
-            case global::App.Models.ListableItem.ItemCategory.Present:
+            case global::App.Models.ListableItem.ItemCategory.LOTTERY_ITEM:
                 global::ProtoBuf.ProtoWriter.WriteInt32(4, dest);
                 break;
-            case global::App.Models.ListableItem.ItemCategory.Ticket:
+            case global::App.Models.ListableItem.ItemCategory.SELECTABLE_ITEM:
                 global::ProtoBuf.ProtoWriter.WriteInt32(5, dest);
                 break;
-            case global::App.Models.ListableItem.ItemCategory.Point:
+            case global::App.Models.ListableItem.ItemCategory.ITEM_PACK:
                 global::ProtoBuf.ProtoWriter.WriteInt32(6, dest);
                 break;
-            case global::App.Models.ListableItem.ItemCategory.Material2:
+            case global::App.Models.ListableItem.ItemCategory.COMMON_ITEM:
                 global::ProtoBuf.ProtoWriter.WriteInt32(7, dest);
                 break;
             default:
@@ -303,25 +303,25 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
                     switch(value0001)
                     {
                         case 1:
-                            id = global::App.Models.ListableItem.ItemCategory.Material;
+                            id = global::App.Models.ListableItem.ItemCategory.FREE_PAYMENT_CURRENCY;
                             break;
                         case 2:
-                            id = global::App.Models.ListableItem.ItemCategory.Memory;
+                            id = global::App.Models.ListableItem.ItemCategory.CURRENCY;
                             break;
                         case 3:
-                            id = global::App.Models.ListableItem.ItemCategory.Element;
+                            id = global::App.Models.ListableItem.ItemCategory.EVOLUTION_MATERIAL;
                             break;
                         case 4:
-                            id = global::App.Models.ListableItem.ItemCategory.Present;
+                            id = global::App.Models.ListableItem.ItemCategory.LOTTERY_ITEM;
                             break;
                         case 5:
-                            id = global::App.Models.ListableItem.ItemCategory.Ticket;
+                            id = global::App.Models.ListableItem.ItemCategory.SELECTABLE_ITEM;
                             break;
                         case 6:
-                            id = global::App.Models.ListableItem.ItemCategory.Point;
+                            id = global::App.Models.ListableItem.ItemCategory.ITEM_PACK;
                             break;
                         case 7:
-                            id = global::App.Models.ListableItem.ItemCategory.Material2;
+                            id = global::App.Models.ListableItem.ItemCategory.COMMON_ITEM;
                             break;
                         default:
                             source.ThrowEnumException(typeof(global::App.Models.ListableItem.ItemCategory), value0001);
@@ -345,28 +345,28 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
     /// </summary>
     private static void Write(global::App.Models.ListableItem.ItemCategory obj, global::ProtoBuf.ProtoWriter dest)
     {
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
         switch(obj)
         {
-            case global::App.Models.ListableItem.ItemCategory.Material:
+            case global::App.Models.ListableItem.ItemCategory.FREE_PAYMENT_CURRENCY:
                 global::ProtoBuf.ProtoWriter.WriteInt32(1, dest);
                 break;
-            case global::App.Models.ListableItem.ItemCategory.Memory:
+            case global::App.Models.ListableItem.ItemCategory.CURRENCY:
                 global::ProtoBuf.ProtoWriter.WriteInt32(2, dest);
                 break;
-            case global::App.Models.ListableItem.ItemCategory.Element:
+            case global::App.Models.ListableItem.ItemCategory.EVOLUTION_MATERIAL:
                 global::ProtoBuf.ProtoWriter.WriteInt32(3, dest);
                 break;
-            case global::App.Models.ListableItem.ItemCategory.Present:
+            case global::App.Models.ListableItem.ItemCategory.LOTTERY_ITEM:
                 global::ProtoBuf.ProtoWriter.WriteInt32(4, dest);
                 break;
-            case global::App.Models.ListableItem.ItemCategory.Ticket:
+            case global::App.Models.ListableItem.ItemCategory.SELECTABLE_ITEM:
                 global::ProtoBuf.ProtoWriter.WriteInt32(5, dest);
                 break;
-            case global::App.Models.ListableItem.ItemCategory.Point:
+            case global::App.Models.ListableItem.ItemCategory.ITEM_PACK:
                 global::ProtoBuf.ProtoWriter.WriteInt32(6, dest);
                 break;
-            case global::App.Models.ListableItem.ItemCategory.Material2:
+            case global::App.Models.ListableItem.ItemCategory.COMMON_ITEM:
                 global::ProtoBuf.ProtoWriter.WriteInt32(7, dest);
                 break;
             default:
@@ -384,19 +384,19 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
         switch(value0001)
         {
             case 1:
-                return global::App.Models.ListableItem.ItemCategory.Material;
+                return global::App.Models.ListableItem.ItemCategory.FREE_PAYMENT_CURRENCY;
             case 2:
-                return global::App.Models.ListableItem.ItemCategory.Memory;
+                return global::App.Models.ListableItem.ItemCategory.CURRENCY;
             case 3:
-                return global::App.Models.ListableItem.ItemCategory.Element;
+                return global::App.Models.ListableItem.ItemCategory.EVOLUTION_MATERIAL;
             case 4:
-                return global::App.Models.ListableItem.ItemCategory.Present;
+                return global::App.Models.ListableItem.ItemCategory.LOTTERY_ITEM;
             case 5:
-                return global::App.Models.ListableItem.ItemCategory.Ticket;
+                return global::App.Models.ListableItem.ItemCategory.SELECTABLE_ITEM;
             case 6:
-                return global::App.Models.ListableItem.ItemCategory.Point;
+                return global::App.Models.ListableItem.ItemCategory.ITEM_PACK;
             case 7:
-                return global::App.Models.ListableItem.ItemCategory.Material2;
+                return global::App.Models.ListableItem.ItemCategory.COMMON_ITEM;
             default:
                 source.ThrowEnumException(typeof(global::App.Models.ListableItem.ItemCategory), value0001);
                 return default(global::App.Models.ListableItem.ItemCategory);
@@ -418,7 +418,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
             Write(sobj0001, dest);
             global::ProtoBuf.ProtoWriter.EndSubItem(token0001, dest);
         }
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
         // count is signed and written as a plain Int32 varint, so a negative value is
         // sign-extended and takes 10 bytes (-1 becomes nine 0xFF bytes and then 0x01). A
         // non-negative count up to 127 takes one byte.
@@ -480,7 +480,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
     private static void Write(global::App.Models.ListableMatch obj, global::ProtoBuf.ProtoWriter dest)
     {
         if((object)obj.GetType() != (object)typeof(global::App.Models.ListableMatch)) global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::App.Models.ListableMatch), obj.GetType());
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
         global::ProtoBuf.ProtoWriter.WriteUInt32(obj.matchID, dest);
         global::ProtoBuf.ProtoWriter.AppendExtensionData(obj, dest);
     }
@@ -528,7 +528,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
             global::ProtoBuf.ProtoWriter.EndSubItem(token0002, dest);
         }
         // isFriend is always written, including false, unlike the optional flags on ListableUnit.
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
         global::ProtoBuf.ProtoWriter.WriteBoolean(obj.isFriend, dest);
         global::ProtoBuf.ProtoWriter.AppendExtensionData(obj, dest);
     }
@@ -587,7 +587,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
     private static void Write(global::App.Models.ListableUnit obj, global::ProtoBuf.ProtoWriter dest)
     {
         if((object)obj.GetType() != (object)typeof(global::App.Models.ListableUnit)) global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::App.Models.ListableUnit), obj.GetType());
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
         global::ProtoBuf.ProtoWriter.WriteInt32(obj.id, dest);
         // A null character leaves out field 2 entirely, and the receiver keeps whatever character
         // it already had.
@@ -601,34 +601,34 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
         }
         // breakLimit, level, experience, favorite and acquisitionAt are always written, so a zero
         // or false value still costs a header and one byte each.
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
         global::ProtoBuf.ProtoWriter.WriteUInt32(obj.breakLimit, dest);
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, dest);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
         global::ProtoBuf.ProtoWriter.WriteUInt32(obj.level, dest);
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, dest);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, dest);
         global::ProtoBuf.ProtoWriter.WriteUInt32(obj.experience, dest);
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Varint, dest);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Variant, dest);
         global::ProtoBuf.ProtoWriter.WriteBoolean(obj.favorite, dest);
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Varint, dest);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Variant, dest);
         global::ProtoBuf.ProtoWriter.WriteUInt32(obj.acquisitionAt, dest);
         bool value0001;
         // The three flags are written only when true. A false flag produces no bytes, and the
         // reader's default of false restores it.
         if((value0001 = obj.isOwner) != default(bool))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteBoolean((bool)value0001, dest);
         }
         bool value0002;
         if((value0002 = obj.isCanEvolution) != default(bool))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(9, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(9, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteBoolean((bool)value0002, dest);
         }
         bool value0003;
         if((value0003 = obj.isNew) != default(bool))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(10, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(10, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteBoolean((bool)value0003, dest);
         }
         global::App.Models.ListableCharacterStatus sobj0002 = obj.status;

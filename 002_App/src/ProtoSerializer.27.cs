@@ -303,13 +303,13 @@ ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, dest);
 // if the enum's own numbers change. Any other value throws instead of writing an unknown kind.
 switch(value.type)
 {
-case App.Models.LoginBonusReward.ItemType.Character:
+case App.Models.LoginBonusReward.ItemType.CHARACTER:
 ProtoBuf.ProtoWriter.WriteInt32(1, dest);
 break;
-case App.Models.LoginBonusReward.ItemType.Equipment:
+case App.Models.LoginBonusReward.ItemType.EQUIPMENT:
 ProtoBuf.ProtoWriter.WriteInt32(2, dest);
 break;
-case App.Models.LoginBonusReward.ItemType.Item:
+case App.Models.LoginBonusReward.ItemType.ITEM:
 ProtoBuf.ProtoWriter.WriteInt32(3, dest);
 break;
 default:
@@ -373,9 +373,9 @@ var tmp3 = source.ReadInt32();
 // being kept as extension data.
 switch(tmp3)
 {
-case 1: value.type = App.Models.LoginBonusReward.ItemType.Character;break;
-case 2: value.type = App.Models.LoginBonusReward.ItemType.Equipment;break;
-case 3: value.type = App.Models.LoginBonusReward.ItemType.Item;break;
+case 1: value.type = App.Models.LoginBonusReward.ItemType.CHARACTER;break;
+case 2: value.type = App.Models.LoginBonusReward.ItemType.EQUIPMENT;break;
+case 3: value.type = App.Models.LoginBonusReward.ItemType.ITEM;break;
 default:
 source.ThrowEnumException(typeof(App.Models.LoginBonusReward.ItemType), tmp3);
 break;
@@ -431,13 +431,13 @@ private static void Write(App.Models.LoginBonusReward.ItemType value, ProtoBuf.P
 ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
 switch(value)
 {
-case App.Models.LoginBonusReward.ItemType.Character:
+case App.Models.LoginBonusReward.ItemType.CHARACTER:
 ProtoBuf.ProtoWriter.WriteInt32(1, dest);
 break;
-case App.Models.LoginBonusReward.ItemType.Equipment:
+case App.Models.LoginBonusReward.ItemType.EQUIPMENT:
 ProtoBuf.ProtoWriter.WriteInt32(2, dest);
 break;
-case App.Models.LoginBonusReward.ItemType.Item:
+case App.Models.LoginBonusReward.ItemType.ITEM:
 ProtoBuf.ProtoWriter.WriteInt32(3, dest);
 break;
 default:
@@ -454,9 +454,9 @@ private static App.Models.LoginBonusReward.ItemType Read(App.Models.LoginBonusRe
 var num = source.ReadInt32();
 switch(num)
 {
-case 1: value = App.Models.LoginBonusReward.ItemType.Character;break;
-case 2: value = App.Models.LoginBonusReward.ItemType.Equipment;break;
-case 3: value = App.Models.LoginBonusReward.ItemType.Item;break;
+case 1: value = App.Models.LoginBonusReward.ItemType.CHARACTER;break;
+case 2: value = App.Models.LoginBonusReward.ItemType.EQUIPMENT;break;
+case 3: value = App.Models.LoginBonusReward.ItemType.ITEM;break;
 default:
 source.ThrowEnumException(typeof(App.Models.LoginBonusReward.ItemType), num);
 break;

@@ -265,25 +265,25 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
         ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
         switch (type)
         {
-            case App.Models.Mana.ManaType.NONE:
+            case App.Models.Mana.ManaType.None:
                 ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                 break;
-            case App.Models.Mana.ManaType.LEFT_BRAIN:
+            case App.Models.Mana.ManaType.Red:
                 ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                 break;
-            case App.Models.Mana.ManaType.RIGHT_BRAIN:
+            case App.Models.Mana.ManaType.Blue:
                 ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                 break;
-            case App.Models.Mana.ManaType.REFLECTION:
+            case App.Models.Mana.ManaType.Green:
                 ProtoBuf.ProtoWriter.WriteInt32(3, writer);
                 break;
-            case App.Models.Mana.ManaType.AWARENESS:
+            case App.Models.Mana.ManaType.White:
                 ProtoBuf.ProtoWriter.WriteInt32(4, writer);
                 break;
-            case App.Models.Mana.ManaType.CONTEMPLATION:
+            case App.Models.Mana.ManaType.Black:
                 ProtoBuf.ProtoWriter.WriteInt32(5, writer);
                 break;
-            case App.Models.Mana.ManaType.ACT_OF_WILL:
+            case App.Models.Mana.ManaType.Normal:
                 ProtoBuf.ProtoWriter.WriteInt32(6, writer);
                 break;
             // Enum values outside 0 to 6 are not written; ThrowEnumException reports them instead.
@@ -299,7 +299,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
     {
         // This local starts at NONE and is only set inside field 1, so type is assigned only when
         // field 1 is present.
-        App.Models.Mana.ManaType type = App.Models.Mana.ManaType.NONE;
+        App.Models.Mana.ManaType type = App.Models.Mana.ManaType.None;
         int fieldNumber;
         while ((fieldNumber = reader.ReadFieldHeader()) > 0)
             switch (fieldNumber)
@@ -318,25 +318,25 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
                     switch (fieldValue1)
                     {
                         case 0:
-                            type = App.Models.Mana.ManaType.NONE;
+                            type = App.Models.Mana.ManaType.None;
                             break;
                         case 1:
-                            type = App.Models.Mana.ManaType.LEFT_BRAIN;
+                            type = App.Models.Mana.ManaType.Red;
                             break;
                         case 2:
-                            type = App.Models.Mana.ManaType.RIGHT_BRAIN;
+                            type = App.Models.Mana.ManaType.Blue;
                             break;
                         case 3:
-                            type = App.Models.Mana.ManaType.REFLECTION;
+                            type = App.Models.Mana.ManaType.Green;
                             break;
                         case 4:
-                            type = App.Models.Mana.ManaType.AWARENESS;
+                            type = App.Models.Mana.ManaType.White;
                             break;
                         case 5:
-                            type = App.Models.Mana.ManaType.CONTEMPLATION;
+                            type = App.Models.Mana.ManaType.Black;
                             break;
                         case 6:
-                            type = App.Models.Mana.ManaType.ACT_OF_WILL;
+                            type = App.Models.Mana.ManaType.Normal;
                             break;
                         // Any number outside 0 to 6 is handed to ThrowEnumException rather than
                         // cast into the enum.
@@ -379,25 +379,25 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
         ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
         switch (obj)
         {
-            case App.Models.Mana.ManaType.NONE:
+            case App.Models.Mana.ManaType.None:
                 ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                 break;
-            case App.Models.Mana.ManaType.LEFT_BRAIN:
+            case App.Models.Mana.ManaType.Red:
                 ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                 break;
-            case App.Models.Mana.ManaType.RIGHT_BRAIN:
+            case App.Models.Mana.ManaType.Blue:
                 ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                 break;
-            case App.Models.Mana.ManaType.REFLECTION:
+            case App.Models.Mana.ManaType.Green:
                 ProtoBuf.ProtoWriter.WriteInt32(3, writer);
                 break;
-            case App.Models.Mana.ManaType.AWARENESS:
+            case App.Models.Mana.ManaType.White:
                 ProtoBuf.ProtoWriter.WriteInt32(4, writer);
                 break;
-            case App.Models.Mana.ManaType.CONTEMPLATION:
+            case App.Models.Mana.ManaType.Black:
                 ProtoBuf.ProtoWriter.WriteInt32(5, writer);
                 break;
-            case App.Models.Mana.ManaType.ACT_OF_WILL:
+            case App.Models.Mana.ManaType.Normal:
                 ProtoBuf.ProtoWriter.WriteInt32(6, writer);
                 break;
             default:
@@ -416,25 +416,25 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
         switch (fieldValue)
         {
             case 0:
-                obj = App.Models.Mana.ManaType.NONE;
+                obj = App.Models.Mana.ManaType.None;
                 break;
             case 1:
-                obj = App.Models.Mana.ManaType.LEFT_BRAIN;
+                obj = App.Models.Mana.ManaType.Red;
                 break;
             case 2:
-                obj = App.Models.Mana.ManaType.RIGHT_BRAIN;
+                obj = App.Models.Mana.ManaType.Blue;
                 break;
             case 3:
-                obj = App.Models.Mana.ManaType.REFLECTION;
+                obj = App.Models.Mana.ManaType.Green;
                 break;
             case 4:
-                obj = App.Models.Mana.ManaType.AWARENESS;
+                obj = App.Models.Mana.ManaType.White;
                 break;
             case 5:
-                obj = App.Models.Mana.ManaType.CONTEMPLATION;
+                obj = App.Models.Mana.ManaType.Black;
                 break;
             case 6:
-                obj = App.Models.Mana.ManaType.ACT_OF_WILL;
+                obj = App.Models.Mana.ManaType.Normal;
                 break;
             default:
                 reader.ThrowEnumException(typeof(App.Models.Mana.ManaType), fieldValue);

@@ -235,16 +235,16 @@ public sealed partial class ProtoSerializer : TypeModel
 		// members throws instead of being written.
 		switch (contentType)
 		{
-		case App.Models.MissionReward.ContentType.FREE_ITEM:
+		case App.Models.MissionReward.ContentType.Item:
 			ProtoWriter.WriteInt32(1, writer);
 			break;
-		case App.Models.MissionReward.ContentType.CHANGEABLE_ITEM:
+		case App.Models.MissionReward.ContentType.Equipment:
 			ProtoWriter.WriteInt32(2, writer);
 			break;
-		case App.Models.MissionReward.ContentType.EXP_ITEM:
+		case App.Models.MissionReward.ContentType.Character:
 			ProtoWriter.WriteInt32(3, writer);
 			break;
-		case App.Models.MissionReward.ContentType.FRIENDSHIP_ITEM:
+		case App.Models.MissionReward.ContentType.BillingCurrency:
 			ProtoWriter.WriteInt32(4, writer);
 			break;
 		default:
@@ -334,16 +334,16 @@ public sealed partial class ProtoSerializer : TypeModel
 				switch (num)
 				{
 				case 1:
-					contentType = App.Models.MissionReward.ContentType.FREE_ITEM;
+					contentType = App.Models.MissionReward.ContentType.Item;
 					break;
 				case 2:
-					contentType = App.Models.MissionReward.ContentType.CHANGEABLE_ITEM;
+					contentType = App.Models.MissionReward.ContentType.Equipment;
 					break;
 				case 3:
-					contentType = App.Models.MissionReward.ContentType.EXP_ITEM;
+					contentType = App.Models.MissionReward.ContentType.Character;
 					break;
 				case 4:
-					contentType = App.Models.MissionReward.ContentType.FRIENDSHIP_ITEM;
+					contentType = App.Models.MissionReward.ContentType.BillingCurrency;
 					break;
 				default:
 					source.ThrowEnumException(typeof(App.Models.MissionReward.ContentType), num);
@@ -378,16 +378,16 @@ public sealed partial class ProtoSerializer : TypeModel
 		ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 		switch (value)
 		{
-		case App.Models.MissionReward.ContentType.FREE_ITEM:
+		case App.Models.MissionReward.ContentType.Item:
 			ProtoWriter.WriteInt32(1, writer);
 			break;
-		case App.Models.MissionReward.ContentType.CHANGEABLE_ITEM:
+		case App.Models.MissionReward.ContentType.Equipment:
 			ProtoWriter.WriteInt32(2, writer);
 			break;
-		case App.Models.MissionReward.ContentType.EXP_ITEM:
+		case App.Models.MissionReward.ContentType.Character:
 			ProtoWriter.WriteInt32(3, writer);
 			break;
-		case App.Models.MissionReward.ContentType.FRIENDSHIP_ITEM:
+		case App.Models.MissionReward.ContentType.BillingCurrency:
 			ProtoWriter.WriteInt32(4, writer);
 			break;
 		default:
@@ -407,16 +407,16 @@ public sealed partial class ProtoSerializer : TypeModel
 		switch (num)
 		{
 		case 1:
-			result = App.Models.MissionReward.ContentType.FREE_ITEM;
+			result = App.Models.MissionReward.ContentType.Item;
 			break;
 		case 2:
-			result = App.Models.MissionReward.ContentType.CHANGEABLE_ITEM;
+			result = App.Models.MissionReward.ContentType.Equipment;
 			break;
 		case 3:
-			result = App.Models.MissionReward.ContentType.EXP_ITEM;
+			result = App.Models.MissionReward.ContentType.Character;
 			break;
 		case 4:
-			result = App.Models.MissionReward.ContentType.FRIENDSHIP_ITEM;
+			result = App.Models.MissionReward.ContentType.BillingCurrency;
 			break;
 		default:
 			source.ThrowEnumException(typeof(App.Models.MissionReward.ContentType), num);

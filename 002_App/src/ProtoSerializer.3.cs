@@ -132,7 +132,7 @@ static void Write(App.Models.ArenaClass obj, ProtoWriter dest)
 // classID is always written, even when 0. Scalars here are never skipped for having a default
 // value.
 System.UInt32 __value293 = obj.classID;
-global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 global::ProtoBuf.ProtoWriter.WriteUInt32(__value293, dest);
 
 
@@ -273,11 +273,11 @@ static void Write(App.Models.ArenaClass.Reward obj, ProtoWriter dest)
     if(obj.GetType() != typeof(App.Models.ArenaClass.Reward)) global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(App.Models.ArenaClass.Reward), obj.GetType());
 
 System.UInt32 __value302 = obj.virtualCurrencyAmount;
-global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 global::ProtoBuf.ProtoWriter.WriteUInt32(__value302, dest);
 
 System.UInt32 __value303 = obj.subCurrencyAmount;
-global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
 global::ProtoBuf.ProtoWriter.WriteUInt32(__value303, dest);
 
 
@@ -400,11 +400,11 @@ global::ProtoBuf.ProtoWriter.EndSubItem(__sub311, dest);
 
 // A bool written as a varint takes one byte plus its header.
 System.Boolean __value312 = obj.isSelf;
-global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, dest);
+global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
 global::ProtoBuf.ProtoWriter.WriteBoolean(__value312, dest);
 
 System.UInt32 __value313 = obj.rankingNumber;
-global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, dest);
+global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, dest);
 global::ProtoBuf.ProtoWriter.WriteUInt32(__value313, dest);
 
 
@@ -717,11 +717,11 @@ static void Write(App.Models.ArenaRank obj, ProtoWriter dest)
     if(obj.GetType() != typeof(App.Models.ArenaRank)) global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(App.Models.ArenaRank), obj.GetType());
 
 System.UInt32 __value335 = obj.rankingPoint;
-global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 global::ProtoBuf.ProtoWriter.WriteUInt32(__value335, dest);
 
 System.UInt32 __value336 = obj.classID;
-global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
 global::ProtoBuf.ProtoWriter.WriteUInt32(__value336, dest);
 
 {
@@ -824,7 +824,7 @@ static void Write(App.Models.ArenaRankingBonus obj, ProtoWriter dest)
     if(obj.GetType() != typeof(App.Models.ArenaRankingBonus)) global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(App.Models.ArenaRankingBonus), obj.GetType());
 
 System.UInt32 __value341 = obj.rankingBonusID;
-global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 global::ProtoBuf.ProtoWriter.WriteUInt32(__value341, dest);
 
 System.Single __value342 = obj.bonusRate;
@@ -1118,11 +1118,11 @@ static void Write(App.Models.ArenaReward obj, ProtoWriter dest)
     if(obj.GetType() != typeof(App.Models.ArenaReward)) global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(App.Models.ArenaReward), obj.GetType());
 
 System.UInt32 __value361 = obj.rewardID;
-global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 global::ProtoBuf.ProtoWriter.WriteUInt32(__value361, dest);
 
 System.UInt32 __value362 = obj.classID;
-global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
 global::ProtoBuf.ProtoWriter.WriteUInt32(__value362, dest);
 
 {

@@ -946,13 +946,13 @@ public sealed partial class ProtoSerializer : TypeModel
        case App.Models.OpenTimeLimit.KeyType.None:
          ProtoWriter.WriteInt32(0, writer);
          break;
-       case App.Models.OpenTimeLimit.KeyType.Event:
+       case App.Models.OpenTimeLimit.KeyType.Normal:
          ProtoWriter.WriteInt32(1, writer);
          break;
-       case App.Models.OpenTimeLimit.KeyType.Item:
+       case App.Models.OpenTimeLimit.KeyType.Extra:
          ProtoWriter.WriteInt32(2, writer);
          break;
-       case App.Models.OpenTimeLimit.KeyType.BirthDay:
+       case App.Models.OpenTimeLimit.KeyType.EventLimitedQuest:
          ProtoWriter.WriteInt32(3, writer);
          break;
        // A value outside the four known members makes the writer throw. The field header is

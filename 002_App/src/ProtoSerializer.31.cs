@@ -143,16 +143,16 @@ public sealed partial class ProtoSerializer : TypeModel
 				switch (num3)
 				{
 				case 0:
-					keyType = OpenTimeLimit.KeyType.ItemKey;
+					keyType = OpenTimeLimit.KeyType.None;
 					break;
 				case 1:
-					keyType = OpenTimeLimit.KeyType.PieceCardKey;
+					keyType = OpenTimeLimit.KeyType.Normal;
 					break;
 				case 2:
-					keyType = OpenTimeLimit.KeyType.BattleCardKey;
+					keyType = OpenTimeLimit.KeyType.Extra;
 					break;
 				case 3:
-					keyType = OpenTimeLimit.KeyType.EventKey;
+					keyType = OpenTimeLimit.KeyType.EventLimitedQuest;
 					break;
 				default:
 					// ThrowEnumException throws, so execution never reaches the assignment below
@@ -815,16 +815,16 @@ public sealed partial class ProtoSerializer : TypeModel
 		ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 		switch (obj)
 		{
-		case OpenTimeLimit.KeyType.ItemKey:
+		case OpenTimeLimit.KeyType.None:
 			ProtoWriter.WriteInt32(0, writer);
 			break;
-		case OpenTimeLimit.KeyType.PieceCardKey:
+		case OpenTimeLimit.KeyType.Normal:
 			ProtoWriter.WriteInt32(1, writer);
 			break;
-		case OpenTimeLimit.KeyType.BattleCardKey:
+		case OpenTimeLimit.KeyType.Extra:
 			ProtoWriter.WriteInt32(2, writer);
 			break;
-		case OpenTimeLimit.KeyType.EventKey:
+		case OpenTimeLimit.KeyType.EventLimitedQuest:
 			ProtoWriter.WriteInt32(3, writer);
 			break;
 		default:
@@ -844,16 +844,16 @@ public sealed partial class ProtoSerializer : TypeModel
 		switch (value)
 		{
 		case 0:
-			result = OpenTimeLimit.KeyType.ItemKey;
+			result = OpenTimeLimit.KeyType.None;
 			break;
 		case 1:
-			result = OpenTimeLimit.KeyType.PieceCardKey;
+			result = OpenTimeLimit.KeyType.Normal;
 			break;
 		case 2:
-			result = OpenTimeLimit.KeyType.BattleCardKey;
+			result = OpenTimeLimit.KeyType.Extra;
 			break;
 		case 3:
-			result = OpenTimeLimit.KeyType.EventKey;
+			result = OpenTimeLimit.KeyType.EventLimitedQuest;
 			break;
 		default:
 			reader.ThrowEnumException(typeof(OpenTimeLimit.KeyType), value);

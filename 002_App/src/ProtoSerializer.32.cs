@@ -19,13 +19,13 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
         // member needs a case here and in every reader.
         switch (type)
         {
-            case App.Models.Post.PostType.Small:
+            case App.Models.Post.PostType.NonPost:
                 ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                 break;
-            case App.Models.Post.PostType.Standerd:
+            case App.Models.Post.PostType.Master:
                 ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                 break;
-            case App.Models.Post.PostType.Large:
+            case App.Models.Post.PostType.SubMaster:
                 ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                 break;
             default:
@@ -74,13 +74,13 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
                 switch (number)
                 {
                     case 0:
-                        type = App.Models.Post.PostType.Small;
+                        type = App.Models.Post.PostType.NonPost;
                         break;
                     case 1:
-                        type = App.Models.Post.PostType.Standerd;
+                        type = App.Models.Post.PostType.Master;
                         break;
                     case 2:
-                        type = App.Models.Post.PostType.Large;
+                        type = App.Models.Post.PostType.SubMaster;
                         break;
                     default:
                         // An unknown wire number throws instead of being kept, so value.type below
@@ -147,13 +147,13 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
         ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
         switch (value)
         {
-            case App.Models.Post.PostType.Small:
+            case App.Models.Post.PostType.NonPost:
                 ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                 break;
-            case App.Models.Post.PostType.Standerd:
+            case App.Models.Post.PostType.Master:
                 ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                 break;
-            case App.Models.Post.PostType.Large:
+            case App.Models.Post.PostType.SubMaster:
                 ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                 break;
             default:
@@ -170,13 +170,13 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
         switch (number)
         {
             case 0:
-                result = App.Models.Post.PostType.Small;
+                result = App.Models.Post.PostType.NonPost;
                 break;
             case 1:
-                result = App.Models.Post.PostType.Standerd;
+                result = App.Models.Post.PostType.Master;
                 break;
             case 2:
-                result = App.Models.Post.PostType.Large;
+                result = App.Models.Post.PostType.SubMaster;
                 break;
             default:
                 reader.ThrowEnumException(typeof (App.Models.Post.PostType), number);
@@ -440,19 +440,19 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
         ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, writer);
         switch (type)
         {
-            case App.Models.PresentContent.PresentType.Character:
+            case App.Models.PresentContent.PresentType.Item:
                 ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                 break;
-            case App.Models.PresentContent.PresentType.PieceOfCard:
+            case App.Models.PresentContent.PresentType.Equipment:
                 ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                 break;
-            case App.Models.PresentContent.PresentType.Card:
+            case App.Models.PresentContent.PresentType.Character:
                 ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                 break;
-            case App.Models.PresentContent.PresentType.Material:
+            case App.Models.PresentContent.PresentType.SummonTicketItem:
                 ProtoBuf.ProtoWriter.WriteInt32(3, writer);
                 break;
-            case App.Models.PresentContent.PresentType.Cloth:
+            case App.Models.PresentContent.PresentType.SelectableTicket:
                 ProtoBuf.ProtoWriter.WriteInt32(4, writer);
                 break;
             default:
@@ -561,19 +561,19 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
                 switch (number)
                 {
                     case 0:
-                        type = App.Models.PresentContent.PresentType.Character;
+                        type = App.Models.PresentContent.PresentType.Item;
                         break;
                     case 1:
-                        type = App.Models.PresentContent.PresentType.PieceOfCard;
+                        type = App.Models.PresentContent.PresentType.Equipment;
                         break;
                     case 2:
-                        type = App.Models.PresentContent.PresentType.Card;
+                        type = App.Models.PresentContent.PresentType.Character;
                         break;
                     case 3:
-                        type = App.Models.PresentContent.PresentType.Material;
+                        type = App.Models.PresentContent.PresentType.SummonTicketItem;
                         break;
                     case 4:
-                        type = App.Models.PresentContent.PresentType.Cloth;
+                        type = App.Models.PresentContent.PresentType.SelectableTicket;
                         break;
                     default:
                         reader.ThrowEnumException(typeof (App.Models.PresentContent.PresentType), number);
@@ -635,19 +635,19 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
         ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
         switch (value)
         {
-            case App.Models.PresentContent.PresentType.Character:
+            case App.Models.PresentContent.PresentType.Item:
                 ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                 break;
-            case App.Models.PresentContent.PresentType.PieceOfCard:
+            case App.Models.PresentContent.PresentType.Equipment:
                 ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                 break;
-            case App.Models.PresentContent.PresentType.Card:
+            case App.Models.PresentContent.PresentType.Character:
                 ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                 break;
-            case App.Models.PresentContent.PresentType.Material:
+            case App.Models.PresentContent.PresentType.SummonTicketItem:
                 ProtoBuf.ProtoWriter.WriteInt32(3, writer);
                 break;
-            case App.Models.PresentContent.PresentType.Cloth:
+            case App.Models.PresentContent.PresentType.SelectableTicket:
                 ProtoBuf.ProtoWriter.WriteInt32(4, writer);
                 break;
             default:
@@ -664,19 +664,19 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
         switch (number)
         {
             case 0:
-                result = App.Models.PresentContent.PresentType.Character;
+                result = App.Models.PresentContent.PresentType.Item;
                 break;
             case 1:
-                result = App.Models.PresentContent.PresentType.PieceOfCard;
+                result = App.Models.PresentContent.PresentType.Equipment;
                 break;
             case 2:
-                result = App.Models.PresentContent.PresentType.Card;
+                result = App.Models.PresentContent.PresentType.Character;
                 break;
             case 3:
-                result = App.Models.PresentContent.PresentType.Material;
+                result = App.Models.PresentContent.PresentType.SummonTicketItem;
                 break;
             case 4:
-                result = App.Models.PresentContent.PresentType.Cloth;
+                result = App.Models.PresentContent.PresentType.SelectableTicket;
                 break;
             default:
                 reader.ThrowEnumException(typeof (App.Models.PresentContent.PresentType), number);
@@ -815,25 +815,25 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
         // Seven members map to wire numbers 0 to 6. Any other value throws.
         switch (type)
         {
-            case App.Models.Pricing.PaidType.Coin:
+            case App.Models.Pricing.PaidType.REAL_MONEY:
                 ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                 break;
-            case App.Models.Pricing.PaidType.Pt:
+            case App.Models.Pricing.PaidType.CURRENCY_PAID_ONLY:
                 ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                 break;
-            case App.Models.Pricing.PaidType.Charge:
+            case App.Models.Pricing.PaidType.CURRENCY:
                 ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                 break;
-            case App.Models.Pricing.PaidType.StoreItem:
+            case App.Models.Pricing.PaidType.SUB_CURRENCY:
                 ProtoBuf.ProtoWriter.WriteInt32(3, writer);
                 break;
-            case App.Models.Pricing.PaidType.Present:
+            case App.Models.Pricing.PaidType.GOLD:
                 ProtoBuf.ProtoWriter.WriteInt32(4, writer);
                 break;
-            case App.Models.Pricing.PaidType.Item:
+            case App.Models.Pricing.PaidType.ITEM:
                 ProtoBuf.ProtoWriter.WriteInt32(5, writer);
                 break;
-            case App.Models.Pricing.PaidType.Material:
+            case App.Models.Pricing.PaidType.PVP_POINT:
                 ProtoBuf.ProtoWriter.WriteInt32(6, writer);
                 break;
             default:
@@ -882,25 +882,25 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
                 switch (number)
                 {
                     case 0:
-                        type = App.Models.Pricing.PaidType.Coin;
+                        type = App.Models.Pricing.PaidType.REAL_MONEY;
                         break;
                     case 1:
-                        type = App.Models.Pricing.PaidType.Pt;
+                        type = App.Models.Pricing.PaidType.CURRENCY_PAID_ONLY;
                         break;
                     case 2:
-                        type = App.Models.Pricing.PaidType.Charge;
+                        type = App.Models.Pricing.PaidType.CURRENCY;
                         break;
                     case 3:
-                        type = App.Models.Pricing.PaidType.StoreItem;
+                        type = App.Models.Pricing.PaidType.SUB_CURRENCY;
                         break;
                     case 4:
-                        type = App.Models.Pricing.PaidType.Present;
+                        type = App.Models.Pricing.PaidType.GOLD;
                         break;
                     case 5:
-                        type = App.Models.Pricing.PaidType.Item;
+                        type = App.Models.Pricing.PaidType.ITEM;
                         break;
                     case 6:
-                        type = App.Models.Pricing.PaidType.Material;
+                        type = App.Models.Pricing.PaidType.PVP_POINT;
                         break;
                     default:
                         reader.ThrowEnumException(typeof (App.Models.Pricing.PaidType), number);
@@ -971,25 +971,25 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
         ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
         switch (value)
         {
-            case App.Models.Pricing.PaidType.Coin:
+            case App.Models.Pricing.PaidType.REAL_MONEY:
                 ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                 break;
-            case App.Models.Pricing.PaidType.Pt:
+            case App.Models.Pricing.PaidType.CURRENCY_PAID_ONLY:
                 ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                 break;
-            case App.Models.Pricing.PaidType.Charge:
+            case App.Models.Pricing.PaidType.CURRENCY:
                 ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                 break;
-            case App.Models.Pricing.PaidType.StoreItem:
+            case App.Models.Pricing.PaidType.SUB_CURRENCY:
                 ProtoBuf.ProtoWriter.WriteInt32(3, writer);
                 break;
-            case App.Models.Pricing.PaidType.Present:
+            case App.Models.Pricing.PaidType.GOLD:
                 ProtoBuf.ProtoWriter.WriteInt32(4, writer);
                 break;
-            case App.Models.Pricing.PaidType.Item:
+            case App.Models.Pricing.PaidType.ITEM:
                 ProtoBuf.ProtoWriter.WriteInt32(5, writer);
                 break;
-            case App.Models.Pricing.PaidType.Material:
+            case App.Models.Pricing.PaidType.PVP_POINT:
                 ProtoBuf.ProtoWriter.WriteInt32(6, writer);
                 break;
             default:

@@ -15,19 +15,19 @@ public sealed partial class ProtoSerializer : TypeModel
 		switch (number)
 		{
 		case 0:
-			return App.Models.Pricing.PaidType.PAID;
+			return App.Models.Pricing.PaidType.REAL_MONEY;
 		case 1:
-			return App.Models.Pricing.PaidType.FREE;
+			return App.Models.Pricing.PaidType.CURRENCY_PAID_ONLY;
 		case 2:
-			return App.Models.Pricing.PaidType.PREPAID;
+			return App.Models.Pricing.PaidType.CURRENCY;
 		case 3:
-			return App.Models.Pricing.PaidType.COMMUNITYPOINT;
+			return App.Models.Pricing.PaidType.SUB_CURRENCY;
 		case 4:
-			return App.Models.Pricing.PaidType.PRESENTPOINT;
+			return App.Models.Pricing.PaidType.GOLD;
 		case 5:
-			return App.Models.Pricing.PaidType.KEYCHALLENGE;
+			return App.Models.Pricing.PaidType.ITEM;
 		case 6:
-			return App.Models.Pricing.PaidType.KEYCHALLENGE_MILEAGE;
+			return App.Models.Pricing.PaidType.PVP_POINT;
 		default:
 			source.ThrowEnumException(typeof(App.Models.Pricing.PaidType), number);
 			return result;
@@ -648,10 +648,10 @@ public sealed partial class ProtoSerializer : TypeModel
 		// 681 and 699 together.
 		switch (episodeProgress)
 		{
-		case App.Models.QuestEpisodeProgressParameter.EpisodeProgressType.STORY:
+		case App.Models.QuestEpisodeProgressParameter.EpisodeProgressType.Start:
 			ProtoWriter.WriteInt32(1, writer);
 			break;
-		case App.Models.QuestEpisodeProgressParameter.EpisodeProgressType.THEATER:
+		case App.Models.QuestEpisodeProgressParameter.EpisodeProgressType.Complete:
 			ProtoWriter.WriteInt32(9, writer);
 			break;
 		default:
@@ -690,10 +690,10 @@ public sealed partial class ProtoSerializer : TypeModel
 				switch (number)
 				{
 				case 1:
-					episodeProgressType = App.Models.QuestEpisodeProgressParameter.EpisodeProgressType.STORY;
+					episodeProgressType = App.Models.QuestEpisodeProgressParameter.EpisodeProgressType.Start;
 					break;
 				case 9:
-					episodeProgressType = App.Models.QuestEpisodeProgressParameter.EpisodeProgressType.THEATER;
+					episodeProgressType = App.Models.QuestEpisodeProgressParameter.EpisodeProgressType.Complete;
 					break;
 				default:
 					source.ThrowEnumException(typeof(App.Models.QuestEpisodeProgressParameter.EpisodeProgressType), number);
@@ -729,10 +729,10 @@ public sealed partial class ProtoSerializer : TypeModel
 		ProtoWriter.WriteFieldHeader(1, WireType.Variant, source);
 		switch (value)
 		{
-		case App.Models.QuestEpisodeProgressParameter.EpisodeProgressType.STORY:
+		case App.Models.QuestEpisodeProgressParameter.EpisodeProgressType.Start:
 			ProtoWriter.WriteInt32(1, source);
 			break;
-		case App.Models.QuestEpisodeProgressParameter.EpisodeProgressType.THEATER:
+		case App.Models.QuestEpisodeProgressParameter.EpisodeProgressType.Complete:
 			ProtoWriter.WriteInt32(9, source);
 			break;
 		default:
@@ -748,9 +748,9 @@ public sealed partial class ProtoSerializer : TypeModel
 		switch (number)
 		{
 		case 1:
-			return App.Models.QuestEpisodeProgressParameter.EpisodeProgressType.STORY;
+			return App.Models.QuestEpisodeProgressParameter.EpisodeProgressType.Start;
 		case 9:
-			return App.Models.QuestEpisodeProgressParameter.EpisodeProgressType.THEATER;
+			return App.Models.QuestEpisodeProgressParameter.EpisodeProgressType.Complete;
 		default:
 			source.ThrowEnumException(typeof(App.Models.QuestEpisodeProgressParameter.EpisodeProgressType), number);
 			return result;

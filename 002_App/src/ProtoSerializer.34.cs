@@ -14,7 +14,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
         fieldValue = value.type;
         // The kind is always written, even for HP (0), so the reader sees an explicit field 1
         // rather than relying on a default.
-        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
         manaType = fieldValue;
         // Each stat kind is written as a fixed number from 0 (HP) to 11 (RST), not its CLR enum
         // value. Renaming or reordering enum members leaves the wire format unchanged, but
@@ -22,40 +22,40 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
         // table must stay in step with both Read methods below.
         switch (manaType)
         {
-            case QuestMana.ManaType.HP:
+            case QuestMana.ManaType.None:
                 ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                 break;
-            case QuestMana.ManaType.MP:
+            case QuestMana.ManaType.Red:
                 ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                 break;
-            case QuestMana.ManaType.STR:
+            case QuestMana.ManaType.Blue:
                 ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                 break;
-            case QuestMana.ManaType.DEF:
+            case QuestMana.ManaType.Green:
                 ProtoBuf.ProtoWriter.WriteInt32(3, writer);
                 break;
-            case QuestMana.ManaType.MAG:
+            case QuestMana.ManaType.White:
                 ProtoBuf.ProtoWriter.WriteInt32(4, writer);
                 break;
-            case QuestMana.ManaType.SPI:
+            case QuestMana.ManaType.Black:
                 ProtoBuf.ProtoWriter.WriteInt32(5, writer);
                 break;
-            case QuestMana.ManaType.DOL:
+            case QuestMana.ManaType.Normal:
                 ProtoBuf.ProtoWriter.WriteInt32(6, writer);
                 break;
-            case QuestMana.ManaType.CAP:
+            case QuestMana.ManaType.Hp:
                 ProtoBuf.ProtoWriter.WriteInt32(7, writer);
                 break;
-            case QuestMana.ManaType.WNO:
+            case QuestMana.ManaType.Attack:
                 ProtoBuf.ProtoWriter.WriteInt32(8, writer);
                 break;
-            case QuestMana.ManaType.ST2:
+            case QuestMana.ManaType.Defense:
                 ProtoBuf.ProtoWriter.WriteInt32(9, writer);
                 break;
-            case QuestMana.ManaType.MA2:
+            case QuestMana.ManaType.Agility:
                 ProtoBuf.ProtoWriter.WriteInt32(10, writer);
                 break;
-            case QuestMana.ManaType.RST:
+            case QuestMana.ManaType.Gold:
                 ProtoBuf.ProtoWriter.WriteInt32(11, writer);
                 break;
             default:
@@ -101,40 +101,40 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
                     switch (rawValue = reader.ReadInt32())
                     {
                         case 0:
-                            manaType = QuestMana.ManaType.HP;
+                            manaType = QuestMana.ManaType.None;
                             break;
                         case 1:
-                            manaType = QuestMana.ManaType.MP;
+                            manaType = QuestMana.ManaType.Red;
                             break;
                         case 2:
-                            manaType = QuestMana.ManaType.STR;
+                            manaType = QuestMana.ManaType.Blue;
                             break;
                         case 3:
-                            manaType = QuestMana.ManaType.DEF;
+                            manaType = QuestMana.ManaType.Green;
                             break;
                         case 4:
-                            manaType = QuestMana.ManaType.MAG;
+                            manaType = QuestMana.ManaType.White;
                             break;
                         case 5:
-                            manaType = QuestMana.ManaType.SPI;
+                            manaType = QuestMana.ManaType.Black;
                             break;
                         case 6:
-                            manaType = QuestMana.ManaType.DOL;
+                            manaType = QuestMana.ManaType.Normal;
                             break;
                         case 7:
-                            manaType = QuestMana.ManaType.CAP;
+                            manaType = QuestMana.ManaType.Hp;
                             break;
                         case 8:
-                            manaType = QuestMana.ManaType.WNO;
+                            manaType = QuestMana.ManaType.Attack;
                             break;
                         case 9:
-                            manaType = QuestMana.ManaType.ST2;
+                            manaType = QuestMana.ManaType.Defense;
                             break;
                         case 10:
-                            manaType = QuestMana.ManaType.MA2;
+                            manaType = QuestMana.ManaType.Agility;
                             break;
                         case 11:
-                            manaType = QuestMana.ManaType.RST;
+                            manaType = QuestMana.ManaType.Gold;
                             break;
                         default:
                             reader.ThrowEnumException(typeof(QuestMana.ManaType), rawValue);
@@ -170,43 +170,43 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
     private static void Write(QuestMana.ManaType value, ProtoBuf.ProtoWriter writer)
     {
         var manaType = value;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
         switch (manaType)
         {
-            case QuestMana.ManaType.HP:
+            case QuestMana.ManaType.None:
                 ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                 break;
-            case QuestMana.ManaType.MP:
+            case QuestMana.ManaType.Red:
                 ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                 break;
-            case QuestMana.ManaType.STR:
+            case QuestMana.ManaType.Blue:
                 ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                 break;
-            case QuestMana.ManaType.DEF:
+            case QuestMana.ManaType.Green:
                 ProtoBuf.ProtoWriter.WriteInt32(3, writer);
                 break;
-            case QuestMana.ManaType.MAG:
+            case QuestMana.ManaType.White:
                 ProtoBuf.ProtoWriter.WriteInt32(4, writer);
                 break;
-            case QuestMana.ManaType.SPI:
+            case QuestMana.ManaType.Black:
                 ProtoBuf.ProtoWriter.WriteInt32(5, writer);
                 break;
-            case QuestMana.ManaType.DOL:
+            case QuestMana.ManaType.Normal:
                 ProtoBuf.ProtoWriter.WriteInt32(6, writer);
                 break;
-            case QuestMana.ManaType.CAP:
+            case QuestMana.ManaType.Hp:
                 ProtoBuf.ProtoWriter.WriteInt32(7, writer);
                 break;
-            case QuestMana.ManaType.WNO:
+            case QuestMana.ManaType.Attack:
                 ProtoBuf.ProtoWriter.WriteInt32(8, writer);
                 break;
-            case QuestMana.ManaType.ST2:
+            case QuestMana.ManaType.Defense:
                 ProtoBuf.ProtoWriter.WriteInt32(9, writer);
                 break;
-            case QuestMana.ManaType.MA2:
+            case QuestMana.ManaType.Agility:
                 ProtoBuf.ProtoWriter.WriteInt32(10, writer);
                 break;
-            case QuestMana.ManaType.RST:
+            case QuestMana.ManaType.Gold:
                 ProtoBuf.ProtoWriter.WriteInt32(11, writer);
                 break;
             default:
@@ -226,40 +226,40 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
         switch (rawValue = reader.ReadInt32())
         {
             case 0:
-                manaType = QuestMana.ManaType.HP;
+                manaType = QuestMana.ManaType.None;
                 break;
             case 1:
-                manaType = QuestMana.ManaType.MP;
+                manaType = QuestMana.ManaType.Red;
                 break;
             case 2:
-                manaType = QuestMana.ManaType.STR;
+                manaType = QuestMana.ManaType.Blue;
                 break;
             case 3:
-                manaType = QuestMana.ManaType.DEF;
+                manaType = QuestMana.ManaType.Green;
                 break;
             case 4:
-                manaType = QuestMana.ManaType.MAG;
+                manaType = QuestMana.ManaType.White;
                 break;
             case 5:
-                manaType = QuestMana.ManaType.SPI;
+                manaType = QuestMana.ManaType.Black;
                 break;
             case 6:
-                manaType = QuestMana.ManaType.DOL;
+                manaType = QuestMana.ManaType.Normal;
                 break;
             case 7:
-                manaType = QuestMana.ManaType.CAP;
+                manaType = QuestMana.ManaType.Hp;
                 break;
             case 8:
-                manaType = QuestMana.ManaType.WNO;
+                manaType = QuestMana.ManaType.Attack;
                 break;
             case 9:
-                manaType = QuestMana.ManaType.ST2;
+                manaType = QuestMana.ManaType.Defense;
                 break;
             case 10:
-                manaType = QuestMana.ManaType.MA2;
+                manaType = QuestMana.ManaType.Agility;
                 break;
             case 11:
-                manaType = QuestMana.ManaType.RST;
+                manaType = QuestMana.ManaType.Gold;
                 break;
             default:
                 reader.ThrowEnumException(typeof(QuestMana.ManaType), rawValue);
@@ -361,7 +361,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
         // full ten-byte varint form.
         int id;
         id = value.id;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(id, writer);
         string resourceId;
         resourceId = value.resourceId;
@@ -379,29 +379,29 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
         }
         int count;
         count = value.count;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(count, writer);
         int grade;
         grade = value.grade;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(grade, writer);
         // The four stats are unsigned and written with WriteUInt32, so values above int.MaxValue
         // keep their meaning. The Read method must keep using ReadUInt32 for fields 6 to 9.
         uint hp;
         hp = value.hp;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteUInt32(hp, writer);
         uint attack;
         attack = value.attack;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteUInt32(attack, writer);
         uint defence;
         defence = value.defence;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteUInt32(defence, writer);
         uint agility;
         agility = value.agility;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(9, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(9, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteUInt32(agility, writer);
         ProtoBuf.ProtoWriter.AppendExtensionData(value, writer);
     }
@@ -539,7 +539,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(ReceivedContentEquipment), value.GetType());
         int id;
         id = value.id;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(id, writer);
         string name;
         name = value.name;
@@ -550,11 +550,11 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
         }
         int count;
         count = value.count;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(count, writer);
         int grade;
         grade = value.grade;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(grade, writer);
         // Each effect is a nested message with the length-delimited wire type. StartSubItem and
         // EndSubItem frame it with its length, so Write(Effect) must not be called without them. A
@@ -742,7 +742,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(ReceivedContentItem), value.GetType());
         int id;
         id = value.id;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(id, writer);
         string name;
         name = value.name;
@@ -753,7 +753,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
         }
         int count;
         count = value.count;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, writer);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, writer);
         ProtoBuf.ProtoWriter.WriteInt32(count, writer);
         string resourceId;
         resourceId = value.resourceId;
@@ -775,7 +775,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
         // current value, so 0 is reproduced only when the instance being filled already holds 0.
         if (rarity != 0)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteUInt32(rarity, writer);
         }
         ProtoBuf.ProtoWriter.AppendExtensionData(value, writer);

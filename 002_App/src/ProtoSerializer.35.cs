@@ -12,19 +12,19 @@ public sealed partial class ProtoSerializer : TypeModel
 			TypeModel.ThrowUnexpectedSubtype(typeof(ReceivedPresent), a.GetType());
 		}
 		ReceivedPresent.ReceivedPresentType receivedPresentType = a.type;
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
 		switch (receivedPresentType)
 		{
-		case ReceivedPresent.ReceivedPresentType.PURCHASE:
+		case ReceivedPresent.ReceivedPresentType.Item:
 			ProtoWriter.WriteInt32(0, b);
 			break;
-		case ReceivedPresent.ReceivedPresentType.STAMP:
+		case ReceivedPresent.ReceivedPresentType.Equipment:
 			ProtoWriter.WriteInt32(1, b);
 			break;
-		case ReceivedPresent.ReceivedPresentType.CHARACTER:
+		case ReceivedPresent.ReceivedPresentType.Character:
 			ProtoWriter.WriteInt32(2, b);
 			break;
-		case ReceivedPresent.ReceivedPresentType.EQUIPMENT:
+		case ReceivedPresent.ReceivedPresentType.SummonTicketItem:
 			ProtoWriter.WriteInt32(3, b);
 			break;
 		default:
@@ -58,14 +58,14 @@ public sealed partial class ProtoSerializer : TypeModel
 		uint presentID = a.presentID;
 		if (presentID != 0u)
 		{
-			ProtoWriter.WriteFieldHeader(5, WireType.Varint, b);
+			ProtoWriter.WriteFieldHeader(5, WireType.Variant, b);
 			ProtoWriter.WriteUInt32(presentID, b);
 		}
 		ProtoWriter.AppendExtensionData(a, b);
 	}
 	private static ReceivedPresent Read(ReceivedPresent a, ProtoReader b)
 	{
-		ReceivedPresent.ReceivedPresentType receivedPresentType = ReceivedPresent.ReceivedPresentType.PURCHASE;
+		ReceivedPresent.ReceivedPresentType receivedPresentType = ReceivedPresent.ReceivedPresentType.Item;
 		int fieldNumber;
 		while ((fieldNumber = b.ReadFieldHeader()) > 0)
 		{
@@ -174,22 +174,22 @@ public sealed partial class ProtoSerializer : TypeModel
 							}
 							else
 							{
-								receivedPresentType = ReceivedPresent.ReceivedPresentType.EQUIPMENT;
+								receivedPresentType = ReceivedPresent.ReceivedPresentType.SummonTicketItem;
 							}
 						}
 						else
 						{
-							receivedPresentType = ReceivedPresent.ReceivedPresentType.CHARACTER;
+							receivedPresentType = ReceivedPresent.ReceivedPresentType.Character;
 						}
 					}
 					else
 					{
-						receivedPresentType = ReceivedPresent.ReceivedPresentType.STAMP;
+						receivedPresentType = ReceivedPresent.ReceivedPresentType.Equipment;
 					}
 				}
 				else
 				{
-					receivedPresentType = ReceivedPresent.ReceivedPresentType.PURCHASE;
+					receivedPresentType = ReceivedPresent.ReceivedPresentType.Item;
 				}
 				a.type = receivedPresentType;
 			}
@@ -204,19 +204,19 @@ public sealed partial class ProtoSerializer : TypeModel
 	}
 	private static void Write(ReceivedPresent.ReceivedPresentType a, ProtoWriter b)
 	{
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
 		switch (a)
 		{
-		case ReceivedPresent.ReceivedPresentType.PURCHASE:
+		case ReceivedPresent.ReceivedPresentType.Item:
 			ProtoWriter.WriteInt32(0, b);
 			break;
-		case ReceivedPresent.ReceivedPresentType.STAMP:
+		case ReceivedPresent.ReceivedPresentType.Equipment:
 			ProtoWriter.WriteInt32(1, b);
 			break;
-		case ReceivedPresent.ReceivedPresentType.CHARACTER:
+		case ReceivedPresent.ReceivedPresentType.Character:
 			ProtoWriter.WriteInt32(2, b);
 			break;
-		case ReceivedPresent.ReceivedPresentType.EQUIPMENT:
+		case ReceivedPresent.ReceivedPresentType.SummonTicketItem:
 			ProtoWriter.WriteInt32(3, b);
 			break;
 		default:
@@ -226,7 +226,7 @@ public sealed partial class ProtoSerializer : TypeModel
 	}
 	private static ReceivedPresent.ReceivedPresentType Read(ReceivedPresent.ReceivedPresentType a, ProtoReader b)
 	{
-		ReceivedPresent.ReceivedPresentType result = ReceivedPresent.ReceivedPresentType.PURCHASE;
+		ReceivedPresent.ReceivedPresentType result = ReceivedPresent.ReceivedPresentType.Item;
 		int num = b.ReadInt32();
 		if (num != 0)
 		{
@@ -240,22 +240,22 @@ public sealed partial class ProtoSerializer : TypeModel
 					}
 					else
 					{
-						result = ReceivedPresent.ReceivedPresentType.EQUIPMENT;
+						result = ReceivedPresent.ReceivedPresentType.SummonTicketItem;
 					}
 				}
 				else
 				{
-					result = ReceivedPresent.ReceivedPresentType.CHARACTER;
+					result = ReceivedPresent.ReceivedPresentType.Character;
 				}
 			}
 			else
 			{
-				result = ReceivedPresent.ReceivedPresentType.STAMP;
+				result = ReceivedPresent.ReceivedPresentType.Equipment;
 			}
 		}
 		else
 		{
-			result = ReceivedPresent.ReceivedPresentType.PURCHASE;
+			result = ReceivedPresent.ReceivedPresentType.Item;
 		}
 		return result;
 	}
@@ -341,7 +341,7 @@ public sealed partial class ProtoSerializer : TypeModel
 			TypeModel.ThrowUnexpectedSubtype(typeof(ReceivePaymentResult), a.GetType());
 		}
 		bool isSuccess = a.isSuccess;
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
 		ProtoWriter.WriteBoolean(isSuccess, b);
 		string text = a.code;
 		if (text != null)
@@ -439,7 +439,7 @@ public sealed partial class ProtoSerializer : TypeModel
 			while (enumerator.MoveNext())
 			{
 				int value = enumerator.Current;
-				ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+				ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
 				ProtoWriter.WriteInt32(value, b);
 			}
 		}
@@ -476,7 +476,7 @@ public sealed partial class ProtoSerializer : TypeModel
 				if (b.WireType == WireType.String)
 				{
 					SubItemToken token = ProtoReader.StartSubItem(b);
-					while (ProtoReader.HasSubValue(WireType.Varint, b))
+					while (ProtoReader.HasSubValue(WireType.Variant, b))
 					{
 						presentIds.Add(b.ReadInt32());
 					}
@@ -508,7 +508,7 @@ public sealed partial class ProtoSerializer : TypeModel
 			TypeModel.ThrowUnexpectedSubtype(typeof(ReceivePresentResult), a.GetType());
 		}
 		int unreceivedCount = a.unreceivedCount;
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
 		ProtoWriter.WriteInt32(unreceivedCount, b);
 		List<NewCharacter> newCharacter = a.newCharacter;
 		if (newCharacter != null)
@@ -558,7 +558,7 @@ public sealed partial class ProtoSerializer : TypeModel
 			}
 		}
 		bool isSuccess = a.isSuccess;
-		ProtoWriter.WriteFieldHeader(6, WireType.Varint, b);
+		ProtoWriter.WriteFieldHeader(6, WireType.Variant, b);
 		ProtoWriter.WriteBoolean(isSuccess, b);
 		ProtoWriter.AppendExtensionData(a, b);
 	}
@@ -719,7 +719,7 @@ public sealed partial class ProtoSerializer : TypeModel
 			TypeModel.ThrowUnexpectedSubtype(typeof(RecommendUserListResult), a.GetType());
 		}
 		int friendUserID = a.friendUserID;
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
 		ProtoWriter.WriteInt32(friendUserID, b);
 		GameUser userData = a.userData;
 		if (userData != null)
@@ -730,16 +730,16 @@ public sealed partial class ProtoSerializer : TypeModel
 			ProtoWriter.EndSubItem(token, b);
 		}
 		int level = a.level;
-		ProtoWriter.WriteFieldHeader(3, WireType.Varint, b);
+		ProtoWriter.WriteFieldHeader(3, WireType.Variant, b);
 		ProtoWriter.WriteInt32(level, b);
 		uint lastLogin = a.lastLogin;
-		ProtoWriter.WriteFieldHeader(4, WireType.Varint, b);
+		ProtoWriter.WriteFieldHeader(4, WireType.Variant, b);
 		ProtoWriter.WriteUInt32(lastLogin, b);
 		bool isRequest = a.isRequest;
-		ProtoWriter.WriteFieldHeader(5, WireType.Varint, b);
+		ProtoWriter.WriteFieldHeader(5, WireType.Variant, b);
 		ProtoWriter.WriteBoolean(isRequest, b);
 		bool isApproval = a.isApproval;
-		ProtoWriter.WriteFieldHeader(6, WireType.Varint, b);
+		ProtoWriter.WriteFieldHeader(6, WireType.Variant, b);
 		ProtoWriter.WriteBoolean(isApproval, b);
 		ProtoWriter.AppendExtensionData(a, b);
 	}
@@ -861,7 +861,7 @@ public sealed partial class ProtoSerializer : TypeModel
 			TypeModel.ThrowUnexpectedSubtype(typeof(RefusedScoutResult), a.GetType());
 		}
 		bool isSuccess = a.isSuccess;
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
 		ProtoWriter.WriteBoolean(isSuccess, b);
 		App.Models.Error error = a.error;
 		if (error != null)

@@ -352,10 +352,10 @@ public sealed partial class ProtoSerializer : TypeModel {
 		// or renumbering the C# members keeps the wire format, but changing these numbers breaks
 		// existing data.
 		switch(tmp_2) {
-			case global::App.Models.SalesItem.ItemType.Character 	: global::ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
-			case global::App.Models.SalesItem.ItemType.Memory 	: global::ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
-			case global::App.Models.SalesItem.ItemType.Relic 	: global::ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
-			case global::App.Models.SalesItem.ItemType.Item 	: global::ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
+			case global::App.Models.SalesItem.ItemType.CURRENCY 	: global::ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
+			case global::App.Models.SalesItem.ItemType.CHARACTER 	: global::ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
+			case global::App.Models.SalesItem.ItemType.EQUIPMENT 	: global::ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
+			case global::App.Models.SalesItem.ItemType.ITEM 	: global::ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
 			// Any value outside the four named members throws. This includes combined or cast
 			// integers.
 			default: global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, tmp_2); break;
@@ -426,9 +426,9 @@ public sealed partial class ProtoSerializer : TypeModel {
 		// TransferType follows the same rule as ItemType: wire values 0 to 2 are fixed per member,
 		// and unknown values throw.
 		switch(tmp_9) {
-			case global::App.Models.SalesItem.TransferType.Direct 	: global::ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
-			case global::App.Models.SalesItem.TransferType.LimitedTime 	: global::ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
-			case global::App.Models.SalesItem.TransferType.Admin 	: global::ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
+			case global::App.Models.SalesItem.TransferType.DEFAULT 	: global::ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
+			case global::App.Models.SalesItem.TransferType.PRESENT_BOX 	: global::ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
+			case global::App.Models.SalesItem.TransferType.DIRECT 	: global::ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
 			default: global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, tmp_9); break;
 		}
 

@@ -184,13 +184,13 @@ public sealed partial class ProtoSerializer : TypeModel
 		// member needs a case here and in both readers.
 		switch (status)
 		{
-			case global::App.Models.SearchGuild.JoinStatus.Never:
+			case global::App.Models.SearchGuild.JoinStatus.approveScout:
 				global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
 				break;
-			case global::App.Models.SearchGuild.JoinStatus.Member:
+			case global::App.Models.SearchGuild.JoinStatus.requestEntry:
 				global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
 				break;
-			case global::App.Models.SearchGuild.JoinStatus.Pending:
+			case global::App.Models.SearchGuild.JoinStatus.abandonEntry:
 				global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
 				break;
 			default:
@@ -234,13 +234,13 @@ public sealed partial class ProtoSerializer : TypeModel
 						switch (num)
 						{
 							case 0:
-								status = global::App.Models.SearchGuild.JoinStatus.Never;
+								status = global::App.Models.SearchGuild.JoinStatus.approveScout;
 								break;
 							case 1:
-								status = global::App.Models.SearchGuild.JoinStatus.Member;
+								status = global::App.Models.SearchGuild.JoinStatus.requestEntry;
 								break;
 							case 2:
-								status = global::App.Models.SearchGuild.JoinStatus.Pending;
+								status = global::App.Models.SearchGuild.JoinStatus.abandonEntry;
 								break;
 							default:
 								// ThrowEnumException throws, so value.status is never set from an
@@ -284,13 +284,13 @@ public sealed partial class ProtoSerializer : TypeModel
 		global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
 		switch (value)
 		{
-			case global::App.Models.SearchGuild.JoinStatus.Never:
+			case global::App.Models.SearchGuild.JoinStatus.approveScout:
 				global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
 				break;
-			case global::App.Models.SearchGuild.JoinStatus.Member:
+			case global::App.Models.SearchGuild.JoinStatus.requestEntry:
 				global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
 				break;
-			case global::App.Models.SearchGuild.JoinStatus.Pending:
+			case global::App.Models.SearchGuild.JoinStatus.abandonEntry:
 				global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
 				break;
 			default:
@@ -309,13 +309,13 @@ public sealed partial class ProtoSerializer : TypeModel
 		switch (num)
 		{
 			case 0:
-				status = global::App.Models.SearchGuild.JoinStatus.Never;
+				status = global::App.Models.SearchGuild.JoinStatus.approveScout;
 				break;
 			case 1:
-				status = global::App.Models.SearchGuild.JoinStatus.Member;
+				status = global::App.Models.SearchGuild.JoinStatus.requestEntry;
 				break;
 			case 2:
-				status = global::App.Models.SearchGuild.JoinStatus.Pending;
+				status = global::App.Models.SearchGuild.JoinStatus.abandonEntry;
 				break;
 			default:
 				// Unknown numbers throw here too, so status is never returned as an unmapped
@@ -535,13 +535,13 @@ public sealed partial class ProtoSerializer : TypeModel
 		global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
 		switch (type_)
 		{
-			case global::App.Models.SelectableItemParameter.Type.Currency:
+			case global::App.Models.SelectableItemParameter.Type.Item:
 				global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
 				break;
-			case global::App.Models.SelectableItemParameter.Type.Item:
+			case global::App.Models.SelectableItemParameter.Type.Equipment:
 				global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
 				break;
-			case global::App.Models.SelectableItemParameter.Type.Equipment:
+			case global::App.Models.SelectableItemParameter.Type.Unit:
 				global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
 				break;
 			default:
@@ -571,13 +571,13 @@ public sealed partial class ProtoSerializer : TypeModel
 						switch (num)
 						{
 							case 0:
-								type_ = global::App.Models.SelectableItemParameter.Type.Currency;
-								break;
-							case 1:
 								type_ = global::App.Models.SelectableItemParameter.Type.Item;
 								break;
-							case 2:
+							case 1:
 								type_ = global::App.Models.SelectableItemParameter.Type.Equipment;
+								break;
+							case 2:
+								type_ = global::App.Models.SelectableItemParameter.Type.Unit;
 								break;
 							default:
 								reader.ThrowEnumException(typeof(global::App.Models.SelectableItemParameter.Type), num);
@@ -608,13 +608,13 @@ public sealed partial class ProtoSerializer : TypeModel
 		global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
 		switch (value)
 		{
-			case global::App.Models.SelectableItemParameter.Type.Currency:
+			case global::App.Models.SelectableItemParameter.Type.Item:
 				global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
 				break;
-			case global::App.Models.SelectableItemParameter.Type.Item:
+			case global::App.Models.SelectableItemParameter.Type.Equipment:
 				global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
 				break;
-			case global::App.Models.SelectableItemParameter.Type.Equipment:
+			case global::App.Models.SelectableItemParameter.Type.Unit:
 				global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
 				break;
 			default:
@@ -632,13 +632,13 @@ public sealed partial class ProtoSerializer : TypeModel
 		switch (num)
 		{
 			case 0:
-				type_ = global::App.Models.SelectableItemParameter.Type.Currency;
-				break;
-			case 1:
 				type_ = global::App.Models.SelectableItemParameter.Type.Item;
 				break;
-			case 2:
+			case 1:
 				type_ = global::App.Models.SelectableItemParameter.Type.Equipment;
+				break;
+			case 2:
+				type_ = global::App.Models.SelectableItemParameter.Type.Unit;
 				break;
 			default:
 				reader.ThrowEnumException(typeof(global::App.Models.SelectableItemParameter.Type), num);

@@ -309,7 +309,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
                             ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(source);
                             // Each element is read into a fresh instance, passing null, so
                             // elements never merge into one another.
-                            App.Models.SalesItem item = Read(null, source);
+                            App.Models.SalesItem item = Read((App.Models.SalesItem)null, source);
                             ProtoBuf.ProtoReader.EndSubItem(token, source);
                             arg.Add(item);
                         }
@@ -395,7 +395,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
                         {
                             List<App.Models.Scenario> arg = list;
                             ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(source);
-                            App.Models.Scenario item = Read(null, source);
+                            App.Models.Scenario item = Read((App.Models.Scenario)null, source);
                             ProtoBuf.ProtoReader.EndSubItem(token, source);
                             arg.Add(item);
                         }

@@ -12,7 +12,7 @@ public sealed partial class ProtoSerializer : TypeModel
     /// before anything is written. If a key is paired with the wrong type, the cast either throws
     /// or picks the wrong Write overload.
     /// </summary>
-    protected internal override void Serialize(int key, object value, ProtoWriter dest)
+    protected override void Serialize(int key, object value, ProtoWriter dest)
     {
         // Keys run densely from 0 to 365 and follow the alphabetical order of the type names,
         // nested types right after their parent, for example Achievement at 2 and
@@ -1100,7 +1100,7 @@ public sealed partial class ProtoSerializer : TypeModel
                 Write((TransferResult)value, dest);
                 break;
             case 354:
-                Write((Tutorial)value, dest);
+                Write((App.Models.Tutorial)value, dest);
                 break;
             case 355:
                 Write((Unit)value, dest);

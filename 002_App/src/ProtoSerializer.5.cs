@@ -40,25 +40,25 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
 						switch (elementValue)
 						{
 						case 0:
-							value = global::App.Models.CharacterGroupMaster.Element._UNKNOWN_;
+							value = global::App.Models.CharacterGroupMaster.Element.NONE;
 							break;
 						case 1:
-							value = global::App.Models.CharacterGroupMaster.Element.Red;
+							value = global::App.Models.CharacterGroupMaster.Element.RED;
 							break;
 						case 2:
-							value = global::App.Models.CharacterGroupMaster.Element.Blue;
+							value = global::App.Models.CharacterGroupMaster.Element.BLUE;
 							break;
 						case 3:
-							value = global::App.Models.CharacterGroupMaster.Element.Yellow;
+							value = global::App.Models.CharacterGroupMaster.Element.GREEN;
 							break;
 						case 4:
-							value = global::App.Models.CharacterGroupMaster.Element.Green;
+							value = global::App.Models.CharacterGroupMaster.Element.WHITE;
 							break;
 						case 5:
-							value = global::App.Models.CharacterGroupMaster.Element.White;
+							value = global::App.Models.CharacterGroupMaster.Element.BLACK;
 							break;
 						case 6:
-							value = global::App.Models.CharacterGroupMaster.Element.Black;
+							value = global::App.Models.CharacterGroupMaster.Element.NORMAL;
 							break;
 						default:
 							source.ThrowEnumException(typeof(global::App.Models.CharacterGroupMaster.Element), elementValue);
@@ -85,19 +85,19 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
 						switch (unitTypeValue)
 						{
 						case 0:
-							value = global::App.Models.CharacterGroupMaster.UnitType._UNKNOWN_;
+							value = global::App.Models.CharacterGroupMaster.UnitType.ATTACKER;
 							break;
 						case 1:
-							value = global::App.Models.CharacterGroupMaster.UnitType.TYPE_1;
+							value = global::App.Models.CharacterGroupMaster.UnitType.DEFENDER;
 							break;
 						case 2:
-							value = global::App.Models.CharacterGroupMaster.UnitType.TYPE_2;
+							value = global::App.Models.CharacterGroupMaster.UnitType.HEALER;
 							break;
 						case 3:
-							value = global::App.Models.CharacterGroupMaster.UnitType.TYPE_3;
+							value = global::App.Models.CharacterGroupMaster.UnitType.TRICKY;
 							break;
 						case 4:
-							value = global::App.Models.CharacterGroupMaster.UnitType.TYPE_4;
+							value = global::App.Models.CharacterGroupMaster.UnitType.BALANCE;
 							break;
 						default:
 							source.ThrowEnumException(typeof(global::App.Models.CharacterGroupMaster.UnitType), unitTypeValue);
@@ -817,13 +817,13 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
 		// Any other enum value throws here, even after the field header has already gone out.
 		switch (difficulty)
 		{
-		case global::App.Models.BeginBattleResult.Difficulty.Normal:
+		case global::App.Models.BeginBattleResult.Difficulty.Easy:
 			global::ProtoBuf.ProtoWriter.WriteInt32(0, dest);
 			break;
-		case global::App.Models.BeginBattleResult.Difficulty.Hard:
+		case global::App.Models.BeginBattleResult.Difficulty.Normal:
 			global::ProtoBuf.ProtoWriter.WriteInt32(1, dest);
 			break;
-		case global::App.Models.BeginBattleResult.Difficulty.Expert:
+		case global::App.Models.BeginBattleResult.Difficulty.Hard:
 			global::ProtoBuf.ProtoWriter.WriteInt32(2, dest);
 			break;
 		default:

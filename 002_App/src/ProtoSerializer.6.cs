@@ -179,13 +179,13 @@ public sealed partial class ProtoSerializer : TypeModel
 			TypeModel.ThrowUnexpectedSubtype(typeof(App.Models.BP), ((object)value).GetType());
 		}
 		uint bp = value.bp;
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 		ProtoWriter.WriteUInt32(bp, dest);
 		uint maxBp = value.maxBp;
-		ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 		ProtoWriter.WriteUInt32(maxBp, dest);
 		uint recoverSeconds = value.recoverSeconds;
-		ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
 		ProtoWriter.WriteUInt32(recoverSeconds, dest);
 		// Extension data kept by Read is written last, after the known fields, so unknown fields
 		// are reproduced unchanged.
@@ -322,7 +322,7 @@ public sealed partial class ProtoSerializer : TypeModel
 		// The value is written as a signed Int32 varint. A negative ID is encoded in ten bytes,
 		// and Read must keep using ReadInt32 to get the same value back.
 		int materialHavingChatacterID = value.materialHavingChatacterID;
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 		ProtoWriter.WriteInt32(materialHavingChatacterID, dest);
 		ProtoWriter.AppendExtensionData(value, dest);
 	}
@@ -435,10 +435,10 @@ public sealed partial class ProtoSerializer : TypeModel
 			TypeModel.ThrowUnexpectedSubtype(typeof(App.Models.BreakLimitGold), ((object)value).GetType());
 		}
 		uint grade = value.grade;
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 		ProtoWriter.WriteUInt32(grade, dest);
 		uint consumeAmount = value.consumeAmount;
-		ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 		ProtoWriter.WriteUInt32(consumeAmount, dest);
 		ProtoWriter.AppendExtensionData(value, dest);
 	}
@@ -497,10 +497,10 @@ public sealed partial class ProtoSerializer : TypeModel
 			TypeModel.ThrowUnexpectedSubtype(typeof(App.Models.BreakLimitItem), ((object)value).GetType());
 		}
 		uint itemID = value.itemID;
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 		ProtoWriter.WriteUInt32(itemID, dest);
 		uint consumeCount = value.consumeCount;
-		ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 		ProtoWriter.WriteUInt32(consumeCount, dest);
 		string resourceID = value.resourceID;
 		if (resourceID != null)
@@ -589,7 +589,7 @@ public sealed partial class ProtoSerializer : TypeModel
 			ProtoWriter.WriteString(mana, dest);
 		}
 		uint grade = value.grade;
-		ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 		ProtoWriter.WriteUInt32(grade, dest);
 		// Each list element is written as its own field 3 entry, with no packed block. Read
 		// collects them one at a time. A null list writes nothing, while an empty list also writes
@@ -608,7 +608,7 @@ public sealed partial class ProtoSerializer : TypeModel
 		}
 		// valuation is written after the list, but Read handles fields in any order.
 		uint valuation = value.valuation;
-		ProtoWriter.WriteFieldHeader(10, WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(10, WireType.Variant, dest);
 		ProtoWriter.WriteUInt32(valuation, dest);
 		ProtoWriter.AppendExtensionData(value, dest);
 	}
@@ -826,10 +826,10 @@ public sealed partial class ProtoSerializer : TypeModel
 			TypeModel.ThrowUnexpectedSubtype(typeof(App.Models.ChallengeLimit), ((object)value).GetType());
 		}
 		uint currentCount = value.currentCount;
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 		ProtoWriter.WriteUInt32(currentCount, dest);
 		uint maxCount = value.maxCount;
-		ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 		ProtoWriter.WriteUInt32(maxCount, dest);
 		ProtoWriter.AppendExtensionData(value, dest);
 	}
@@ -891,7 +891,7 @@ public sealed partial class ProtoSerializer : TypeModel
 		// therefore distinguish it from an older message that lacked the field only by the field
 		// being present.
 		bool isSuccess = value.isSuccess;
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 		ProtoWriter.WriteBoolean(isSuccess, dest);
 		// error is optional. With a null error only isSuccess and the extension data are written.
 		App.Models.Error error = value.error;

@@ -562,13 +562,13 @@ sealed public partial class ProtoSerializer : TypeModel
 			// enum's own underlying values. Any other kind value throws instead of writing an
 			// unmapped number.
 			switch(value) {
-				case App.Models.CharacterEpisode.Kind.normal:
+				case App.Models.CharacterEpisode.Kind.Episode1:
 					ProtoWriter.WriteInt32((int)1, writer);
 					break;
-				case App.Models.CharacterEpisode.Kind.bond:
+				case App.Models.CharacterEpisode.Kind.Episode2:
 					ProtoWriter.WriteInt32((int)2, writer);
 					break;
-				case App.Models.CharacterEpisode.Kind.group:
+				case App.Models.CharacterEpisode.Kind.Secret:
 					ProtoWriter.WriteInt32((int)3, writer);
 					break;
 				default:
@@ -618,9 +618,9 @@ sealed public partial class ProtoSerializer : TypeModel
 				int genEnum = reader.ReadInt32();
 				App.Models.CharacterEpisode.Kind value_kind;
 				switch(genEnum) {
-					case 1: value_kind = App.Models.CharacterEpisode.Kind.normal; break;
-					case 2: value_kind = App.Models.CharacterEpisode.Kind.bond; break;
-					case 3: value_kind = App.Models.CharacterEpisode.Kind.group; break;
+					case 1: value_kind = App.Models.CharacterEpisode.Kind.Episode1; break;
+					case 2: value_kind = App.Models.CharacterEpisode.Kind.Episode2; break;
+					case 3: value_kind = App.Models.CharacterEpisode.Kind.Secret; break;
 					// The default assignment only satisfies definite assignment after
 					// ThrowEnumException. It is not a fallback value that reaches the object.
 					default: reader.ThrowEnumException(typeof(App.Models.CharacterEpisode.Kind), genEnum); value_kind = default(App.Models.CharacterEpisode.Kind); break;
@@ -667,13 +667,13 @@ sealed public partial class ProtoSerializer : TypeModel
 	{
 		ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 		switch(value) {
-			case App.Models.CharacterEpisode.Kind.normal:
+			case App.Models.CharacterEpisode.Kind.Episode1:
 				ProtoWriter.WriteInt32((int)1, writer);
 				break;
-			case App.Models.CharacterEpisode.Kind.bond:
+			case App.Models.CharacterEpisode.Kind.Episode2:
 				ProtoWriter.WriteInt32((int)2, writer);
 				break;
-			case App.Models.CharacterEpisode.Kind.group:
+			case App.Models.CharacterEpisode.Kind.Secret:
 				ProtoWriter.WriteInt32((int)3, writer);
 				break;
 			default:
@@ -690,9 +690,9 @@ sealed public partial class ProtoSerializer : TypeModel
 	{
 		int genEnum = reader.ReadInt32();
 		switch(genEnum) {
-			case 1: return App.Models.CharacterEpisode.Kind.normal;
-			case 2: return App.Models.CharacterEpisode.Kind.bond;
-			case 3: return App.Models.CharacterEpisode.Kind.group;
+			case 1: return App.Models.CharacterEpisode.Kind.Episode1;
+			case 2: return App.Models.CharacterEpisode.Kind.Episode2;
+			case 3: return App.Models.CharacterEpisode.Kind.Secret;
 			default: reader.ThrowEnumException(typeof(App.Models.CharacterEpisode.Kind), genEnum); break;
 		}
 		// This is reached only after ThrowEnumException. It exists to satisfy the compiler's

@@ -95,16 +95,16 @@ sealed public partial class ProtoSerializer : TypeModel
                     // Wire numbers come from these cases, not from the enum's own numeric values.
                     // Adding a member needs a case here and in the matching Read switch, or it
                     // throws.
-                    case App.Models.CharacterGetParameter.CharacterFilterType.normal:
+                    case App.Models.CharacterGetParameter.CharacterFilterType.All:
                         ProtoWriter.WriteInt32(0, dest);
                         break;
-                    case App.Models.CharacterGetParameter.CharacterFilterType.support:
+                    case App.Models.CharacterGetParameter.CharacterFilterType.Enhance:
                         ProtoWriter.WriteInt32(1, dest);
                         break;
-                    case App.Models.CharacterGetParameter.CharacterFilterType.main:
+                    case App.Models.CharacterGetParameter.CharacterFilterType.Evolution:
                         ProtoWriter.WriteInt32(2, dest);
                         break;
-                    case App.Models.CharacterGetParameter.CharacterFilterType.any:
+                    case App.Models.CharacterGetParameter.CharacterFilterType.BreakLimit:
                         ProtoWriter.WriteInt32(3, dest);
                         break;
                     default:
@@ -128,16 +128,16 @@ sealed public partial class ProtoSerializer : TypeModel
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
         switch (value)
         {
-            case App.Models.CharacterGetParameter.CharacterFilterType.normal:
+            case App.Models.CharacterGetParameter.CharacterFilterType.All:
                 ProtoWriter.WriteInt32(0, dest);
                 break;
-            case App.Models.CharacterGetParameter.CharacterFilterType.support:
+            case App.Models.CharacterGetParameter.CharacterFilterType.Enhance:
                 ProtoWriter.WriteInt32(1, dest);
                 break;
-            case App.Models.CharacterGetParameter.CharacterFilterType.main:
+            case App.Models.CharacterGetParameter.CharacterFilterType.Evolution:
                 ProtoWriter.WriteInt32(2, dest);
                 break;
-            case App.Models.CharacterGetParameter.CharacterFilterType.any:
+            case App.Models.CharacterGetParameter.CharacterFilterType.BreakLimit:
                 ProtoWriter.WriteInt32(3, dest);
                 break;
             default:
@@ -183,19 +183,19 @@ sealed public partial class ProtoSerializer : TypeModel
             ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
             switch (value)
             {
-                case App.Models.CharacterGroupMaster.UnitType.normal:
+                case App.Models.CharacterGroupMaster.UnitType.ATTACKER:
                     ProtoWriter.WriteInt32(0, dest);
                     break;
-                case App.Models.CharacterGroupMaster.UnitType.tribal:
+                case App.Models.CharacterGroupMaster.UnitType.DEFENDER:
                     ProtoWriter.WriteInt32(1, dest);
                     break;
-                case App.Models.CharacterGroupMaster.UnitType.mechnical:
+                case App.Models.CharacterGroupMaster.UnitType.HEALER:
                     ProtoWriter.WriteInt32(2, dest);
                     break;
-                case App.Models.CharacterGroupMaster.UnitType.undead:
+                case App.Models.CharacterGroupMaster.UnitType.TRICKY:
                     ProtoWriter.WriteInt32(3, dest);
                     break;
-                case App.Models.CharacterGroupMaster.UnitType.elemental:
+                case App.Models.CharacterGroupMaster.UnitType.BALANCE:
                     ProtoWriter.WriteInt32(4, dest);
                     break;
                 default:
@@ -210,10 +210,10 @@ sealed public partial class ProtoSerializer : TypeModel
             ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
             switch (value)
             {
-                case App.Models.CharacterGroupMaster.MaterialType.time:
+                case App.Models.CharacterGroupMaster.MaterialType.CHARACTER:
                     ProtoWriter.WriteInt32(0, dest);
                     break;
-                case App.Models.CharacterGroupMaster.MaterialType.space:
+                case App.Models.CharacterGroupMaster.MaterialType.MATERIAL:
                     ProtoWriter.WriteInt32(1, dest);
                     break;
                 default:
@@ -294,25 +294,25 @@ sealed public partial class ProtoSerializer : TypeModel
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
         switch (value)
         {
-            case App.Models.CharacterGroupMaster.Element.none:
+            case App.Models.CharacterGroupMaster.Element.NONE:
                 ProtoWriter.WriteInt32(0, dest);
                 break;
-            case App.Models.CharacterGroupMaster.Element.flame:
+            case App.Models.CharacterGroupMaster.Element.RED:
                 ProtoWriter.WriteInt32(1, dest);
                 break;
-            case App.Models.CharacterGroupMaster.Element.water:
+            case App.Models.CharacterGroupMaster.Element.BLUE:
                 ProtoWriter.WriteInt32(2, dest);
                 break;
-            case App.Models.CharacterGroupMaster.Element.thunder:
+            case App.Models.CharacterGroupMaster.Element.GREEN:
                 ProtoWriter.WriteInt32(3, dest);
                 break;
-            case App.Models.CharacterGroupMaster.Element.leaf:
+            case App.Models.CharacterGroupMaster.Element.WHITE:
                 ProtoWriter.WriteInt32(4, dest);
                 break;
-            case App.Models.CharacterGroupMaster.Element.light:
+            case App.Models.CharacterGroupMaster.Element.BLACK:
                 ProtoWriter.WriteInt32(5, dest);
                 break;
-            case App.Models.CharacterGroupMaster.Element.dark:
+            case App.Models.CharacterGroupMaster.Element.NORMAL:
                 ProtoWriter.WriteInt32(6, dest);
                 break;
             default:
@@ -330,10 +330,10 @@ sealed public partial class ProtoSerializer : TypeModel
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
         switch (value)
         {
-            case App.Models.CharacterGroupMaster.MaterialType.time:
+            case App.Models.CharacterGroupMaster.MaterialType.CHARACTER:
                 ProtoWriter.WriteInt32(0, dest);
                 break;
-            case App.Models.CharacterGroupMaster.MaterialType.space:
+            case App.Models.CharacterGroupMaster.MaterialType.MATERIAL:
                 ProtoWriter.WriteInt32(1, dest);
                 break;
             default:
@@ -351,19 +351,19 @@ sealed public partial class ProtoSerializer : TypeModel
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
         switch (value)
         {
-            case App.Models.CharacterGroupMaster.UnitType.normal:
+            case App.Models.CharacterGroupMaster.UnitType.ATTACKER:
                 ProtoWriter.WriteInt32(0, dest);
                 break;
-            case App.Models.CharacterGroupMaster.UnitType.tribal:
+            case App.Models.CharacterGroupMaster.UnitType.DEFENDER:
                 ProtoWriter.WriteInt32(1, dest);
                 break;
-            case App.Models.CharacterGroupMaster.UnitType.mechnical:
+            case App.Models.CharacterGroupMaster.UnitType.HEALER:
                 ProtoWriter.WriteInt32(2, dest);
                 break;
-            case App.Models.CharacterGroupMaster.UnitType.undead:
+            case App.Models.CharacterGroupMaster.UnitType.TRICKY:
                 ProtoWriter.WriteInt32(3, dest);
                 break;
-            case App.Models.CharacterGroupMaster.UnitType.elemental:
+            case App.Models.CharacterGroupMaster.UnitType.BALANCE:
                 ProtoWriter.WriteInt32(4, dest);
                 break;
             default:
@@ -499,16 +499,16 @@ sealed public partial class ProtoSerializer : TypeModel
                         switch (subField)
                         {
                             case 0:
-                                obj.type = App.Models.CharacterGetParameter.CharacterFilterType.normal;
+                                obj.type = App.Models.CharacterGetParameter.CharacterFilterType.All;
                                 break;
                             case 1:
-                                obj.type = App.Models.CharacterGetParameter.CharacterFilterType.support;
+                                obj.type = App.Models.CharacterGetParameter.CharacterFilterType.Enhance;
                                 break;
                             case 2:
-                                obj.type = App.Models.CharacterGetParameter.CharacterFilterType.main;
+                                obj.type = App.Models.CharacterGetParameter.CharacterFilterType.Evolution;
                                 break;
                             case 3:
-                                obj.type = App.Models.CharacterGetParameter.CharacterFilterType.any;
+                                obj.type = App.Models.CharacterGetParameter.CharacterFilterType.BreakLimit;
                                 break;
                             default:
                                 source.ThrowEnumException(typeof(App.Models.CharacterGetParameter.CharacterFilterType), subField);
@@ -535,13 +535,13 @@ sealed public partial class ProtoSerializer : TypeModel
         switch (value)
         {
             case 0:
-                return App.Models.CharacterGetParameter.CharacterFilterType.normal;
+                return App.Models.CharacterGetParameter.CharacterFilterType.All;
             case 1:
-                return App.Models.CharacterGetParameter.CharacterFilterType.support;
+                return App.Models.CharacterGetParameter.CharacterFilterType.Enhance;
             case 2:
-                return App.Models.CharacterGetParameter.CharacterFilterType.main;
+                return App.Models.CharacterGetParameter.CharacterFilterType.Evolution;
             case 3:
-                return App.Models.CharacterGetParameter.CharacterFilterType.any;
+                return App.Models.CharacterGetParameter.CharacterFilterType.BreakLimit;
             default:
                 source.ThrowEnumException(typeof(App.Models.CharacterGetParameter.CharacterFilterType), value);
                 // The return only satisfies the compiler, which cannot see that the call above
@@ -591,19 +591,19 @@ sealed public partial class ProtoSerializer : TypeModel
                         switch (subField)
                         {
                             case 0:
-                                obj.unitType = App.Models.CharacterGroupMaster.UnitType.normal;
+                                obj.unitType = App.Models.CharacterGroupMaster.UnitType.ATTACKER;
                                 break;
                             case 1:
-                                obj.unitType = App.Models.CharacterGroupMaster.UnitType.tribal;
+                                obj.unitType = App.Models.CharacterGroupMaster.UnitType.DEFENDER;
                                 break;
                             case 2:
-                                obj.unitType = App.Models.CharacterGroupMaster.UnitType.mechnical;
+                                obj.unitType = App.Models.CharacterGroupMaster.UnitType.HEALER;
                                 break;
                             case 3:
-                                obj.unitType = App.Models.CharacterGroupMaster.UnitType.undead;
+                                obj.unitType = App.Models.CharacterGroupMaster.UnitType.TRICKY;
                                 break;
                             case 4:
-                                obj.unitType = App.Models.CharacterGroupMaster.UnitType.elemental;
+                                obj.unitType = App.Models.CharacterGroupMaster.UnitType.BALANCE;
                                 break;
                             default:
                                 source.ThrowEnumException(typeof(App.Models.CharacterGroupMaster.UnitType), subField);
@@ -618,10 +618,10 @@ sealed public partial class ProtoSerializer : TypeModel
                         switch (subField)
                         {
                             case 0:
-                                obj.materialType = App.Models.CharacterGroupMaster.MaterialType.time;
+                                obj.materialType = App.Models.CharacterGroupMaster.MaterialType.CHARACTER;
                                 break;
                             case 1:
-                                obj.materialType = App.Models.CharacterGroupMaster.MaterialType.space;
+                                obj.materialType = App.Models.CharacterGroupMaster.MaterialType.MATERIAL;
                                 break;
                             default:
                                 source.ThrowEnumException(typeof(App.Models.CharacterGroupMaster.MaterialType), subField);
@@ -713,19 +713,19 @@ sealed public partial class ProtoSerializer : TypeModel
         switch (value)
         {
             case 0:
-                return App.Models.CharacterGroupMaster.Element.none;
+                return App.Models.CharacterGroupMaster.Element.NONE;
             case 1:
-                return App.Models.CharacterGroupMaster.Element.flame;
+                return App.Models.CharacterGroupMaster.Element.RED;
             case 2:
-                return App.Models.CharacterGroupMaster.Element.water;
+                return App.Models.CharacterGroupMaster.Element.BLUE;
             case 3:
-                return App.Models.CharacterGroupMaster.Element.thunder;
+                return App.Models.CharacterGroupMaster.Element.GREEN;
             case 4:
-                return App.Models.CharacterGroupMaster.Element.leaf;
+                return App.Models.CharacterGroupMaster.Element.WHITE;
             case 5:
-                return App.Models.CharacterGroupMaster.Element.light;
+                return App.Models.CharacterGroupMaster.Element.BLACK;
             case 6:
-                return App.Models.CharacterGroupMaster.Element.dark;
+                return App.Models.CharacterGroupMaster.Element.NORMAL;
             default:
                 source.ThrowEnumException(typeof(App.Models.CharacterGroupMaster.Element), value);
                 return default(App.Models.CharacterGroupMaster.Element);
@@ -740,9 +740,9 @@ sealed public partial class ProtoSerializer : TypeModel
         switch (value)
         {
             case 0:
-                return App.Models.CharacterGroupMaster.MaterialType.time;
+                return App.Models.CharacterGroupMaster.MaterialType.CHARACTER;
             case 1:
-                return App.Models.CharacterGroupMaster.MaterialType.space;
+                return App.Models.CharacterGroupMaster.MaterialType.MATERIAL;
             default:
                 source.ThrowEnumException(typeof(App.Models.CharacterGroupMaster.MaterialType), value);
                 return default(App.Models.CharacterGroupMaster.MaterialType);

@@ -14,19 +14,19 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
 		switch (number)
 		{
 		case 0:
-			result = App.Models.CharacterGroupMaster.UnitType.UT_LONG;
+			result = App.Models.CharacterGroupMaster.UnitType.ATTACKER;
 			break;
 		case 1:
-			result = App.Models.CharacterGroupMaster.UnitType.UT_MIDDLE;
+			result = App.Models.CharacterGroupMaster.UnitType.DEFENDER;
 			break;
 		case 2:
-			result = App.Models.CharacterGroupMaster.UnitType.UT_SHORT;
+			result = App.Models.CharacterGroupMaster.UnitType.HEALER;
 			break;
 		case 3:
-			result = App.Models.CharacterGroupMaster.UnitType.UT_MAGIC;
+			result = App.Models.CharacterGroupMaster.UnitType.TRICKY;
 			break;
 		case 4:
-			result = App.Models.CharacterGroupMaster.UnitType.UT_DEFENCE;
+			result = App.Models.CharacterGroupMaster.UnitType.BALANCE;
 			break;
 		default:
 			// Any number outside 0 to 4 throws here, so the default result is never returned for
@@ -46,7 +46,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
 			ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(App.Models.CharacterLibraryContent), type);
 		}
 		uint groupID = obj.groupID;
-		ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+		ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
 		ProtoBuf.ProtoWriter.WriteUInt32(groupID, dest);
 		List<App.Models.CharacterAcquisition> characterAcquisitions = obj.characterAcquisitions;
 		if (characterAcquisitions != null)
@@ -478,7 +478,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
 			while (enumerator.MoveNext())
 			{
 				int current = enumerator.Current;
-				ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
 				ProtoBuf.ProtoWriter.WriteInt32(current, dest);
 			}
 		}
@@ -529,7 +529,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
 					ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(source);
 					// Packed values are read until the block's length is used up. An empty block
 					// adds nothing to the list.
-					while (ProtoBuf.ProtoReader.HasSubValue(ProtoBuf.WireType.Varint, source))
+					while (ProtoBuf.ProtoReader.HasSubValue(ProtoBuf.WireType.Variant, source))
 					{
 						list.Add(source.ReadInt32());
 					}
@@ -555,16 +555,16 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
 		// Every scalar is written even when it is zero, so each of these fields is always present.
 		// A zero uint costs 2 bytes: one tag byte and one value byte.
 		uint hp = obj.hp;
-		ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+		ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
 		ProtoBuf.ProtoWriter.WriteUInt32(hp, dest);
 		uint attack = obj.attack;
-		ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, dest);
+		ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
 		ProtoBuf.ProtoWriter.WriteUInt32(attack, dest);
 		uint defence = obj.defence;
-		ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, dest);
+		ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, dest);
 		ProtoBuf.ProtoWriter.WriteUInt32(defence, dest);
 		uint agility = obj.agility;
-		ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, dest);
+		ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, dest);
 		ProtoBuf.ProtoWriter.WriteUInt32(agility, dest);
 		float guardRate = obj.guardRate;
 		// Floats use Fixed32, which is 1 tag byte plus 4 data bytes. The nine float fields take 45
@@ -587,7 +587,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
 		ProtoBuf.ProtoWriter.WriteFieldHeader(10, ProtoBuf.WireType.Fixed32, dest);
 		ProtoBuf.ProtoWriter.WriteSingle(criticalAttackDamageRate, dest);
 		uint hate = obj.hate;
-		ProtoBuf.ProtoWriter.WriteFieldHeader(11, ProtoBuf.WireType.Varint, dest);
+		ProtoBuf.ProtoWriter.WriteFieldHeader(11, ProtoBuf.WireType.Variant, dest);
 		ProtoBuf.ProtoWriter.WriteUInt32(hate, dest);
 		float debuffEffectiveRate = obj.debuffEffectiveRate;
 		ProtoBuf.ProtoWriter.WriteFieldHeader(12, ProtoBuf.WireType.Fixed32, dest);
@@ -599,7 +599,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
 		ProtoBuf.ProtoWriter.WriteFieldHeader(14, ProtoBuf.WireType.Fixed32, dest);
 		ProtoBuf.ProtoWriter.WriteSingle(avoidRate, dest);
 		uint unitChageTime = obj.unitChageTime;
-		ProtoBuf.ProtoWriter.WriteFieldHeader(15, ProtoBuf.WireType.Varint, dest);
+		ProtoBuf.ProtoWriter.WriteFieldHeader(15, ProtoBuf.WireType.Variant, dest);
 		ProtoBuf.ProtoWriter.WriteUInt32(unitChageTime, dest);
 		List<App.Models.Equipment> equipments = obj.equipments;
 		if (equipments != null)

@@ -93,14 +93,14 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel {
     // Scalars are written every time, including zero and false. For example, dayCount = 0 still
     // costs two bytes: the header 0x08, which is field 1 shifted left by 3 with wire type 0,
     // followed by the value 0x00.
-    global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+    global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
     global::ProtoBuf.ProtoWriter.WriteUInt32(dayCount, dest);
     bool isMaxDay = instance.isMaxDay;
-    global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+    global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
     // Booleans go out as a varint of 0 or 1, taking one byte plus the header.
     global::ProtoBuf.ProtoWriter.WriteBoolean(isMaxDay, dest);
     bool existsNextLoginBonus = instance.existsNextLoginBonus;
-    global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+    global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
     global::ProtoBuf.ProtoWriter.WriteBoolean(existsNextLoginBonus, dest);
     global::App.Models.LoginBonus loginBonus = instance.loginBonus;
     global::ProtoBuf.SubItemToken token;
@@ -250,7 +250,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel {
       global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::App.Models.HavingLoginBonusResult), ((object)instance).GetType());
     }
     bool isExist = instance.isExist;
-    global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+    global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
     global::ProtoBuf.ProtoWriter.WriteBoolean(isExist, dest);
     // The havingLoginBonus member is only written when it is non-null. isExist, by contrast, is
     // always written, so a reader sees false explicitly rather than by default.
@@ -311,10 +311,10 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel {
       global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::App.Models.HavingLoginBonusReward), ((object)instance).GetType());
     }
     uint loginBonusID = instance.loginBonusID;
-    global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+    global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
     global::ProtoBuf.ProtoWriter.WriteUInt32(loginBonusID, dest);
     uint dayCount = instance.dayCount;
-    global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+    global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
     global::ProtoBuf.ProtoWriter.WriteUInt32(dayCount, dest);
     global::ProtoBuf.ProtoWriter.AppendExtensionData((global::ProtoBuf.IExtensible)instance, dest);
   }
@@ -360,7 +360,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel {
       global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::App.Models.HavingMypageScenarioResult), ((object)instance).GetType());
     }
     bool isExist = instance.isExist;
-    global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+    global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
     global::ProtoBuf.ProtoWriter.WriteBoolean(isExist, dest);
     global::App.Models.MypageScenario mypageScenario = instance.mypageScenario;
     if (mypageScenario != null) {
@@ -430,10 +430,10 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel {
       global::ProtoBuf.ProtoWriter.EndSubItem(token, dest);
     }
     bool isNew = instance.isNew;
-    global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+    global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
     global::ProtoBuf.ProtoWriter.WriteBoolean(isNew, dest);
     bool isAvatar = instance.isAvatar;
-    global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+    global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
     global::ProtoBuf.ProtoWriter.WriteBoolean(isAvatar, dest);
     global::ProtoBuf.ProtoWriter.AppendExtensionData((global::ProtoBuf.IExtensible)instance, dest);
   }
@@ -501,10 +501,10 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel {
       global::ProtoBuf.ProtoWriter.EndSubItem(token, dest);
     }
     bool isNew = instance.isNew;
-    global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+    global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
     global::ProtoBuf.ProtoWriter.WriteBoolean(isNew, dest);
     bool isAvatar = instance.isAvatar;
-    global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+    global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
     global::ProtoBuf.ProtoWriter.WriteBoolean(isAvatar, dest);
     global::ProtoBuf.ProtoWriter.AppendExtensionData((global::ProtoBuf.IExtensible)instance, dest);
   }
@@ -568,16 +568,16 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel {
     // the two bytes 0xAC 0x02, while any negative value such as -1 is sign-extended and takes ten
     // bytes.
     int currentLevel = instance.currentLevel;
-    global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+    global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
     global::ProtoBuf.ProtoWriter.WriteInt32(currentLevel, dest);
     int currentLevelExperiencePoint = instance.currentLevelExperiencePoint;
-    global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+    global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
     global::ProtoBuf.ProtoWriter.WriteInt32(currentLevelExperiencePoint, dest);
     int maxLevel = instance.maxLevel;
-    global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+    global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
     global::ProtoBuf.ProtoWriter.WriteInt32(maxLevel, dest);
     int nextLevelExperiencePoint = instance.nextLevelExperiencePoint;
-    global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, dest);
+    global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
     global::ProtoBuf.ProtoWriter.WriteInt32(nextLevelExperiencePoint, dest);
     global::ProtoBuf.ProtoWriter.AppendExtensionData((global::ProtoBuf.IExtensible)instance, dest);
   }
@@ -650,10 +650,10 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel {
     // Both fields are uint32 varints. Values below 128 fit in one byte, and an experience value of
     // 1000 takes two bytes: 0xE8 0x07.
     uint level = levelTable.level;
-    global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+    global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
     global::ProtoBuf.ProtoWriter.WriteUInt32(level, dest);
     uint experience = levelTable.experience;
-    global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+    global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
     global::ProtoBuf.ProtoWriter.WriteUInt32(experience, dest);
     // Extension data is appended last, as in every Write here.
     global::ProtoBuf.ProtoWriter.AppendExtensionData((global::ProtoBuf.IExtensible)instance, dest);
@@ -703,10 +703,10 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel {
     }
     global::App.Models.LevelThreshold levelThreshold = instance;
     uint level = levelThreshold.level;
-    global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+    global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
     global::ProtoBuf.ProtoWriter.WriteUInt32(level, dest);
     uint experience = levelThreshold.experience;
-    global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+    global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
     global::ProtoBuf.ProtoWriter.WriteUInt32(experience, dest);
     global::ProtoBuf.ProtoWriter.AppendExtensionData((global::ProtoBuf.IExtensible)instance, dest);
   }

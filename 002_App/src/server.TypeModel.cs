@@ -7,7 +7,7 @@ public sealed partial class ProtoSerializer:ProtoBuf.Meta.TypeModel{
 /// non-null value throws InvalidCastException. A null value passes the cast, leaving that Read to
 /// handle it. Keys with no case, such as negatives or anything above 365, return null.
 /// </summary>
-protected internal override object Deserialize(int key, object value, ProtoBuf.ProtoReader source)
+protected override object Deserialize(int key, object value, ProtoBuf.ProtoReader source)
 {
 // Keys 0 to 127 are handled here. Any other key falls out of this switch into the next range, so
 // the three switches act as one lookup.
@@ -734,7 +734,7 @@ return Read((TransferRate)value, source);
 case 353:
 return Read((TransferResult)value, source);
 case 354:
-return Read((Tutorial)value, source);
+return Read((App.Models.Tutorial)value, source);
 case 355:
 return Read((Unit)value, source);
 case 356:

@@ -1,6 +1,4 @@
 #pragma warning disable CS1591, CS0612, CS3021, IDE1006
-namespace App
-{
 
     public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
     {
@@ -46,16 +44,16 @@ namespace App
                         source.ThrowEnumException(typeof(global::App.Models.SalesItem.ItemType), num2);
                         break;
                     case 0:
-                        obj = global::App.Models.SalesItem.ItemType.Character;
+                        obj = global::App.Models.SalesItem.ItemType.CURRENCY;
                         break;
                     case 1:
-                        obj = global::App.Models.SalesItem.ItemType.Equipment;
+                        obj = global::App.Models.SalesItem.ItemType.CHARACTER;
                         break;
                     case 2:
-                        obj = global::App.Models.SalesItem.ItemType.Item;
+                        obj = global::App.Models.SalesItem.ItemType.EQUIPMENT;
                         break;
                     case 3:
-                        obj = global::App.Models.SalesItem.ItemType.Bundle;
+                        obj = global::App.Models.SalesItem.ItemType.ITEM;
                         break;
                     }
                     // ThrowEnumException throws for any wire number outside 0 to 3, so obj always
@@ -189,13 +187,13 @@ namespace App
                         source.ThrowEnumException(typeof(global::App.Models.SalesItem.TransferType), num3);
                         break;
                     case 0:
-                        obj2 = global::App.Models.SalesItem.TransferType.NONE;
+                        obj2 = global::App.Models.SalesItem.TransferType.DEFAULT;
                         break;
                     case 1:
-                        obj2 = global::App.Models.SalesItem.TransferType.Direct;
+                        obj2 = global::App.Models.SalesItem.TransferType.PRESENT_BOX;
                         break;
                     case 2:
-                        obj2 = global::App.Models.SalesItem.TransferType.Mail;
+                        obj2 = global::App.Models.SalesItem.TransferType.DIRECT;
                         break;
                     }
                     // Same rule as field 2: only 0, 1 and 2 are accepted, and anything else throws
@@ -350,19 +348,19 @@ namespace App
             // of its own. Example: Bundle becomes bytes 0x08 0x03. The mapping goes by member
             // name, so reordering the C# members does not change the wire numbers, but changing a
             // case here does.
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
             switch (value)
             {
-            case global::App.Models.SalesItem.ItemType.Character:
+            case global::App.Models.SalesItem.ItemType.CURRENCY:
                 global::ProtoBuf.ProtoWriter.WriteInt32(0, dest);
                 break;
-            case global::App.Models.SalesItem.ItemType.Equipment:
+            case global::App.Models.SalesItem.ItemType.CHARACTER:
                 global::ProtoBuf.ProtoWriter.WriteInt32(1, dest);
                 break;
-            case global::App.Models.SalesItem.ItemType.Item:
+            case global::App.Models.SalesItem.ItemType.EQUIPMENT:
                 global::ProtoBuf.ProtoWriter.WriteInt32(2, dest);
                 break;
-            case global::App.Models.SalesItem.ItemType.Bundle:
+            case global::App.Models.SalesItem.ItemType.ITEM:
                 global::ProtoBuf.ProtoWriter.WriteInt32(3, dest);
                 break;
             // Any value without a case, such as a number cast into the enum, throws instead of
@@ -387,16 +385,16 @@ namespace App
                 source.ThrowEnumException(typeof(global::App.Models.SalesItem.ItemType), num);
                 break;
             case 0:
-                result = global::App.Models.SalesItem.ItemType.Character;
+                result = global::App.Models.SalesItem.ItemType.CURRENCY;
                 break;
             case 1:
-                result = global::App.Models.SalesItem.ItemType.Equipment;
+                result = global::App.Models.SalesItem.ItemType.CHARACTER;
                 break;
             case 2:
-                result = global::App.Models.SalesItem.ItemType.Item;
+                result = global::App.Models.SalesItem.ItemType.EQUIPMENT;
                 break;
             case 3:
-                result = global::App.Models.SalesItem.ItemType.Bundle;
+                result = global::App.Models.SalesItem.ItemType.ITEM;
                 break;
             }
             return result;
@@ -406,16 +404,16 @@ namespace App
         {
             // Wraps the value as field 1 in the same way as the ItemType writer. Example: Mail
             // becomes 0x08 0x02.
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
             switch (value)
             {
-            case global::App.Models.SalesItem.TransferType.NONE:
+            case global::App.Models.SalesItem.TransferType.DEFAULT:
                 global::ProtoBuf.ProtoWriter.WriteInt32(0, dest);
                 break;
-            case global::App.Models.SalesItem.TransferType.Direct:
+            case global::App.Models.SalesItem.TransferType.PRESENT_BOX:
                 global::ProtoBuf.ProtoWriter.WriteInt32(1, dest);
                 break;
-            case global::App.Models.SalesItem.TransferType.Mail:
+            case global::App.Models.SalesItem.TransferType.DIRECT:
                 global::ProtoBuf.ProtoWriter.WriteInt32(2, dest);
                 break;
             default:
@@ -438,13 +436,13 @@ namespace App
                 source.ThrowEnumException(typeof(global::App.Models.SalesItem.TransferType), num);
                 break;
             case 0:
-                result = global::App.Models.SalesItem.TransferType.NONE;
+                result = global::App.Models.SalesItem.TransferType.DEFAULT;
                 break;
             case 1:
-                result = global::App.Models.SalesItem.TransferType.Direct;
+                result = global::App.Models.SalesItem.TransferType.PRESENT_BOX;
                 break;
             case 2:
-                result = global::App.Models.SalesItem.TransferType.Mail;
+                result = global::App.Models.SalesItem.TransferType.DIRECT;
                 break;
             }
             return result;
@@ -459,21 +457,21 @@ namespace App
                 global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::App.Models.SalesLimit), value.GetType());
             }
             global::App.Models.SalesLimit.ResetType value2 = value.type;
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
             switch (value2)
             {
-            case global::App.Models.SalesLimit.ResetType.Daily:
+            case global::App.Models.SalesLimit.ResetType.DAILY:
                 global::ProtoBuf.ProtoWriter.WriteInt32(0, dest);
                 break;
-            case global::App.Models.SalesLimit.ResetType.Weekly:
+            case global::App.Models.SalesLimit.ResetType.WEEKLY:
                 global::ProtoBuf.ProtoWriter.WriteInt32(1, dest);
                 break;
-            case global::App.Models.SalesLimit.ResetType.Monthly:
+            case global::App.Models.SalesLimit.ResetType.MONTHLY:
                 global::ProtoBuf.ProtoWriter.WriteInt32(2, dest);
                 break;
             // None is sent as 3, not 0. A reset type of 0 on the wire means Daily. Example: None
             // is written as header byte 0x08 followed by 0x03.
-            case global::App.Models.SalesLimit.ResetType.None:
+            case global::App.Models.SalesLimit.ResetType.NEVER:
                 global::ProtoBuf.ProtoWriter.WriteInt32(3, dest);
                 break;
             default:
@@ -481,7 +479,7 @@ namespace App
                 break;
             }
             uint buyCount = value.buyCount;
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteUInt32(buyCount, dest);
             // limit is omitted when zero, while type and buyCount are always written. A reader
             // then leaves limit at whatever the target instance already holds (for a fresh
@@ -490,7 +488,7 @@ namespace App
             uint limit = value.limit;
             if (limit != 0)
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteUInt32(limit, dest);
             }
             global::ProtoBuf.ProtoWriter.AppendExtensionData(value, dest);
@@ -523,16 +521,16 @@ namespace App
                         source.ThrowEnumException(typeof(global::App.Models.SalesLimit.ResetType), num2);
                         break;
                     case 0:
-                        obj = global::App.Models.SalesLimit.ResetType.Daily;
+                        obj = global::App.Models.SalesLimit.ResetType.DAILY;
                         break;
                     case 1:
-                        obj = global::App.Models.SalesLimit.ResetType.Weekly;
+                        obj = global::App.Models.SalesLimit.ResetType.WEEKLY;
                         break;
                     case 2:
-                        obj = global::App.Models.SalesLimit.ResetType.Monthly;
+                        obj = global::App.Models.SalesLimit.ResetType.MONTHLY;
                         break;
                     case 3:
-                        obj = global::App.Models.SalesLimit.ResetType.None;
+                        obj = global::App.Models.SalesLimit.ResetType.NEVER;
                         break;
                     }
                     value.type = obj.GetValueOrDefault();
@@ -581,19 +579,19 @@ namespace App
         /// </summary>
         private static void Write(global::App.Models.SalesLimit.ResetType value, global::ProtoBuf.ProtoWriter dest)
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
             switch (value)
             {
-            case global::App.Models.SalesLimit.ResetType.Daily:
+            case global::App.Models.SalesLimit.ResetType.DAILY:
                 global::ProtoBuf.ProtoWriter.WriteInt32(0, dest);
                 break;
-            case global::App.Models.SalesLimit.ResetType.Weekly:
+            case global::App.Models.SalesLimit.ResetType.WEEKLY:
                 global::ProtoBuf.ProtoWriter.WriteInt32(1, dest);
                 break;
-            case global::App.Models.SalesLimit.ResetType.Monthly:
+            case global::App.Models.SalesLimit.ResetType.MONTHLY:
                 global::ProtoBuf.ProtoWriter.WriteInt32(2, dest);
                 break;
-            case global::App.Models.SalesLimit.ResetType.None:
+            case global::App.Models.SalesLimit.ResetType.NEVER:
                 global::ProtoBuf.ProtoWriter.WriteInt32(3, dest);
                 break;
             default:
@@ -615,16 +613,16 @@ namespace App
                 source.ThrowEnumException(typeof(global::App.Models.SalesLimit.ResetType), num);
                 break;
             case 0:
-                result = global::App.Models.SalesLimit.ResetType.Daily;
+                result = global::App.Models.SalesLimit.ResetType.DAILY;
                 break;
             case 1:
-                result = global::App.Models.SalesLimit.ResetType.Weekly;
+                result = global::App.Models.SalesLimit.ResetType.WEEKLY;
                 break;
             case 2:
-                result = global::App.Models.SalesLimit.ResetType.Monthly;
+                result = global::App.Models.SalesLimit.ResetType.MONTHLY;
                 break;
             case 3:
-                result = global::App.Models.SalesLimit.ResetType.None;
+                result = global::App.Models.SalesLimit.ResetType.NEVER;
                 break;
             }
             return result;
@@ -640,10 +638,10 @@ namespace App
             // id and index are always written, even when zero. As int32 varints, negative values
             // take ten bytes each; for example, -1 is ten bytes.
             int id = value.id;
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt32(id, dest);
             int index = value.index;
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt32(index, dest);
             if (value.title != null)
             {
@@ -654,10 +652,10 @@ namespace App
             // Both flags are always written, so false goes on the wire as 0 and a reader
             // overwrites any earlier true.
             bool isOpen = value.isOpen;
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteBoolean(isOpen, dest);
             bool hasViewed = value.hasViewed;
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteBoolean(hasViewed, dest);
             // sectionTitle is skipped when it is empty as well as when it is null, unlike title,
             // which is sent whenever it is non-null. An empty section title therefore reads back
@@ -776,7 +774,7 @@ namespace App
                 global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::App.Models.ScoutedGameUser), value.GetType());
             }
             int iD = value.ID;
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt32(iD, dest);
             // The nested user is written as a length-delimited sub-message and is omitted when
             // null. EndSubItem fills in the length prefix once the nested fields are written.
@@ -935,7 +933,7 @@ namespace App
                 global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::App.Models.ScoutedGuild), value.GetType());
             }
             int iD = value.ID;
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteInt32(iD, dest);
             // The nested guild is a length-delimited sub-message and is omitted when null. On
             // read, an absent field 2 leaves listableGuild unchanged.
@@ -1007,5 +1005,4 @@ namespace App
         }
     }
 
-}
 #pragma warning restore CS1591, CS0612, CS3021, IDE1006

@@ -1,3 +1,4 @@
+using App.Models;
 using System;
 using System.Collections.Generic;
 using ProtoBuf;
@@ -7,8 +8,6 @@ using ProtoBuf.Meta;
 #pragma warning disable CS3021
 #pragma warning disable IDE1006
 
-namespace App.Models
-{
     public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
     {
         /// <summary>
@@ -94,20 +93,20 @@ namespace App.Models
                             // received number means.
                             switch (eni)
                             {
-                                case 0: tmpEnum = global::App.Models.Effect.ParameterType.ATTACK_UP; break;
-                                case 1: tmpEnum = global::App.Models.Effect.ParameterType.DEFENCE_UP; break;
-                                case 2: tmpEnum = global::App.Models.Effect.ParameterType.ATTACK_DOWN; break;
-                                case 3: tmpEnum = global::App.Models.Effect.ParameterType.DEFENCE_DOWN; break;
-                                case 4: tmpEnum = global::App.Models.Effect.ParameterType.HEAL_UP; break;
-                                case 5: tmpEnum = global::App.Models.Effect.ParameterType.HEAL_DOWN; break;
-                                case 6: tmpEnum = global::App.Models.Effect.ParameterType.ATTACK_BUFF_UP_BY_TAG; break;
-                                case 7: tmpEnum = global::App.Models.Effect.ParameterType.DEFENCE_BUFF_UP_BY_TAG; break;
-                                case 8: tmpEnum = global::App.Models.Effect.ParameterType.ATTACK_DEBUFF_CANCEL; break;
-                                case 9: tmpEnum = global::App.Models.Effect.ParameterType.DEFENCE_DEBUFF_CANCEL; break;
-                                case 10: tmpEnum = global::App.Models.Effect.ParameterType.DEFENCE_DEBUFF_IGNORE; break;
-                                case 11: tmpEnum = global::App.Models.Effect.ParameterType.BARRIER_DAMAGE; break;
-                                case 12: tmpEnum = global::App.Models.Effect.ParameterType.BARRIER_DISABLES; break;
-                                case 13: tmpEnum = global::App.Models.Effect.ParameterType.DAMAGE_UP; break;
+                                case 0: tmpEnum = global::App.Models.Effect.ParameterType.HP; break;
+                                case 1: tmpEnum = global::App.Models.Effect.ParameterType.ATTACK; break;
+                                case 2: tmpEnum = global::App.Models.Effect.ParameterType.DEF; break;
+                                case 3: tmpEnum = global::App.Models.Effect.ParameterType.SPD; break;
+                                case 4: tmpEnum = global::App.Models.Effect.ParameterType.AGGRESSIVE; break;
+                                case 5: tmpEnum = global::App.Models.Effect.ParameterType.ADDITIONAL_STATUS_AFFECTION; break;
+                                case 6: tmpEnum = global::App.Models.Effect.ParameterType.ADDITIONAL_STATUS_RESISTANCE; break;
+                                case 7: tmpEnum = global::App.Models.Effect.ParameterType.EVADE_RATE; break;
+                                case 8: tmpEnum = global::App.Models.Effect.ParameterType.DEFENSE_RATE; break;
+                                case 9: tmpEnum = global::App.Models.Effect.ParameterType.CRITICAL_ATTACK_RATE; break;
+                                case 10: tmpEnum = global::App.Models.Effect.ParameterType.CRITICAL_DAMAGE_MULTIPLE; break;
+                                case 11: tmpEnum = global::App.Models.Effect.ParameterType.ADDITIONAL_ATTACK_RATE; break;
+                                case 12: tmpEnum = global::App.Models.Effect.ParameterType.SURPRISE_ATTACK_RATE; break;
+                                case 13: tmpEnum = global::App.Models.Effect.ParameterType.COUNTER_ATTACK_RATE; break;
                                 // An unknown wire number throws rather than falling back to a
                                 // default, so a peer sending a newer effect kind fails the whole
                                 // read instead of producing a wrong effect.
@@ -181,23 +180,23 @@ namespace App.Models
         /// </summary>
         private static void Write(global::App.Models.Effect.ParameterType tmpEnum, ProtoWriter writer)
         {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
             switch (tmpEnum)
             {
-                case global::App.Models.Effect.ParameterType.ATTACK_UP: ProtoWriter.WriteInt32(0, writer); break;
-                case global::App.Models.Effect.ParameterType.DEFENCE_UP: ProtoWriter.WriteInt32(1, writer); break;
-                case global::App.Models.Effect.ParameterType.ATTACK_DOWN: ProtoWriter.WriteInt32(2, writer); break;
-                case global::App.Models.Effect.ParameterType.DEFENCE_DOWN: ProtoWriter.WriteInt32(3, writer); break;
-                case global::App.Models.Effect.ParameterType.HEAL_UP: ProtoWriter.WriteInt32(4, writer); break;
-                case global::App.Models.Effect.ParameterType.HEAL_DOWN: ProtoWriter.WriteInt32(5, writer); break;
-                case global::App.Models.Effect.ParameterType.ATTACK_BUFF_UP_BY_TAG: ProtoWriter.WriteInt32(6, writer); break;
-                case global::App.Models.Effect.ParameterType.DEFENCE_BUFF_UP_BY_TAG: ProtoWriter.WriteInt32(7, writer); break;
-                case global::App.Models.Effect.ParameterType.ATTACK_DEBUFF_CANCEL: ProtoWriter.WriteInt32(8, writer); break;
-                case global::App.Models.Effect.ParameterType.DEFENCE_DEBUFF_CANCEL: ProtoWriter.WriteInt32(9, writer); break;
-                case global::App.Models.Effect.ParameterType.DEFENCE_DEBUFF_IGNORE: ProtoWriter.WriteInt32(10, writer); break;
-                case global::App.Models.Effect.ParameterType.BARRIER_DAMAGE: ProtoWriter.WriteInt32(11, writer); break;
-                case global::App.Models.Effect.ParameterType.BARRIER_DISABLES: ProtoWriter.WriteInt32(12, writer); break;
-                case global::App.Models.Effect.ParameterType.DAMAGE_UP: ProtoWriter.WriteInt32(13, writer); break;
+                case global::App.Models.Effect.ParameterType.HP: ProtoWriter.WriteInt32(0, writer); break;
+                case global::App.Models.Effect.ParameterType.ATTACK: ProtoWriter.WriteInt32(1, writer); break;
+                case global::App.Models.Effect.ParameterType.DEF: ProtoWriter.WriteInt32(2, writer); break;
+                case global::App.Models.Effect.ParameterType.SPD: ProtoWriter.WriteInt32(3, writer); break;
+                case global::App.Models.Effect.ParameterType.AGGRESSIVE: ProtoWriter.WriteInt32(4, writer); break;
+                case global::App.Models.Effect.ParameterType.ADDITIONAL_STATUS_AFFECTION: ProtoWriter.WriteInt32(5, writer); break;
+                case global::App.Models.Effect.ParameterType.ADDITIONAL_STATUS_RESISTANCE: ProtoWriter.WriteInt32(6, writer); break;
+                case global::App.Models.Effect.ParameterType.EVADE_RATE: ProtoWriter.WriteInt32(7, writer); break;
+                case global::App.Models.Effect.ParameterType.DEFENSE_RATE: ProtoWriter.WriteInt32(8, writer); break;
+                case global::App.Models.Effect.ParameterType.CRITICAL_ATTACK_RATE: ProtoWriter.WriteInt32(9, writer); break;
+                case global::App.Models.Effect.ParameterType.CRITICAL_DAMAGE_MULTIPLE: ProtoWriter.WriteInt32(10, writer); break;
+                case global::App.Models.Effect.ParameterType.ADDITIONAL_ATTACK_RATE: ProtoWriter.WriteInt32(11, writer); break;
+                case global::App.Models.Effect.ParameterType.SURPRISE_ATTACK_RATE: ProtoWriter.WriteInt32(12, writer); break;
+                case global::App.Models.Effect.ParameterType.COUNTER_ATTACK_RATE: ProtoWriter.WriteInt32(13, writer); break;
                 // An enum value outside the known set, such as a cast integer, throws instead of
                 // writing an unreadable number.
                 default: ProtoWriter.ThrowEnumException(writer, tmpEnum); break;
@@ -214,20 +213,20 @@ namespace App.Models
             int num = reader.ReadInt32();
             switch (num)
             {
-                case 0: result = global::App.Models.Effect.ParameterType.ATTACK_UP; break;
-                case 1: result = global::App.Models.Effect.ParameterType.DEFENCE_UP; break;
-                case 2: result = global::App.Models.Effect.ParameterType.ATTACK_DOWN; break;
-                case 3: result = global::App.Models.Effect.ParameterType.DEFENCE_DOWN; break;
-                case 4: result = global::App.Models.Effect.ParameterType.HEAL_UP; break;
-                case 5: result = global::App.Models.Effect.ParameterType.HEAL_DOWN; break;
-                case 6: result = global::App.Models.Effect.ParameterType.ATTACK_BUFF_UP_BY_TAG; break;
-                case 7: result = global::App.Models.Effect.ParameterType.DEFENCE_BUFF_UP_BY_TAG; break;
-                case 8: result = global::App.Models.Effect.ParameterType.ATTACK_DEBUFF_CANCEL; break;
-                case 9: result = global::App.Models.Effect.ParameterType.DEFENCE_DEBUFF_CANCEL; break;
-                case 10: result = global::App.Models.Effect.ParameterType.DEFENCE_DEBUFF_IGNORE; break;
-                case 11: result = global::App.Models.Effect.ParameterType.BARRIER_DAMAGE; break;
-                case 12: result = global::App.Models.Effect.ParameterType.BARRIER_DISABLES; break;
-                case 13: result = global::App.Models.Effect.ParameterType.DAMAGE_UP; break;
+                case 0: result = global::App.Models.Effect.ParameterType.HP; break;
+                case 1: result = global::App.Models.Effect.ParameterType.ATTACK; break;
+                case 2: result = global::App.Models.Effect.ParameterType.DEF; break;
+                case 3: result = global::App.Models.Effect.ParameterType.SPD; break;
+                case 4: result = global::App.Models.Effect.ParameterType.AGGRESSIVE; break;
+                case 5: result = global::App.Models.Effect.ParameterType.ADDITIONAL_STATUS_AFFECTION; break;
+                case 6: result = global::App.Models.Effect.ParameterType.ADDITIONAL_STATUS_RESISTANCE; break;
+                case 7: result = global::App.Models.Effect.ParameterType.EVADE_RATE; break;
+                case 8: result = global::App.Models.Effect.ParameterType.DEFENSE_RATE; break;
+                case 9: result = global::App.Models.Effect.ParameterType.CRITICAL_ATTACK_RATE; break;
+                case 10: result = global::App.Models.Effect.ParameterType.CRITICAL_DAMAGE_MULTIPLE; break;
+                case 11: result = global::App.Models.Effect.ParameterType.ADDITIONAL_ATTACK_RATE; break;
+                case 12: result = global::App.Models.Effect.ParameterType.SURPRISE_ATTACK_RATE; break;
+                case 13: result = global::App.Models.Effect.ParameterType.COUNTER_ATTACK_RATE; break;
                 default: reader.ThrowEnumException(typeof(global::App.Models.Effect.ParameterType), num); break;
             }
             return result;
@@ -290,19 +289,19 @@ namespace App.Models
                 // Scalar fields here are written even when zero, so the receiver always sees an
                 // explicit partyID, gold amount and support flag.
                 uint __fld_partyID = ((global::App.Models.EndBattleParameter)obj).partyID;
-                ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
                 ProtoWriter.WriteUInt32(__fld_partyID, writer);
             }
 
             {
                 int __fld_acquiredDropGolds = ((global::App.Models.EndBattleParameter)obj).acquiredDropGolds;
-                ProtoWriter.WriteFieldHeader(5, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(__fld_acquiredDropGolds, writer);
             }
 
             {
                 bool __fld_clearWithSupportUser = ((global::App.Models.EndBattleParameter)obj).clearWithSupportUser;
-                ProtoWriter.WriteFieldHeader(6, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(6, WireType.Variant, writer);
                 ProtoWriter.WriteBoolean(__fld_clearWithSupportUser, writer);
             }
 
@@ -502,25 +501,25 @@ namespace App.Models
                 // The three over-limit flags are always written, false included, so the receiver
                 // gets an explicit value for each.
                 bool __fld_overHavingChara = ((global::App.Models.EndBattleResult)obj).overHavingChara;
-                ProtoWriter.WriteFieldHeader(5, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
                 ProtoWriter.WriteBoolean(__fld_overHavingChara, writer);
             }
 
             {
                 bool __fld_overHavingEquip = ((global::App.Models.EndBattleResult)obj).overHavingEquip;
-                ProtoWriter.WriteFieldHeader(6, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(6, WireType.Variant, writer);
                 ProtoWriter.WriteBoolean(__fld_overHavingEquip, writer);
             }
 
             {
                 bool __fld_overHavingItem = ((global::App.Models.EndBattleResult)obj).overHavingItem;
-                ProtoWriter.WriteFieldHeader(7, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(7, WireType.Variant, writer);
                 ProtoWriter.WriteBoolean(__fld_overHavingItem, writer);
             }
 
             {
                 bool __fld_showNextEpisode = ((global::App.Models.EndBattleResult)obj).showNextEpisode;
-                ProtoWriter.WriteFieldHeader(10, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(10, WireType.Variant, writer);
                 ProtoWriter.WriteBoolean(__fld_showNextEpisode, writer);
             }
 
@@ -530,7 +529,7 @@ namespace App.Models
                 // own default, so zero on the wire and absent mean the same.
                 if (__fld_nextStoryQuestID != default)
                 {
-                    ProtoWriter.WriteFieldHeader(11, WireType.Varint, writer);
+                    ProtoWriter.WriteFieldHeader(11, WireType.Variant, writer);
                     ProtoWriter.WriteUInt32(__fld_nextStoryQuestID, writer);
                 }
             }
@@ -582,7 +581,7 @@ namespace App.Models
             {
                 // Gold is always written, even when zero.
                 uint __fld_droppedGold = ((global::App.Models.EndBattleResult)obj).droppedGold;
-                ProtoWriter.WriteFieldHeader(15, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(15, WireType.Variant, writer);
                 ProtoWriter.WriteUInt32(__fld_droppedGold, writer);
             }
 
@@ -594,7 +593,7 @@ namespace App.Models
                     // list order; duplicates in the list are written as duplicates.
                     foreach (var ___val in obj2)
                     {
-                        ProtoWriter.WriteFieldHeader(21, WireType.Varint, writer);
+                        ProtoWriter.WriteFieldHeader(21, WireType.Variant, writer);
                         global::App.Models.EndBattleResult.NoticeType enumVal = ___val;
                         switch (enumVal)
                         {
@@ -616,7 +615,6 @@ namespace App.Models
             ProtoWriter.AppendExtensionData((global::ProtoBuf.IExtensible)obj, writer);
         }
     }
-}
 
 #pragma warning restore CS1591
 #pragma warning restore CS0612

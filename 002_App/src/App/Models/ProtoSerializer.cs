@@ -1,9 +1,9 @@
+using App.Models;
 using System;
 using System.Collections.Generic;
 using ProtoBuf;
 using ProtoBuf.Meta;
 
-namespace App.Models {
   public sealed partial class ProtoSerializer : TypeModel {
     /// <summary>
     /// Reads a BeginBattleResult field by field until the header returns 0 at end of message. A
@@ -799,4 +799,3 @@ namespace App.Models {
       global::ProtoBuf.ProtoWriter.AppendExtensionData(instance, dest);
     }
   }
-}

@@ -1,7 +1,5 @@
 using System;
 
-namespace ProtoBuf.Serializers
-{
     public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
     {
         // helper APIs
@@ -14,7 +12,7 @@ namespace ProtoBuf.Serializers
             // Scalar fields such as id, breakLimit, level, experience, favorite and acquisitionAt
             // are always written, even when zero or false, unlike isOwner below.
             int tmp1 = obj.id;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
             // id is signed; WriteInt32 encodes a negative value as a ten-byte varint, so negative
             // ids cost more space than positive ones.
             ProtoBuf.ProtoWriter.WriteInt32((int)tmp1, dest);
@@ -29,26 +27,26 @@ namespace ProtoBuf.Serializers
                 ProtoBuf.ProtoWriter.EndSubItem(token, dest);
             }
             uint tmp3 = obj.breakLimit;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, dest);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, dest);
             ProtoBuf.ProtoWriter.WriteUInt32((uint)tmp3, dest);
             uint tmp4 = obj.level;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, dest);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, dest);
             ProtoBuf.ProtoWriter.WriteUInt32((uint)tmp4, dest);
             uint tmp5 = obj.experience;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Varint, dest);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, dest);
             ProtoBuf.ProtoWriter.WriteUInt32((uint)tmp5, dest);
             bool tmp6 = obj.favorite;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Varint, dest);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, dest);
             ProtoBuf.ProtoWriter.WriteBoolean((bool)tmp6, dest);
             uint tmp7 = obj.acquisitionAt;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Varint, dest);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Variant, dest);
             ProtoBuf.ProtoWriter.WriteUInt32((uint)tmp7, dest);
             // isOwner is written only when true; false is left off the wire, and a reader that
             // never sees field 8 keeps the type's initial value for it.
             bool tmp8 = obj.isOwner;
             if(tmp8)
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteBoolean((bool)tmp8, dest);
             }
             App.Models.CharacterStatus tmp9 = obj.status;
@@ -173,7 +171,7 @@ namespace ProtoBuf.Serializers
                 ProtoBuf.ProtoWriter.WriteString(tmp1, dest);
             }
             uint tmp2 = obj.equipmentID;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, dest);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
             ProtoBuf.ProtoWriter.WriteUInt32((uint)tmp2, dest);
             ProtoBuf.ProtoWriter.AppendExtensionData(obj, dest);
         }
@@ -268,7 +266,7 @@ namespace ProtoBuf.Serializers
             // isSuccess is always written, so a false result is distinguishable on the wire from a
             // missing record only through this field's presence.
             bool tmp2 = obj.isSuccess;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, dest);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
             ProtoBuf.ProtoWriter.WriteBoolean((bool)tmp2, dest);
             App.Models.Error tmp3 = obj.error;
             // The error sub-record is written only when set; a successful result with no error
@@ -333,7 +331,7 @@ namespace ProtoBuf.Serializers
             // The lock flag is always written, including false, so an unlock request is explicit
             // on the wire.
             bool tmp1 = obj.@lock;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
             ProtoBuf.ProtoWriter.WriteBoolean((bool)tmp1, dest);
             ProtoBuf.ProtoWriter.AppendExtensionData(obj, dest);
         }
@@ -368,10 +366,10 @@ namespace ProtoBuf.Serializers
             // Year and month are always written, even when zero; no range check is made here, so
             // any uint value such as month 13 passes through as is.
             uint tmp1 = obj.year;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
             ProtoBuf.ProtoWriter.WriteUInt32((uint)tmp1, dest);
             uint tmp2 = obj.month;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, dest);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
             ProtoBuf.ProtoWriter.WriteUInt32((uint)tmp2, dest);
             ProtoBuf.ProtoWriter.AppendExtensionData(obj, dest);
         }
@@ -491,7 +489,7 @@ namespace ProtoBuf.Serializers
                 ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(App.Models.UserIcon), obj.GetType());
             // The icon id is always written, including zero.
             int tmp1 = obj.id;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
             ProtoBuf.ProtoWriter.WriteInt32((int)tmp1, dest);
             string tmp2 = obj.resourceId;
             // A null resourceId is skipped; an empty one is written as a zero-length field.
@@ -572,10 +570,10 @@ namespace ProtoBuf.Serializers
             // Both new-icon flags are always written, so false values appear explicitly on the
             // wire.
             bool tmp5 = obj.existsNewUserIcon;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Varint, dest);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, dest);
             ProtoBuf.ProtoWriter.WriteBoolean((bool)tmp5, dest);
             bool tmp6 = obj.existsNewSpecialUserIcon;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Varint, dest);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, dest);
             ProtoBuf.ProtoWriter.WriteBoolean((bool)tmp6, dest);
             ProtoBuf.ProtoWriter.AppendExtensionData(obj, dest);
         }
@@ -653,4 +651,3 @@ namespace ProtoBuf.Serializers
 
     }
 
-}

@@ -1,0 +1,29 @@
+// A message exchanged with the game's server. Its fields and numbers are the ones ProtoSerializer reads and writes.
+
+using System.Collections.Generic;
+using ProtoBuf;
+
+namespace App.Models
+{
+    [ProtoContract(Name = @"ChatGuildPostRequestParameter")]
+    public partial class ChatGuildPostRequestParameter : IExtensible
+    {
+        [ProtoMember(1, Name = @"message")]
+        public string message { get; set; }
+
+        [ProtoMember(2, Name = @"stamp")]
+        public int stamp { get; set; }
+
+        [ProtoMember(3, Name = @"guild_id")]
+        public int guild_id { get; set; }
+
+        [ProtoMember(4, Name = @"textID")]
+        public string textID { get; set; }
+
+        private IExtension extensionObject;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        {
+            return Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
+        }
+    }
+}

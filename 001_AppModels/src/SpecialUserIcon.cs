@@ -1,0 +1,26 @@
+// A message exchanged with the game's server. Its fields and numbers are the ones ProtoSerializer reads and writes.
+
+using System.Collections.Generic;
+using ProtoBuf;
+
+namespace App.Models
+{
+    [ProtoContract(Name = @"SpecialUserIcon")]
+    public partial class SpecialUserIcon : IExtensible
+    {
+        [ProtoMember(1, Name = @"id")]
+        public int id { get; set; }
+
+        [ProtoMember(2, Name = @"resourceId")]
+        public string resourceId { get; set; }
+
+        [ProtoMember(3, Name = @"effect")]
+        public SpecialUserIconEffect effect { get; set; }
+
+        private IExtension extensionObject;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        {
+            return Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
+        }
+    }
+}

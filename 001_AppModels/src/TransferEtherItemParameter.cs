@@ -1,0 +1,23 @@
+// A message exchanged with the game's server. Its fields and numbers are the ones ProtoSerializer reads and writes.
+
+using System.Collections.Generic;
+using ProtoBuf;
+
+namespace App.Models
+{
+    [ProtoContract(Name = @"TransferEtherItemParameter")]
+    public partial class TransferEtherItemParameter : IExtensible
+    {
+        [ProtoMember(1, Name = @"fromEtherID")]
+        public uint fromEtherID { get; set; }
+
+        [ProtoMember(2, Name = @"count")]
+        public uint count { get; set; }
+
+        private IExtension extensionObject;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        {
+            return Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
+        }
+    }
+}

@@ -1,0 +1,20 @@
+// A message exchanged with the game's server. Its fields and numbers are the ones ProtoSerializer reads and writes.
+
+using System.Collections.Generic;
+using ProtoBuf;
+
+namespace App.Models
+{
+    [ProtoContract(Name = @"UpdateLockCharacterParameter")]
+    public partial class UpdateLockCharacterParameter : IExtensible
+    {
+        [ProtoMember(1, Name = @"lock")]
+        public bool @lock { get; set; }
+
+        private IExtension extensionObject;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+        {
+            return Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
+        }
+    }
+}
