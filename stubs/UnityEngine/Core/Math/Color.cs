@@ -1,0 +1,158 @@
+// Stand-in for the Unity engine (UnityEngine): Color (float channels) and Color32 (byte channels).
+using System;
+
+namespace UnityEngine
+{
+    [Serializable]
+    public struct Color : IEquatable<Color>
+    {
+        public float r;
+        public float g;
+        public float b;
+        public float a;
+
+        public Color(float r, float g, float b, float a)
+        {
+            this.r = r;
+            this.g = g;
+            this.b = b;
+            this.a = a;
+        }
+
+        public Color(float r, float g, float b)
+            : this(r, g, b, 1f)
+        {
+        }
+
+        public static Color red { get { return new Color(1f, 0f, 0f, 1f); } }
+        public static Color green { get { return new Color(0f, 1f, 0f, 1f); } }
+        public static Color blue { get { return new Color(0f, 0f, 1f, 1f); } }
+        public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
+        public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
+        public static Color yellow { get { return new Color(1f, 0.921568632f, 0.0156862754f, 1f); } }
+        public static Color cyan { get { return new Color(0f, 1f, 1f, 1f); } }
+        public static Color magenta { get { return new Color(1f, 0f, 1f, 1f); } }
+        public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1f); } }
+        public static Color grey { get { return gray; } }
+        public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
+
+        public float grayscale { get { return 0.299f * r + 0.587f * g + 0.114f * b; } }
+
+        public float this[int index]
+        {
+            get { return index == 0 ? r : index == 1 ? g : index == 2 ? b : index == 3 ? a : throw new IndexOutOfRangeException(); }
+            set
+            {
+                if (index == 0) r = value;
+                else if (index == 1) g = value;
+                else if (index == 2) b = value;
+                else if (index == 3) a = value;
+                else throw new IndexOutOfRangeException();
+            }
+        }
+
+        public static Color Lerp(Color a, Color b, float t)
+        {
+            t = Mathf.Clamp01(t);
+            return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
+        }
+
+        public static void RGBToHSV(Color rgbColor, out float H, out float S, out float V)
+        {
+            var max = Mathf.Max(rgbColor.r, Mathf.Max(rgbColor.g, rgbColor.b));
+            var min = Mathf.Min(rgbColor.r, Mathf.Min(rgbColor.g, rgbColor.b));
+            var d = max - min;
+            V = max;
+            S = max > 0f ? d / max : 0f;
+            if (d <= 0f)
+            {
+                H = 0f;
+                return;
+            }
+            float h;
+            if (max == rgbColor.r) h = (rgbColor.g - rgbColor.b) / d;
+            else if (max == rgbColor.g) h = 2f + (rgbColor.b - rgbColor.r) / d;
+            else h = 4f + (rgbColor.r - rgbColor.g) / d;
+            h /= 6f;
+            H = h < 0f ? h + 1f : h;
+        }
+
+        public static Color HSVToRGB(float H, float S, float V)
+        {
+            if (S <= 0f)
+            {
+                return new Color(V, V, V);
+            }
+            var h = Mathf.Repeat(H, 1f) * 6f;
+            var i = Mathf.FloorToInt(h);
+            var f = h - i;
+            var p = V * (1f - S);
+            var q = V * (1f - S * f);
+            var t = V * (1f - S * (1f - f));
+            switch (i % 6)
+            {
+                case 0: return new Color(V, t, p);
+                case 1: return new Color(q, V, p);
+                case 2: return new Color(p, V, t);
+                case 3: return new Color(p, q, V);
+                case 4: return new Color(t, p, V);
+                default: return new Color(V, p, q);
+            }
+        }
+
+        public static Color operator +(Color a, Color b) { return new Color(a.r + b.r, a.g + b.g, a.b + b.b, a.a + b.a); }
+        public static Color operator -(Color a, Color b) { return new Color(a.r - b.r, a.g - b.g, a.b - b.b, a.a - b.a); }
+        public static Color operator *(Color a, Color b) { return new Color(a.r * b.r, a.g * b.g, a.b * b.b, a.a * b.a); }
+        public static Color operator *(Color a, float d) { return new Color(a.r * d, a.g * d, a.b * d, a.a * d); }
+        public static Color operator *(float d, Color a) { return a * d; }
+        public static Color operator /(Color a, float d) { return new Color(a.r / d, a.g / d, a.b / d, a.a / d); }
+        public static bool operator ==(Color a, Color b) { return (Vector4)a == (Vector4)b; }
+        public static bool operator !=(Color a, Color b) { return !(a == b); }
+        public static implicit operator Vector4(Color c) { return new Vector4(c.r, c.g, c.b, c.a); }
+        public static implicit operator Color(Vector4 v) { return new Color(v.x, v.y, v.z, v.w); }
+
+        public bool Equals(Color other) { return r.Equals(other.r) && g.Equals(other.g) && b.Equals(other.b) && a.Equals(other.a); }
+        public override bool Equals(object other) { return other is Color && Equals((Color)other); }
+        public override int GetHashCode() { return ((Vector4)this).GetHashCode(); }
+        public override string ToString() { return string.Format("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a); }
+    }
+
+    [Serializable]
+    public struct Color32
+    {
+        public byte r;
+        public byte g;
+        public byte b;
+        public byte a;
+
+        public Color32(byte r, byte g, byte b, byte a)
+        {
+            this.r = r;
+            this.g = g;
+            this.b = b;
+            this.a = a;
+        }
+
+        public static implicit operator Color32(Color c)
+        {
+            return new Color32(ToByte(c.r), ToByte(c.g), ToByte(c.b), ToByte(c.a));
+        }
+
+        public static implicit operator Color(Color32 c)
+        {
+            return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
+        }
+
+        public static Color32 Lerp(Color32 a, Color32 b, float t)
+        {
+            return Color.Lerp(a, b, t);
+        }
+
+        private static byte ToByte(float f)
+        {
+            return (byte)Mathf.RoundToInt(Mathf.Clamp01(f) * 255f);
+        }
+
+        public override string ToString() { return string.Format("RGBA({0}, {1}, {2}, {3})", r, g, b, a); }
+    }
+}

@@ -1,0 +1,178 @@
+// Stand-in for the Unity engine (UnityEngine): Vector3 and Vector3Int with real arithmetic.
+using System;
+
+namespace UnityEngine
+{
+    [Serializable]
+    public struct Vector3 : IEquatable<Vector3>
+    {
+        public float x;
+        public float y;
+        public float z;
+
+        public Vector3(float x, float y, float z)
+        {
+            this.x = x;
+            this.y = y;
+            this.z = z;
+        }
+
+        public Vector3(float x, float y)
+        {
+            this.x = x;
+            this.y = y;
+            z = 0f;
+        }
+
+        public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
+        public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
+        public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
+        public static Vector3 down { get { return new Vector3(0f, -1f, 0f); } }
+        public static Vector3 left { get { return new Vector3(-1f, 0f, 0f); } }
+        public static Vector3 right { get { return new Vector3(1f, 0f, 0f); } }
+        public static Vector3 forward { get { return new Vector3(0f, 0f, 1f); } }
+        public static Vector3 back { get { return new Vector3(0f, 0f, -1f); } }
+
+        public float this[int index]
+        {
+            get { return index == 0 ? x : index == 1 ? y : index == 2 ? z : throw new IndexOutOfRangeException(); }
+            set
+            {
+                if (index == 0) x = value;
+                else if (index == 1) y = value;
+                else if (index == 2) z = value;
+                else throw new IndexOutOfRangeException();
+            }
+        }
+
+        public float magnitude { get { return Mathf.Sqrt(x * x + y * y + z * z); } }
+        public float sqrMagnitude { get { return x * x + y * y + z * z; } }
+
+        public Vector3 normalized { get { return Normalize(this); } }
+
+        public void Normalize()
+        {
+            this = Normalize(this);
+        }
+
+        public static Vector3 Normalize(Vector3 value)
+        {
+            var m = value.magnitude;
+            return m > 1E-05f ? value / m : zero;
+        }
+
+        public void Set(float newX, float newY, float newZ)
+        {
+            x = newX;
+            y = newY;
+            z = newZ;
+        }
+
+        public void Scale(Vector3 scale)
+        {
+            x *= scale.x;
+            y *= scale.y;
+            z *= scale.z;
+        }
+
+        public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
+        public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
+        public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
+        public static float Magnitude(Vector3 v) { return v.magnitude; }
+        public static Vector3 Min(Vector3 a, Vector3 b) { return new Vector3(Mathf.Min(a.x, b.x), Mathf.Min(a.y, b.y), Mathf.Min(a.z, b.z)); }
+        public static Vector3 Max(Vector3 a, Vector3 b) { return new Vector3(Mathf.Max(a.x, b.x), Mathf.Max(a.y, b.y), Mathf.Max(a.z, b.z)); }
+
+        public static Vector3 Cross(Vector3 a, Vector3 b)
+        {
+            return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
+        }
+
+        public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
+        {
+            return LerpUnclamped(a, b, Mathf.Clamp01(t));
+        }
+
+        public static Vector3 LerpUnclamped(Vector3 a, Vector3 b, float t)
+        {
+            return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
+        }
+
+        public static Vector3 Slerp(Vector3 a, Vector3 b, float t)
+        {
+            // Plain enough for callers that move points along a path.
+            return Lerp(a, b, t);
+        }
+
+        public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
+        {
+            var d = target - current;
+            var m = d.magnitude;
+            return m <= maxDistanceDelta || m == 0f ? target : current + d / m * maxDistanceDelta;
+        }
+
+        public static float Angle(Vector3 from, Vector3 to)
+        {
+            var denominator = Mathf.Sqrt(from.sqrMagnitude * to.sqrMagnitude);
+            if (denominator < 1E-15f)
+            {
+                return 0f;
+            }
+            return Mathf.Acos(Mathf.Clamp(Dot(from, to) / denominator, -1f, 1f)) * Mathf.Rad2Deg;
+        }
+
+        public static Vector3 ClampMagnitude(Vector3 vector, float maxLength)
+        {
+            return vector.sqrMagnitude > maxLength * maxLength ? vector.normalized * maxLength : vector;
+        }
+
+        public static Vector3 Project(Vector3 vector, Vector3 onNormal)
+        {
+            var sqr = Dot(onNormal, onNormal);
+            return sqr < Mathf.Epsilon ? zero : onNormal * Dot(vector, onNormal) / sqr;
+        }
+
+        public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
+        public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
+        public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
+        public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
+        public static Vector3 operator *(float d, Vector3 a) { return new Vector3(a.x * d, a.y * d, a.z * d); }
+        public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
+        public static bool operator ==(Vector3 a, Vector3 b) { return (a - b).sqrMagnitude < 9.99999944E-11f; }
+        public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
+
+        public bool Equals(Vector3 other) { return x.Equals(other.x) && y.Equals(other.y) && z.Equals(other.z); }
+        public override bool Equals(object other) { return other is Vector3 && Equals((Vector3)other); }
+        public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2); }
+        public override string ToString() { return string.Format("({0:F1}, {1:F1}, {2:F1})", x, y, z); }
+        public string ToString(string format) { return "(" + x.ToString(format) + ", " + y.ToString(format) + ", " + z.ToString(format) + ")"; }
+    }
+
+    [Serializable]
+    public struct Vector3Int : IEquatable<Vector3Int>
+    {
+        public int x;
+        public int y;
+        public int z;
+
+        public Vector3Int(int x, int y, int z)
+        {
+            this.x = x;
+            this.y = y;
+            this.z = z;
+        }
+
+        public static Vector3Int zero { get { return new Vector3Int(0, 0, 0); } }
+        public static Vector3Int one { get { return new Vector3Int(1, 1, 1); } }
+
+        public static Vector3Int operator +(Vector3Int a, Vector3Int b) { return new Vector3Int(a.x + b.x, a.y + b.y, a.z + b.z); }
+        public static Vector3Int operator -(Vector3Int a, Vector3Int b) { return new Vector3Int(a.x - b.x, a.y - b.y, a.z - b.z); }
+        public static bool operator ==(Vector3Int a, Vector3Int b) { return a.x == b.x && a.y == b.y && a.z == b.z; }
+        public static bool operator !=(Vector3Int a, Vector3Int b) { return !(a == b); }
+        public static implicit operator Vector3(Vector3Int v) { return new Vector3(v.x, v.y, v.z); }
+
+        public bool Equals(Vector3Int other) { return this == other; }
+        public override bool Equals(object other) { return other is Vector3Int && Equals((Vector3Int)other); }
+        public override int GetHashCode() { return x ^ (y << 2) ^ (z >> 2); }
+        public override string ToString() { return string.Format("({0}, {1}, {2})", x, y, z); }
+    }
+}
