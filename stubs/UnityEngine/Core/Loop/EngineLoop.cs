@@ -32,8 +32,8 @@ namespace UnityEngine
             get { return Thread.CurrentThread == _mainThread; }
         }
 
-        // Runs one frame: time, main-thread work, scene loads, Start, Update, coroutines, Invoke,
-        // LateUpdate, end-of-frame coroutines, then the destroys that fall due.
+        // Runs one frame: time, main-thread work, scene loads, Start, Update, coroutines, Invoke, animators
+        // and players, LateUpdate, end-of-frame coroutines, then the destroys that fall due.
         public static void RunFrame()
         {
             _mainThread = Thread.CurrentThread;
@@ -58,10 +58,13 @@ namespace UnityEngine
             }
             Coroutines.Tick(false);
             Invokes.Tick();
+            Animator.UpdateAll();
+            MediaClock.UpdateAll();
             LifeCycle.RunStarts();
             LifeCycle.RunLateUpdate();
             Coroutines.Tick(true);
             RunDestroys();
+            Input.EndFrame();
         }
 
         public static void RunFrames(int count)

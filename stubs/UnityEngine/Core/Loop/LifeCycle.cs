@@ -110,6 +110,21 @@ namespace UnityEngine
             }
         }
 
+        private static readonly Dictionary<KeyValuePair<Type, string>, MethodInfo> _named = new Dictionary<KeyValuePair<Type, string>, MethodInfo>();
+
+        // Calls a parameterless message if the script has it (e.g. OnAnimatorMove each animator update).
+        internal static void CallIfPresent(MonoBehaviour mb, string message)
+        {
+            var key = new KeyValuePair<Type, string>(mb.GetType(), message);
+            MethodInfo method;
+            if (!_named.TryGetValue(key, out method))
+            {
+                method = Find(mb.GetType(), message);
+                _named[key] = method;
+            }
+            Call(mb, method);
+        }
+
         internal static void Register(MonoBehaviour mb)
         {
             _behaviours.Add(mb);
