@@ -67,6 +67,13 @@ namespace UnityEngine
             Input.EndFrame();
         }
 
+        // Makes objects as a scene load does: the build sets up objects and fields freely, and Awake/OnEnable
+        // run only when it returns (scene builders registered with SceneManager run this way).
+        public static void Build(Action build)
+        {
+            LifeCycle.Deferred(build);
+        }
+
         public static void RunFrames(int count)
         {
             for (var i = 0; i < count; i++)

@@ -130,10 +130,37 @@ namespace UnityEngine
             _behaviours.Add(mb);
         }
 
+        // While a scene (or a group of objects) is being built, life-cycle calls wait until the build ends,
+        // as Unity sets every serialized field of a scene before the first Awake.
+        private static int _deferDepth;
+
+        internal static void Deferred(Action build)
+        {
+            _deferDepth++;
+            try
+            {
+                build();
+            }
+            finally
+            {
+                _deferDepth--;
+                if (_deferDepth == 0)
+                {
+                    foreach (var go in GameObject.AllObjects())
+                    {
+                        if (!go.IsDestroyed && go.transform.parent == null)
+                        {
+                            RefreshTree(go);
+                        }
+                    }
+                }
+            }
+        }
+
         // Brings a behaviour in line with its object: Awake once active, OnEnable/OnDisable as it turns.
         internal static void Refresh(MonoBehaviour mb)
         {
-            if (mb.IsDestroyed || mb.DestroyCalled)
+            if (mb.IsDestroyed || mb.DestroyCalled || _deferDepth > 0)
             {
                 return;
             }
@@ -169,6 +196,10 @@ namespace UnityEngine
 
         internal static void RefreshTree(GameObject root)
         {
+            if (_deferDepth > 0)
+            {
+                return;
+            }
             foreach (var go in root.Subtree(true))
             {
                 foreach (var c in go.ComponentList.ToArray())

@@ -331,7 +331,17 @@ namespace UnityEngine.SceneManagement
             _active = scene;
             try
             {
-                _builders[name]();
+                LifeCycle.Deferred(() =>
+                {
+                    try
+                    {
+                        _builders[name]();
+                    }
+                    finally
+                    {
+                        _active = keep;
+                    }
+                });
             }
             catch (Exception e)
             {
