@@ -34,6 +34,11 @@ namespace UnityEngine
 
         public static int frameCount { get; private set; }
 
+        public static int renderedFrameCount
+        {
+            get { return frameCount; }
+        }
+
         public static float realtimeSinceStartup
         {
             get { return unscaledTime; }

@@ -102,10 +102,30 @@ namespace UnityEngine
         {
             get
             {
-                var size = ParentSize();
-                size = Vector2.Scale(size, _anchorMax - _anchorMin) + _sizeDelta;
-                return new Rect(-_pivot.x * size.x, -_pivot.y * size.y, size.x, size.y);
+                var size = ScreenCanvasSize();
+                if (size == null)
+                {
+                    size = Vector2.Scale(ParentSize(), _anchorMax - _anchorMin) + _sizeDelta;
+                }
+                var s = size.Value;
+                return new Rect(-_pivot.x * s.x, -_pivot.y * s.y, s.x, s.y);
             }
+        }
+
+        // A root canvas drawn on the screen covers the screen, as Unity sizes it.
+        private Vector2? ScreenCanvasSize()
+        {
+            if (gameObject == null)
+            {
+                return null;
+            }
+            var canvas = gameObject.GetComponent<Canvas>();
+            if (canvas == null || canvas.renderMode == RenderMode.WorldSpace || !canvas.isRootCanvas)
+            {
+                return null;
+            }
+            var scale = canvas.scaleFactor > 0f ? canvas.scaleFactor : 1f;
+            return new Vector2(Screen.width / scale, Screen.height / scale);
         }
 
         public void SetSizeWithCurrentAnchors(Axis axis, float size)
