@@ -24,6 +24,9 @@ namespace UnityEngine
         // When set, an exception thrown by a script is rethrown from RunFrame instead of only logged.
         public static bool ThrowOnException;
 
+        // Raised for every exception a script throws into the engine (even when the game turned logging off).
+        public static event Action<Exception> ScriptException;
+
         // Raised each frame after the scripts' Update, before coroutines resume.
         public static event Action FrameUpdate;
 
@@ -194,6 +197,11 @@ namespace UnityEngine
 
         internal static void Report(Exception e, Object context)
         {
+            var handler = ScriptException;
+            if (handler != null)
+            {
+                handler(e);
+            }
             if (ThrowOnException)
             {
                 throw new Exception("Script exception: " + e.Message, e);

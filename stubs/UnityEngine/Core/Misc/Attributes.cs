@@ -236,7 +236,7 @@ namespace UnityEngine
         SubsystemRegistration
     }
 
-    // The start program may call these methods itself; the stand-in does not scan assemblies for them.
+    // Called around the first scene load (see Loop/RuntimeInitializer.cs).
     [AttributeUsage(AttributeTargets.Method)]
     public class RuntimeInitializeOnLoadMethodAttribute : Attribute
     {

@@ -309,6 +309,7 @@ namespace UnityEngine.SceneManagement
 
         private static void Load(string name, LoadSceneMode mode)
         {
+            RuntimeInitializer.BeforeFirstScene();
             if (mode == LoadSceneMode.Single)
             {
                 foreach (var handle in new List<int>(_scenes.Keys))
@@ -357,6 +358,7 @@ namespace UnityEngine.SceneManagement
             {
                 handler(new Scene(scene), mode);
             }
+            RuntimeInitializer.AfterFirstScene();
         }
 
         private static void Unload(int handle)
