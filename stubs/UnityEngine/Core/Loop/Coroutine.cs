@@ -252,6 +252,12 @@ namespace UnityEngine
                         co.Stack.Push(nested);
                         continue;
                     }
+                    var inner = y as Coroutine;
+                    if (inner != null && inner.Done)
+                    {
+                        // A nested coroutine that already ended lets its parent go on at once.
+                        continue;
+                    }
                     co.Waiting = y;
                     co.YieldFrame = Time.frameCount;
                     var wait = y as WaitForSeconds;
@@ -265,6 +271,18 @@ namespace UnityEngine
             finally
             {
                 co.Running = false;
+            }
+            if (co.Done)
+            {
+                // Parents waiting on this coroutine resume in the same frame, as in Unity.
+                foreach (var waiter in _running.ToArray())
+                {
+                    if (!waiter.Done && waiter.Waiting == (object)co && !waiter.Owner.IsDestroyed && waiter.Owner.gameObject.activeInHierarchy)
+                    {
+                        waiter.Waiting = null;
+                        Step(waiter);
+                    }
+                }
             }
         }
     }

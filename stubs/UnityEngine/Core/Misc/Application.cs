@@ -196,9 +196,18 @@ namespace UnityEngine
                 threaded(condition, stackTrace, type);
             }
             var handler = logMessageReceived;
-            if (handler != null)
+            if (handler == null)
+            {
+                return;
+            }
+            // Unity raises this one on the main thread only; a worker's log arrives on the next frame.
+            if (EngineLoop.IsMainThread)
             {
                 handler(condition, stackTrace, type);
+            }
+            else
+            {
+                EngineLoop.Post(() => handler(condition, stackTrace, type));
             }
         }
 
