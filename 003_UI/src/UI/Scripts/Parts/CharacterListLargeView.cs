@@ -1,5 +1,4 @@
 using System.Linq;
-using TMPro;
 using UI.Scripts.Common.AssetBundle;
 using UI.Scripts.Interfaces.Character;
 using UI.Scripts.UIEnum;

@@ -1,4 +1,3 @@
-using TMPro;
 using UI.Scripts.Common;
 using UI.Scripts.Common.AssetBundle;
 using UI.Scripts.Interfaces.Chat;

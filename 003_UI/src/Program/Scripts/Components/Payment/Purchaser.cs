@@ -9,7 +9,6 @@ using Program.Scripts.Domains.Shop;
 using UI.Scripts.Common.Popup;
 using UnityEngine;
 using UnityEngine.Purchasing;
-using UnityEngine.Purchasing.Default;
 using UniRx;
 
 namespace Program.Scripts.Components.Payment {

@@ -14,7 +14,6 @@ using WebSocketSharp;
 using UI.Scripts.Interfaces;
 using UI.Scripts.Utils;
 using UI.Utils;
-using UnityEngine.UI.Extensions;
 using View.Util;
 using UI.Scripts.Interfaces.EventLimitedQuest;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Program.Scripts.Components.ReviewInfo;
 using Program.Scripts.Domains.ReviewInfo;
 using Program.Scripts.Network.DTOModels;
-using TMPro;
 using UI.Scripts.PageViewModels.Popup.Basic;
 using UI.Scripts.PageViewModels.Popup.SubPage;
 using UI.Scripts.Parts.Popup;
