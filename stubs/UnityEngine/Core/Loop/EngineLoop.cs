@@ -24,6 +24,9 @@ namespace UnityEngine
         // When set, an exception thrown by a script is rethrown from RunFrame instead of only logged.
         public static bool ThrowOnException;
 
+        // Raised for every exception a script throws into the engine (even when the game turned logging off).
+        public static event Action<Exception> ScriptException;
+
         // Raised each frame after the scripts' Update, before coroutines resume.
         public static event Action FrameUpdate;
 
@@ -32,8 +35,8 @@ namespace UnityEngine
             get { return Thread.CurrentThread == _mainThread; }
         }
 
-        // Runs one frame: time, main-thread work, scene loads, Start, Update, coroutines, Invoke,
-        // LateUpdate, end-of-frame coroutines, then the destroys that fall due.
+        // Runs one frame: time, main-thread work, scene loads, Start, Update, coroutines, Invoke, animators
+        // and players, LateUpdate, end-of-frame coroutines, then the destroys that fall due.
         public static void RunFrame()
         {
             _mainThread = Thread.CurrentThread;
@@ -58,10 +61,20 @@ namespace UnityEngine
             }
             Coroutines.Tick(false);
             Invokes.Tick();
+            Animator.UpdateAll();
+            MediaClock.UpdateAll();
             LifeCycle.RunStarts();
             LifeCycle.RunLateUpdate();
             Coroutines.Tick(true);
             RunDestroys();
+            Input.EndFrame();
+        }
+
+        // Makes objects as a scene load does: the build sets up objects and fields freely, and Awake/OnEnable
+        // run only when it returns (scene builders registered with SceneManager run this way).
+        public static void Build(Action build)
+        {
+            LifeCycle.Deferred(build);
         }
 
         public static void RunFrames(int count)
@@ -184,6 +197,11 @@ namespace UnityEngine
 
         internal static void Report(Exception e, Object context)
         {
+            var handler = ScriptException;
+            if (handler != null)
+            {
+                handler(e);
+            }
             if (ThrowOnException)
             {
                 throw new Exception("Script exception: " + e.Message, e);
