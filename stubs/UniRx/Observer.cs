@@ -1,0 +1,83 @@
+// Stand-in for UniRx: Observer.Create and the observers the operators build on.
+using System;
+using System.Threading;
+
+namespace UniRx
+{
+    public static class Observer
+    {
+        public static IObserver<T> Create<T>(Action<T> onNext)
+        {
+            return new AnonymousObserver<T>(onNext, Stubs.Throw, Stubs.Nop);
+        }
+
+        public static IObserver<T> Create<T>(Action<T> onNext, Action<Exception> onError)
+        {
+            return new AnonymousObserver<T>(onNext, onError, Stubs.Nop);
+        }
+
+        public static IObserver<T> Create<T>(Action<T> onNext, Action onCompleted)
+        {
+            return new AnonymousObserver<T>(onNext, Stubs.Throw, onCompleted);
+        }
+
+        public static IObserver<T> Create<T>(Action<T> onNext, Action<Exception> onError, Action onCompleted)
+        {
+            return new AnonymousObserver<T>(onNext, onError, onCompleted);
+        }
+    }
+
+    internal static class Stubs
+    {
+        public static readonly Action Nop = () => { };
+
+        // A stream error with no onError handler is thrown to whoever pushed it.
+        public static readonly Action<Exception> Throw = ex => { throw ex; };
+
+        public static void Ignore<T>(T value)
+        {
+        }
+    }
+
+    /// <summary>
+    /// Calls the given actions and ignores everything after the first OnError or OnCompleted.
+    /// </summary>
+    internal sealed class AnonymousObserver<T> : IObserver<T>
+    {
+        private readonly Action<T> _onNext;
+        private readonly Action<Exception> _onError;
+        private readonly Action _onCompleted;
+        private int _isStopped;
+
+        public AnonymousObserver(Action<T> onNext, Action<Exception> onError, Action onCompleted)
+        {
+            _onNext = onNext ?? Stubs.Ignore;
+            _onError = onError ?? Stubs.Throw;
+            _onCompleted = onCompleted ?? Stubs.Nop;
+        }
+
+        public void OnNext(T value)
+        {
+            if (_isStopped == 0)
+            {
+                _onNext(value);
+            }
+        }
+
+        public void OnError(Exception error)
+        {
+            if (Interlocked.Exchange(ref _isStopped, 1) == 0)
+            {
+                _onError(error);
+            }
+        }
+
+        public void OnCompleted()
+        {
+            if (Interlocked.Exchange(ref _isStopped, 1) == 0)
+            {
+                _onCompleted();
+            }
+        }
+    }
+}
