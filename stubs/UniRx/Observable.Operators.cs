@@ -810,7 +810,7 @@ namespace UniRx
 
         public static IObservable<T> Repeat<T>(this IObservable<T> source)
         {
-            return RepeatCore(source, false);
+            return RepeatCore(source, false, null);
         }
 
         /// <summary>
@@ -819,10 +819,10 @@ namespace UniRx
         /// </summary>
         public static IObservable<T> RepeatSafe<T>(this IObservable<T> source)
         {
-            return RepeatCore(source, true);
+            return RepeatCore(source, true, null);
         }
 
-        private static IObservable<T> RepeatCore<T>(IObservable<T> source, bool isSafe)
+        private static IObservable<T> RepeatCore<T>(IObservable<T> source, bool isSafe, Func<bool> isStopped)
         {
             return Create<T>(o =>
             {
@@ -856,7 +856,7 @@ namespace UniRx
                             {
                                 return;
                             }
-                            if (isSafe && !hadValue)
+                            if ((isSafe && !hadValue) || (isStopped != null && isStopped()))
                             {
                                 o.OnCompleted();
                                 return;
