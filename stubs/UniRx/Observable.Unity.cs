@@ -2,6 +2,7 @@
 // coroutines, frame operators, ObserveOnMainThread, and the operators tied to a GameObject's life.
 using System;
 using System.Collections;
+using UniRx.Triggers;
 using UnityEngine;
 
 namespace UniRx
