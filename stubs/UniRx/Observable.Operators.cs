@@ -98,6 +98,11 @@ namespace UniRx
             return source.SelectMany(x => collectionSelector(x).ToObservable().Select(y => resultSelector(x, y)));
         }
 
+        public static IObservable<TResult> Cast<TSource, TResult>(this IObservable<TSource> source)
+        {
+            return source.Select(x => (TResult)(object)x);
+        }
+
         public static IObservable<T> Do<T>(this IObservable<T> source, Action<T> onNext)
         {
             return source.Do(onNext, null, null);

@@ -26,6 +26,14 @@ namespace UniRx
             return FromCoroutine<Unit>((observer, cancel) => WrapEnumerator(coroutine(cancel), observer, cancel, publishEveryYield));
         }
 
+        /// <summary>
+        /// Runs the coroutine when subscribed and emits a Unit when it ends.
+        /// </summary>
+        public static IObservable<Unit> ToObservable(this IEnumerator coroutine, bool publishEveryYield = false)
+        {
+            return FromCoroutine<Unit>((observer, cancel) => WrapEnumerator(coroutine, observer, cancel, publishEveryYield));
+        }
+
         public static IObservable<T> FromCoroutine<T>(Func<IObserver<T>, IEnumerator> coroutine)
         {
             return FromCoroutine<T>((observer, cancel) => coroutine(observer));

@@ -356,6 +356,14 @@ namespace UniRx
             return new ReactiveProperty<T>(source, initialValue);
         }
 
+        /// <summary>
+        /// Leaves out the value the property publishes on subscribe; only later changes pass.
+        /// </summary>
+        public static IObservable<T> SkipLatestValueOnSubscribe<T>(this IReadOnlyReactiveProperty<T> source)
+        {
+            return Observable.Defer(() => source.HasValue ? source.Skip(1) : source);
+        }
+
         public static ReadOnlyReactiveProperty<T> ToReadOnlyReactiveProperty<T>(this IObservable<T> source)
         {
             return new ReadOnlyReactiveProperty<T>(source);

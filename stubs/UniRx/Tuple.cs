@@ -6,6 +6,11 @@ namespace UniRx
 {
     public static class Tuple
     {
+        public static Tuple<T1> Create<T1>(T1 item1)
+        {
+            return new Tuple<T1>(item1);
+        }
+
         public static Tuple<T1, T2> Create<T1, T2>(T1 item1, T2 item2)
         {
             return new Tuple<T1, T2>(item1, item2);
@@ -14,6 +19,37 @@ namespace UniRx
         public static Tuple<T1, T2, T3> Create<T1, T2, T3>(T1 item1, T2 item2, T3 item3)
         {
             return new Tuple<T1, T2, T3>(item1, item2, item3);
+        }
+    }
+
+    [Serializable]
+    public class Tuple<T1> : IEquatable<Tuple<T1>>
+    {
+        public Tuple(T1 item1)
+        {
+            Item1 = item1;
+        }
+
+        public T1 Item1 { get; private set; }
+
+        public bool Equals(Tuple<T1> other)
+        {
+            return other != null && EqualityComparer<T1>.Default.Equals(Item1, other.Item1);
+        }
+
+        public override bool Equals(object obj)
+        {
+            return Equals(obj as Tuple<T1>);
+        }
+
+        public override int GetHashCode()
+        {
+            return EqualityComparer<T1>.Default.GetHashCode(Item1);
+        }
+
+        public override string ToString()
+        {
+            return "(" + Item1 + ")";
         }
     }
 
