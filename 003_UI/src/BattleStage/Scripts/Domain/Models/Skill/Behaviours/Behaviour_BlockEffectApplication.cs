@@ -11,7 +11,6 @@ using SimpleJSON;
 using UI.Scripts.Parts;
 using UI.Scripts.Parts.Modifiers;
 using UniRx.Diagnostics;
-using UniRx.Operators;
 using Vexe.Runtime.Extensions;
 
 namespace BattleStage.Scripts.Domain.Models.Skill.Behaviours
