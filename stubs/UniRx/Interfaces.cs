@@ -1,4 +1,5 @@
-// Stand-in for UniRx: the observable and observer interfaces of .NET 4 that Unity's .NET 3.5 lacks.
+// Stand-in for UniRx: the observable, observer and progress interfaces of .NET 4 that Unity's
+// .NET 3.5 lacks, and UniRx's subject, cancelable and connectable interfaces.
 using System;
 
 namespace UniRx
@@ -26,6 +27,11 @@ namespace UniRx
     public interface ICancelable : IDisposable
     {
         bool IsDisposed { get; }
+    }
+
+    public interface IProgress<in T>
+    {
+        void Report(T value);
     }
 
     public interface IConnectableObservable<T> : IObservable<T>

@@ -56,7 +56,7 @@ namespace UI.Scripts.Page.Transition
             // The guild must be fetched before _currentPageTrasition is used, since that choice
             // reads _guild.
             yield return GetGuild()
-                .StartAsCoroutine(guild =>
+                .StartAsCoroutine((IGuild guild) =>
                 {
                     // Reads the _guild field, which the Do in GetGuild has already set from the
                     // same value.

@@ -30,7 +30,7 @@ namespace UI.Scripts.Settings.Mypage
 			{
 				_background.sprite = sprite;
 				_background.gameObject.SetActive(true);
-			}, delegate
+			}, delegate(Exception ex)
 			{
 				_background.gameObject.SetActive(false);
 			});
