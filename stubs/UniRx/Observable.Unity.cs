@@ -34,6 +34,19 @@ namespace UniRx
             return FromCoroutine<Unit>((observer, cancel) => WrapEnumerator(coroutine, observer, cancel, publishEveryYield));
         }
 
+        /// <summary>
+        /// Runs the coroutine the selector makes from each value; emits a Unit as each one ends.
+        /// </summary>
+        public static IObservable<Unit> SelectMany<T>(this IObservable<T> source, Func<T, IEnumerator> selector)
+        {
+            return source.SelectMany(x => FromCoroutine(() => selector(x)));
+        }
+
+        public static ObservableYieldInstruction<Unit> ToYieldInstruction(this IEnumerator coroutine)
+        {
+            return coroutine.ToObservable().ToYieldInstruction();
+        }
+
         public static IObservable<T> FromCoroutine<T>(Func<IObserver<T>, IEnumerator> coroutine)
         {
             return FromCoroutine<T>((observer, cancel) => coroutine(observer));
