@@ -18,6 +18,7 @@ using UI.Scripts.Sound;
 using UI.Scripts.Utils;
 using UnityEngine;
 using UnityEngine.UI;
+using UniRx.Triggers;
 using UniRx;
 using Program.Scripts.Components.ChatHistory;
 using Program.Scripts.Components.Friend;
