@@ -1,0 +1,26 @@
+// Stand-in for the Utage adventure engine (namespace Utage): starts the scenario at startLabel once
+// the engine has booted.
+using System.Collections;
+using UnityEngine;
+
+namespace Utage
+{
+    public class UtageUguiBoot : MonoBehaviour
+    {
+        public string startLabel;
+
+        private IEnumerator Start()
+        {
+            var engine = transform.root.GetComponentInChildren<AdvEngine>(true);
+            if (engine == null)
+            {
+                yield break;
+            }
+            while (!engine.IsLoadEnd)
+            {
+                yield return null;
+            }
+            engine.StartGame(startLabel);
+        }
+    }
+}
