@@ -2,6 +2,7 @@
 // timeline (Append, Join, Insert); moving the sequence to a time moves each nested tween to its own
 // local time.
 using System.Collections.Generic;
+using DG.Tweening.Core;
 using DG.Tweening.Core.Enums;
 
 namespace DG.Tweening

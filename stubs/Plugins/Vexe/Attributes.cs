@@ -65,11 +65,6 @@ namespace Vexe.Runtime.Types
         public string Comment { get; private set; }
     }
 
-    [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
-    public class CustomizableAttribute : Attribute
-    {
-    }
-
     [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property | AttributeTargets.Method)]
     public class WhitespaceAttribute : Attribute
     {
