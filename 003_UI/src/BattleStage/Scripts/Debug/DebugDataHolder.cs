@@ -7,7 +7,6 @@ using BattleStage.Scripts.Domain.Models.Party;
 #if !PRODUCTION
 using BattleStage.Scripts.Domain.MultiBattle;
 #endif
-using SocialPoint.Multiplayer;
 
 namespace BattleStage.Scripts.Debug
 {

@@ -13,7 +13,6 @@ using UI.Scripts.Parts;
 using UI.Scripts.Parts.Common;
 using UI.Scripts.Parts.Quest;
 using UI.Scripts.Interfaces.Common;
-using Vexe.Runtime.Extensions.LinqExtensions;
 using UI.Scripts.PageViewModels.Arena;
 
 namespace UI.Scripts.Page

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using DG.Tweening;
-using SRDebugger;
 using UI.Scripts.Interfaces.Infomation;
 using UI.Scripts.Parts.Gacha;
 using UI.Scripts.Parts.Infomation;

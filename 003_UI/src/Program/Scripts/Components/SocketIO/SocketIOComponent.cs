@@ -12,7 +12,6 @@ using Program.Scripts.Components.Communication;
 
 using BestHTTP.SocketIO;
 using BestHTTP.SocketIO.Events;
-using BestHTTP.SocketIO.JsonEncoders;
 
 using Program.Scripts.Components.Chat;
 using Program.Scripts.Components.Telop;

@@ -6,7 +6,6 @@ using Program.Scripts.Domains.Quest;
 using Program.Scripts.Domains.Quest.QuestBattle;
 using Program.Scripts.Domains.World.Chapter;
 using UniRx;
-using Unity.Linq;
 
 namespace Program.Scripts.Domains.MyData
 {

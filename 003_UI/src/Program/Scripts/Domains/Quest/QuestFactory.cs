@@ -1,6 +1,5 @@
 using System.Linq;
 using Final.Scripts.Models;
-using ModestTree;
 using Program.Scripts.Domains.Quest.AdmissionConsume;
 using Program.Scripts.Domains.Quest.QuestBattle;
 using Program.Scripts.Domains.Quest.QuestEpisode;

@@ -1,5 +1,4 @@
 using Final.Scripts.Models;
-using ModestTree;
 using Program.Scripts.Components.Communication;
 using Program.Scripts.Domains.World.Chapter;
 using ProtoBuf;

@@ -8,7 +8,6 @@ using UI.Scripts.UIPrefabDataHolder;
 using UI.Scripts.Utils;
 using UniRx;
 using UnityEngine;
-using Zenject;
 using UI.Scripts.Sound;
 using UI.Scripts.Common.AssetBundle;
 using UI.Scripts.Common.Utils;

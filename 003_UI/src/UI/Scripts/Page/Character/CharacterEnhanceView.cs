@@ -17,7 +17,6 @@ using UI.Scripts.UIPrefabDataHolder.MyPage;
 using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
-using Zenject;
 using Vexe.Runtime.Extensions;
 using Program.Scripts.Utils;
 

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Linq;
 using AssetBundles;
-using Cruciatus.Wrappers;
 using Program.Scripts.Components.AssetLoad;
 using Program.Scripts.Components.Battle;
 using Program.Scripts.Components.Communication.TellMeDomain;

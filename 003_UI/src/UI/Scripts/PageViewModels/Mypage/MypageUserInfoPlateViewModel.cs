@@ -1,7 +1,6 @@
 using System;
 using Program.Scripts.Domains.GameUser;
 using Program.Scripts.Domains.MyData;
-using SuperScrollView;
 using UI.Scripts.Interfaces.MyPage;
 using UI.Scripts.PageTransitions.Profile;
 using UI.Scripts.Parts;

@@ -7,8 +7,6 @@ using UI.Scripts.Page;
 using UI.Scripts.Route;
 using UI.Scripts.Utils;
 using UI.Utils;
-using UB;
-using UB.IO;
 using UniRx;
 using UnityEngine;
 using UnityEngine.EventSystems;

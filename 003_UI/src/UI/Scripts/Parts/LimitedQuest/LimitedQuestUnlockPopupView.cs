@@ -10,7 +10,6 @@ using UnityEngine.UI;
 using UI.Scripts.Route;
 using Utility;
 using Vexe.Runtime.Extensions;
-using WebSocketSharp;
 using UI.Scripts.Interfaces;
 using UI.Scripts.Utils;
 using UI.Utils;

@@ -7,7 +7,6 @@ using UI.Scripts.Interfaces.Equipment;
 using UI.Scripts.Interfaces.Common;
 using UnityEngine.UI;
 using System.Linq.Expressions;
-using WebSocketSharp;
 using Vexe.Runtime.Extensions;
 
 namespace UI.Scripts.Parts.LoginBonus {

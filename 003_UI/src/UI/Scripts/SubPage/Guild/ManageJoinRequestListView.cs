@@ -1,4 +1,3 @@
-using Cysharp.Threading.Tasks;
 using DG.Tweening;
 using Program.Scripts.Domains.Common;
 using Program.Scripts.Domains.Friend;

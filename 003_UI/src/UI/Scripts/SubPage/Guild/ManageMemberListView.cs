@@ -1,4 +1,3 @@
-using Cysharp.Threading.Tasks;
 using Program.Scripts.Domains.Common;
 using Program.Scripts.Domains.Guild.GuildMembers;
 using Program.Scripts.Extensions;

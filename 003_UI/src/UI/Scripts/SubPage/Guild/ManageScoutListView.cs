@@ -1,4 +1,3 @@
-using Cysharp.Threading.Tasks;
 using Program.Scripts.Domains.Common;
 using Program.Scripts.Domains.Friend;
 using Program.Scripts.Extensions;

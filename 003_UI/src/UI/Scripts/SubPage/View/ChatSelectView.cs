@@ -13,7 +13,6 @@ using UniRx;
 using UniRx.Triggers;
 using UnityEngine;
 using UnityEngine.UI;
-using Zenject;
 
 namespace UI.Scripts.SubPage.View
 {

@@ -8,7 +8,6 @@ using UI.Scripts.Utils;
 using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
-using Zenject;
 
 
 namespace UI.Scripts.SubPage.View

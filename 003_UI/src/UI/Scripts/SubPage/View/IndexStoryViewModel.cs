@@ -2,7 +2,6 @@ using UI.Scripts.Interfaces.Episode;
 using UI.Scripts.PageTransitions.Episode;
 using UI.Scripts.Route;
 using UI.Scripts.UIEnum;
-using Zenject;
 
 namespace UI.Scripts.SubPage.View
 {

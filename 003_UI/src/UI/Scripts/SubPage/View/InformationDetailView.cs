@@ -11,7 +11,6 @@ using UniRx.Triggers;
 using UnityEngine;
 using UnityEngine.UI;
 using UtageExtensions;
-using Zenject;
 
 namespace UI.Scripts.SubPage.View
 {  

@@ -6,7 +6,6 @@ using BattleStage.Scripts.Debug.Skill.Values;
 using UnityEngine;
 using Vexe.Runtime.Types;
 using Vexe.Runtime.Extensions;
-using Vexe.Runtime.Helpers;
 using BattleStage.Scripts.Domain.Models.Skill.Instances;
 
 namespace Assets.BattleStage.Scripts.Debug.Skill

@@ -3,7 +3,6 @@ using BattleStage.Scripts.Domain.InWaveAction;
 using BattleStage.Scripts.Domain.Models;
 using BattleStage.Scripts.Effect.ExtraState;
 using UnityEngine;
-using Vexe.Runtime.Helpers;
 using Vexe.Runtime.Extensions;
 using Vexe.Runtime.Types;
 

@@ -1,6 +1,5 @@
 using BattleStage.Scripts.Domain.Models.Skill;
 using UnityEngine;
-using Vexe.Runtime.Helpers;
 using Vexe.Runtime.Extensions;
 using Vexe.Runtime.Types;
 

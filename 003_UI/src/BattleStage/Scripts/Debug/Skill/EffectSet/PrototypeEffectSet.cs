@@ -4,7 +4,6 @@ using BattleStage.Scripts.Debug.Skill.Edit;
 using BattleStage.Scripts.Domain.Models.Skill;
 using UnityEngine;
 using Vexe.Runtime.Types;
-using Vexe.Runtime.Helpers;
 using Vexe.Runtime.Extensions;
 using Script.Debug.Skills.Prototypes;
 using BattleStage.Scripts.Domain.Effect;

@@ -1,7 +1,6 @@
 using System;
 using BattleStage.Scripts.Domain;
 using UnityEngine;
-using Vexe.Runtime.Helpers;
 
 namespace BattleStage.Scripts.Debug.Skill.EffectSet
 {

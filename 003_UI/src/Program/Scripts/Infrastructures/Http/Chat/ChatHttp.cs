@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using App.Models;
-using BestHTTP.Extensions;
 using Program.Scripts.Components.Communication;
 using Program.Scripts.Domains.Chat;
 using Program.Scripts.Domains.GameUser;

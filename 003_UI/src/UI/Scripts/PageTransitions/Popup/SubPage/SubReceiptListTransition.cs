@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Coffee.UIEffects;
 using Program.Scripts.Components.Character;
 using Program.Scripts.Domains.Character;
 using Program.Scripts.Domains.CharacterList;

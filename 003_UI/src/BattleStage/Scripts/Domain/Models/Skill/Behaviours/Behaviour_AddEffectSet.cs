@@ -3,8 +3,6 @@ using BattleStage.Scripts.Domain.Models.Core;
 using BattleStage.Scripts.Domain.Models.Skill.Expirators;
 using BattleStage.Scripts.Domain.Models.Status;
 using BattleStage.Scripts.Hookable;
-using Better;
-using Com.LuisPedroFonseca.ProCamera2D;
 using DG.Tweening;
 using Program.Scripts.Extensions;
 using Program.Scripts.Unit;

@@ -7,7 +7,6 @@ using BattleStage.Scripts.Domain.Models.Skill.Expirators;
 using BattleStage.Scripts.Domain.Models.Status;
 using BattleStage.Scripts.Hookable;
 using BattleStage.Scripts.Utility;
-using Better;
 using Program.Scripts.Battle;
 using Program.Scripts.Unit;
 using SimpleJSON;
