@@ -1,6 +1,6 @@
 using System.Collections.ObjectModel;
 using System.Linq;
-using Library_SpriteStudio.Data;
+using static Library_SpriteStudio.Data;
 
 namespace BattleStage.Scripts.Avatar
 {
