@@ -2,6 +2,7 @@
 // coroutines, frame operators, ObserveOnMainThread, and the operators tied to a GameObject's life.
 using System;
 using System.Collections;
+using UniRx.Triggers;
 using UnityEngine;
 
 namespace UniRx
@@ -23,6 +24,14 @@ namespace UniRx
         public static IObservable<Unit> FromCoroutine(Func<CancellationToken, IEnumerator> coroutine, bool publishEveryYield = false)
         {
             return FromCoroutine<Unit>((observer, cancel) => WrapEnumerator(coroutine(cancel), observer, cancel, publishEveryYield));
+        }
+
+        /// <summary>
+        /// Runs the coroutine when subscribed and emits a Unit when it ends.
+        /// </summary>
+        public static IObservable<Unit> ToObservable(this IEnumerator coroutine, bool publishEveryYield = false)
+        {
+            return FromCoroutine<Unit>((observer, cancel) => WrapEnumerator(coroutine, observer, cancel, publishEveryYield));
         }
 
         public static IObservable<T> FromCoroutine<T>(Func<IObserver<T>, IEnumerator> coroutine)

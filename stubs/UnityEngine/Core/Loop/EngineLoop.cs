@@ -32,8 +32,8 @@ namespace UnityEngine
             get { return Thread.CurrentThread == _mainThread; }
         }
 
-        // Runs one frame: time, main-thread work, scene loads, Start, Update, coroutines, Invoke,
-        // LateUpdate, end-of-frame coroutines, then the destroys that fall due.
+        // Runs one frame: time, main-thread work, scene loads, Start, Update, coroutines, Invoke, animators
+        // and players, LateUpdate, end-of-frame coroutines, then the destroys that fall due.
         public static void RunFrame()
         {
             _mainThread = Thread.CurrentThread;
@@ -58,10 +58,20 @@ namespace UnityEngine
             }
             Coroutines.Tick(false);
             Invokes.Tick();
+            Animator.UpdateAll();
+            MediaClock.UpdateAll();
             LifeCycle.RunStarts();
             LifeCycle.RunLateUpdate();
             Coroutines.Tick(true);
             RunDestroys();
+            Input.EndFrame();
+        }
+
+        // Makes objects as a scene load does: the build sets up objects and fields freely, and Awake/OnEnable
+        // run only when it returns (scene builders registered with SceneManager run this way).
+        public static void Build(Action build)
+        {
+            LifeCycle.Deferred(build);
         }
 
         public static void RunFrames(int count)

@@ -110,15 +110,57 @@ namespace UnityEngine
             }
         }
 
+        private static readonly Dictionary<KeyValuePair<Type, string>, MethodInfo> _named = new Dictionary<KeyValuePair<Type, string>, MethodInfo>();
+
+        // Calls a parameterless message if the script has it (e.g. OnAnimatorMove each animator update).
+        internal static void CallIfPresent(MonoBehaviour mb, string message)
+        {
+            var key = new KeyValuePair<Type, string>(mb.GetType(), message);
+            MethodInfo method;
+            if (!_named.TryGetValue(key, out method))
+            {
+                method = Find(mb.GetType(), message);
+                _named[key] = method;
+            }
+            Call(mb, method);
+        }
+
         internal static void Register(MonoBehaviour mb)
         {
             _behaviours.Add(mb);
         }
 
+        // While a scene (or a group of objects) is being built, life-cycle calls wait until the build ends,
+        // as Unity sets every serialized field of a scene before the first Awake.
+        private static int _deferDepth;
+
+        internal static void Deferred(Action build)
+        {
+            _deferDepth++;
+            try
+            {
+                build();
+            }
+            finally
+            {
+                _deferDepth--;
+                if (_deferDepth == 0)
+                {
+                    foreach (var go in GameObject.AllObjects())
+                    {
+                        if (!go.IsDestroyed && go.transform.parent == null)
+                        {
+                            RefreshTree(go);
+                        }
+                    }
+                }
+            }
+        }
+
         // Brings a behaviour in line with its object: Awake once active, OnEnable/OnDisable as it turns.
         internal static void Refresh(MonoBehaviour mb)
         {
-            if (mb.IsDestroyed || mb.DestroyCalled)
+            if (mb.IsDestroyed || mb.DestroyCalled || _deferDepth > 0)
             {
                 return;
             }
@@ -154,6 +196,10 @@ namespace UnityEngine
 
         internal static void RefreshTree(GameObject root)
         {
+            if (_deferDepth > 0)
+            {
+                return;
+            }
             foreach (var go in root.Subtree(true))
             {
                 foreach (var c in go.ComponentList.ToArray())
