@@ -1,4 +1,4 @@
-// Stand-in for the SpriteStudio renderer's data (Library_SpriteStudio.Data, Miscellaneousness). The
+// Stand-in for the SpriteStudio renderer's data (Library_SpriteStudio.Data, Control, Miscellaneousness). The
 // game's own files declare Library_SpriteStudio as a partial class, so this part is compiled into
 // the game's assembly (Game/Game.csproj) rather than into Plugins.
 using System.Collections.Generic;
@@ -41,6 +41,19 @@ public static partial class Library_SpriteStudio
             {
                 return idParts >= 0 && idParts < ListAnimationParts.Length ? ListAnimationParts[idParts] : null;
             }
+        }
+    }
+
+    public static class Control
+    {
+        public class Parts
+        {
+            public Parts(GameObject instanceGameObject)
+            {
+                InstanceGameObject = instanceGameObject;
+            }
+
+            public GameObject InstanceGameObject { get; private set; }
         }
     }
 

@@ -15,8 +15,10 @@ public class Script_SpriteStudio_Root : MonoBehaviour
     public Script_SpriteStudio_DataAnimation DataAnimation;
     public Script_SpriteStudio_ManagerDraw InstanceManagerDraw;
     public GameObject InstanceGameObjectControl;
+    public Material[] TableMaterial = new Material[0];
     public float RateSpeed = 1f;
     public float RateOpacity = 1f;
+    public bool FlagHideForce;
     public int IndexAnimation;
 
     public FunctionCallBackPlayEnd FunctionPlayEnd;
@@ -28,7 +30,7 @@ public class Script_SpriteStudio_Root : MonoBehaviour
     private int _timesPlayed;
 
     // How many times a play runs; 0 plays forever.
-    public int TimesPlay { get; private set; }
+    public int TimesPlay;
 
     public int FrameNo
     {
@@ -58,6 +60,50 @@ public class Script_SpriteStudio_Root : MonoBehaviour
         _paused = false;
         _playing = true;
         return true;
+    }
+
+    // The ID of the part with this name, or -1.
+    public int IDGetParts(string nameParts)
+    {
+        var parts = DataAnimation != null ? DataAnimation.ListDataParts : null;
+        if (parts == null)
+        {
+            return -1;
+        }
+        for (int i = 0; i < parts.Length; i++)
+        {
+            if (parts[i].Name == nameParts)
+            {
+                return parts[i].ID;
+            }
+        }
+        return -1;
+    }
+
+    // The control of a part: its GameObject is the child of this root named as the part.
+    public Library_SpriteStudio.Control.Parts ControlGetParts(int idParts)
+    {
+        var parts = DataAnimation != null ? DataAnimation.ListDataParts : null;
+        if (parts == null)
+        {
+            return null;
+        }
+        foreach (var data in parts)
+        {
+            if (data.ID != idParts)
+            {
+                continue;
+            }
+            foreach (var child in GetComponentsInChildren<Transform>(true))
+            {
+                if (child.name == data.Name)
+                {
+                    return new Library_SpriteStudio.Control.Parts(child.gameObject);
+                }
+            }
+            return new Library_SpriteStudio.Control.Parts(null);
+        }
+        return null;
     }
 
     public bool AnimationStop()

@@ -162,6 +162,11 @@ namespace Utage
             System.Stop(GroupVoice, label, DefaultVoiceFadeTime);
         }
 
+        public void StopVoice()
+        {
+            System.StopGroup(GroupVoice, DefaultVoiceFadeTime);
+        }
+
         public bool IsPlayingJingle()
         {
             return System.IsPlaying(GroupJingle);

@@ -173,6 +173,23 @@ namespace Utage
             return false;
         }
 
+        // The clips playing in this group now.
+        public List<AudioClip> GetPlayingData()
+        {
+            var clips = new List<AudioClip>();
+            foreach (var sources in _players.Values)
+            {
+                foreach (var s in sources)
+                {
+                    if (s.isPlaying && s.clip != null)
+                    {
+                        clips.Add(s.clip);
+                    }
+                }
+            }
+            return clips;
+        }
+
         internal AudioSource GetAudioSource(string label)
         {
             List<AudioSource> sources;

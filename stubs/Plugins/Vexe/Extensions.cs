@@ -22,6 +22,17 @@ namespace Vexe.Runtime.Extensions
             return source;
         }
 
+        // The same, with each element's index.
+        public static IEnumerable<T> Foreach<T>(this IEnumerable<T> source, Action<T, int> action)
+        {
+            int index = 0;
+            foreach (var item in source)
+            {
+                action(item, index++);
+            }
+            return source;
+        }
+
         public static bool IsNullOrEmpty<T>(this IList<T> list)
         {
             return list == null || list.Count == 0;
@@ -45,6 +56,26 @@ namespace Vexe.Runtime.Extensions
                 index++;
             }
             return -1;
+        }
+
+        public static int IndexOf<T>(this IEnumerable<T> source, T value)
+        {
+            var comparer = EqualityComparer<T>.Default;
+            int index = 0;
+            foreach (var item in source)
+            {
+                if (comparer.Equals(item, value))
+                {
+                    return index;
+                }
+                index++;
+            }
+            return -1;
+        }
+
+        public static int FindIndex<T>(this T[] array, T value)
+        {
+            return Array.IndexOf(array, value);
         }
 
         public static T RandomElement<T>(this IEnumerable<T> source)
@@ -89,7 +120,7 @@ namespace Vexe.Runtime.Extensions
         }
     }
 
-    public static class EnumExtensions
+    public static class FlagsExtensions
     {
         // The single flags set in a flags value, lowest first (zero-valued members left out).
         public static IEnumerable<T> SplitFlags<T>(this T value) where T : struct
@@ -119,6 +150,13 @@ namespace Vexe.Runtime.Extensions
                 children.Add(transform.GetChild(i).gameObject);
             }
             return children;
+        }
+
+        // The direct child of that name, or null.
+        public static GameObject GetChild(this GameObject gameObject, string name)
+        {
+            var child = gameObject.transform.Find(name);
+            return child != null ? child.gameObject : null;
         }
 
         public static void DestroyChildren(this GameObject gameObject)

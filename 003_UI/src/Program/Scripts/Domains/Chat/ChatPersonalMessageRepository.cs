@@ -1,4 +1,3 @@
-using App.Models;
 using BestHTTP.SocketIO;
 using BestHTTP.SocketIO.Events;
 using Program.Scripts.Components;

@@ -1,5 +1,4 @@
 using System;
-using App.Models;
 using BestHTTP.SocketIO;
 using BestHTTP.SocketIO.Events;
 using Program.Scripts.Components.Communication;
