@@ -15,6 +15,7 @@ using UI.Scripts.Sound;
 using UI.Scripts.Utils;
 using UnityEngine;
 using UnityEngine.UI;
+using UniRx.Triggers;
 using UniRx;
 using Program.Scripts.Components.Friend;
 using Program.Scripts.Components.Friend.Greeting;

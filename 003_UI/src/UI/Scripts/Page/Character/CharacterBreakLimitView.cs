@@ -7,7 +7,6 @@ using UI.Scripts.UIEnum;
 using UI.Scripts.Utils;
 using UniRx;
 using UnityEngine;
-using Zenject;
 using UI.Scripts.Sound;
 using UI.Scripts.Common.AssetBundle;
 using UI.Scripts.PageViewModels.Common;

@@ -13,7 +13,6 @@ using UI.Scripts.Utils;
 using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
-using Zenject;
 using Vexe.Runtime.Extensions;
 using Program.Scripts.Utils;
 

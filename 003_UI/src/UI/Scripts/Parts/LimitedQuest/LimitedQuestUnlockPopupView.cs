@@ -8,10 +8,8 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using UI.Scripts.Route;
 using Vexe.Runtime.Extensions;
-using WebSocketSharp;
 using UI.Scripts.Interfaces;
 using UI.Scripts.Utils;
-using UnityEngine.UI.Extensions;
 using UI.Scripts.Interfaces.EventLimitedQuest;
 
 namespace UI.Scripts.Parts.LimitedQuest {

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using TMPro;
 using UI.Scripts.PageViewModels.Popup.SubPage;
 using UniRx;
 
