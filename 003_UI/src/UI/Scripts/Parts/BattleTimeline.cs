@@ -16,7 +16,6 @@ using Random = UnityEngine.Random;
 using Unit = UniRx.Unit;
 using UI.Scripts.Common.AssetBundle;
 using UI.Scripts.Utils;
-using Stage.Scripts.Parts;
 
 
 namespace UI.Scripts.Parts

@@ -8,6 +8,7 @@ using UI.Scripts.Interfaces.Library;
 using UI.Scripts.Common.AssetBundle;
 using Program.Scripts.Domains.Character.Skill;
 using UI.Scripts.UIEnum;
+using IStatusDetailSlideListAViewModel = UI.Scripts.Interfaces.Library.IStatusDetailSlideListAViewModel;
 
 namespace UI.Scripts.Parts
 {

@@ -4,7 +4,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using AssetBundles;
 using BattleStage.Scripts.Avatar;
-using Bgm;
 using UI.Scripts.Common.AssetBundle;
 using UI.Scripts.Bgm;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using BattleStage.Scripts.Domain.BattleUnit;
-using GuildModel.Scripts.Domain.MemberManagement;
 using UI.Scripts.UIEnum;
 using UniRx;
 

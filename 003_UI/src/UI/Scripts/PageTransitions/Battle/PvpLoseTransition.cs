@@ -1,6 +1,5 @@
 using Program.Scripts.Domains.Battle;
 using System.Collections;
-using Local.Master;
 using Program.Scripts.Domains.Arena;
 using UI.Scripts.Page;
 using UI.Scripts.PageTransitions;

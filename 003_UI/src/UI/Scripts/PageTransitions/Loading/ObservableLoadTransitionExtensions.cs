@@ -3,7 +3,6 @@ using UI.Scripts.Parts;
 using UI.Scripts.Route;
 using UniRx;
 using UnityEngine;
-using AssetBundleLoader = UI.Scripts.Common.AssetBundle.AssetBundleLoader;
 
 namespace UI.Scripts.PageTransitions.Loading
 {

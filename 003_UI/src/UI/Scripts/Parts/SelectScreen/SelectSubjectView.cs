@@ -17,7 +17,6 @@ using Program.Scripts.Domains.Character.Skill;
 using Program.Scripts.Domains.Equipment;
 using Program.Scripts.Domains.Shop;
 using Program.Scripts.Extensions;
-using Assets.LegendaryHero;
 
 namespace UI.Scripts.Parts.SelectScreen
 {

@@ -1,7 +1,6 @@
 #nullable enable
 using System.Collections;
 using DG.Tweening;
-using Modules.Sound.Scripts;
 using UI.Scripts.Interfaces.Shop;
 using UI.Scripts.Parts.Shop;
 using UI.Scripts.Route;

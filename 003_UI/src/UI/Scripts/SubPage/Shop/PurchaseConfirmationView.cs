@@ -10,7 +10,6 @@ using UI.Scripts.Utils;
 using UI.Scripts.PageTransitions.Shop;
 using UI.Scripts.Settings.Sound;
 using UI.Scripts.UIEnum;
-using Modules.Sound.Scripts;
 using UI.Scripts.Parts.CommonPopup;
 using UI.Scripts.PageTransitions;
 using UnityEngine;

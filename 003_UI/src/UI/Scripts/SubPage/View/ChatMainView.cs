@@ -23,7 +23,6 @@ using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using UtageExtensions;
-using PopupViewModel = UI.Scripts.Parts.PopupViewModel;
 using Debug = UnityEngine.Debug;
 using Sequence = DG.Tweening.Sequence;
 using UnityEngine.Serialization;

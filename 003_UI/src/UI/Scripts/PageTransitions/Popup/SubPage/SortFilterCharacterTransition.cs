@@ -6,6 +6,7 @@ using UI.Scripts.PageViewModels.UnitPage.SortFilter;
 using UI.Scripts.SubPage.View;
 using UniRx;
 using CharacterSortFilter = Program.Scripts.Domains.Character.CharacterSortFilter.CharacterSortFilter;
+using CharacterSortEnums = UI.Scripts.PageViewModels.UnitPage.SortFilter.CharacterSortEnums;
 
 namespace UI.Scripts.PageTransitions.Popup.SubPage
 {
