@@ -14,5 +14,12 @@ namespace UI.Scripts.UIEnum {
         TORVATRA,
         IOS,
         Android,
+        // The stores and builds the game runs on; the three above are the older names.
+        Editor,
+        TORVATRAWeb,
+        TORVATRANative,
+        GooglePlay,
+        AppStore,
+        Web,
     }
 }

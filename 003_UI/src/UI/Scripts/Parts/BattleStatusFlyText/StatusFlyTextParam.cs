@@ -1,3 +1,4 @@
+using BattleStage.Scripts;
 using BattleStage.Scripts.Domain.BattleUnit.Skill;
 
 namespace UI.Scripts.Parts.BattleStatusFlyText
