@@ -4,9 +4,9 @@ using UniRx;
 
 namespace UI.Scripts.Common
 {
-	public class AsyncWork
+	public static class AsyncWork
 	{
-		public static IEnumerator WaitingWorksWithLoadingLayer<T>(ObservableYieldInstruction<T> work)
+		public static IEnumerator WaitingWorksWithLoadingLayer<T>(this ObservableYieldInstruction<T> work)
 		{
 			LoadingShortTransition.StartLoading();
 			yield return work;

@@ -180,7 +180,7 @@ namespace UI.Scripts.Parts.Gacha
 			_clickPrevDisposable?.Dispose();
 
 			_clickPrevDisposable = _previousImageButton
-				.OnClickAsObservable(timeoutSec:30)
+				.OnClickAsObservable(30)
 				.Subscribe(_ =>
 				{
 					viewModel.OnClickPrev();
@@ -191,7 +191,7 @@ namespace UI.Scripts.Parts.Gacha
 			_clickNextDisposable?.Dispose();
 
 			_clickNextDisposable = _nextImageButton
-				.OnClickAsObservable(timeoutSec:30)
+				.OnClickAsObservable(30)
 				.Subscribe(_ =>
 				{
 					viewModel.OnClickNext();
@@ -296,7 +296,7 @@ namespace UI.Scripts.Parts.Gacha
 			// equipment's handler, not every earlier one.
 			_infomationButtonDisposable?.Dispose();
 			_infomationButtonDisposable = _infomationButton
-				.OnClickAsObservable(timeoutSec: 30)
+				.OnClickAsObservable(30)
 				.Subscribe(_ =>
 				{
 					pickUpEquipmentInformationViewModel.OnClickInfometionButton();

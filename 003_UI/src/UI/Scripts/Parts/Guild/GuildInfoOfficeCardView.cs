@@ -97,17 +97,17 @@ namespace UI.Scripts.Parts.Guild
         {
             //受入ボタンのイベントを購読
             _acceptanceButton
-                .OnClickAsObservable(_debounceTime: GUILD_MEMBER_MAX_COUNT)
+                .OnClickAsObservable(GUILD_MEMBER_MAX_COUNT)
                 .Subscribe(_ => viewModel.OnClickScoutAcceptButton())
                 .AddTo(this);
             //加入申請ボタンのイベントを購読
             _joinRecestButton
-                .OnClickAsObservable(_debounceTime: GUILD_MEMBER_MAX_COUNT)
+                .OnClickAsObservable(GUILD_MEMBER_MAX_COUNT)
                 .Subscribe(_ => viewModel.OnClickJoinRequestButton())
                 .AddTo(this);
             //加入申請取り消しボタンのイベントを購読
             _joinRecestCancelButton
-                .OnClickAsObservable(_debounceTime: GUILD_MEMBER_MAX_COUNT)
+                .OnClickAsObservable(GUILD_MEMBER_MAX_COUNT)
                 .Subscribe(_ => viewModel.OnClickJoinRequestCancelButton())
                 .AddTo(this);
         }
