@@ -1,4 +1,5 @@
 using System.Collections;
+using UniRx;
 using UnityEngine;
 
 namespace UI.Scripts
@@ -17,6 +18,14 @@ namespace UI.Scripts
         /// </summary>
         public static IEnumerator PlayAsync(this Animator animator, string stateName)
         {
+            return animator.PlayAsync(stateName, CancellationToken.None);
+        }
+
+        /// <summary>
+        /// As PlayAsync, ending early once the token is cancelled.
+        /// </summary>
+        public static IEnumerator PlayAsync(this Animator animator, string stateName, CancellationToken cancel)
+        {
             animator.Play(stateName, LAYER);
             if (!animator.isActiveAndEnabled)
             {
@@ -24,7 +33,7 @@ namespace UI.Scripts
             }
             // The state is entered on the animator's next update.
             yield return null;
-            while (animator.isActiveAndEnabled)
+            while (animator.isActiveAndEnabled && !cancel.IsCancellationRequested)
             {
                 var state = animator.GetCurrentAnimatorStateInfo(LAYER);
                 if (!state.IsName(stateName) || state.normalizedTime >= FINISH_TIME)

@@ -10,6 +10,10 @@ namespace UI.Scripts
     [Serializable]
     public class PopupConfigs
     {
+        /// <summary>
+        /// The popup's ID, by which the popup controller finds it.
+        /// </summary>
+        public int Id;
         public string TitleText;
         public string BodyText;
         public PopupButtonConfig Button1;

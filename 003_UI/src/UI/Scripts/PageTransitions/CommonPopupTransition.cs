@@ -12,9 +12,6 @@ namespace UI.Scripts.PageTransitions
     public class CommonPopupTransition : PopupTransition
     {
         [SerializeField]
-        private int _id;
-
-        [SerializeField]
         private PopupConfigs _config = new PopupConfigs();
 
         private ICommonPopupFormatter _formatter = new DefaultFormatter();
@@ -23,8 +20,8 @@ namespace UI.Scripts.PageTransitions
 
         public int ID
         {
-            get { return _id; }
-            set { _id = value; }
+            get { return _config.Id; }
+            set { _config.Id = value; }
         }
 
         public PopupConfigs Config

@@ -69,7 +69,7 @@ namespace UI.Scripts.PageTransitions
 
             // First batch of requests is independent and runs in parallel; the second batch needs
             // the viewer's guild post and the other user's guild ID from this one.
-            var requestList = new List<IObservable<Unit>>();
+            var requestList = new List<IObservable<UniRx.Unit>>();
             requestList.Add(GameUserComponent.Instance.GetUserProfile().Do(userData =>
             {
                 _myGameUser = userData;

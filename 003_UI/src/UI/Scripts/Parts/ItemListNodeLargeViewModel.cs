@@ -78,7 +78,7 @@ namespace UI.Scripts.Parts
                     _haveMainCurrency.Value = haveCount.TotalAmount;
                 }).AddTo(view);
 
-            Item mainCurrency = new Item(new MasterData(MAIN_CURRENCY_MASTER_ID,
+            Program.Scripts.Domains.Item.Item mainCurrency = new Program.Scripts.Domains.Item.Item(new MasterData(MAIN_CURRENCY_MASTER_ID,
                 new ResourceID(MAIN_CURRENCY_RESOURCE_ID), MAIN_CURRENCY_NAME, string.Empty, Category.HavingItems, 0),(uint)_haveMainCurrency.Value, DateTime.MinValue);
 
             return new ItemListNodeLargeViewModel(mainCurrency,false);

@@ -16,6 +16,7 @@ using UnityEngine;
 
 namespace UI.Scripts.PageTransitions.Gacha
 {
+    using Unit = UniRx.Unit;
     using Item = Program.Scripts.Domains.Item.Item;
     /// <summary>
     /// Refreshes currencies, owned data and the gacha list together, then builds the main gacha

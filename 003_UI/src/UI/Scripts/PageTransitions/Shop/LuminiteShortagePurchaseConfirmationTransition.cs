@@ -13,6 +13,7 @@ using UniRx;
 using UnityEngine;
 
 namespace UI.Scripts.PageTransitions.Shop {
+	using Unit = UniRx.Unit;
 
 	public class LuminiteShortagePurchaseConfirmationTransition : CommonSubPageTransition {
 

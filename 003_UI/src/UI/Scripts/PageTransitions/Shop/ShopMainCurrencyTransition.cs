@@ -10,6 +10,7 @@ using UniRx;
 using UnityEngine;
 
 namespace UI.Scripts.PageTransitions.Shop {
+	using Unit = UniRx.Unit;
 	
 	public class ShopMainCurrencyTransition : CommonSubPageTransition {
 

@@ -12,6 +12,7 @@ using UI.Scripts.Route;
 using UniRx;
 
 namespace UI.Scripts.PageTransitions.Shop {
+	using Unit = UniRx.Unit;
 	public class ShopMainTransition : PageTransition {
 
 		private List<Banner> _bannerList;

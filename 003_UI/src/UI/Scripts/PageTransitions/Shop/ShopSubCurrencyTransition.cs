@@ -9,6 +9,7 @@ using UniRx;
 using UnityEngine;
 
 namespace UI.Scripts.PageTransitions.Shop {
+	using Unit = UniRx.Unit;
 	
 	public class ShopSubCurrencyTransition : CommonSubPageTransition {
 
