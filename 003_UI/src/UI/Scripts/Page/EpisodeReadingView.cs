@@ -455,7 +455,7 @@ namespace UI.Scripts.Page
             // On means ascending and off means descending. After each change the character list is
             // scrolled back to the top so the newly ordered first item is shown.
             _orderToggle.OnValueChangedAsObservable()
-                .Select(isOn => isOn ? SortOrder.Asc : SortOrder.Desc)
+                .Select(isOn => isOn ? SortOrder.Ascending : SortOrder.Descending)
                 .Subscribe(sortOrder =>
                 {
                     viewModel.OnClickSortOrderToggle(sortOrder);

@@ -26,6 +26,7 @@ using UI.Scripts.SubPage;
 using UI.Scripts.UIEnum;
 using UniRx;
 using UnityEngine;
+using CharacterSortConditions = UI.Scripts.Common.SortFilter.CharacterSortConditions;
 
 namespace UI.Scripts.PageTransitions
 {

@@ -76,6 +76,11 @@ namespace UI.Scripts.PageTransitions
             _loading.Value = true;
         }
 
+        public void EndLoading()
+        {
+            _loading.Value = false;
+        }
+
         /// <summary>
         /// Drops the loading state of a transition that was stopped before its load finished.
         /// </summary>

@@ -14,6 +14,7 @@ using UI.Scripts.Route;
 using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
+using UI.Scripts.Parts.CommonPopup;
 
 namespace UI.Scripts.Parts
 {

@@ -222,7 +222,7 @@ namespace UI.Scripts.Parts
                 // the party ID and the PVE party type, so the result replaces that party only.
                 _selectPartyViewModel.AutoCompositionViewModel.Bind(
                     currentPartyViewModel.PartyMemberThumbnailViewModels.First().Party.PartySlot,
-                    new ID(currentPartyViewModel.PartyID),
+                    new Program.Scripts.Domains.Party.ID(currentPartyViewModel.PartyID),
                     PartyType.PVE,
                     _selectPartyViewModel.Quest);
                 selectPartyTransition.Bind(_selectPartyViewModel.AutoCompositionViewModel);

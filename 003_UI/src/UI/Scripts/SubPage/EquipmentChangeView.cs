@@ -222,7 +222,7 @@ namespace UI.Scripts.SubPage
             // The loading overlay stays up until either the success or the error handler runs.
             StartShortLoading();
 
-            ChangeEquipmentComponent.Instance.AttachEquipment(new ID(uniqueCharacterID), equipment.ID)
+            ChangeEquipmentComponent.Instance.AttachEquipment(new Program.Scripts.Domains.Character.ID(uniqueCharacterID), equipment.ID)
             .Subscribe(result =>
             {
                 // This local shadows the field; the field of the same name is still read below
@@ -265,7 +265,7 @@ namespace UI.Scripts.SubPage
         {
             StartShortLoading();
 
-            ChangeEquipmentComponent.Instance.DetachEquipment(new ID(uniqueCharacterID), equipment.ID)
+            ChangeEquipmentComponent.Instance.DetachEquipment(new Program.Scripts.Domains.Character.ID(uniqueCharacterID), equipment.ID)
             .Subscribe(result =>
             {
                 // Works on a copy of HavingEquipments and hands it back through ReloadEquipments

@@ -4,7 +4,7 @@ namespace UI.Scripts.Utils
 {
     public static class SpriteExtension
     {
-        public static Sprite SetMeshType(Sprite sp, SpriteMeshType type)
+        public static Sprite SetMeshType(this Sprite sp, SpriteMeshType type)
         {
             if (sp == null)
             {

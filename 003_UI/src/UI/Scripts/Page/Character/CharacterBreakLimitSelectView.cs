@@ -89,7 +89,7 @@ namespace UI.Scripts.Page.Character
             // The toggle's meaning is inverted: on maps to descending and off to ascending.
             // Changing the toggle artwork means changing this mapping as well.
             _sortOrderToggle.OnValueChangedAsObservable()
-                .Select(isOn => isOn ? SortOrder.Desc : SortOrder.Asc) // 昇降順を反転させている。コードもトグルのON OFFを反転させる必要がある
+                .Select(isOn => isOn ? SortOrder.Descending : SortOrder.Ascending) // 昇降順を反転させている。コードもトグルのON OFFを反転させる必要がある
                 .Subscribe(viewModel.OnClickSortOrderToggle)
                 .AddTo(this);
 

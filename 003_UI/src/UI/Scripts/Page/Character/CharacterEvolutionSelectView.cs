@@ -114,7 +114,7 @@ namespace UI.Scripts.Page.Character
             _sortOrderToggle
                 .OnValueChangedAsObservable()
                 .Select(isOn => 
-                    isOn ? SortOrder.Ascend : SortOrder.Descend)
+                    isOn ? SortOrder.Ascending : SortOrder.Descending)
                 .Subscribe(sortOrder =>
                 {
                     // The view model is told about the new order before the list scrolls to the

@@ -75,7 +75,7 @@ namespace UI.Scripts.Page.Equipment
             }).AddTo(this);
             _sortButton.OnClickAsObservable().Subscribe(_ => viewModel.OnClickSortButton()).AddTo(this);
             _sortOrderToggle.OnValueChangedAsObservable()
-                .Select(isOn => isOn ? SortOrder.Asc : SortOrder.Desc)
+                .Select(isOn => isOn ? SortOrder.Ascending : SortOrder.Descending)
                 .Subscribe(viewModel.OnClickSortOrderToggle).AddTo(this);
             viewModel.SelectAnyEquipment
                 .Subscribe(select =>

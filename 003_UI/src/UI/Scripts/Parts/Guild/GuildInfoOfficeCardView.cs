@@ -86,7 +86,7 @@ namespace UI.Scripts.Parts.Guild
             _acceptanceButton.gameObject.SetActive(viewModel.IsScoutingMe);
             if (viewModel.IsScoutingMe) return;
             //ギルド所属か
-            if (viewModel.MyPost != GuildInformationPostType.None) return;
+            if (viewModel.MyPost != GuildPost.None) return;
             _joinRecestCancelButton.gameObject.SetActive(viewModel.IAmRequestingJoin);
             _joinRecestButton.gameObject.SetActive(!viewModel.IAmRequestingJoin);
         }
@@ -118,8 +118,8 @@ namespace UI.Scripts.Parts.Guild
             // The popup ID and body text are chosen once, when Bind runs, from MyPost at that
             // moment. Both confirm streams below reuse this pair, so a later change of MyPost does
             // not change them until Bind is called again.
-            var popupID = viewModel.MyPost==GuildInformationPostType.None ? SCOUT_ACCEPT_POPUP_ID: SCOUT_ACCEPT_POPUP_ID_IF_BELONG_GUILD;
-            var bodyText = viewModel.MyPost == GuildInformationPostType.None ? POPUP_CONFIRM_ACCEPT_BODY_FORMAT: POPUP_CONFIRM_ACCEPT_AFTER_WITHDRAWAL_BODY_FORMAT;
+            var popupID = viewModel.MyPost==GuildPost.None ? SCOUT_ACCEPT_POPUP_ID: SCOUT_ACCEPT_POPUP_ID_IF_BELONG_GUILD;
+            var bodyText = viewModel.MyPost == GuildPost.None ? POPUP_CONFIRM_ACCEPT_BODY_FORMAT: POPUP_CONFIRM_ACCEPT_AFTER_WITHDRAWAL_BODY_FORMAT;
             //スカウト受入確認ポップアップの表示イベントを購読する
             viewModel.ShowConfirmAcceptPopup
                 .Subscribe(_ =>

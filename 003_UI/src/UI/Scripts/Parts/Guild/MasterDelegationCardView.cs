@@ -11,6 +11,7 @@ using UI.Scripts.UIEnum;
 using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
+using UI.Scripts.Parts.CommonPopup;
 
 namespace UI.Scripts.Parts.Guild
 {

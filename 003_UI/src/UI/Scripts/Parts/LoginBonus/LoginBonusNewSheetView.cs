@@ -15,7 +15,7 @@ namespace UI.Scripts.Parts.LoginBonus {
         /// 新しいシート演出表示演出を再生する
         /// </summary>
         public void ShowNewSheetAtAnimation() {
-            LoginBonusAnimationUtility.SetAnimationDisplay(_newSheetAnimator, displayed: true);
+            LoginBonusAnimationUtility.SetAnimationDisplay(_newSheetAnimator, true, false);
         }
 
         /// <summary>
@@ -30,7 +30,7 @@ namespace UI.Scripts.Parts.LoginBonus {
         /// 新しいシート演出非表示演出を再生する
         /// </summary>
         public void HideNewSheetAtAnimation() {
-            LoginBonusAnimationUtility.SetAnimationDisplay(_newSheetAnimator, displayed: false);
+            LoginBonusAnimationUtility.SetAnimationDisplay(_newSheetAnimator, false, false);
         }
 
         /// <summary>

@@ -149,7 +149,7 @@ namespace UI.Scripts.Parts.LoginBonus {
         /// 報酬公表演出を表示状態にする
         /// </summary>
         public void ShowRewardNoticeAtAnimation() {
-            LoginBonusAnimationUtility.SetAnimationDisplay(_rewardNoticeAnimator, displayed: true);
+            LoginBonusAnimationUtility.SetAnimationDisplay(_rewardNoticeAnimator, true, false);
         }
 
         /// <summary>
@@ -164,7 +164,7 @@ namespace UI.Scripts.Parts.LoginBonus {
         /// 報酬公表演出を非表示状態にする
         /// </summary>
         public void HideRewardNoticeAtAnimation() {
-            LoginBonusAnimationUtility.SetAnimationDisplay(_rewardNoticeAnimator, displayed: false);
+            LoginBonusAnimationUtility.SetAnimationDisplay(_rewardNoticeAnimator, false, false);
         }
 
         /// <summary>

@@ -185,7 +185,7 @@ namespace UI.Scripts.SubPage.Guild
         /// </summary>
         void SubscribeSortOrder(IManageJoinRequestListViewModel viewModel, Toggle orderToggle) =>
             orderToggle.OnValueChangedAsObservable()
-                .Select(isOn => isOn ? SortOrder.Asc : SortOrder.Desc)
+                .Select(isOn => isOn ? SortOrder.Ascending : SortOrder.Descending)
                 .Subscribe((viewModel.OnClickOrderToggle))
                 .AddTo(this);
 

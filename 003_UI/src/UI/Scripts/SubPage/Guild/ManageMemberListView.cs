@@ -103,7 +103,7 @@ namespace UI.Scripts.SubPage.Guild
         }
         void SubscribeSortOrder(IManageMemberListViewModel viewModel, Toggle orderToggle) =>
             orderToggle.OnValueChangedAsObservable()
-                .Select(isOn => isOn ? SortOrder.Asc : SortOrder.Desc)
+                .Select(isOn => isOn ? SortOrder.Ascending : SortOrder.Descending)
                 .Subscribe((viewModel.OnClickSortOrderToggle))
                 .AddTo(this);
     }

@@ -167,7 +167,7 @@ namespace UI.Scripts.SubPage.Guild
 
         void SubscribeSortOrder(IManageScoutListViewModel viewModel, Toggle orderToggle) =>
             orderToggle.OnValueChangedAsObservable()
-                .Select(isOn => isOn ? SortOrder.Asc : SortOrder.Desc)
+                .Select(isOn => isOn ? SortOrder.Ascending : SortOrder.Descending)
                 .Subscribe((viewModel.OnClickOrderToggle))
                 .AddTo(this);
 

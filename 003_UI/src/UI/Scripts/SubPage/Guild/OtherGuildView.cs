@@ -588,8 +588,8 @@ namespace UI.Scripts.SubPage.Guild
             // A non-member gets the plain accept confirmation; anyone else gets the variant
             // warning that the current guild will be left. The same popup ID is passed on so the
             // view model can tell the two confirmations apart.
-            var popupId = viewModel.GuildPost == GuildPost.NonMember ? SCOUT_ACCEPT_POPUP_ID : SCOUT_ACCEPT_POPUP_ID_IF_BELONG_GUILD;
-            var body = viewModel.GuildPost == GuildPost.NonMember ? POPUP_CONFIRM_ACCEPT_BODY_FORMAT : POPUP_CONFIRM_ACCEPT_AFTER_WITHDRAWAL_BODY_FORMAT;
+            var popupId = viewModel.GuildPost == GuildPost.None ? SCOUT_ACCEPT_POPUP_ID : SCOUT_ACCEPT_POPUP_ID_IF_BELONG_GUILD;
+            var body = viewModel.GuildPost == GuildPost.None ? POPUP_CONFIRM_ACCEPT_BODY_FORMAT : POPUP_CONFIRM_ACCEPT_AFTER_WITHDRAWAL_BODY_FORMAT;
             // The select-button subscription is set up before the body text is written; both
             // target the same popup ID, and the text is in place before the open coroutine is
             // driven by the subscription.
@@ -853,7 +853,7 @@ namespace UI.Scripts.SubPage.Guild
             }
 
             //自分がメンバーである場合はスカウトも加入申請もできない
-            if (viewModel.GuildPost != GuildPost.NonMember)
+            if (viewModel.GuildPost != GuildPost.None)
             {
                 return PlayerGuildState.NotScouted;
             }

@@ -98,7 +98,7 @@ namespace UI.Scripts.SubPage.Guild {
             // Toggle on maps to Order and off to Desc; the toggle's current value is emitted on
             // subscribe, so the view model receives the initial order immediately.
             _sortOrderToggle.OnValueChangedAsObservable()
-                .Select(isOn => isOn ? UI.Scripts.UIEnum.SortOrder.Order : UI.Scripts.UIEnum.SortOrder.Desc)
+                .Select(isOn => isOn ? UI.Scripts.UIEnum.SortOrder.Ascending : UI.Scripts.UIEnum.SortOrder.Descending)
                 .Subscribe(viewModel.OnClickSortOrderToggle)
                 .AddTo(_disposable);
 

@@ -17,7 +17,7 @@ namespace UI.Scripts.Common.SortFilter.CharacterSortConditions
             var comparerList = sortConditions.Select(x => x.Comparer).ToList();
             
             //昇順
-            if (sortOrder == SortOrder.Sort_is_Ascending)
+            if (sortOrder == SortOrder.Ascending)
             {
                 // Descending reverses the whole chain, including the tie-break keys.
                 return characterList.OrderBy(x => x, comparerList.ThenBy()).ToList();

@@ -69,7 +69,7 @@ namespace UI.Scripts.PageTransitions.Popup.SubPage
                 }
                 else
                 {
-                    var npcCharacterId = new ID(_havingCharcterId.Value);
+                    var npcCharacterId = new Program.Scripts.Domains.Quest.QuestBattle.ID(_havingCharcterId.Value);
                     characterDetailOperation =
                         SupportUserComponent.Instance.GetNPCCharacterDetail(npcCharacterId).ToYieldInstruction();
                 }
