@@ -439,7 +439,7 @@ namespace UI.Scripts.Page
             // rebuilds in its in-arena state.
             arenaMainViewModel.OnBeginArenaAsObservable.Subscribe(_ =>
             {
-                PageRouter.Instance.DoTransition<ArenaMainTransition>(isAddHistory: true);
+                PageRouter.Instance.DoTransition<ArenaMainTransition>(isStack: true);
             }).AddTo(this);
         }
 

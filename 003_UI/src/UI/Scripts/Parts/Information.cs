@@ -23,6 +23,7 @@ using Vexe.Runtime.Extensions;
 using UnityEngine.Assertions;
 using UnityEngine.Purchasing;
 using UtageExtensions;
+using UI.Scripts.Common;
 
 namespace UI.Scripts.Parts
 {

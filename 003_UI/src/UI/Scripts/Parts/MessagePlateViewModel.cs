@@ -76,7 +76,7 @@ namespace UI.Scripts.Parts
         {
             LoadingShortTransition.StartLoading();
 
-            if (_chatPartsType == ChatListPartsType.PERSONAL)
+            if (_chatPartsType == ChatListPartsType.USER)
             {
                 int roomID = ChatComponent.Instance.GetPersonalRoomID();
                 // A room ID of zero or less means no personal room, and nothing is sent.

@@ -151,11 +151,11 @@ namespace UI.Scripts.Parts
             {
                 case RewardType.Character:
                     _rewardUnitThumbnailPartNode.Instance.GetComponent<CommonUnitThumbnail>()
-                        .Bind(missionListCardViewModel.CommonCharacterThumbnailViewModel, unitLevelExEnabled:false);
+                        .Bind(missionListCardViewModel.CommonCharacterThumbnailViewModel);
                     break;
                 case RewardType.Equipment:
                     _rewardEquipThumbnailPartNode.Instance.GetComponent<CommonEquipmentThumbnail>()
-                        .Bind(missionListCardViewModel.CommonEquipmentThumbnailViewModel, isLocked:false);
+                        .Bind(missionListCardViewModel.CommonEquipmentThumbnailViewModel);
                     break;
                 case RewardType.Item:
                     _rewardItemThumbnailPartNode.Instance.GetComponent<CommonItemThumbnail>()

@@ -1,3 +1,5 @@
+using System;
+using UI.Scripts.PageTransitions;
 using UI.Scripts.Parts.CommonPopup;
 using UniRx;
 
@@ -11,7 +13,16 @@ namespace UI.Scripts.Route
         /// </summary>
         public static IObservable<SelectType> OpenAndCloseCommonPopup<T>(this IObservable<T> source, int popupID)
         {
+            return source.OpenAndCloseCommonPopup(popupID, transition => { });
+        }
+
+        /// <summary>
+        /// As above, with setup run on the popup's transition (e.g. its body text) before each open.
+        /// </summary>
+        public static IObservable<SelectType> OpenAndCloseCommonPopup<T>(this IObservable<T> source, int popupID, Action<CommonPopupTransition> setup)
+        {
             return source
+                .Do(_ => setup(PopupController.Instance.GetCommonPopupTransition(popupID)))
                 .SelectMany(_ => PopupController.Instance.ObservableCommonPopupSelectButton(popupID).First())
                 .SelectMany(selected => Observable.FromCoroutine(() => PopupController.Instance.Close())
                     .Last()

@@ -61,7 +61,7 @@ namespace UI.Scripts.Voice
             }
             // Only this first load is held in _request; the fallback load started in the error
             // handler is not.
-            _request = CharacterVoiceLoader.LoadVoice(charaid, GetVoiceID(triggertype), index)
+            _request = CharacterVoiceLoader.LoadVoice(charaid, GetVoiceID(triggertype), index, true)
                 .Subscribe(audioClip =>
                 {
                     SingletonMonoBehaviour<SoundPlayer>.Instance.PlayVoice(audioClip);
@@ -160,7 +160,7 @@ namespace UI.Scripts.Voice
         /// </summary>
         public static IObservable<Unit> CharaGachaVoiceLoad(IEnumerable<string> charaResourceIds)
         {
-            return CharacterVoiceLoader.DownloadVoices(charaResourceIds);
+            return CharacterVoiceLoader.DownloadVoices(charaResourceIds, (int)CharaVoiceType.Gacha);
         }
     }
 }

@@ -43,7 +43,7 @@ namespace UI.Scripts.PageTransitions.Unit
             // These requests run in parallel; each Do stores its result in a field, so every field
             // is set only once the whole batch completes.
             yield return AsyncWork.WaitingWorksWithLoadingLayer(Observable.WhenAll(
-                MyData.ConsumableCurrencyData.Instance.RefleshCurrencies(),
+                ConsumableCurrencyData.Instance.RefleshCurrencies(),
                 GetHavingCharacterComponent.Instance
                     .GetHavingCharacterListNoCache()
                     .Do(x => _havingCharacterList = x)

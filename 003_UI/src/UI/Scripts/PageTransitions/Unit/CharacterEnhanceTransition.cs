@@ -49,7 +49,7 @@ namespace UI.Scripts.PageTransitions.Unit
                 HavingEquipmentComponent.Instance.GetEquipmentList()
                     .Do(equipments => _equipments = equipments)
                     .AsUnitObservable(),
-                MyData.ConsumableCurrencyData.Instance.RefleshGold(),
+                ConsumableCurrencyData.Instance.RefleshGold(),
                 PartyComponent.Instance.GetList()
                     .Do(listParties => _parties = listParties)
                     .AsUnitObservable(),

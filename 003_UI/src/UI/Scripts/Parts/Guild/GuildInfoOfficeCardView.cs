@@ -9,6 +9,7 @@ using UniRx.Triggers;
 using UnityEngine;
 using UnityEngine.UI;
 using UI.Scripts.Parts.CommonPopup;
+using UI.Scripts.UIEnum;
 
 namespace UI.Scripts.Parts.Guild
 {

@@ -54,7 +54,7 @@ namespace UI.Scripts.Parts.Guild
             }).AddTo(this);
             // Reacts on pointer down, so the icon is selected as soon as the touch starts, not on
             // release.
-            _inputActionEventTrigger.OnInputActionAsObservable(Common.InputActionType.Click)
+            _inputActionEventTrigger.OnInputActionAsObservable(Scripts.Common.InputActionType.Click)
                 .Subscribe(_ => viewModel.OnClick());
         }
 

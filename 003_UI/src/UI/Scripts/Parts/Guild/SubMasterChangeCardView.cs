@@ -90,7 +90,7 @@ namespace UI.Scripts.Parts.Guild
             // shows the General emblem.
             SetGuildPostIcon(viewModel.UserData.Post);
             viewModel.UserData.LastLoginTimeSpan
-                     .Subscribe(time => { Common.LoginDate.SetLastLoginText(time, _lastLoginText); })
+                     .Subscribe(time => { Scripts.Common.LoginDate.SetLastLoginText(time, _lastLoginText); })
                      .AddTo(this);
             // Every subscription is tied to this card with AddTo, so destroying the card in
             // UpdateList also ends its click and popup handlers.

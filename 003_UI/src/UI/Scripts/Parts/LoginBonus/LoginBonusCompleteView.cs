@@ -15,7 +15,7 @@ namespace UI.Scripts.Parts.LoginBonus {
         /// COMPLETE演出表示演出を再生する
         /// </summary>
         public void ShowCompleteAtAnimation() {
-            LoginBonusAnimationUtility.SetAnimationDisplay(_completeAnimator, displayed: true);
+            LoginBonusAnimationUtility.SetAnimationDisplay(_completeAnimator, true, false);
         }
 
         /// <summary>
@@ -30,7 +30,7 @@ namespace UI.Scripts.Parts.LoginBonus {
         /// COMPLETE演出非表示演出を再生する
         /// </summary>
         public void HideCompleteAtAnimation() {
-            LoginBonusAnimationUtility.SetAnimationDisplay(_completeAnimator, displayed: false);
+            LoginBonusAnimationUtility.SetAnimationDisplay(_completeAnimator, false, false);
         }
 
         /// <summary>

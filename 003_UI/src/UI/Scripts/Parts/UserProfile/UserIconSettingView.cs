@@ -135,7 +135,7 @@ namespace UI.Scripts.Parts.UserProfile
         {
             // No bonus type or a zero bonus leaves both the status icon and the value text
             // untouched.
-            if (type == CharacterStatusParameterType.NONE || upValue == 0)
+            if (type == CharacterStatusParameterType.None || upValue == 0)
             {
                 return;
             }

@@ -123,7 +123,7 @@ namespace UI.Scripts.PageTransitions.Popup.SubPage
                     // Only unread messages in the room shown here count; unread messages in other
                     // personal rooms are ignored.
                     _hasUnreadPersonalChat = list.ChatList.Exists(chat =>
-                        chat.ChatListPartsType == ChatListPartsType.PERSONAL && chat.RoomID == roomID);
+                        chat.ChatListPartsType == ChatListPartsType.USER && chat.RoomID == roomID);
                     _hasUnreadGuildChat = list.ChatList.Exists(chat =>
                         chat.ChatListPartsType == ChatListPartsType.GUILD );
                 })

@@ -13,6 +13,7 @@ using UI.Scripts.SubPage;
 using UI.Scripts.SubPage.Gacha;
 using UnityEngine;
 using UniRx;
+using UI.Scripts.Voice;
 
 namespace UI.Scripts.PageTransitions.Popup.SubPage
 {
@@ -77,7 +78,7 @@ namespace UI.Scripts.PageTransitions.Popup.SubPage
                     CharacterImageLoader.Load(characterResourceIDs),
                     PageInnerEquipmentImageLoader.Load(equipmentResourceIDs),
                     CommonItemThumnailLoader.Load(itemResourceIDs),
-                    CharacterVoiceLoader.DownloadVoices(characterVoiceResourceIDs),
+                    CharacterVoiceLoader.DownloadVoices(characterVoiceResourceIDs, (int)CharaVoiceType.Gacha),
                     HavingData.Instance.RefreshHavingData())
                     .ToYieldInstruction());
 
