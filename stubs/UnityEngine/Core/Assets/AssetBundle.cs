@@ -28,11 +28,6 @@ namespace UnityEngine
         {
             get { return Asset; }
         }
-
-        public Object[] allAssets
-        {
-            get { return Assets ?? (Asset != null ? new[] { Asset } : new Object[0]); }
-        }
     }
 
     public class AssetBundle : Object
@@ -43,11 +38,6 @@ namespace UnityEngine
         private readonly Dictionary<string, Object> _assets = new Dictionary<string, Object>();
 
         public bool isStreamedSceneAssetBundle { get; private set; }
-
-        public Object mainAsset
-        {
-            get { return _assetNames.Count > 0 ? LoadAsset(_assetNames[0]) : null; }
-        }
 
         // Stand-in only: the bytes of a bundle that lists the given assets.
         public static byte[] MakeBytes(string bundleName, IEnumerable<string> assetNames)
@@ -112,41 +102,6 @@ namespace UnityEngine
             return request;
         }
 
-        public static AssetBundle LoadFromFile(string path)
-        {
-            if (!File.Exists(path))
-            {
-                Debug.LogError("Unable to open archive file: " + path);
-                return null;
-            }
-            var bundle = LoadFromMemory(File.ReadAllBytes(path));
-            if (bundle != null && bundle.name.Length == 0)
-            {
-                bundle.name = Path.GetFileName(path);
-            }
-            return bundle;
-        }
-
-        public static AssetBundleCreateRequest LoadFromFileAsync(string path)
-        {
-            var request = new AssetBundleCreateRequest { Bundle = LoadFromFile(path) };
-            request.CompleteNextFrame();
-            return request;
-        }
-
-        public static AssetBundle[] GetAllLoadedAssetBundles()
-        {
-            return _loaded.ToArray();
-        }
-
-        public static void UnloadAllAssetBundles(bool unloadAllObjects)
-        {
-            foreach (var b in _loaded.ToArray())
-            {
-                b.Unload(unloadAllObjects);
-            }
-        }
-
         public bool Contains(string name)
         {
             return _assetNames.Count == 0 || _assetNames.Exists(n => SameAsset(n, name));
@@ -155,11 +110,6 @@ namespace UnityEngine
         public string[] GetAllAssetNames()
         {
             return isStreamedSceneAssetBundle ? new string[0] : _assetNames.ToArray();
-        }
-
-        public string[] GetAllScenePaths()
-        {
-            return isStreamedSceneAssetBundle ? _assetNames.ToArray() : new string[0];
         }
 
         // Unity matches a full asset path or the bare file name, ignoring case and extension.
@@ -277,61 +227,6 @@ namespace UnityEngine
             _assets.Clear();
             _loaded.Remove(this);
             IsDestroyed = true;
-        }
-    }
-
-    public class AssetBundleManifest : Object
-    {
-        private readonly Dictionary<string, Hash128> _hashes = new Dictionary<string, Hash128>();
-        private readonly Dictionary<string, string[]> _dependencies = new Dictionary<string, string[]>();
-
-        // Stand-in only: the start (or the bundle server's stand-in) fills in the manifest.
-        public void AddBundle(string bundleName, Hash128 hash, params string[] dependencies)
-        {
-            _hashes[bundleName] = hash;
-            _dependencies[bundleName] = dependencies ?? new string[0];
-        }
-
-        public string[] GetAllAssetBundles()
-        {
-            return new List<string>(_hashes.Keys).ToArray();
-        }
-
-        public string[] GetAllAssetBundlesWithVariant()
-        {
-            return Array.FindAll(GetAllAssetBundles(), n => n.Contains("."));
-        }
-
-        public Hash128 GetAssetBundleHash(string assetBundleName)
-        {
-            Hash128 h;
-            return _hashes.TryGetValue(assetBundleName, out h) ? h : new Hash128();
-        }
-
-        public string[] GetDirectDependencies(string assetBundleName)
-        {
-            string[] d;
-            return _dependencies.TryGetValue(assetBundleName, out d) ? (string[])d.Clone() : new string[0];
-        }
-
-        public string[] GetAllDependencies(string assetBundleName)
-        {
-            var all = new List<string>();
-            var queue = new Queue<string>(GetDirectDependencies(assetBundleName));
-            while (queue.Count > 0)
-            {
-                var n = queue.Dequeue();
-                if (all.Contains(n) || n == assetBundleName)
-                {
-                    continue;
-                }
-                all.Add(n);
-                foreach (var d in GetDirectDependencies(n))
-                {
-                    queue.Enqueue(d);
-                }
-            }
-            return all.ToArray();
         }
     }
 }

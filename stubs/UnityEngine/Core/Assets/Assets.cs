@@ -62,28 +62,10 @@ namespace UnityEngine
 
         public Shader shader { get; set; }
 
-        public int renderQueue { get; set; }
-
         public Color color
         {
             get { return GetColor("_Color"); }
             set { SetColor("_Color", value); }
-        }
-
-        public Texture mainTexture
-        {
-            get { return GetTexture("_MainTex"); }
-            set { SetTexture("_MainTex", value); }
-        }
-
-        public string[] shaderKeywords
-        {
-            get { return _keywords.ToArray(); }
-            set
-            {
-                _keywords.Clear();
-                _keywords.AddRange(value);
-            }
         }
 
         private T Get<T>(string name, T fallback)
@@ -107,29 +89,10 @@ namespace UnityEngine
         public Color GetColor(int nameID) { return GetColor(Shader.NameOf(nameID)); }
         public void SetVector(string name, Vector4 value) { _values[name] = value; }
         public void SetVector(int nameID, Vector4 value) { SetVector(Shader.NameOf(nameID), value); }
-        public Vector4 GetVector(string name) { return Get(name, Vector4.zero); }
         public void SetTexture(string name, Texture value) { _values[name] = value; }
         public void SetTexture(int nameID, Texture value) { SetTexture(Shader.NameOf(nameID), value); }
         public Texture GetTexture(string name) { return Get<Texture>(name, null); }
         public Texture GetTexture(int nameID) { return GetTexture(Shader.NameOf(nameID)); }
-
-        public void EnableKeyword(string keyword)
-        {
-            if (!_keywords.Contains(keyword))
-            {
-                _keywords.Add(keyword);
-            }
-        }
-
-        public void DisableKeyword(string keyword)
-        {
-            _keywords.Remove(keyword);
-        }
-
-        public bool IsKeywordEnabled(string keyword)
-        {
-            return _keywords.Contains(keyword);
-        }
     }
 
     public sealed class Font : Object
@@ -144,27 +107,6 @@ namespace UnityEngine
         }
 
         public Material material { get; set; }
-
-        public int fontSize { get; set; }
-
-        public bool dynamic
-        {
-            get { return true; }
-        }
-
-        public static event Action<Font> textureRebuilt;
-
-        public void RequestCharactersInTexture(string characters, int size = 0, FontStyle style = FontStyle.Normal)
-        {
-        }
-    }
-
-    public enum FontStyle
-    {
-        Normal,
-        Bold,
-        Italic,
-        BoldAndItalic
     }
 
     public enum AudioDataLoadState
@@ -182,7 +124,6 @@ namespace UnityEngine
         [SerializeField] private int _channels = 2;
 
         public float length { get { return _length; } }
-        public int samples { get { return (int)(_length * _frequency); } }
         public int frequency { get { return _frequency; } }
         public int channels { get { return _channels; } }
         public AudioDataLoadState loadState { get; private set; }
@@ -190,18 +131,6 @@ namespace UnityEngine
         public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
         {
             return new AudioClip { name = name, _channels = channels, _frequency = frequency, _length = (float)lengthSamples / frequency, loadState = AudioDataLoadState.Loaded };
-        }
-
-        public bool LoadAudioData()
-        {
-            loadState = AudioDataLoadState.Loaded;
-            return true;
-        }
-
-        public bool UnloadAudioData()
-        {
-            loadState = AudioDataLoadState.Unloaded;
-            return true;
         }
     }
 
@@ -216,12 +145,6 @@ namespace UnityEngine
         public TextAsset(string text)
         {
             _bytes = Encoding.UTF8.GetBytes(text ?? string.Empty);
-        }
-
-        // Stand-in only: an asset made from raw bytes (e.g. what an asset bundle holds).
-        public static TextAsset FromBytes(string name, byte[] bytes)
-        {
-            return new TextAsset { name = name, _bytes = bytes ?? new byte[0] };
         }
 
         public string text
@@ -268,10 +191,6 @@ namespace UnityEngine
             }
             return null;
         }
-
-        public void SetDirty()
-        {
-        }
     }
 
     public class AnimationClip : Object
@@ -285,8 +204,6 @@ namespace UnityEngine
         }
 
         public float frameRate { get; set; } = 60f;
-
-        public bool legacy { get; set; }
 
         public WrapMode wrapMode { get; set; }
 

@@ -37,15 +37,6 @@ namespace UnityEngine
             return new Hash128(Convert.ToUInt64(hashString.Substring(0, 16), 16), Convert.ToUInt64(hashString.Substring(16, 16), 16));
         }
 
-        public static Hash128 Compute(string data)
-        {
-            using (var md5 = MD5.Create())
-            {
-                var h = md5.ComputeHash(Encoding.UTF8.GetBytes(data ?? string.Empty));
-                return new Hash128(BitConverter.ToUInt64(h, 0), BitConverter.ToUInt64(h, 8));
-            }
-        }
-
         public override string ToString()
         {
             return _u64_0.ToString("x16") + _u64_1.ToString("x16");
@@ -79,27 +70,6 @@ namespace UnityEngine
 
     public static class Caching
     {
-        public static bool ready
-        {
-            get { return true; }
-        }
-
-        public static bool compressionEnabled { get; set; } = true;
-
-        public static long maximumAvailableDiskSpace { get; set; } = long.MaxValue;
-
-        public static long spaceOccupied
-        {
-            get
-            {
-                long total = 0;
-                foreach (var f in Directory.GetFiles(Root, "*", SearchOption.AllDirectories))
-                {
-                    total += new FileInfo(f).Length;
-                }
-                return total;
-            }
-        }
 
         private static string Root
         {
@@ -141,27 +111,6 @@ namespace UnityEngine
             File.WriteAllBytes(file, data);
         }
 
-        public static bool IsVersionCached(string url, Hash128 hash)
-        {
-            return File.Exists(FileOf(BundleName(url), hash));
-        }
-
-        public static bool IsVersionCached(CachedAssetBundle cachedBundle)
-        {
-            return File.Exists(FileOf(cachedBundle.name, cachedBundle.hash));
-        }
-
-        public static bool MarkAsUsed(string url, Hash128 hash)
-        {
-            var file = FileOf(BundleName(url), hash);
-            if (!File.Exists(file))
-            {
-                return false;
-            }
-            File.SetLastAccessTimeUtc(file, DateTime.UtcNow);
-            return true;
-        }
-
         public static void GetCachedVersions(string assetBundleName, List<Hash128> outCachedVersions)
         {
             outCachedVersions.Clear();
@@ -176,17 +125,6 @@ namespace UnityEngine
             }
         }
 
-        public static bool ClearCachedVersion(string assetBundleName, Hash128 hash)
-        {
-            var file = FileOf(assetBundleName, hash);
-            if (!File.Exists(file))
-            {
-                return false;
-            }
-            File.Delete(file);
-            return true;
-        }
-
         public static bool ClearAllCachedVersions(string assetBundleName)
         {
             var dir = Path.Combine(Root, assetBundleName);
@@ -197,32 +135,10 @@ namespace UnityEngine
             return true;
         }
 
-        public static bool ClearOtherCachedVersions(string assetBundleName, Hash128 hash)
-        {
-            var keep = hash.ToString();
-            var dir = Path.Combine(Root, assetBundleName);
-            if (Directory.Exists(dir))
-            {
-                foreach (var f in Directory.GetFiles(dir))
-                {
-                    if (Path.GetFileName(f) != keep)
-                    {
-                        File.Delete(f);
-                    }
-                }
-            }
-            return true;
-        }
-
         public static bool ClearCache()
         {
             Directory.Delete(Root, true);
             return true;
-        }
-
-        public static bool CleanCache()
-        {
-            return ClearCache();
         }
     }
 }

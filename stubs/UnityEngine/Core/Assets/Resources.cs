@@ -140,23 +140,6 @@ namespace UnityEngine
             return asset;
         }
 
-        public static T[] LoadAll<T>(string path) where T : Object
-        {
-            var list = new List<T>();
-            foreach (var pair in _registered)
-            {
-                if (pair.Key.StartsWith(path, StringComparison.Ordinal))
-                {
-                    var asset = Find(pair.Key, typeof(T)) as T;
-                    if (asset != null)
-                    {
-                        list.Add(asset);
-                    }
-                }
-            }
-            return list.ToArray();
-        }
-
         public static ResourceRequest LoadAsync(string path)
         {
             return LoadAsync(path, typeof(Object));
@@ -180,17 +163,6 @@ namespace UnityEngine
             var op = new AsyncOperation();
             op.CompleteNextFrame();
             return op;
-        }
-
-        public static void UnloadAsset(Object assetToUnload)
-        {
-            foreach (var pair in new List<KeyValuePair<string, Object>>(_loaded))
-            {
-                if (pair.Value == assetToUnload)
-                {
-                    _loaded.Remove(pair.Key);
-                }
-            }
         }
 
         // Every live object of the type, inactive and prefab ones too, as in Unity.

@@ -25,11 +25,6 @@ namespace UnityEngine
             get { return _rect; }
         }
 
-        public Rect textureRect
-        {
-            get { return _rect; }
-        }
-
         // In pixels, from the rect's bottom-left corner.
         public Vector2 pivot
         {
@@ -44,11 +39,6 @@ namespace UnityEngine
         public Vector4 border
         {
             get { return _border; }
-        }
-
-        public bool packed
-        {
-            get { return false; }
         }
 
         public Bounds bounds

@@ -20,21 +20,6 @@ namespace UnityEngine
         ETC2_RGBA8 = 47
     }
 
-    public enum FilterMode
-    {
-        Point,
-        Bilinear,
-        Trilinear
-    }
-
-    public enum TextureWrapMode
-    {
-        Repeat,
-        Clamp,
-        Mirror,
-        MirrorOnce
-    }
-
     public class Texture : Object
     {
         [SerializeField] private int _width;
@@ -50,17 +35,6 @@ namespace UnityEngine
         {
             get { return _height; }
             set { _height = value; }
-        }
-
-        public FilterMode filterMode { get; set; }
-
-        public TextureWrapMode wrapMode { get; set; }
-
-        public int anisoLevel { get; set; }
-
-        public Vector2 texelSize
-        {
-            get { return new Vector2(width > 0 ? 1f / width : 0f, height > 0 ? 1f / height : 0f); }
         }
     }
 
@@ -88,86 +62,9 @@ namespace UnityEngine
 
         public TextureFormat format { get; private set; }
 
-        public static Texture2D whiteTexture
-        {
-            get
-            {
-                var t = new Texture2D(4, 4);
-                t.SetPixels(Fill(16, Color.white));
-                return t;
-            }
-        }
-
-        public static Texture2D blackTexture
-        {
-            get
-            {
-                var t = new Texture2D(4, 4);
-                t.SetPixels(Fill(16, Color.black));
-                return t;
-            }
-        }
-
-        private static Color[] Fill(int n, Color c)
-        {
-            var a = new Color[n];
-            for (var i = 0; i < n; i++)
-            {
-                a[i] = c;
-            }
-            return a;
-        }
-
-        public Color GetPixel(int x, int y)
-        {
-            if (_pixels.Length == 0)
-            {
-                return Color.clear;
-            }
-            x = Mathf.Clamp(x, 0, width - 1);
-            y = Mathf.Clamp(y, 0, height - 1);
-            return _pixels[y * width + x];
-        }
-
-        public Color GetPixelBilinear(float u, float v)
-        {
-            return GetPixel(Mathf.FloorToInt(u * width), Mathf.FloorToInt(v * height));
-        }
-
-        public void SetPixel(int x, int y, Color color)
-        {
-            if (x >= 0 && y >= 0 && x < width && y < height)
-            {
-                _pixels[y * width + x] = color;
-            }
-        }
-
-        public Color[] GetPixels()
-        {
-            return (Color[])_pixels.Clone();
-        }
-
         public void SetPixels(Color[] colors)
         {
             Array.Copy(colors, _pixels, Math.Min(colors.Length, _pixels.Length));
-        }
-
-        public Color32[] GetPixels32()
-        {
-            var a = new Color32[_pixels.Length];
-            for (var i = 0; i < a.Length; i++)
-            {
-                a[i] = _pixels[i];
-            }
-            return a;
-        }
-
-        public void SetPixels32(Color32[] colors)
-        {
-            for (var i = 0; i < colors.Length && i < _pixels.Length; i++)
-            {
-                _pixels[i] = colors[i];
-            }
         }
 
         public void Apply()
@@ -201,20 +98,6 @@ namespace UnityEngine
             Resize(w, h);
             return true;
         }
-
-        public void ReadPixels(Rect source, int destX, int destY)
-        {
-        }
-
-        public byte[] EncodeToPNG()
-        {
-            return ImageHeader.BlankPng(width, height);
-        }
-
-        public byte[] EncodeToJPG()
-        {
-            return EncodeToPNG();
-        }
     }
 
     public class RenderTexture : Texture
@@ -238,15 +121,6 @@ namespace UnityEngine
 
         public RenderTextureFormat format { get; set; }
 
-        public bool useMipMap { get; set; }
-
-        public int antiAliasing { get; set; }
-
-        public bool IsCreated()
-        {
-            return Created;
-        }
-
         private bool Created;
 
         public bool Create()
@@ -259,15 +133,6 @@ namespace UnityEngine
         {
             Created = false;
         }
-
-        public static RenderTexture GetTemporary(int width, int height, int depthBuffer = 0)
-        {
-            return new RenderTexture(width, height, depthBuffer);
-        }
-
-        public static void ReleaseTemporary(RenderTexture temp)
-        {
-        }
     }
 
     public enum RenderTextureFormat
@@ -279,7 +144,7 @@ namespace UnityEngine
         Default = 7
     }
 
-    // Reads width and height from PNG/JPEG headers, and writes a tiny PNG of a given size (blank pixels).
+    // Reads width and height from PNG/JPEG headers (the pixels are not decoded).
     internal static class ImageHeader
     {
         internal static bool TryReadSize(byte[] data, out int width, out int height)
@@ -317,19 +182,6 @@ namespace UnityEngine
                 }
             }
             return false;
-        }
-
-        internal static byte[] BlankPng(int width, int height)
-        {
-            // Signature and IHDR only: enough for a reader of the size; no image data is kept.
-            var b = new byte[33];
-            byte[] sig = { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A, 0, 0, 0, 13, 0x49, 0x48, 0x44, 0x52 };
-            Array.Copy(sig, b, sig.Length);
-            b[16] = (byte)(width >> 24); b[17] = (byte)(width >> 16); b[18] = (byte)(width >> 8); b[19] = (byte)width;
-            b[20] = (byte)(height >> 24); b[21] = (byte)(height >> 16); b[22] = (byte)(height >> 8); b[23] = (byte)height;
-            b[24] = 8;
-            b[25] = 6;
-            return b;
         }
     }
 }

@@ -8,12 +8,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum AnimatorCullingMode
-    {
-        AlwaysAnimate,
-        CullUpdateTransforms,
-        CullCompletely
-    }
 
     public enum AnimatorUpdateMode
     {
@@ -33,12 +27,9 @@ namespace UnityEngine
 
         public int shortNameHash { get { return Animator.StringToHash(Name ?? string.Empty); } }
         public int fullPathHash { get { return Animator.StringToHash("Base Layer." + Name); } }
-        public int nameHash { get { return fullPathHash; } }
-        public int tagHash { get { return Animator.StringToHash(Tag ?? string.Empty); } }
         public float normalizedTime { get { return NormalizedTime; } }
         public float length { get { return Length; } }
         public float speed { get { return Speed; } }
-        public float speedMultiplier { get { return 1f; } }
         public bool loop { get { return Loop; } }
 
         // Unity accepts the short name or the full path ("Layer.State").
@@ -50,19 +41,6 @@ namespace UnityEngine
             }
             return name == Name || name.EndsWith("." + Name, StringComparison.Ordinal) || Animator.StringToHash(name) == shortNameHash;
         }
-
-        public bool IsTag(string tag)
-        {
-            return Tag == tag;
-        }
-    }
-
-    public struct AnimatorClipInfo
-    {
-        internal AnimationClip Clip;
-
-        public AnimationClip clip { get { return Clip; } }
-        public float weight { get { return 1f; } }
     }
 
     public abstract class StateMachineBehaviour : ScriptableObject
@@ -76,22 +54,6 @@ namespace UnityEngine
         }
 
         public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
-        {
-        }
-
-        public virtual void OnStateMove(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
-        {
-        }
-
-        public virtual void OnStateIK(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
-        {
-        }
-
-        public virtual void OnStateMachineEnter(Animator animator, int stateMachinePathHash)
-        {
-        }
-
-        public virtual void OnStateMachineExit(Animator animator, int stateMachinePathHash)
         {
         }
     }
@@ -136,23 +98,7 @@ namespace UnityEngine
             set { _speed = value; }
         }
 
-        public bool applyRootMotion { get; set; }
-
-        public AnimatorCullingMode cullingMode { get; set; }
-
         public AnimatorUpdateMode updateMode { get; set; }
-
-        public bool keepAnimatorControllerStateOnDisable { get; set; }
-
-        public bool isInitialized
-        {
-            get { return gameObject != null && gameObject.activeInHierarchy; }
-        }
-
-        public int layerCount
-        {
-            get { return Math.Max(1, _layers.Count); }
-        }
 
         public static int StringToHash(string name)
         {
@@ -214,12 +160,6 @@ namespace UnityEngine
         public void ResetTrigger(string name) { _parameters.Remove("trigger:" + name); }
         public void ResetTrigger(int id) { ResetTrigger(NameOfHash(id)); }
 
-        // Stand-in only: whether a trigger is set (for a test or the start to read).
-        public bool IsTriggerSet(string name)
-        {
-            return _parameters.ContainsKey("trigger:" + name);
-        }
-
         // ---- states -----------------------------------------------------------------------
 
         public void Play(string stateName)
@@ -248,28 +188,6 @@ namespace UnityEngine
             Play(NameOfHash(stateNameHash), layer, normalizedTime);
         }
 
-        public void PlayInFixedTime(string stateName, int layer = -1, float fixedTime = 0f)
-        {
-            Play(stateName, layer, 0f);
-            var l = LayerAt(layer < 0 ? 0 : layer);
-            l.Time = fixedTime;
-        }
-
-        public void CrossFade(string stateName, float normalizedTransitionDuration, int layer = -1, float normalizedTimeOffset = 0f)
-        {
-            Play(stateName, layer, normalizedTimeOffset);
-        }
-
-        public void CrossFadeInFixedTime(string stateName, float fixedTransitionDuration, int layer = -1, float fixedTimeOffset = 0f)
-        {
-            PlayInFixedTime(stateName, layer, fixedTimeOffset);
-        }
-
-        public bool HasState(int layerIndex, int stateID)
-        {
-            return true;
-        }
-
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
             var l = LayerAt(layerIndex);
@@ -283,42 +201,9 @@ namespace UnityEngine
             };
         }
 
-        public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex)
-        {
-            return new AnimatorStateInfo();
-        }
-
-        public bool IsInTransition(int layerIndex)
-        {
-            return false;
-        }
-
-        public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex)
-        {
-            var clip = ClipNamed(LayerAt(layerIndex).State);
-            return clip == null ? new AnimatorClipInfo[0] : new[] { new AnimatorClipInfo { Clip = clip } };
-        }
-
-        public void Rebind()
-        {
-            _layers.Clear();
-        }
-
         public void Update(float deltaTime)
         {
             Advance(deltaTime);
-        }
-
-        public T GetBehaviour<T>() where T : StateMachineBehaviour
-        {
-            foreach (var b in _behaviours)
-            {
-                if (b is T)
-                {
-                    return (T)b;
-                }
-            }
-            return null;
         }
 
         public T[] GetBehaviours<T>() where T : StateMachineBehaviour

@@ -72,12 +72,6 @@ namespace UnityEngine
             set { _loop = value; }
         }
 
-        public bool mute
-        {
-            get { return _mute; }
-            set { _mute = value; }
-        }
-
         public bool playOnAwake
         {
             get { return _playOnAwake; }
@@ -86,19 +80,12 @@ namespace UnityEngine
 
         public float time { get; set; }
 
-        public float panStereo { get; set; }
-
-        public float spatialBlend { get; set; }
-
         public int priority { get; set; }
 
         public bool isPlaying
         {
             get { return _playing && !_paused; }
         }
-
-        // Stand-in only: every one-shot clip played, in order (nothing else records what was heard).
-        public readonly List<AudioClip> PlayedOneShots = new List<AudioClip>();
 
         public void Play()
         {
@@ -112,22 +99,6 @@ namespace UnityEngine
             Play();
         }
 
-        public void PlayDelayed(float delay)
-        {
-            Play();
-            time = -delay;
-        }
-
-        public void PlayOneShot(AudioClip clip)
-        {
-            PlayedOneShots.Add(clip);
-        }
-
-        public void PlayOneShot(AudioClip clip, float volumeScale)
-        {
-            PlayedOneShots.Add(clip);
-        }
-
         public void Stop()
         {
             _playing = false;
@@ -138,15 +109,6 @@ namespace UnityEngine
         public void Pause()
         {
             _paused = true;
-        }
-
-        public void UnPause()
-        {
-            _paused = false;
-        }
-
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
-        {
         }
 
         bool MediaClock.IPlayer.Alive
@@ -177,13 +139,6 @@ namespace UnityEngine
         }
     }
 
-    public sealed class AudioListener : Behaviour
-    {
-        public static float volume { get; set; } = 1f;
-
-        public static bool pause { get; set; }
-    }
-
     public sealed class ParticleSystem : Component, MediaClock.IPlayer
     {
         public struct MainModule
@@ -200,12 +155,6 @@ namespace UnityEngine
             {
                 get { return System._loop; }
                 set { System._loop = value; }
-            }
-
-            public float simulationSpeed
-            {
-                get { return System._speed; }
-                set { System._speed = value; }
             }
 
             public bool playOnAwake
@@ -242,11 +191,6 @@ namespace UnityEngine
         public bool isStopped
         {
             get { return !_playing; }
-        }
-
-        public bool isPaused
-        {
-            get { return _paused; }
         }
 
         public bool IsAlive()

@@ -111,11 +111,6 @@ namespace UnityEngine
             set { _points = value != null && value.Length >= 2 ? (Vector2[])value.Clone() : _points; }
         }
 
-        public int pointCount
-        {
-            get { return _points.Length; }
-        }
-
         public int edgeCount
         {
             get { return _points.Length - 1; }

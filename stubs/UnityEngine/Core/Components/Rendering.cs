@@ -65,11 +65,6 @@ namespace UnityEngine
             }
         }
 
-        public static int allCamerasCount
-        {
-            get { return allCameras.Length; }
-        }
-
         public float depth { get; set; }
         public float nearClipPlane { get; set; }
         public float farClipPlane { get; set; }
@@ -77,8 +72,6 @@ namespace UnityEngine
         public CameraClearFlags clearFlags { get; set; }
         public int cullingMask { get; set; }
         public RenderTexture targetTexture { get; set; }
-        public bool allowHDR { get; set; }
-        public bool allowMSAA { get; set; }
 
         public bool orthographic
         {
@@ -141,10 +134,6 @@ namespace UnityEngine
         public void ResetAspect()
         {
             _aspect = -1f;
-        }
-
-        public void Render()
-        {
         }
 
         // Half extents of the view at a given distance in front of the camera.
@@ -242,22 +231,10 @@ namespace UnityEngine
             set { _materials = new[] { value }; }
         }
 
-        public Material sharedMaterial
-        {
-            get { return material; }
-            set { material = value; }
-        }
-
         public Material[] materials
         {
             get { return _materials; }
             set { _materials = value ?? new Material[0]; }
-        }
-
-        public Material[] sharedMaterials
-        {
-            get { return materials; }
-            set { materials = value; }
         }
 
         public Bounds bounds
@@ -287,19 +264,7 @@ namespace UnityEngine
             set { _color = value; }
         }
 
-        public bool flipX { get; set; }
-
-        public bool flipY { get; set; }
-
         public Vector2 size { get; set; }
-    }
-
-    public enum LightType
-    {
-        Spot,
-        Directional,
-        Point,
-        Area
     }
 
     public class Light : Behaviour
@@ -312,16 +277,6 @@ namespace UnityEngine
             get { return _color; }
             set { _color = value; }
         }
-
-        public float intensity
-        {
-            get { return _intensity; }
-            set { _intensity = value; }
-        }
-
-        public LightType type { get; set; }
-
-        public float range { get; set; }
     }
 
     // Sorting layers are named in the project settings; here a name gets an id the first time it is used.
@@ -347,11 +302,6 @@ namespace UnityEngine
         public static string IDToName(int id)
         {
             return id >= 0 && id < _names.Count ? _names[id] : string.Empty;
-        }
-
-        public static int GetLayerValueFromID(int id)
-        {
-            return id;
         }
     }
 
@@ -398,11 +348,6 @@ namespace UnityEngine
             return _names.Count - 1;
         }
 
-        public static string LayerToName(int layer)
-        {
-            return layer >= 0 && layer < _names.Count ? _names[layer] : string.Empty;
-        }
-
         public static int GetMask(params string[] layerNames)
         {
             var mask = 0;
@@ -426,8 +371,6 @@ namespace UnityEngine
         [SerializeField] private float _scaleFactor = 1f;
         [SerializeField] private Camera _worldCamera;
         [SerializeField] private int _sortingLayerID;
-
-        public static event Action willRenderCanvases;
 
         public RenderMode renderMode
         {
@@ -465,66 +408,10 @@ namespace UnityEngine
             set { _scaleFactor = value; }
         }
 
-        public float referencePixelsPerUnit { get; set; } = 100f;
-
-        public float planeDistance { get; set; } = 100f;
-
-        public bool pixelPerfect { get; set; }
-
-        public Camera worldCamera
-        {
-            get { return _worldCamera; }
-            set { _worldCamera = value; }
-        }
-
         public bool isRootCanvas
         {
             get { return transform.parent == null || transform.parent.GetComponentInParent<Canvas>() == null; }
         }
-
-        public Canvas rootCanvas
-        {
-            get
-            {
-                var root = this;
-                for (var t = transform.parent; t != null; t = t.parent)
-                {
-                    var c = t.GetComponent<Canvas>();
-                    if (c != null)
-                    {
-                        root = c;
-                    }
-                }
-                return root;
-            }
-        }
-
-        public int renderOrder
-        {
-            get { return _sortingOrder; }
-        }
-
-        public AdditionalCanvasShaderChannels additionalShaderChannels { get; set; }
-
-        public static void ForceUpdateCanvases()
-        {
-            var handler = willRenderCanvases;
-            if (handler != null)
-            {
-                handler();
-            }
-        }
-    }
-
-    [Flags]
-    public enum AdditionalCanvasShaderChannels
-    {
-        None = 0,
-        TexCoord1 = 1,
-        TexCoord2 = 2,
-        TexCoord3 = 4,
-        Normal = 8,
-        Tangent = 16
     }
 
     public sealed class CanvasGroup : Behaviour
@@ -556,50 +443,6 @@ namespace UnityEngine
         {
             get { return _ignoreParentGroups; }
             set { _ignoreParentGroups = value; }
-        }
-    }
-
-    public sealed class CanvasRenderer : Component
-    {
-        private Color _color = Color.white;
-        private float _alpha = 1f;
-
-        public bool cull { get; set; }
-
-        public bool cullTransparentMesh { get; set; }
-
-        public int materialCount { get; set; }
-
-        public void SetColor(Color color)
-        {
-            _color = color;
-        }
-
-        public Color GetColor()
-        {
-            return _color;
-        }
-
-        public void SetAlpha(float alpha)
-        {
-            _alpha = alpha;
-        }
-
-        public float GetAlpha()
-        {
-            return _alpha;
-        }
-
-        public void SetMaterial(Material material, int index)
-        {
-        }
-
-        public void SetTexture(Texture texture)
-        {
-        }
-
-        public void Clear()
-        {
         }
     }
 
@@ -652,16 +495,6 @@ namespace UnityEngine
         {
             Vector2 local;
             return ScreenPointToLocalPointInRectangle(rect, screenPoint, cam, out local) && rect.rect.Contains(local);
-        }
-
-        public static Rect PixelAdjustRect(RectTransform rectTransform, Canvas canvas)
-        {
-            return rectTransform.rect;
-        }
-
-        public static Vector2 PixelAdjustPoint(Vector2 point, Transform elementTransform, Canvas canvas)
-        {
-            return point;
         }
     }
 

@@ -13,19 +13,10 @@ namespace UnityEngine
 
         public static float unscaledDeltaTime { get; private set; }
 
-        public static float timeSinceLevelLoad
-        {
-            get { return time - LevelLoadTime; }
-        }
-
         public static float fixedTime
         {
             get { return time; }
         }
-
-        public static float fixedDeltaTime { get; set; } = 0.02f;
-
-        public static float maximumDeltaTime { get; set; } = 0.3333333f;
 
         public static float smoothDeltaTime
         {

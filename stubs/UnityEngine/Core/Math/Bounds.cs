@@ -38,21 +38,11 @@ namespace UnityEngine
             Encapsulate(bounds.max);
         }
 
-        public void Expand(float amount)
-        {
-            _extents += new Vector3(amount, amount, amount) * 0.5f;
-        }
-
         public bool Contains(Vector3 point)
         {
             var a = min;
             var b = max;
             return point.x >= a.x && point.y >= a.y && point.z >= a.z && point.x <= b.x && point.y <= b.y && point.z <= b.z;
-        }
-
-        public bool Intersects(Bounds bounds)
-        {
-            return min.x <= bounds.max.x && max.x >= bounds.min.x && min.y <= bounds.max.y && max.y >= bounds.min.y && min.z <= bounds.max.z && max.z >= bounds.min.z;
         }
 
         public override string ToString()

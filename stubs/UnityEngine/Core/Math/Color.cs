@@ -36,8 +36,6 @@ namespace UnityEngine
         public static Color grey { get { return gray; } }
         public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
 
-        public float grayscale { get { return 0.299f * r + 0.587f * g + 0.114f * b; } }
-
         public float this[int index]
         {
             get { return index == 0 ? r : index == 1 ? g : index == 2 ? b : index == 3 ? a : throw new IndexOutOfRangeException(); }
@@ -55,49 +53,6 @@ namespace UnityEngine
         {
             t = Mathf.Clamp01(t);
             return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
-        }
-
-        public static void RGBToHSV(Color rgbColor, out float H, out float S, out float V)
-        {
-            var max = Mathf.Max(rgbColor.r, Mathf.Max(rgbColor.g, rgbColor.b));
-            var min = Mathf.Min(rgbColor.r, Mathf.Min(rgbColor.g, rgbColor.b));
-            var d = max - min;
-            V = max;
-            S = max > 0f ? d / max : 0f;
-            if (d <= 0f)
-            {
-                H = 0f;
-                return;
-            }
-            float h;
-            if (max == rgbColor.r) h = (rgbColor.g - rgbColor.b) / d;
-            else if (max == rgbColor.g) h = 2f + (rgbColor.b - rgbColor.r) / d;
-            else h = 4f + (rgbColor.r - rgbColor.g) / d;
-            h /= 6f;
-            H = h < 0f ? h + 1f : h;
-        }
-
-        public static Color HSVToRGB(float H, float S, float V)
-        {
-            if (S <= 0f)
-            {
-                return new Color(V, V, V);
-            }
-            var h = Mathf.Repeat(H, 1f) * 6f;
-            var i = Mathf.FloorToInt(h);
-            var f = h - i;
-            var p = V * (1f - S);
-            var q = V * (1f - S * f);
-            var t = V * (1f - S * (1f - f));
-            switch (i % 6)
-            {
-                case 0: return new Color(V, t, p);
-                case 1: return new Color(q, V, p);
-                case 2: return new Color(p, V, t);
-                case 3: return new Color(p, q, V);
-                case 4: return new Color(t, p, V);
-                default: return new Color(V, p, q);
-            }
         }
 
         public static Color operator +(Color a, Color b) { return new Color(a.r + b.r, a.g + b.g, a.b + b.b, a.a + b.a); }

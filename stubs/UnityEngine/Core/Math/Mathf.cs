@@ -98,26 +98,9 @@ namespace UnityEngine
             return a != b ? Clamp01((value - a) / (b - a)) : 0f;
         }
 
-        public static float LerpAngle(float a, float b, float t)
-        {
-            var delta = Repeat(b - a, 360f);
-            if (delta > 180f)
-            {
-                delta -= 360f;
-            }
-            return a + delta * Clamp01(t);
-        }
-
         public static float MoveTowards(float current, float target, float maxDelta)
         {
             return Abs(target - current) <= maxDelta ? target : current + Sign(target - current) * maxDelta;
-        }
-
-        public static float SmoothStep(float from, float to, float t)
-        {
-            t = Clamp01(t);
-            t = -2f * t * t * t + 3f * t * t;
-            return to * t + from * (1f - t);
         }
 
         public static float Repeat(float t, float length)
@@ -131,33 +114,9 @@ namespace UnityEngine
             return length - Abs(t - length);
         }
 
-        public static float DeltaAngle(float current, float target)
-        {
-            var delta = Repeat(target - current, 360f);
-            return delta > 180f ? delta - 360f : delta;
-        }
-
         public static bool Approximately(float a, float b)
         {
             return Abs(b - a) < Max(1E-06f * Max(Abs(a), Abs(b)), float.Epsilon * 8f);
-        }
-
-        public static bool IsPowerOfTwo(int value)
-        {
-            return value > 0 && (value & (value - 1)) == 0;
-        }
-
-        public static int NextPowerOfTwo(int value)
-        {
-            var p = 1;
-            while (p < value) { p <<= 1; }
-            return p;
-        }
-
-        public static float PerlinNoise(float x, float y)
-        {
-            // A smooth value noise in [0,1]; nothing reads its exact shape.
-            return 0.5f + 0.5f * Sin(x * 12.9898f + y * 78.233f) * Cos(x * 4.1414f - y * 1.618f);
         }
     }
 }

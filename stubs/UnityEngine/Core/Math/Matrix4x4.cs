@@ -116,27 +116,12 @@ namespace UnityEngine
             }
         }
 
-        public Vector3 MultiplyPoint(Vector3 p)
-        {
-            var w = m30 * p.x + m31 * p.y + m32 * p.z + m33;
-            var v = MultiplyPoint3x4(p);
-            return w != 0f ? v / w : v;
-        }
-
         public Vector3 MultiplyPoint3x4(Vector3 p)
         {
             return new Vector3(
                 m00 * p.x + m01 * p.y + m02 * p.z + m03,
                 m10 * p.x + m11 * p.y + m12 * p.z + m13,
                 m20 * p.x + m21 * p.y + m22 * p.z + m23);
-        }
-
-        public Vector3 MultiplyVector(Vector3 v)
-        {
-            return new Vector3(
-                m00 * v.x + m01 * v.y + m02 * v.z,
-                m10 * v.x + m11 * v.y + m12 * v.z,
-                m20 * v.x + m21 * v.y + m22 * v.z);
         }
 
         public static Matrix4x4 operator *(Matrix4x4 a, Matrix4x4 b)

@@ -51,11 +51,6 @@ namespace UnityEngine
             return default(T);
         }
 
-        public T GetStatic<T>(string fieldName)
-        {
-            return default(T);
-        }
-
         public void Dispose()
         {
         }

@@ -27,21 +27,6 @@ namespace UnityEngine
         ReachableViaLocalAreaNetwork
     }
 
-    public enum SystemLanguage
-    {
-        English = 10,
-        Japanese = 22,
-        Unknown = 42
-    }
-
-    public enum ThreadPriority
-    {
-        Low = 0,
-        BelowNormal = 1,
-        Normal = 2,
-        High = 4
-    }
-
     public static class Application
     {
         private static readonly List<string> _openedUrls = new List<string>();
@@ -64,28 +49,9 @@ namespace UnityEngine
 
         public static string identifier { get; set; } = "com.example.game";
 
-        public static string bundleIdentifier
-        {
-            get { return identifier; }
-        }
-
-        public static string productName { get; set; } = "Game";
-
-        public static string companyName { get; set; } = "Company";
-
-        public static string unityVersion
-        {
-            get { return "2019.4.0f1"; }
-        }
-
         public static bool isPlaying
         {
             get { return true; }
-        }
-
-        public static bool isEditor
-        {
-            get { return platform == RuntimePlatform.WindowsEditor || platform == RuntimePlatform.OSXEditor || platform == RuntimePlatform.LinuxEditor; }
         }
 
         public static bool isMobilePlatform
@@ -95,13 +61,7 @@ namespace UnityEngine
 
         public static bool isFocused { get; private set; } = true;
 
-        public static bool runInBackground { get; set; }
-
         public static int targetFrameRate { get; set; } = -1;
-
-        public static ThreadPriority backgroundLoadingPriority { get; set; } = ThreadPriority.Normal;
-
-        public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.Japanese;
 
         // Stand-in only: the start or a test may set it to play offline.
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
@@ -121,11 +81,6 @@ namespace UnityEngine
         public static string streamingAssetsPath
         {
             get { return Folder("streaming"); }
-        }
-
-        public static string dataPath
-        {
-            get { return Folder("data"); }
         }
 
         // Stand-in only: every URL the game asked to open, in order.
@@ -209,11 +164,6 @@ namespace UnityEngine
             {
                 EngineLoop.Post(() => handler(condition, stackTrace, type));
             }
-        }
-
-        public static bool CanStreamedLevelBeLoaded(string levelName)
-        {
-            return SceneManagement.SceneManager.BuildIndexOf(levelName) >= 0;
         }
     }
 }

@@ -76,21 +76,5 @@ namespace UnityEngine.Assertions
                 Fail("Values are not equal.\nExpected: " + expected + " == " + actual, message);
             }
         }
-
-        public static void AreNotEqual<T>(T expected, T actual, string message = null)
-        {
-            if (EqualityComparer<T>.Default.Equals(expected, actual))
-            {
-                Fail("Values are equal.\nExpected: " + expected + " != " + actual, message);
-            }
-        }
-
-        public static void AreApproximatelyEqual(float expected, float actual, float tolerance = 1E-05f, string message = null)
-        {
-            if (Math.Abs(expected - actual) > tolerance)
-            {
-                Fail("Values are not close enough.\nExpected: " + expected + " == " + actual, message);
-            }
-        }
     }
 }

@@ -10,11 +10,6 @@ namespace UnityEngine
     {
     }
 
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class SerializeReference : Attribute
-    {
-    }
-
     [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
     public sealed class HideInInspector : Attribute
     {
@@ -57,17 +52,6 @@ namespace UnityEngine
         {
             this.min = min;
             this.max = max;
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class MinAttribute : PropertyAttribute
-    {
-        public readonly float min;
-
-        public MinAttribute(float min)
-        {
-            this.min = min;
         }
     }
 
@@ -159,11 +143,6 @@ namespace UnityEngine
     }
 
     [AttributeUsage(AttributeTargets.Class)]
-    public sealed class ExecuteAlways : Attribute
-    {
-    }
-
-    [AttributeUsage(AttributeTargets.Class)]
     public sealed class AddComponentMenu : Attribute
     {
         public AddComponentMenu(string menuName)
@@ -193,38 +172,6 @@ namespace UnityEngine
         public ContextMenu(string itemName, bool isValidateFunction)
         {
         }
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class ContextMenuItemAttribute : PropertyAttribute
-    {
-        public ContextMenuItemAttribute(string name, string function)
-        {
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class HelpURLAttribute : Attribute
-    {
-        public HelpURLAttribute(string url)
-        {
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class SelectionBaseAttribute : Attribute
-    {
-    }
-
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class DefaultExecutionOrder : Attribute
-    {
-        public DefaultExecutionOrder(int order)
-        {
-            this.order = order;
-        }
-
-        public int order { get; private set; }
     }
 
     public enum RuntimeInitializeLoadType
@@ -270,8 +217,4 @@ namespace UnityEngine.Serialization
 
 namespace UnityEngine.Scripting
 {
-    [AttributeUsage(AttributeTargets.All)]
-    public class PreserveAttribute : Attribute
-    {
-    }
 }

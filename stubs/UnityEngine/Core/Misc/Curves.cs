@@ -52,19 +52,10 @@ namespace UnityEngine
             get { return keys[index]; }
         }
 
-        public WrapMode preWrapMode { get; set; }
-
-        public WrapMode postWrapMode { get; set; }
-
         public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
         {
             var slope = timeEnd != timeStart ? (valueEnd - valueStart) / (timeEnd - timeStart) : 0f;
             return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, slope), new Keyframe(timeEnd, valueEnd, slope, 0f));
-        }
-
-        public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd)
-        {
-            return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, 0f), new Keyframe(timeEnd, valueEnd, 0f, 0f));
         }
 
         public static AnimationCurve Constant(float timeStart, float timeEnd, float value)
@@ -124,75 +115,6 @@ namespace UnityEngine
         }
     }
 
-    [Serializable]
-    public struct GradientColorKey
-    {
-        public Color color;
-        public float time;
-
-        public GradientColorKey(Color col, float time)
-        {
-            color = col;
-            this.time = time;
-        }
-    }
-
-    [Serializable]
-    public struct GradientAlphaKey
-    {
-        public float alpha;
-        public float time;
-
-        public GradientAlphaKey(float alpha, float time)
-        {
-            this.alpha = alpha;
-            this.time = time;
-        }
-    }
-
-    [Serializable]
-    public class Gradient
-    {
-        public GradientColorKey[] colorKeys = { new GradientColorKey(Color.white, 0f), new GradientColorKey(Color.white, 1f) };
-        public GradientAlphaKey[] alphaKeys = { new GradientAlphaKey(1f, 0f), new GradientAlphaKey(1f, 1f) };
-
-        public void SetKeys(GradientColorKey[] colorKeys, GradientAlphaKey[] alphaKeys)
-        {
-            this.colorKeys = colorKeys;
-            this.alphaKeys = alphaKeys;
-        }
-
-        public Color Evaluate(float time)
-        {
-            var c = Color.white;
-            if (colorKeys.Length > 0)
-            {
-                var i = 0;
-                while (i < colorKeys.Length - 1 && colorKeys[i + 1].time < time)
-                {
-                    i++;
-                }
-                var a = colorKeys[i];
-                var b = colorKeys[Math.Min(i + 1, colorKeys.Length - 1)];
-                var t = b.time > a.time ? Mathf.InverseLerp(a.time, b.time, time) : 0f;
-                c = Color.Lerp(a.color, b.color, t);
-            }
-            if (alphaKeys.Length > 0)
-            {
-                var i = 0;
-                while (i < alphaKeys.Length - 1 && alphaKeys[i + 1].time < time)
-                {
-                    i++;
-                }
-                var a = alphaKeys[i];
-                var b = alphaKeys[Math.Min(i + 1, alphaKeys.Length - 1)];
-                var t = b.time > a.time ? Mathf.InverseLerp(a.time, b.time, time) : 0f;
-                c.a = Mathf.Lerp(a.alpha, b.alpha, t);
-            }
-            return c;
-        }
-    }
-
     public static class ColorUtility
     {
         // "#RGB", "#RRGGBB", "#RGBA", "#RRGGBBAA" or a few colour names, as Unity reads them.
@@ -245,18 +167,6 @@ namespace UnityEngine
             }
             color = new Color32((byte)(v >> 24), (byte)(v >> 16), (byte)(v >> 8), (byte)v);
             return true;
-        }
-
-        public static string ToHtmlStringRGB(Color color)
-        {
-            Color32 c = color;
-            return string.Format("{0:X2}{1:X2}{2:X2}", c.r, c.g, c.b);
-        }
-
-        public static string ToHtmlStringRGBA(Color color)
-        {
-            Color32 c = color;
-            return string.Format("{0:X2}{1:X2}{2:X2}{3:X2}", c.r, c.g, c.b, c.a);
         }
     }
 }

@@ -217,13 +217,6 @@ namespace UnityEngine
             get { return _logger; }
         }
 
-        public static bool isDebugBuild
-        {
-            get { return true; }
-        }
-
-        public static bool developerConsoleVisible { get; set; }
-
         public static void Log(object message)
         {
             _logger.Log(LogType.Log, message);
@@ -294,11 +287,6 @@ namespace UnityEngine
             _logger.LogException(exception, context);
         }
 
-        public static void LogAssertion(object message)
-        {
-            _logger.Log(LogType.Assert, message);
-        }
-
         public static void Assert(bool condition)
         {
             if (!condition)
@@ -321,31 +309,6 @@ namespace UnityEngine
             {
                 _logger.Log(LogType.Assert, message);
             }
-        }
-
-        public static void AssertFormat(bool condition, string format, params object[] args)
-        {
-            if (!condition)
-            {
-                _logger.LogFormat(LogType.Assert, format, args);
-            }
-        }
-
-        // Lines and breaks belong to the editor's view; nothing is drawn here.
-        public static void DrawLine(Vector3 start, Vector3 end, Color color = default(Color), float duration = 0f, bool depthTest = true)
-        {
-        }
-
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color = default(Color), float duration = 0f, bool depthTest = true)
-        {
-        }
-
-        public static void Break()
-        {
-        }
-
-        public static void ClearDeveloperConsole()
-        {
         }
     }
 }

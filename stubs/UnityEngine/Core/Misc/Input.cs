@@ -41,14 +41,10 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 rawPosition { get; set; }
         public Vector2 deltaPosition { get; set; }
         public float deltaTime { get; set; }
-        public int tapCount { get; set; }
         public TouchPhase phase { get; set; }
-        public float pressure { get; set; }
     }
 
     public static class Input
@@ -65,11 +61,6 @@ namespace UnityEngine
 
         public static bool multiTouchEnabled { get; set; } = true;
 
-        public static bool touchSupported
-        {
-            get { return true; }
-        }
-
         public static int touchCount
         {
             get { return _touches.Count; }
@@ -78,16 +69,6 @@ namespace UnityEngine
         public static Touch[] touches
         {
             get { return _touches.ToArray(); }
-        }
-
-        public static bool anyKey
-        {
-            get { return _held.Count > 0; }
-        }
-
-        public static bool anyKeyDown
-        {
-            get { return _down.Count > 0; }
         }
 
         public static Touch GetTouch(int index)
@@ -102,19 +83,10 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
 
-        public static bool GetButton(string buttonName) { return false; }
-        public static bool GetButtonDown(string buttonName) { return false; }
-        public static bool GetButtonUp(string buttonName) { return false; }
-
         public static float GetAxis(string axisName)
         {
             float v;
             return _axes.TryGetValue(axisName, out v) ? v : 0f;
-        }
-
-        public static float GetAxisRaw(string axisName)
-        {
-            return GetAxis(axisName);
         }
 
         // ---- stand-in only: the start or a test plays the device ---------------------------
@@ -164,13 +136,6 @@ namespace UnityEngine
         Landscape = 3
     }
 
-    public struct Resolution
-    {
-        public int width { get; set; }
-        public int height { get; set; }
-        public int refreshRate { get; set; }
-    }
-
     public static class Screen
     {
         // Stand-in only: the size the start gives the device's screen (a phone held upright by default).
@@ -178,52 +143,10 @@ namespace UnityEngine
 
         public static int height { get; set; } = 1334;
 
-        public static float dpi { get; set; } = 326f;
-
-        public static bool fullScreen { get; set; } = true;
-
-        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
-
-        public static int sleepTimeout { get; set; }
-
-        public static bool autorotateToPortrait { get; set; }
-
-        public static bool autorotateToPortraitUpsideDown { get; set; }
-
-        public static bool autorotateToLandscapeLeft { get; set; }
-
-        public static bool autorotateToLandscapeRight { get; set; }
-
         public static Rect safeArea
         {
             get { return new Rect(0f, 0f, width, height); }
         }
-
-        public static Resolution currentResolution
-        {
-            get { return new Resolution { width = width, height = height, refreshRate = 60 }; }
-        }
-
-        public static void SetResolution(int width, int height, bool fullscreen)
-        {
-            Screen.width = width;
-            Screen.height = height;
-            fullScreen = fullscreen;
-        }
-    }
-
-    public static class SleepTimeout
-    {
-        public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
-    }
-
-    public enum DeviceType
-    {
-        Unknown,
-        Handheld,
-        Console,
-        Desktop
     }
 
     public static class SystemInfo
@@ -234,50 +157,6 @@ namespace UnityEngine
         }
 
         public static string deviceModel { get; set; } = "Stand-in Device";
-
-        public static string deviceName
-        {
-            get { return Environment.MachineName; }
-        }
-
-        public static string deviceUniqueIdentifier { get; set; } = Guid.NewGuid().ToString("N");
-
-        public static DeviceType deviceType
-        {
-            get { return Application.isMobilePlatform ? DeviceType.Handheld : DeviceType.Desktop; }
-        }
-
-        public static int systemMemorySize
-        {
-            get { return 4096; }
-        }
-
-        public static int processorCount
-        {
-            get { return Environment.ProcessorCount; }
-        }
-
-        public static string graphicsDeviceName
-        {
-            get { return "Stand-in (no drawing)"; }
-        }
-
-        public static int graphicsMemorySize
-        {
-            get { return 1024; }
-        }
-
-        public static bool supportsVibration
-        {
-            get { return false; }
-        }
-    }
-
-    public static class Handheld
-    {
-        public static void Vibrate()
-        {
-        }
     }
 
     public static class GUIUtility

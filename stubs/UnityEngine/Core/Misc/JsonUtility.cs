@@ -52,12 +52,6 @@ namespace UnityEngine
             return Fill(target, value as Dictionary<string, object>);
         }
 
-        public static void FromJsonOverwrite(string json, object objectToOverwrite)
-        {
-            var value = new Parser(json).ParseRoot() as Dictionary<string, object>;
-            Fill(objectToOverwrite, value);
-        }
-
         // ---- fields -------------------------------------------------------------------------
 
         private static IEnumerable<FieldInfo> Fields(Type type)

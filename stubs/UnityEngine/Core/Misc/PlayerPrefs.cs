@@ -69,16 +69,6 @@ namespace UnityEngine
             return Values.ContainsKey(key);
         }
 
-        public static void DeleteKey(string key)
-        {
-            Values.Remove(key);
-        }
-
-        public static void DeleteAll()
-        {
-            Values.Clear();
-        }
-
         // One line a key: type letter, key and value, each part Base64 so any text fits.
         public static void Save()
         {

@@ -73,41 +73,5 @@ namespace UnityEngine
             }
             return min + (int)(Next() * ((long)max - min));
         }
-
-        public static Vector2 insideUnitCircle
-        {
-            get
-            {
-                var angle = Range(0f, 2f * Mathf.PI);
-                var r = Mathf.Sqrt((float)Next());
-                return new Vector2(Mathf.Cos(angle) * r, Mathf.Sin(angle) * r);
-            }
-        }
-
-        public static Vector3 onUnitSphere
-        {
-            get
-            {
-                var z = Range(-1f, 1f);
-                var angle = Range(0f, 2f * Mathf.PI);
-                var r = Mathf.Sqrt(1f - z * z);
-                return new Vector3(Mathf.Cos(angle) * r, Mathf.Sin(angle) * r, z);
-            }
-        }
-
-        public static Vector3 insideUnitSphere
-        {
-            get { return onUnitSphere * Mathf.Pow((float)Next(), 1f / 3f); }
-        }
-
-        public static Quaternion rotation
-        {
-            get { return Quaternion.Euler(Range(0f, 360f), Range(0f, 360f), Range(0f, 360f)); }
-        }
-
-        public static Color ColorHSV()
-        {
-            return Color.HSVToRGB(value, value, value);
-        }
     }
 }

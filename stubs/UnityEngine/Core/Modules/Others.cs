@@ -143,19 +143,6 @@ namespace UnityEngine.Rendering
 
         public int sortingOrder { get; set; }
     }
-
-    public enum CompareFunction
-    {
-        Disabled,
-        Never,
-        Less,
-        Equal,
-        LessEqual,
-        Greater,
-        NotEqual,
-        GreaterEqual,
-        Always
-    }
 }
 
 namespace UnityEngine.Device

@@ -5,27 +5,11 @@ using System;
 
 namespace UnityEngine.Video
 {
-    public enum VideoRenderMode
-    {
-        CameraFarPlane,
-        CameraNearPlane,
-        RenderTexture,
-        MaterialOverride,
-        APIOnly
-    }
 
     public enum VideoSource
     {
         VideoClip,
         Url
-    }
-
-    public enum VideoAudioOutputMode
-    {
-        None,
-        AudioSource,
-        Direct,
-        APIOnly
     }
 
     public sealed class VideoClip : Object
@@ -44,8 +28,6 @@ namespace UnityEngine.Video
             get { return (ulong)(_length * frameRate); }
         }
 
-        public string originalPath { get; set; }
-
         // Stand-in only: a clip of a given length (what an asset would hold).
         public static VideoClip Create(string name, double length)
         {
@@ -56,8 +38,6 @@ namespace UnityEngine.Video
     public sealed class VideoPlayer : Behaviour, MediaClock.IPlayer
     {
         public delegate void EventHandler(VideoPlayer source);
-
-        public delegate void ErrorEventHandler(VideoPlayer source, string message);
 
         [SerializeField] private VideoClip _clip;
         [SerializeField] private string _url;
@@ -78,8 +58,6 @@ namespace UnityEngine.Video
         public event EventHandler started;
 
         public event EventHandler loopPointReached;
-
-        public event ErrorEventHandler errorReceived;
 
         public VideoSource source { get; set; }
 
@@ -123,17 +101,9 @@ namespace UnityEngine.Video
             set { _targetCameraAlpha = Mathf.Clamp01(value); }
         }
 
-        public VideoRenderMode renderMode { get; set; }
-
         public Camera targetCamera { get; set; }
 
         public RenderTexture targetTexture { get; set; }
-
-        public VideoAudioOutputMode audioOutputMode { get; set; }
-
-        public bool waitForFirstFrame { get; set; }
-
-        public bool skipOnDrop { get; set; }
 
         public float playbackSpeed { get; set; } = 1f;
 
@@ -159,16 +129,6 @@ namespace UnityEngine.Video
             get { return _playing && !_paused; }
         }
 
-        public bool isPaused
-        {
-            get { return _paused; }
-        }
-
-        public bool isPrepared
-        {
-            get { return _prepared; }
-        }
-
         public void Prepare()
         {
             if (_prepared)
@@ -187,11 +147,7 @@ namespace UnityEngine.Video
         {
             if (source == VideoSource.Url ? string.IsNullOrEmpty(_url) : _clip == null)
             {
-                var onError = errorReceived;
-                if (onError != null)
-                {
-                    onError(this, "No video to play");
-                }
+                Debug.LogWarning("VideoPlayer: no clip or URL to play");
                 return;
             }
             Prepare();

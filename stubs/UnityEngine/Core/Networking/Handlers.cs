@@ -85,10 +85,6 @@ namespace UnityEngine.Networking
 
     public sealed class DownloadHandlerBuffer : DownloadHandler
     {
-        public static string GetContent(UnityWebRequest www)
-        {
-            return www.downloadHandler != null ? www.downloadHandler.text : null;
-        }
     }
 
     public sealed class DownloadHandlerFile : DownloadHandler
@@ -99,8 +95,6 @@ namespace UnityEngine.Networking
         {
             _path = path;
         }
-
-        public bool removeFileOnAbort { get; set; }
 
         internal override void Complete(string url)
         {
@@ -137,12 +131,6 @@ namespace UnityEngine.Networking
             base.Complete(url);
             _texture = new Texture2D(2, 2);
             _texture.LoadImage(Received);
-        }
-
-        public static Texture2D GetContent(UnityWebRequest www)
-        {
-            var handler = www.downloadHandler as DownloadHandlerTexture;
-            return handler != null ? handler.texture : null;
         }
     }
 
@@ -214,52 +202,9 @@ namespace UnityEngine.Networking
         {
             throw new NotSupportedException("String access is not supported for asset bundles");
         }
-
-        public static AssetBundle GetContent(UnityWebRequest www)
-        {
-            var handler = www.downloadHandler as DownloadHandlerAssetBundle;
-            return handler != null ? handler.assetBundle : null;
-        }
-    }
-
-    public sealed class DownloadHandlerAudioClip : DownloadHandler
-    {
-        private readonly AudioType _audioType;
-        private AudioClip _clip;
-
-        public DownloadHandlerAudioClip(string url, AudioType audioType)
-        {
-            _audioType = audioType;
-        }
-
-        public AudioClip audioClip
-        {
-            get { return _clip; }
-        }
-
-        internal override void Complete(string url)
-        {
-            base.Complete(url);
-            _clip = AudioClip.Create(Caching.BundleName(url ?? string.Empty), 0, 2, 44100, false);
-        }
-
-        public static AudioClip GetContent(UnityWebRequest www)
-        {
-            var handler = www.downloadHandler as DownloadHandlerAudioClip;
-            return handler != null ? handler.audioClip : null;
-        }
     }
 }
 
 namespace UnityEngine
 {
-    public enum AudioType
-    {
-        UNKNOWN = 0,
-        ACC = 1,
-        AIFF = 2,
-        MPEG = 13,
-        OGGVORBIS = 14,
-        WAV = 20
-    }
 }

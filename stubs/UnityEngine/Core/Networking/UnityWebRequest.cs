@@ -26,7 +26,6 @@ namespace UnityEngine.Networking
         public const string kHttpVerbHEAD = "HEAD";
         public const string kHttpVerbPOST = "POST";
         public const string kHttpVerbPUT = "PUT";
-        public const string kHttpVerbCREATE = "CREATE";
         public const string kHttpVerbDELETE = "DELETE";
 
         private readonly Dictionary<string, string> _requestHeaders = new Dictionary<string, string>();
@@ -80,10 +79,6 @@ namespace UnityEngine.Networking
 
         public int redirectLimit { get; set; }
 
-        public bool chunkedTransfer { get; set; }
-
-        public bool useHttpContinue { get; set; }
-
         public bool disposeDownloadHandlerOnDispose { get; set; }
 
         public bool disposeUploadHandlerOnDispose { get; set; }
@@ -110,11 +105,6 @@ namespace UnityEngine.Networking
             get { return result == Result.ProtocolError; }
         }
 
-        public bool isModifiable
-        {
-            get { return _worker == null && _operation == null; }
-        }
-
         public float downloadProgress
         {
             get
@@ -129,21 +119,6 @@ namespace UnityEngine.Networking
                 }
                 return Mathf.Clamp01((float)_worker.Received / _worker.ExpectedLength);
             }
-        }
-
-        public float uploadProgress
-        {
-            get { return _worker == null ? -1f : _worker.ResponseCode != 0 || isDone ? 1f : 0f; }
-        }
-
-        public ulong downloadedBytes
-        {
-            get { return _worker == null ? 0UL : (ulong)_worker.Received; }
-        }
-
-        public ulong uploadedBytes
-        {
-            get { return uploadHandler != null && uploadHandler.data != null && (isDone || responseCode != 0) ? (ulong)uploadHandler.data.Length : 0UL; }
         }
 
         // ---- factories ----------------------------------------------------------------------
@@ -231,12 +206,6 @@ namespace UnityEngine.Networking
                 throw new ArgumentException("Cannot set a Request Header with a null or empty name");
             }
             _requestHeaders[name] = value;
-        }
-
-        public string GetRequestHeader(string name)
-        {
-            string v;
-            return _requestHeaders.TryGetValue(name, out v) ? v : null;
         }
 
         public string GetResponseHeader(string name)
@@ -419,14 +388,6 @@ namespace UnityEngine.Networking
         public static UnityWebRequest GetTexture(string uri, bool nonReadable)
         {
             return GetTexture(uri);
-        }
-    }
-
-    public static class UnityWebRequestMultimedia
-    {
-        public static UnityWebRequest GetAudioClip(string uri, AudioType audioType)
-        {
-            return new UnityWebRequest(uri, UnityWebRequest.kHttpVerbGET, new DownloadHandlerAudioClip(uri, audioType), null);
         }
     }
 }

@@ -213,11 +213,6 @@ namespace UnityEngine
             get { return _worker != null ? (int)_worker.ResponseCode : 200; }
         }
 
-        public Dictionary<string, string> responseHeaders
-        {
-            get { return _done && _worker != null ? new Dictionary<string, string>(_worker.ResponseHeaders) : new Dictionary<string, string>(); }
-        }
-
         public byte[] bytes
         {
             get { return _done ? _bytes : new byte[0]; }
@@ -226,11 +221,6 @@ namespace UnityEngine
         public string text
         {
             get { return _done && _bytes != null ? Encoding.UTF8.GetString(_bytes) : string.Empty; }
-        }
-
-        public int bytesDownloaded
-        {
-            get { return _done && _bytes != null ? _bytes.Length : 0; }
         }
 
         public AssetBundle assetBundle

@@ -66,8 +66,6 @@ namespace UnityEngine
 
         public int layer { get; set; }
 
-        public bool isStatic { get; set; }
-
         public bool activeSelf
         {
             get { return _activeSelf; }
@@ -486,28 +484,6 @@ namespace UnityEngine
                 }
             }
             return null;
-        }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            return FindGameObjectWithTag(tag);
-        }
-
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            foreach (var go in _all)
-            {
-                if (go._tag == tag && go.activeInHierarchy)
-                {
-                    return go;
-                }
-            }
-            return null;
-        }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            return _all.FindAll(go => go._tag == tag && go.activeInHierarchy).ToArray();
         }
 
         // ---- destroy ------------------------------------------------------------------------

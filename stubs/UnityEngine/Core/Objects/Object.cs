@@ -5,19 +5,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    [Flags]
-    public enum HideFlags
-    {
-        None = 0,
-        HideInHierarchy = 1,
-        HideInInspector = 2,
-        DontSaveInEditor = 4,
-        NotEditable = 8,
-        DontSaveInBuild = 16,
-        DontUnloadUnusedAsset = 32,
-        DontSave = 52,
-        HideAndDontSave = 61
-    }
 
     public class Object
     {
@@ -38,8 +25,6 @@ namespace UnityEngine
             get { return _name; }
             set { _name = value; }
         }
-
-        public HideFlags hideFlags { get; set; }
 
         public int GetInstanceID()
         {

@@ -99,11 +99,32 @@ namespace UnityEngine
             return copy;
         }
 
+        // A ScriptableObject's serialized fields are copied by value and the copy wakes; a material copies
+        // its values; other assets are copied field for field.
         private static Object CloneAsset(Object original)
         {
-            var copy = (Object)MemberwiseCloneOf(original);
-            copy.NewInstanceId();
+            Object copy;
+            var so = original as ScriptableObject;
+            var material = original as Material;
+            if (so != null)
+            {
+                copy = (Object)Activator.CreateInstance(original.GetType(), true);
+                CopyFields(original, copy, new Dictionary<Object, Object>());
+            }
+            else if (material != null)
+            {
+                copy = new Material(material);
+            }
+            else
+            {
+                copy = (Object)MemberwiseCloneOf(original);
+                copy.NewInstanceId();
+            }
             copy.name = original.name + "(Clone)";
+            if (so != null)
+            {
+                LifeCycle.AwakeAsset((ScriptableObject)copy);
+            }
             return copy;
         }
 
@@ -201,7 +222,7 @@ namespace UnityEngine
                     {
                         continue;
                     }
-                    if (f.IsPublic || f.IsDefined(typeof(SerializeField), true) || f.IsDefined(typeof(SerializeReference), true))
+                    if (f.IsPublic || f.IsDefined(typeof(SerializeField), true))
                     {
                         list.Add(f);
                     }

@@ -12,24 +12,12 @@ namespace UnityEngine
             Vertical
         }
 
-        public enum Edge
-        {
-            Left,
-            Right,
-            Top,
-            Bottom
-        }
-
         private Vector2 _anchorMin = new Vector2(0.5f, 0.5f);
         private Vector2 _anchorMax = new Vector2(0.5f, 0.5f);
         private Vector2 _anchoredPosition;
         private Vector2 _sizeDelta = new Vector2(100f, 100f);
         private Vector2 _pivot = new Vector2(0.5f, 0.5f);
         private bool _syncing;
-
-        public delegate void ReapplyDrivenProperties(RectTransform driven);
-
-        public static event ReapplyDrivenProperties reapplyDrivenProperties;
 
         public Vector2 anchorMin
         {
@@ -59,19 +47,6 @@ namespace UnityEngine
         {
             get { return _anchoredPosition; }
             set { _anchoredPosition = value; PlaceFromAnchored(); }
-        }
-
-        public Vector3 anchoredPosition3D
-        {
-            get { return new Vector3(_anchoredPosition.x, _anchoredPosition.y, localPosition.z); }
-            set
-            {
-                _anchoredPosition = value;
-                var p = localPosition;
-                p.z = value.z;
-                localPosition = p;
-                PlaceFromAnchored();
-            }
         }
 
         public Vector2 offsetMin
@@ -136,18 +111,6 @@ namespace UnityEngine
             sizeDelta = s;
         }
 
-        public void SetInsetAndSizeFromParentEdge(Edge edge, float inset, float size)
-        {
-            var axis = edge == Edge.Top || edge == Edge.Bottom ? 1 : 0;
-            var end = edge == Edge.Top || edge == Edge.Right;
-            var anchor = end ? 1f : 0f;
-            _anchorMin[axis] = anchor;
-            _anchorMax[axis] = anchor;
-            _sizeDelta[axis] = size;
-            _anchoredPosition[axis] = end ? -inset - size * (1f - _pivot[axis]) : inset + size * _pivot[axis];
-            PlaceFromAnchored();
-        }
-
         public void GetLocalCorners(Vector3[] fourCornersArray)
         {
             var r = rect;
@@ -164,11 +127,6 @@ namespace UnityEngine
             {
                 fourCornersArray[i] = TransformPoint(fourCornersArray[i]);
             }
-        }
-
-        public void ForceUpdateRectTransforms()
-        {
-            PlaceFromAnchored();
         }
 
         private Vector2 ParentSize()

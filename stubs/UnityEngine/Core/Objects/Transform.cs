@@ -113,11 +113,6 @@ namespace UnityEngine
             get { return Matrix4x4.TRS(position, rotation, lossyScale); }
         }
 
-        public Matrix4x4 worldToLocalMatrix
-        {
-            get { return localToWorldMatrix.inverse; }
-        }
-
         private void Changed()
         {
             hasChanged = true;
@@ -149,21 +144,6 @@ namespace UnityEngine
         public Vector3 TransformDirection(Vector3 direction)
         {
             return rotation * direction;
-        }
-
-        public Vector3 InverseTransformDirection(Vector3 direction)
-        {
-            return Quaternion.Inverse(rotation) * direction;
-        }
-
-        public Vector3 TransformVector(Vector3 vector)
-        {
-            return rotation * Vector3.Scale(lossyScale, vector);
-        }
-
-        public Vector3 InverseTransformVector(Vector3 vector)
-        {
-            return Divide(Quaternion.Inverse(rotation) * vector, lossyScale);
         }
 
         private static Vector3 Divide(Vector3 v, Vector3 s)
@@ -222,12 +202,6 @@ namespace UnityEngine
         public void LookAt(Vector3 worldPosition)
         {
             rotation = Quaternion.LookRotation(worldPosition - position);
-        }
-
-        public void SetPositionAndRotation(Vector3 position, Quaternion rotation)
-        {
-            this.position = position;
-            this.rotation = rotation;
         }
 
         // ---- tree ---------------------------------------------------------------------------

@@ -162,46 +162,9 @@ namespace UnityEngine.SceneManagement
             return _buildOrder.IndexOf(name);
         }
 
-        public static int sceneCount
-        {
-            get
-            {
-                var n = 0;
-                foreach (var pair in _scenes)
-                {
-                    if (pair.Value.Loaded && pair.Key != _dontDestroy)
-                    {
-                        n++;
-                    }
-                }
-                return n;
-            }
-        }
-
-        public static int sceneCountInBuildSettings
-        {
-            get { return _buildOrder.Count; }
-        }
-
         public static Scene GetActiveScene()
         {
             return new Scene(ActiveHandle);
-        }
-
-        public static bool SetActiveScene(Scene scene)
-        {
-            if (!scene.isLoaded)
-            {
-                return false;
-            }
-            var old = GetActiveScene();
-            _active = scene.handle;
-            var handler = activeSceneChanged;
-            if (handler != null)
-            {
-                handler(old, scene);
-            }
-            return true;
         }
 
         public static Scene GetSceneByName(string name)
@@ -214,19 +177,6 @@ namespace UnityEngine.SceneManagement
                 }
             }
             return new Scene(0);
-        }
-
-        public static Scene GetSceneAt(int index)
-        {
-            var i = 0;
-            foreach (var pair in _scenes)
-            {
-                if (pair.Value.Loaded && pair.Key != _dontDestroy && i++ == index)
-                {
-                    return new Scene(pair.Key);
-                }
-            }
-            throw new ArgumentException("Invalid scene index");
         }
 
         public static void LoadScene(string sceneName)
