@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine (UnityEngine): AnimationCurve (Hermite evaluation between keys, as Unity),
-// Gradient and ColorUtility.
+// Stand-in for the Unity engine (UnityEngine): AnimationCurve (Hermite evaluation between keys, as Unity)
+// and ColorUtility.
 using System;
 using System.Globalization;
 
