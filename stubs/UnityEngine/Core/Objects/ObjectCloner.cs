@@ -40,8 +40,9 @@ namespace UnityEngine
                 t.position = position.Value;
                 t.rotation = rotation.Value;
             }
-            else if (parent != null && worldPositionStays)
+            else if (worldPositionStays || parent == null)
             {
+                // Kept where the original stands in the world (a copy made without a parent too).
                 t.position = go.transform.position;
                 t.rotation = go.transform.rotation;
             }
