@@ -154,6 +154,15 @@ namespace UnityEngine
             _running.RemoveAll(c => c.Done);
         }
 
+        internal static void Clear()
+        {
+            foreach (var co in _running)
+            {
+                co.Done = true;
+            }
+            _running.Clear();
+        }
+
         internal static void StopAll(MonoBehaviour owner)
         {
             Stop(owner, c => true);

@@ -77,6 +77,31 @@ namespace UnityEngine
             LifeCycle.Deferred(build);
         }
 
+        // Stand-in only: back to a fresh engine (for a test or a restart). Every object is destroyed (scripts get
+        // OnDisable/OnDestroy), queued work and coroutines are dropped, scenes are unloaded (their builders
+        // stay registered), time and input start again.
+        public static void Reset()
+        {
+            foreach (var go in GameObject.AllObjects())
+            {
+                if (go.transform.parent == null)
+                {
+                    Object.DestroyNow(go);
+                }
+            }
+            lock (_gate)
+            {
+                _posted.Clear();
+            }
+            _destroyQueue.Clear();
+            Coroutines.Clear();
+            Invokes.Clear();
+            LifeCycle.Clear();
+            SceneManagement.SceneManager.Reset();
+            Time.Reset();
+            Input.Reset();
+        }
+
         public static void RunFrames(int count)
         {
             for (var i = 0; i < count; i++)

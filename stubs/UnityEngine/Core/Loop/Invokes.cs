@@ -33,6 +33,11 @@ namespace UnityEngine
             _entries.RemoveAll(e => e.Cancelled);
         }
 
+        internal static void Clear()
+        {
+            _entries.Clear();
+        }
+
         internal static bool IsInvoking(MonoBehaviour owner, string method)
         {
             return _entries.Exists(e => e.Owner == (object)owner && !e.Cancelled && (method == null || e.Method == method));

@@ -125,6 +125,13 @@ namespace UnityEngine
             Call(mb, method);
         }
 
+        internal static void Clear()
+        {
+            _behaviours.Clear();
+            _pendingStart.Clear();
+            _deferDepth = 0;
+        }
+
         internal static void Register(MonoBehaviour mb)
         {
             _behaviours.Add(mb);

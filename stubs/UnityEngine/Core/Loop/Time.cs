@@ -41,7 +41,12 @@ namespace UnityEngine
             set { _timeScale = value < 0f ? 0f : value; }
         }
 
-        internal static float LevelLoadTime;
+        internal static void Reset()
+        {
+            frameCount = 0;
+            time = deltaTime = unscaledTime = unscaledDeltaTime = 0f;
+            _timeScale = 1f;
+        }
 
         internal static void Advance(float delta)
         {

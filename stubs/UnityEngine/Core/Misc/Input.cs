@@ -118,6 +118,16 @@ namespace UnityEngine
             _axes[axisName] = value;
         }
 
+        internal static void Reset()
+        {
+            _touches.Clear();
+            _held.Clear();
+            _axes.Clear();
+            EndFrame();
+            mousePosition = Vector3.zero;
+            acceleration = Vector3.zero;
+        }
+
         // Called by the frame loop after each frame: "down" and "up" last one frame.
         internal static void EndFrame()
         {

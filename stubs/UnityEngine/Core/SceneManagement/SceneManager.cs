@@ -276,7 +276,6 @@ namespace UnityEngine.SceneManagement
             {
                 _active = scene;
             }
-            Time.LevelLoadTime = Time.time;
             // The builder's objects land in the new scene even when it is loaded additively.
             var keep = _active;
             _active = scene;
@@ -332,6 +331,14 @@ namespace UnityEngine.SceneManagement
             {
                 handler(scene);
             }
+        }
+
+        internal static void Reset()
+        {
+            _scenes.Clear();
+            _pending.Clear();
+            _active = 0;
+            _dontDestroy = 0;
         }
 
         private static int NewScene(string name)
