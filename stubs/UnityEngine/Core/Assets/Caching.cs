@@ -70,7 +70,6 @@ namespace UnityEngine
 
     public static class Caching
     {
-
         private static string Root
         {
             get

@@ -8,7 +8,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-
     public enum AnimatorUpdateMode
     {
         Normal,

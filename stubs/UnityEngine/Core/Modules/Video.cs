@@ -5,7 +5,6 @@ using System;
 
 namespace UnityEngine.Video
 {
-
     public enum VideoSource
     {
         VideoClip,

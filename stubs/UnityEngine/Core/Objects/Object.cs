@@ -5,7 +5,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-
     public class Object
     {
         private static int _nextId;
