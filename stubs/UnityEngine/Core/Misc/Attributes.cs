@@ -5,12 +5,11 @@ using System;
 
 namespace UnityEngine
 {
-    [AttributeUsage(AttributeTargets.Field)]
+    // No usage limit, as Unity's (scripts put it on properties too; only fields are serialized).
     public sealed class SerializeField : Attribute
     {
     }
 
-    [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
     public sealed class HideInInspector : Attribute
     {
     }
