@@ -162,46 +162,9 @@ namespace UnityEngine.SceneManagement
             return _buildOrder.IndexOf(name);
         }
 
-        public static int sceneCount
-        {
-            get
-            {
-                var n = 0;
-                foreach (var pair in _scenes)
-                {
-                    if (pair.Value.Loaded && pair.Key != _dontDestroy)
-                    {
-                        n++;
-                    }
-                }
-                return n;
-            }
-        }
-
-        public static int sceneCountInBuildSettings
-        {
-            get { return _buildOrder.Count; }
-        }
-
         public static Scene GetActiveScene()
         {
             return new Scene(ActiveHandle);
-        }
-
-        public static bool SetActiveScene(Scene scene)
-        {
-            if (!scene.isLoaded)
-            {
-                return false;
-            }
-            var old = GetActiveScene();
-            _active = scene.handle;
-            var handler = activeSceneChanged;
-            if (handler != null)
-            {
-                handler(old, scene);
-            }
-            return true;
         }
 
         public static Scene GetSceneByName(string name)
@@ -214,19 +177,6 @@ namespace UnityEngine.SceneManagement
                 }
             }
             return new Scene(0);
-        }
-
-        public static Scene GetSceneAt(int index)
-        {
-            var i = 0;
-            foreach (var pair in _scenes)
-            {
-                if (pair.Value.Loaded && pair.Key != _dontDestroy && i++ == index)
-                {
-                    return new Scene(pair.Key);
-                }
-            }
-            throw new ArgumentException("Invalid scene index");
         }
 
         public static void LoadScene(string sceneName)
@@ -326,7 +276,6 @@ namespace UnityEngine.SceneManagement
             {
                 _active = scene;
             }
-            Time.LevelLoadTime = Time.time;
             // The builder's objects land in the new scene even when it is loaded additively.
             var keep = _active;
             _active = scene;
@@ -382,6 +331,14 @@ namespace UnityEngine.SceneManagement
             {
                 handler(scene);
             }
+        }
+
+        internal static void Reset()
+        {
+            _scenes.Clear();
+            _pending.Clear();
+            _active = 0;
+            _dontDestroy = 0;
         }
 
         private static int NewScene(string name)
