@@ -4,11 +4,14 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
+    [RequireComponent(typeof(RectTransform))]
     public abstract class Graphic : UIBehaviour
     {
         [SerializeField] private Color _color = Color.white;
         [SerializeField] private Material _material;
         [SerializeField] private bool _raycastTarget = true;
+
+        private static Material _defaultGraphicMaterial;
 
         public virtual Color color
         {
@@ -16,10 +19,25 @@ namespace UnityEngine.UI
             set { _color = value; }
         }
 
+        /// <summary>
+        /// A graphic without its own material uses the shared default one, as in Unity.
+        /// </summary>
         public virtual Material material
         {
-            get { return _material; }
+            get { return _material != null ? _material : defaultGraphicMaterial; }
             set { _material = value; }
+        }
+
+        public static Material defaultGraphicMaterial
+        {
+            get
+            {
+                if (_defaultGraphicMaterial == null)
+                {
+                    _defaultGraphicMaterial = new Material(Shader.Find("UI/Default"));
+                }
+                return _defaultGraphicMaterial;
+            }
         }
 
         public virtual bool raycastTarget

@@ -4,6 +4,7 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
+    [RequireComponent(typeof(RectTransform))]
     public class ContentSizeFitter : UIBehaviour
     {
         public enum FitMode

@@ -7,6 +7,7 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
+    [RequireComponent(typeof(RectTransform))]
     public abstract class LayoutGroup : UIBehaviour
     {
         private readonly List<RectTransform> _laidOutChildren = new List<RectTransform>();
