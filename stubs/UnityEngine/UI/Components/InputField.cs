@@ -25,9 +25,7 @@ namespace UnityEngine.UI
         }
 
         [SerializeField] private string _text = string.Empty;
-        [SerializeField] private int _characterLimit;
         [SerializeField] private LineType _lineType = LineType.SingleLine;
-        [SerializeField] private Text _textComponent;
         [SerializeField] private OnChangeEvent _onValueChanged = new OnChangeEvent();
         [SerializeField] private SubmitEvent _onEndEdit = new SubmitEvent();
 
@@ -36,20 +34,7 @@ namespace UnityEngine.UI
         public string text
         {
             get { return _text; }
-            set { SetText(value, true); }
-        }
-
-        /// <summary>
-        /// 0 means no limit.
-        /// </summary>
-        public int characterLimit
-        {
-            get { return _characterLimit; }
-            set
-            {
-                _characterLimit = Math.Max(0, value);
-                SetText(_text, true);
-            }
+            set { SetText(value); }
         }
 
         public LineType lineType
@@ -58,20 +43,8 @@ namespace UnityEngine.UI
             set
             {
                 _lineType = value;
-                // A single line keeps no line breaks.
-                SetText(_text, true);
+                SetText(_text);
             }
-        }
-
-        public bool multiLine
-        {
-            get { return _lineType != LineType.SingleLine; }
-        }
-
-        public Text textComponent
-        {
-            get { return _textComponent; }
-            set { _textComponent = value; }
         }
 
         public OnChangeEvent onValueChanged
@@ -86,35 +59,20 @@ namespace UnityEngine.UI
             set { _onEndEdit = value; }
         }
 
-        public bool isFocused
-        {
-            get { return _isFocused; }
-        }
-
-        private void SetText(string value, bool sendCallback)
+        private void SetText(string value)
         {
             var newText = value ?? string.Empty;
-            if (!multiLine)
+            if (_lineType == LineType.SingleLine)
             {
+                // A single line keeps no line breaks.
                 newText = newText.Replace("\r", string.Empty).Replace("\n", string.Empty);
-            }
-            if (_characterLimit > 0 && newText.Length > _characterLimit)
-            {
-                newText = newText.Substring(0, _characterLimit);
             }
             if (newText == _text)
             {
                 return;
             }
             _text = newText;
-            if (_textComponent != null)
-            {
-                _textComponent.text = _text;
-            }
-            if (sendCallback)
-            {
-                _onValueChanged.Invoke(_text);
-            }
+            _onValueChanged.Invoke(_text);
         }
 
         /// <summary>

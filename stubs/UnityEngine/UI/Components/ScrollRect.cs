@@ -48,12 +48,6 @@ namespace UnityEngine.UI
             set { _content = value; }
         }
 
-        public RectTransform viewport
-        {
-            get { return _viewport; }
-            set { _viewport = value; }
-        }
-
         public bool horizontal
         {
             get { return _horizontal; }
@@ -76,12 +70,6 @@ namespace UnityEngine.UI
         {
             get { return _inertia; }
             set { _inertia = value; }
-        }
-
-        public float decelerationRate
-        {
-            get { return _decelerationRate; }
-            set { _decelerationRate = value; }
         }
 
         public Scrollbar verticalScrollbar

@@ -6,7 +6,7 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    public class Toggle : Selectable, IPointerClickHandler, ISubmitHandler
+    public class Toggle : Selectable, IPointerClickHandler
     {
         [Serializable]
         public class ToggleEvent : UnityEvent<bool>
@@ -115,11 +115,6 @@ namespace UnityEngine.UI
             {
                 return;
             }
-            InternalToggle();
-        }
-
-        public virtual void OnSubmit(BaseEventData eventData)
-        {
             InternalToggle();
         }
     }

@@ -23,23 +23,9 @@ namespace UnityEngine.EventSystems
 
     public class BaseEventData : AbstractEventData
     {
-        private readonly EventSystem _eventSystem;
-
+        // Nothing here reads the event system; the parameter keeps Unity's signature.
         public BaseEventData(EventSystem eventSystem)
         {
-            _eventSystem = eventSystem;
-        }
-
-        public GameObject selectedObject
-        {
-            get { return _eventSystem != null ? _eventSystem.currentSelectedGameObject : null; }
-            set
-            {
-                if (_eventSystem != null)
-                {
-                    _eventSystem.SetSelectedGameObject(value, this);
-                }
-            }
         }
     }
 
@@ -77,26 +63,5 @@ namespace UnityEngine.EventSystems
         public int clickCount { get; set; }
         public bool dragging { get; set; }
         public InputButton button { get; set; }
-    }
-
-    public enum MoveDirection
-    {
-        Left,
-        Up,
-        Right,
-        Down,
-        None
-    }
-
-    public class AxisEventData : BaseEventData
-    {
-        public AxisEventData(EventSystem eventSystem) : base(eventSystem)
-        {
-            moveVector = Vector2.zero;
-            moveDir = MoveDirection.None;
-        }
-
-        public Vector2 moveVector { get; set; }
-        public MoveDirection moveDir { get; set; }
     }
 }

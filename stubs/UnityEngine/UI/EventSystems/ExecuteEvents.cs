@@ -8,16 +8,6 @@ namespace UnityEngine.EventSystems
     {
         public delegate void EventFunction<T1>(T1 handler, BaseEventData eventData);
 
-        public static EventFunction<IPointerEnterHandler> pointerEnterHandler
-        {
-            get { return (h, d) => h.OnPointerEnter((PointerEventData)d); }
-        }
-
-        public static EventFunction<IPointerExitHandler> pointerExitHandler
-        {
-            get { return (h, d) => h.OnPointerExit((PointerEventData)d); }
-        }
-
         public static EventFunction<IPointerDownHandler> pointerDownHandler
         {
             get { return (h, d) => h.OnPointerDown((PointerEventData)d); }
@@ -46,26 +36,6 @@ namespace UnityEngine.EventSystems
         public static EventFunction<IEndDragHandler> endDragHandler
         {
             get { return (h, d) => h.OnEndDrag((PointerEventData)d); }
-        }
-
-        public static EventFunction<IScrollHandler> scrollHandler
-        {
-            get { return (h, d) => h.OnScroll((PointerEventData)d); }
-        }
-
-        public static EventFunction<ISelectHandler> selectHandler
-        {
-            get { return (h, d) => h.OnSelect(d); }
-        }
-
-        public static EventFunction<IDeselectHandler> deselectHandler
-        {
-            get { return (h, d) => h.OnDeselect(d); }
-        }
-
-        public static EventFunction<ISubmitHandler> submitHandler
-        {
-            get { return (h, d) => h.OnSubmit(d); }
         }
 
         /// <summary>

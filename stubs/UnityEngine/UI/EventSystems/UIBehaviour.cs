@@ -21,10 +21,6 @@ namespace UnityEngine.EventSystems
         {
         }
 
-        protected virtual void OnDestroy()
-        {
-        }
-
         public virtual bool IsActive()
         {
             return isActiveAndEnabled;
