@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Threading;
 using UnityEngine;
 
 namespace UniRx
@@ -10,6 +11,7 @@ namespace UniRx
     public sealed class MainThreadDispatcher : MonoBehaviour
     {
         private static MainThreadDispatcher _instance;
+        private static int _mainThreadId = -1;
 
         // Posted actions may come from any thread (a web request completing on a worker).
         private static readonly object _queueGate = new object();
@@ -35,6 +37,7 @@ namespace UniRx
             {
                 return;
             }
+            _mainThreadId = Thread.CurrentThread.ManagedThreadId;
             var gameObject = new GameObject("MainThreadDispatcher");
             _instance = gameObject.AddComponent<MainThreadDispatcher>();
             DontDestroyOnLoad(gameObject);
@@ -73,12 +76,35 @@ namespace UniRx
             Instance._frameWorks.Add(new FrameWork { StartFrame = Time.frameCount, Step = step });
         }
 
-        internal static Coroutine StartRoutine(IEnumerator routine)
+        internal static bool IsMainThread
         {
-            return Instance.StartCoroutine(routine);
+            get { return Thread.CurrentThread.ManagedThreadId == _mainThreadId; }
         }
 
-        internal static void StopRoutine(Coroutine coroutine)
+        /// <summary>
+        /// Starts the coroutine now on the main thread; from another thread, on the next Update.
+        /// </summary>
+        internal static IDisposable StartRoutine(IEnumerator routine)
+        {
+            var instance = Instance;
+            if (IsMainThread)
+            {
+                var started = instance.StartCoroutine(routine);
+                return Disposable.Create(() => StopRoutine(started));
+            }
+            var serial = new SerialDisposable();
+            Post(() =>
+            {
+                if (!serial.IsDisposed)
+                {
+                    var coroutine = instance.StartCoroutine(routine);
+                    serial.Disposable = Disposable.Create(() => StopRoutine(coroutine));
+                }
+            });
+            return serial;
+        }
+
+        private static void StopRoutine(Coroutine coroutine)
         {
             if (_instance != null && coroutine != null)
             {
@@ -103,6 +129,7 @@ namespace UniRx
             if (_instance == null)
             {
                 _instance = this;
+                _mainThreadId = Thread.CurrentThread.ManagedThreadId;
             }
         }
 

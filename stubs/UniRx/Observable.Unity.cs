@@ -66,7 +66,7 @@ namespace UniRx
                 return Disposable.Create(() =>
                 {
                     cancel.Dispose();
-                    MainThreadDispatcher.StopRoutine(routine);
+                    routine.Dispose();
                 });
             });
         }
