@@ -11,12 +11,10 @@ namespace UniRx
     internal sealed class AnonymousObservable<T> : IObservable<T>
     {
         private readonly Func<IObserver<T>, IDisposable> _subscribe;
-        private readonly bool _isSafe;
 
-        public AnonymousObservable(Func<IObserver<T>, IDisposable> subscribe, bool isSafe)
+        public AnonymousObservable(Func<IObserver<T>, IDisposable> subscribe)
         {
             _subscribe = subscribe;
-            _isSafe = isSafe;
         }
 
         public IDisposable Subscribe(IObserver<T> observer)
@@ -25,7 +23,7 @@ namespace UniRx
             {
                 throw new ArgumentNullException("observer");
             }
-            var sink = new AutoDetachObserver(observer, _isSafe);
+            var sink = new AutoDetachObserver(observer);
             sink.SetResource(_subscribe(sink));
             return sink;
         }
@@ -33,14 +31,12 @@ namespace UniRx
         private sealed class AutoDetachObserver : IObserver<T>, IDisposable
         {
             private readonly IObserver<T> _observer;
-            private readonly bool _isSafe;
             private readonly SingleAssignmentDisposable _resource = new SingleAssignmentDisposable();
             private int _isStopped;
 
-            public AutoDetachObserver(IObserver<T> observer, bool isSafe)
+            public AutoDetachObserver(IObserver<T> observer)
             {
                 _observer = observer;
-                _isSafe = isSafe;
             }
 
             public void SetResource(IDisposable resource)
@@ -53,24 +49,9 @@ namespace UniRx
 
             public void OnNext(T value)
             {
-                if (_isStopped != 0)
-                {
-                    return;
-                }
-                if (!_isSafe)
+                if (_isStopped == 0)
                 {
                     _observer.OnNext(value);
-                    return;
-                }
-                // CreateSafe: an exception thrown downstream also ends the subscription.
-                try
-                {
-                    _observer.OnNext(value);
-                }
-                catch
-                {
-                    Dispose();
-                    throw;
                 }
             }
 

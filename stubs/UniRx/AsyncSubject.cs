@@ -14,35 +14,6 @@ namespace UniRx
         private bool _isStopped;
         private Exception _error;
 
-        public T Value
-        {
-            get
-            {
-                lock (_gate)
-                {
-                    if (!_isStopped)
-                    {
-                        throw new InvalidOperationException("AsyncSubject is not completed yet");
-                    }
-                    if (_error != null)
-                    {
-                        throw _error;
-                    }
-                    return _lastValue;
-                }
-            }
-        }
-
-        public bool HasObservers
-        {
-            get { lock (_gate) { return _observers.Count > 0; } }
-        }
-
-        public bool IsCompleted
-        {
-            get { lock (_gate) { return _isStopped; } }
-        }
-
         public void OnNext(T value)
         {
             lock (_gate)

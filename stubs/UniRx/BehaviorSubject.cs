@@ -35,11 +35,6 @@ namespace UniRx
             }
         }
 
-        public bool HasObservers
-        {
-            get { lock (_gate) { return _observers.Count > 0; } }
-        }
-
         public void OnNext(T value)
         {
             IObserver<T>[] observers;

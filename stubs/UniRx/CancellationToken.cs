@@ -7,8 +7,6 @@ namespace UniRx
     {
         private readonly ICancelable _source;
 
-        public static readonly CancellationToken Empty = new CancellationToken(null);
-
         public static readonly CancellationToken None = new CancellationToken(null);
 
         public CancellationToken(ICancelable source)
@@ -21,12 +19,5 @@ namespace UniRx
             get { return _source != null && _source.IsDisposed; }
         }
 
-        public void ThrowIfCancellationRequested()
-        {
-            if (IsCancellationRequested)
-            {
-                throw new OperationCanceledException();
-            }
-        }
     }
 }

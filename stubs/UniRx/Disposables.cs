@@ -196,11 +196,6 @@ namespace UniRx
             _disposables = new List<IDisposable>(disposables);
         }
 
-        public CompositeDisposable(IEnumerable<IDisposable> disposables)
-        {
-            _disposables = new List<IDisposable>(disposables);
-        }
-
         public int Count
         {
             get { lock (_gate) { return _disposables.Count; } }

@@ -20,7 +20,6 @@ namespace UniRx
 
         private readonly List<FrameWork> _frameWorks = new List<FrameWork>();
         private Subject<bool> _onApplicationFocus;
-        private Subject<bool> _onApplicationPause;
 
         private sealed class FrameWork
         {
@@ -31,7 +30,7 @@ namespace UniRx
         /// <summary>
         /// Makes the dispatcher on first use, on a GameObject kept across scene loads.
         /// </summary>
-        public static void Initialize()
+        internal static void Initialize()
         {
             if (_instance != null)
             {
@@ -50,14 +49,6 @@ namespace UniRx
                 Initialize();
                 return _instance;
             }
-        }
-
-        /// <summary>
-        /// Queues the action for the dispatcher's next Update; safe from any thread.
-        /// </summary>
-        public static void Post(Action<object> action, object state)
-        {
-            Post(() => action(state));
         }
 
         internal static void Post(Action action)
@@ -116,12 +107,6 @@ namespace UniRx
         {
             var instance = Instance;
             return instance._onApplicationFocus ?? (instance._onApplicationFocus = new Subject<bool>());
-        }
-
-        public static IObservable<bool> OnApplicationPauseAsObservable()
-        {
-            var instance = Instance;
-            return instance._onApplicationPause ?? (instance._onApplicationPause = new Subject<bool>());
         }
 
         private void Awake()
@@ -196,14 +181,6 @@ namespace UniRx
             if (_onApplicationFocus != null)
             {
                 _onApplicationFocus.OnNext(focus);
-            }
-        }
-
-        private void OnApplicationPause(bool pause)
-        {
-            if (_onApplicationPause != null)
-            {
-                _onApplicationPause.OnNext(pause);
             }
         }
 

@@ -11,7 +11,7 @@ namespace UniRx
         /// Subscribes each inner stream as it comes; completes when the outer and every inner
         /// stream have completed.
         /// </summary>
-        public static IObservable<T> Merge<T>(this IObservable<IObservable<T>> sources)
+        private static IObservable<T> MergeAll<T>(IObservable<IObservable<T>> sources)
         {
             return Create<T>(o =>
             {
@@ -76,19 +76,14 @@ namespace UniRx
 
         public static IObservable<T> Merge<T>(this IEnumerable<IObservable<T>> sources)
         {
-            return sources.ToObservable().Merge();
-        }
-
-        public static IObservable<T> Merge<T>(params IObservable<T>[] sources)
-        {
-            return sources.ToObservable().Merge();
+            return MergeAll(sources.ToObservable());
         }
 
         public static IObservable<T> Merge<T>(this IObservable<T> first, params IObservable<T>[] seconds)
         {
             var all = new List<IObservable<T>> { first };
             all.AddRange(seconds);
-            return all.ToObservable().Merge();
+            return MergeAll(all.ToObservable());
         }
 
         /// <summary>
@@ -163,16 +158,6 @@ namespace UniRx
             return ZipCore(new[] { Box(left), Box(right) }).Select(xs => selector((TLeft)xs[0], (TRight)xs[1]));
         }
 
-        public static IObservable<IList<T>> Zip<T>(this IEnumerable<IObservable<T>> sources)
-        {
-            return ZipCore(BoxAll(sources)).Select(xs => (IList<T>)UnboxAll<T>(xs));
-        }
-
-        public static IObservable<IList<T>> Zip<T>(params IObservable<T>[] sources)
-        {
-            return ((IEnumerable<IObservable<T>>)sources).Zip();
-        }
-
         public static IObservable<TResult> CombineLatest<TLeft, TRight, TResult>(this IObservable<TLeft> left, IObservable<TRight> right, Func<TLeft, TRight, TResult> selector)
         {
             return CombineLatestCore(new[] { Box(left), Box(right) }).Select(xs => selector((TLeft)xs[0], (TRight)xs[1]));
@@ -187,11 +172,6 @@ namespace UniRx
         public static IObservable<IList<T>> CombineLatest<T>(this IEnumerable<IObservable<T>> sources)
         {
             return CombineLatestCore(BoxAll(sources)).Select(xs => (IList<T>)UnboxAll<T>(xs));
-        }
-
-        public static IObservable<IList<T>> CombineLatest<T>(params IObservable<T>[] sources)
-        {
-            return ((IEnumerable<IObservable<T>>)sources).CombineLatest();
         }
 
         public static IObservable<T[]> WhenAll<T>(params IObservable<T>[] sources)

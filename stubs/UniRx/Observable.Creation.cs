@@ -13,20 +13,7 @@ namespace UniRx
             {
                 throw new ArgumentNullException("subscribe");
             }
-            return new AnonymousObservable<T>(subscribe, false);
-        }
-
-        /// <summary>
-        /// As Create, but an exception thrown from a downstream OnNext also disposes the
-        /// subscription.
-        /// </summary>
-        public static IObservable<T> CreateSafe<T>(Func<IObserver<T>, IDisposable> subscribe)
-        {
-            if (subscribe == null)
-            {
-                throw new ArgumentNullException("subscribe");
-            }
-            return new AnonymousObservable<T>(subscribe, true);
+            return new AnonymousObservable<T>(subscribe);
         }
 
         public static IObservable<T> Return<T>(T value)
@@ -86,44 +73,24 @@ namespace UniRx
         }
 
         /// <summary>
-        /// Runs the function once on the thread pool and emits its result.
+        /// Runs the action once on the scheduler and emits a Unit when it returns.
         /// </summary>
-        public static IObservable<T> Start<T>(Func<T> function)
+        public static IObservable<Unit> Start(Action action, IScheduler scheduler)
         {
-            return Start(function, Scheduler.DefaultSchedulers.AsyncConversions);
-        }
-
-        public static IObservable<T> Start<T>(Func<T> function, IScheduler scheduler)
-        {
-            return Create<T>(observer => scheduler.Schedule(() =>
+            return Create<Unit>(observer => scheduler.Schedule(() =>
             {
-                T result;
                 try
                 {
-                    result = function();
+                    action();
                 }
                 catch (Exception ex)
                 {
                     observer.OnError(ex);
                     return;
                 }
-                observer.OnNext(result);
+                observer.OnNext(Unit.Default);
                 observer.OnCompleted();
             }));
-        }
-
-        public static IObservable<Unit> Start(Action action)
-        {
-            return Start(action, Scheduler.DefaultSchedulers.AsyncConversions);
-        }
-
-        public static IObservable<Unit> Start(Action action, IScheduler scheduler)
-        {
-            return Start(() =>
-            {
-                action();
-                return Unit.Default;
-            }, scheduler);
         }
 
         public static IObservable<int> Range(int start, int count)

@@ -1,5 +1,5 @@
 // Stand-in for UniRx: the operators of Observable that work on values alone (Select, Where,
-// Do, First, Take, Skip, Scan, Catch, Retry, Finally, ...).
+// Do, First, Take, Skip, Scan, Catch, Retry, Finally, Repeat, ...).
 using System;
 using System.Collections.Generic;
 
@@ -64,18 +64,9 @@ namespace UniRx
             }, o.OnError, o.OnCompleted));
         }
 
-        public static IObservable<T> Where<T>(this IObservable<T> source, Func<T, int, bool> predicate)
-        {
-            return Defer(() =>
-            {
-                var index = 0;
-                return source.Where(x => predicate(x, index++));
-            });
-        }
-
         public static IObservable<TResult> SelectMany<T, TResult>(this IObservable<T> source, Func<T, IObservable<TResult>> selector)
         {
-            return source.Select(selector).Merge();
+            return MergeAll(source.Select(selector));
         }
 
         public static IObservable<TResult> SelectMany<T, TResult>(this IObservable<T> source, IObservable<TResult> other)
@@ -255,11 +246,6 @@ namespace UniRx
             return FirstCore(source, null, true);
         }
 
-        public static IObservable<T> FirstOrDefault<T>(this IObservable<T> source, Func<T, bool> predicate)
-        {
-            return FirstCore(source, predicate, true);
-        }
-
         private static IObservable<T> FirstCore<T>(IObservable<T> source, Func<T, bool> predicate, bool useDefault)
         {
             var filtered = predicate == null ? source : source.Where(predicate);
@@ -294,11 +280,6 @@ namespace UniRx
         public static IObservable<T> LastOrDefault<T>(this IObservable<T> source)
         {
             return LastCore(source, null, true);
-        }
-
-        public static IObservable<T> LastOrDefault<T>(this IObservable<T> source, Func<T, bool> predicate)
-        {
-            return LastCore(source, predicate, true);
         }
 
         private static IObservable<T> LastCore<T>(IObservable<T> source, Func<T, bool> predicate, bool useDefault)
@@ -442,103 +423,22 @@ namespace UniRx
             });
         }
 
-        public static IObservable<T> SkipWhile<T>(this IObservable<T> source, Func<T, bool> predicate)
-        {
-            return Create<T>(o =>
-            {
-                var skipping = true;
-                return source.Subscribe(x =>
-                {
-                    if (skipping)
-                    {
-                        try
-                        {
-                            skipping = predicate(x);
-                        }
-                        catch (Exception ex)
-                        {
-                            o.OnError(ex);
-                            return;
-                        }
-                        if (skipping)
-                        {
-                            return;
-                        }
-                    }
-                    o.OnNext(x);
-                }, o.OnError, o.OnCompleted);
-            });
-        }
-
-        public static IObservable<T> Distinct<T>(this IObservable<T> source)
-        {
-            return Create<T>(o =>
-            {
-                var seen = new HashSet<T>();
-                return source.Subscribe(x =>
-                {
-                    if (seen.Add(x))
-                    {
-                        o.OnNext(x);
-                    }
-                }, o.OnError, o.OnCompleted);
-            });
-        }
-
         public static IObservable<T> DistinctUntilChanged<T>(this IObservable<T> source)
         {
-            return source.DistinctUntilChanged(x => x);
-        }
-
-        public static IObservable<T> DistinctUntilChanged<T, TKey>(this IObservable<T> source, Func<T, TKey> keySelector)
-        {
             return Create<T>(o =>
             {
-                var comparer = EqualityComparer<TKey>.Default;
-                var hasKey = false;
-                var lastKey = default(TKey);
-                return source.Subscribe(x =>
-                {
-                    TKey key;
-                    try
-                    {
-                        key = keySelector(x);
-                    }
-                    catch (Exception ex)
-                    {
-                        o.OnError(ex);
-                        return;
-                    }
-                    if (hasKey && comparer.Equals(lastKey, key))
-                    {
-                        return;
-                    }
-                    hasKey = true;
-                    lastKey = key;
-                    o.OnNext(x);
-                }, o.OnError, o.OnCompleted);
-            });
-        }
-
-        public static IObservable<T> Scan<T>(this IObservable<T> source, Func<T, T, T> accumulator)
-        {
-            return Create<T>(o =>
-            {
+                var comparer = EqualityComparer<T>.Default;
                 var hasValue = false;
-                var acc = default(T);
+                var last = default(T);
                 return source.Subscribe(x =>
                 {
-                    try
+                    if (hasValue && comparer.Equals(last, x))
                     {
-                        acc = hasValue ? accumulator(acc, x) : x;
-                    }
-                    catch (Exception ex)
-                    {
-                        o.OnError(ex);
                         return;
                     }
                     hasValue = true;
-                    o.OnNext(acc);
+                    last = x;
+                    o.OnNext(x);
                 }, o.OnError, o.OnCompleted);
             });
         }
@@ -655,13 +555,9 @@ namespace UniRx
             });
         }
 
-        public static IObservable<T> Retry<T>(this IObservable<T> source)
-        {
-            return source.Retry(int.MaxValue);
-        }
-
         /// <summary>
-        /// Subscribes again after an error, up to retryCount subscriptions in all.
+        /// Subscribes again after an error, up to retryCount subscriptions in all; the last
+        /// error passes on.
         /// </summary>
         public static IObservable<T> Retry<T>(this IObservable<T> source, int retryCount)
         {
@@ -673,7 +569,10 @@ namespace UniRx
                 subscribe = () =>
                 {
                     attempts++;
-                    serial.Disposable = source.Subscribe(o.OnNext, ex =>
+                    // Set before subscribing, so a retry started by a synchronous error is kept.
+                    var attempt = new SingleAssignmentDisposable();
+                    serial.Disposable = attempt;
+                    attempt.Disposable = source.Subscribe(o.OnNext, ex =>
                     {
                         if (attempts < retryCount && !serial.IsDisposed)
                         {
@@ -754,11 +653,6 @@ namespace UniRx
         public static IObservable<T> StartWith<T>(this IObservable<T> source, Func<T> valueFactory)
         {
             return Defer(() => Return(valueFactory())).Concat(source);
-        }
-
-        public static IObservable<T> StartWith<T>(this IObservable<T> source, params T[] values)
-        {
-            return values.ToObservable().Concat(source);
         }
 
         public static IObservable<Pair<T>> Pairwise<T>(this IObservable<T> source)

@@ -1,5 +1,5 @@
 // Stand-in for UniRx: the time operators of Observable (Timer, Interval, Delay,
-// DelaySubscription, Throttle, ThrottleFirst, Timeout, Buffer by time) and ObserveOn/SubscribeOn.
+// DelaySubscription, Throttle, ThrottleFirst, Timeout, Buffer by time) and SubscribeOn.
 // Without a scheduler they run on Scheduler.MainThread, in the frames' scaled time.
 using System;
 using System.Collections.Generic;
@@ -20,26 +20,6 @@ namespace UniRx
                 o.OnNext(0L);
                 o.OnCompleted();
             }));
-        }
-
-        public static IObservable<long> Timer(TimeSpan dueTime, TimeSpan period)
-        {
-            return Timer(dueTime, period, Scheduler.DefaultSchedulers.TimeBasedOperations);
-        }
-
-        public static IObservable<long> Timer(TimeSpan dueTime, TimeSpan period, IScheduler scheduler)
-        {
-            return Create<long>(o =>
-            {
-                var serial = new SerialDisposable();
-                serial.Disposable = scheduler.Schedule(dueTime, () =>
-                {
-                    var count = 0L;
-                    o.OnNext(count++);
-                    serial.Disposable = SchedulePeriodic(scheduler, period, () => o.OnNext(count++));
-                });
-                return serial;
-            });
         }
 
         public static IObservable<long> Interval(TimeSpan period)
@@ -83,11 +63,7 @@ namespace UniRx
         /// </summary>
         public static IObservable<T> Delay<T>(this IObservable<T> source, TimeSpan dueTime)
         {
-            return source.Delay(dueTime, Scheduler.DefaultSchedulers.TimeBasedOperations);
-        }
-
-        public static IObservable<T> Delay<T>(this IObservable<T> source, TimeSpan dueTime, IScheduler scheduler)
-        {
+            var scheduler = Scheduler.DefaultSchedulers.TimeBasedOperations;
             return Create<T>(o =>
             {
                 var group = new CompositeDisposable();
@@ -108,8 +84,11 @@ namespace UniRx
         {
             return Create<T>(o =>
             {
+                // The wait is held apart, so a scheduler that runs at once cannot drop the subscription.
                 var serial = new SerialDisposable();
-                serial.Disposable = scheduler.Schedule(dueTime, () => serial.Disposable = source.Subscribe(o));
+                var wait = new SingleAssignmentDisposable();
+                serial.Disposable = wait;
+                wait.Disposable = scheduler.Schedule(dueTime, () => serial.Disposable = source.Subscribe(o));
                 return serial;
             });
         }
@@ -120,11 +99,7 @@ namespace UniRx
         /// </summary>
         public static IObservable<T> Throttle<T>(this IObservable<T> source, TimeSpan dueTime)
         {
-            return source.Throttle(dueTime, Scheduler.DefaultSchedulers.TimeBasedOperations);
-        }
-
-        public static IObservable<T> Throttle<T>(this IObservable<T> source, TimeSpan dueTime, IScheduler scheduler)
-        {
+            var scheduler = Scheduler.DefaultSchedulers.TimeBasedOperations;
             return Create<T>(o =>
             {
                 var gate = new object();
@@ -182,11 +157,7 @@ namespace UniRx
         /// </summary>
         public static IObservable<T> ThrottleFirst<T>(this IObservable<T> source, TimeSpan dueTime)
         {
-            return source.ThrottleFirst(dueTime, Scheduler.DefaultSchedulers.TimeBasedOperations);
-        }
-
-        public static IObservable<T> ThrottleFirst<T>(this IObservable<T> source, TimeSpan dueTime, IScheduler scheduler)
-        {
+            var scheduler = Scheduler.DefaultSchedulers.TimeBasedOperations;
             return Create<T>(o =>
             {
                 var gate = new object();
@@ -221,11 +192,7 @@ namespace UniRx
         /// </summary>
         public static IObservable<T> Timeout<T>(this IObservable<T> source, TimeSpan dueTime)
         {
-            return source.Timeout(dueTime, Scheduler.DefaultSchedulers.TimeBasedOperations);
-        }
-
-        public static IObservable<T> Timeout<T>(this IObservable<T> source, TimeSpan dueTime, IScheduler scheduler)
-        {
+            var scheduler = Scheduler.DefaultSchedulers.TimeBasedOperations;
             return Create<T>(o =>
             {
                 var gate = new object();
@@ -293,11 +260,7 @@ namespace UniRx
         /// </summary>
         public static IObservable<IList<T>> Buffer<T>(this IObservable<T> source, TimeSpan timeSpan, int count)
         {
-            return source.Buffer(timeSpan, count, Scheduler.DefaultSchedulers.TimeBasedOperations);
-        }
-
-        public static IObservable<IList<T>> Buffer<T>(this IObservable<T> source, TimeSpan timeSpan, int count, IScheduler scheduler)
-        {
+            var scheduler = Scheduler.DefaultSchedulers.TimeBasedOperations;
             return Create<IList<T>>(o =>
             {
                 var gate = new object();
@@ -342,7 +305,7 @@ namespace UniRx
         /// <summary>
         /// Hands each notification to the scheduler, in order; disposal drops those not yet run.
         /// </summary>
-        public static IObservable<T> ObserveOn<T>(this IObservable<T> source, IScheduler scheduler)
+        private static IObservable<T> ObserveOn<T>(IObservable<T> source, IScheduler scheduler)
         {
             return Create<T>(o =>
             {

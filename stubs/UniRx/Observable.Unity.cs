@@ -7,11 +7,10 @@ using UnityEngine;
 
 namespace UniRx
 {
+    // The scripts name only Update; every frame operator here counts Update frames.
     public enum FrameCountType
     {
-        Update,
-        FixedUpdate,
-        EndOfFrame
+        Update
     }
 
     public static partial class Observable
@@ -273,12 +272,7 @@ namespace UniRx
 
         public static IObservable<T> ObserveOnMainThread<T>(this IObservable<T> source)
         {
-            return source.ObserveOn(Scheduler.MainThread);
-        }
-
-        public static IObservable<T> SubscribeOnMainThread<T>(this IObservable<T> source)
-        {
-            return source.SubscribeOn(Scheduler.MainThread);
+            return ObserveOn(source, Scheduler.MainThread);
         }
 
         public static ObservableYieldInstruction<T> ToYieldInstruction<T>(this IObservable<T> source)
@@ -294,11 +288,6 @@ namespace UniRx
         public static ObservableYieldInstruction<T> ToYieldInstruction<T>(this IObservable<T> source, CancellationToken cancel)
         {
             return new ObservableYieldInstruction<T>(source, true, cancel);
-        }
-
-        public static ObservableYieldInstruction<T> ToYieldInstruction<T>(this IObservable<T> source, bool throwOnError, CancellationToken cancel)
-        {
-            return new ObservableYieldInstruction<T>(source, throwOnError, cancel);
         }
 
         public static IEnumerator StartAsCoroutine<T>(this IObservable<T> source, CancellationToken cancel = default(CancellationToken))
@@ -351,16 +340,6 @@ namespace UniRx
         public static IObservable<T> TakeUntilDestroy<T>(this IObservable<T> source, Component target)
         {
             return source.TakeUntil(target.OnDestroyAsObservable());
-        }
-
-        public static IObservable<T> TakeUntilDestroy<T>(this IObservable<T> source, GameObject target)
-        {
-            return source.TakeUntil(target.OnDestroyAsObservable());
-        }
-
-        public static IObservable<T> TakeUntilDisable<T>(this IObservable<T> source, Component target)
-        {
-            return source.TakeUntil(target.OnDisableAsObservable());
         }
 
         /// <summary>

@@ -30,11 +30,6 @@ namespace UniRx
             return source.Subscribe(new AnonymousObserver<T>(onNext, onError, onCompleted));
         }
 
-        public static IDisposable SubscribeWithState<T, TState>(this IObservable<T> source, TState state, Action<T, TState> onNext)
-        {
-            return source.Subscribe(x => onNext(x, state));
-        }
-
         public static IDisposable SubscribeWithState<T, TState>(this IObservable<T> source, TState state, Action<T, TState> onNext, Action<Exception, TState> onError)
         {
             return source.Subscribe(x => onNext(x, state), ex => onError(ex, state));

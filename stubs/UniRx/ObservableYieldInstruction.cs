@@ -45,16 +45,6 @@ namespace UniRx
             get { return _hasResult; }
         }
 
-        public bool IsCanceled
-        {
-            get { return !_isDone && _cancel.IsCancellationRequested; }
-        }
-
-        public bool IsDone
-        {
-            get { return _isDone || _cancel.IsCancellationRequested; }
-        }
-
         public T Result
         {
             get { return _result; }

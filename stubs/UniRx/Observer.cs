@@ -4,7 +4,7 @@ using System.Threading;
 
 namespace UniRx
 {
-    public static class Observer
+    internal static class Observer
     {
         public static IObserver<T> Create<T>(Action<T> onNext)
         {

@@ -1,5 +1,5 @@
-// Stand-in for UniRx: ReactiveCollection, a list that publishes its adds, removes, replaces and
-// count changes, with its interfaces and event types.
+// Stand-in for UniRx: ReactiveCollection, a list that publishes its adds, replaces and count
+// changes, with its interfaces and event types.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -9,19 +9,6 @@ namespace UniRx
     public struct CollectionAddEvent<T>
     {
         public CollectionAddEvent(int index, T value)
-            : this()
-        {
-            Index = index;
-            Value = value;
-        }
-
-        public int Index { get; private set; }
-        public T Value { get; private set; }
-    }
-
-    public struct CollectionRemoveEvent<T>
-    {
-        public CollectionRemoveEvent(int index, T value)
             : this()
         {
             Index = index;
@@ -57,11 +44,7 @@ namespace UniRx
 
         IObservable<int> ObserveCountChanged(bool notifyCurrentCount = false);
 
-        IObservable<CollectionRemoveEvent<T>> ObserveRemove();
-
         IObservable<CollectionReplaceEvent<T>> ObserveReplace();
-
-        IObservable<Unit> ObserveReset();
     }
 
     public interface IReactiveCollection<T> : IList<T>, IReadOnlyReactiveCollection<T>
@@ -72,22 +55,16 @@ namespace UniRx
     }
 
     [Serializable]
-    public class ReactiveCollection<T> : Collection<T>, IReactiveCollection<T>, IDisposable
+    public class ReactiveCollection<T> : Collection<T>, IReactiveCollection<T>
     {
         [NonSerialized]
         private Subject<CollectionAddEvent<T>> _add;
-
-        [NonSerialized]
-        private Subject<CollectionRemoveEvent<T>> _remove;
 
         [NonSerialized]
         private Subject<CollectionReplaceEvent<T>> _replace;
 
         [NonSerialized]
         private Subject<int> _countChanged;
-
-        [NonSerialized]
-        private Subject<Unit> _reset;
 
         public ReactiveCollection()
         {
@@ -106,19 +83,9 @@ namespace UniRx
             return _add ?? (_add = new Subject<CollectionAddEvent<T>>());
         }
 
-        public IObservable<CollectionRemoveEvent<T>> ObserveRemove()
-        {
-            return _remove ?? (_remove = new Subject<CollectionRemoveEvent<T>>());
-        }
-
         public IObservable<CollectionReplaceEvent<T>> ObserveReplace()
         {
             return _replace ?? (_replace = new Subject<CollectionReplaceEvent<T>>());
-        }
-
-        public IObservable<Unit> ObserveReset()
-        {
-            return _reset ?? (_reset = new Subject<Unit>());
         }
 
         public IObservable<int> ObserveCountChanged(bool notifyCurrentCount = false)
@@ -127,20 +94,10 @@ namespace UniRx
             return notifyCurrentCount ? subject.StartWith(() => Count) : subject;
         }
 
-        public void Dispose()
-        {
-            Complete(_add);
-            Complete(_remove);
-            Complete(_replace);
-            Complete(_countChanged);
-            Complete(_reset);
-        }
-
         protected override void ClearItems()
         {
             var beforeCount = Count;
             base.ClearItems();
-            Publish(_reset, Unit.Default);
             if (beforeCount > 0)
             {
                 Publish(_countChanged, Count);
@@ -156,9 +113,7 @@ namespace UniRx
 
         protected override void RemoveItem(int index)
         {
-            var oldItem = this[index];
             base.RemoveItem(index);
-            Publish(_remove, new CollectionRemoveEvent<T>(index, oldItem));
             Publish(_countChanged, Count);
         }
 
@@ -177,12 +132,5 @@ namespace UniRx
             }
         }
 
-        private static void Complete<TEvent>(Subject<TEvent> subject)
-        {
-            if (subject != null)
-            {
-                subject.OnCompleted();
-            }
-        }
     }
 }

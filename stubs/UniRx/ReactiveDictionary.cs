@@ -1,5 +1,5 @@
-// Stand-in for UniRx: ReactiveDictionary, a dictionary that publishes its adds, removes and
-// count changes.
+// Stand-in for UniRx: ReactiveDictionary, a dictionary that publishes its adds and count
+// changes.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -19,24 +19,10 @@ namespace UniRx
         public TValue Value { get; private set; }
     }
 
-    public struct DictionaryRemoveEvent<TKey, TValue>
-    {
-        public DictionaryRemoveEvent(TKey key, TValue value)
-            : this()
-        {
-            Key = key;
-            Value = value;
-        }
-
-        public TKey Key { get; private set; }
-        public TValue Value { get; private set; }
-    }
-
-    public class ReactiveDictionary<TKey, TValue> : IDictionary<TKey, TValue>, IDisposable
+    public class ReactiveDictionary<TKey, TValue> : IDictionary<TKey, TValue>
     {
         private readonly Dictionary<TKey, TValue> _inner = new Dictionary<TKey, TValue>();
         private Subject<DictionaryAddEvent<TKey, TValue>> _add;
-        private Subject<DictionaryRemoveEvent<TKey, TValue>> _remove;
         private Subject<int> _countChanged;
 
         public int Count
@@ -81,11 +67,6 @@ namespace UniRx
             return _add ?? (_add = new Subject<DictionaryAddEvent<TKey, TValue>>());
         }
 
-        public IObservable<DictionaryRemoveEvent<TKey, TValue>> ObserveRemove()
-        {
-            return _remove ?? (_remove = new Subject<DictionaryRemoveEvent<TKey, TValue>>());
-        }
-
         public IObservable<int> ObserveCountChanged(bool notifyCurrentCount = false)
         {
             var subject = _countChanged ?? (_countChanged = new Subject<int>());
@@ -112,15 +93,9 @@ namespace UniRx
 
         public bool Remove(TKey key)
         {
-            TValue oldValue;
-            if (!_inner.TryGetValue(key, out oldValue))
+            if (!_inner.Remove(key))
             {
                 return false;
-            }
-            _inner.Remove(key);
-            if (_remove != null)
-            {
-                _remove.OnNext(new DictionaryRemoveEvent<TKey, TValue>(key, oldValue));
             }
             if (_countChanged != null)
             {
@@ -178,20 +153,5 @@ namespace UniRx
             return GetEnumerator();
         }
 
-        public void Dispose()
-        {
-            if (_add != null)
-            {
-                _add.OnCompleted();
-            }
-            if (_remove != null)
-            {
-                _remove.OnCompleted();
-            }
-            if (_countChanged != null)
-            {
-                _countChanged.OnCompleted();
-            }
-        }
     }
 }

@@ -55,12 +55,6 @@ namespace UniRx
             _sourceSubscription = source.Subscribe(x => Value = x, OnSourceError, Stubs.Nop);
         }
 
-        public ReactiveProperty(IObservable<T> source, T initialValue)
-            : this(initialValue)
-        {
-            _sourceSubscription = source.Subscribe(x => Value = x, OnSourceError, Stubs.Nop);
-        }
-
         public T Value
         {
             get { return _value; }
@@ -166,33 +160,13 @@ namespace UniRx
     {
         private readonly Subject<T> _publisher = new Subject<T>();
         private readonly IDisposable _sourceSubscription;
-        private readonly bool _distinctUntilChanged;
         private T _value;
         private bool _hasValue;
         private bool _isStopped;
         private Exception _error;
 
         public ReadOnlyReactiveProperty(IObservable<T> source)
-            : this(source, true)
         {
-        }
-
-        public ReadOnlyReactiveProperty(IObservable<T> source, bool distinctUntilChanged)
-        {
-            _distinctUntilChanged = distinctUntilChanged;
-            _sourceSubscription = source.Subscribe(OnSourceNext, OnSourceError, OnSourceCompleted);
-        }
-
-        public ReadOnlyReactiveProperty(IObservable<T> source, T initialValue)
-            : this(source, initialValue, true)
-        {
-        }
-
-        public ReadOnlyReactiveProperty(IObservable<T> source, T initialValue, bool distinctUntilChanged)
-        {
-            _value = initialValue;
-            _hasValue = true;
-            _distinctUntilChanged = distinctUntilChanged;
             _sourceSubscription = source.Subscribe(OnSourceNext, OnSourceError, OnSourceCompleted);
         }
 
@@ -248,7 +222,8 @@ namespace UniRx
 
         private void OnSourceNext(T value)
         {
-            if (_distinctUntilChanged && _hasValue && EqualityComparer<T>.Default.Equals(_value, value))
+            // Like UniRx, an equal value is not published again.
+            if (_hasValue && EqualityComparer<T>.Default.Equals(_value, value))
             {
                 return;
             }
@@ -351,11 +326,6 @@ namespace UniRx
             return new ReactiveProperty<T>(source);
         }
 
-        public static ReactiveProperty<T> ToReactiveProperty<T>(this IObservable<T> source, T initialValue)
-        {
-            return new ReactiveProperty<T>(source, initialValue);
-        }
-
         /// <summary>
         /// Leaves out the value the property publishes on subscribe; only later changes pass.
         /// </summary>
@@ -369,9 +339,5 @@ namespace UniRx
             return new ReadOnlyReactiveProperty<T>(source);
         }
 
-        public static ReadOnlyReactiveProperty<T> ToReadOnlyReactiveProperty<T>(this IObservable<T> source, T initialValue)
-        {
-            return new ReadOnlyReactiveProperty<T>(source, initialValue);
-        }
     }
 }

@@ -10,7 +10,7 @@ namespace UniRx
         private static IScheduler _mainThread;
         private static IScheduler _mainThreadIgnoreTimeScale;
 
-        public static IScheduler MainThread
+        internal static IScheduler MainThread
         {
             get { return _mainThread ?? (_mainThread = new MainThreadScheduler(false)); }
         }
@@ -28,11 +28,6 @@ namespace UniRx
             {
                 _ignoreTimeScale = ignoreTimeScale;
                 MainThreadDispatcher.Initialize();
-            }
-
-            public DateTimeOffset Now
-            {
-                get { return Scheduler.Now; }
             }
 
             private float DeltaTime

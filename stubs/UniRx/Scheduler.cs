@@ -1,4 +1,4 @@
-// Stand-in for UniRx: IScheduler and the schedulers Immediate, CurrentThread and ThreadPool
+// Stand-in for UniRx: IScheduler and the schedulers CurrentThread and ThreadPool
 // (MainThread and MainThreadIgnoreTimeScale are in Scheduler.MainThread.cs).
 using System;
 using System.Collections.Generic;
@@ -8,84 +8,32 @@ namespace UniRx
 {
     public interface IScheduler
     {
-        DateTimeOffset Now { get; }
-
         IDisposable Schedule(Action action);
 
         IDisposable Schedule(TimeSpan dueTime, Action action);
     }
 
-    public interface ISchedulerPeriodic
+    internal interface ISchedulerPeriodic
     {
         IDisposable SchedulePeriodic(TimeSpan period, Action action);
     }
 
     public static partial class Scheduler
     {
-        public static readonly IScheduler Immediate = new ImmediateScheduler();
-
         public static readonly IScheduler CurrentThread = new CurrentThreadScheduler();
 
         public static readonly IScheduler ThreadPool = new ThreadPoolScheduler();
 
-        public static DateTimeOffset Now
-        {
-            get { return DateTimeOffset.UtcNow; }
-        }
-
-        public static TimeSpan Normalize(TimeSpan timeSpan)
+        private static TimeSpan Normalize(TimeSpan timeSpan)
         {
             return timeSpan >= TimeSpan.Zero ? timeSpan : TimeSpan.Zero;
         }
 
         public static class DefaultSchedulers
         {
-            public static IScheduler ConstantTimeOperations
-            {
-                get { return Immediate; }
-            }
-
-            public static IScheduler Iteration
-            {
-                get { return CurrentThread; }
-            }
-
             public static IScheduler TimeBasedOperations
             {
                 get { return MainThread; }
-            }
-
-            public static IScheduler AsyncConversions
-            {
-                get { return ThreadPool; }
-            }
-        }
-
-        /// <summary>
-        /// Runs at once; a due time blocks the calling thread for that long.
-        /// </summary>
-        private sealed class ImmediateScheduler : IScheduler
-        {
-            public DateTimeOffset Now
-            {
-                get { return Scheduler.Now; }
-            }
-
-            public IDisposable Schedule(Action action)
-            {
-                action();
-                return Disposable.Empty;
-            }
-
-            public IDisposable Schedule(TimeSpan dueTime, Action action)
-            {
-                var wait = Normalize(dueTime);
-                if (wait.Ticks > 0)
-                {
-                    Thread.Sleep(wait);
-                }
-                action();
-                return Disposable.Empty;
             }
         }
 
@@ -97,11 +45,6 @@ namespace UniRx
         {
             [ThreadStatic]
             private static Queue<KeyValuePair<BooleanDisposable, Action>> _queue;
-
-            public DateTimeOffset Now
-            {
-                get { return Scheduler.Now; }
-            }
 
             public IDisposable Schedule(Action action)
             {
@@ -151,11 +94,6 @@ namespace UniRx
         /// </summary>
         private sealed class ThreadPoolScheduler : IScheduler, ISchedulerPeriodic
         {
-            public DateTimeOffset Now
-            {
-                get { return Scheduler.Now; }
-            }
-
             public IDisposable Schedule(Action action)
             {
                 var cancel = new BooleanDisposable();

@@ -71,9 +71,5 @@ namespace UniRx
             return Observable.Defer(() => inputField.onValueChanged.AsObservable().StartWith(inputField.text));
         }
 
-        public static IObservable<string> OnEndEditAsObservable(this InputField inputField)
-        {
-            return inputField.onEndEdit.AsObservable();
-        }
     }
 }

@@ -12,11 +12,6 @@ namespace UniRx.Toolkit
         private Queue<T> _queue;
         private bool _isDisposed;
 
-        public int Count
-        {
-            get { return _queue == null ? 0 : _queue.Count; }
-        }
-
         protected abstract T CreateInstance();
 
         protected virtual void OnBeforeRent(T instance)

@@ -12,11 +12,6 @@ namespace UniRx.Triggers
         private Subject<Unit> _onDestroy;
         private CompositeDisposable _disposablesOnDestroy;
 
-        public bool IsCalledOnDestroy
-        {
-            get { return _isCalledOnDestroy; }
-        }
-
         /// <summary>
         /// Emits once and completes when the GameObject is destroyed; after that, at once.
         /// </summary>

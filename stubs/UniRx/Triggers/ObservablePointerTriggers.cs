@@ -1,20 +1,15 @@
 // Stand-in for UniRx (UniRx.Triggers): the triggers that turn EventSystems pointer, drag and
-// scroll events into streams; ObservableEventTrigger takes them all on one component.
+// scroll events into streams; ObservableEventTrigger takes several on one component.
 using UnityEngine;
 using UnityEngine.EventSystems;
 
 namespace UniRx.Triggers
 {
     [DisallowMultipleComponent]
-    public class ObservableEventTrigger : MonoBehaviour, IPointerClickHandler, IPointerDownHandler,
-        IPointerUpHandler, IPointerExitHandler, IDragHandler, IEndDragHandler, IScrollHandler
+    public class ObservableEventTrigger : MonoBehaviour, IPointerClickHandler, IDragHandler, IScrollHandler
     {
         private Subject<PointerEventData> _onPointerClick;
-        private Subject<PointerEventData> _onPointerDown;
-        private Subject<PointerEventData> _onPointerUp;
-        private Subject<PointerEventData> _onPointerExit;
         private Subject<PointerEventData> _onDrag;
-        private Subject<PointerEventData> _onEndDrag;
         private Subject<PointerEventData> _onScroll;
 
         public IObservable<PointerEventData> OnPointerClickAsObservable()
@@ -22,29 +17,9 @@ namespace UniRx.Triggers
             return _onPointerClick ?? (_onPointerClick = new Subject<PointerEventData>());
         }
 
-        public IObservable<PointerEventData> OnPointerDownAsObservable()
-        {
-            return _onPointerDown ?? (_onPointerDown = new Subject<PointerEventData>());
-        }
-
-        public IObservable<PointerEventData> OnPointerUpAsObservable()
-        {
-            return _onPointerUp ?? (_onPointerUp = new Subject<PointerEventData>());
-        }
-
-        public IObservable<PointerEventData> OnPointerExitAsObservable()
-        {
-            return _onPointerExit ?? (_onPointerExit = new Subject<PointerEventData>());
-        }
-
         public IObservable<PointerEventData> OnDragAsObservable()
         {
             return _onDrag ?? (_onDrag = new Subject<PointerEventData>());
-        }
-
-        public IObservable<PointerEventData> OnEndDragAsObservable()
-        {
-            return _onEndDrag ?? (_onEndDrag = new Subject<PointerEventData>());
         }
 
         public IObservable<PointerEventData> OnScrollAsObservable()
@@ -57,29 +32,9 @@ namespace UniRx.Triggers
             Raise(_onPointerClick, eventData);
         }
 
-        void IPointerDownHandler.OnPointerDown(PointerEventData eventData)
-        {
-            Raise(_onPointerDown, eventData);
-        }
-
-        void IPointerUpHandler.OnPointerUp(PointerEventData eventData)
-        {
-            Raise(_onPointerUp, eventData);
-        }
-
-        void IPointerExitHandler.OnPointerExit(PointerEventData eventData)
-        {
-            Raise(_onPointerExit, eventData);
-        }
-
         void IDragHandler.OnDrag(PointerEventData eventData)
         {
             Raise(_onDrag, eventData);
-        }
-
-        void IEndDragHandler.OnEndDrag(PointerEventData eventData)
-        {
-            Raise(_onEndDrag, eventData);
         }
 
         void IScrollHandler.OnScroll(PointerEventData eventData)
@@ -90,11 +45,7 @@ namespace UniRx.Triggers
         private void OnDestroy()
         {
             Complete(_onPointerClick);
-            Complete(_onPointerDown);
-            Complete(_onPointerUp);
-            Complete(_onPointerExit);
             Complete(_onDrag);
-            Complete(_onEndDrag);
             Complete(_onScroll);
         }
 

@@ -63,15 +63,6 @@ namespace UniRx.Triggers
             return GetOrAddComponent<ObservableEnableTrigger>(gameObject).OnEnableAsObservable();
         }
 
-        public static IObservable<Unit> OnEnableAsObservable(this Component component)
-        {
-            if (component == null || component.gameObject == null)
-            {
-                return Observable.Empty<Unit>();
-            }
-            return component.gameObject.OnEnableAsObservable();
-        }
-
         public static IObservable<Unit> OnDisableAsObservable(this GameObject gameObject)
         {
             if (gameObject == null)
