@@ -1,4 +1,4 @@
-// Stand-in for UniRx: Observer.Create and the observers the operators build on.
+// Stand-in for UniRx: the observer the operators and Subscribe build on.
 using System;
 using System.Threading;
 
@@ -6,21 +6,6 @@ namespace UniRx
 {
     internal static class Observer
     {
-        public static IObserver<T> Create<T>(Action<T> onNext)
-        {
-            return new AnonymousObserver<T>(onNext, Stubs.Throw, Stubs.Nop);
-        }
-
-        public static IObserver<T> Create<T>(Action<T> onNext, Action<Exception> onError)
-        {
-            return new AnonymousObserver<T>(onNext, onError, Stubs.Nop);
-        }
-
-        public static IObserver<T> Create<T>(Action<T> onNext, Action onCompleted)
-        {
-            return new AnonymousObserver<T>(onNext, Stubs.Throw, onCompleted);
-        }
-
         public static IObserver<T> Create<T>(Action<T> onNext, Action<Exception> onError, Action onCompleted)
         {
             return new AnonymousObserver<T>(onNext, onError, onCompleted);
