@@ -67,10 +67,18 @@ namespace UniRx
             return Create<T>(o =>
             {
                 var group = new CompositeDisposable();
-                group.Add(source.Subscribe(
-                    x => group.Add(scheduler.Schedule(dueTime, () => o.OnNext(x))),
-                    o.OnError,
-                    () => group.Add(scheduler.Schedule(dueTime, o.OnCompleted))));
+                // Each pending notification leaves the group once it has run.
+                Action<Action> later = action =>
+                {
+                    var pending = new SingleAssignmentDisposable();
+                    group.Add(pending);
+                    pending.Disposable = scheduler.Schedule(dueTime, () =>
+                    {
+                        group.Remove(pending);
+                        action();
+                    });
+                };
+                group.Add(source.Subscribe(x => later(() => o.OnNext(x)), o.OnError, () => later(o.OnCompleted)));
                 return group;
             });
         }
@@ -84,7 +92,8 @@ namespace UniRx
         {
             return Create<T>(o =>
             {
-                // The wait is held apart, so a scheduler that runs at once cannot drop the subscription.
+                // The wait is held apart, so a scheduler that runs at once cannot drop the
+                // subscription.
                 var serial = new SerialDisposable();
                 var wait = new SingleAssignmentDisposable();
                 serial.Disposable = wait;
