@@ -24,6 +24,9 @@ namespace UnityEngine
         // When set, an exception thrown by a script is rethrown from RunFrame instead of only logged.
         public static bool ThrowOnException;
 
+        // Raised for every exception a script throws into the engine (even when the game turned logging off).
+        public static event Action<Exception> ScriptException;
+
         // Raised each frame after the scripts' Update, before coroutines resume.
         public static event Action FrameUpdate;
 
@@ -65,6 +68,38 @@ namespace UnityEngine
             Coroutines.Tick(true);
             RunDestroys();
             Input.EndFrame();
+        }
+
+        // Makes objects as a scene load does: the build sets up objects and fields freely, and Awake/OnEnable
+        // run only when it returns (scene builders registered with SceneManager run this way).
+        public static void Build(Action build)
+        {
+            LifeCycle.Deferred(build);
+        }
+
+        // Stand-in only: back to a fresh engine (for a test or a restart). Every object is destroyed (scripts get
+        // OnDisable/OnDestroy), queued work and coroutines are dropped, scenes are unloaded (their builders
+        // stay registered), time and input start again.
+        public static void Reset()
+        {
+            foreach (var go in GameObject.AllObjects())
+            {
+                if (go.transform.parent == null)
+                {
+                    Object.DestroyNow(go);
+                }
+            }
+            lock (_gate)
+            {
+                _posted.Clear();
+            }
+            _destroyQueue.Clear();
+            Coroutines.Clear();
+            Invokes.Clear();
+            LifeCycle.Clear();
+            SceneManagement.SceneManager.Reset();
+            Time.Reset();
+            Input.Reset();
         }
 
         public static void RunFrames(int count)
@@ -187,6 +222,11 @@ namespace UnityEngine
 
         internal static void Report(Exception e, Object context)
         {
+            var handler = ScriptException;
+            if (handler != null)
+            {
+                handler(e);
+            }
             if (ThrowOnException)
             {
                 throw new Exception("Script exception: " + e.Message, e);

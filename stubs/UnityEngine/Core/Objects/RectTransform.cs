@@ -12,24 +12,12 @@ namespace UnityEngine
             Vertical
         }
 
-        public enum Edge
-        {
-            Left,
-            Right,
-            Top,
-            Bottom
-        }
-
         private Vector2 _anchorMin = new Vector2(0.5f, 0.5f);
         private Vector2 _anchorMax = new Vector2(0.5f, 0.5f);
         private Vector2 _anchoredPosition;
         private Vector2 _sizeDelta = new Vector2(100f, 100f);
         private Vector2 _pivot = new Vector2(0.5f, 0.5f);
         private bool _syncing;
-
-        public delegate void ReapplyDrivenProperties(RectTransform driven);
-
-        public static event ReapplyDrivenProperties reapplyDrivenProperties;
 
         public Vector2 anchorMin
         {
@@ -61,19 +49,6 @@ namespace UnityEngine
             set { _anchoredPosition = value; PlaceFromAnchored(); }
         }
 
-        public Vector3 anchoredPosition3D
-        {
-            get { return new Vector3(_anchoredPosition.x, _anchoredPosition.y, localPosition.z); }
-            set
-            {
-                _anchoredPosition = value;
-                var p = localPosition;
-                p.z = value.z;
-                localPosition = p;
-                PlaceFromAnchored();
-            }
-        }
-
         public Vector2 offsetMin
         {
             get { return _anchoredPosition - Vector2.Scale(_sizeDelta, _pivot); }
@@ -102,10 +77,30 @@ namespace UnityEngine
         {
             get
             {
-                var size = ParentSize();
-                size = Vector2.Scale(size, _anchorMax - _anchorMin) + _sizeDelta;
-                return new Rect(-_pivot.x * size.x, -_pivot.y * size.y, size.x, size.y);
+                var size = ScreenCanvasSize();
+                if (size == null)
+                {
+                    size = Vector2.Scale(ParentSize(), _anchorMax - _anchorMin) + _sizeDelta;
+                }
+                var s = size.Value;
+                return new Rect(-_pivot.x * s.x, -_pivot.y * s.y, s.x, s.y);
             }
+        }
+
+        // A root canvas drawn on the screen covers the screen, as Unity sizes it.
+        private Vector2? ScreenCanvasSize()
+        {
+            if (gameObject == null)
+            {
+                return null;
+            }
+            var canvas = gameObject.GetComponent<Canvas>();
+            if (canvas == null || canvas.renderMode == RenderMode.WorldSpace || !canvas.isRootCanvas)
+            {
+                return null;
+            }
+            var scale = canvas.scaleFactor > 0f ? canvas.scaleFactor : 1f;
+            return new Vector2(Screen.width / scale, Screen.height / scale);
         }
 
         public void SetSizeWithCurrentAnchors(Axis axis, float size)
@@ -114,18 +109,6 @@ namespace UnityEngine
             var s = _sizeDelta;
             s[i] = size - ParentSize()[i] * (_anchorMax[i] - _anchorMin[i]);
             sizeDelta = s;
-        }
-
-        public void SetInsetAndSizeFromParentEdge(Edge edge, float inset, float size)
-        {
-            var axis = edge == Edge.Top || edge == Edge.Bottom ? 1 : 0;
-            var end = edge == Edge.Top || edge == Edge.Right;
-            var anchor = end ? 1f : 0f;
-            _anchorMin[axis] = anchor;
-            _anchorMax[axis] = anchor;
-            _sizeDelta[axis] = size;
-            _anchoredPosition[axis] = end ? -inset - size * (1f - _pivot[axis]) : inset + size * _pivot[axis];
-            PlaceFromAnchored();
         }
 
         public void GetLocalCorners(Vector3[] fourCornersArray)
@@ -144,11 +127,6 @@ namespace UnityEngine
             {
                 fourCornersArray[i] = TransformPoint(fourCornersArray[i]);
             }
-        }
-
-        public void ForceUpdateRectTransforms()
-        {
-            PlaceFromAnchored();
         }
 
         private Vector2 ParentSize()
