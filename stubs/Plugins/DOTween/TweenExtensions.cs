@@ -74,7 +74,7 @@ namespace DG.Tweening
     {
         public static T Play<T>(this T t) where T : Tween
         {
-            if (t.active && !t.isSequenced)
+            if (t != null && t.active && !t.isSequenced)
             {
                 t.isPlaying = true;
             }
