@@ -3,6 +3,7 @@ using System.Net;
 using Program.Scripts.Components.Communication.RequestHeaders;
 using ProtoBuf;
 using UniRx;
+using UnityEngine.Networking;
 using Object = UnityEngine.Object;
 
 namespace Program.Scripts.Components.Communication
@@ -67,6 +68,37 @@ namespace Program.Scripts.Components.Communication
         public IObservable<T> PostAndParseResultCode<T>(string endpoint, List<IExtensible> protobuf, HttpStatusCode[] codes)
         {
             return _apiClient.PostAndParseResultCode<T>(endpoint, protobuf, codes);
+        }
+
+        // The rest of IApiClient, passed through the same way.
+        public IObservable<string> GetJson(string endpoint)
+        {
+            return _apiClient.GetJson(endpoint);
+        }
+
+        public IObservable<List<IExtensible>> Get(string endpoint, List<IExtensible> protobuf, HttpStatusCode[] codes)
+        {
+            return _apiClient.Get(endpoint, protobuf, codes);
+        }
+
+        public IObservable<List<IExtensible>> Post(string endpoint, List<IExtensible> protobuf, bool withRetry, HttpStatusCode[] codes)
+        {
+            return _apiClient.Post(endpoint, protobuf, withRetry, codes);
+        }
+
+        public IObservable<List<IExtensible>> Put(string endpoint, HttpStatusCode[] codes)
+        {
+            return _apiClient.Put(endpoint, codes);
+        }
+
+        public IObservable<List<IExtensible>> Delete(string endpoint, HttpStatusCode[] codes)
+        {
+            return _apiClient.Delete(endpoint, codes);
+        }
+
+        public IObservable<List<IExtensible>> Delete(string endpoint, List<IExtensible> protobuf, HttpStatusCode[] codes)
+        {
+            return _apiClient.Delete(endpoint, protobuf, codes);
         }
 
         public IObservable<UploadHandler> UploadWithProgress(string endpoint, List<IExtensible> protobufs, HttpStatusCode[] codes)

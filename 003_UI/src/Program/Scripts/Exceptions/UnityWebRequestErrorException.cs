@@ -1,0 +1,58 @@
+using System;
+using System.Linq;
+using System.Net;
+using System.Text.RegularExpressions;
+using Program.Scripts.Extensions;
+using UnityEngine.Networking;
+
+namespace Program.Scripts.Exceptions
+{
+    /// <summary>
+    /// A finished UnityWebRequest that failed: a transport error or a 4xx/5xx status.
+    /// The values are read once here, so they stay usable after the request is gone.
+    /// </summary>
+    public class UnityWebRequestErrorException : Exception
+    {
+        /// <summary>
+        /// Battle and match progress endpoints; a timeout on these is retried until it gets through.
+        /// </summary>
+        private static readonly string[] RECONNECT_END_POINT_PATTERNS =
+        {
+            "/battles/[\\d]",
+            "/battles/[\\d]/continue",
+            "/matches/[\\d]"
+        };
+
+        private const string CHAT_PATH = "/chat/";
+
+        public UnityWebRequestErrorException(UnityWebRequest request)
+            : base(string.Format("{0} {1} (status: {2}) {3}", request.method, request.url, request.responseCode, request.error))
+        {
+            Request = request;
+            StatusCode = (HttpStatusCode) request.responseCode;
+            RawErrorMessage = request.error;
+            Text = request.downloadHandler != null ? request.downloadHandler.text : string.Empty;
+        }
+
+        public UnityWebRequest Request { get; private set; }
+
+        public HttpStatusCode StatusCode { get; private set; }
+
+        public string RawErrorMessage { get; private set; }
+
+        /// <summary>
+        /// Response body as text, for the log.
+        /// </summary>
+        public string Text { get; private set; }
+
+        public bool IsReConnectError()
+        {
+            return StatusCode.IsTimeOut() && RECONNECT_END_POINT_PATTERNS.Any(x => Regex.IsMatch(Request.url, x));
+        }
+
+        public bool IsChatError()
+        {
+            return new Uri(Request.url).AbsolutePath.StartsWith(CHAT_PATH);
+        }
+    }
+}
