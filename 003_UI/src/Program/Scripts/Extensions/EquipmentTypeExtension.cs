@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using System.Text.RegularExpressions;
-using App.Models.Effect;
+using static App.Models.Effect;
 using Program.Scripts.Domains.Equipment;
 using UnityEngine;
 

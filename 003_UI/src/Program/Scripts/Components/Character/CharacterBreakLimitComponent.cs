@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Domains.Player;
 using Program.Scripts.Domains.Character;
 using Program.Scripts.Domains.Character.BreakLimit;
 using Program.Scripts.Domains.MyData;

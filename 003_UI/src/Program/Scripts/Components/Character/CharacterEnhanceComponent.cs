@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Domains.Player;
-using Domains.Player.Bulk;
 using Program.Scripts.Domains.Character;
 using Program.Scripts.Domains.Character.Enhance;
 using Program.Scripts.Domains.MyData;

@@ -1,6 +1,4 @@
-using Domains.Player;
 using Program.Scripts.Domains.Character;
-using Program.Scripts.Domains.Character.Bond;
 using Program.Scripts.Domains.Character.Evolution;
 using Program.Scripts.Domains.Character.Skill;
 using UniRx;

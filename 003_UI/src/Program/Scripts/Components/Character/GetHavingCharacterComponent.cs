@@ -5,7 +5,6 @@ using Program.Scripts.Domains.GameUser;
 using Program.Scripts.Domains.Guild;
 using Program.Scripts.Domains.MyData;
 using Program.Scripts.Domains.Party;
-using Program.Scripts.Domains.RoleCastQuest;
 using UniRx;
 
 namespace Program.Scripts.Components.Character

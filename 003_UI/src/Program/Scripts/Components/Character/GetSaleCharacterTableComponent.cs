@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Domains.Player;
 using Program.Scripts.Domains.Character.Sale;
 using UniRx;
 

@@ -1,5 +1,3 @@
-using Domains.Player;
-using Domains.Player.Bulk;
 using Program.Scripts.Components.GameUser;
 using Program.Scripts.Components.Guild;
 using Program.Scripts.Components.SocketIO;

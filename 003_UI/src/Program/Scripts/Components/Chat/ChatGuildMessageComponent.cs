@@ -1,8 +1,5 @@
-using Domains.Player;
-using Domains.Player.Bulk;
 using Program.Scripts.Components.SocketIO;
 using Program.Scripts.Domains.Chat;
-using Program.Scripts.Domains.Design;
 using Program.Scripts.Domains.MyData;
 using UniRx;
 using UnityEngine;

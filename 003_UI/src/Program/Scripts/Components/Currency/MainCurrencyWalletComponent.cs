@@ -2,8 +2,6 @@ using System;
 using UnityEngine.Networking;
 using UniRx;
 using Program.Scripts.Domains.Currency.Wallet;
-using Program.Scripts.Services.Common.Exceptions;
-using Program.Scripts.Services.Common.ErrorCode;
 
 namespace Program.Scripts.Components.Currency
 {

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using Program.Scripts.Domains.SelectedTicket;
-using Program.Scripts.Domains.MyData.SelectedTicket;
 
 using UniRx;
 

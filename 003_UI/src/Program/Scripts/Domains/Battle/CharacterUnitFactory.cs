@@ -153,7 +153,7 @@ namespace Program.Scripts.Domains.Battle
                 case Effect.ParameterType.defense:
                     return UnitStatusParameterType.Defence;
                 default:
-                    bool success = EnumExtensions.TryParse(valueToParse: effect.type.ToString(), 
+                    bool success = EnumExtensions.TryParse(value: effect.type.ToString(), 
                                                            ignoreCase: true,
                                                            result: out UnitStatusParameterType targetParameter);
 

@@ -2,7 +2,6 @@ using App.Models;
 using BattleStage.Scripts.Domain.BattleUnit;
 using Program.Scripts.Domains.Arena;
 using Program.Scripts.Domains.Guild;
-using Program.Scripts.Domains.Player;
 using Program.Scripts.Infrastructures.Factories.Guild;
 
 namespace Program.Scripts.Domains.Battle

@@ -1,9 +1,7 @@
 using Program.Scripts.Domains.Base;
 using Program.Scripts.Domains.Character.BreakLimit;
-using Program.Scripts.Domains.Character.Equipment;
 using Program.Scripts.Domains.Character.Master;
 using Program.Scripts.Domains.Character.Status;
-using Program.Scripts.Domains.Wave;
 using UnityEngine;
 
 namespace Program.Scripts.Domains.Battle

@@ -7,11 +7,9 @@ using BattleStage.Scripts.Domain.Debuff;
 using BattleStage.Scripts.Domain.Models.Core;
 using BattleStage.Scripts.Domain.Models.Skill;
 using Program.Scripts.Domains.Character.BreakLimit;
-using Program.Scripts.Domains.Character.Equipment;
 using Program.Scripts.Domains.Character.Master;
 using Program.Scripts.Domains.Character.Status;
 using Program.Scripts.Domains.Errors;
-using Program.Scripts.Domains.Wave;
 using UI.Scripts.PageTransitions.Battle;
 using UnityEngine;
 

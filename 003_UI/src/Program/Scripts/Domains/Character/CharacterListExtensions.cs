@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Program.Scripts.Domains.Base;
-using Program.Scripts.Domains.Common;
 using Program.Scripts.Domains.Equipment;
 using UI.Scripts.UIEnum;
 using UI.Scripts.UIEnum.SortFilterType.Character;

@@ -1,5 +1,4 @@
 using Program.Scripts.Domains.Character.Flavor;
-using Program.Scripts.Domains.Common;
 
 namespace Program.Scripts.Domains.Character
 {

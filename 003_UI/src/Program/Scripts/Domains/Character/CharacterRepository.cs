@@ -4,7 +4,6 @@ using Program.Scripts.Domains.Character.BreakLimit;
 using Program.Scripts.Domains.Character.Enhance;
 using Program.Scripts.Domains.Character.Evolution;
 using Program.Scripts.Domains.Character.Sale;
-using Program.Scripts.Domains.Common;
 using Program.Scripts.Infrastructures.Http.Character;
 using Program.Scripts.Infrastructures.Loaders.Character;
 using UniRx;

@@ -6,7 +6,6 @@ using Program.Scripts.Domains.Character.Experience;
 using Program.Scripts.Domains.Character.Master;
 using Program.Scripts.Domains.Character.Sale;
 using Program.Scripts.Domains.GameUser;
-using Program.Scripts.Domains.Gift.WebPage;
 using UniRx;
 
 namespace Program.Scripts.Domains.Character

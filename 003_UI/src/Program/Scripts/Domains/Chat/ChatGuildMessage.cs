@@ -1,4 +1,3 @@
-using Program.Scripts.Infrastructures.Apis;
 
 namespace Program.Scripts.Domains.Chat
 {

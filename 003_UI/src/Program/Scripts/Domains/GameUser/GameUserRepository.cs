@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Program.Scripts.Business.Matching;
 using Program.Scripts.Components.Communication;
 using Program.Scripts.Domains.Guild;
 using Program.Scripts.Infrastructures.Http.GameUser;

@@ -1,5 +1,4 @@
 using System.Linq;
-using Final.Scripts.Models;
 using ModestTree;
 using Program.Scripts.Domains.Quest.AdmissionConsume;
 using Program.Scripts.Domains.Quest.QuestBattle;

@@ -1,4 +1,3 @@
-using Final.Scripts.Models;
 using ModestTree;
 using Program.Scripts.Components.Communication;
 using Program.Scripts.Domains.World.Chapter;
@@ -6,7 +5,6 @@ using ProtoBuf;
 using UniRx;
 using System.Collections.Generic;
 using System.Linq;
-using Program.Scripts.Components.Communication.Execution;
 
 namespace Program.Scripts.Domains.Quest
 {

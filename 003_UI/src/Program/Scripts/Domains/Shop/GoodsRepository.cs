@@ -1,4 +1,3 @@
-using Program.Scripts.Domains.SalesItem.Master;
 using Program.Scripts.Infrastructures.Loaders.Shop;
 using UniRx;
 

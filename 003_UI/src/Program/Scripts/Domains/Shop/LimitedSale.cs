@@ -1,6 +1,5 @@
 using System;
 using App.Models;
-using Program.Scripts.Domains.Presenters;
 using UI.Scripts.UIEnum;
 using UnityEngine;
 

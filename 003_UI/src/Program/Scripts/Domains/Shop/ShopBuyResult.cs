@@ -1,19 +1,14 @@
 using System;
 using App.Models;
-using Program.Scripts.Domains.Alert;
-using Program.Scripts.Domains.Bonus;
 using Program.Scripts.Domains.Character;
 using Program.Scripts.Domains.Character.Master;
 using Program.Scripts.Domains.Currency;
-using Program.Scripts.Domains.Currency.CurrencyContent;
 using Program.Scripts.Domains.Currency.Master;
-using Program.Scripts.Domains.Episode.Master;
 using Program.Scripts.Domains.Equipment;
 using Program.Scripts.Domains.Errors;
 using Program.Scripts.Domains.Event;
 using Program.Scripts.Domains.Item;
 using Program.Scripts.Domains.SelectedTicket;
-using Program.Scripts.Domains.Summon;
 using UI.Scripts.UIEnum;
 
 namespace Program.Scripts.Domains.Shop

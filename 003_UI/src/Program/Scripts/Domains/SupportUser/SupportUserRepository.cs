@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Program.Scripts.Domains.Character;
-using Program.Scripts.Domains.Presenters;
 using Program.Scripts.Components.Communication;
 using Program.Scripts.Domains.Quest.QuestBattle;
 using Program.Scripts.Infrastructures.Http.SupporterUser;

@@ -9,8 +9,6 @@ using UniRx.JsonWebRequest;
 using Program.Scripts.Components.Communication.TellMeDomain.Response;
 using Program.Scripts.Domains.MyData;
 using Program.Scripts.Extensions;
-using Program.Scripts.Services.Common.ErrorCode;
-using Program.Scripts.Services.Common.Exceptions;
 using Program.Scripts.Utils;
 using SimpleJSON;
 using UI.Scripts.Route;

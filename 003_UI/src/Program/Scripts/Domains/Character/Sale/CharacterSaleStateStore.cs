@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UniRx;
 using Program.Scripts.Domains.Character.Status;
 using Program.Scripts.Domains.Character.CharacterSortFilter;
-using Program.Scripts.Domains.Character.CharacterSortFilter.Sort;
 using Program.Scripts.Domains.Equipment;
 using Program.Scripts.Domains.Party;
 using Program.Scripts.Components.Equipment;

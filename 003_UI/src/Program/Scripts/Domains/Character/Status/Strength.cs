@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Program.Scripts.Domains.Equipment;
-using static Program.Scripts.Domains.Equipment.SortFilterTypes;
+using Program.Scripts.Domains.Equipment.SortFilterTypes;
 using Vexe.Runtime.Extensions;
 
 namespace Program.Scripts.Domains.Character.Status

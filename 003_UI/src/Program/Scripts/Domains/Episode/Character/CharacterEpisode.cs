@@ -1,5 +1,4 @@
 using Program.Scripts.Domains.Character;
-using Program.Scripts.Infrastructures.Http.Episode;
 using UniRx;
 
 namespace Program.Scripts.Domains.Episode.Character

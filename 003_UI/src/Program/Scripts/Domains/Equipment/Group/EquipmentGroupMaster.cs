@@ -1,7 +1,4 @@
 using System;
-using Program.Scripts.Domains.Equipment.recollection.gen.proto;
-using Program.Scripts.MasterGenerated;
-using Program.Scripts.Utilities.Extensions;
 
 namespace Program.Scripts.Domains.Equipment.Group
 {

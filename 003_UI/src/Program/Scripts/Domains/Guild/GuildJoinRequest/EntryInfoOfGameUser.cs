@@ -1,5 +1,4 @@
 using Program.Scripts.Domains.GameUser;
-using Program.Scripts.UI.Scripts.PageViewModels.Guild;
 using System;
 
 using UIEnum = Program.Scripts.UI.Scripts.UIEnum;

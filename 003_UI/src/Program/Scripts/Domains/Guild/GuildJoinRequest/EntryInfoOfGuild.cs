@@ -1,4 +1,3 @@
-using Program.Scripts.UI.Scripts.PageViewModels.Guild;
 
 namespace Program.Scripts.Domains.Guild.GuildJoinRequest
 {

@@ -1,8 +1,3 @@
-using Program.Scripts.UI.Scripts.Page;
-using Program.Scripts.UI.Scripts.Page.Transition;
-using Program.Scripts.UI.Scripts.PageTransitions;
-using Program.Scripts.UI.Scripts.Parts;
-using Program.Scripts.UI.Scripts.Route;
 using System.Collections.Generic;
 using System.Linq;
 using UniRx;
@@ -13,7 +8,6 @@ using Program.Scripts.Domains.Guild.GuildJoinRequest;
 using Program.Scripts.Domains.Guild.GuildMembers;
 using Program.Scripts.Components.Guild;
 using Program.Scripts.Exceptions;
-using Program.Scripts.UI.Scripts.Interfaces.Guild;
 using Vexe.Runtime.Extensions;
 using UIEnum = Program.Scripts.UI.Scripts.UIEnum;
 

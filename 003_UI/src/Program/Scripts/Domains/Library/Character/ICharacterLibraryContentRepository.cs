@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Program.Scripts.Domains.Character;
-using Program.Scripts.Domains.Character.CharacterHistory;
 using Program.Scripts.Domains.Character.Master;
 using UI;
 using UniRx;

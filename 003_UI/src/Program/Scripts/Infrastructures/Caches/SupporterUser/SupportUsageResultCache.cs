@@ -1,5 +1,5 @@
 using System;
-using Program.Scripts.Domains.SupportUser;
+using SupportUsage = Program.Scripts.Domains.SupportUser.SupportUsage;
 using UniRx;
 
 namespace Program.Scripts.Infrastructures.Caches.SupporterUser

@@ -6,7 +6,6 @@ using Program.Scripts.Domains.Currency.Master;
 using Program.Scripts.Domains.Equipment;
 using Program.Scripts.Domains.Shop;
 using Program.Scripts.Domains.Shop.Currency;
-using Program.Scripts.Domains.Shop.SalesCategory;
 using Program.Scripts.Infrastructures.Factories.Unit.Character.Master;
 using Program.Scripts.Infrastructures.Factories.Currency;
 using Program.Scripts.Infrastructures.Factories.Equipment;

@@ -1,6 +1,5 @@
 using App.Models;
 using Program.Scripts.Domains.Episode.Scenario;
-using Program.Scripts.Domains.Resource;
 using Program.Scripts.Domains.Word;
 using Program.Scripts.Utils;
 

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using App.Models;
-using Program.Scripts.Application.ApplicationService.General;
 using Program.Scripts.Components.Communication;
-using Program.Scripts.Components.Communication.AccessToken;
 using Program.Scripts.Domains.Announce;
 using ProtoBuf;
 using UniRx;

@@ -1,7 +1,6 @@
 using UniRx;
 using System.Collections.Generic;
 using Program.Scripts.Domains.Arena;
-using Program.Scripts.Domains.Arena.Matching;
 using Program.Scripts.Domains.Battle;
 
 namespace Program.Scripts.Infrastructures.Http.Arena

@@ -1,7 +1,6 @@
 using UniRx;
 using System.Collections.Generic;
 using Program.Scripts.Domains.GameUser;
-using Program.Scripts.Domains.GameUser.Profile;
 
 namespace Program.Scripts.Infrastructures.Http.GameUser
 {

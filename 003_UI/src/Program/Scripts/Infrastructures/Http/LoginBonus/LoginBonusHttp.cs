@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Program.Scripts.Infrastructures.Factories.LoginBonus;
-using Program.Scripts.Infrastructures.Repositories.LoginBonus;
-using Program.Scripts.Presentation.ViewModels.LoginBonus;
 using Program.Scripts.Components.Communication;
 using ProtoBuf;
 using UniRx;

@@ -3,7 +3,6 @@ using System.Linq;
 using App.Models;
 using Program.Scripts.Components.Communication;
 using Program.Scripts.Domains.Quest.QuestBattle;
-using Program.Scripts.Infrastructures.Factories.Quest.QuestEpisode;
 using ProtoBuf;
 using UniRx;
 

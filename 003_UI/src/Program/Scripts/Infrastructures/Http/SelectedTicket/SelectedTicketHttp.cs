@@ -8,7 +8,6 @@ using UI.Scripts.UIEnum;
 using UniRx;
 using Program.Scripts.Components.Communication;
 using Program.Scripts.Infrastructures.Factories.SelectedTicket;
-using Types = Protobuffer.Scripts.Generated.Types;
 
 namespace Program.Scripts.Infrastructures.Http.SelectedTicket
 {

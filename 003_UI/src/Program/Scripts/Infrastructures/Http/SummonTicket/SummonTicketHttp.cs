@@ -7,7 +7,6 @@ using ProtoBuf;
 using UniRx;
 using Program.Scripts.Components.Communication;
 using Program.Scripts.Infrastructures.Factories.SelectedTicket;
-using Types = Protobuffer.Scripts.Generated.Types;
 
 namespace Program.Scripts.Infrastructures.Http.SummonTicket
 {

@@ -36,6 +36,6 @@ namespace Program.Scripts.Infrastructures.Http.SupporterUser
         /// 自分のサポートユーザー一覧を取得
         /// </summary>
         /// <returns></returns>
-        IObservable<SupportUsage.Result> FindMyself();
+        IObservable<Domains.SupportUser.SupportUsage.Result> FindMyself();
     }
 }

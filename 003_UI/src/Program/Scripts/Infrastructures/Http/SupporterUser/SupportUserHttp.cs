@@ -13,7 +13,6 @@ using Program.Scripts.Components.Communication;
 using Program.Scripts.Infrastructures.Factories.SupporterUser;
 using Color = Program.Scripts.Domains.Character.UnitTypes.Color;
 using Unit = App.Models.Unit;
-using Program.Scripts.Domains.Unit;
 
 namespace Program.Scripts.Infrastructures.Http.SupporterUser
 {

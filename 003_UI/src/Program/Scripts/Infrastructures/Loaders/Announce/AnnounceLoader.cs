@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Program.Scripts.Domains.Announce;
 using Program.Scripts.Domains.Chat;
-using Program.Scripts.Infrastructures.Caches.Chat;
 using Program.Scripts.Infrastructures.Http.Announce;
 using UniRx;
 using Unit = UniRx.Unit;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Program.Scripts.Domains.Chat;
 using Program.Scripts.Domains.GameUser;
-using Program.Scripts.Infrastructures.Caches.Chat;
 using Program.Scripts.Infrastructures.Http.Chat;
 using UniRx;
 

@@ -1,4 +1,3 @@
-using Program.Scripts.Domains.Exception.Shops;
 using Program.Scripts.Domains.Guild;
 using Program.Scripts.Domains.Guild.GuildIcon;
 using Program.Scripts.Domains.Guild.GuildJoinRequest;

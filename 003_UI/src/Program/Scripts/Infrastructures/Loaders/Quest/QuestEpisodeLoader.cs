@@ -1,5 +1,4 @@
 using Program.Scripts.Domains.Quest.QuestBattle;
-using Program.Scripts.Infrastructures.Caches.Quest;
 using Program.Scripts.Infrastructures.Http.Quest;
 using UniRx;
 using Unit = UniRx.Unit;

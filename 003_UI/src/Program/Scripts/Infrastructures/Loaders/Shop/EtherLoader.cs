@@ -1,5 +1,4 @@
 using Program.Scripts.Domains.Shop;
-using Program.Scripts.Domains.Shop.Goods;
 using Program.Scripts.Infrastructures.Caches;
 using Program.Scripts.Infrastructures.Http.Shop;
 using System.Collections.Generic;

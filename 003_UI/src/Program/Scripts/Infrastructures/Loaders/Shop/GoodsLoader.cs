@@ -1,6 +1,5 @@
 using Program.Scripts.Components.Communication;
 using Program.Scripts.Domains.Shop;
-using Program.Scripts.Infrastructures.Caches.Shop;
 using Program.Scripts.Infrastructures.Http.Shop;
 using UniRx;
 using UI.Scripts.UIEnum;

@@ -1,5 +1,3 @@
-using Program.Scripts.Domains.Equipment.Equipment;
-using Program.Scripts.Domains.Equipment.Equipment.ServerResponse;
 using Program.Scripts.Domains.Equipment.Group;
 using Program.Scripts.Domains.Library.Equipment;
 using Program.Scripts.Infrastructures.Http.Library.Equipment;

@@ -1,8 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Program.Scripts.Domains.Equipment.Material.Material;
-using Program.Scripts.Domains.Equipment.Special;
-using Program.Scripts.Domains.Equipment.Weapon;
 using Program.Scripts.Domains.Library.Equipment.SortFilter;
 using Program.Scripts.Domains.Library.Equipment.SortFilter.Comparer;
 
