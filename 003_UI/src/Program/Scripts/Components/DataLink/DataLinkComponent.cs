@@ -41,7 +41,7 @@ namespace Program.Scripts.Components.DataLink
         /// Credentials are forwarded unchanged. This yields the matched game user, while Link
         /// yields the link result.
         /// </summary>
-        public IObservable<GameUser> CheckLink(string id, string password)
+        public IObservable<Domains.GameUser.GameUser> CheckLink(string id, string password)
         {
             return _repository.CheckLink(id, password);
         }

@@ -3,7 +3,6 @@ using Program.Scripts.Domains.EventLimitedQuest;
 using UniRx;
 using Program.Scripts.Domains.Event;
 using Program.Scripts.Components.Shop;
-using Program.Scripts.Domains.Missions;
 
 namespace Program.Scripts.Components.EventLimitedQuest
 {

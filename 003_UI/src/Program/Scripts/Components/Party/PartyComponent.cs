@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Program.Scripts.Domains.GameUser;
+using ID = Program.Scripts.Domains.GameUser.ID;
 using Program.Scripts.Domains.Party;
 using UniRx;
 using UnityEngine;

@@ -39,7 +39,7 @@ namespace Program.Scripts.Domains.Arena
             return _instance;
         }
 
-        public IObservable<Arena.Models.Arena> GetInformation()
+        public IObservable<Arena> GetInformation()
         {
             return _arenaLoader.GetInformation();
         }

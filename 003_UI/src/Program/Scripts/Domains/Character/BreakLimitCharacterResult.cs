@@ -1,4 +1,3 @@
-using App.Models;
 using System.Collections.Generic;
 using Program.Scripts.Domains.Character.Evolution;
 

@@ -1,8 +1,9 @@
 using System;
 using System.Collections.Generic;
-using App.Models;
+using EventLimitedQuestOpenQuest = App.Models.EventLimitedQuestOpenQuest;
 using Program.Scripts.Domains.Episode.Scenario;
 using Program.Scripts.Domains.Event;
+using ID = Program.Scripts.Domains.Event.ID;
 using Program.Scripts.Domains.Quest;
 using Program.Scripts.Domains.World.Chapter;
 using Program.Scripts.Utils;
@@ -26,7 +27,7 @@ namespace Program.Scripts.Domains.EventLimitedQuest
 
             EventID = new ID(limitedQuestModel.eventId);
             EventType = EventType.LimitedQuest;
-            EventPeriod = limitedQuestModel.period;
+            EventPeriod = (EventPeriod) limitedQuestModel.period;
             ShowCaseID = limitedQuestModel.eventShowCaseId;
             ResourceID = limitedQuestModel.resourceId;
             BgmID = limitedQuestModel.bgmId;

@@ -1,7 +1,6 @@
 using App.Models;
 using Program.Scripts.Components.Communication;
 using Program.Scripts.Domains.Event;
-using Program.Scripts.Domains.Missions;
 using Program.Scripts.Infrastructures.Factories.EventLimitedQuest;
 using Program.Scripts.Infrastructures.Http.EventLimitedQuest;
 using UniRx;

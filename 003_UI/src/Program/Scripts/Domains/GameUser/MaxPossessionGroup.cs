@@ -1,4 +1,3 @@
-using UI = Program.Scripts.UI;
 
 namespace Program.Scripts.Domains.GameUser
 {

@@ -1,6 +1,5 @@
 using System;
 
-using UI = Program.Scripts.UI;
 
 namespace Program.Scripts.Domains.GameUser
 {

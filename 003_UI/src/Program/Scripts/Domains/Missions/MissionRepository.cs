@@ -46,7 +46,7 @@ namespace Program.Scripts.Domains.Missions
                 .Select(MissionFactory.MakeEventList);
         }
 
-        public IObservable<ReceivePresentResult> ReceivingReward(MissionType type, List<Mission.ID> IDs)
+        public IObservable<ReceivePresentResult> ReceivingReward(MissionType type, List<ID> IDs)
         {
             var protobuf = new List<ProtoBuf.IExtensible>
             {
@@ -60,7 +60,7 @@ namespace Program.Scripts.Domains.Missions
             ).Select(MakeByProtobufsReward);
         }
 
-        public IObservable<ReceivePresentResult> ReceiveEventReward(EventType eventType, Event.ID eventID, List<Mission.ID> IDs)
+        public IObservable<ReceivePresentResult> ReceiveEventReward(EventType eventType, Event.ID eventID, List<ID> IDs)
         {
             var path = string.Format(EVENT_MISSION_REWARDS_END_POINT, EventTypeToSnakeCase(eventType), eventID.Value.ToString());
             var protobuf = new List<ProtoBuf.IExtensible>
@@ -74,7 +74,7 @@ namespace Program.Scripts.Domains.Missions
         /// Copies the IDs in order into one request message; an empty list sends a request with no
         /// mission IDs.
         /// </summary>
-        private MissionReceiveRewardParameter MakeReceiveParameters(List<Mission.ID> missionIDs)
+        private MissionReceiveRewardParameter MakeReceiveParameters(List<ID> missionIDs)
         {
             var parameters = new MissionReceiveRewardParameter();
             foreach (var missionID in missionIDs)

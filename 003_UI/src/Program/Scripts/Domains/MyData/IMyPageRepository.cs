@@ -8,7 +8,7 @@ namespace Program.Scripts.Domains.MyData
     /// </summary>
     public interface IMyPageRepository
     {
-        IObservable<MyPage.MyPage> Get();
+        IObservable<MyPage> Get();
         IObservable<MyPageScenario> GetMyPageScenarios();
     }
 }

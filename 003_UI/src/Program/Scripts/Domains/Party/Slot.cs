@@ -1,7 +1,7 @@
-using Character = Program.Scripts.Domains.Character.Character;
-
 namespace Program.Scripts.Domains.Party
 {
+    using Character = Program.Scripts.Domains.Character.Character;
+
     /// <summary>
     /// One position in a formation; Character may be null.
     /// </summary>

@@ -20,7 +20,7 @@ namespace Program.Scripts.Domains.Quest
 			_client = apiClient;
 		}
 
-		public IObservable<List<Quest>> GetList(ID chapterId, Difficulity difficulity)
+		public IObservable<List<Quest>> GetList(World.Chapter.ID chapterId, Difficulity difficulity)
 		{
 			// The chapter and difficulty code are built into the request path.
 			var url = $"/chapters/{chapterId.Value}/{difficulity.ToCode()}";

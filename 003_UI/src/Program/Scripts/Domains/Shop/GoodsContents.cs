@@ -7,7 +7,6 @@ using Program.Scripts.Domains.Character.Status;
 using Program.Scripts.Domains.Currency.Master;
 using Program.Scripts.Domains.Equipment;
 using Program.Scripts.Domains.Equipment.Group;
-using Program.Scripts.Domains.Item;
 using Program.Scripts.Domains.Shop.Currency;
 using Program.Scripts.Utils;
 using UI.Scripts.UIEnum;

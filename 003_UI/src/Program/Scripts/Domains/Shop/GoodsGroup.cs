@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using App.Models;
 using Program.Scripts.Infrastructures.Factories.Shop;
 using Vexe.Runtime.Extensions;
 
@@ -11,7 +10,7 @@ namespace Program.Scripts.Domains.Shop
     /// </summary>
     public class GoodsGroup
     {
-        public GoodsGroup(ShowCase showCaseData)
+        public GoodsGroup(App.Models.ShowCase showCaseData)
         {
             ShowCaseID = (int)showCaseData.showCaseID;
             var goodsList = new List<Goods>();

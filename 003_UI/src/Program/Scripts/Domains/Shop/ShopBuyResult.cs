@@ -1,5 +1,4 @@
 using System;
-using App.Models;
 using Program.Scripts.Domains.Character;
 using Program.Scripts.Domains.Character.Master;
 using Program.Scripts.Domains.Currency;
@@ -7,7 +6,6 @@ using Program.Scripts.Domains.Currency.Master;
 using Program.Scripts.Domains.Equipment;
 using Program.Scripts.Domains.Errors;
 using Program.Scripts.Domains.Event;
-using Program.Scripts.Domains.Item;
 using Program.Scripts.Domains.SelectedTicket;
 using UI.Scripts.UIEnum;
 

@@ -1,4 +1,3 @@
-using App.Models;
 using Program.Scripts.Domains.Present;
 using Program.Scripts.Domains.Present.PresentContent;
 using UniRx;

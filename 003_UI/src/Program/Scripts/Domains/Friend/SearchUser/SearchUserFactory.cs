@@ -5,6 +5,8 @@ using Program.Scripts.Infrastructures.Factories.GameUser;
 
 namespace Program.Scripts.Domains.Friend.SearchUser
 {
+    using Friend = Program.Scripts.Domains.Friend;
+
     /// <summary>
     /// Maps every friend_search_info entry in order to a SearchUser. No entries gives an empty
     /// list.

@@ -5,6 +5,8 @@ using Program.Scripts.Utils;
 
 namespace Program.Scripts.Domains.Friend.SearchUser
 {
+    using Friend = Program.Scripts.Domains.Friend;
+
     /// <summary>
     /// Orders search results. Each comparer only breaks ties left by the ones before it.
     /// </summary>

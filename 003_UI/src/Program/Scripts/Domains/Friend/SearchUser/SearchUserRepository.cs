@@ -6,6 +6,8 @@ using UniRx;
 
 namespace Program.Scripts.Domains.Friend.SearchUser
 {
+    using Friend = Program.Scripts.Domains.Friend;
+
     /// <summary>
     /// Friend search and recommendation calls, each yielding a list of SearchUser.
     /// </summary>

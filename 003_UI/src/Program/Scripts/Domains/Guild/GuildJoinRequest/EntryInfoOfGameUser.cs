@@ -1,7 +1,8 @@
+using UI.Scripts.PageViewModels.Guild;
 using Program.Scripts.Domains.GameUser;
 using System;
 
-using UIEnum = Program.Scripts.UI.Scripts.UIEnum;
+using UIEnum = UI.Scripts.UIEnum;
 
 
 namespace Program.Scripts.Domains.Guild.GuildJoinRequest

@@ -1,3 +1,4 @@
+using UI.Scripts.PageViewModels.Guild;
 
 namespace Program.Scripts.Domains.Guild.GuildJoinRequest
 {

@@ -1,15 +1,18 @@
+using UI.Scripts.Page.Transition;
+using UI.Scripts.PageTransitions.Guild;
+using UI.Scripts.Parts;
+using UI.Scripts.Route;
 using System.Collections.Generic;
 using System.Linq;
 using UniRx;
 using UnityEngine;
-using UIPage = Program.Scripts.UI.Scripts.Page;
 using Program.Scripts.Domains.Guild.GuildIcon;
 using Program.Scripts.Domains.Guild.GuildJoinRequest;
+using UI.Scripts.Interfaces.Guild;
 using Program.Scripts.Domains.Guild.GuildMembers;
 using Program.Scripts.Components.Guild;
 using Program.Scripts.Exceptions;
 using Vexe.Runtime.Extensions;
-using UIEnum = Program.Scripts.UI.Scripts.UIEnum;
 
 namespace Program.Scripts.Domains.Guild.GuildManagement
 {

@@ -34,7 +34,7 @@ namespace Program.Scripts.Domains.Guild.GuildMembers
         /// <summary>
         /// 自分自身のゲームユーザーIDをセット
         /// </summary>
-        void SetMyGameUserID(ID gameUserId);
+        void SetMyGameUserID(GameUser.ID gameUserId);
 
         /// <summary>
         /// 自分以外のGuildMemberのリストを取得

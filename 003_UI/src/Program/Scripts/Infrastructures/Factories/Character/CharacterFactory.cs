@@ -49,7 +49,7 @@ namespace Program.Scripts.Infrastructures.Factories.Character
         /// Returns null for a null unit, so callers receiving a single unit must handle null. The
         /// new flag is always true, and ownership comes from isOwn.
         /// </summary>
-        public static Domains.Character.Character Make(Unit protobuf, bool isOwn = true)
+        public static Domains.Character.Character Make(App.Models.Unit protobuf, bool isOwn = true)
         {
             if (protobuf == null) return null;
             var uniqueID = new Domains.Character.UniqueID(protobuf.id);

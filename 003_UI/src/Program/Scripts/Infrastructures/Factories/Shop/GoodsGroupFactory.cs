@@ -1,4 +1,4 @@
-using App.Models;
+using ShowCase = App.Models.ShowCase;
 using Program.Scripts.Domains.Shop;
 
 namespace Program.Scripts.Infrastructures.Factories.Shop

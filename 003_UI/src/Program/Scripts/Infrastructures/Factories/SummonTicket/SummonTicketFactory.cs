@@ -1,4 +1,4 @@
-using App.Models;
+using Present = App.Models.Present;
 using Program.Scripts.Domains.Present;
 using Program.Scripts.Domains.Present.PresentContent;
 using Program.Scripts.Domains.SummonTicket;

@@ -7,6 +7,7 @@ using Program.Scripts.Infrastructures.Factories.Equipment;
 using ProtoBuf;
 using UniRx;
 using App.Models;
+using EnhancementEquipmentResult = App.Models.EnhancementEquipmentResult;
 
 namespace Program.Scripts.Infrastructures.Http.Equipment
 {

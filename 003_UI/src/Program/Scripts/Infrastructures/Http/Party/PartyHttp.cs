@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using App.Models;
 using Program.Scripts.Components.Communication;
-using Program.Scripts.Domains.GameUser;
+using ID = Program.Scripts.Domains.GameUser.ID;
 using Program.Scripts.Domains.Party;
 using Program.Scripts.Infrastructures.Factories.Party;
 using ProtoBuf;

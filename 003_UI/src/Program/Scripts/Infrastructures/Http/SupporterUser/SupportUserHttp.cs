@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using App.Models;
 using Program.Scripts.Domains.Character;
-using Program.Scripts.Domains.Quest.QuestBattle;
+using ID = Program.Scripts.Domains.Quest.QuestBattle.ID;
 using Program.Scripts.Domains.Reward;
 using Program.Scripts.Domains.SupportUser;
 using Program.Scripts.Domains.SupportUser.SupportUsage;
@@ -11,7 +11,6 @@ using ProtoBuf;
 using UniRx;
 using Program.Scripts.Components.Communication;
 using Program.Scripts.Infrastructures.Factories.SupporterUser;
-using Color = Program.Scripts.Domains.Character.UnitTypes.Color;
 using Unit = App.Models.Unit;
 
 namespace Program.Scripts.Infrastructures.Http.SupporterUser

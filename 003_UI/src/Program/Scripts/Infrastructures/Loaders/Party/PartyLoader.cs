@@ -1,4 +1,4 @@
-using Program.Scripts.Domains.GameUser;
+using ID = Program.Scripts.Domains.GameUser.ID;
 using Program.Scripts.Domains.Party;
 using Program.Scripts.Infrastructures.Http.Party;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 using Program.Scripts.Domains.Character;
-using Program.Scripts.Domains.Quest.QuestBattle;
+using ID = Program.Scripts.Domains.Quest.QuestBattle.ID;
 using Program.Scripts.Domains.SupportUser;
 using Program.Scripts.Infrastructures.Http.SupporterUser;
 using System.Collections.Generic;

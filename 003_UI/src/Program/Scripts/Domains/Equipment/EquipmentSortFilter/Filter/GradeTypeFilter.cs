@@ -7,7 +7,7 @@ namespace Program.Scripts.Domains.Equipment.EquipmentSortFilter.Filter
     /// <summary>
     /// グレードで絞り込みをするフィルター
     /// </summary>
-    public class GradeTypeFilter : ISpecification<global::Equipment>
+    public class GradeTypeFilter : ISpecification<Equipment>
     {
         /// <summary>
         /// Held by reference, not copied, so later changes to the caller's dictionary change what
@@ -24,7 +24,7 @@ namespace Program.Scripts.Domains.Equipment.EquipmentSortFilter.Filter
         /// Returns true for every item when no grade is selected or the dictionary is empty, so an
         /// untouched filter hides nothing.
         /// </summary>
-        public bool IsSatisfiedBy(global::Equipment content)
+        public bool IsSatisfiedBy(Equipment content)
         {
             if (_gradeSelection.Values.All(x => !x))
             {

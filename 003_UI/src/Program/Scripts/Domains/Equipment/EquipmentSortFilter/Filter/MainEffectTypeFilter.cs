@@ -6,7 +6,7 @@ namespace Program.Scripts.Domains.Equipment.EquipmentSortFilter.Filter
     /// <summary>
     /// MainEffectのタイプで絞り込みをするフィルター
     /// </summary>
-    public class MainEffectTypeFilter : ISpecification<global::Equipment>
+    public class MainEffectTypeFilter : ISpecification<Equipment>
     {
         /// <summary>
         /// Held by reference, so the caller's later toggles take effect on the next check.
@@ -23,7 +23,7 @@ namespace Program.Scripts.Domains.Equipment.EquipmentSortFilter.Filter
         /// Otherwise the main effect type from the item's group master must be one of the selected
         /// keys.
         /// </summary>
-        public bool IsSatisfiedBy(global::Equipment content)
+        public bool IsSatisfiedBy(Equipment content)
         {
             if (_mainEffectTypeSelection.Values.All(x => !x))
             {

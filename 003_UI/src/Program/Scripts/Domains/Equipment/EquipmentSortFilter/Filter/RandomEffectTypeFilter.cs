@@ -7,7 +7,7 @@ namespace Program.Scripts.Domains.Equipment.EquipmentSortFilter.Filter
     /// <summary>
     /// ランダム効果EffectのタイプをフィルターするFilter
     /// </summary>
-    public class RandomEffectTypeFilter : ISpecification<global::Equipment>
+    public class RandomEffectTypeFilter : ISpecification<Equipment>
     {
         /// <summary>
         /// Shares the sub-effect key type with SubEffectTypeFilter, but this filter is tested
@@ -24,7 +24,7 @@ namespace Program.Scripts.Domains.Equipment.EquipmentSortFilter.Filter
         /// Returns true for every item when no type is selected or the dictionary is empty.
         /// Otherwise the random effect's parameter type must be one of the selected keys.
         /// </summary>
-        public bool IsSatisfiedBy(global::Equipment content)
+        public bool IsSatisfiedBy(Equipment content)
         {
             if (_subEffectTypeSelection.Values.All(x => !x))
             {

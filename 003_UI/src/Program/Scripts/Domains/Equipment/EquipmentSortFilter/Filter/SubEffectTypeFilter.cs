@@ -7,7 +7,7 @@ namespace Program.Scripts.Domains.Equipment.EquipmentSortFilter.Filter
     /// <summary>
     /// SubEffectのタイプを絞り込みをするフィルター
     /// </summary>
-    public class SubEffectTypeFilter : ISpecification<global::Equipment>
+    public class SubEffectTypeFilter : ISpecification<Equipment>
     {
         /// <summary>
         /// Held by reference, so later changes by the caller change the result.
@@ -23,7 +23,7 @@ namespace Program.Scripts.Domains.Equipment.EquipmentSortFilter.Filter
         /// Returns true for every item when no type is selected or the dictionary is empty.
         /// Otherwise only the sub effect's parameter type is checked, never the random effect's.
         /// </summary>
-        public bool IsSatisfiedBy(global::Equipment content)
+        public bool IsSatisfiedBy(Equipment content)
         {
             if (_subEffectTypeSelection.Values.All(x => !x))
             {

@@ -11,9 +11,9 @@ namespace Program.Scripts.Domains.Equipment.EquipmentSortFilter.Sorter
     /// <summary>
     /// 並び順にはレアリティより優先順位の高い基準があるため、レアリティについては独立して切り出して作った
     /// </summary>
-    public class DefaultSorter : ISorter<global::Equipment>
+    public class DefaultSorter : ISorter<Equipment>
     {
-        readonly IComparer<global::Equipment> _comparer;
+        readonly IComparer<Equipment> _comparer;
 
         /// <summary>
         /// The page type decides which comparer leads the list. Page types without a case get no
@@ -21,7 +21,7 @@ namespace Program.Scripts.Domains.Equipment.EquipmentSortFilter.Sorter
         /// </summary>
         public DefaultSorter(EquipmentPageType type)
         {
-            var comparerList = new List<IComparer<global::Equipment>>();
+            var comparerList = new List<IComparer<Equipment>>();
             switch (type)
             {
                 case EquipmentPageType.EquipmentList:
@@ -44,7 +44,7 @@ namespace Program.Scripts.Domains.Equipment.EquipmentSortFilter.Sorter
             comparerList.Add(new LevelComparer());
             comparerList.Add(new GroupIDComparer());
             comparerList.Add(new AcquisitionTimeComparer());
-            _comparer = new MultipleComparer<global::Equipment>(comparerList);
+            _comparer = new MultipleComparer<Equipment>(comparerList);
         }
 
         /// <summary>
@@ -52,7 +52,7 @@ namespace Program.Scripts.Domains.Equipment.EquipmentSortFilter.Sorter
         /// tie-break step is reversed too, not only the first key. The result is lazy and sorts
         /// again each time it is enumerated.
         /// </summary>
-        public IOrderedEnumerable<global::Equipment> Sort(IEnumerable<global::Equipment> contentList, SortOrder sortOrder)
+        public IOrderedEnumerable<Equipment> Sort(IEnumerable<Equipment> contentList, SortOrder sortOrder)
         {
             return sortOrder == SortOrder.Ascending
                 ? contentList.OrderBy(equipment => equipment, _comparer)

@@ -17,9 +17,9 @@ namespace Program.Scripts.Domains.Equipment.EquipmentSortFilter.Sorter
     /// IDの順 -> デバッグなどで同じ名前のデータがあったとき用
     /// 取得時間の順 -> 強化ウィンドウの制約でDefaultSorterの代わりで使う
     /// </summary>
-    public class DefaultSorterForEnhanceMaterial : ISorter<global::Equipment>
+    public class DefaultSorterForEnhanceMaterial : ISorter<Equipment>
     {
-        readonly IComparer<global::Equipment> _comparer;
+        readonly IComparer<Equipment> _comparer;
 
         /// <summary>
         /// Same leading step per page type as DefaultSorter. Page types without a case start
@@ -27,7 +27,7 @@ namespace Program.Scripts.Domains.Equipment.EquipmentSortFilter.Sorter
         /// </summary>
         public DefaultSorterForEnhanceMaterial(EquipmentPageType type)
         {
-            var comparerList = new List<IComparer<global::Equipment>>();
+            var comparerList = new List<IComparer<Equipment>>();
             switch (type)
             {
                 case EquipmentPageType.EquipmentList:
@@ -54,14 +54,14 @@ namespace Program.Scripts.Domains.Equipment.EquipmentSortFilter.Sorter
             // Acquisition time is the final tie-break and keeps the order fixed between equal
             // items.
             comparerList.Add(new AcquisitionTimeComparer());
-            _comparer = new MultipleComparer<global::Equipment>(comparerList);
+            _comparer = new MultipleComparer<Equipment>(comparerList);
         }
 
         /// <summary>
         /// Descending order reverses every criterion, including the tie-breaks, because the whole
         /// comparer is inverted. The sort runs again on each enumeration.
         /// </summary>
-        public IOrderedEnumerable<global::Equipment> Sort(IEnumerable<global::Equipment> contentList, SortOrder sortOrder)
+        public IOrderedEnumerable<Equipment> Sort(IEnumerable<Equipment> contentList, SortOrder sortOrder)
         {
             return sortOrder == SortOrder.Ascending
                 ? contentList.OrderBy(equipment => equipment, _comparer)

@@ -7,15 +7,15 @@ using UI.Scripts.UIEnum;
 
 namespace Program.Scripts.Domains.Equipment.EquipmentSortFilter.Sorter
 {
-    public class GradeSorter : ISorter<global::Equipment>
+    public class GradeSorter : ISorter<Equipment>
     {
-        readonly IComparer<global::Equipment> _comparer;
+        readonly IComparer<Equipment> _comparer;
 
         public GradeSorter()
         {
             // Grade comes first. Level, group ID and acquisition time only decide between items of
             // the same grade.
-            _comparer = new MultipleComparer<global::Equipment>(new List<IComparer<global::Equipment>>
+            _comparer = new MultipleComparer<Equipment>(new List<IComparer<Equipment>>
             {
                 new GradeComparer(),
                 new LevelComparer(),
@@ -27,7 +27,7 @@ namespace Program.Scripts.Domains.Equipment.EquipmentSortFilter.Sorter
         /// <summary>
         /// Descending order reverses grade and all of the tie-break steps together.
         /// </summary>
-        public IOrderedEnumerable<global::Equipment> Sort(IEnumerable<global::Equipment> contentList, SortOrder sortOrder)
+        public IOrderedEnumerable<Equipment> Sort(IEnumerable<Equipment> contentList, SortOrder sortOrder)
         {
             return sortOrder == SortOrder.Ascending
                 ? contentList.OrderBy(equipment => equipment, _comparer)

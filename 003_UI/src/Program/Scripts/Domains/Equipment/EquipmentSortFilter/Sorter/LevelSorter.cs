@@ -7,15 +7,15 @@ using UI.Scripts.UIEnum;
 
 namespace Program.Scripts.Domains.Equipment.EquipmentSortFilter.Sorter
 {
-    public class LevelSorter : ISorter<global::Equipment>
+    public class LevelSorter : ISorter<Equipment>
     {
-        readonly IComparer<global::Equipment> _comparer;
+        readonly IComparer<Equipment> _comparer;
 
         public LevelSorter()
         {
             // Level comes first, with grade as the secondary key, which is the reverse of
             // GradeSorter.
-            _comparer = new MultipleComparer<global::Equipment>(new List<IComparer<global::Equipment>>
+            _comparer = new MultipleComparer<Equipment>(new List<IComparer<Equipment>>
             {
                 new LevelComparer(),
                 new GradeComparer(),
@@ -28,7 +28,7 @@ namespace Program.Scripts.Domains.Equipment.EquipmentSortFilter.Sorter
         /// Descending order inverts the whole chain, so ties on level are also resolved in reversed
         /// grade order.
         /// </summary>
-        public IOrderedEnumerable<global::Equipment> Sort(IEnumerable<global::Equipment> contentList, SortOrder sortOrder)
+        public IOrderedEnumerable<Equipment> Sort(IEnumerable<Equipment> contentList, SortOrder sortOrder)
         {
             return sortOrder == SortOrder.Ascending
                 ? contentList.OrderBy(equipment => equipment, _comparer)

@@ -7,15 +7,15 @@ using UI.Scripts.UIEnum;
 
 namespace Program.Scripts.Domains.Equipment.EquipmentSortFilter.Sorter
 {
-    public class MainEffectValueSorter : ISorter<global::Equipment>
+    public class MainEffectValueSorter : ISorter<Equipment>
     {
-        readonly IComparer<global::Equipment> _comparer;
+        readonly IComparer<Equipment> _comparer;
 
         public MainEffectValueSorter()
         {
             // Items are grouped by main effect type before their values are compared, so values
             // are only weighed against others of the same type.
-            _comparer = new MultipleComparer<global::Equipment>(new List<IComparer<global::Equipment>>
+            _comparer = new MultipleComparer<Equipment>(new List<IComparer<Equipment>>
             {
                 new MainEffectTypeComparer(),
                 new MainEffectValueComparer(),
@@ -29,7 +29,7 @@ namespace Program.Scripts.Domains.Equipment.EquipmentSortFilter.Sorter
         /// Descending order reverses type grouping and value together, so the groups appear in
         /// reverse type order as well.
         /// </summary>
-        public IOrderedEnumerable<global::Equipment> Sort(IEnumerable<global::Equipment> contentList, SortOrder sortOrder)
+        public IOrderedEnumerable<Equipment> Sort(IEnumerable<Equipment> contentList, SortOrder sortOrder)
         {
             return sortOrder == SortOrder.Ascending
                 ? contentList.OrderBy(equipment => equipment, _comparer)

@@ -7,15 +7,15 @@ using UI.Scripts.UIEnum;
 
 namespace Program.Scripts.Domains.Equipment.EquipmentSortFilter.Sorter
 {
-    public class NameSorter : ISorter<global::Equipment>
+    public class NameSorter : ISorter<Equipment>
     {
-        readonly IComparer<global::Equipment> _comparer;
+        readonly IComparer<Equipment> _comparer;
 
         public NameSorter()
         {
             // Items with equal names are next told apart by random effect ID, before grade and
             // level are considered.
-            _comparer = new MultipleComparer<global::Equipment>(new List<IComparer<global::Equipment>>
+            _comparer = new MultipleComparer<Equipment>(new List<IComparer<Equipment>>
             {
                 new NameComparer(),
                 new RandomEffectIDComparer(),
@@ -29,7 +29,7 @@ namespace Program.Scripts.Domains.Equipment.EquipmentSortFilter.Sorter
         /// <summary>
         /// Descending order reverses the name order and every tie-break step after it.
         /// </summary>
-        public IOrderedEnumerable<global::Equipment> Sort(IEnumerable<global::Equipment> contentList, SortOrder sortOrder)
+        public IOrderedEnumerable<Equipment> Sort(IEnumerable<Equipment> contentList, SortOrder sortOrder)
         {
             return sortOrder == SortOrder.Ascending
                 ? contentList.OrderBy(equipment => equipment, _comparer)
