@@ -10,8 +10,6 @@ using BattleStage.Scripts.Domain.Models;
 using BattleStage.Scripts.Domain.Models.InWaveService;
 using BattleStage.Scripts.Domain.Models.Wave;
 using BattleStage.Scripts.Domain.ResourceRetains;
-using InWaveAction.AnimationNodes;
-using MVCBase.Services;
 using Program.Scripts.Domains.Character.Status;
 using UI.Scripts.Popup;
 using UnityEngine;
