@@ -24,10 +24,10 @@ namespace Program.Scripts.Domains.Chat
 		/// <summary>
 		/// An empty input list yields an empty ChatMainList.
 		/// </summary>
-		public static ChatMainList Make(List<ChatIndexMessage> protobufs)
+		public static ChatMainList Make(List<App.Models.ChatIndexMessage> protobufs)
 		{
-			Func<ChatIndexMessage, ChatList> toChatList =
-				(ChatIndexMessage protobuf)
+			Func<App.Models.ChatIndexMessage, ChatList> toChatList =
+				(App.Models.ChatIndexMessage protobuf)
 					=>
 				{
 					// The personal or guild message is chosen by is_guild, so the matching message

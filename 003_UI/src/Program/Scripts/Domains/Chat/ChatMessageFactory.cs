@@ -38,7 +38,7 @@ namespace Program.Scripts.Domains.Chat
 		/// Guild messages have no single opponent, so the opponent ID is 0 and the opponent name is
 		/// empty.
 		/// </summary>
-		public static ChatMessage Make(ChatGuildMessage protobuf)
+		public static ChatMessage Make(App.Models.ChatGuildMessage protobuf)
 		{
 			var chatUserType = protobuf.game_user_id == MyData.MyData.GameUser.ID.Value
 				? ChatUserType.MINE

@@ -4,7 +4,6 @@ using App.Models;
 using ProtoBuf;
 using UniRx;
 using Program.Scripts.Components.Communication;
-using ProtobufExtensibleHandler = Program.Scripts.Domains.Base.ProtobufExtensibleHandler;
 
 namespace Program.Scripts.Domains.Character.Sale {
     public class SellCharacterTableRepository {

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using App.Models;
 using Program.Scripts.Domains.GameUser;
+using UserIcon = Program.Scripts.Domains.GameUser.UserIcon;
 using UI.Scripts.UIEnum;
 using Vexe.Runtime.Extensions;
 

@@ -1,6 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
 using App.Models;
+using ChatIndexMessage = App.Models.ChatIndexMessage;
+using ChatPersonalMessage = App.Models.ChatPersonalMessage;
+using ChatGuildMessage = App.Models.ChatGuildMessage;
 using BestHTTP.Extensions;
 using Program.Scripts.Components.Communication;
 using Program.Scripts.Domains.Chat;

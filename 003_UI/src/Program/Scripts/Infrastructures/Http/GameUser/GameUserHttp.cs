@@ -3,6 +3,7 @@ using System.Linq;
 using App.Models;
 using Program.Scripts.Components.Communication;
 using Program.Scripts.Domains.GameUser;
+using UserIcon = Program.Scripts.Domains.GameUser.UserIcon;
 using Program.Scripts.Infrastructures.Factories.GameUser;
 using UniRx;
 
