@@ -1,5 +1,4 @@
 using System.Linq;
-using ModestTree;
 using Program.Scripts.Domains.Quest.AdmissionConsume;
 using Program.Scripts.Domains.Quest.QuestBattle;
 using Program.Scripts.Domains.Quest.QuestEpisode;

@@ -1,4 +1,3 @@
-using ModestTree;
 using Program.Scripts.Components.Communication;
 using Program.Scripts.Domains.World.Chapter;
 using ProtoBuf;

@@ -10,11 +10,9 @@ using UnityEngine.UI;
 using UI.Scripts.Route;
 using Utility;
 using Vexe.Runtime.Extensions;
-using WebSocketSharp;
 using UI.Scripts.Interfaces;
 using UI.Scripts.Utils;
 using UI.Utils;
-using UnityEngine.UI.Extensions;
 using View.Util;
 using UI.Scripts.Interfaces.EventLimitedQuest;
 

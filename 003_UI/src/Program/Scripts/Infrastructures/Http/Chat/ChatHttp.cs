@@ -4,7 +4,6 @@ using App.Models;
 using ChatIndexMessage = App.Models.ChatIndexMessage;
 using ChatPersonalMessage = App.Models.ChatPersonalMessage;
 using ChatGuildMessage = App.Models.ChatGuildMessage;
-using BestHTTP.Extensions;
 using Program.Scripts.Components.Communication;
 using Program.Scripts.Domains.Chat;
 using Program.Scripts.Domains.GameUser;
