@@ -3,6 +3,7 @@ using UnityEngine;
 using DG.Tweening;
 using UniRx;
 using UnityEngine.UI;
+using UI.Scripts.UIEnum;
 
 namespace Program.Scripts.Utils
 {

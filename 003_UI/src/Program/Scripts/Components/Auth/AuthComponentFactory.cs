@@ -2,6 +2,7 @@ using Program.Scripts.Components.Communication;
 using Program.Scripts.Domains.Auth;
 using Program.Scripts.Domains.Auth.User;
 using Program.Scripts.Exceptions;
+using UI.Scripts.UIEnum;
 
 namespace Program.Scripts.Components.Auth
 {

@@ -2,6 +2,7 @@ using TORVATRA.Unity;
 using Program.Scripts.Exceptions;
 using UniRx;
 using UnityEngine;
+using UI.Scripts.UIEnum;
 
 namespace Program.Scripts.Components.Inspection
 {

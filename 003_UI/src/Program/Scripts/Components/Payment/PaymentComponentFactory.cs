@@ -1,6 +1,7 @@
 using Program.Scripts.Components;
 using Program.Scripts.Components.Payment;
 using Program.Scripts.Exceptions;
+using UI.Scripts.UIEnum;
 
 namespace Program.Scripts.Components.Payment {
 /// <summary>

@@ -10,6 +10,7 @@ using UI.Scripts.Common.Popup;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using UniRx;
+using UI.Scripts.UIEnum;
 
 namespace Program.Scripts.Components.Payment {
 /// <summary>

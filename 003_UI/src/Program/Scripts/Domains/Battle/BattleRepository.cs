@@ -28,6 +28,7 @@ using Program.Scripts.Infrastructures.Factories.Item;
 using UI.Scripts.PageTransitions.Battle;
 
 using UniRx;
+using Unit = UniRx.Unit;
 using ChapterID = Program.Scripts.Domains.World.Chapter.ID;
 using QuestID = Program.Scripts.Domains.Quest.ID;
 using GameUserID = Program.Scripts.Domains.GameUser.ID;

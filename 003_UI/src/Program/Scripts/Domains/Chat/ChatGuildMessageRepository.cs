@@ -4,6 +4,7 @@ using UnityEngine;
 using UniRx;
 using ProtoBuf;
 using Program.Scripts.Components.Communication;
+using UI.Scripts.UIEnum;
 
 namespace Program.Scripts.Domains.Chat
 {

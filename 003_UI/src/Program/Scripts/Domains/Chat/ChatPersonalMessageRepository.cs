@@ -4,6 +4,7 @@ using Program.Scripts.Components;
 using Program.Scripts.Components.Communication;
 using UniRx;
 using UnityEngine;
+using UI.Scripts.UIEnum;
 
 namespace Program.Scripts.Domains.Chat
 {

@@ -4,6 +4,7 @@ using Program.Scripts.Infrastructures.Http.Payment;
 using Program.Scripts.Infrastructures.Loaders.Payment;
 using UniRx;
 using UnityEngine.Purchasing;
+using UI.Scripts.UIEnum;
 
 namespace Program.Scripts.Domains.Payment
 {

@@ -1,4 +1,3 @@
-using App.Models;
 using UI.Scripts.UIEnum;
 using UniRx;
 

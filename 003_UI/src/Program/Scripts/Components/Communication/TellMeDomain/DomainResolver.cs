@@ -13,6 +13,7 @@ using Program.Scripts.Utils;
 using SimpleJSON;
 using UI.Scripts.Route;
 using UI.Scripts.PageTransitions.Top;
+using UI.Scripts.UIEnum;
 
 namespace Program.Scripts.Components.Communication.TellMeDomain
 {

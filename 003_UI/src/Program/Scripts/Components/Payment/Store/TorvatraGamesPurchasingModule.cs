@@ -1,5 +1,6 @@
 using UI.Scripts.Common.Popup;
 using UnityEngine.Purchasing.Extension;
+using UI.Scripts.UIEnum;
 
 namespace Program.Scripts.Components.Payment.Store {
 /// <summary>

@@ -6,6 +6,7 @@ using Program.Scripts.Domains.Equipment.Sale;
 using Program.Scripts.Infrastructures.Factories.Equipment;
 using ProtoBuf;
 using UniRx;
+using Unit = UniRx.Unit;
 using App.Models;
 using EnhancementEquipmentResult = App.Models.EnhancementEquipmentResult;
 

@@ -6,6 +6,7 @@ using Program.Scripts.Domains.GameUser;
 using UserIcon = Program.Scripts.Domains.GameUser.UserIcon;
 using Program.Scripts.Infrastructures.Factories.GameUser;
 using UniRx;
+using Unit = UniRx.Unit;
 
 namespace Program.Scripts.Infrastructures.Http.GameUser
 {

@@ -6,6 +6,7 @@ using Program.Scripts.Domains.MessageWindow;
 using Program.Scripts.Infrastructures.Factories.MessageWindow;
 using ProtoBuf;
 using UniRx;
+using Unit = UniRx.Unit;
 using UnityEngine;
 
 namespace Program.Scripts.Infrastructures.Http.MessageWindow

@@ -5,6 +5,7 @@ using Program.Scripts.Components.Communication;
 using Program.Scripts.Domains.Quest.QuestBattle;
 using ProtoBuf;
 using UniRx;
+using Unit = UniRx.Unit;
 
 namespace Program.Scripts.Infrastructures.Http.Quest
 {

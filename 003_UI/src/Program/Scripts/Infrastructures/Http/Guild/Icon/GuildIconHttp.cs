@@ -7,6 +7,7 @@ using Program.Scripts.Components.Communication;
 using Program.Scripts.Domains.Guild.GuildIcon;
 using Program.Scripts.Infrastructures.Factories.Guild.Icon;
 using UniRx;
+using Unit = UniRx.Unit;
 using GuildIcon = Program.Scripts.Domains.Guild.GuildIcon;
 using GuildIconList = App.Models.GuildIconList;
 
