@@ -6,7 +6,9 @@ using Program.Scripts.Domains.Equipment.Sale;
 using Program.Scripts.Infrastructures.Factories.Equipment;
 using ProtoBuf;
 using UniRx;
+using Unit = UniRx.Unit;
 using App.Models;
+using EnhancementEquipmentResult = App.Models.EnhancementEquipmentResult;
 
 namespace Program.Scripts.Infrastructures.Http.Equipment
 {
