@@ -2,7 +2,7 @@ using Picker;
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace UI.Scripts.PageViewModels.Common
+namespace UI.Scripts.PageViewModels.Popup.SubPage
 {
     /// <summary>
     /// ダウンロードページにおける、キャラ立ち絵を横スクロールで変更させるためのスクロールRect。

@@ -8,7 +8,7 @@ using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace UI.Scripts.PageViewModels.Common
+namespace UI.Scripts.PageViewModels.Popup.SubPage
 {
     /// <summary>
     /// ダウンロードページにおける、キャラクタ情報のビュー。

@@ -1,6 +1,6 @@
 using Program.Scripts.Domains.Title;
 
-namespace UI.Scripts.PageViewModels.Common
+namespace UI.Scripts.PageViewModels.Popup.SubPage
 {
     /// <summary>
     /// ダウンロードページ表示におけるキャラクタの、ビューモデル。
