@@ -5,7 +5,6 @@ using Program.Scripts.Components.Missions;
 using Program.Scripts.Domains.Missions;
 using Program.Scripts.Domains.MyData;
 using Program.Scripts.Domains.Present;
-using Program.Scripts.Domains.User;
 using UI.Scripts.Interfaces.Mission;
 using UI.Scripts.PageViewModels.Mission;
 using UI.Scripts.Route;

@@ -1,4 +1,3 @@
-using UI.Scripts.ViewModels.Common;
 using UniRx;
 
 namespace UI.Scripts.Interfaces.Character

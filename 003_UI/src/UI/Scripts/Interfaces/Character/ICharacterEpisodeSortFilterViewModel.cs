@@ -1,4 +1,3 @@
-using UI.Scripts.ViewModels.Character;
 
 namespace UI.Scripts.Interfaces.Character
 {

@@ -6,6 +6,7 @@ using UI.Scripts.Interfaces.Common;
 
 namespace UI.Scripts.Interfaces.Character
 {
+    using Party = Program.Scripts.Domains.Party.Party;
     /// <summary>
     /// キャラ詳細画面・Bで使用・パーティリスト
     /// </summary>

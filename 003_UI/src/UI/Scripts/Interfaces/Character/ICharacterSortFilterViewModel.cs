@@ -1,5 +1,3 @@
-using UI.Scripts.ViewModels.Character;
-using UI.Scripts.ViewModels.Common;
 
 namespace UI.Scripts.Interfaces.Character
 {

@@ -5,6 +5,7 @@ using BattleStage.Scripts.Domain;
 
 namespace UI.Scripts.Interfaces.Character
 {
+    using Party = Program.Scripts.Domains.Party.Party;
     /// <summary>
     /// OnPartyChange is a Subject, so members can both push and observe changes to the party.
     /// </summary>

@@ -6,6 +6,7 @@ using BattleStage.Scripts.Domain;
 
 namespace UI.Scripts.Interfaces.Character
 {
+    using Party = Program.Scripts.Domains.Party.Party;
     public interface IPartyOrganizationCharacterListViewModel
     {
         /// <summary>

@@ -12,7 +12,7 @@ namespace UI.Scripts.Interfaces.Character
 
         string Affiliation { get; }
 
-        Text Flavor { get; }
+        Program.Scripts.Domains.Character.Flavor.Text Flavor { get; }
 
         Relic Relic { get; }
 

@@ -1,5 +1,3 @@
-using UI.Scripts.ApiResponses;
-using UI.Scripts.PageViewModels.Chat;
 using UniRx;
 
 namespace UI.Scripts.Interfaces.Chat

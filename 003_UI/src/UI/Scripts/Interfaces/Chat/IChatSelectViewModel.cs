@@ -1,4 +1,3 @@
-using UI.Scripts.PageViewModels.Chat;
 
 namespace UI.Scripts.Interfaces.Chat
 {

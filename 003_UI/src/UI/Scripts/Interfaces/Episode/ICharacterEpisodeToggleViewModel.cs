@@ -1,6 +1,5 @@
 using UniRx;
 using Program.Scripts.Domains.Episode.Character;
-using UI.Scripts.PageViewModels.Episode.Character;
 using UI.Scripts.UIEnum;
 
 namespace UI.Scripts.Interfaces.Episode

@@ -1,4 +1,3 @@
-using Program.Scripts.Domains.NPCVoice;
 using UI.Scripts.Interfaces.Character;
 using UI.Scripts.UIEnum;
 

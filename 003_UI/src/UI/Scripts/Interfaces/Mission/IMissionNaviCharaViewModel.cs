@@ -1,5 +1,4 @@
 using Program.Scripts.Domains.Missions;
-using Program.Scripts.Repository.Missions;
 
 namespace UI.Scripts.Interfaces.Mission
 {

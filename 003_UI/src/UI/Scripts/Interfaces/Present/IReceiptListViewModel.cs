@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UI.Scripts.Interfaces.Common;
 using UI.Scripts.Interfaces.Equipment;
-using Program.Scripts.Domains.Equipment.Factories;
 
 namespace UI.Scripts.Interfaces.Present
 {

@@ -7,6 +7,7 @@ using UniRx;
 
 namespace UI.Scripts.Interfaces.Quest
 {
+    using ID = Program.Scripts.Domains.Party.ID;
     /// <summary>
     /// Automatic party composition for one slot of a party.
     /// </summary>

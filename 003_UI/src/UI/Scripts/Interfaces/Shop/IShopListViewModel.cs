@@ -4,7 +4,6 @@ using UI.Scripts.Interfaces.Common;
 using UI.Scripts.Interfaces.Equipment;
 using UI.Scripts.Interfaces.Parts;
 using UI.Scripts.UIEnum;
-using UI.Scripts.UIEnum.Extension;
 
 namespace UI.Scripts.Interfaces.Shop
 {

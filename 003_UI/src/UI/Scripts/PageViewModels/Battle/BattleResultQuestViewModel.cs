@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Program.Scripts;
-using Program.Scripts.Components.Friend.Friend;
 using Program.Scripts.Components.Friend.FriendApplicant;
 using Program.Scripts.Domains.Battle;
 using Program.Scripts.Domains.SupportUser;

@@ -2,7 +2,6 @@ using System;
 using BattleStage.Scripts.Controller;
 using BattleStage.Scripts.Domain.Models.Core;
 using BattleStage.Scripts.Domain.Models.Events;
-using BattleStage.Scripts.View.CommonEffects.SummonEffect;
 using Program.Scripts.Components.Battle;
 using Program.Scripts.Components.FunctionBlockade;
 using Program.Scripts.Domains.Battle;

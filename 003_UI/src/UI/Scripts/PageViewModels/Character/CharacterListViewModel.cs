@@ -29,7 +29,7 @@ namespace UI.Scripts.PageViewModels.Character
         // 現在ソートしている条件
         private readonly BehaviorSubject<CharacterSortFilter> _sortFilterStream;
 
-        public CharacterListViewModel(List<Program.Scripts.Domains.Character.Character> characterList,List<Party> partyList,Equipments equipments)
+        public CharacterListViewModel(List<Program.Scripts.Domains.Character.Character> characterList,List<Program.Scripts.Domains.Party.Party> partyList,Equipments equipments)
         {
             _characterList = characterList;
             // Marks each character as organized when it sits in any slot of any party. Empty slots

@@ -10,6 +10,7 @@ using UI.Scripts.Parts;
 
 namespace UI.Scripts.PageViewModels.Character
 {
+    using Equipment = Program.Scripts.Domains.Equipment.Equipment;
     /// <summary>
     /// Builds the skills and equipment page of the status detail from a character and its skill and
     /// equipment lists.

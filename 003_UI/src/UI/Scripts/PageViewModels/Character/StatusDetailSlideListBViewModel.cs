@@ -2,12 +2,6 @@ using System;
 using Program.Scripts.Domains.Character;
 using Program.Scripts.Domains.Character.Flavor;
 using Program.Scripts.Domains.Character.Flavor.Relic;
-using Program.Scripts.Domains.CharacterStory.ValueObject;
-using Program.Scripts.Domains.CharacterStory.Store;
-using Program.Scripts.Domains.CharacterStory.Store.Model;
-using Program.Scripts.Tables.CharacterStory.Table;
-using Program.Scripts.UserDataModel.CharacterStory;
-using UI.Scripts.Checker;
 using UI.Scripts.Interfaces.Character;
 using UI.Scripts.PageTransitions.Episode;
 using UI.Scripts.Parts;
@@ -35,7 +29,7 @@ namespace UI.Scripts.PageViewModels.Character
 
         public string Affiliation => _character.Character.Spec.Affiliation.Value;
 
-        public Text Flavor => _character.Flavor.Text;
+        public Program.Scripts.Domains.Character.Flavor.Text Flavor => _character.Flavor.Text;
 
         public Relic Relic => _character.Flavor.Relic;
 

@@ -1,7 +1,5 @@
 using System.Collections.ObjectModel;
 using Program.Scripts.Domains.Character;
-using Program.Scripts.Domains.Tutorial.Mission;
-using Program.Scripts.Tables.Constant;
 using UI.Scripts.Interfaces.Character;
 using UI.Scripts.Interfaces.Common;
 using UI.Scripts.Interfaces.Mission;

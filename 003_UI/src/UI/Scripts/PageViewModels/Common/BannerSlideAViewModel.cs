@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Program.Scripts.Domains.Shop;
-using Program.Scripts.Repository;
 using UI.Scripts.Interfaces.Shop;
 using UI.Scripts.PageTransitions;
 using UI.Scripts.Parts;

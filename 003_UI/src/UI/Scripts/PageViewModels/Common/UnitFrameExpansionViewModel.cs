@@ -4,14 +4,11 @@ using Program.Scripts.Components.GameUser;
 using Program.Scripts.Domains.GameUser;
 using Program.Scripts.Domains.MyData;
 using Program.Scripts.Exceptions;
-using Program.Scripts.Utility;
 using UI.Scripts.PageTransitions;
-using UI.Scripts.PageTransitions.Page;
 using UI.Scripts.PageTransitions.Popup.SubPage;
 using UI.Scripts.Parts.CommonPopup;
 using UI.Scripts.Popup;
 using UI.Scripts.Route;
-using UI.Scripts.Utility;
 using UniRx;
 
 namespace UI.Scripts.PageViewModels.Common

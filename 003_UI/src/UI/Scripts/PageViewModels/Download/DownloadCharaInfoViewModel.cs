@@ -1,8 +1,6 @@
 using Program.Scripts.Domains.Character.Master;
 using Program.Scripts.Domains.Title;
-using Program.Scripts.Utility.Constant;
 using UI.Scripts.Interfaces.Download;
-using UI.Scripts.Utility.Constant;
 
 namespace UI.Scripts.PageViewModels.Download
 {

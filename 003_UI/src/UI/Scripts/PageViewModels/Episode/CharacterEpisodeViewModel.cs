@@ -1,9 +1,7 @@
 using System;
 using Adventure.Scripts;
 using Program.Scripts.Domains.Episode.Character;
-using Program.Scripts.Domains.Episode.Common;
 using Program.Scripts.Components.Episode;
-using Program.Scripts.Domains.Asset;
 using UI.Scripts.Interfaces.Episode;
 using UI.Scripts.PageTransitions;
 using UI.Scripts.Sound;

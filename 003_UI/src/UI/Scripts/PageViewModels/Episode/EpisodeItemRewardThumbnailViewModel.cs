@@ -1,4 +1,3 @@
-using Program.Scripts.Domains.GoodItem;
 using UI.Scripts.Interfaces.Common;
 
 namespace UI.Scripts.PageViewModels.Episode

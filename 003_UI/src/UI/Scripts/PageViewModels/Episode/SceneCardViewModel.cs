@@ -1,7 +1,6 @@
 using System;
 using Adventure.Scripts;
 using Program.Scripts.Domains.Episode;
-using UI.Scripts.Domains.FadeSequenceDomain;
 using UI.Scripts.Interfaces.Episode;
 using UI.Scripts.UIEnum;
 using UniRx;

@@ -8,6 +8,7 @@ using UI.Scripts.UIEnum;
 
 namespace UI.Scripts.PageViewModels.Equipment
 {
+    using Character = Program.Scripts.Domains.Character.Character;
     /// <summary>
     /// Before-and-after values for the result screen; "before" comes from the item as it was,
     /// "after" and the effect names from the server result.

@@ -8,6 +8,7 @@ using UI.Scripts.UIEnum;
 
 namespace UI.Scripts.PageViewModels.Equipment
 {
+    using Character = Program.Scripts.Domains.Character.Character;
     /// <summary>
     /// Result screen data; material entries are shown by their given ID strings.
     /// </summary>

@@ -20,6 +20,7 @@ using UnityEngine.UI;
 
 namespace UI.Scripts.PageViewModels.Equipment
 {
+    using Character = Program.Scripts.Domains.Character.Character;
     public class EquipmentListView : MonoBehaviour
     {
         #region Object

@@ -1,10 +1,9 @@
-using Program.Scripts.Domains.Event;
+using ID = Program.Scripts.Domains.Event.ID;
 using Program.Scripts.Domains.World.Chapter;
 using UI.Scripts.PageTransitions;
 using UI.Scripts.PageTransitions.Battle;
 using UI.Scripts.PageViewModels.Quest;
 using UI.Scripts.Route;
-using UI.Scripts.Route.ParameterObjects;
 using UniRx;
 
 namespace UI.Scripts.PageViewModels.EventLimitedQuest

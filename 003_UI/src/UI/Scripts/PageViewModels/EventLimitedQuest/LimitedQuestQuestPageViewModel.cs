@@ -19,6 +19,7 @@ using UnityEngine;
 
 namespace UI.Scripts.PageViewModels.EventLimitedQuest
 {
+    using Quest = Program.Scripts.Domains.Quest.Quest;
     public class LimitedQuestQuestPageViewModel : ILimitedQuestQuestPageViewModel
     {
         private readonly IObservable<EventLimitedQuestInfo> _modelStream;

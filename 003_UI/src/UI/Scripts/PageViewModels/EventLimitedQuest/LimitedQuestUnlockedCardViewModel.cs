@@ -2,7 +2,6 @@ using UI.Scripts.Interfaces.EventLimitedQuest;
 using UI.Scripts.Interfaces.Parts;
 using UI.Scripts.PageTransitions;
 using Program.Scripts.Domains.EventLimitedQuest;
-using UI.Scripts.PageViewModels.Factories.BattleStart;
 using UI.Scripts.PageViewModels.PartsViewModels;
 using UI.Scripts.Route;
 using UniRx;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Program.Scripts.Components.Friend;
 using Program.Scripts.Components.Friend.FriendApplicant;
-using Program.Scripts.Components.MiniGame.ScoreAttack;
 using Program.Scripts.Domains.Friend;
 using Program.Scripts.Domains.Friend.FriendApplicant;
 using Program.Scripts.Domains.MyData;
@@ -14,20 +13,12 @@ using UI.Scripts.Parts;
 using UI.Scripts.Parts.CommonPopup;
 using UI.Scripts.Popup;
 using UI.Scripts.Popup.CommonPopup;
-using Program.Scripts.Extension;
 using UnityEngine;
 using UniRx;
-using Program.Scripts.Domains.Notification;
 using System.Linq;
 using UI.Scripts.PageViewModels;
 using UI.Scripts.Route;
-using UI.Scripts.Utilities;
-using static UI.Scripts.Interfaces.Parts.PopupComponent;
-using UI.Scripts.Extension;
-using UI.Scripts.UI.Utilities;
 using UI.Scripts.Interfaces.Parts;
-using UI.Scripts.PageViewModels.Popup;
-using Program.Scripts.Domains.Friend.FriendLimit;
 
 namespace UI.Scripts.PageViewModels.Friend
 {

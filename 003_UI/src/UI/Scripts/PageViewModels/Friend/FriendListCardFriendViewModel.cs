@@ -1,7 +1,5 @@
 using Program.Scripts.Domains.Friend;
 using Program.Scripts.Domains.Friend.FriendApplicant;
-using Program.Scripts.Plugin;
-using Program.Scripts.Plugin.Log;
 using UI.Scripts.Interfaces.Friend;
 using UI.Scripts.Interfaces.Friend.SubPage;
 using UniRx;

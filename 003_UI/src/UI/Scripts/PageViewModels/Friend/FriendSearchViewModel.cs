@@ -9,11 +9,8 @@ using Program.Scripts.Components.Friend.SearchUser;
 using Program.Scripts.Domains.Base;
 using Program.Scripts.Extensions;
 using UI.Scripts.PageTransitions;
-using UI.Scripts.PageViewModels.Friend.Popup;
 using UI.Scripts.Route;
 using Program.Scripts.Components.Friend.FriendApplicant;
-using Program.Scripts.Plugin;
-using Program.Scripts.Plugin.Log;
 using UnityEngine;
 
 namespace UI.Scripts.PageViewModels.Friend

@@ -33,6 +33,6 @@ namespace UI.Scripts.PageViewModels.Friend
         public string Name => _otherUserInformation.UserBasicInformation.Name;
         public int Rank => _otherUserInformation.UserBasicInformation.Rank;
         public DateTime LastLogin => _otherUserInformation.UserBasicInformation.LastLoginDate;
-        public ID FriendID { get; }
+        public Program.Scripts.Domains.Friend.ID FriendID { get; }
     }
 }

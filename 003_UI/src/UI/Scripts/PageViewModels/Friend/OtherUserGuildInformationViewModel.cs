@@ -9,8 +9,6 @@ using UI.Scripts.PageTransitions;
 using Program.Scripts.Components.Guild.Scout;
 using Program.Scripts.Components.Guild;
 using UniRx;
-using Program.Scripts.GuildRelationServer;
-using Program.Scripts.UserDataRelationServer;
 using UI.Scripts.Interfaces.Friend.SubPage;
 using UI.Scripts.Popup;
 using UI.Scripts.SubPage;

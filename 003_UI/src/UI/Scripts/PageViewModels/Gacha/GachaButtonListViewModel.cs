@@ -1,5 +1,4 @@
 using Program.Scripts.Domains.Gacha;
-using Program.Scripts.Presenters.Common;
 using UI.Scripts.Interfaces.Gacha;
 using UI.Scripts.UIEnum;
 using UniRx;

@@ -11,7 +11,6 @@ using UI.Scripts.Common.Popup;
 using UI.Scripts.Interfaces.Common;
 using UI.Scripts.Interfaces.Gacha;
 using UI.Scripts.PageTransitions;
-using UI.Scripts.PageTransitions.AllDeck;
 using UI.Scripts.PageTransitions.Equipment;
 using UI.Scripts.PageTransitions.Popup.SubPage;
 using UI.Scripts.PageTransitions.Shop;

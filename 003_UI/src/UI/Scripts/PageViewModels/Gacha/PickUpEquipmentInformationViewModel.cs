@@ -8,6 +8,7 @@ using UI.Scripts.Route;
 
 namespace UI.Scripts.PageViewModels.Gacha
 {
+    using Equipment = Program.Scripts.Domains.Equipment.Equipment;
     /// <summary>
     /// View model for one equipment item shown as a draw's featured prize; values are read live
     /// from the wrapped equipment.

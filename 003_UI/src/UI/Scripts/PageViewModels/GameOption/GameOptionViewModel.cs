@@ -1,8 +1,4 @@
-using Program.Scripts.Applications.Assets;
-using Program.Scripts.Domains.Debug;
-using Program.Scripts.Persists.Assets;
 using Stores;
-using UI.Scripts.Definition;
 using UI.Scripts.PageTransitions;
 using UI.Scripts.PageTransitions.BulkDownload;
 using UI.Scripts.PageTransitions.Popup.SubPage;

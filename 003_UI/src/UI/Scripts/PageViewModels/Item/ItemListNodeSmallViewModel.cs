@@ -1,5 +1,4 @@
 using UI.Scripts.Interfaces.Item;
-using UI.Scripts.PageTransitions.Popup.InformationPopup;
 
 namespace UI.Scripts.PageViewModels.Item
 {

@@ -1,15 +1,10 @@
 using System;
-using Program.Scripts.Domains.ResourceData.AssetBundle;
 using UI.Scripts.Common;
 using UI.Scripts.Common.AssetBundle;
 using UI.Scripts.Interfaces.Common;
 using UI.Scripts.Interfaces.Item;
-using UI.Scripts.PageTransitions.Popup.InformationPopup;
 using UI.Scripts.Parts;
 using UI.Scripts.Parts.CommonPopup;
-using UI.Scripts.Parts.MainCurrencyiOSSubPage;
-using UI.Scripts.Parts.SelectCountMainCurrencyPopup;
-using UI.Scripts.PopupConfigs.CommonPopup;
 using UI.Scripts.Route;
 using UI.Scripts.Sound;
 using UI.Scripts.UIEnum;

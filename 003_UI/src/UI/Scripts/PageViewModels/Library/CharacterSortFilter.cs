@@ -9,7 +9,6 @@ using Program.Scripts.Domains.Library.Character.SortFilter.Filter;
 using Program.Scripts.Domains.Library.Character.SortFilter.Sorter;
 using UI.Scripts.UIEnum;
 using UI.Scripts.UIEnum.SortFilterType.Character;
-using UI.Scripts.UIEnum.SortFilterType.Library;
 
 namespace UI.Scripts.PageViewModels.Library
 {

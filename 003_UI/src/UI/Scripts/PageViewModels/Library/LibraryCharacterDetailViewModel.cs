@@ -46,7 +46,7 @@ namespace UI.Scripts.PageViewModels.Library
         /// </summary>
         public bool IsAcquired => _content.IsAlreadyAcquired();
 
-        public IStatusDetailSlideListAViewModel StatusSlideListViewModel { get; private set; }
+        public Interfaces.Library.IStatusDetailSlideListAViewModel StatusSlideListViewModel { get; private set; }
         public IStatusDetailSlideListBViewModel ProfileSlideListViewModel { get; private set; }
         public IStatusDetailSlideListCViewModel VoiceSlideListViewModel { get; private set; }
 

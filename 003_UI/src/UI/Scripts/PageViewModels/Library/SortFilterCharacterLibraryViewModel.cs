@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UI.Scripts.Interfaces.Library;
 using UI.Scripts.UIEnum;
-using UI.Scripts.UIEnum.SortFilterType;
 using UI.Scripts.UIEnum.SortFilterType.Character;
 using UniRx;
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Program.Scripts.Domains.Equipment.SortFilterTypes;
 using UI.Scripts.Interfaces.Library;
 using UI.Scripts.UIEnum;
-using UI.Scripts.UIEnum.SortFilterType;
 using UI.Scripts.UIEnum.SortFilterType.Equipment;
 using UI.Scripts.UIEnum.SortFilterType.Character;
 using UniRx;

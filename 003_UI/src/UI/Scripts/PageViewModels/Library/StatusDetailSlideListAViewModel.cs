@@ -14,7 +14,7 @@ namespace UI.Scripts.PageViewModels.Library
     /// First status page: per-grade parameters and skills. The equipment set list is always empty
     /// and hidden.
     /// </summary>
-    public class StatusDetailSlideListAViewModel : IStatusDetailSlideListAViewModel
+    public class StatusDetailSlideListAViewModel : Interfaces.Library.IStatusDetailSlideListAViewModel
     {
         public IParametersListLibraryViewModel ParametersListLibraryViewModel { get; private set; }
 

@@ -22,7 +22,7 @@ namespace UI.Scripts.PageViewModels.Library
 
         public string Graduate => _content.Group.Graduate.Value;
         public string Affiliation => _content.Group.Affiliation.Value;
-        public Text Flavor => _content.MinCharacterMaster.Text;
+        public Program.Scripts.Domains.Character.Flavor.Text Flavor => _content.MinCharacterMaster.Text;
         public Relic Relic => _content.Group.Relic;
 
         /// <summary>

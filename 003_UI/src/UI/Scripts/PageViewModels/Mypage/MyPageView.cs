@@ -3,7 +3,6 @@ using DG.Tweening;
 using UI.Scripts.Common;
 using UI.Scripts.Common.AssetBundle;
 using UI.Scripts.Common.Popup;
-using UI.Scripts.Enum;
 using UI.Scripts.Interfaces.MyPage;
 using UI.Scripts.Page.Transition;
 using UI.Scripts.PageTransitions;

@@ -6,7 +6,6 @@ using UI.Scripts.Interfaces.MyPage;
 using UI.Scripts.PageTransitions.Profile;
 using UI.Scripts.Parts;
 using UI.Scripts.Route;
-using UI.Scripts.ScrollingStrategies.Intimacy;
 using UniRx;
 using UniRx.Triggers;
 using UnityEngine;

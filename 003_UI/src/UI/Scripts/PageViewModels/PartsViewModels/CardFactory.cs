@@ -8,6 +8,7 @@ using UI.Scripts.UIEnum;
 
 namespace UI.Scripts.PageViewModels.PartsViewModels
 {
+    using Quest = Program.Scripts.Domains.Quest.Quest;
     public static class CardFactory
     {
         /// <summary>

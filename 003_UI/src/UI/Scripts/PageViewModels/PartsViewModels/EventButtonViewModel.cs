@@ -12,6 +12,7 @@ using UI.Scripts.PageTransitions.LimitedQuest;
 
 namespace UI.Scripts.PageViewModels.PartsViewModels
 {
+    using Event = Program.Scripts.Domains.Event.Event;
     /// <summary>
     /// Exposes one button that opens the limited quest page for the first limited-quest event in
     /// progress. The button is rebuilt each time the in-progress event list changes.

@@ -5,6 +5,7 @@ using Object = UnityEngine.Object;
 
 namespace UI.Scripts.PageViewModels.PartsViewModels
 {
+    using Quest = Program.Scripts.Domains.Quest.Quest;
     public class QuestCardViewModel : IQuestCardViewModel
     {
         public QuestCardViewModel(Quest quest, string resourceID, IButtonViewModel clickHandler)

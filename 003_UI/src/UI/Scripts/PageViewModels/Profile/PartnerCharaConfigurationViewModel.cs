@@ -20,6 +20,7 @@ using Vexe.Runtime.Extensions;
 
 namespace UI.Scripts.PageViewModels.Profile
 {
+    using Character = Program.Scripts.Domains.Character.Character;
     /// <summary>
     /// View model for choosing a favourite character: holds the current one, the tapped selection
     /// and the sort settings, and sends set and release requests to the server.

@@ -1,5 +1,4 @@
 using BattleStage.Scripts.Domain.BattleUnit;
-using Program.Scripts.Components.Characters.UI;
 using Program.Scripts.Domains.Character;
 using UI.Scripts.Interfaces;
 using UI.Scripts.Interfaces.Character;
@@ -12,6 +11,7 @@ using UniRx;
 
 namespace UI.Scripts.PageViewModels.Profile
 {
+    using Character = Program.Scripts.Domains.Character.Character;
     /// <summary>
     /// Read-only thumbnail for the profile partner slot: touch is off, click and long press do
     /// nothing, and the lock, gray-out, selection and sort streams never emit a changed value.

@@ -9,6 +9,7 @@ using UnityEngine;
 
 namespace UI.Scripts.PageViewModels.Quest
 {
+    using Item = Program.Scripts.Domains.Item.Item;
     public class DungeonKeyNodeLargeViewModel : IItemListNodeLargeViewModel
     {
         private readonly Item _dungeonKeyItem;

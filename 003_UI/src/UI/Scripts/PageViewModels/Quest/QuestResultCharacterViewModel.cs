@@ -2,7 +2,6 @@ using BattleStage.Scripts.Domain.BattleUnit;
 using BattleStage.Scripts.Domain.Item;
 using Program.Scripts.Components.Character;
 using Program.Scripts.Domains.Character;
-using UI.Scripts.Extensions.Unirx.ObservableExtension;
 using UI.Scripts.Interfaces.Character;
 using UI.Scripts.Interfaces.Common;
 using UI.Scripts.PageTransitions;

@@ -1,6 +1,5 @@
 using System;
 using Program.Scripts.Components.Quest;
-using Program.Scripts.Domains.Episode.Adventure;
 using Program.Scripts.Domains.Episode.Scenario;
 using Program.Scripts.Domains.Quest;
 using Program.Scripts.Domains.World.Chapter;

@@ -1,5 +1,4 @@
 using Adventure.Scripts;
-using Program.Scripts.Domains.Episode.Adventure;
 using Program.Scripts.Domains.Episode.Scenario;
 using Program.Scripts.Domains.World.Chapter;
 using UI.Scripts.Interfaces.Parts;

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using UI.Scripts.Common;
 using UI.Scripts.Interfaces.RelicEnhancers;
-using UI.Scripts.PageTransitions.InGame.Unit.SubPage;
 using UI.Scripts.UIEnum;
-using UI.Scripts.UIEnum.SortFilterType;
 using UniRx;
 
 namespace UI.Scripts.PageViewModels.RelicEnhancers

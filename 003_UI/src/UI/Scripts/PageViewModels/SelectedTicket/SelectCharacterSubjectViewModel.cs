@@ -10,6 +10,7 @@ using UniRx;
 
 namespace UI.Scripts.PageViewModels.SelectedTicket
 {
+    using Character = Program.Scripts.Domains.Character.Character;
     /// <summary>
     /// ライブラリーの左に表示されるやつ
     /// </summary>

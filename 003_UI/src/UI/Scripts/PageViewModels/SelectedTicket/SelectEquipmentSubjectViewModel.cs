@@ -9,6 +9,7 @@ using UniRx;
 
 namespace UI.Scripts.PageViewModels.SelectedTicket
 {
+    using Equipment = Program.Scripts.Domains.Equipment.Equipment;
     /// <summary>
     /// Thumbnail view model for one equipment choice. Its selected state follows the shared
     /// selection stream.

@@ -8,6 +8,7 @@ using UniRx;
 
 namespace UI.Scripts.PageViewModels.SelectedTicket
 {
+    using Item = Program.Scripts.Domains.Item.Item;
     /// <summary>
     /// Thumbnail view model for one item choice. It is highlighted when the shared selection has
     /// the same item ID.

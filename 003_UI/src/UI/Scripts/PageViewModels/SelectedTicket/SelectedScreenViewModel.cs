@@ -15,7 +15,6 @@ using UI.Scripts.PageTransitions;
 using UI.Scripts.Parts;
 using UI.Scripts.Parts.SelectScreen;
 using UI.Scripts.Settings.Sound;
-using UI.Scripts.Sheets;
 using UI.Scripts.Sound;
 using UI.Scripts.SubPage;
 using UI.Scripts.SubPage.Gacha;
@@ -24,6 +23,9 @@ using UniRx;
 
 namespace UI.Scripts.PageViewModels.SelectedTicket
 {
+    using Character = Program.Scripts.Domains.Character.Character;
+    using Equipment = Program.Scripts.Domains.Equipment.Equipment;
+    using Item = Program.Scripts.Domains.Item.Item;
     /// <summary>
     /// View model for the pick-one ticket screen: it builds one subject view model per offered
     /// character, equipment and item, tracks the single current pick and redeems it.

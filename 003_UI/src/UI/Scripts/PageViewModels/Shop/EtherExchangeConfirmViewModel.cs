@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Program.Scripts.Components.Shop;
-using Program.Scripts.Domains.Currency.Data;
 using Program.Scripts.Domains.MyData;
 using Program.Scripts.Domains.Shop;
 using UI.Scripts.Interfaces.Gacha;

@@ -5,6 +5,7 @@ using UI.Scripts.Interfaces.Shop;
 
 namespace UI.Scripts.PageViewModels.Shop
 {
+    using Item = Program.Scripts.Domains.Item.Item;
     public class ItemListNodeGetViewModel : IItemListNodeGetViewModel
     {
         /// <summary>

@@ -1,4 +1,3 @@
-using Program.Scripts.Domains.Currency.Data;
 using Program.Scripts.Domains.Currency.Wallet;
 using Program.Scripts.Domains.MyData;
 using Program.Scripts.Domains.Shop;

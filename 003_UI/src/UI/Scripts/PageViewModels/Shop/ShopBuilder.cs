@@ -8,7 +8,6 @@ using Program.Scripts.Domains.Shop.Currency;
 using UI.Scripts.Interfaces.Shop;
 using UI.Scripts.PageTransitions;
 using UI.Scripts.UIEnum;
-using UI.Scripts.Utility;
 using UniRx;
 using UnityEngine;
 

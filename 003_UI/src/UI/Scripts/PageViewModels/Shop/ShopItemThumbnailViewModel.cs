@@ -11,10 +11,10 @@ using UI.Scripts.Sound;
 using UI.Scripts.UIEnum;
 using UniRx;
 using UnityEngine;
-using Item = Program.Scripts.Domains.Item.Item;
 
 namespace UI.Scripts.PageViewModels.Shop
 {
+    using Item = Program.Scripts.Domains.Item.Item;
     /// <summary>
     /// Thumbnail for one shop item; a click or long press shows a detail popup built from the
     /// player's own copy of the item when one is found.

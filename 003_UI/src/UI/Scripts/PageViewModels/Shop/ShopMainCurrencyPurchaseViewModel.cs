@@ -1,5 +1,4 @@
 using System.Linq;
-using Program.Scripts.Domains.Currency;
 using Program.Scripts.Domains.Currency.Wallet;
 using Program.Scripts.Domains.MyData;
 using Program.Scripts.Domains.Shop;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Program.Scripts.Domains.MyData;
 using Program.Scripts.Domains.Shop;
-using Program.Scripts.Domains.Shop.Info;
 using UI.Scripts.Interfaces;
 using UI.Scripts.Interfaces.Shop;
 using UniRx;

@@ -31,7 +31,7 @@ namespace UI.Scripts.PageViewModels.UnitPage
     public class CharacterListNodeViewModel : ICommonCharacterThumbnailViewModel
     {
         public CharacterListNodeViewModel(Program.Scripts.Domains.Character.Character character,
-            List<Party> partys,
+            List<Program.Scripts.Domains.Party.Party> partys,
             bool isTouchable,
             bool doesDisplayBreakLimt = false,
             bool isGradeDisplay = true,
@@ -117,7 +117,7 @@ namespace UI.Scripts.PageViewModels.UnitPage
 
         public Equipments Equipments { get; private set; }
 
-        public List<Party> Partys { get; private set; }
+        public List<Program.Scripts.Domains.Party.Party> Partys { get; private set; }
 
         #region 育成状態
 
@@ -376,7 +376,7 @@ namespace UI.Scripts.PageViewModels.UnitPage
         /// キャラクター編成状態を判定
         /// </summary>
         /// <param name="partys"></param>
-        void SetInOrganization(List<Party> partys)
+        void SetInOrganization(List<Program.Scripts.Domains.Party.Party> partys)
         {
             // Clear the flag first so that a null or empty party list means not in a party.
             _inOrganization.Value = false;

@@ -1,6 +1,5 @@
 using BattleStage.Scripts.Domain.BattleUnit;
 using Program.Scripts.Domains.Character;
-using Program.Scripts.UserDataModel.Character;
 using UI.Scripts.Interfaces.Character;
 using Type = BattleStage.Scripts.Domain.BattleUnit.Type;
 using Program.Scripts.Domains.Character.Skill;

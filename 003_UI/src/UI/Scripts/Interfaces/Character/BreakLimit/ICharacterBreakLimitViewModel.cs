@@ -1,5 +1,3 @@
-using Program.Scripts.Domains.EvolutionMaterial;
-using UI.Scripts.Games.BreakLimit;
 using UI.Scripts.Interfaces.Common;
 using UI.Scripts.Interfaces.SubTutorial;
 using UniRx;

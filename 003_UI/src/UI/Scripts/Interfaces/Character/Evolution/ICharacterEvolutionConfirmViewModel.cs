@@ -1,10 +1,7 @@
 using System.Collections.Generic;
 using Program.Scripts.Domains.Character;
 using UI.Scripts.Interfaces.Common;
-using UI.Scripts.Interfaces.Story;
 using UI.Scripts.PageViewModels.Character.Evolution;
-using UI.Scripts.StateMachines.Character.Evolution;
-using UI.Scripts.SubPage.Evolution;
 using UniRx;
 
 namespace UI.Scripts.Interfaces.Character.Evolution

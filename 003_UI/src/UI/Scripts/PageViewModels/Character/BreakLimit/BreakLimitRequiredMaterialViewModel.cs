@@ -5,6 +5,7 @@ using UI.Scripts.Interfaces.Common;
 
 namespace UI.Scripts.PageViewModels.Character.BreakLimit
 {
+	using Item = Program.Scripts.Domains.Item.Item;
 	/// <summary>
 	/// A required item row that is also its own thumbnail. It is not touchable, so the click
 	/// handlers are empty.

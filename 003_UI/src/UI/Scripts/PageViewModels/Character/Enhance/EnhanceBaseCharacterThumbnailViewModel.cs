@@ -1,6 +1,5 @@
 using Program.Scripts.Domains.Character;
 using Program.Scripts.Domains.Character.CharacterSortFilter;
-using Program.Scripts.Domains.UserData;
 using UI.Scripts.Interfaces.Character;
 using UI.Scripts.Interfaces.Common;
 using UI.Scripts.Parts;

@@ -26,6 +26,7 @@ using Vexe.Runtime.Extensions;
 
 namespace UI.Scripts.PageViewModels.Equipment.Enhance
 {
+    using Character = Program.Scripts.Domains.Character.Character;
     /// <summary>
     /// View model behind the enhance screen: holds one base item and up to
     /// MAXIMUM_SELECTED_EQUIPMENT materials, derives gold cost, gained experience and predicted

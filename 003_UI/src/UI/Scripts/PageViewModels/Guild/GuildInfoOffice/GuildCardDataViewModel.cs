@@ -1,6 +1,5 @@
 using UI.Scripts.Interfaces.Guild;
 using UI.Scripts.UIEnum;
-using UI.Scripts.Utility;
 
 namespace UI.Scripts.PageViewModels.Guild.GuildInfoOffice
 {

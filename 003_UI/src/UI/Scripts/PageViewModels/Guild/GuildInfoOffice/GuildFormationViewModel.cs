@@ -5,7 +5,6 @@ using UI.Scripts.Interfaces.Guild;
 using UI.Scripts.Page.Transition;
 using UI.Scripts.Popup;
 using UI.Scripts.Route;
-using UI.Scripts.UIHelper;
 using UniRx;
 
 namespace UI.Scripts.PageViewModels.Guild.GuildInfoOffice

@@ -1,5 +1,4 @@
 using Program.Scripts.Components.Guild.Scout;
-using Program.Scripts.Constant.Guild;
 using Program.Scripts.Domains.Guild;
 using Program.Scripts.Domains.Guild.GuildJoinRequest;
 using Program.Scripts.Domains.Guild.GuildMembers;

@@ -3,7 +3,6 @@ using Program.Scripts.Components.Guild;
 using Program.Scripts.Domains.Guild;
 using Program.Scripts.Domains.Guild.GuildMembers;
 using Program.Scripts.Exceptions;
-using Program.Scripts.Repository.Guild;
 using UI.Scripts.Interfaces.Guild;
 using UI.Scripts.PageTransitions;
 using UI.Scripts.Popup;

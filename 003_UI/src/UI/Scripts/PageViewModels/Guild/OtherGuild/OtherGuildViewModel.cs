@@ -21,7 +21,6 @@ using Program.Scripts.Domains.Guild.GuildMembers;
 using Program.Scripts.Domains.Guild.GuildScout;
 using Program.Scripts.Exceptions;
 using UI.Scripts.PageTransitions.Guild;
-using UI.Scripts.PageTransitions.Office.GuildFoundation;
 
 namespace UI.Scripts.PageViewModels.Guild.OtherGuild
 {

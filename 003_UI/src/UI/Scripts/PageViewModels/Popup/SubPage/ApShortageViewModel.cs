@@ -1,8 +1,6 @@
 using Program.Scripts.Components.Item;
 using Program.Scripts.Domains.Item;
-using Program.Scripts.Domains.ID;
 using Program.Scripts.Domains.MyData;
-using Program.Scripts.Utils.ContentConstants;
 using UI.Scripts.Interfaces.Item;
 using UI.Scripts.Parts;
 using UI.Scripts.PageTransitions;
@@ -21,6 +19,7 @@ using UniRx;
 
 namespace UI.Scripts.PageViewModels.Popup.SubPage
 {
+    using Item = Program.Scripts.Domains.Item.Item;
     /// <summary>
     /// Popup for running short of AP. It shows current, max and missing AP and the two recovery
     /// items, and it routes either to using an item or to the shop.

@@ -12,13 +12,14 @@ using System.Linq;
 using Program.Scripts.Domains.Quest.QuestBattle;
 using UI.Scripts.Interfaces.Quest;
 using UI.Scripts.PageTransitions;
-using UI.Scripts.UIEnum.SortFilterType;
 using UI.Scripts.Utils;
 using UniRx;
 using UnityEngine;
 
 namespace UI.Scripts.PageViewModels.Popup.SubPage
 {
+    using ID = Program.Scripts.Domains.Party.ID;
+    using Quest = Program.Scripts.Domains.Quest.Quest;
     /// <summary>
     /// Builds a party automatically from held characters and equipment for the bound slot and
     /// optional quest. It saves the party and emits the saved result.

@@ -8,7 +8,6 @@ using UI.Scripts.Interfaces.Common;
 using UI.Scripts.Interfaces.Character;
 using UI.Scripts.PageTransitions;
 using UI.Scripts.PageTransitions.Popup.SubPage;
-using UI.Scripts.PageTransitions.SubPageTransitions;
 using UI.Scripts.PageTransitions.UnitDetail;
 using UI.Scripts.PageViewModels.Character;
 using UI.Scripts.Parts;

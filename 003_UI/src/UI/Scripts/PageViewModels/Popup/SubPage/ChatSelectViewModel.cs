@@ -7,6 +7,7 @@ using UI.Scripts.UIEnum;
 
 namespace UI.Scripts.PageViewModels.Popup.SubPage
 {
+    using Friend = Program.Scripts.Domains.Friend.Friend;
     /// <summary>
     /// Lists the friends and guild members who can be picked to start a chat.
     /// </summary>

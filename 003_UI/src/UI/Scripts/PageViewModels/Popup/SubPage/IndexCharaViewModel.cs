@@ -1,5 +1,4 @@
 using UI.Scripts.Interfaces.MyPage;
-using UI.Scripts.PageLaunchers;
 using UI.Scripts.PageTransitions;
 using UI.Scripts.PageTransitions.Equipment;
 using UI.Scripts.PageTransitions.Unit;
@@ -7,7 +6,6 @@ using UI.Scripts.Route;
 using UI.Scripts.Voice;
 using UniRx;
 using UnityEngine;
-using Program.Scripts.Domains.FavoriteChara;
 
 namespace  UI.Scripts.PageViewModels.Popup.SubPage
 {

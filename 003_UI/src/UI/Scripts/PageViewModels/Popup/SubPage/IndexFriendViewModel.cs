@@ -4,13 +4,11 @@ using UniRx;
 using UI.Scripts.Route;
 using UI.Scripts.PageTransitions;
 using UI.Scripts.PageTransitions.Popup.SubPage;
-using UI.Scripts.PageLaunchers;
 using UI.Scripts.PageTransitions.Profile;
 using UI.Scripts.UIEnum;
 using UI.Scripts.PageTransitions.Episode;
 using UI.Scripts.PageTransitions.Help;
 using UI.Scripts.Parts;
-using UI.Scripts.LibraryMainPager;
 
 namespace  UI.Scripts.PageViewModels.Popup.SubPage
 {

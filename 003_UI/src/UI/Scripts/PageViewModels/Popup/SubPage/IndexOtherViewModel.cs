@@ -1,7 +1,5 @@
 using System;
 using UI.Scripts.Interfaces.MyPage;
-using UI.Scripts.LibraryMainPager;
-using UI.Scripts.PageLaunchers;
 using UI.Scripts.PageTransitions;
 using UI.Scripts.PageTransitions.Episode;
 using UI.Scripts.PageTransitions.Help;

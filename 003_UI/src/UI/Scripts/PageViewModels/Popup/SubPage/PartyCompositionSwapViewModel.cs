@@ -20,7 +20,6 @@ using UI.Scripts.Voice;
 using UniRx;
 using Program.Scripts.Domains.Character;
 using Program.Scripts.Domains.Equipment;
-using Program.Scripts.Domains.Notice;
 using Program.Scripts.Domains.Party;
 using Program.Scripts.Exceptions;
 using Program.Scripts.Extensions;

@@ -16,6 +16,7 @@ using UniRx;
 
 namespace UI.Scripts.PageViewModels.Popup.SubPage
 {
+    using Quest = Program.Scripts.Domains.Quest.Quest;
     /// <summary>
     /// View model for the party-selection subpage; it keeps one character-list view model per party
     /// and writes the chosen party's ID into the battle transit object.

@@ -9,6 +9,7 @@ using UnityEngine.UI;
 
 namespace UI.Scripts.PageViewModels.Popup.SubPage
 {
+    using Popup = UI.Scripts.Parts.Popup;
     public class SortFilterEquipmentView : Popup
     {
         [SerializeField] private Button _resetButton = null;

@@ -6,8 +6,8 @@ using Program.Scripts.Domains.MyData;
 using UI.Scripts.Interfaces.Other.Item.MainCurrency;
 using UI.Scripts.PageViewModels.Item;
 using UI.Scripts.Parts;
-using UI.Scripts.Parts.ExpirationDateAndAmountViewModel;
-using UI.Scripts.Parts.SlideListGViewModel;
+using static UI.Scripts.Parts.ExpirationDateAndAmountViewModel;
+using static UI.Scripts.Parts.SlideListGViewModel;
 
 namespace UI.Scripts.PageViewModels.Popup.SubPage
 {

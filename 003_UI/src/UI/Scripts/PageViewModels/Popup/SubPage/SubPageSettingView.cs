@@ -1,6 +1,5 @@
 using System.Collections;
 using UI.Scripts.Parts;
-using UI.Scripts.PlatformWrapper.SDKWrapper;
 using UI.Scripts.Route;
 using UI.Scripts.Settings.Sound;
 using UI.Scripts.Sound;

@@ -1,5 +1,4 @@
 using UI.Scripts.Common.AssetBundle;
-using UI.Scripts.Common.ScreenOrientation;
 using UI.Scripts.Parts;
 using UI.Scripts.Route;
 using UniRx;

@@ -1,6 +1,4 @@
 using Program.Scripts.Domains.Character.CharacterSortFilter.Comparer;
-using Program.Scripts.UserDataModel.Character;
-using Program.Scripts.UserDataModel.Equipment;
 using UI.Scripts.Interfaces.Character;
 using UI.Scripts.PageViewModels.UnitPage.SortFilter.CharacterSortConditions;
 using UI.Scripts.UIEnum.SortFilterType.Character;

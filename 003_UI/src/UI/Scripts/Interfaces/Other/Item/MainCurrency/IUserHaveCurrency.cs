@@ -1,7 +1,6 @@
-using Program.Scripts.Domains.Item.MainCurrency;
 using UI.Scripts.Interfaces.Common;
 using UI.Scripts.PageViewModels.Library;
-using UI.Scripts.Parts.SlideListGViewModel;
+using static UI.Scripts.Parts.SlideListGViewModel;
 
 namespace UI.Scripts.Interfaces.Other.Item.MainCurrency
 {

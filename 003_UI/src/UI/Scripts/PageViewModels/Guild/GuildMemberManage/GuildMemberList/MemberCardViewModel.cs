@@ -2,12 +2,10 @@ using System;
 using Program.Scripts.Components.Guild;
 using Program.Scripts.Domains.GameUser;
 using Program.Scripts.Domains.Guild.GuildMembers;
-using Program.Scripts.Domains.Guild.GuildRoles;
 using Program.Scripts.Exceptions;
 using UI.Scripts.Interfaces.Guild;
 using UI.Scripts.PageTransitions;
 using UI.Scripts.Popup;
-using UI.Utility;
 using UniRx;
 
 namespace UI.Scripts.PageViewModels.Guild.GuildMemberManage.GuildMemberList

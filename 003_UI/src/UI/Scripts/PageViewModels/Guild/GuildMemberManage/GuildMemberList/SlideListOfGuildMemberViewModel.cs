@@ -4,7 +4,6 @@ using System.Linq;
 using Program.Scripts.Domains.Friend;
 using Program.Scripts.Exceptions;
 using UI.Scripts.Interfaces.Guild;
-using UI.Scripts.Interfaces.Sort;
 using UI.Scripts.PageViewModels.Guild.GuildMemberManage.GuildMemberList.Sorter;
 using UI.Scripts.UIEnum;
 using UI.Scripts.UIEnum.SortFilterType.Guild;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Program.Scripts.Component.Domains.Paging;
 using Program.Scripts.Domains.Friend;
 using UI.Scripts.Interfaces.Guild;
 using UI.Scripts.PageViewModels.Guild.GuildMemberManage.JoinRequestList.Sorter;

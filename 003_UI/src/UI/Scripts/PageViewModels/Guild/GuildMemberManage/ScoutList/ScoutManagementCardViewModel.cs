@@ -1,7 +1,5 @@
 using System;
 using Program.Scripts.Components.Guild.Scout;
-using Program.Scripts.Domains.Global.User;
-using Program.Scripts.Domains.Global.UserScouts;
 using Program.Scripts.Domains.Guild;
 using Program.Scripts.Domains.Guild.GuildMembers;
 using Program.Scripts.Domains.Guild.GuildScout;

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Program.Scripts.Asset;
 using Program.Scripts.Domains.Friend;
 using Program.Scripts.Domains.Guild;
 using Program.Scripts.Domains.Guild.GuildMembers;
-using Program.Scripts.Domains.PvP.Breakthrough;
 using Program.Scripts.Interface.Sort;
 using UI.Scripts.Interfaces.Guild;
 using UI.Scripts.PageViewModels.Guild.GuildMemberManage.ScoutList.Sorter;

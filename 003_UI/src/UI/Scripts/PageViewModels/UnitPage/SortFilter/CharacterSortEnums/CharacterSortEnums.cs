@@ -1,7 +1,10 @@
 using System;
 
-namespace UI.Scripts.PageViewModels.UnitPage.SortFilter.CharacterSortEnums
+namespace UI.Scripts.PageViewModels.UnitPage.SortFilter
 {
+    // Callers name these as CharacterSortEnums.PageType etc. and import them with `using static`.
+    public static class CharacterSortEnums
+    {
     /// <summary>
     /// Values are explicit, so reordering members keeps each number; CharacterSale (15) and
     /// SaleConfirm (10) are separate pages.
@@ -97,5 +100,6 @@ namespace UI.Scripts.PageViewModels.UnitPage.SortFilter.CharacterSortEnums
         Grade5 = 16,
         Grade6 = 32,
         Grade7 = 64,
+    }
     }
 }

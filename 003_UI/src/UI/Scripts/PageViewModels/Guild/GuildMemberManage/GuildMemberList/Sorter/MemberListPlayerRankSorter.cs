@@ -1,7 +1,6 @@
 using UI.Scripts.Interfaces.Guild;
 using UI.Scripts.PageViewModels.Guild.GuildMemberManage.GuildMemberList.Sorter.Comparer;
 using UI.Scripts.Sort;
-using UI.Utility;
 
 namespace UI.Scripts.PageViewModels.Guild.GuildMemberManage.GuildMemberList.Sorter
 {
