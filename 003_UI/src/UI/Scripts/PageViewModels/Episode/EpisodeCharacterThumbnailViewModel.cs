@@ -64,7 +64,7 @@ namespace UI.Scripts.PageViewModels.Episode
         /// Each read returns a new reactive property with a fixed value.
         /// </summary>
         public IReadOnlyReactiveProperty<bool> IsLockProperty => new BoolReactiveProperty(false);
-        public IObservable<SortFilterType.Character.CharacterSortType> SortOrder => new ReactiveProperty<SortFilterType.Character.CharacterSortType>();
+        public IObservable<UIEnum.SortFilterType.Character.CharacterSortType> SortOrder => new ReactiveProperty<UIEnum.SortFilterType.Character.CharacterSortType>();
         public IReadOnlyReactiveProperty<bool> IsGrayOuted => new BoolReactiveProperty(false);
         public IReadOnlyReactiveProperty<int> TapNumber => new IntReactiveProperty(0);
         public IObservable<bool> InOrganization => new BoolReactiveProperty(false);

@@ -1,4 +1,3 @@
-using Stores;
 using UI.Scripts.PageTransitions;
 using UI.Scripts.PageTransitions.BulkDownload;
 using UI.Scripts.PageTransitions.Popup.SubPage;

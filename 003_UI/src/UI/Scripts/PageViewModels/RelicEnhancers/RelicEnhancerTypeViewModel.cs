@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Common.Bases.UILabel;
 using Program.Scripts.Domains.RelicEnhancer;
 using UI.Scripts.Interfaces.RelicEnhancers;
 using UI.Scripts.UIEnum;

@@ -83,5 +83,19 @@ namespace UI.Scripts.PageViewModels.RelicEnhancers
         }
 
         public string CategoryName => "レリックエンハンサー";
+
+        // Pinch gestures reach the view model as their own streams; nothing on this screen raises them yet.
+        private readonly Subject<InputActionType> _pinchInSubject = new Subject<InputActionType>();
+        private readonly Subject<InputActionType> _pinchOutSubject = new Subject<InputActionType>();
+
+        public IObservable<InputActionType> OnPinchInEvent()
+        {
+            return _pinchInSubject;
+        }
+
+        public IObservable<InputActionType> OnPinchOutEvent()
+        {
+            return _pinchOutSubject;
+        }
     }
 }

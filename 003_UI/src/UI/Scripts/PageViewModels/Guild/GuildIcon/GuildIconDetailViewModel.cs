@@ -4,7 +4,6 @@ using Program.Scripts.Components.Guild.Icon;
 using Program.Scripts.Domains.Guild;
 using Program.Scripts.Domains.Guild.GuildIcon;
 using Program.Scripts.Exceptions;
-using Stores;
 using UI.Scripts.Interfaces.Guild;
 using UI.Scripts.PageTransitions;
 using UI.Scripts.PageTransitions.BulkDownload;

@@ -1,6 +1,8 @@
 using System.Collections.Generic;
+using Program.Scripts.Domains.Friend;
 using UI.Scripts.Interfaces.Guild;
 using UI.Scripts.UIEnum;
+using UI.Scripts.UIEnum.SortFilterType.Guild;
 
 namespace UI.Scripts.PageViewModels.Guild.MasterDelegation
 {
@@ -23,5 +25,16 @@ namespace UI.Scripts.PageViewModels.Guild.MasterDelegation
         /// </summary>
         public UI.Scripts.UIEnum.SlideListGuildCardType GuildCardType => SlideListGuildCardType.MasterDelegationList;
         public List<IMasterDelegationCardViewModel> MasterDelegationCardList { get; private set; }
+
+        // MasterDelegationViewModel sorts by rebuilding this list model, so these are not called.
+        public ISlideListGuildAndGuildMemberViewModel Sort(SortGuildType sortType, SortOrder sortOrder)
+        {
+            throw new System.NotSupportedException();
+        }
+
+        public ISlideListGuildAndGuildMemberViewModel Sort(FriendSortType sortType, SortOrder sortOrder)
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

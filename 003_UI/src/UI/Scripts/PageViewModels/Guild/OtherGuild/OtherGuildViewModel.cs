@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UI.Scripts.Interfaces.Guild;
-using CachedData;
 using UI.Scripts.Page.Transition;
 using UI.Scripts.PageTransitions;
 using UI.Scripts.PageViewModels.Guild.MyGuild;

@@ -1,4 +1,3 @@
-using Extensions;
 
 namespace UI.Scripts.PageViewModels.Popup.SubPage
 {

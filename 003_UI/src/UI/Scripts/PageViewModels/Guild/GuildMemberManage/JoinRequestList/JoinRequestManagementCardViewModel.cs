@@ -15,7 +15,6 @@ using UI.Scripts.Route;
 using UI.Scripts.Sort;
 using UI.Scripts.UIEnum;
 using UI.Scripts.UIEnum.SortFilterType.Guild;
-using UIFramework;
 using UniRx;
 using UnityEngine;
 
