@@ -1,4 +1,5 @@
 using System;
+using UI.Scripts.UIEnum;
 using UniRx;
 
 namespace UI.Scripts.Interfaces.Other

@@ -1,7 +1,5 @@
-using BattleStage.Scripts;
 using UI.Scripts.UIEnum;
 using UniRx;
-using Unit = BattleStage.Scripts.Unit;
 
 namespace UI.Scripts.Interfaces.Parts
 {

@@ -1,8 +1,6 @@
-using BattleStage.Scripts;
 using Program.Scripts.Utils;
 using UI.Scripts.UIEnum;
 using UniRx;
-using Unit = BattleStage.Scripts.Unit;
 
 namespace UI.Scripts.Interfaces.Parts
 {

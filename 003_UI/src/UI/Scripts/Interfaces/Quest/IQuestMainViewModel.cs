@@ -3,7 +3,6 @@ using UI.Scripts.Interfaces.Parts;
 using UI.Scripts.PageViewModels.Quest;
 using UI.Scripts.UIEnum;
 using UniRx;
-using Unit = BattleStage.Scripts.Unit;
 
 namespace UI.Scripts.Interfaces.Quest
 {

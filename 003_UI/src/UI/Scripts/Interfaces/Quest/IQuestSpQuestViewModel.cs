@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UI.Scripts.Interfaces.Parts;
 using UI.Scripts.UIEnum;
 using UniRx;
-using Unit = BattleStage.Scripts.Unit;
 
 namespace UI.Scripts.Interfaces.Quest
 {

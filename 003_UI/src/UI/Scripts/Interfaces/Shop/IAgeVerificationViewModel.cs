@@ -1,4 +1,3 @@
-using Cysharp.Threading.Tasks;
 using UniRx;
 
 namespace UI.Scripts.Interfaces.Shop

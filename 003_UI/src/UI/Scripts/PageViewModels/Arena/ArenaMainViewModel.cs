@@ -13,7 +13,6 @@ using UI.Scripts.SubPage;
 using UI.Scripts.UIEnum;
 using UI.Scripts.Utils;
 using UniRx;
-using UniRx.Async;
 using UnityEngine;
 
 namespace UI.Scripts.PageViewModels.Arena

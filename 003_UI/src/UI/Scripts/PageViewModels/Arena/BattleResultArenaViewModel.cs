@@ -5,7 +5,6 @@ using UI.Scripts.Route;
 using Program.Scripts.Infrastructures.Caches.Common;
 using Program.Scripts.Infrastructures.Caches.Arena;
 using UniRx;
-using UniRx.Async;
 using UnityEngine;
 
 namespace UI.Scripts.PageViewModels.Arena

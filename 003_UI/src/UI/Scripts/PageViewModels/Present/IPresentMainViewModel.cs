@@ -1,4 +1,3 @@
-using Cysharp.Threading.Tasks;
 using UI.Scripts.Interfaces.Common;
 using UI.Scripts.Interfaces.Present;
 using UniRx;

@@ -1,7 +1,6 @@
 using BattleStage.Scripts.Domain.BattleUnit;
 using Program.Scripts.Domains.Character;
 using UI.Scripts.Interfaces.Character;
-using Type = BattleStage.Scripts.Domain.BattleUnit.Type;
 using Program.Scripts.Domains.Character.Skill;
 
 using UI.Scripts.UIEnum.SortFilterType.Character;
