@@ -1,5 +1,4 @@
 using System;
-using UI.Scripts.UIEnum;
 using UniRx;
 
 namespace UI.Scripts.Interfaces.Other

@@ -15,7 +15,7 @@ namespace UI.Scripts.Interfaces.Shop
         /// </summary>
         public IObservable<int> shortageMainCurrency{ get; }
         public IObservable<int> HaveMainCurrency{ get; }
-        public PlatformType PlatformType { get; }
+        public UIEnum.PlatformType PlatformType { get; }
         public void OnClickActOnSettlementButton();
         public void OnClickActOnSpecifiedCommercialTransactionsButton();
     }

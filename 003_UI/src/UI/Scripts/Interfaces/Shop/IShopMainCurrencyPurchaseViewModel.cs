@@ -11,7 +11,7 @@ namespace UI.Scripts.Interfaces.Shop
         /// <summary>
         /// PlatformType selects the packs shown for the platform.
         /// </summary>
-        public PlatformType PlatformType { get; }
+        public UIEnum.PlatformType PlatformType { get; }
         public IObservable<ISlideListShopViewModel> SlideListShop { get; }
         // 所持メイン通貨数
         public IObservable<int> HaveMainCurrency { get; }

@@ -4,7 +4,6 @@ using Program.Scripts.Domains.DataLink;
 using UI.Scripts.Interfaces.Other;
 using UI.Scripts.Parts.CommonPopup;
 using UI.Scripts.Route;
-using UI.Scripts.UIEnum;
 using UniRx;
 using UnityEngine;
 using UniClipboard;
