@@ -161,12 +161,12 @@ namespace UI.Scripts.PageViewModels
 						if (type == SelectType.Button1)
 						{
 							PopupController.Instance.CloseAllStartAsCoroutine();
-							PageRouter.Instance.DoTransition<UnitSaleTransition>(animate: false);
+							PageRouter.Instance.DoTransition<UnitSaleTransition>(isStack: false);
 						}
 						else if (type == SelectType.Button2)
 						{
 							PopupController.Instance.CloseAllStartAsCoroutine();
-							PageRouter.Instance.DoTransition<CharacterEnhanceTransition>(animate: false);
+							PageRouter.Instance.DoTransition<CharacterEnhanceTransition>(isStack: false);
 						}
 						else
 						{
@@ -189,12 +189,12 @@ namespace UI.Scripts.PageViewModels
 						if (type == SelectType.Button1)
 						{
 							PopupController.Instance.CloseAllStartAsCoroutine();
-							PageRouter.Instance.DoTransition<EquipSaleTransition>(animate: false);
+							PageRouter.Instance.DoTransition<EquipSaleTransition>(isStack: false);
 						}
 						else if (type == SelectType.Button2)
 						{
 							PopupController.Instance.CloseAllStartAsCoroutine();
-							PageRouter.Instance.DoTransition<EquipmentEnhanceTransition>(animate: false);
+							PageRouter.Instance.DoTransition<EquipmentEnhanceTransition>(isStack: false);
 						}
 						else
 						{

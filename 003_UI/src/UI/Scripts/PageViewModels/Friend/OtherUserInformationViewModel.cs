@@ -218,7 +218,7 @@ namespace UI.Scripts.PageViewModels.Friend
                 // delete the friend, so the delete action is bound to the button that reports
                 // Cancel in popup 101.
                 PopupController.Instance.CloseStartAsCoroutine();
-                if (select == SelectType.Cancel)
+                if (select == SelectType.Button1)
                 {
                     UpdateFriendRelease();
                 }
@@ -397,7 +397,7 @@ namespace UI.Scripts.PageViewModels.Friend
         private bool ClosePopupByCancel(SelectType select)
         {
             // Closes the popup for Cancel or Close. Returns true when the caller should stop.
-            if (select == SelectType.Cancel || select == SelectType.Close)
+            if (select == SelectType.Button1 || select == SelectType.Close)
             {
                 PopupController.Instance.CloseStartAsCoroutine();
                 return true;

@@ -45,7 +45,7 @@ namespace UI.Scripts.PageViewModels.GameOption
                 .Subscribe(selectType =>
                            {
                                PopupController.Instance.CloseStartAsCoroutine();
-                               if (selectType == SelectType.Yes)
+                               if (selectType == SelectType.Button2)
                                {
                                    // On Yes all popups close at once, so the page transition to
                                    // bulk download is not covered by popups still open.
@@ -66,7 +66,7 @@ namespace UI.Scripts.PageViewModels.GameOption
                 .Subscribe(selectType =>
                            {
                                PopupController.Instance.CloseStartAsCoroutine();
-                               if (selectType == SelectType.Yes)
+                               if (selectType == SelectType.Button2)
                                {
                                    var transition =
                                        PopupController.Instance.GetTransition<CacheClearTransition>();

@@ -51,7 +51,7 @@ namespace UI.Scripts.PageViewModels.Top
                 .ReturnUnit()
                 .OpenAndCloseCommonPopup(TITLE_RES_DOWNLOAD_ERROR_POPUP_ID, t =>
                 {
-                    t.SoundSettings.SetSelectButtonSound(CommonPopup.SelectType.Button1, CommonSoundType.CommonSE3);
+                    t.SoundSettings.SetSelectButtonSound(Parts.CommonPopup.SelectType.Button1, CommonSoundType.CommonSE3);
                 })
                 .First()
                 .Subscribe(_ => {

@@ -423,7 +423,7 @@ namespace UI.Scripts.PageViewModels.Character.Enhance
 
                         // Any answer other than OK only closes the popup, and the selection is
                         // left unchanged.
-                        if (x == SelectType.OK)
+                        if (x == SelectType.Button2)
                         {
                             CheckAndDoEnhance();
                         }

@@ -69,7 +69,7 @@ namespace UI.Scripts.PageViewModels.Popup.SubPage
                     // choice closes every popup.
                     switch (select)
                     {
-                        case SelectType.Left:
+                        case SelectType.Button1:
                         case SelectType.Close:
                             CommonPopupUtil.Close(_parent);
                             break;

@@ -73,7 +73,7 @@ namespace UI.Scripts.PageViewModels.Popup.SubPage
                                 })
                             .Subscribe(select =>
                                 {
-                                    if (select == SelectType.Decide1)
+                                    if (select == SelectType.Button1)
                                     {
                                         // Linking only happens on Decide1; any other button just
                                         // closes the popup.

@@ -94,7 +94,7 @@ namespace UI.Scripts.PageViewModels.Popup.SubPage
                     .ObservableCommonPopupSelectButton(CONFIRM_UPDATE_ISSUE_POPUP_ID)
                     .Subscribe(selectType =>
                     {
-                        if (selectType == SelectType.Decide1)
+                        if (selectType == SelectType.Button1)
                         {
                             IssueLinkageID();
                         }

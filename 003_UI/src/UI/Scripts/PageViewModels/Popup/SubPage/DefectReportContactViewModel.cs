@@ -76,7 +76,7 @@ namespace UI.Scripts.PageViewModels.Popup.SubPage
                     // Decide1 or Close closes only this confirmation and returns to the form. Any
                     // other choice closes the current popup, then all popups, which abandons the
                     // report.
-                    if (select == SelectType.Decide1 || select == SelectType.Close)
+                    if (select == SelectType.Button1 || select == SelectType.Close)
                     {
                         CommonPopupUtil.Close(_parent);
                     }

@@ -55,7 +55,7 @@ namespace UI.Scripts.PageViewModels.Popup.SubPage
         /// </summary>
         public UniRx.IObservable<bool> CharacterInputAsObservable {
             get { return _characterInputActionEventTrigger
-                .OnInputActionAsObservable(InputActionType.PointerClick)
+                .OnInputActionAsObservable(InputActionType.Click)
                 .Select(_=> false); }
         }
 
@@ -106,7 +106,7 @@ namespace UI.Scripts.PageViewModels.Popup.SubPage
             // animation and voice more than once.
             _iDisposableForInputActionEvent?.Dispose();
             _iDisposableForInputActionEvent = _characterInputActionEventTrigger
-                .OnInputActionAsObservable(InputActionType.PointerClick)
+                .OnInputActionAsObservable(InputActionType.Click)
                 .Subscribe(_ =>
                 {
                     // Taps during a running character animation are ignored so the animation and

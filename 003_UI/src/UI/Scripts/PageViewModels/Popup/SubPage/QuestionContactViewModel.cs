@@ -38,7 +38,7 @@ namespace UI.Scripts.PageViewModels.Popup.SubPage
             {
                 // No or Close dismisses only the confirmation and keeps the contact form open; any
                 // other choice closes every popup.
-                if (select == SelectType.No || select == SelectType.Close)
+                if (select == SelectType.Button1 || select == SelectType.Close)
                 {
                     CommonPopupUtil.Close(_parent);
                 }

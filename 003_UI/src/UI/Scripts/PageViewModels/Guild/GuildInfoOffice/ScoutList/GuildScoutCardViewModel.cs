@@ -245,7 +245,7 @@ namespace UI.Scripts.PageViewModels.Guild.GuildInfoOffice.ScoutList
             // After acceptance the user belongs to a new guild, so all popups are closed and the
             // page is replaced by My Guild without adding to the back stack.
             PopupController.Instance.CloseAllStartAsCoroutine();
-            PageRouter.Instance.DoTransition<MyGuildTransitionForUpdate>(appendStack: false);
+            PageRouter.Instance.DoTransition<MyGuildTransitionForUpdate>(isStack: false);
         }
     }
 }
