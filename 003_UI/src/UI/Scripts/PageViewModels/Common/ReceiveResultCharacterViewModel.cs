@@ -12,7 +12,6 @@ namespace UI.Scripts.PageViewModels.Common
 	using UI.Scripts.Voice;
 	using UnityEngine;
 	using UniRx;
-	using CharacterLimitCostManager = Program.Scripts.Components.Character.CharacterLimitCostManager;
 
 	/// <summary>
 	/// Read-only view of a received character for result lists. It has no user-owned instance, so

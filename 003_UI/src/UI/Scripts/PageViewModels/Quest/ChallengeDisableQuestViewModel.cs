@@ -24,7 +24,7 @@ namespace UI.Scripts.PageViewModels.Quest
         private readonly QuestGroupID _questGroupId;
         private readonly DungeonKeyNodeLargeViewModel _dungeonKeyNodeLargeViewModel;
 
-        public ChallengeDisableQuestViewModel(QuestGroupID questGroupId, QuestOpenItem.KeyType keyType)
+        public ChallengeDisableQuestViewModel(QuestGroupID questGroupId, Program.Scripts.Domains.Item.QuestOpenItem.KeyType keyType)
         {
             _questGroupId = questGroupId;
             _dungeonKeyNodeLargeViewModel = new DungeonKeyNodeLargeViewModel(keyType);

@@ -1,6 +1,7 @@
 using System;
 using Program.Scripts.Domains.Item;
 using Program.Scripts.Domains.Item.QuestOpenItem;
+using QuestOpenItem = Program.Scripts.Domains.Item.QuestOpenItem;
 using Program.Scripts.Domains.MyData;
 using Program.Scripts.Extensions;
 using UI.Scripts.Interfaces.Common;
