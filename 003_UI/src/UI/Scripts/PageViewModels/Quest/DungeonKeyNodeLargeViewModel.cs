@@ -1,6 +1,7 @@
 using System;
 using Program.Scripts.Domains.Item;
 using Program.Scripts.Domains.Item.QuestOpenItem;
+using QuestOpenItem = Program.Scripts.Domains.Item.QuestOpenItem;
 using Program.Scripts.Domains.MyData;
 using Program.Scripts.Extensions;
 using UI.Scripts.Interfaces.Common;
@@ -9,6 +10,7 @@ using UnityEngine;
 
 namespace UI.Scripts.PageViewModels.Quest
 {
+    using Item = Program.Scripts.Domains.Item.Item;
     public class DungeonKeyNodeLargeViewModel : IItemListNodeLargeViewModel
     {
         private readonly Item _dungeonKeyItem;
