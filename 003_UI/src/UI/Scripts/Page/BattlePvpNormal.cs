@@ -1,9 +1,9 @@
 using BattleStage.Scripts.Controller;
 using Program.Scripts.Domains.Battle;
-using UI.Models.PageModels.Battle;
 using UI.Scripts.Interfaces.Battle;
 using UI.Scripts.Parts;
 using UI.Scripts.Parts.Battle;
+using UI.Scripts.Parts.BattleStatusDetail;
 using UI.Scripts.PageTransitions.Battle;
 using UI.Scripts.PageViewModels.Battle;
 using UI.Scripts.Route;

@@ -1,10 +1,8 @@
 using Program.Scripts.Components.Friend;
-using Program.Scripts.Components.Follow;
 using System.Collections;
 using UI.Scripts.Common;
 using UI.Scripts.Page;
 using UI.Scripts.PageViewModels.Friend;
-using UI.Scripts.PageViewModels.Friend.Follow;
 using UI.Scripts.Parts;
 using UnityEngine;
 using UniRx;
@@ -13,11 +11,7 @@ using System.Collections.Generic;
 using Program.Scripts.Domains.Friend.Greeting;
 using Program.Scripts.Components.Friend.Greeting;
 using Program.Scripts.Domains.GameUser;
-using Program.Scripts.Domains.Follow.Server.FollowFetch;
-using Program.Scripts.Domains.Follow.Server.FollowFriend;
-using Program.Scripts.Domains.Follow.Server.BreakFollow;
-using Program.Scripts.Domains.Follow.Server.BlockFollow;
-using Program.Scripts.Domains.Follow.Server.DisplayUserInforMation;
+using ID = Program.Scripts.Domains.GameUser.ID;
 
 namespace UI.Scripts.PageTransitions.Friend 
 {

@@ -1,7 +1,6 @@
 using UniRx;
 using UI.Scripts.Common;
 using UI.Scripts.Common.AssetBundle;
-using UI.Scripts.Common.Sound.ConcreteNode;
 using UI.Scripts.Interfaces.Guild;
 using UI.Scripts.PageTransitions;
 using UI.Scripts.Route;
@@ -189,7 +188,7 @@ namespace UI.Scripts.Parts.Guild
         private void SubscribeButton(IGuildScoutCardViewModel viewModel)
         {
             // TOUCH ON CALLBACKのサブスクライブ
-            _inputActionEventTrigger.OnInputActionAsObservable(InputActionType.TouchOn)
+            _inputActionEventTrigger.OnInputActionAsObservable(InputActionType.Click)
                 .Where(inputActionType => inputActionType == InputActionType.Click)
                 .Subscribe(_ =>
                 {
@@ -395,7 +394,7 @@ namespace UI.Scripts.Parts.Guild
                 .Subscribe(selectType =>
                 {
                     // セレクトボタン以外は無視する
-                    if (selectType != CommonPopup.SelectType.SELECT) 
+                    if (selectType != CommonPopup.SelectType.Button2) 
                     {
                         // This coroutine runs on the card, so it stops if the card is disabled or
                         // destroyed before the close finishes.
@@ -464,7 +463,7 @@ namespace UI.Scripts.Parts.Guild
                 .Subscribe(selectType =>
                 {
                     // セレクトボタン以外は無視する
-                    if (selectType != CommonPopup.SelectType.SELECT) 
+                    if (selectType != CommonPopup.SelectType.Button2) 
                     {
                         StartCoroutine(PopupController.Instance.Close());
                         return;

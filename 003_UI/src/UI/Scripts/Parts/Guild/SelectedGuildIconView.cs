@@ -2,7 +2,6 @@ using System;
 using UI.Scripts.Common;
 using UI.Scripts.Common.AssetBundle;
 using UI.Scripts.Interfaces.Guild;
-using UI.Scripts.Utils.Extensions;
 using UniRx;
 using UnityEngine;
 using UnityEngine.Serialization;
@@ -55,7 +54,7 @@ namespace UI.Scripts.Parts.Guild
             }).AddTo(this);
             // Reacts on pointer down, so the icon is selected as soon as the touch starts, not on
             // release.
-            _inputActionEventTrigger.OnInputActionAsObservable(Common.InputActionType.PointerDown)
+            _inputActionEventTrigger.OnInputActionAsObservable(Common.InputActionType.Click)
                 .Subscribe(_ => viewModel.OnClick());
         }
 

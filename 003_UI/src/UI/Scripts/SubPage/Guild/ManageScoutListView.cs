@@ -1,12 +1,9 @@
-using Program.Scripts.Domains.Common;
 using Program.Scripts.Domains.Friend;
 using Program.Scripts.Extensions;
 using System;
 using UI.Scripts.Common;
 using UI.Scripts.Interfaces.Guild;
-using UI.Scripts.Models.Api;
 using UI.Scripts.Parts.CommonPopup;
-using UI.Scripts.Parts.CommonPopup.Factory;
 using UI.Scripts.Parts.Guild;
 using UI.Scripts.Route;
 using UI.Scripts.UIEnum;
@@ -179,7 +176,7 @@ namespace UI.Scripts.SubPage.Guild
                 .Subscribe(selectType => {
                     // Only Positive triggers the cancel, and the popup is closed afterwards
                     // whatever was chosen, the reverse of the reject view's order.
-                    if(selectType == SelectType.Positive) viewModel.OnClickPopupBulkCancelButton();
+                    if(selectType == SelectType.Button2) viewModel.OnClickPopupBulkCancelButton();
                     PopupController.Instance.CloseStartAsCoroutine();
                 })
                 .AddTo(this);
@@ -189,7 +186,7 @@ namespace UI.Scripts.SubPage.Guild
         /// Turns the popup coroutine's yielded observable into a stream of the chosen SelectType.
         /// </summary>
         IObservable<SelectType> SubscribePopUpSelectButton(int popupID) =>
-            Observable.FromCoroutineValue(
+            Observable.FromCoroutineValue<IObservable<SelectType>>(
                 () => PopupController.Instance.OpenCommonPopup(popupID)
             ).SelectMany(x => x);  // CoroutineをObservable<SelectType>にして返す
     }

@@ -1,8 +1,6 @@
 #nullable enable
 using System.Collections;
 using DG.Tweening;
-using Modules.Sound.Scripts;
-using UI.Scripts.Common.AssetBundle.Cancel;
 using UI.Scripts.Interfaces.Shop;
 using UI.Scripts.Parts.Shop;
 using UI.Scripts.Route;
@@ -22,7 +20,7 @@ namespace UI.Scripts.SubPage.Shop
     /// shop offers and the legal notice buttons for the store the game runs on. It does nothing
     /// until Bind supplies a view model.
     /// </summary>
-    public class LuminiteShortagePurchaseConfirmationView : Popup
+    public class LuminiteShortagePurchaseConfirmationView : Parts.Popup
     {
         //アニメーションのId
         private const string POPUP_ANIMATION_OPEN = "SubPageIndexAnimation_Open";

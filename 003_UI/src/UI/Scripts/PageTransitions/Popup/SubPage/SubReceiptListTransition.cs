@@ -3,15 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using Program.Scripts.Components.Character;
 using Program.Scripts.Domains.Character;
-using Program.Scripts.Domains.CharacterList;
-using Program.Scripts.Domains.Equipment.ResourceObjects;
-using Program.Scripts.Domains.Common;
 using Program.Scripts.Domains.Present;
 using Program.Scripts.Domains.Present.PresentContent;
-using Program.Scripts.RemoteRepositories.Rogues.CharacterList.DataStore.Responses;
-using UI.Scripts.Common.View.Input.RaycastOptimized;
-using UI.Scripts.Interfaces.CharacterList.ElementralIcons;
-using UI.Scripts.Interfaces.CharacterList.RaceIcons;
 using UI.Scripts.PageTransitions.Present;
 using UI.Scripts.PageViewModels.Present;
 using UI.Scripts.Route;
@@ -21,8 +14,6 @@ using UI.Scripts.UIEnum;
 using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
-using ElementType = UI.Scripts.Common.Domains.ElementType.ElementType;
-using RaceType = Program.Scripts.Domains.Character.Traits.RaceType;
 
 namespace UI.Scripts.PageTransitions.Popup.SubPage
 {
