@@ -91,7 +91,7 @@ public class BattleContinueActionModel
 				};
 
 			var effectTargetData = new AnimationEffectTargetData(battleUnit, battleUnit.gameObject.transform.position);
-			var actionData = new AnimationActionData();
+			var actionData = new AnimationActionData(false);
 			var skillData = new AnimationSkillActionData(reviveEffectResult, 0, PhaseTask.PhaseTaskType.SKILL);
 			var beforeOrAfterModelSnapshots =
 				new Dictionary<AttackAnimationTiming, ModelsSnapshot>

@@ -99,7 +99,7 @@ namespace Assets.BattleStage.Scripts.Utils
 
 		IBattleLogger IBattleLogger.When(Func<bool> condition)
 		{
-			return _empty;
+			return condition() ? this : _empty;
 		}
 
 		public IBattleLogger Info(Func<string> output, object related)
@@ -119,12 +119,14 @@ namespace Assets.BattleStage.Scripts.Utils
 
 		public IBattleLogger Exception(Exception ex, object related)
 		{
-			return _empty;
+			return Exception(() => ex.Message, ex, related);
 		}
 
 		public IBattleLogger Exception(Func<string> output, Exception ex, object related)
 		{
-			return _empty;
+			Write(LogLevel.Error, output, related);
+			if (_writeConsole) Debug.LogException(ex);
+			return this;
 		}
 
 		public static string GetUnitLabel(CharacterUnit unit)
@@ -209,7 +211,11 @@ namespace Assets.BattleStage.Scripts.Utils
 
 		private IBattleLogger Write(LogLevel level, Func<string> output, object related = null)
 		{
-			return _empty;
+			if (!_writeConsole) return this;
+			// The labels need the model's units and skills, which exist once the logger is made.
+			PrepareIDDictionaries();
+			_writer[(int)level](Format(level, output(), related));
+			return this;
 		}
 
 		private string Format(LogLevel level, string message, object related)

@@ -12,6 +12,9 @@ namespace BattleStage.Scripts.View.VisualTask
     {
         [Program.Scripts.Utils.Display(Name = "不明")]
         Unknown,
+        // Created but not yet handed to a scenario; a timeout may still be set.
+        [Program.Scripts.Utils.Display(Name = "準備")]
+        Pending,
         [Program.Scripts.Utils.Display(Name = "待機")]
         StandBy,
         [Program.Scripts.Utils.Display(Name = "<color='orange'>再生中</color>")]
