@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using BattleStage.Scripts.Controller;
 using BattleStage.Scripts.Domain.Item;
 using BattleStage.Scripts.Domain.Models;
 using UnityEngine;
@@ -12,24 +11,24 @@ namespace BattleStage.Scripts.Domain.AnimationBuilder
     /// </summary>
     public class AnimationEffectTargetData
     {
-        public AnimationEffectTargetData(BattleUnit operatorUnit, Vector3 targetPoint)
-            : this(operatorUnit, new List<BattleUnit>(), null, targetPoint)
+        public AnimationEffectTargetData(Controller.BattleUnit operatorUnit, Vector3 targetPoint)
+            : this(operatorUnit, new List<Controller.BattleUnit>(), null, targetPoint)
         {
         }
 
-        public AnimationEffectTargetData(BattleUnit operatorUnit, List<BattleUnit> targetList,
+        public AnimationEffectTargetData(Controller.BattleUnit operatorUnit, List<Controller.BattleUnit> targetList,
             Dictionary<CharacterUnit, DropItem> dropItemMap, Vector3 targetPoint = default(Vector3))
         {
             OperatorUnit = operatorUnit;
             // A null list becomes empty so the reset tasks can walk it without a check.
-            TargetList = targetList ?? new List<BattleUnit>();
+            TargetList = targetList ?? new List<Controller.BattleUnit>();
             DropItemMap = dropItemMap;
             TargetPoint = targetPoint;
         }
 
-        public BattleUnit OperatorUnit { get; private set; }
+        public Controller.BattleUnit OperatorUnit { get; private set; }
 
-        public List<BattleUnit> TargetList { get; private set; }
+        public List<Controller.BattleUnit> TargetList { get; private set; }
 
         public Dictionary<CharacterUnit, DropItem> DropItemMap { get; private set; }
 

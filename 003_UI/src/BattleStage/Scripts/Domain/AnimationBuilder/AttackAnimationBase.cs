@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using BattleStage.Scripts.Controller;
 using BattleStage.Scripts.Domain.AnimationBuilder.Tasks;
 using BattleStage.Scripts.Domain.InWaveAction;
 using BattleStage.Scripts.Utils;
@@ -78,7 +77,7 @@ namespace BattleStage.Scripts.Domain.AnimationBuilder
             // gone is read after the death motions have played.
             if (RequestData.ActionData != null && RequestData.ActionData.FinalWave && !isBurst)
             {
-                scenario += Observable.Defer(() => BattleUnit.AllAlive().Any(unit => unit.IsEnemy)
+                scenario += Observable.Defer(() => Controller.BattleUnit.AllAlive().Any(unit => unit.IsEnemy)
                     ? Observable.ReturnUnit()
                     : Create<FinishBraw>()).ToTask("FinishBlow");
             }
