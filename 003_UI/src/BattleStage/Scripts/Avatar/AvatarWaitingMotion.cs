@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
-using BattleStage.Scripts.Components.RaycastProcessor;
 using BattleStage.Scripts.Controller;
 using BattleStage.Scripts.Effect;
 using BattleStage.Scripts.Effect.ExtraState;
-using BattleStage.Scripts.Effect.Sdrs;
 using BattleStage.Scripts.Utils;
 using UniRx;
 using UnityEngine;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BattleStage.Scripts.Domain.AnimationBuilder;
-using BattleStage.Scripts.Domain.Models.Character;
 using BattleStage.Scripts.Domain.Models.Skill;
 using BattleStage.Scripts.Utils;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using BattleStage.Scripts.Domain.Models.Property;
 using System.Collections.Generic;
 using System.Linq;
 using UI.Scripts.Sound;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System;
 using System.Linq;
 using BattleStage.Scripts.Domain.Models.Skill;
-using BattleStage.Scripts.Domain.BattleUnit.Detail;
 using BattleStage.Scripts.Domain.BattleUnit.Skill;
 using UnityEngine;
 using UniRx;

@@ -8,11 +8,9 @@ using UniRx;
 using UI.Scripts.Interfaces.Battle;
 using UI.Scripts.PageViewModels.Battle;
 using UI.Scripts.Parts.Battle;
-using UI.Scripts.Constants;
 using UI.Scripts.Sound;
 using global::System;
 using UI.Scripts.Settings.Sound;
-using Program.Scripts.Commons;
 
 namespace BattleStage.Scripts.Controller
 {

@@ -11,14 +11,12 @@ using UI.Scripts.Parts.BattleStatusDetail;
 using UI.Scripts.Parts.BattleStatusDetailGroupNode;
 using UI.Scripts.Sound;
 using UI.Scripts.Settings.Sound;
-using Program.Scripts.Data.Entity;
 using Program.Scripts.Domains.Battle;
 using Program.Scripts.Domains.Character;
 using UnityEngine.UI;
 using UniRx;
 using UnityEngine.Playables;
 using System.Linq;
-using UI.Scripts.Scenes;
 
 namespace BattleStage.Scripts.Controller
 {

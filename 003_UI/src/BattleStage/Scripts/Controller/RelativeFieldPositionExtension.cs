@@ -1,5 +1,3 @@
-using BattleStage.Scripts.Domain.Models.Target;
-using BattleStage.Scripts.Domain.Targeting;
 
 namespace BattleStage.Scripts.Controller
 {

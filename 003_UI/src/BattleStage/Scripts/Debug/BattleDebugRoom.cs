@@ -1,6 +1,5 @@
 using BattleStage.Scripts.Avatar;
 using BattleStage.Scripts.Domain;
-using BattleStage.Scripts.Domain.Models.Party;
 using Program.Scripts.Domains.Battle;
 using UnityEngine;
 

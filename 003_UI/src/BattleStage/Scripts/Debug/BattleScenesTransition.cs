@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using BattleStage.Scripts.Controller;
 using BattleStage.Scripts.Domain;
-using BattleStage.Scripts.Domain.Models.Party;
 using Program.Scripts.Domains.Battle;
 using UI.Scripts.PageTransitions;
 using UI.Scripts.Utils;

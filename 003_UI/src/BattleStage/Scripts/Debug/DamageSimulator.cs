@@ -1,5 +1,4 @@
 using System;
-using BattleStage.Controls;
 
 using System.Linq;
 using BattleStage.Scripts.Controller;
@@ -8,7 +7,6 @@ using BattleStage.Scripts.Domain.BattleUnit;
 using BattleStage.Scripts.Domain.InWaveAction;
 using BattleStage.Scripts.Domain.Models;
 using BattleStage.Scripts.Domain.Models.Core;
-using BattleStage.Scripts.Domain.Models.Party;
 using BattleStage.Scripts.Domain.Models.Skill;
 using UnityEngine;
 using Vexe.Runtime.Extensions;

@@ -1,8 +1,5 @@
-using BattleStage.Controls;
 using BattleStage.Scripts.Controller;
 using BattleStage.Scripts.Domain.BattleUnit;
-using BattleStage.Scripts.Domain.Models.Party;
-using BattleStage.Scripts.Domain.Models.SafeFloat;
 using BattleStage.Scripts.Domain.Models.Skill;
 using BattleStage.Scripts.Domain.Models.Status;
 using UnityEngine;

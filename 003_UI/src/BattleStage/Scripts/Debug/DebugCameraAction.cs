@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using BattleStage.Controls;
 
 using BattleStage.Scripts.Avatar;
 using BattleStage.Scripts.Components.Camera;
@@ -7,7 +6,6 @@ using BattleStage.Scripts.Components.Camera.ZoomAnimation;
 using BattleStage.Scripts.Controller;
 using BattleStage.Scripts.Domain;
 using BattleStage.Scripts.Domain.InWaveAction;
-using BattleStage.Scripts.Domain.Models.Party;
 using UnityEngine;
 
 namespace BattleStage.Scripts.Debug

@@ -1,13 +1,7 @@
-using BattleStage.Controls;
 
-using BattleStage.Scripts.Data.Base;
 using BattleStage.Scripts.Domain;
-using BattleStage.Scripts.Domain.Models.Item;
-using BattleStage.Scripts.Domain.Models.Party;
 #if !PRODUCTION
-using BattleStage.Scripts.Domain.MultiBattle;
 #endif
-using SocialPoint.Multiplayer;
 
 namespace BattleStage.Scripts.Debug
 {

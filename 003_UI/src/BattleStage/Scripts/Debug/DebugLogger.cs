@@ -1,5 +1,7 @@
 namespace BattleStage.Scripts.Debug
 {
+    // The namespace Debug.Party hides the model's Party class here.
+    using Party = BattleStage.Scripts.Domain.Models.Party;
     using System;
     using System.Collections.Generic;
     using System.Linq;

@@ -5,8 +5,8 @@ using BattleStage.Scripts.Controller;
 using BattleStage.Scripts.Domain.Models.Skill;
 using BattleStage.Scripts.Utils;
 using BattleStage.Scripts.View;
-using UI.Scripts.Parts.BattleStatusChangeInfo;
-using UI.Scripts.Parts.BattleUnitStatusIcon;
+using static UI.Scripts.Parts.BattleStatusChangeInfo;
+using static UI.Scripts.Parts.BattleUnitStatusIcon;
 using UnityEngine;
 using Vexe.Runtime.Extensions;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using BattleStage.Scripts.Controller;
-using Effect.Scripts;
 using UI.Scripts.Common.AssetBundle;
 using UniRx;
 using UnityEngine;

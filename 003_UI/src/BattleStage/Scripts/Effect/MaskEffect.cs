@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Effect.Scripts;
 using UniRx;
 using UnityEngine;
 

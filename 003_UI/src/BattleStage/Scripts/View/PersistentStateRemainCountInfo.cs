@@ -1,4 +1,3 @@
-using BattleStage.Scripts.Domain.BattleUnit.Status;
 using BattleStage.Scripts.Effect.ExtraState;
 using System;
 using UI.Scripts.Parts;

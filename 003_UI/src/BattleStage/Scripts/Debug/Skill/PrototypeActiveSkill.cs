@@ -3,8 +3,6 @@ using System.Linq;
 using Assets.BattleStage.Scripts.Debug.Skill;
 using BattleStage.Scripts.Debug.Skill.EffectSet;
 using BattleStage.Scripts.Domain.BattleUnit;
-using BattleStage.Scripts.Domain.Models.Skill.Factories;
-using BattleStage.Scripts.Domain.Models.Skill.TargetSelectors;
 using BattleStage.Scripts.Effect;
 using DG.Tweening;
 using Program.Scripts.Domains.Character;

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BattleStage.Scripts.Debug.EffectSet.HitEffect;
 using BattleStage.Scripts.Debug.Skill.EffectSet;
 using BattleStage.Scripts.Debug.Skill.Edit;
 using BattleStage.Scripts.Domain.BattleUnit;
-using BattleStage.Scripts.Domain.ValueObject;
 using BattleStage.Scripts.JsonParser;
 using Script.Debug.Skills.Prototypes;
 using UI.Scripts.Sound;

@@ -18,6 +18,8 @@ using Vexe.Runtime.Extensions;
 
 namespace BattleStage.Scripts.Domain.AnimationBuilder
 {
+    // The namespace Domain.BattleUnit hides the BattleUnit component class here.
+    using BattleUnit = BattleStage.Scripts.Controller.BattleUnit;
     public abstract class AnimationBase : IAnimation
     {
         private const string Effect_Key = "Effect_";

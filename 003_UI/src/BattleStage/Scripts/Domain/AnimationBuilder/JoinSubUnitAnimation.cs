@@ -4,7 +4,6 @@ using BattleStage.Scripts.View;
 using BattleStage.Scripts.View.VisualTask;
 using UI.Scripts.Settings.Sound;
 using UI.Scripts.Sound;
-using UniMigration;
 using UniRx;
 using UnityEngine;
 

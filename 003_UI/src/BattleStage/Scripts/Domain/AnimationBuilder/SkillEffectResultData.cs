@@ -10,10 +10,7 @@ using BattleStage.Scripts.Domain.Models;
 using BattleStage.Scripts.Domain.Models.Core;
 using BattleStage.Scripts.Domain.Models.Skill;
 using BattleStage.Scripts.Effect.ExtraState;
-using BattleStage.Scripts.Model;
-using BattleStage.Scripts.Model.EnumDefinition;
 using BattleStage.Scripts.Utils;
-using BattleStage.Scripts.Utils.Extensions;
 using Vexe.Runtime.Extensions;
 
 namespace BattleStage.Scripts.Domain.AnimationBuilder

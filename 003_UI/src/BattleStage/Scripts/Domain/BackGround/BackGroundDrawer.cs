@@ -1,7 +1,6 @@
 using System;
 using BattleStage.Scripts.Avatar;
 using BattleStage.Scripts.Controller;
-using UI.Scripts.Extensions;
 using UniRx;
 using UnityEngine;
 using UnityEngine.Video;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using BattleStage.Scripts.Controller;
 using BattleStage.Scripts.Debug;
-using BattleStage.Scripts.Debug.OutGame;
 using BattleStage.Scripts.Debug.Skill;
 using BattleStage.Scripts.Domain.AnimationBuilder;
 using BattleStage.Scripts.Domain.Models;

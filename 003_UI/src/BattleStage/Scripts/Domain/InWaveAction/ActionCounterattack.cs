@@ -1,5 +1,4 @@
 using BattleStage.Scripts.Controller;
-using BattleStage.Scripts.Domain.BattleUnit.Buff;
 using BattleStage.Scripts.Domain.Models;
 using BattleStage.Scripts.Domain.Models.Skill;
 using BattleStage.Scripts.View;

@@ -1,6 +1,5 @@
 using BattleStage.Scripts.Domain.InWaveAction;
 using BattleStage.Scripts.Domain.Models.Core;
-using BattleStage.Scripts.Domain.Models.EventModels.Events;
 using BattleStage.Scripts.Domain.Models.Skill;
 using BattleStage.Scripts.Domain.Models.Status;
 using BattleStage.Scripts.Utils;

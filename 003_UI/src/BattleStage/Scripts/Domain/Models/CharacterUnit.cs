@@ -1,7 +1,6 @@
 using System.Diagnostics;
 using System.Linq;
 using BattleStage.Scripts.Controller;
-using BattleStage.Scripts.Controller.Components;
 using BattleStage.Scripts.Debug;
 using BattleStage.Scripts.Domain.Item;
 using BattleStage.Scripts.Domain.Models;
@@ -11,7 +10,6 @@ using BattleStage.Scripts.Domain.Models.Skill;
 using BattleStage.Scripts.Domain.Models.Status;
 using BattleStage.Scripts.Domain.Models.Timeline;
 using BattleStage.Scripts.Hookable;
-using Program.Scripts.Domain.Models.Battle.CharacterAbility;
 using Program.Scripts.Domains.Battle;
 using UniRx;
 using UnityEngine;
@@ -20,6 +18,8 @@ using Vexe.Runtime.Types;
 
 namespace BattleStage.Scripts.Domain.Models
 {
+    // The namespace Domain.BattleUnit hides the BattleUnit component class here.
+    using BattleUnit = BattleStage.Scripts.Controller.BattleUnit;
     [DebuggerDisplay("{GetDebuggerDisplayString()}")]
     public class CharacterUnit : System.IDisposable
     {

@@ -2,7 +2,6 @@ using BattleStage.Scripts.Controller;
 using BattleStage.Scripts.Domain.Models.Core;
 using BattleStage.Scripts.Domain.Models.Skill;
 using BattleStage.Scripts.Domain.Models.Status;
-using BattleStage.Scripts.Presentation.Message;
 using System.Collections.Generic;
 using Vexe.Runtime.Extensions;
 using Vexe.Runtime.Types;

@@ -10,6 +10,8 @@ using Vexe.Runtime.Types;
 
 namespace BattleStage.Scripts.Domain.Models
 {
+    // The namespace Domain.BattleDirector hides the BattleDirector class here.
+    using BattleDirector = BattleStage.Scripts.Domain.Models.Core.BattleDirector;
     [DisallowMultipleComponent]
     public class ModelRoot : BaseBehaviour
     {

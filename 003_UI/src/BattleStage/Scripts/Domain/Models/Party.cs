@@ -8,7 +8,6 @@ using BattleStage.Scripts.Domain.Models.Skill;
 using BattleStage.Scripts.Domain.Models.Selector;
 using BattleStage.Scripts.Domain.Models.Status;
 using BattleStage.Scripts.Domain.Models.Timeline;
-using BattleStage.Scripts.Domain.Models.FellowPartyEvents;
 using Assets.BattleStage.Scripts.Utils;
 
 namespace BattleStage.Scripts.Domain.Models

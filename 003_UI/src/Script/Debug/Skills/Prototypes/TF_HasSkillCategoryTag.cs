@@ -5,7 +5,6 @@ using BattleStage.Scripts.Debug;
 using BattleStage.Scripts.Debug.Skill;
 using BattleStage.Scripts.Debug.Skill.Edit;
 using BattleStage.Scripts.Domain.Models.Selector;
-using BattleStage.Scripts.Utils.Locator;
 using UnityEngine;
 using Vexe.Runtime.Extensions;
 using Vexe.Runtime.Types;

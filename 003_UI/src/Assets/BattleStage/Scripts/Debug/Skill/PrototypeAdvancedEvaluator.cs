@@ -7,7 +7,6 @@ using UnityEngine;
 using Vexe.Runtime.Types;
 using Vexe.Runtime.Extensions;
 using Vexe.Runtime.Helpers;
-using BattleStage.Scripts.Domain.Models.Skill.Instances;
 
 namespace Assets.BattleStage.Scripts.Debug.Skill
 {

@@ -7,7 +7,6 @@ using Vexe.Runtime.Types;
 using Vexe.Runtime.Helpers;
 using Vexe.Runtime.Extensions;
 using Script.Debug.Skills.Prototypes;
-using BattleStage.Scripts.Domain.Effect;
 using BattleStage.Scripts.JsonParser;
 
 namespace BattleStage.Scripts.Debug.Skill.EffectSet

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using Vexe.Runtime.Types;
 using Vexe.Runtime.Extensions;
-using BattleStage.Scripts.Domain.Models.Skill.Instances;
 
 namespace BattleStage.Scripts.Debug.Skill.EffectSet
 {

@@ -5,7 +5,6 @@ using UnityEngine;
 using Vexe.Runtime.Types;
 using Vexe.Runtime.Extensions;
 using BattleStage.Scripts.Debug.Skill.Edit;
-using BattleStage.Scripts.Domain.Models.Skill.Instances;
 
 namespace BattleStage.Scripts.Debug.Skill.EffectSet
 {

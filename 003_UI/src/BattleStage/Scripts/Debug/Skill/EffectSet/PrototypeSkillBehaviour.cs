@@ -3,7 +3,6 @@ using System.Linq;
 using UnityEngine;
 using Vexe.Runtime.Types;
 using Vexe.Runtime.Extensions;
-using BattleStage.Domain.Models;
 using BattleStage.Scripts.Debug.Skill.Edit;
 using BattleStage.Scripts.Debug.Skill.EffectSet.Trigger;
 

@@ -2,9 +2,6 @@ using System;
 using UnityEngine;
 using Vexe.Runtime.Types;
 
-using BattleStage.Scripts.Domain.Effect;
-using BattleStage.Scripts.Domain.Model.Character;
-using BattleStage.Scripts.Domain.Models.ForCSVParameter;
 using BattleStage.Scripts.Domain.Models.Skill;
 using BattleStage.Scripts.Domain.Models.Skill.Behaviours;
 using BattleStage.Scripts.JsonParser;

@@ -7,7 +7,6 @@ using BattleStage.Scripts.Domain.InWaveAction;
 using BattleStage.Scripts.Domain.Item;
 using BattleStage.Scripts.Domain.Models;
 using BattleStage.Scripts.Domain.Models.Events;
-using BattleStage.Scripts.Extensions;
 using BattleStage.Scripts.Sound;
 using BattleStage.Scripts.Utils;
 using UI.Scripts.Sound;
@@ -17,6 +16,8 @@ using UnityEngine.UI;
 using Vexe.Runtime.Extensions;
 
 namespace BattleStage.Scripts.Domain.AnimationBuilder.Tasks {
+    // The namespace Domain.BattleUnit hides the BattleUnit component class here.
+    using BattleUnit = BattleStage.Scripts.Controller.BattleUnit;
 	/// <summary>
 	/// Plays hit reactions and hit voices for a skill's targets, either at once for burst motions
 	/// or each time the operator's animation fires a damage key.

@@ -5,7 +5,6 @@ using BattleStage.Scripts.Domain.InWaveAction;
 using BattleStage.Scripts.Domain.Item;
 using BattleStage.Scripts.Domain.Models;
 using BattleStage.Scripts.Domain.Models.Events;
-using BattleStage.Scripts.Extensions;
 using BattleStage.Scripts.Sound;
 using BattleStage.Scripts.Utils;
 using UI.Scripts.Sound;

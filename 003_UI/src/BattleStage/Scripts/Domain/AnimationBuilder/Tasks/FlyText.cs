@@ -4,7 +4,6 @@ using System.Linq;
 using BattleStage.Scripts.Avatar;
 using BattleStage.Scripts.Controller;
 using BattleStage.Scripts.Domain.Models;
-using BattleStage.Scripts.Extensions;
 using BattleStage.Scripts.Utils;
 using Program.Scripts.Extensions;
 using UniRx;

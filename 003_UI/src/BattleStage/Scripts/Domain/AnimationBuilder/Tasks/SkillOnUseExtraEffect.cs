@@ -1,5 +1,4 @@
 using BattleStage.Scripts.Controller;
-using BattleStage.Scripts.Domain.Effect;
 using BattleStage.Scripts.Effect.ExtraState;
 using BattleStage.Scripts.View;
 using System;

@@ -1,4 +1,3 @@
-using Events.Core;
 
 namespace BattleStage.Scripts.Domain.Models.Events
 {

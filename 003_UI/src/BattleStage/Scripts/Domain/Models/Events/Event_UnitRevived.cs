@@ -1,4 +1,3 @@
-using Events.Core;
 
 using BattleStage.Scripts.Utils;
 

@@ -1,7 +1,7 @@
 using System;
 using Vexe.Runtime.Types;
 using SimpleJSON;
-using DebugLogger = BattleStage.Scripts.Utility.DebugLogger;
+using DebugLogger = BattleStage.Scripts.Debug.DebugLogger;
 
 namespace BattleStage.Scripts.Domain.Models.SituationTester
 {

@@ -7,7 +7,7 @@ using BattleStage.Scripts.Domain.Models.Skill;
 using Program.Scripts.Extensions;
 using SimpleJSON;
 using Vexe.Runtime.Types;
-using DebugLogger = BattleStage.Scripts.Utility.DebugLogger;
+using DebugLogger = BattleStage.Scripts.Debug.DebugLogger;
 
 namespace BattleStage.Scripts.Domain.Models.SituationTester
 {

@@ -4,14 +4,12 @@ using Vexe.Runtime.Extensions;
 using Assets.BattleStage.Scripts.Utils;
 using BattleStage.Scripts.Domain.BattleUnit;
 using BattleStage.Scripts.Domain.BattleUnit.Skill;
-using BattleStage.Scripts.Domain.Config;
 using BattleStage.Scripts.Domain.Models.Core;
 using BattleStage.Scripts.Domain.Models.Events;
 using BattleStage.Scripts.Domain.Models.Skill.Behaviours;
 using BattleStage.Scripts.Domain.Models.Skill.Expirators;
 using BattleStage.Scripts.Domain.Models.Skill.TriggerHandlers;
 using BattleStage.Scripts.Domain.Models.Status;
-using BattleStage.Scripts.Domain.UseCase;
 
 namespace BattleStage.Scripts.Domain.Models.Skill
 {

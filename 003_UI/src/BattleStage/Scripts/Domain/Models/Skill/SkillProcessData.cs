@@ -4,7 +4,6 @@ using BattleStage.Scripts.Controller;
 using BattleStage.Scripts.Domain.BattleUnit;
 using BattleStage.Scripts.Domain.InWaveAction;
 using BattleStage.Scripts.Domain.Models.Core;
-using BattleStage.Scripts.Domain.Models.Entity.ValueObject;
 using BattleStage.Scripts.Domain.Models.Status;
 using BattleStage.Scripts.Utils;
 using Vexe.Runtime.Extensions;

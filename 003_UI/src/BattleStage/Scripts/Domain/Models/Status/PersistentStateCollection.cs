@@ -4,7 +4,6 @@ using System.Linq;
 using BattleStage.Scripts.Domain.BattleUnit.Skill;
 using BattleStage.Scripts.Domain.Models.Skill;
 using BattleStage.Scripts.Domain.Models.Status;
-using BattleStage.Scripts.Domain.Models.Unit;
 using BattleStage.Scripts.Utils;
 using Vexe.Runtime.Extensions;
 using Vexe.Runtime.Types;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
-using BattleStage.Scripts.Controller.Boot;
 using BattleStage.Scripts.Domain.Models.Status;
 using BattleStage.Scripts.Utils;
 using UniRx;

@@ -5,8 +5,6 @@ using BattleStage.Scripts.Debug;
 using BattleStage.Scripts.Debug.Skill.Edit;
 using BattleStage.Scripts.Debug.Skill.Values;
 using BattleStage.Scripts.Domain.Models.SituationTester;
-using BattleStage.Scripts.Domain.Models.Status.StatusItem;
-using BattleStage.Scripts.Domain.Models.Status.StatusItem.StatusTag;
 using UnityEngine;
 using Vexe.Runtime.Extensions;
 using Vexe.Runtime.Types;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using BattleStage.Scripts.Debug.Skill.Edit;
 using BattleStage.Scripts.Domain.Models.Skill.TriggerFilters;
 using BattleStage.Scripts.Domain.Models.Status;
-using BattleStage.Scripts.Domain.Models.Status.StatusItem.StatusTag;
 using Vexe.Runtime.Types;
 
 namespace BattleStage.Scripts.Debug.Skill.EffectSet.Expirator

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using BattleStage.Scripts.Debug.Skill.Edit;
 using BattleStage.Scripts.Domain.Models.Skill.Behaviours;
-using BattleStage.Scripts.Domain.Models.Status.StatusItem;
-using BattleStage.Scripts.Domain.Models.Status.StatusItem.StatusTag;
 using Vexe.Runtime.Extensions;
 using Vexe.Runtime.Types;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using BattleStage.Scripts.Debug.Skill.Edit;
-using BattleStage.Scripts.Domain.Models.Elements;
 using BattleStage.Scripts.Domain.Models.Status;
 using BattleStage.Scripts.Domain.Models.Skill.Behaviours;
 using Vexe.Runtime.Types;

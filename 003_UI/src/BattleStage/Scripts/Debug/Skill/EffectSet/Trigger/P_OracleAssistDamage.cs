@@ -1,5 +1,4 @@
 using System;
-using BattleStage.Scripts.Domain.Models.Elements;
 using BattleStage.Scripts.Domain.Models.Status;
 using BattleStage.Scripts.Domain.Models.Skill.Behaviours;
 using Vexe.Runtime.Types;

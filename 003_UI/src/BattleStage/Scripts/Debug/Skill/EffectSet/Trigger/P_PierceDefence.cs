@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using BattleStage.Scripts.Domain.Models.Elements;
 using BattleStage.Scripts.Domain.Models.Status;
 using BattleStage.Scripts.Domain.Models.Skill.Behaviours;
 using System.Linq;

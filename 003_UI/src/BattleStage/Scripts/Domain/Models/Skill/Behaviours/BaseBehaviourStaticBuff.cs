@@ -5,7 +5,6 @@ using BattleStage.Scripts.Domain.Models.Skill.Expirators;
 using BattleStage.Scripts.Domain.Models.Status;
 using BattleStage.Scripts.JsonParser;
 using SimpleJSON;
-using Store.Scripts.Common.Extensions;
 using Vexe.Runtime.Types;
 
 namespace BattleStage.Scripts.Domain.Models.Skill.Behaviours

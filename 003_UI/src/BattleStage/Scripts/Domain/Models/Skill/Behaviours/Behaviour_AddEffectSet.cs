@@ -3,22 +3,14 @@ using BattleStage.Scripts.Domain.Models.Core;
 using BattleStage.Scripts.Domain.Models.Skill.Expirators;
 using BattleStage.Scripts.Domain.Models.Status;
 using BattleStage.Scripts.Hookable;
-using Better;
-using Com.LuisPedroFonseca.ProCamera2D;
 using DG.Tweening;
 using Program.Scripts.Extensions;
-using Program.Scripts.Unit;
 using SimpleJSON;
 using UnityEngine;
 using Vexe.Runtime.Extensions;
 using System.Collections.Generic;
 using System.Linq;
 using BattleStage.Scripts.Domain.Models.SituationTester;
-using BattleStage.View;
-using BattleStage.View.Battle.Effect;
-using BattleStage.View.Extensions;
-using BattleStage.View.Models;
-using Program.Scripts.Battle;
 
 namespace BattleStage.Scripts.Domain.Models.Skill.Behaviours
 {

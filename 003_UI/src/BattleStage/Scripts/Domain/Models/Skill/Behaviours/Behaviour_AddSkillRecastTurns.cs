@@ -2,7 +2,6 @@ using BattleStage.Scripts.Domain.BattleUnit;
 using BattleStage.Scripts.Domain.Models.Core;
 using BattleStage.Scripts.Domain.Models.Skill.Expirators;
 using BattleStage.Scripts.Domain.Models.Status;
-using Program.Scripts.Battle;
 using Program.Scripts.Extensions;
 using SimpleJSON;
 using UnityEngine;

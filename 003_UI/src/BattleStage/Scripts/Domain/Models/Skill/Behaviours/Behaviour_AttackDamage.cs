@@ -6,14 +6,10 @@ using BattleStage.Scripts.Domain.Models.Core;
 using BattleStage.Scripts.Domain.Models.Skill.Expirators;
 using BattleStage.Scripts.Domain.Models.Status;
 using BattleStage.Scripts.Hookable;
-using BattleStage.Scripts.Utility;
-using Better;
-using Program.Scripts.Battle;
-using Program.Scripts.Unit;
 using SimpleJSON;
 using UniRx;
 using UnityEngine;
-using DebugLogger = BattleStage.Scripts.Utility.DebugLogger;
+using DebugLogger = BattleStage.Scripts.Debug.DebugLogger;
 
 namespace BattleStage.Scripts.Domain.Models.Skill.Behaviours
 {

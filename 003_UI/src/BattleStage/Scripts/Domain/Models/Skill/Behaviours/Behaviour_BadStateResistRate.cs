@@ -6,7 +6,6 @@ using BattleStage.Scripts.Domain.Models.Status;
 using BattleStage.Scripts.JsonParser;
 using SimpleJSON;
 using UI.Scripts.Parts;
-using UI.Scripts.Parts.Modifiers;
 using UnityEngine;
 using Vexe.Runtime.Extensions;
 

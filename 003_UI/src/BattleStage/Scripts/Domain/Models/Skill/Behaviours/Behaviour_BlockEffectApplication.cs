@@ -9,7 +9,6 @@ using BattleStage.Scripts.Hookable;
 using BattleStage.Scripts.View;
 using SimpleJSON;
 using UI.Scripts.Parts;
-using UI.Scripts.Parts.Modifiers;
 using UniRx.Diagnostics;
 using UniRx.Operators;
 using Vexe.Runtime.Extensions;

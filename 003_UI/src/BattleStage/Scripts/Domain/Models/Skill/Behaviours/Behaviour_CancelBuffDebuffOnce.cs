@@ -1,11 +1,9 @@
 using System;
 using System.Diagnostics;
-using BattleStage.Scripts.Data.Scripts.Database;
 using BattleStage.Scripts.Domain.Models.Skill.Expirators;
 using BattleStage.Scripts.Domain.Models.Status;
 using BattleStage.Scripts.JsonParser;
 using SimpleJSON;
-using UI.Scripts.Parts.Modifiers;
 using Vexe.Runtime.Extensions;
 
 namespace BattleStage.Scripts.Domain.Models.Skill.Behaviours

@@ -5,7 +5,6 @@ using BattleStage.Scripts.JsonParser;
 using BattleStage.Scripts.Utils;
 using SimpleJSON;
 using UI.Scripts.Parts;
-using UI.Scripts.Parts.Modifiers;
 using UnityEngine;
 
 namespace BattleStage.Scripts.Domain.Models.Skill.Behaviours

@@ -1,11 +1,9 @@
 using System.Collections.Generic;
 using BattleStage.Scripts.Domain.Models.Core;
-using BattleStage.Scripts.Domain.Models.Skill.BadState;
 using BattleStage.Scripts.Domain.Models.Skill.Behaviours;
 using BattleStage.Scripts.Domain.Models.Skill.PseudoSkill;
 using BattleStage.Scripts.JsonParser;
 using SimpleJSON;
-using Store.Scripts.Common.Extensions;
 
 namespace BattleStage.Scripts.Domain.Models.Skill.Behaviours
 {

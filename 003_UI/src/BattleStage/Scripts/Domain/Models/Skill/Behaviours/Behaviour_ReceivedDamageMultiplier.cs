@@ -1,5 +1,4 @@
 using System.Diagnostics;
-using BattleStage.Scripts.Domain.Extensions;
 using BattleStage.Scripts.Domain.Models.Skill.Expirators;
 using BattleStage.Scripts.Domain.Models.Status;
 using BattleStage.Scripts.JsonParser;

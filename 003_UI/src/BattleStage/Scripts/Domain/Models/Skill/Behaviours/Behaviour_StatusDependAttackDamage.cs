@@ -1,6 +1,5 @@
 using System;
 using System.Diagnostics;
-using BattleStage.Scripts.Domain.Extensions;
 using BattleStage.Scripts.Domain.Models.Skill.Behaviours;
 using BattleStage.Scripts.Domain.Models.Skill.Expirators;
 using BattleStage.Scripts.Domain.Models.Status;

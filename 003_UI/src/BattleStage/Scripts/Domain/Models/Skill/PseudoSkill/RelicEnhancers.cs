@@ -1,5 +1,4 @@
 using BattleStage.Scripts.Domain.Models.Core;
-using BattleStage.Scripts.Domain.Models.Skill.BadState;
 using BattleStage.Scripts.Domain.Models.Skill.Behaviours;
 
 namespace BattleStage.Scripts.Domain.Models.Skill.PseudoSkill

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using BattleStage.Scripts.Domain.Models.Skill.Expirators;
 using BattleStage.Scripts.JsonParser;
 using SimpleJSON;
-using Store.Scripts.Common.Extensions;
 
 namespace BattleStage.Scripts.Domain.Models.Skill.PseudoSkill
 {

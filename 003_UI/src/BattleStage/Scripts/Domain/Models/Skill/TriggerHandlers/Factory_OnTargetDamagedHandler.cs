@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using BattleStage.Scripts.Domain.Models.Events;
-using BattleStage.Scripts.Domain.Models.Ability.BuffService;
 using Program.Scripts.Extensions;
 using Vexe.Runtime.Types;
-using BattleStage.Scripts.Domain.Models.Skill.TriggerHandlers.Conditions;
 
 namespace BattleStage.Scripts.Domain.Models.Skill.TriggerHandlers
 {

@@ -1,6 +1,5 @@
 using System.Diagnostics;
 using BattleStage.Scripts.Domain.Models.Events;
-using BattleStage.Scripts.Domain.Models.Ability.BuffService;
 using Program.Scripts.Extensions;
 using Vexe.Runtime.Types;
 

@@ -7,7 +7,6 @@ using BattleStage.Scripts.Domain.Models.Events;
 using BattleStage.Scripts.Domain.Models.Core;
 using Program.Scripts.Extensions;
 using Vexe.Runtime.Types;
-using BattleStage.Scripts.Domain.Models.Ability.BuffService;
 
 namespace BattleStage.Scripts.Domain.Models.Skill.TriggerHandlers
 {
