@@ -1,7 +1,5 @@
 namespace BattleStage.Scripts.Debug
 {
-    // The namespace Debug.Party hides the model's Party class here.
-    using Party = BattleStage.Scripts.Domain.Models.Party;
     using System;
     using System.Collections.Generic;
     using System.Linq;
@@ -271,7 +269,7 @@ namespace BattleStage.Scripts.Debug
             msg = msg + TargetUnitName + " は " + stateName + " を受けた!!\n";
         }
 
-        public static void Judges(bool judge, Party winParty, IEnumerable<TimelineEvent> battleTimelineOrderList)
+        public static void Judges(bool judge, Domain.Models.Party winParty, IEnumerable<TimelineEvent> battleTimelineOrderList)
         {
             // Result text is logged first, followed by the winning party's status and the final
             // turn order.

@@ -7,6 +7,7 @@ using BattleStage.Scripts.Domain.AnimationBuilder.Tasks;
 using BattleStage.Scripts.Domain.InWaveAction;
 using BattleStage.Scripts.Domain.Models;
 using BattleStage.Scripts.Domain.Models.Core;
+using BattleStage.Scripts.Domain.Models.Skill;
 using BattleStage.Scripts.Effect.ExtraState;
 using BattleStage.Scripts.Utils;
 using BattleStage.Scripts.View;

@@ -2,6 +2,8 @@ using System;
 using UnityEngine;
 using BattleStage.Scripts.Domain.BattleUnit;
 using Program.Scripts.Domains.Character;
+// The battle side has its own ResourceID; the character domain's one is not meant here.
+using ResourceID = BattleStage.Scripts.Domain.BattleUnit.ResourceID;
 using Vexe.Runtime.Types;
 
 namespace BattleStage.Scripts.Domain.Models

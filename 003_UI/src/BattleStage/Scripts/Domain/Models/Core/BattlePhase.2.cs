@@ -15,6 +15,8 @@ namespace BattleStage.Scripts.Domain.Models.Core
         [Display(Name = "反撃")] CounterAttack,
         [Display(Name = "追加攻撃")] AdditionalAttack,
         [Display(Name = "ターン終了")] EndTurn,
+        // Bound after EndTurn for the phase checks of BattlePhaseExtensions; never entered.
+        [Display(Name = "追加スキル")] AdditionalSkill,
 
         [Display(Name = "オラクルアシスト")] OracleAssist = -1
     }

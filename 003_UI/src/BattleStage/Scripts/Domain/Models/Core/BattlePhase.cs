@@ -1,34 +1,6 @@
 namespace BattleStage.Scripts.Domain.Models.Core
 {
-    /// <summary>
-    /// デフォルトにおけるバトルフェイズ。
-    /// </summary>
-	public enum BattlePhase
-	{
-        /// <summary>
-        /// 神機が行動し、被害状況によって先制攻撃の残りを行動できるかの判定タイミング。
-        /// * 順番に被害対策を優先する
-        /// * 先制攻撃手番に初期化
-        /// * 同期中に予約された神機行動を実行する
-        /// * 自然回復毒回復、急所残り確認
-        /// * EnableBarrier、EnableShield
-        /// 神機行動なくなるまでループ
-        /// * --------------- 神機行動なくなる
-        /// * 先制攻撃を行うかの判定
-        /// !先制攻撃が許可されていない場合：  後攻へ移行
-        /// !先制攻撃できるキャラクタがいない場合： 後攻へ移行
-        /// !行動できるキャラクタの候補者がいない場合：後攻に移行
-        /// 
-        /// </summary>
-        OracleAssist, // 神機の阿修羅足らずとも、スキル発動に直接影響を与えないので、スキル前のフェイズとして扱わない
-	    SuddenAttack,
-        SuddenAttackOracleUsed,
-        MainTurnAction,
-        MainTurnOracleUsed,
-        EndTurn,
-
-        AdditionalSkill,
-	}
+    // The enum BattlePhase itself stands in BattlePhase.2.cs (the phases the turn runs through).
 
     public static class BattlePhaseExtensions
     {

@@ -18,5 +18,14 @@ namespace BattleStage.Scripts.Domain.Models.Skill.TriggerHandlers
         public void Initialize(JSONNode node)
         {
         }
+
+        /// <summary>
+        /// OnUse behaviours are normally run at once by the effect set; a handler made here waits
+        /// for the use event instead.
+        /// </summary>
+        public HandlerBase NewHandler(SkillBehaviourProcessor processor)
+        {
+            return new OnUseHandler(processor);
+        }
     }
 }
