@@ -1,13 +1,11 @@
 using BattleStage.Scripts.Domain.Models;
 using BattleStage.Scripts.Utils;
 
-using BattleStage.Scripts.Components.BattleActionScene;
 using BattleStage.Scripts.Controller;
 using BattleStage.Scripts.Domain.BattleUnit;
 using BattleStage.Scripts.Domain.BattleUnit.Skill;
 using BattleStage.Scripts.Domain.InWaveAction;
 using BattleStage.Scripts.Domain.Models.Skill;
-using BattleStage.Scripts.Domain.Models.Skill.Expireds;
 
 using UnityEngine;
 using BattleStage.Scripts.Domain.AnimationBuilder;

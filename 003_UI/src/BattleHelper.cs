@@ -6,9 +6,6 @@ using Vexe.Runtime.Extensions;
 using BattleStage.Scripts.Domain;
 using BattleStage.Scripts.Domain.Models;
 using BattleStage.Scripts.Domain.Models.Skill;
-using BattleStage.Scripts.TouchState;
-using BattleStage.Scripts.TouchState.TouchStateChangeSystem;
-using BattleStage.Scripts.View.Battle.Damage;
 using UnityEngine;
 using UniRx;
 

@@ -1,4 +1,3 @@
-using UI.Scripts.Interfaces.Help;
 using UI.Scripts.PageTransitions.Mypage;
 using UI.Scripts.Route;
 using UI.Scripts.Sound;

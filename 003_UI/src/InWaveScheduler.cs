@@ -9,13 +9,10 @@ using BattleStage.Scripts.Domain.Models;
 using BattleStage.Scripts.Domain.Models.Core;
 using BattleStage.Scripts.Domain.Models.Events;
 using BattleStage.Scripts.Domain.Models.Timeline;
-using BattleStage.Scripts.Extension;
-using BattleStage.Scripts.Util;
 using UnityEngine;
 using UniRx;
 using BattleStage.Scripts.Controller;
 using Program.Scripts.Domains.Battle;
-using UI.Common.EvolutionUtility;
 using Vexe.Runtime.Extensions;
 
 public class InWaveScheduler : IWave

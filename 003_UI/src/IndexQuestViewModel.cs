@@ -2,8 +2,6 @@ using Program.Scripts.Components.Event;
 using Program.Scripts.Domains.Event;
 using UI.Scripts.Interfaces.MyPage;
 using UI.Scripts.Interfaces.Parts;
-using UI.Scripts.LibraryMainPager;
-using UI.Scripts.PageLaunchers;
 using UI.Scripts.PageTransitions.Episode;
 using UI.Scripts.PageTransitions.Help;
 using UI.Scripts.PageTransitions.Inquiry;
@@ -19,7 +17,6 @@ using UniRx;
 using LimitedQuest = Program.Scripts.Domains.LimitedQuest.LimitedQuest;
 using UI.Scripts.PageTransitions.Popup.SubPage;
 using UI.Scripts.PageTransitions.LimitedQuest;
-using Program.Scripts.Domains.LimitedQuest;
 
 /// <summary>
 /// Handles the quest menu. It closes the popup, plays a voice and replaces the page with the chosen

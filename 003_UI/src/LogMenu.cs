@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using UI.Scripts.Debug;
-using Program.Scripts.Utility.Common;
 using UnityEngine;
 using UnityEngine.UI;
 

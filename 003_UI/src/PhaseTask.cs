@@ -1,6 +1,5 @@
 using BattleStage.Scripts.Domain;
 using BattleStage.Scripts.Domain.Models;
-using BattleStage.Scripts.Presentation.Domain.Models;
 
 public class PhaseTask : IPhaseTask
 {

@@ -5,8 +5,6 @@ using BattleStage.Scripts.Domain.BattleUnit.Skill;
 using BattleStage.Scripts.Domain.Models;
 using BattleStage.Scripts.Domain.Models.Core;
 using BattleStage.Scripts.Domain.Models.Skill;
-using BattleStage.Scripts.Domain.Models.Skill.Expireds;
-using BattleStage.Scripts.Domain.SkillEffect;
 using BattleStage.Scripts.Utils;
 using UniRx;
 using Vexe.Runtime.Extensions;

@@ -1,10 +1,7 @@
 using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
-using Program.Scripts.MasterData;
 using Program.Scripts.Utils;
-using Program.Scripts.Common;
-using UI.Scripts.Extensions.View;
 using UI.Scripts.Common.AssetBundle;
 
 namespace Tutorial

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Tutorial.Scripts.Scenario;
 using UI.Scripts.Interfaces;
 using UI.Scripts.Interfaces.Common;
 using UniRx;

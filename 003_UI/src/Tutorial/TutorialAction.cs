@@ -1,10 +1,5 @@
 using System;
-using Ios.Utils;
-using ITimerService;
-using UI.Scripts.Common.MessageDialog;
-using UI.Scripts.Common.Messages;
 using UI.Scripts.Route;
-using UI.Scripts.Tweener.Service;
 using UniRx;
 using UnityEngine;
 

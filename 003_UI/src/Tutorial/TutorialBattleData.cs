@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Program.Scripts.Domains.Battle;
 using BattleStage.Scripts.Domain;
-using BattleStage.Scripts.Domain.Factory;
 
 namespace Tutorial
 {

@@ -5,8 +5,6 @@ using BattleStage.Scripts.Domain.Models.Timeline;
 using System.Collections.Generic;
 using System.Linq;
 using UniRx;
-using Program.Scripts.Domains.Enemy;
-using BattleStage.Scripts.Domain.Utility;
 using System.Collections;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using Program.Scripts.Models.Outgame.Tutorial;
 using UI.Scripts.Common.AssetBundle;
 using UI.Scripts.Parts;
 using UnityEngine;

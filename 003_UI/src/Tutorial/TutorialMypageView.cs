@@ -1,8 +1,6 @@
 using System;
 using UI.Scripts.Parts;
 using UI.Scripts.Utils.RenderTextureNode;
-using UI.Utils.Mypage;
-using UI.Utils.Mypage.DisplayData;
 using UniRx;
 using UniRx.Triggers;
 using UnityEngine;

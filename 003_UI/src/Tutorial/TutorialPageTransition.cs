@@ -1,10 +1,7 @@
 using System.Collections;
-using ITimerService;
 using UI.Scripts.Common.AssetBundle;
-using UI.Scripts.Common.Localize;
 using UI.Scripts.PageTransitions;
 using UI.Scripts.Route;
-using UI.Scripts.Tweener.Service;
 using UniRx;
 using UnityEngine;
 

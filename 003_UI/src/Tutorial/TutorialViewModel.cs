@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Program.Scripts.Components.Chat;
-using Program.Scripts.Models.Outgame.Tutorial;
 using UI.Scripts.Interfaces.Common;
 using UI.Scripts.Parts.CommonPopup;
 using UI.Scripts.Route;

@@ -6,7 +6,6 @@ using DebugScenes.DropSimulator.Model;
 using BattleStage.Scripts.Domain;
 using SimpleJSON;
 using UniRx.ProtobufWebRequest;
-using UI.Scripts.Debug;
 using UniRx;
 using UnityEngine;
 using UnityEngine.Networking;
