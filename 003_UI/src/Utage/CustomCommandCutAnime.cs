@@ -8,7 +8,7 @@ namespace Utage
     /// </summary>
     private System.Collections.ArrayList mCommandObj = new System.Collections.ArrayList();
     [UnityEngine.SerializeField]
-    private CustomCommandCatAnimeObject _simpleMovieObjects;
+    private CustomCommandSimpleMovieObjects _simpleMovieObjects;
     public UnityEngine.GameObject mSkipDisp;
     public UnityEngine.GameObject mSkipButton;
 

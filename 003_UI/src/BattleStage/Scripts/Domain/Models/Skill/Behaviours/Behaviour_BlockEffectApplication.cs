@@ -10,7 +10,6 @@ using BattleStage.Scripts.View;
 using SimpleJSON;
 using UI.Scripts.Parts;
 using UniRx.Diagnostics;
-using UniRx.Operators;
 using Vexe.Runtime.Extensions;
 
 namespace BattleStage.Scripts.Domain.Models.Skill.Behaviours
