@@ -22,7 +22,7 @@ public class HelpMainViewModel : MonoBehaviour
             {
                 SingletonMonoBehaviour<SoundPlayer>.Instance.PlayCommonSound(CommonSoundType.CommonSE1);
                 SingletonMonoBehaviour<PageRouter>.Instance
-                    .DoTransition<MypageTransition>(addHistory: false);
+                    .DoTransition<MypageTransition>(isStack: false);
             })
             .AddTo(this);
     }

@@ -1,0 +1,44 @@
+using System;
+using UniRx;
+using UnityEngine;
+
+namespace TORVATRA.Unity.Utils
+{
+    /// <summary>
+    /// Quadratic easing driven by a per-frame stream: each tick gives the eased value for the time
+    /// since subscription, from start to start + change over duration seconds, then completes.
+    /// </summary>
+    public static class EasingObservableExtensions
+    {
+        public static IObservable<float> QuadEaseIn<T>(this IObservable<T> ticks, float start, float change, float duration)
+        {
+            return Ease(ticks, duration, t => change * t * t + start);
+        }
+
+        public static IObservable<float> QuadEaseOut<T>(this IObservable<T> ticks, float start, float change, float duration)
+        {
+            return Ease(ticks, duration, t => -change * t * (t - 2f) + start);
+        }
+
+        private static IObservable<float> Ease<T>(IObservable<T> ticks, float duration, Func<float, float> curve)
+        {
+            return Observable.Create<float>(observer =>
+            {
+                var begin = Time.time;
+                IDisposable subscription = null;
+                subscription = ticks.Subscribe(_ =>
+                {
+                    var t = duration <= 0f ? 1f : Mathf.Clamp01((Time.time - begin) / duration);
+                    observer.OnNext(curve(t));
+                    // The tick that reaches the end gives exactly the end value, then the easing ends.
+                    if (t >= 1f)
+                    {
+                        observer.OnCompleted();
+                        if (subscription != null) subscription.Dispose();
+                    }
+                }, observer.OnError, observer.OnCompleted);
+                return subscription;
+            });
+        }
+    }
+}
