@@ -77,7 +77,7 @@ public abstract class AttackActionBase : ActionBase
     {
         // In the burst phase the operator is never treated as inactive, even when it is down or
         // its status says inactive.
-        return !IsBurstPhase() && (OperatorUnit.Status.IsInactivity() || !OperatorUnit.Exists);
+        return !IsBurstPhase() && (OperatorUnit.Status.IsInactivity.Invoke() || !OperatorUnit.Exists);
     }
 
     /// <summary>

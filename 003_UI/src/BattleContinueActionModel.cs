@@ -90,7 +90,7 @@ public class BattleContinueActionModel
 			var beforeOrAfterModelSnapshots =
 				new Dictionary<AttackAnimationTiming, ModelsSnapshot>
 				{
-					{ AttackAnimationTiming.BeforeEndTurn, ModelsSnapshot.Create(isBattleUnitReviveAfter: true)}
+					{ AttackAnimationTiming.BeforeEndTurn, ModelsSnapshot.Create(isPvP: false)}
 				};
 
 			var requestData = new AnimationRequestData(

@@ -15,6 +15,14 @@ public class SerializableDecimal
         this.value = value;
     }
 
+    /// <summary>
+    /// A copy that does not share the stored value with this one.
+    /// </summary>
+    public SerializableDecimal Clone()
+    {
+        return new SerializableDecimal(value);
+    }
+
     public decimal value
     {
         get { return _data == null ? 0m : new decimal(_data); }

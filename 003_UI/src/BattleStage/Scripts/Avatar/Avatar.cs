@@ -18,6 +18,8 @@ using Object = UnityEngine.Object;
 
 namespace BattleStage.Scripts.Avatar
 {
+    // The namespace BattleStage.Scripts.Debug hides UnityEngine.Debug here.
+    using Debug = UnityEngine.Debug;
     public class Avatar : MonoBehaviour
     {
         private const string EFFECT_POS_TOP = "effect_pos_top";

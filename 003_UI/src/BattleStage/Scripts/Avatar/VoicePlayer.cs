@@ -7,6 +7,8 @@ using UnityEngine;
 
 namespace BattleStage.Scripts.Avatar
 {
+    // The namespace BattleStage.Scripts.Debug hides UnityEngine.Debug here.
+    using Debug = UnityEngine.Debug;
     public class VoicePlayer
     {
         public struct VoiceEvent

@@ -290,7 +290,7 @@ namespace BattleStage.Scripts.Controller
             _avatarPrefab = new List<GameObject>(avatars);
 
             Type = data.Type;
-            if (Type == BattleType.Quest)
+            if (Type == BattleType.PvE)
             {
                 _questBattleData = new ProgressQuestBattleData(data as QuestBattleData);
             }
@@ -370,7 +370,7 @@ namespace BattleStage.Scripts.Controller
                             _arenaBattleData.PortlaitCharaResourceID = deadUnit.ToBattleUnit().ResourceID;
                         }
                     }
-                    else if (Type == BattleType.Quest)
+                    else if (Type == BattleType.PvE)
                     {
                         // Tutorial battles set no portrait here.
                         _questBattleData.PortlaitCharaResourceID = unit.ToBattleUnit().ResourceID;

@@ -6,6 +6,8 @@ using UnityEngine.Video;
 
 namespace BattleStage.Scripts.Controller
 {
+    // The namespace BattleStage.Scripts.Debug hides UnityEngine.Debug here.
+    using Debug = UnityEngine.Debug;
     public class BattleMovieController : MonoBehaviour
     {
         private VideoPlayer _videoPlayer;

@@ -242,7 +242,7 @@ namespace BattleStage.Scripts.Controller
 		{
 			// Story and Tutorial battles use the PvE wave view, and every other battle type uses
 			// the PvP view on the same node.
-			if (SingletonMonoBehaviour<BattleController>.Instance.Type == BattleType.Story ||
+			if (SingletonMonoBehaviour<BattleController>.Instance.Type == BattleType.PvE ||
 			    SingletonMonoBehaviour<BattleController>.Instance.Type == BattleType.Tutorial)
 			{
 				var animationView = _battleAnimationWaveNode.Instance.GetComponent<BattleUiAnimationWavePveView>();

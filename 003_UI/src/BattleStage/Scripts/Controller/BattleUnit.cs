@@ -85,7 +85,7 @@ namespace BattleStage.Scripts.Controller
 				// This returns null when the party has no unit with this ID, so callers that read
 				// Status on it will throw.
 				var model = SingletonMonoBehaviour<BattleController>.Instance.Model;
-				var party = IsEnemy ? model.EnemyParty : model.PlayerParty;
+				var party = IsEnemy ? (Party)model.EnemyParty : model.PlayerParty;
 				return party?[UnitID];
 			}
 		}

@@ -12,6 +12,8 @@ using BattleStage.Scripts.Domain.Models;
 
 namespace BattleStage.Scripts.Controller
 {
+    // The namespace BattleStage.Scripts.Debug hides UnityEngine.Debug here.
+    using Debug = UnityEngine.Debug;
     public class InputController : MonoBehaviour
     {
         /// <summary>

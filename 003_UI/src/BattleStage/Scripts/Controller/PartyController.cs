@@ -20,6 +20,8 @@ using System.Linq;
 
 namespace BattleStage.Scripts.Controller
 {
+    // The namespace BattleStage.Scripts.Debug hides UnityEngine.Debug here.
+    using Debug = UnityEngine.Debug;
     public class PartyController : MonoBehaviour
     {
         // 編成陣形用配列のクラス

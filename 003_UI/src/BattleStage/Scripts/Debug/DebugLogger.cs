@@ -209,7 +209,7 @@ namespace BattleStage.Scripts.Debug
                     case Category.Other:
                         // The state name is looked up once per effect and shared by all of its
                         // targets.
-                        string stateName = GetStateName(processData.EffectSet, processData.EffectSet.Category.ToDisplayName());
+                        string stateName = GetStateName((BattleStage.Scripts.Domain.Models.Skill.SkillEffectSet)processData.EffectSet, processData.EffectSet.Category.ToDisplayName());
                         foreach (CharacterUnit target in processData.ProcessingTargetUnits)
                         {
                             DebugBattleMessageState(ref debugMsg, target.MasterData.Name, stateName);

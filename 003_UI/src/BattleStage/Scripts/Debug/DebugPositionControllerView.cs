@@ -1,5 +1,7 @@
 namespace BattleStage.Scripts.Debug
 {
+    // The namespace BattleStage.Scripts.Debug hides UnityEngine.Debug here.
+    using Debug = UnityEngine.Debug;
     using UI.Scripts.Page;
     using UniRx;
     using UniRx.Triggers;

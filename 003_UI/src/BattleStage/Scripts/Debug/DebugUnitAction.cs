@@ -322,7 +322,7 @@ namespace BattleStage.Scripts.Debug
             var avator = _debugActionUnit.GetComponent<BattleUnit>().Avater;
             // Concat plays the damage animation and only then the wait motion. AnimationEnd runs
             // on each emitted element, not only at completion.
-            var seq = Observable.Concat(new List<IObservable<Unit>>
+            var seq = Observable.Concat(new List<IObservable<UniRx.Unit>>
                 {
                     avator.PlayAsObservable(AvatarAnimationType.damage, false),
                     avator.WaitingMotion.PlayWaitMotionAsObservable()
@@ -339,7 +339,7 @@ namespace BattleStage.Scripts.Debug
         {
             ChangeTargetGameObject();
             var avator = _debugActionUnit.GetComponent<BattleUnit>().Avater;
-            avator.Play(AvatarAnimationType.win);
+            avator.Play(AvatarAnimationType.win, false);
         }
 
         #region 通常攻撃
@@ -498,7 +498,7 @@ namespace BattleStage.Scripts.Debug
             TurnSituation situation = TurnSituation.Current;
             // A missing turn, or one already past ActionSelected, is replaced by starting the next
             // turn. Main targets are only set on a turn at exactly ActionSelected.
-            if (situation == null || situation.Phase > TurnProgressPhase.ActionSelected)
+            if (situation == null || situation.Phase > BattlePhase.MainTurnAction)
             {
                 ModelRoot.Director.NextTurn();
                 situation = TurnSituation.Current;
@@ -506,7 +506,7 @@ namespace BattleStage.Scripts.Debug
 
             // Steps the phase forward one at a time until it reaches ActionSelected, so no phase
             // is skipped.
-            while (situation.Phase < TurnProgressPhase.ActionSelected)
+            while (situation.Phase < BattlePhase.MainTurnAction)
             {
                 situation.ProceedPhase();
             }

@@ -11,6 +11,8 @@ using UnityEngine;
 
 namespace BattleStage.Scripts.Effect
 {
+    // The namespace BattleStage.Scripts.Debug hides UnityEngine.Debug here.
+    using Debug = UnityEngine.Debug;
     /// <summary>
     /// Places one-shot and looping battle effects under three layer parents and turns each one to
     /// face the battle camera every frame until it is destroyed.

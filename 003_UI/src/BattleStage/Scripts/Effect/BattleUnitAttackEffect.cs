@@ -7,6 +7,8 @@ using UnityEngine;
 
 namespace BattleStage.Scripts.Effect
 {
+    // The namespace BattleStage.Scripts.Debug hides UnityEngine.Debug here.
+    using Debug = UnityEngine.Debug;
     /// <summary>
     /// Serializable per-unit table mapping the Basic, Skill1 and Skill2 slots to their attack art
     /// and receive placement.

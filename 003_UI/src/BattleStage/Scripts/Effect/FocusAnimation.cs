@@ -7,6 +7,8 @@ using UniRx;
 using UnityEngine;
 
 namespace BattleStage.Scripts.Effect {
+    // The namespace BattleStage.Scripts.Debug hides UnityEngine.Debug here.
+    using Debug = UnityEngine.Debug;
     /// <summary>
     /// Lazily created singleton; the first use of Instance starts loading both animations under the
     /// enemy party.

@@ -2,6 +2,8 @@ using UnityEngine;
 
 namespace BattleStage.Scripts.Utils
 {
+	// The namespace BattleStage.Scripts.Debug hides UnityEngine.Debug here.
+	using Debug = UnityEngine.Debug;
     public class ResourceError
     {
         public static void Show( MonoBehaviour monoBehaviour, string message, params string[] options) 

@@ -21,6 +21,8 @@ using Debug = UnityEngine.Debug;
 
 namespace Assets.BattleStage.Scripts.Utils
 {
+	// The namespace BattleStage.Scripts.Debug hides UnityEngine.Debug here.
+	using Debug = UnityEngine.Debug;
 	public class BattleLogger : IBattleLogger
 	{
 		/// <summary>

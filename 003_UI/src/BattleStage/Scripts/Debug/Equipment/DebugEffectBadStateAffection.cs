@@ -47,12 +47,12 @@ namespace BattleStage.Scripts.Debug.Equipment
                     // Only "耐性率" selects the resist-rate behaviour; "成功率" and any other string
                     // fall to the affect-rate one. The slider's 0–100 is passed as a fraction, so
                     // 10 becomes 0.1.
-                    effect = new Behaviour_EquipmentBadStateResistRate(tPerHundred: this.Percentage / 100f,
-                        categories: _categories);
+                    effect = new Behaviour_EquipmentBadStateResistRate(ratio: this.Percentage / 100f,
+                        categoryTags: _categories);
                     break;
                 default:
-                    effect = new Behaviour_EquipmentBadStateAffectRate(tPerHundred: this.Percentage / 100f,
-                        categories: _categories);
+                    effect = new Behaviour_EquipmentBadStateAffectRate(ratio: this.Percentage / 100f,
+                        categoryTags: _categories);
                     break;
             }
 

@@ -19,6 +19,8 @@ using Vexe.Runtime.Extensions;
 
 namespace BattleStage.Scripts.Domain.AnimationBuilder
 {
+    // The namespace BattleStage.Scripts.Debug hides UnityEngine.Debug here.
+    using Debug = UnityEngine.Debug;
     // The namespace Domain.BattleUnit hides the BattleUnit component class here.
     using BattleUnit = BattleStage.Scripts.Controller.BattleUnit;
     public abstract class AnimationBase : IAnimation
@@ -511,7 +513,7 @@ namespace BattleStage.Scripts.Domain.AnimationBuilder
                 .Select(value =>
                 {
                     var info = BattleController.Instance.ExtraStateInfos[value.EffectSetID];
-                    var viewType = value.IsAfterStateEnd ? EffectViewType.Expire : EffectViewType.Init;
+                    var viewType = value.IsAfterStateEnd ? EffectViewType.Expire : EffectViewType.Add;
                     var setting = info.ExtraStateEffect.FirstOrDefault(y => y.ActivateTiming == timing && y.EffectViewType == viewType);
                     return new
                     {

@@ -6,6 +6,8 @@ using UniRx;
 
 namespace BattleStage.Scripts.Domain.AnimationBuilder
 {
+    // The namespace BattleStage.Scripts.Debug hides UnityEngine.Debug here.
+    using Debug = UnityEngine.Debug;
     /// <summary>
     /// ステージ復帰のアニメーションクラスです。
     /// </summary>

@@ -117,7 +117,7 @@ namespace BattleStage.Scripts.Domain.AnimationBuilder
             Vector3 targetPos;
             // THIS places the impact at a point on the target avatar; any other field position
             // uses one fixed field point, so every target gets an impact at the same spot.
-            if (shockFieldPos == RelativeFieldPosition.THIS)
+            if (shockFieldPos == RelativeFieldPosition.Target)
             {
                 var shockPosType = avatar.BattleUnitAttackEffect.GetShockPositionType(slotIndex);
                 targetPos = target.GetEffectViewTypePosition(shockPosType).position;

@@ -8,6 +8,8 @@ using UnityEngine.UI;
 
 namespace BattleStage.Scripts.Domain.BackGround
 {
+    // The namespace BattleStage.Scripts.Debug hides UnityEngine.Debug here.
+    using Debug = UnityEngine.Debug;
     /// <summary>
     /// 背景描画クラス
     /// </summary>

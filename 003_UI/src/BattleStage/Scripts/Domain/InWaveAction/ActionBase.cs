@@ -186,7 +186,7 @@ namespace BattleStage.Scripts.Domain.InWaveAction
             // already taken; a second call with the same timing replaces the earlier snapshot.
             _modelSnapshots[timing] =
                 ModelsSnapshot.Create(isPvP:SingletonMonoBehaviour<BattleController>.Instance.Type == BattleType.PvP,
-                    needSelectActiveSkillGague:timing != AttackAnimationTiming.SameDamageKey,
+                    isUpdateTimeLime:timing != AttackAnimationTiming.SameDamageKey,
                     dropItemMap:new Dictionary<CharacterUnit, Item.DropItem>(DropItemMap),
                     dropGoldMap:new Dictionary<CharacterUnit, int>(DropGoldMap));
         }

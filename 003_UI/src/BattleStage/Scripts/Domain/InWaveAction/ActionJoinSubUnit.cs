@@ -67,7 +67,7 @@ namespace BattleStage.Scripts.Domain.InWaveAction
             OperatorUnit.FellowParty.TryFillVacantSlots();
 
             // アナウンサー呼び出し
-            EventCenter.Fire(new Event_UnitDeployed(OperatorUnit, joinFromFellow:true));
+            EventCenter.Fire(new Event_UnitDeployed(OperatorUnit, joinSubUnit:true));
 
             // 新たに先頭になったユニットを行動可能にする
             // 最初から実データ入れ替えをすると、この先頭になったユニットが一微ゲージに含まれてしまうので後に処理する

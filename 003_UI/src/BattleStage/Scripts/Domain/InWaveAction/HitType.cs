@@ -16,6 +16,10 @@ namespace BattleStage.Scripts.Domain.InWaveAction
         [Display(Name = "ブロックダメージ")]
         Block,
 
+        // Still a damaging hit; the last one that CauseDamage counts.
+        [Display(Name = "クリティカル回避ダメージ")]
+        CriticalAvoid,
+
         [Display(Name = "回復")]
         Heal,
 

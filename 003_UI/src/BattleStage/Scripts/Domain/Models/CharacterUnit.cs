@@ -212,12 +212,12 @@ namespace BattleStage.Scripts.Domain.Models
 
             if (Dead())
             {
-                _exist = UnsetExistFlag(hpChangeEvent);
+                _exist = UnsetExistFlag.Invoke(hpChangeEvent);
             }
 
             if (Revive())
             {
-                _exist = SetExistFlag(hpChangeEvent);
+                _exist = SetExistFlag.Invoke(hpChangeEvent);
             }
 
             var currentExist = _exist;
@@ -264,7 +264,7 @@ namespace BattleStage.Scripts.Domain.Models
         /// </summary>
         public bool Damage(ISkillBehaviour behaviour, int value)
         {
-            if (!CanGetDamage(behaviour))
+            if (!CanGetDamage.Invoke(behaviour))
             {
                 return false;
             }
@@ -277,7 +277,7 @@ namespace BattleStage.Scripts.Domain.Models
 
         public bool Heal(ISkillBehaviour behaviour, int value)
         {
-            if (!CanHeal(behaviour))
+            if (!CanHeal.Invoke(behaviour))
             {
                 return false;
             }
@@ -333,7 +333,7 @@ namespace BattleStage.Scripts.Domain.Models
                     OccasionID.New(),
                     behaviour);
 
-                _exist = SetExistFlag(hpChangeEvent);
+                _exist = SetExistFlag.Invoke(hpChangeEvent);
                 if (!_exist)
                 {
                     return false;

@@ -4,6 +4,8 @@ using UnityEngine;
 
 namespace BattleStage.Scripts.Domain.Models
 {
+    // The namespace BattleStage.Scripts.Debug hides UnityEngine.Debug here.
+    using Debug = UnityEngine.Debug;
     public class EnemyParty : Party, IDisposable
     {
         [Header("フォーカス対象ユニット")]

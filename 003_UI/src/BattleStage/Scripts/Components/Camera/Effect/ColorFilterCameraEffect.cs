@@ -7,6 +7,8 @@ using UnityEngine.UI;
 using UniRx;
 
 namespace BattleStage.Scripts.Components.Camera.Effect {
+    // The namespace BattleStage.Scripts.Debug hides UnityEngine.Debug here.
+    using Debug = UnityEngine.Debug;
     public class ColorFilterCameraEffect : CameraEffectBase {
         [SerializeField] protected GameObject _rawImage;
         protected UnityEngine.Camera _camera;

@@ -67,14 +67,14 @@ namespace BattleStage.Scripts.Debug.Skill.Edit
                     return null;
                 }
 
-                var field = _jsonable.GetType().GetField("Description", GetFieldFlags);
-                if (field == null)
+                var @field = _jsonable.GetType().GetField("Description", GetFieldFlags);
+                if (@field == null)
                 {
                     return null;
                 }
 
                 // Throws if the Description field holds null.
-                var val = field.GetValue(_jsonable);
+                var val = @field.GetValue(_jsonable);
                 return val.ToString();
             }
         }

@@ -66,7 +66,7 @@ namespace BattleStage.Scripts.Debug.Skill.Edit
                 return;
             }
 
-            SetWithoutOverride(key: KEY_TRIGGER, val: behavior._trigger);
+            SetWithoutOverride(key: KEY_TRIGGER, behavior._trigger);
         }
 
         private void UpdateAllSituationFilters(PrototypeSkillBehaviour behavior)
@@ -85,7 +85,7 @@ namespace BattleStage.Scripts.Debug.Skill.Edit
             // entry and the first one stored wins.
             string key = GenerateKeyFor(filter);
 
-            SetWithoutOverride(key: key, val: filter);
+            SetWithoutOverride(key: key, filter);
         }
 
         private string GenerateKeyFor(PrototypeSituationFilter filter)
@@ -112,7 +112,7 @@ namespace BattleStage.Scripts.Debug.Skill.Edit
         {
             string key = GenerateKeyFor(part);
 
-            SetWithoutOverride(key: key, val: part);
+            SetWithoutOverride(key: key, part);
         }
 
         private string GenerateKeyFor(PrototypeSkillEffectPart part)
@@ -123,7 +123,7 @@ namespace BattleStage.Scripts.Debug.Skill.Edit
 
         public PrototypeEffectTrigger ApplyCustomize(PrototypeEffectTrigger trigger)
         {
-            return ApplyCustomize(key: KEY_TRIGGER, val: trigger);
+            return ApplyCustomize(key: KEY_TRIGGER, trigger);
         }
 
         public System.Collections.Generic.IEnumerable<PrototypeSituationFilter> ApplyCustomize(PrototypeSituationFilter[] filters)
@@ -132,14 +132,14 @@ namespace BattleStage.Scripts.Debug.Skill.Edit
             // enumerated.
             return filters
                 .Where(x => x != null)
-                .Select(x => ApplyCustomize(key: GenerateKeyFor(x), val: x));
+                .Select(x => ApplyCustomize(key: GenerateKeyFor(x), x));
         }
 
         public System.Collections.Generic.IEnumerable<PrototypeSkillEffectPart> ApplyCustomize(PrototypeSkillEffectPart[] parts)
         {
             return parts
                 .Where(x => x != null)
-                .Select(x => ApplyCustomize(key: GenerateKeyFor(x), val: x));
+                .Select(x => ApplyCustomize(key: GenerateKeyFor(x), x));
         }
     }
 }

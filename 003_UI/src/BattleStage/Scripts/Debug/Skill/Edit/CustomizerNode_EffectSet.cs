@@ -67,7 +67,7 @@ namespace BattleStage.Scripts.Debug.Skill.Edit
             // Created only on the first call. Later calls keep the edited accuracy and do not
             // reread effectSet.Accuracy.
             GetOrCreate<CustomizeFieldEntry>(key: KEY_ACCURCY
-                , factory: () => new CustomizeFieldEntry(effectSet.Accuracy, typeof(float), "命中率", string.Empty));
+                , () => new CustomizeFieldEntry(effectSet.Accuracy, typeof(float), "命中率", string.Empty));
         }
 
         private void UpdateTargetSelector(PrototypeEffectSet effectSet)
@@ -183,7 +183,7 @@ namespace BattleStage.Scripts.Debug.Skill.Edit
         {
             // Falls back to the prototype's own accuracy if the tree was never built.
             var entry = GetOrCreate<CustomizeFieldEntry>(key: KEY_ACCURCY
-                , factory: () => new CustomizeFieldEntry(effectSet.Accuracy, typeof(float), "命中率", string.Empty));
+                , () => new CustomizeFieldEntry(effectSet.Accuracy, typeof(float), "命中率", string.Empty));
 
             return entry.GetValue<float>();
         }

@@ -44,7 +44,7 @@ namespace BattleStage.Scripts.Debug.Skill.Edit
         {
             string key = GenerateKeyFor(expirator);
 
-            SetWithoutOverride(key: key, val: expirator);
+            SetWithoutOverride(key: key, expirator);
         }
 
         private string GenerateKeyFor(PrototypeStateExpirator expirator)
@@ -58,7 +58,7 @@ namespace BattleStage.Scripts.Debug.Skill.Edit
         public IEnumerable<PrototypeStateExpirator> ApplyCustomize(IEnumerable<PrototypeStateExpirator> filters)
         {
             return filters
-                .Select(x => ApplyCustomize(key: GenerateKeyFor(x), val: x));
+                .Select(x => ApplyCustomize(key: GenerateKeyFor(x), x));
         }
     }
 }

@@ -104,7 +104,7 @@ namespace BattleStage.Scripts.Domain.AnimationBuilder.Tasks
         {
             // Find throws a NullReferenceException on GetComponent when no DebugObject exists, so
             // the error is never logged in that case.
-            var debug = UnityEngine.GameObject.Find("DebugObject").GetComponent<DebugScenes>();
+            var debug = UnityEngine.GameObject.Find("DebugObject").GetComponent<Debug.DebugScenes>();
 
             var operatorName = _requestData.EffectTarget.OperatorUnit.Avater.name;
             var skillSlot = _requestData.SkillData.SlotIndex;

@@ -109,7 +109,7 @@ namespace BattleStage.Scripts.Domain.AnimationBuilder.Tasks {
 			else {
 				// After the damage clip, the unit returns to its waiting loop.
 				return Observable.Concat(
-					target.Avater.PlayAsObservable(AvatarAnimationType.damage, voiceType: AvatarVoiceEventType.Default),
+					target.Avater.PlayAsObservable(AvatarAnimationType.damage, voiceEventType: AvatarVoiceEventType.Default),
 					target.Avater.WaitingMotion.PlayWaitMotionAsObservable());
 			}
 		}

@@ -13,6 +13,8 @@ using Vexe.Runtime.Extensions;
 using Object = UnityEngine.Object;
 
 namespace BattleStage.Scripts.Domain.AnimationBuilder.Tasks {
+	// The namespace Domain.BattleUnit hides the BattleUnit component class here.
+	using BattleUnit = BattleStage.Scripts.Controller.BattleUnit;
 	/// <summary>
 	/// Plays death animations for units that died in the snapshots matching the timing filter.
 	/// </summary>

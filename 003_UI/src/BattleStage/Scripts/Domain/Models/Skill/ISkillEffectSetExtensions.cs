@@ -59,7 +59,7 @@ namespace BattleStage.Scripts.Domain.Models.Skill
         public static void ProcessForUnit(this SkillEffectSet effectSet, SkillProcessData processData, CharacterUnit owner, CharacterUnit target)
         {
             // stateに対して行われる行為を検査する。(メディサマ、メディテイト・バイオリムネシア対応)
-            if (!target.CanStateChange(effectSet))
+            if (!target.CanStateChange.Invoke(effectSet))
             {
                 return;
             }

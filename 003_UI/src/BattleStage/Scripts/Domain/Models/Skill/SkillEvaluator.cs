@@ -26,7 +26,7 @@ namespace BattleStage.Scripts.Domain.Models.Skill
             ISituationTester situationTester = null)
         {
             //基本SかAの2択しかないので単純マイグレーション
-            var selectionType = (priority == SkillPriority.S) ? SkillSelectionPriority.MostPrior : SkillSelectionPriority.Default;
+            var selectionType = (priority == SkillPriority.S) ? SkillSelectionPriority.Highest : SkillSelectionPriority.Normal;
             _result = new EvaluationResult(selectionType, (int) priority);
             PrimaryTester = situationTester ?? EmptySituationTester.Instance;
         }

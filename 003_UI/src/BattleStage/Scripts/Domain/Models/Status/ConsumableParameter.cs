@@ -5,6 +5,8 @@ using Vexe.Runtime.Types;
 
 namespace BattleStage.Scripts.Domain.Models.Status
 {
+    // The namespace BattleStage.Scripts.Debug hides UnityEngine.Debug here.
+    using Debug = UnityEngine.Debug;
     /// <summary>
     /// 消費される値である可能性を持つステータスです。
     /// 

@@ -11,6 +11,8 @@ using Vexe.Runtime.Extensions;
 
 namespace BattleStage.Scripts.Domain.Models.Status
 {
+    // The namespace BattleStage.Scripts.Debug hides UnityEngine.Debug here.
+    using Debug = UnityEngine.Debug;
     /// <summary>
     /// 引数でもらったパーティに作用するステート
     /// 

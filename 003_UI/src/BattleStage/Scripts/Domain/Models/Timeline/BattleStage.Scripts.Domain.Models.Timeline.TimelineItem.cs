@@ -7,6 +7,8 @@ using Vexe.Runtime.Types;
 
 namespace BattleStage.Scripts.Domain.Models.Timeline
 {
+    // The namespace BattleStage.Scripts.Debug hides UnityEngine.Debug here.
+    using Debug = UnityEngine.Debug;
     /// <summary>
     /// A live entry whose ticks follow the previous item of the same unit, through a reactive
     /// chain.

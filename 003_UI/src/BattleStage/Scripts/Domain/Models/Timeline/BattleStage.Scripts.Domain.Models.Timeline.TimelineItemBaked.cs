@@ -6,6 +6,8 @@ using Vexe.Runtime.Types;
 
 namespace BattleStage.Scripts.Domain.Models.Timeline
 {
+    // The namespace BattleStage.Scripts.Debug hides UnityEngine.Debug here.
+    using Debug = UnityEngine.Debug;
     /// <summary>
     /// A frozen snapshot of an item; every setter and recalculation throws.
     /// </summary>

@@ -6,6 +6,8 @@ using Vexe.Runtime.Types;
 
 namespace BattleStage.Scripts.Domain.Models.Timeline
 {
+    // The namespace BattleStage.Scripts.Debug hides UnityEngine.Debug here.
+    using Debug = UnityEngine.Debug;
     /// <summary>
     /// A fixed-ticks entry that never recalculates; Calculator is null and base ticks are always 0.
     /// </summary>

@@ -15,6 +15,8 @@ using Vexe.Runtime.Types;
 
 namespace BattleStage.Scripts.Domain.Models.Timeline
 {
+    // The namespace BattleStage.Scripts.Debug hides UnityEngine.Debug here.
+    using Debug = UnityEngine.Debug;
     public class TimelineItemFactoryForUnit
     {
         private readonly Random _random;

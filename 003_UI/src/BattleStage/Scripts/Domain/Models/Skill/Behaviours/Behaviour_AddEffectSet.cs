@@ -14,6 +14,8 @@ using BattleStage.Scripts.Domain.Models.SituationTester;
 
 namespace BattleStage.Scripts.Domain.Models.Skill.Behaviours
 {
+    // The namespace BattleStage.Scripts.Debug hides UnityEngine.Debug here.
+    using Debug = UnityEngine.Debug;
     [System.Diagnostics.DebuggerDisplay("{DebugDescription}")]
     public class Behaviour_AddEffectSet : ISkillBehaviourPart
     {

@@ -9,6 +9,8 @@ using UnityEngine;
 
 namespace BattleStage.Scripts.Domain.Models.Skill.Behaviours
 {
+    // The namespace BattleStage.Scripts.Debug hides UnityEngine.Debug here.
+    using Debug = UnityEngine.Debug;
     [System.Diagnostics.DebuggerDisplay("{DebugDescription}")]
     public class Behaviour_DamageReflect : ISkillBehaviourPart
     {

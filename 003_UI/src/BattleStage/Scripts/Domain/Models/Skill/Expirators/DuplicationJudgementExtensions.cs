@@ -33,7 +33,7 @@ namespace BattleStage.Scripts.Domain.Models.Skill.Expirators
             return judgement;
         }
 
-        public static DuplicationJudgement AcceptGreater(IComparable earlier, IComparable newComing)
+        public static DuplicationJudgement AcceptGreater(this IComparable earlier, IComparable newComing)
         {
             // Both values must be the same comparable type, or CompareTo throws.
             var result = earlier.CompareTo(newComing);

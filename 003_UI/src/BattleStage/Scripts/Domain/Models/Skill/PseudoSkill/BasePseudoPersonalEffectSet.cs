@@ -64,7 +64,7 @@ namespace BattleStage.Scripts.Domain.Models.Skill.PseudoSkill
 
         public EffectSetInstanceID InstanceID { get; private set; }
 
-        public Category Category { get { return global::Category.Other; } }
+        public Category Category { get { return Category.Other; } }
 
         public StringTagCollection CategoryTags { get { return _tags; } }
 

@@ -139,7 +139,7 @@ namespace BattleStage.Scripts.Domain.Models.Skill.TriggerHandlers
         protected virtual void OnEvent<T>(T domainEvent) where T : IDomainEvent
         {
             // Inactive handlers drop the event here, after the filters have matched.
-            if (!IsActive()) return;
+            if (!IsActive.Invoke()) return;
 
             TestAndProcess(domainEvent);
         }
