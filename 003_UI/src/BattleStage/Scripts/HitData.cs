@@ -41,7 +41,7 @@ namespace BattleStage.Scripts {
 
         public HitData CloneWithHPRate(CharacterUnit unit) {
             // In PVE the party ratios are left at 0.
-            if (BattleController.Instance.Type == BattleType.PVE) {
+            if (BattleController.Instance.Type == Program.Scripts.Domains.Battle.BattleType.PvE) {
                 return new HitData(Quantity, AdvantageType, HitDataType, HitTextType) {
                     OAGaugeValue = OAGaugeValue,
                     TargetHPRate = unit.RemainHpRate
@@ -99,7 +99,7 @@ namespace BattleStage.Scripts {
         public static IEnumerable<HitData> CloneWithHPRate(this IEnumerable<HitData> dataCollection, CharacterUnit target, float beforeHP, float totalDamage) {
             Func<float, float> playerPartyRatio;
             Func<float, float> enemyPartyRatio;
-            if (BattleController.Instance.Type == BattleType.PVE) {
+            if (BattleController.Instance.Type == Program.Scripts.Domains.Battle.BattleType.PvE) {
                 return PVECloneWithHPRate(dataCollection, target, beforeHP, totalDamage);
             }
 

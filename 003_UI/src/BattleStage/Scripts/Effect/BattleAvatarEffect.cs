@@ -130,7 +130,7 @@ namespace BattleStage.Scripts.Effect
             {
                 return;
             }
-            _effectLayer.DisplayCommonEffect(target, eff, PositionType.Bottom, commonEffect: true);
+            _effectLayer.DisplayCommonEffect(target, eff, PositionType.Bottom, isFront: true);
         }
 
         /// <summary>
@@ -145,7 +145,7 @@ namespace BattleStage.Scripts.Effect
             {
                 return;
             }
-            _effectLayer.DisplayCommonEffect(target, eff, PositionType.Bottom, commonEffect: true);
+            _effectLayer.DisplayCommonEffect(target, eff, PositionType.Bottom, isFront: true);
         }
 
         /// <summary>
@@ -161,7 +161,7 @@ namespace BattleStage.Scripts.Effect
             {
                 return;
             }
-            _effectLayer.DisplayCommonEffect(target, eff, PositionType.Bottom, commonEffect: true);
+            _effectLayer.DisplayCommonEffect(target, eff, PositionType.Bottom, isFront: true);
         }
 
         /// <summary>
@@ -176,14 +176,14 @@ namespace BattleStage.Scripts.Effect
                 return;
             }
 
-            _effectLayer.DisplayCommonEffect(target, efPrefab, PositionType.Bottom, commonEffect: true);
+            _effectLayer.DisplayCommonEffect(target, efPrefab, PositionType.Bottom, isFront: true);
 
             //レアの場合はSEを流す
             if (dropItem.Rarity == DropItemRarity.None)
             {
                 return;
             }
-            var seList = (dropItem.Rarity == DropItemRarity.Rainbow) ? JingleType.ItemDroppedRainbow : JingleType.ItemDroppedRare;
+            var seList = (dropItem.Rarity == DropItemRarity.Rainbow) ? JingleType.RainbowDropItem : JingleType.DropItem;
             SoundPlayer.Instance.PlayJingle(seList);
         }
     }

@@ -94,7 +94,7 @@ namespace BattleStage.Scripts.JsonParser
 			}
 
 			// Matching ignores case; an unparseable value returns the default instead of throwing.
-			if (node.Value.TryParse(true, out T result))
+			if (EnumExtensions.TryParse(node.Value, true, out T result))
 				return result;
 
 			return _default;

@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.Text;
 using Assets.BattleStage.Scripts.Utils;
+using Assets.Program.Scripts.Utils;
 using BattleStage.Scripts.Controller;
 using BattleStage.Scripts.Domain.Models.Skill;
 using BattleStage.Scripts.Utils;

@@ -237,7 +237,7 @@ namespace BattleStage.Scripts.Domain.Models.Timeline
                 _nextCanditates.Where(x => !x.Unit.IsEnemy)
                     .Foreach(x =>
                     {
-                        var newItem = _unitLanes[x.UnitID].PushbackOnceReservedItem(x);
+                        _unitLanes[x.UnitID].PushbackOnceReservedItem(x);
                     });
             }
             // レーンは作り直すが、UnitLaneは一旦保持しておき、生ユニットはそれをベースにする

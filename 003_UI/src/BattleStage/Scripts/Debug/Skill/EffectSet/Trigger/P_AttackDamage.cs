@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using BattleStage.Scripts.Debug.Skill.Edit;
 using BattleStage.Scripts.Debug.Skill.Values;
+using BattleStage.Scripts.Domain.Models.Skill.Behaviours;
 using UnityEngine;
 using Vexe.Runtime.Types;
 
