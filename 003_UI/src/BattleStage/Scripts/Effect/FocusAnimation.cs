@@ -2,12 +2,13 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using BattleStage.Scripts.Controller;
-using Effect.Scripts;
 using UI.Scripts.Common.AssetBundle;
 using UniRx;
 using UnityEngine;
 
 namespace BattleStage.Scripts.Effect {
+    // The namespace BattleStage.Scripts.Debug hides UnityEngine.Debug here.
+    using Debug = UnityEngine.Debug;
     /// <summary>
     /// Lazily created singleton; the first use of Instance starts loading both animations under the
     /// enemy party.

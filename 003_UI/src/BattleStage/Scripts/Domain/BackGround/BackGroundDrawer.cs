@@ -1,7 +1,6 @@
 using System;
 using BattleStage.Scripts.Avatar;
 using BattleStage.Scripts.Controller;
-using UI.Scripts.Extensions;
 using UniRx;
 using UnityEngine;
 using UnityEngine.Video;
@@ -9,6 +8,8 @@ using UnityEngine.UI;
 
 namespace BattleStage.Scripts.Domain.BackGround
 {
+    // The namespace BattleStage.Scripts.Debug hides UnityEngine.Debug here.
+    using Debug = UnityEngine.Debug;
     /// <summary>
     /// 背景描画クラス
     /// </summary>
