@@ -1,0 +1,23 @@
+// Stand-in for the game's server: a refusal, answered with its HTTP status code and an empty body.
+using System;
+
+namespace GameServer
+{
+    public class ApiError : Exception
+    {
+        public int Status { get; private set; }
+
+        public ApiError(int status, string message) : base(message)
+        {
+            Status = status;
+        }
+
+        // The codes the client's error handling tells apart (ErrorPopupController, IsNotRetryStatus).
+        public static ApiError BadRequest(string why) { return new ApiError(400, why); }
+        public static ApiError Unauthorized(string why) { return new ApiError(401, why); }
+        public static ApiError PaymentRequired(string why) { return new ApiError(402, why); }
+        public static ApiError NotFound(string why) { return new ApiError(404, why); }
+        public static ApiError Conflict(string why) { return new ApiError(409, why); }
+        public static ApiError PreconditionFailed(string why) { return new ApiError(412, why); }
+    }
+}

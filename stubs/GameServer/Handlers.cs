@@ -1,0 +1,11 @@
+// Stand-in for the game's server: every route the client's Http classes and repositories call, by area.
+namespace GameServer
+{
+    public static class Handlers
+    {
+        public static void AddAll(Router router)
+        {
+            AuthHandlers.Add(router);
+        }
+    }
+}

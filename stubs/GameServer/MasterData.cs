@@ -1,0 +1,254 @@
+// Stand-in for the game's server: the master data (units, quests, gacha lots, shop lines...) read from master.json.
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.Json;
+
+namespace GameServer
+{
+    public class MasterData
+    {
+        public StartMaster Start { get; set; }
+        public ExpansionMaster Expansion { get; set; }
+        public int ApRecoverSeconds { get; set; }
+        public List<CharacterMaster> Characters { get; set; }
+        public List<EquipmentMasterData> Equipments { get; set; }
+        public List<ItemMaster> Items { get; set; }
+        public List<WorldMaster> Worlds { get; set; }
+        public List<GachaMaster> Gachas { get; set; }
+        public List<ShowCaseMaster> ShowCases { get; set; }
+        public LoginBonusMaster LoginBonus { get; set; }
+        public List<AnnounceMaster> Announces { get; set; }
+        public List<MissionMasterData> Missions { get; set; }
+        public List<UserIconMaster> UserIcons { get; set; }
+
+        public static MasterData Load(string path)
+        {
+            var options = new JsonSerializerOptions { PropertyNameCaseInsensitive = true };
+            return JsonSerializer.Deserialize<MasterData>(File.ReadAllText(path), options);
+        }
+
+        public CharacterMaster Character(int id)
+        {
+            var found = Characters.FirstOrDefault(c => c.Id == id);
+            if (found == null) throw ApiError.NotFound("no character " + id);
+            return found;
+        }
+
+        public EquipmentMasterData Equipment(int id)
+        {
+            var found = Equipments.FirstOrDefault(e => e.Id == id);
+            if (found == null) throw ApiError.NotFound("no equipment " + id);
+            return found;
+        }
+
+        public ItemMaster Item(int id)
+        {
+            var found = Items.FirstOrDefault(i => i.Id == id);
+            if (found == null) throw ApiError.NotFound("no item " + id);
+            return found;
+        }
+
+        public IEnumerable<ChapterMaster> Chapters
+        {
+            get { return Worlds.SelectMany(w => w.Chapters); }
+        }
+
+        public QuestMaster Quest(int id)
+        {
+            var found = Chapters.SelectMany(c => c.Quests).FirstOrDefault(q => q.Id == id);
+            if (found == null) throw ApiError.NotFound("no quest " + id);
+            return found;
+        }
+    }
+
+    public class StartMaster
+    {
+        public int Gold { get; set; }
+        public int FreeGem { get; set; }
+        public int SubCurrency { get; set; }
+        public int Bp { get; set; }
+        public int MaxBp { get; set; }
+        public int Ap { get; set; }
+        public int MaxAp { get; set; }
+        public int CharacterCapacity { get; set; }
+        public int EquipmentCapacity { get; set; }
+        public int ItemCapacity { get; set; }
+        public string Icon { get; set; }
+        public List<int> Units { get; set; }
+        public List<int> Equipments { get; set; }
+        public List<ItemCount> Items { get; set; }
+        public List<PresentMaster> Presents { get; set; }
+    }
+
+    public class ItemCount
+    {
+        public int Id { get; set; }
+        public int Count { get; set; }
+    }
+
+    public class PresentMaster
+    {
+        public string Text { get; set; }
+        /// <summary>item, equipment or character.</summary>
+        public string Type { get; set; }
+        public int Id { get; set; }
+        public int Count { get; set; }
+    }
+
+    public class ExpansionMaster
+    {
+        public int Step { get; set; }
+        public int GemCost { get; set; }
+    }
+
+    public class CharacterMaster
+    {
+        public int Id { get; set; }
+        public int GroupId { get; set; }
+        public int Grade { get; set; }
+        public int Rarity { get; set; }
+        public string Name { get; set; }
+        public string Element { get; set; }
+        public int UnitType { get; set; }
+        public int Hp { get; set; }
+        public int Attack { get; set; }
+        public int Defence { get; set; }
+        public int Agility { get; set; }
+        public string ResourceId { get; set; }
+    }
+
+    public class EquipmentMasterData
+    {
+        public int Id { get; set; }
+        public string Name { get; set; }
+        public int Rarity { get; set; }
+        public string Main { get; set; }
+        public int Value { get; set; }
+        public string ResourceId { get; set; }
+    }
+
+    public class ItemMaster
+    {
+        public int Id { get; set; }
+        public string Name { get; set; }
+        public int Category { get; set; }
+        public int Rarity { get; set; }
+        public string ResourceId { get; set; }
+        /// <summary>The name the client uses in paths, e.g. /users/myself/items/ap_recover_full/use.</summary>
+        public string Key { get; set; }
+    }
+
+    public class WorldMaster
+    {
+        public int Id { get; set; }
+        public List<ChapterMaster> Chapters { get; set; }
+    }
+
+    public class ChapterMaster
+    {
+        public int Id { get; set; }
+        public int Number { get; set; }
+        public string Name { get; set; }
+        public List<QuestMaster> Quests { get; set; }
+    }
+
+    public class QuestMaster
+    {
+        public int Id { get; set; }
+        public string Name { get; set; }
+        public int Ap { get; set; }
+        public int Gold { get; set; }
+        public int Experience { get; set; }
+    }
+
+    public class GachaMaster
+    {
+        public int CategoryId { get; set; }
+        public int Id { get; set; }
+        public int Kind { get; set; }
+        public string Banner { get; set; }
+        public GachaCostMaster Cost { get; set; }
+        public int Times { get; set; }
+        public List<LotEntry> Lot { get; set; }
+    }
+
+    public class GachaCostMaster
+    {
+        /// <summary>GachaCost.CostKind: 1 free currency (gem), 2 billing currency, 3 gold.</summary>
+        public int Kind { get; set; }
+        public int Amount { get; set; }
+    }
+
+    public class LotEntry
+    {
+        public int Character { get; set; }
+        public int Equipment { get; set; }
+        public int Item { get; set; }
+        public int Weight { get; set; }
+    }
+
+    public class ShowCaseMaster
+    {
+        public int Id { get; set; }
+        public List<SalesItemMaster> Items { get; set; }
+    }
+
+    public class SalesItemMaster
+    {
+        public int Id { get; set; }
+        /// <summary>SalesItem.ItemType: 0 currency (paid, store only), 1 character, 2 equipment, 3 item.</summary>
+        public int Type { get; set; }
+        public int ItemId { get; set; }
+        public int CharacterId { get; set; }
+        public int EquipmentId { get; set; }
+        public int Count { get; set; }
+        public int Price { get; set; }
+        /// <summary>PaidType: 0 real money, 1 paid currency only, 2 currency.</summary>
+        public int Paid { get; set; }
+        /// <summary>"gold" to pay in gold; otherwise gems.</summary>
+        public string Currency { get; set; }
+        public int Limit { get; set; }
+        public string PaymentItemId { get; set; }
+    }
+
+    public class LoginBonusMaster
+    {
+        public int Id { get; set; }
+        public List<LoginBonusRewardMaster> Rewards { get; set; }
+    }
+
+    public class LoginBonusRewardMaster
+    {
+        public int Day { get; set; }
+        public string Type { get; set; }
+        public int Id { get; set; }
+        public int Amount { get; set; }
+    }
+
+    public class AnnounceMaster
+    {
+        public int Id { get; set; }
+        public string Title { get; set; }
+        public string Url { get; set; }
+        public uint Start { get; set; }
+    }
+
+    public class MissionMasterData
+    {
+        public int Id { get; set; }
+        public string Kind { get; set; }
+        public string Description { get; set; }
+        public string Counter { get; set; }
+        public int Required { get; set; }
+        public int Gem { get; set; }
+        public int Gold { get; set; }
+    }
+
+    public class UserIconMaster
+    {
+        public int Id { get; set; }
+        public string ResourceId { get; set; }
+        public bool Special { get; set; }
+    }
+}

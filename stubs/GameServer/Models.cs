@@ -1,0 +1,299 @@
+// Stand-in for the game's server: builds the App.Models messages from what the store holds and the master data.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using App.Models;
+
+namespace GameServer
+{
+    public static class Models
+    {
+        public const int MAX_UNIT_LEVEL = 50;
+        public const int MAX_EQUIPMENT_LEVEL = 20;
+
+        public static App.Models.GameUser GameUser(Store store, UserState user)
+        {
+            return new App.Models.GameUser
+            {
+                id = user.Id,
+                name = user.Name,
+                icon = user.Icon,
+                rank = user.Rank,
+                maxRank = 999,
+                last_login_at = (uint) user.LastLoginAt,
+                bp = Bp(user),
+                ap = Ap(store, user),
+                experience = user.Experience,
+                necessary_experience = Store.NecessaryExperience(user.Rank),
+                character_capacity = user.CharacterCapacity,
+                equipment_capacity = user.EquipmentCapacity,
+                item_capacity = user.ItemCapacity,
+                birth_year = user.BirthYear,
+                birth_month = user.BirthMonth,
+                guildID = user.GuildId,
+                guildMemberType = user.GuildMemberType
+            };
+        }
+
+        public static BP Bp(UserState user)
+        {
+            return new BP { bp = (uint) user.Bp, maxBp = (uint) user.MaxBp, recoverSeconds = 0 };
+        }
+
+        public static AP Ap(Store store, UserState user)
+        {
+            return new AP { ap = (uint) user.Ap, maxAp = (uint) user.MaxAp, recoverSeconds = store.ApRecoverSeconds(user) };
+        }
+
+        public static CharacterGroupMaster Group(CharacterMaster master)
+        {
+            return new CharacterGroupMaster
+            {
+                ID = (uint) master.GroupId,
+                personGroup = new PersonGroupMaster { ID = (uint) master.GroupId, worldID = 1, name = master.Name, yomi = master.Name },
+                element = master.Element,
+                unitType = (CharacterGroupMaster.UnitType) master.UnitType,
+                materialType = CharacterGroupMaster.MaterialType.CHARACTER,
+                graduate = string.Empty,
+                affiliation = string.Empty,
+                relic = new Relic { name = string.Empty, type = string.Empty, description = string.Empty },
+                publishedAt = 0,
+                rarity = (uint) master.Rarity,
+                valuation = (uint) master.Rarity,
+                flavor = new CharacterFlavor { eponym = master.Name, text = string.Empty },
+                resourceID = master.ResourceId
+            };
+        }
+
+        /// <summary>
+        /// Stats grow 5% of the base a level, and 10% a limit break.
+        /// </summary>
+        public static uint Stat(int baseValue, OwnedUnit unit)
+        {
+            return (uint) (baseValue * (1.0 + 0.05 * (unit.Level - 1) + 0.1 * unit.BreakLimit));
+        }
+
+        public static ListableUnit ListableUnit(Store store, UserState owner, OwnedUnit unit)
+        {
+            var master = store.Master.Character(unit.CharacterId);
+            return new ListableUnit
+            {
+                id = unit.Id,
+                character = new ListableCharacter { id = master.Id, grade = (uint) master.Grade, @group = Group(master) },
+                breakLimit = (uint) unit.BreakLimit,
+                level = (uint) unit.Level,
+                experience = (uint) unit.Experience,
+                favorite = unit.Locked,
+                acquisitionAt = (uint) unit.AcquiredAt,
+                isOwner = true,
+                isCanEvolution = false,
+                isNew = unit.IsNew,
+                status = new ListableCharacterStatus
+                {
+                    hp = Stat(master.Hp, unit), attack = Stat(master.Attack, unit),
+                    defence = Stat(master.Defence, unit), agility = Stat(master.Agility, unit)
+                }
+            };
+        }
+
+        public static App.Models.Unit Unit(Store store, UserState owner, OwnedUnit unit)
+        {
+            var master = store.Master.Character(unit.CharacterId);
+            var status = new CharacterStatus
+            {
+                hp = Stat(master.Hp, unit), attack = Stat(master.Attack, unit),
+                defence = Stat(master.Defence, unit), agility = Stat(master.Agility, unit),
+                guardRate = 0.1f, criticalRate = 0.1f, criticalAttackDamageRate = 1.5f, hate = 100, unitChageTime = 3
+            };
+            status.equipments.AddRange(owner.Equipments.Where(e => e.EquipperId == unit.Id).Select(e => Equipment(store, e)));
+            return new App.Models.Unit
+            {
+                id = unit.Id,
+                character = Character(master),
+                breakLimit = (uint) unit.BreakLimit,
+                level = (uint) unit.Level,
+                experience = (uint) unit.Experience,
+                favorite = unit.Locked,
+                acquisitionAt = (uint) unit.AcquiredAt,
+                isOwner = true,
+                status = status
+            };
+        }
+
+        public static Character Character(CharacterMaster master)
+        {
+            return new Character
+            {
+                id = master.Id,
+                grade = (uint) master.Grade,
+                @group = Group(master),
+                statusMaster = new CharacterStatusMaster()
+            };
+        }
+
+        public static App.Models.Equipment Equipment(Store store, OwnedEquipment equipment)
+        {
+            var master = store.Master.Equipment(equipment.MasterId);
+            var value = master.Value + master.Value * (equipment.Level - 1) / 10;
+            return new App.Models.Equipment
+            {
+                id = equipment.Id,
+                equipperId = equipment.EquipperId,
+                isLocked = equipment.Locked,
+                isNew = equipment.IsNew,
+                master = EquipmentMaster(master),
+                main = new Effect { name = master.Main, currentvalue = value, minValue = master.Value, maxValue = master.Value * 3 },
+                sub = new Effect { name = string.Empty },
+                random = new Effect { name = string.Empty },
+                level = new Level
+                {
+                    currentLevel = equipment.Level,
+                    currentLevelExperiencePoint = equipment.Experience,
+                    maxLevel = MAX_EQUIPMENT_LEVEL,
+                    nextLevelExperiencePoint = EquipmentExperience(equipment.Level)
+                },
+                acquisitionAt = (uint) equipment.AcquiredAt
+            };
+        }
+
+        public static int EquipmentExperience(int level)
+        {
+            return level * 50;
+        }
+
+        public static int UnitExperience(int level)
+        {
+            return level * 80;
+        }
+
+        public static App.Models.EquipmentMaster EquipmentMaster(EquipmentMasterData master)
+        {
+            return new App.Models.EquipmentMaster
+            {
+                id = master.Id,
+                @group = new EquipmentGroupMaster
+                {
+                    ID = (uint) master.Id,
+                    name = master.Name,
+                    rarity = (uint) master.Rarity,
+                    maxLevel = MAX_EQUIPMENT_LEVEL,
+                    site = master.Main,
+                    mainEffect = new MainEffectMaster { type = master.Main, minValue = (uint) master.Value, maxValue = (uint) master.Value * 3 },
+                    subEffect = new SubEffectMaster(),
+                    flavorText = string.Empty
+                },
+                randomEffect = new Effect { name = string.Empty }
+            };
+        }
+
+        public static ListableItem Item(ItemMaster master)
+        {
+            return new ListableItem
+            {
+                id = (uint) master.Id,
+                name = master.Name,
+                category = (ListableItem.ItemCategory) master.Category,
+                description = master.Name,
+                iconId = master.ResourceId,
+                endDate = 0,
+                resourceID = master.ResourceId,
+                rarity = (uint) master.Rarity
+            };
+        }
+
+        public static ListableHavingItem HavingItem(Store store, int itemId, int count)
+        {
+            return new ListableHavingItem
+            {
+                id = (uint) itemId,
+                master = Item(store.Master.Item(itemId)),
+                count = (uint) count
+            };
+        }
+
+        public static App.Models.Party Party(Store store, UserState user, int slot)
+        {
+            int[] members;
+            if (!user.Parties.TryGetValue(slot, out members)) members = new int[6];
+            Func<int, UnitSlot> unitSlot = index =>
+            {
+                var unit = user.Units.FirstOrDefault(u => u.Id == members[index]);
+                return new UnitSlot { unit = unit == null ? null : Unit(store, user, unit) };
+            };
+            return new App.Models.Party
+            {
+                id = user.Id * 100 + slot,
+                gameUserId = user.Id,
+                slotNumber = slot,
+                versusType = "quest",
+                formation = new Formation
+                {
+                    partyId = user.Id * 100 + slot,
+                    readerUnit = unitSlot(0),
+                    mainUnit1 = unitSlot(1),
+                    mainUnit2 = unitSlot(2),
+                    mainUnit3 = unitSlot(3),
+                    mainUnit4 = unitSlot(4),
+                    subUnit = unitSlot(5)
+                }
+            };
+        }
+
+        public static PresentContent PresentContent(Store store, string type, int masterId, int count)
+        {
+            switch (type)
+            {
+                case "character":
+                    var character = store.Master.Character(masterId);
+                    return new PresentContent
+                    {
+                        itemID = masterId, resourceID = character.ResourceId, grade = character.Grade, name = character.Name,
+                        count = count, type = App.Models.PresentContent.PresentType.Character, unitType = character.UnitType.ToString()
+                    };
+                case "equipment":
+                    var equipment = store.Master.Equipment(masterId);
+                    return new PresentContent
+                    {
+                        itemID = masterId, resourceID = equipment.ResourceId, grade = equipment.Rarity, name = equipment.Name,
+                        count = count, type = App.Models.PresentContent.PresentType.Equipment, equipmentSiteType = equipment.Main
+                    };
+                default:
+                    var item = store.Master.Item(masterId);
+                    return new PresentContent
+                    {
+                        itemID = masterId, resourceID = item.ResourceId, grade = item.Rarity, name = item.Name,
+                        count = count, type = App.Models.PresentContent.PresentType.Item
+                    };
+            }
+        }
+
+        public static App.Models.Present Present(Store store, PresentEntry present)
+        {
+            return new App.Models.Present
+            {
+                id = present.Id,
+                presentDetailText = present.Text,
+                receivableExpireDatetime = (uint) (present.CreatedAt + 30 * 24 * 3600),
+                content = PresentContent(store, present.Type, present.MasterId, present.Count)
+            };
+        }
+
+        public static CurrencyWallet Wallet(UserState user)
+        {
+            // Paid currency is never issued here, so the list of paid issues stays empty.
+            return new CurrencyWallet
+            {
+                freeCurrency = new FreeCurrency
+                {
+                    freeCurrencyMaster = new FreeCurrencyMaster { name = "gem", description = "free gems" },
+                    amount = (uint) user.FreeGem
+                }
+            };
+        }
+
+        public static Error Error(uint code, string message)
+        {
+            return new Error { code = code, message = message, id = code.ToString() };
+        }
+    }
+}

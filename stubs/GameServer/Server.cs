@@ -1,0 +1,133 @@
+// Stand-in for the game's server: the HTTP side, on 127.0.0.1 only, one request at a time.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Threading;
+
+namespace GameServer
+{
+    public class Server
+    {
+        private const string MODELS_QUERY_NAME = "protobuf";
+
+        private readonly HttpListener _listener = new HttpListener();
+        private readonly Router _router;
+        private readonly Store _store;
+
+        public Server(int port, Router router, Store store)
+        {
+            _router = router;
+            _store = store;
+            _listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+        }
+
+        public void Run(CancellationToken cancel)
+        {
+            _listener.Start();
+            cancel.Register(() => _listener.Stop());
+            while (!cancel.IsCancellationRequested)
+            {
+                HttpListenerContext http;
+                try
+                {
+                    http = _listener.GetContext();
+                }
+                catch (Exception) when (cancel.IsCancellationRequested)
+                {
+                    break;
+                }
+                catch (HttpListenerException)
+                {
+                    break;
+                }
+                // One at a time: the store needs no locks and a request sees the last one's changes.
+                Answer(http);
+            }
+        }
+
+        private void Answer(HttpListenerContext http)
+        {
+            var request = http.Request;
+            var response = http.Response;
+            var status = 200;
+            byte[] body = new byte[0];
+            var contentType = "application/octet-stream";
+            try
+            {
+                var context = new ApiContext
+                {
+                    Method = request.HttpMethod.ToUpperInvariant(),
+                    Path = request.Url.AbsolutePath,
+                    Query = new Dictionary<string, string>(),
+                    Headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase),
+                    Store = _store
+                };
+                foreach (var key in request.QueryString.AllKeys)
+                {
+                    if (key != null) context.Query[key] = request.QueryString[key];
+                }
+                foreach (var key in request.Headers.AllKeys)
+                {
+                    context.Headers[key] = request.Headers[key];
+                }
+                context.Messages = Wire.Decode(ReadBody(request, context.Query));
+                var messages = _router.Dispatch(context);
+                var raw = messages.Count == 1 ? messages[0] as RawReply : null;
+                if (raw != null)
+                {
+                    contentType = raw.ContentType;
+                    body = raw.Body;
+                }
+                else
+                {
+                    body = Wire.Encode(messages);
+                }
+            }
+            catch (ApiError error)
+            {
+                status = error.Status;
+                Console.WriteLine("  refused {0}: {1}", status, error.Message);
+            }
+            catch (Exception ex)
+            {
+                status = 500;
+                Console.WriteLine("  failed: " + ex);
+            }
+            Console.WriteLine("{0} {1} -> {2}", request.HttpMethod, request.Url.PathAndQuery.Split('?')[0], status);
+            response.StatusCode = status;
+            response.ContentType = contentType;
+            response.ContentLength64 = body.Length;
+            response.OutputStream.Write(body, 0, body.Length);
+            response.Close();
+        }
+
+        /// <summary>
+        /// A GET carries its messages Base64 in the "protobuf" query value (ApiClient.Get with models).
+        /// </summary>
+        private static byte[] ReadBody(HttpListenerRequest request, Dictionary<string, string> query)
+        {
+            string encoded;
+            if (query.TryGetValue(MODELS_QUERY_NAME, out encoded) && !string.IsNullOrEmpty(encoded))
+            {
+                try
+                {
+                    return Convert.FromBase64String(encoded);
+                }
+                catch (FormatException)
+                {
+                    throw ApiError.BadRequest("query protobuf is not Base64");
+                }
+            }
+            if (!request.HasEntityBody)
+            {
+                return new byte[0];
+            }
+            using (var memory = new MemoryStream())
+            {
+                request.InputStream.CopyTo(memory);
+                return memory.ToArray();
+            }
+        }
+    }
+}

@@ -1,0 +1,305 @@
+// Stand-in for the game's server: the in-memory store of users, tokens and guilds, and the rules that change them.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Security.Cryptography;
+
+namespace GameServer
+{
+    public class Store
+    {
+        private readonly Dictionary<int, UserState> _users = new Dictionary<int, UserState>();
+        private readonly Dictionary<string, int> _tokens = new Dictionary<string, int>();
+        private int _nextUserId = 1000;
+        private int _nextObjectId = 1;
+
+        public MasterData Master { get; private set; }
+
+        /// <summary>
+        /// Draws of the gacha; seeded so a run can be repeated.
+        /// </summary>
+        public Random Random { get; private set; }
+
+        public Dictionary<int, GuildState> Guilds = new Dictionary<int, GuildState>();
+
+        public List<ChatLine> Chat = new List<ChatLine>();
+
+        public Store(MasterData master, int seed)
+        {
+            Master = master;
+            Random = new Random(seed);
+        }
+
+        public static long Now
+        {
+            get { return DateTimeOffset.UtcNow.ToUnixTimeSeconds(); }
+        }
+
+        public IEnumerable<UserState> Users
+        {
+            get { return _users.Values; }
+        }
+
+        public int NextId()
+        {
+            return _nextObjectId++;
+        }
+
+        public UserState Register(string name, string password, string textId)
+        {
+            if (string.IsNullOrEmpty(password))
+            {
+                throw ApiError.BadRequest("a password is needed");
+            }
+            var start = Master.Start;
+            var user = new UserState
+            {
+                Id = _nextUserId++,
+                Password = password,
+                Name = string.IsNullOrEmpty(name) ? "Player" : name,
+                TextId = textId,
+                Icon = start.Icon,
+                Gold = start.Gold,
+                FreeGem = start.FreeGem,
+                SubCurrency = start.SubCurrency,
+                Bp = start.Bp,
+                MaxBp = start.MaxBp,
+                Ap = start.Ap,
+                MaxAp = start.MaxAp,
+                ApCountedAt = Now,
+                CharacterCapacity = start.CharacterCapacity,
+                EquipmentCapacity = start.EquipmentCapacity,
+                ItemCapacity = start.ItemCapacity,
+                CreatedAt = Now
+            };
+            foreach (var characterId in start.Units) AddUnit(user, characterId);
+            foreach (var equipmentId in start.Equipments) AddEquipment(user, equipmentId);
+            foreach (var item in start.Items) AddItem(user, item.Id, item.Count);
+            // The first party holds the starting units in order.
+            user.Parties[1] = new int[6];
+            for (var i = 0; i < user.Units.Count && i < 5; i++) user.Parties[1][i] = user.Units[i].Id;
+            user.PartnerUnitId = user.Units.Count > 0 ? user.Units[0].Id : 0;
+            foreach (var present in start.Presents)
+            {
+                user.Presents.Add(new PresentEntry
+                {
+                    Id = NextId(), Text = present.Text, Type = present.Type, MasterId = present.Id,
+                    Count = present.Count, CreatedAt = Now
+                });
+            }
+            _users.Add(user.Id, user);
+            return user;
+        }
+
+        /// <summary>
+        /// A new token each time: the last login is the one that counts.
+        /// </summary>
+        public string IssueToken(UserState user)
+        {
+            if (user.Token != null) _tokens.Remove(user.Token);
+            var bytes = new byte[24];
+            RandomNumberGenerator.Fill(bytes);
+            user.Token = Convert.ToBase64String(bytes).Replace('+', '-').Replace('/', '_').TrimEnd('=');
+            _tokens[user.Token] = user.Id;
+            user.LastLoginAt = Now;
+            return user.Token;
+        }
+
+        public UserState FindUser(int id)
+        {
+            UserState user;
+            return _users.TryGetValue(id, out user) ? user : null;
+        }
+
+        public UserState RequireUser(int id)
+        {
+            var user = FindUser(id);
+            if (user == null) throw ApiError.NotFound("no user " + id);
+            return user;
+        }
+
+        /// <summary>
+        /// The user of the bearer token that ApiClient sends; a missing or unknown token, or a
+        /// X-Game-User-Id header naming someone else, is refused with 401, which the client turns
+        /// into its "back to title" popup.
+        /// </summary>
+        public UserState Authenticate(Dictionary<string, string> headers)
+        {
+            string authorization;
+            if (!headers.TryGetValue("Authorization", out authorization) || !authorization.StartsWith("Bearer "))
+            {
+                throw ApiError.Unauthorized("no token");
+            }
+            int id;
+            if (!_tokens.TryGetValue(authorization.Substring("Bearer ".Length).Trim(), out id))
+            {
+                throw ApiError.Unauthorized("unknown token");
+            }
+            string claimed;
+            if (headers.TryGetValue("X-Game-User-Id", out claimed) && !string.IsNullOrEmpty(claimed) && claimed != id.ToString())
+            {
+                throw ApiError.Unauthorized("token of another user");
+            }
+            var user = _users[id];
+            RecoverAp(user);
+            return user;
+        }
+
+        /// <summary>
+        /// AP comes back one point per ApRecoverSeconds, up to the maximum.
+        /// </summary>
+        public void RecoverAp(UserState user)
+        {
+            var step = Math.Max(1, Master.ApRecoverSeconds);
+            var now = Now;
+            if (user.Ap >= user.MaxAp)
+            {
+                user.ApCountedAt = now;
+                return;
+            }
+            var gained = (int) ((now - user.ApCountedAt) / step);
+            if (gained <= 0) return;
+            user.Ap = Math.Min(user.MaxAp, user.Ap + gained);
+            user.ApCountedAt += gained * (long) step;
+        }
+
+        public uint ApRecoverSeconds(UserState user)
+        {
+            if (user.Ap >= user.MaxAp) return 0;
+            var step = Math.Max(1, Master.ApRecoverSeconds);
+            return (uint) Math.Max(0, step - (Now - user.ApCountedAt));
+        }
+
+        public OwnedUnit AddUnit(UserState user, int characterId)
+        {
+            Master.Character(characterId);
+            var unit = new OwnedUnit { Id = NextId(), CharacterId = characterId, AcquiredAt = Now };
+            user.Units.Add(unit);
+            return unit;
+        }
+
+        public OwnedEquipment AddEquipment(UserState user, int masterId)
+        {
+            Master.Equipment(masterId);
+            var equipment = new OwnedEquipment { Id = NextId(), MasterId = masterId, AcquiredAt = Now };
+            user.Equipments.Add(equipment);
+            return equipment;
+        }
+
+        public void AddItem(UserState user, int itemId, int count)
+        {
+            Master.Item(itemId);
+            int now;
+            user.Items.TryGetValue(itemId, out now);
+            user.Items[itemId] = now + count;
+        }
+
+        public void UseItem(UserState user, int itemId, int count)
+        {
+            int now;
+            user.Items.TryGetValue(itemId, out now);
+            if (now < count) throw ApiError.PreconditionFailed("not enough of item " + itemId);
+            if (now == count) user.Items.Remove(itemId);
+            else user.Items[itemId] = now - count;
+        }
+
+        public void SpendGold(UserState user, int amount)
+        {
+            if (amount < 0 || user.Gold < amount) throw ApiError.PreconditionFailed("not enough gold");
+            user.Gold -= amount;
+        }
+
+        /// <summary>
+        /// Only free gems exist here: nothing grants paid currency.
+        /// </summary>
+        public void SpendGem(UserState user, int amount)
+        {
+            if (amount < 0 || user.FreeGem < amount) throw ApiError.PreconditionFailed("not enough gems");
+            user.FreeGem -= amount;
+        }
+
+        /// <summary>
+        /// Gives a reward named as in master.json: gold, gem, sub_currency, item, equipment, character.
+        /// </summary>
+        public object Grant(UserState user, string type, int id, int amount)
+        {
+            switch (type)
+            {
+                case "gold": user.Gold += amount; return null;
+                case "gem": user.FreeGem += amount; return null;
+                case "sub_currency": user.SubCurrency += amount; return null;
+                case "item": AddItem(user, id, amount); return null;
+                case "equipment":
+                    OwnedEquipment equipment = null;
+                    for (var i = 0; i < Math.Max(1, amount); i++) equipment = AddEquipment(user, id);
+                    return equipment;
+                case "character":
+                    OwnedUnit unit = null;
+                    for (var i = 0; i < Math.Max(1, amount); i++) unit = AddUnit(user, id);
+                    return unit;
+                default:
+                    throw new InvalidOperationException("unknown reward type " + type);
+            }
+        }
+
+        public OwnedUnit Unit(UserState user, int unitId)
+        {
+            var unit = user.Units.FirstOrDefault(u => u.Id == unitId);
+            if (unit == null) throw ApiError.NotFound("no unit " + unitId);
+            return unit;
+        }
+
+        public OwnedEquipment Equipment(UserState user, int equipmentId)
+        {
+            var equipment = user.Equipments.FirstOrDefault(e => e.Id == equipmentId);
+            if (equipment == null) throw ApiError.NotFound("no equipment " + equipmentId);
+            return equipment;
+        }
+
+        /// <summary>
+        /// Rank rises every 100 experience points times the rank.
+        /// </summary>
+        public static int NecessaryExperience(int rank)
+        {
+            return rank * 100;
+        }
+
+        public void GainExperience(UserState user, int amount)
+        {
+            user.Experience += amount;
+            while (user.Experience >= NecessaryExperience(user.Rank))
+            {
+                user.Experience -= NecessaryExperience(user.Rank);
+                user.Rank++;
+                // A rank up fills AP, as such games do.
+                user.Ap = Math.Max(user.Ap, user.MaxAp);
+            }
+        }
+    }
+
+    public class GuildState
+    {
+        public int Id;
+        public string Name;
+        public string Introduction;
+        public string Message;
+        public int IconId;
+        public bool AutoApprove;
+        public int MasterId;
+        public List<int> Members = new List<int>();
+        public List<int> Applicants = new List<int>();
+        public List<int> Scouted = new List<int>();
+        public long CreatedAt;
+    }
+
+    public class ChatLine
+    {
+        public int Id;
+        public int RoomId;
+        public int GuildId;
+        public int From;
+        public string Message;
+        public int Stamp;
+        public long At;
+    }
+}

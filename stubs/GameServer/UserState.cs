@@ -1,0 +1,116 @@
+// Stand-in for the game's server: what the server holds for one user, changed by the calls that change it.
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    public class UserState
+    {
+        public int Id;
+        public string Password;
+        public string Token;
+        public string Name;
+        public string TextId;
+        public string Icon;
+        public int Rank = 1;
+        public int Experience;
+        public int Gold;
+        public int FreeGem;
+        public int SubCurrency;
+        public int Bp;
+        public int MaxBp;
+        public int Ap;
+        public int MaxAp;
+        public long ApCountedAt;
+        public int CharacterCapacity;
+        public int EquipmentCapacity;
+        public int ItemCapacity;
+        public uint BirthYear;
+        public uint BirthMonth;
+        public int PartnerUnitId;
+        public long CreatedAt;
+        public long LastLoginAt;
+        public string Tutorial = "start";
+        public int LoginDays;
+        public long LastLoginBonusDay = -1;
+        public bool LoginBonusShown = true;
+        public int GuildId;
+        public int GuildMemberType;
+        public bool MypageScenarioSeen;
+
+        public List<OwnedUnit> Units = new List<OwnedUnit>();
+        public List<OwnedEquipment> Equipments = new List<OwnedEquipment>();
+        public Dictionary<int, int> Items = new Dictionary<int, int>();
+        public Dictionary<int, int[]> Parties = new Dictionary<int, int[]>();
+        public List<PresentEntry> Presents = new List<PresentEntry>();
+        public List<PresentEntry> PresentLog = new List<PresentEntry>();
+        public Dictionary<string, int> Counters = new Dictionary<string, int>();
+        public HashSet<int> MissionsReceived = new HashSet<int>();
+        public HashSet<int> Friends = new HashSet<int>();
+        public HashSet<int> SeenAnnounces = new HashSet<int>();
+        public HashSet<string> SubTutorialsSeen = new HashSet<string>();
+        public HashSet<int> IconsSeen = new HashSet<int>();
+        public HashSet<int> ClearedQuests = new HashSet<int>();
+        public Dictionary<int, int> GachaDraws = new Dictionary<int, int>();
+        public Dictionary<int, int> SalesBought = new Dictionary<int, int>();
+        public Dictionary<int, BattleProgress> Battles = new Dictionary<int, BattleProgress>();
+
+        public void Count(string counter, int by = 1)
+        {
+            int now;
+            Counters.TryGetValue(counter, out now);
+            Counters[counter] = now + by;
+        }
+
+        public int Counter(string counter)
+        {
+            int now;
+            return Counters.TryGetValue(counter, out now) ? now : 0;
+        }
+    }
+
+    public class OwnedUnit
+    {
+        public int Id;
+        public int CharacterId;
+        public int Level = 1;
+        public int Experience;
+        public int BreakLimit;
+        public bool Locked;
+        public bool IsNew = true;
+        public long AcquiredAt;
+    }
+
+    public class OwnedEquipment
+    {
+        public int Id;
+        public int MasterId;
+        public int Level = 1;
+        public int Experience;
+        public bool Locked;
+        public bool IsNew = true;
+        public int EquipperId;
+        public long AcquiredAt;
+    }
+
+    public class PresentEntry
+    {
+        public int Id;
+        public string Text;
+        public string Type;
+        public int MasterId;
+        public int Count;
+        public long CreatedAt;
+        public long ReceivedAt;
+    }
+
+    public class BattleProgress
+    {
+        public int Id;
+        public int QuestId;
+        public int ChapterId;
+        public int Slot;
+        public int Continues;
+        public bool Consumed;
+        public bool Ended;
+    }
+}
