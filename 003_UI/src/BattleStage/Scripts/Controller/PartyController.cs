@@ -11,17 +11,17 @@ using UI.Scripts.Parts.BattleStatusDetail;
 using UI.Scripts.Parts.BattleStatusDetailGroupNode;
 using UI.Scripts.Sound;
 using UI.Scripts.Settings.Sound;
-using Program.Scripts.Data.Entity;
 using Program.Scripts.Domains.Battle;
 using Program.Scripts.Domains.Character;
 using UnityEngine.UI;
 using UniRx;
 using UnityEngine.Playables;
 using System.Linq;
-using UI.Scripts.Scenes;
 
 namespace BattleStage.Scripts.Controller
 {
+    // The namespace BattleStage.Scripts.Debug hides UnityEngine.Debug here.
+    using Debug = UnityEngine.Debug;
     public class PartyController : MonoBehaviour
     {
         // 編成陣形用配列のクラス

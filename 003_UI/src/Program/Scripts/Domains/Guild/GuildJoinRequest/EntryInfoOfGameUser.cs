@@ -1,8 +1,8 @@
+using UI.Scripts.PageViewModels.Guild;
 using Program.Scripts.Domains.GameUser;
-using Program.Scripts.UI.Scripts.PageViewModels.Guild;
 using System;
 
-using UIEnum = Program.Scripts.UI.Scripts.UIEnum;
+using UIEnum = UI.Scripts.UIEnum;
 
 
 namespace Program.Scripts.Domains.Guild.GuildJoinRequest

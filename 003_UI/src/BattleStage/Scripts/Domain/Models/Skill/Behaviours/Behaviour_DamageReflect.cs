@@ -5,11 +5,12 @@ using BattleStage.Scripts.JsonParser;
 using BattleStage.Scripts.Utils;
 using SimpleJSON;
 using UI.Scripts.Parts;
-using UI.Scripts.Parts.Modifiers;
 using UnityEngine;
 
 namespace BattleStage.Scripts.Domain.Models.Skill.Behaviours
 {
+    // The namespace BattleStage.Scripts.Debug hides UnityEngine.Debug here.
+    using Debug = UnityEngine.Debug;
     [System.Diagnostics.DebuggerDisplay("{DebugDescription}")]
     public class Behaviour_DamageReflect : ISkillBehaviourPart
     {
