@@ -204,7 +204,7 @@ namespace UI.Scripts.Page.Character
                 .AddTo(this);
 
             // キャラタイプアイコン更新
-            CharacterTypeSpriteLoader.Load(viewModel.CharacterType)
+            CommonIconLoader.LoadUnitTypeIconImage(viewModel.CharacterType)
                 .SubscribeToImage(_characterTypeIconImage)
                 .AddTo(this);
             

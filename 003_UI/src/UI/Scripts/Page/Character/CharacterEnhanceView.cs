@@ -194,7 +194,7 @@ namespace UI.Scripts.Page.Character
                 .SubscribeToImage(CommonGradeSmallImage)
                 .AddTo(this);
 
-                CharacterTypeSpriteLoader.Load(info.Type).SubscribeToImage(UnitTypeIcon).AddTo(this);
+                CommonIconLoader.LoadUnitTypeIconImage(info.Type).SubscribeToImage(UnitTypeIcon).AddTo(this);
                 UnitNameText.text = info.Name;
                 CurrentLevelNumberText.text = string.Format(LEVEL_FORMAT_STRING, info.Level);
                 LockIcon.SetActive(info.IsLock);
