@@ -92,7 +92,7 @@ namespace UI.Scripts.Parts
 
             SetPopupParameters(OverlayObject.GetCommonPopupTransition(ITEM_DETAIL_POPUP_ID));
 
-            yield return EnumeratorExtention.ToSafeEnumerator(popupView,
+            yield return EnumeratorExtention.ToSafeEnumerator<IObservable<CommonPopup.SelectType>>(popupView,
                 (observable) =>
                 {
                     result = observable;

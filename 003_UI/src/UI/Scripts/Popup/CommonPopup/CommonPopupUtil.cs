@@ -89,7 +89,7 @@ namespace UI.Scripts.Popup.CommonPopup
             // Load errors are rethrown, so they reach the parent's subscription rather than being
             // swallowed.
             yield return PopupController.Instance.OpenCommonPopup(popupId)
-                .ToSafeEnumerator
+                .ToSafeEnumerator<IObservable<SelectType>>
                 (observable =>
                 {
                     result = observable;
