@@ -30,7 +30,7 @@ namespace UI.Scripts.PageTransitions
                 {
                     // Filters by ItemType, so every item type except EvolutionMaterial appears.
                     _havingItems = itemlist
-                        .Where(item => item.ItemType != ItemType.EvolutionMaterial)
+                        .Where(item => item.ItemType != UIEnum.ItemType.EvolutionMaterial)
                         .ToList();
                 },
                     ex =>

@@ -108,7 +108,7 @@ namespace UI.Scripts.PageTransitions
                     },
                     ex =>
                     {
-                        _friendList = new List<Friend>();
+                        _friendList = new List<Program.Scripts.Domains.Friend.Friend>();
                     }
                 ).AsUnitObservable());
 

@@ -100,7 +100,7 @@ namespace UI.Scripts.Parts
         {
             switch (state)
             {
-                case FriendListCardFriendSearchState.None:
+                case FriendListCardFriendSearchState.SendRequest:
                     _friendRequestButon.gameObject.SetActive(true);
                     _friendRequestView.gameObject.SetActive(false);
                     _friendApproveButon.gameObject.SetActive(false);

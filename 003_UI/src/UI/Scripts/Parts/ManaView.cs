@@ -22,7 +22,7 @@ namespace UI.Scripts.Parts
         /// </summary>
         public void Bind(IManaViewModel viewModel)
         {
-            if (viewModel.ManaType == ManaType.None)
+            if (viewModel.ManaType == Element.None)
             {
                 gameObject.SetActive(false);
                 return;

@@ -223,7 +223,7 @@ namespace UI.Scripts.Parts
                 _selectPartyViewModel.AutoCompositionViewModel.Bind(
                     currentPartyViewModel.PartyMemberThumbnailViewModels.First().Party.PartySlot,
                     new Program.Scripts.Domains.Party.ID(currentPartyViewModel.PartyID),
-                    PartyType.PVE,
+                    Program.Scripts.Domains.Party.PartyType.PVE,
                     _selectPartyViewModel.Quest);
                 selectPartyTransition.Bind(_selectPartyViewModel.AutoCompositionViewModel);
                 SingletonMonoBehaviour<TransitionController>.Instance

@@ -169,7 +169,7 @@ namespace UI.Scripts.Page.View
 						// Arena always uses the first party in the list, while quest uses the
 						// selected index. Either list being empty makes First() throw.
 						IPartyMemberThumbnailViewModel partyMember = _currentPartsAViewModel.Type.Value == PartyType.Arena ? _currentSelectedPartyList.First().PartyMemberThumbnailViewModels.First() : _currentSelectedPartyList[_currentPartsAViewModel.SelectedPartyIndex.Value].PartyMemberThumbnailViewModels.First();
-						characterPartyViewModel.AutoCompositionViewModel.Bind(partyMember.Party.PartySlot, partyMember.Party.ID, _currentPartsAViewModel.Type.Value == PartyType.Arena ? Program.Scripts.Domains.Party.PartyType.Arena : Program.Scripts.Domains.Party.PartyType.Quest);
+						characterPartyViewModel.AutoCompositionViewModel.Bind(partyMember.Party.PartySlot, partyMember.Party.ID, _currentPartsAViewModel.Type.Value == UI.Scripts.Interfaces.Character.PartyType.Arena ? Program.Scripts.Domains.Party.PartyType.PVP : Program.Scripts.Domains.Party.PartyType.PVE);
                         transition.Bind(characterPartyViewModel.AutoCompositionViewModel);
 						SingletonMonoBehaviour<TransitionController>.Instance.Transition(transition);
 						characterPartyViewModel.OnClickAutoCompositionButton();

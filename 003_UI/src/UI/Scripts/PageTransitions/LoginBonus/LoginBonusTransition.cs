@@ -82,7 +82,7 @@ namespace UI.Scripts.PageTransitions.LoginBonus
 															 rewardData.IsAcquired, rewardData.IsFeatured);
 			}
 
-			if (rewardData.LoginBonusRewardType == UIEnum.LoginBonusRewardType.Chara)
+			if (rewardData.LoginBonusRewardType == UIEnum.LoginBonusRewardType.Character)
 			{
 				var charaData = (CharaBonusData)rewardData;
 				return new LoginBonusCharacterRewardViewModel(charaData.IsMaterial,

@@ -206,7 +206,7 @@ namespace UI.Scripts.Parts.Battle
 
         public void PlayActivateJingle()
         {
-            JingleType jingle = !this._isEnemy ? JingleType.OracleAssist : JingleType.OracleAssist_Rival;
+            JingleType jingle = !this._isEnemy ? JingleType.OracleAssistAlly : JingleType.OracleAssistEnemy;
             SingletonMonoBehaviour<SoundPlayer>.Instance.PlayJingle(jingle);
         }
 

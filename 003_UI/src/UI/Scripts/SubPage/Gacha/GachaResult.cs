@@ -106,7 +106,7 @@ namespace UI.Scripts.SubPage.Gacha
         {
             _goodsType = GoodsType.Equipment;
             _equipModel = equipModel;
-            EquipmentParametersViewModel = new EquipmentParametersViewModel(_equipModel);
+            EquipmentParametersViewModel = new PageViewModels.Shop.EquipmentParametersViewModel(_equipModel);
             SetCardRarityType();
         }
 

@@ -200,7 +200,7 @@ namespace UI.Scripts.SubPage.LotteryTicket
             // Rare results always use the SS jingle; other results use _gachaResultRareJingle,
             // which this class never assigns, so subclasses are expected to set it, for example
             // from _resultRare.
-            var jingle = isRate ? JingleType.GachaOpenRareSS : _gachaResultRareJingle;
+            var jingle = isRate ? JingleType.GachaOpenRare5 : _gachaResultRareJingle;
             var resultAnimationString = isRate ? GetResultRateAnimationString() : GetResultNormalAnimationString();
 
             return Observable.FromCoroutine<Unit>( 

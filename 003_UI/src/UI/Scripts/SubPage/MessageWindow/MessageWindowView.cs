@@ -305,7 +305,7 @@ namespace UI.Scripts.SubPage.MessageWindow
         private bool IsAnimationChangeCompleted(MessageWindowAnimationLayer layer)
         {
             var visibled = _partsAnimator.GetBool(PARTS_VISIBLE_PARAMETER_NAME_TABLE[layer]);
-            var selectState = visibled ? MessageWindowAnimationState.Visibled : MessageWindowAnimationState.Hidden;
+            var selectState = visibled ? MessageWindowAnimationState.Wait : MessageWindowAnimationState.Idle;
             return _partsAnimationStateDictionary[layer].Value == selectState;
         }
         

@@ -284,7 +284,7 @@ namespace UI.Scripts.SubPage.UserProfile
             _statusUpValueText.text = (0).ToString();
             // A bonus is shown only when both a stat type and a nonzero value exist, for example
             // type set with value 5 gives "+5".
-            if (data.StatusType == CharacterStatusParameterType.None || data.StatusUpValue == 0)
+            if (data.StatusType == UIEnum.CharacterStatusParameterType.None || data.StatusUpValue == 0)
             {
                 // ステータス上昇タイプと値がない場合は何もしないで終了
                 return;
