@@ -51,7 +51,7 @@ namespace UI.Scripts.PageTransitions
         {
             return TransitionEvent
                 .Where(e => e == Event.Close)
-                .Select(_ => Unit.Default)
+                .Select(_ => UniRx.Unit.Default)
                 .First();
         }
         

@@ -24,6 +24,7 @@ using UnityEngine.Assertions;
 using UnityEngine.Purchasing;
 using UtageExtensions;
 using UI.Scripts.Common;
+using UI.Scripts.Interfaces.Gacha;
 
 namespace UI.Scripts.Parts
 {

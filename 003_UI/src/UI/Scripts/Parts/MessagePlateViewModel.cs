@@ -21,6 +21,9 @@ namespace UI.Scripts.Parts
     /// </summary>
     public class MessagePlateViewModel : IMessagePlateViewModel
     {
+        // A text message carries no stamp.
+        private const int NO_STAMP_ID = 0;
+
         readonly ReactiveProperty<string> _inputChatTextProperty = new ReactiveProperty<string>();
         readonly Subject<Unit> _sendMessageSuccessSubject = new Subject<Unit>();
         /// <summary>
@@ -82,7 +85,7 @@ namespace UI.Scripts.Parts
                 // A room ID of zero or less means no personal room, and nothing is sent.
                 if (roomID > 0)
                 {
-                    var sendPersonalMessageOperation = ChatComponent.Instance.SendPersonalChatMessage(roomID, _inputChatTextProperty.Value).ToYieldInstruction();
+                    var sendPersonalMessageOperation = ChatComponent.Instance.SendPersonalChatMessage(roomID, _inputChatTextProperty.Value, NO_STAMP_ID).ToYieldInstruction();
                     yield return sendPersonalMessageOperation;
                     if (sendPersonalMessageOperation.HasError)
                     {
@@ -102,7 +105,7 @@ namespace UI.Scripts.Parts
                 uint guildID = MyData.Guild != null ? MyData.Guild.ID : 0;
                 if (guildID > 0)
                 {
-                    var sendGuildMessageOperation = ChatComponent.Instance.SendGuildChatMessage(_inputChatTextProperty.Value).ToYieldInstruction();
+                    var sendGuildMessageOperation = ChatComponent.Instance.SendGuildChatMessage(_inputChatTextProperty.Value, NO_STAMP_ID).ToYieldInstruction();
                     yield return sendGuildMessageOperation;
                     if (sendGuildMessageOperation.HasError)
                     {

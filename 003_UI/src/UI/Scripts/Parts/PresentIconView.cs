@@ -5,6 +5,7 @@ using UI.Scripts.Common;
 using UI.Scripts.Interfaces.Parts;
 using UI.Scripts.PageViewModels.Battle;
 using UnityEngine;
+using PresentContent = Program.Scripts.Domains.Present.PresentContent;
 
 namespace UI.Scripts.Parts
 {

@@ -142,7 +142,7 @@ namespace UI.Scripts.SubPage
             transition.Config.BindForOtherPrefab = obj => 
                 obj
                     .GetComponent<ItemListNodeLargeView>()
-                    .Bind(itemListNodeLargeViewModel);
+                    .Bind(itemListNodeLargeViewModel, true);
         }
         
         /// <summary>

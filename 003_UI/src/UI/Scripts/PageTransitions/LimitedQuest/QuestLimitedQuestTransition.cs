@@ -23,7 +23,7 @@ namespace UI.Scripts.PageTransitions.LimitedQuest
                 .CombineLatest(
                     ConsumableCurrencyData.Instance
                         .RefleshGold(),
-                    (_val1,_val2) => Unit.Default
+                    (_val1,_val2) => UniRx.Unit.Default
                 )
                 .Do(_ =>
                     {

@@ -151,7 +151,7 @@ namespace UI.Scripts.Parts.MyPage
             PlayerPrefs.SetInt(FACE_ID, faceID);
         }
 
-        public void InitLimitedQuestCharacterImage(string characterResourceID, int faceID)
+        public void InitLimitedQuestCharacterImage(string characterResourceID, int faceID = DEFAULT_FACE_ID)
         {
             // No error handler here, unlike the other loaders, so a failed load leaves the
             // previous images as they were.

@@ -19,6 +19,9 @@ namespace UI.Scripts.PageTransitions.Popup.SubPage
     /// </summary>
     public class ChatListTransition : CommonSubPageTransition
     {
+        // The log is read from its newest message.
+        private const int LATEST_OFFSET_ID = 0;
+
         ChatListPartsType _chatType;
         Program.Scripts.Domains.GameUser.ID _friendGameUserID;
         int _personalChatRoomID = 0;
@@ -85,7 +88,7 @@ namespace UI.Scripts.PageTransitions.Popup.SubPage
                 }
 
                 // パーソナルチャット
-                var personalMessageLogOperation = ChatComponent.Instance.GetPersonalChatLog(roomID).ToYieldInstruction();
+                var personalMessageLogOperation = ChatComponent.Instance.GetPersonalChatLog(roomID, LATEST_OFFSET_ID).ToYieldInstruction();
                 yield return personalMessageLogOperation;
                 // If the log fetch fails, the stored room is reset to 0. The unread check below
                 // then compares against room 0 as well.
@@ -111,7 +114,7 @@ namespace UI.Scripts.PageTransitions.Popup.SubPage
             _guildChatLog = new List<ChatMessage>();
             if (MyData.Guild != null && MyData.Guild.ID > 0)
             {
-                var operation = ChatComponent.Instance.GetGuildChatLog().ToYieldInstruction();
+                var operation = ChatComponent.Instance.GetGuildChatLog(LATEST_OFFSET_ID).ToYieldInstruction();
                 yield return operation;
                 _guildChatLog = new List<ChatMessage>(operation.Result.ToArray());
             }
