@@ -229,7 +229,7 @@ namespace UI.Scripts.Page
                     });
             
             // A retired battle exits as Retired. Every other loss exits as Defeat.
-            var exitReason = data.Retired ? BattleExitReason.Retired : BattleExitReason.Defeat;
+            var exitReason = data.Retired ? BattleExitReason.Retired : BattleExitReason.Lose;
             
             data.TransitObject.LoadSceneForExit(exitReason, data, battleLoseObservable);
         }

@@ -233,7 +233,7 @@ namespace UI.Scripts.Page
             }
             
             // A PvP loss that is not a retirement exits with None, whereas PvE uses Defeat.
-            var exitReason = data.Retired ? BattleExitReason.Retired : BattleExitReason.None;
+            var exitReason = data.Retired ? BattleExitReason.Retired : BattleExitReason.Unknown;
 
             var battleLoseObservable =
                 Observable.ReturnUnit()

@@ -316,7 +316,7 @@ namespace UI.Scripts.Page
             {
                 // Approval limit failing yields the friend-count cause; otherwise the request
                 // limit failed, so the pending-request cause is shown.
-                var reason = FriendApplicantComponent.GetInstance().CanRequest() ? CantFriendRequestCause.申請可能フレンド20人 : CantFriendRequestCause.申請可能フレンド申請30件;
+                var reason = FriendApplicantComponent.GetInstance().CanRequest() ? CantFriendRequestCause.LimitMyFriendCount : CantFriendRequestCause.LimitFriendRequestCount;
                 ShowCantFriendRequestPopup(reason)
                     .Subscribe(_ => CallMethodByType(next))
                     .AddTo(this);

@@ -17,6 +17,7 @@ namespace UI.Scripts.PageTransitions
         private ICommonPopupFormatter _formatter = new DefaultFormatter();
         private readonly CommonPopupSoundSettings _soundSettings = new CommonPopupSoundSettings();
         private object[] _bodyTextArgs;
+        private object[] _titleTextArgs;
 
         public int ID
         {
@@ -53,6 +54,30 @@ namespace UI.Scripts.PageTransitions
             SetBodyText(args);
         }
 
+        /// <summary>
+        /// As SetBodyText, for the title.
+        /// </summary>
+        public void FormatTitleText(params object[] args)
+        {
+            _titleTextArgs = args;
+        }
+
+        /// <summary>
+        /// How many of the popup's buttons have a prefab.
+        /// </summary>
+        public int GetButtonNum()
+        {
+            var count = 0;
+            foreach (var button in new[] { _config.Button1, _config.Button2, _config.Button3 })
+            {
+                if (button != null && button.ButtonPrefab != null)
+                {
+                    count++;
+                }
+            }
+            return count;
+        }
+
         public override IEnumerator LoadAsync()
         {
             yield break;
@@ -78,8 +103,14 @@ namespace UI.Scripts.PageTransitions
                 bodyText = string.Format(bodyText, _bodyTextArgs);
             }
 
+            var titleText = _formatter.GetTitleText(_config);
+            if (_titleTextArgs != null && titleText != null)
+            {
+                titleText = string.Format(titleText, _titleTextArgs);
+            }
+
             var popup = GetPopupInstance<Parts.CommonPopup.CommonPopup>();
-            popup.Setup(_config, _formatter.GetTitleText(_config), bodyText, _formatter, _soundSettings);
+            popup.Setup(_config, titleText, bodyText, _formatter, _soundSettings);
         }
     }
 }

@@ -5,6 +5,7 @@ using UI.Scripts.PageViewModels.Present;
 using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
+using PresentContent = Program.Scripts.Domains.Present.PresentContent;
 
 #pragma warning disable 0168
 

@@ -133,7 +133,7 @@ namespace UI.Scripts.Parts.Common
                     }
 
                     // プライベートチャットならサムネイルタップでユーザ情報表示
-                    if (_chatListPartsType == ChatListPartsType.PRIVATE)
+                    if (_chatListPartsType == ChatListPartsType.USER)
                     {
                         // In private chat a tap opens the user's page instead.
                         viewModel.OnClickPlayerPageButton();
