@@ -1,11 +1,4 @@
 using System.Collections;
-using AssetBundles;
-using Program.Scripts.Components.Communication.TellMeDomain;
-using Program.Scripts.Controllers;
-using UI.Scripts.Page;
-using UI.Scripts.PageViewModels.Top;
-using UniRx;
-using UnityEngine;
 
 namespace UI.Scripts.PageTransitions.Top
 {
