@@ -59,7 +59,7 @@ namespace Program.Scripts.Components.Auth.User
             };
             // Yielding keeps the coroutine waiting until creation finishes; User is only set on
             // success.
-            yield return _userRepository.CreateByParameter(parameter: parameter)
+            yield return _userRepository.CreateByParameter(model: parameter)
                 .StartAsCoroutine(
                     (user) =>
                     {

@@ -70,7 +70,7 @@ namespace Program.Scripts.Components.Auth.User
             };
             // This is a separate create call from the guest one; the parameter includes the textID
             // obtained above.
-            yield return _userRepository.CreateTorvatraByParameter(parameter: parameter)
+            yield return _userRepository.CreateTorvatraByParameter(model: parameter)
                 .StartAsCoroutine(
                     (user) =>
                     {

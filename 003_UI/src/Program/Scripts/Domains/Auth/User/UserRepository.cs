@@ -21,9 +21,9 @@ namespace Program.Scripts.Domains.Auth.User
         private const string CredentialFileName = "credential";
 
 
-        public UserRepository(IApiClient apiClient)
+        public UserRepository(IApiClient client)
         {
-            _apiClient = apiClient;
+            _apiClient = client;
             _factory = new UserFactory();
         }
 
