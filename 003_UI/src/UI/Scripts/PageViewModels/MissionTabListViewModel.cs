@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Program.Scripts.Domains.Missions;
 using UI.Scripts.Interfaces.Mission;
 using UI.Scripts.PageViewModels.Mission;
 using UniRx;

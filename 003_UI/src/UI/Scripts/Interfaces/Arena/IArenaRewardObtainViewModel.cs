@@ -1,4 +1,3 @@
-using UI.Scripts.Interfaces.Common;
 using UniRx;
 
 namespace UI.Scripts.Interfaces.Arena

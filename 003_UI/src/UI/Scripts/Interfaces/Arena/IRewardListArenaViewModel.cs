@@ -1,6 +1,4 @@
-using Program.Scripts.Domains.GameUser;
 using UI.Scripts.Interfaces.Common;
-using UniRx;
 
 namespace UI.Scripts.Interfaces.Arena
 {

@@ -1,4 +1,3 @@
-using BattleStage.Scripts.Domain.BattleUnit;
 
 namespace UI.Scripts.Interfaces.Battle
 {

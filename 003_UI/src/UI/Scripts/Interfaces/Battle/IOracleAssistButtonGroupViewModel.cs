@@ -1,4 +1,3 @@
-using System;
 using UniRx;
 
 namespace UI.Scripts.Interfaces.Battle

@@ -1,5 +1,4 @@
 using System.Collections;
-using UI.Scripts.UIEnum;
 
 namespace UI.Scripts.Interfaces.CacheClear
 {

@@ -1,4 +1,3 @@
-using Program.Scripts.Domains.Character.Flavor;
 using Program.Scripts.Domains.Character.Flavor.Relic;
 
 namespace UI.Scripts.Interfaces.Character

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using UI.Scripts.PageViewModels.Common;
 using UI.Scripts.UIEnum;
 using UI.Scripts.Interfaces.Common;
 using UniRx;

@@ -1,4 +1,3 @@
-using UI.Scripts.PageViewModels.Common;
 using UI.Scripts.UIEnum;
 using UniRx;
 

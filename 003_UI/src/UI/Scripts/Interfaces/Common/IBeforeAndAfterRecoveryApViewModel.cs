@@ -1,4 +1,3 @@
-using UnityEngine;
 
 namespace UI.Scripts.Interfaces.Common
 {

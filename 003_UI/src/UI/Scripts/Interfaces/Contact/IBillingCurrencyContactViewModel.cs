@@ -1,5 +1,4 @@
 using Picker;
-using UI.Scripts.UIEnum;
 using UnityEngine.UI;
 using UniRx;
 

@@ -1,6 +1,5 @@
 using UI.Scripts.SubPage.Equipment;
 using UniRx;
-using UnityEngine;
 
 namespace UI.Scripts.Interfaces.Equipment
 {

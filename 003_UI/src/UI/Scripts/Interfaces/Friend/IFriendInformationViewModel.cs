@@ -1,5 +1,4 @@
 using System;
-using Program.Scripts.Domains.Friend;
 using Program.Scripts.Domains.GameUser;
 
 namespace UI.Scripts.Interfaces.Friend

@@ -1,7 +1,6 @@
 using System;
 using Program.Scripts.Domains.GameUser;
 using UI.Scripts.UIEnum;
-using UniRx;
 
 namespace UI.Scripts.Interfaces.Guild
 {

@@ -1,4 +1,3 @@
-using Program.Scripts.Domains.Guild;
 using UI.Scripts.UIEnum;
 using UniRx;
 

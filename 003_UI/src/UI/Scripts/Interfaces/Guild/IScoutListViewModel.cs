@@ -1,4 +1,3 @@
-using UI.Scripts.UIEnum.SortFilterType.Guild;
 using UniRx;
 
 namespace UI.Scripts.Interfaces.Guild

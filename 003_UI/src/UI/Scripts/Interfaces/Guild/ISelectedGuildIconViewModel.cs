@@ -1,5 +1,4 @@
 using Program.Scripts.Domains.Guild.GuildIcon;
-using UI.Scripts.UIEnum;
 using UniRx;
 
 namespace UI.Scripts.Interfaces.Guild

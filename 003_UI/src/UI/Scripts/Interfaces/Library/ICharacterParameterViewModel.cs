@@ -1,4 +1,3 @@
-using Program.Scripts.Domains.Character;
 using UI.Scripts.UIEnum;
 
 namespace UI.Scripts.Interfaces.Library

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using UI.Scripts.Interfaces.Library;
 
 namespace UI.Scripts.Interfaces.Library
 {

@@ -1,5 +1,4 @@
 using Program.Scripts.Domains.Character;
-using UI.Scripts.Interfaces.Character;
 using UI.Scripts.Interfaces.Common;
 
 namespace UI.Scripts.Interfaces.LoginBonus

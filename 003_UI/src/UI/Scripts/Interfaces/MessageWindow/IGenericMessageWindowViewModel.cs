@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using UI.Scripts.UIEnum;
 
 namespace UI.Scripts.Interfaces.MessageWindow
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Program.Scripts.Domains.MessageWindow;
-using UI.Scripts.UIEnum;
 
 namespace UI.Scripts.Interfaces.MessageWindow
 {

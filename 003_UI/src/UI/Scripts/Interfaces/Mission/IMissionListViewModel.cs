@@ -1,4 +1,3 @@
-using Program.Scripts.Domains.Missions;
 using Program.Scripts.Domains.Reward;
 using UI.Scripts.Interfaces.Common;
 using UI.Scripts.Interfaces.Equipment;

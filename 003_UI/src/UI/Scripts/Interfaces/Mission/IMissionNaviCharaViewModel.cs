@@ -1,4 +1,3 @@
-using Program.Scripts.Domains.Missions;
 
 namespace UI.Scripts.Interfaces.Mission
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Program.Scripts.Domains.Missions;
 using UniRx;
 
 namespace UI.Scripts.Interfaces.Mission

@@ -1,4 +1,3 @@
-using Program.Scripts.Domains.Equipment;
 
 namespace UI.Scripts.Interfaces.Parts
 {

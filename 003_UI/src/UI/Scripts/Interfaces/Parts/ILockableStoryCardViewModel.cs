@@ -1,4 +1,3 @@
-using BattleStage.Scripts;
 using UI.Scripts.UIEnum;
 
 namespace UI.Scripts.Interfaces.Parts

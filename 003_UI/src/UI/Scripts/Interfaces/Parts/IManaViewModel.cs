@@ -1,4 +1,3 @@
-using BattleStage.Scripts;
 using BattleStage.Scripts.Domain.BattleUnit;
 using Element = BattleStage.Scripts.Domain.BattleUnit.Element;
 

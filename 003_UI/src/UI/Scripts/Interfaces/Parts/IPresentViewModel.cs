@@ -1,7 +1,5 @@
-using Program.Scripts.Domains;
 using Program.Scripts.Domains.Character;
 using Program.Scripts.Domains.Equipment;
-using Program.Scripts.Domains.Present;
 
 namespace UI.Scripts.Interfaces.Parts
 {

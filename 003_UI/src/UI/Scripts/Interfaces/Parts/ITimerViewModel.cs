@@ -1,5 +1,4 @@
 using Program.Scripts.Utils;
-using UI.Scripts.UIEnum;
 using UniRx;
 
 namespace UI.Scripts.Interfaces.Parts

@@ -1,5 +1,4 @@
 using UI.Scripts.Interfaces.Parts;
-using UI.Scripts.UIEnum;
 
 namespace UI.Scripts.Interfaces.Popup
 {

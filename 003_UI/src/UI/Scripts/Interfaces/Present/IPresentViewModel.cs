@@ -2,7 +2,6 @@ using System;
 using UI.Scripts.Interfaces.Common;
 using UI.Scripts.Interfaces.Equipment;
 using UI.Scripts.Parts;
-using Program.Scripts.Domains.Present;
 
 namespace UI.Scripts.Interfaces.Present
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UI.Scripts.Interfaces.Common;
-using UI.Scripts.Interfaces.Equipment;
 
 namespace UI.Scripts.Interfaces.Present
 {

@@ -1,4 +1,3 @@
-using Program.Scripts.Domains.Present;
 using Program.Scripts.Domains.Quest;
 using UniRx;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UI.Scripts.Interfaces.Character.Common;
 using UI.Scripts.UIEnum;
-using UI.Scripts.UIEnum.SortFilterType.Character;
 using UniRx;
 
 namespace UI.Scripts.Interfaces.Quest

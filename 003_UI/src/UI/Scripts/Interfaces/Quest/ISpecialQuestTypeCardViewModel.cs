@@ -1,4 +1,3 @@
-using UI.Scripts.UIEnum;
 using UniRx;
 
 namespace UI.Scripts.Interfaces.Quest

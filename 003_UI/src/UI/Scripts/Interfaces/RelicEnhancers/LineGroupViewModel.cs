@@ -1,6 +1,4 @@
-using System;
 using Program.Scripts.Domains.RelicEnhancer;
-using UI.Scripts.PageViewModels.RelicEnhancers;
 using UI.Scripts.UIEnum;
 using UniRx;
 

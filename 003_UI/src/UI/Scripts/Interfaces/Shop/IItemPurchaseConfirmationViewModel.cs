@@ -1,5 +1,4 @@
 using UI.Scripts.Interfaces.Gacha;
-using UI.Scripts.UIEnum;
 
 namespace UI.Scripts.Interfaces.Shop
 {

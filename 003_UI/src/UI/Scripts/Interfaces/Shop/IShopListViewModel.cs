@@ -1,5 +1,4 @@
 using System;
-using UI.Scripts.Interfaces.Character;
 using UI.Scripts.Interfaces.Common;
 using UI.Scripts.Interfaces.Equipment;
 using UI.Scripts.Interfaces.Parts;

@@ -1,8 +1,6 @@
-using System;
 using UI.Scripts.Common;
 using UI.Scripts.Interfaces.Arena;
 using UniRx;
-using UnityEngine;
 using UnityEngine.UI;
 
 namespace UI.Scripts.PageViewModels.Arena

@@ -1,5 +1,4 @@
 using Program.Scripts.Domains.Arena;
-using Program.Scripts.Extensions;
 using UI.Scripts.Interfaces.Arena;
 using System.Collections.Generic;
 using UniRx;

@@ -1,6 +1,5 @@
 using Program.Scripts.Domains.Arena;
 using UI.Scripts.Interfaces.Arena;
-using UniRx;
 
 namespace UI.Scripts.PageViewModels.Arena
 {

@@ -1,4 +1,3 @@
-using Program.Scripts.Domains.Arena;
 using UI.Scripts.Interfaces.Arena;
 using UniRx;
 

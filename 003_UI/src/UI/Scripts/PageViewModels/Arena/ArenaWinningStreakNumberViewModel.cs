@@ -1,6 +1,5 @@
 using UI.Scripts.Interfaces.Arena;
 using UniRx;
-using UnityEngine.Assertions;
 
 namespace UI.Scripts.PageViewModels.Arena
 {

@@ -1,6 +1,5 @@
 using UI.Scripts.Interfaces.Arena;
 using UniRx;
-using UnityEngine;
 
 namespace UI.Scripts.PageViewModels.Arena
 {

@@ -1,4 +1,3 @@
-using System;
 using UI.Scripts.Interfaces.Battle;
 using UniRx;
 

@@ -1,4 +1,3 @@
-using System;
 using UI.Scripts.Interfaces.Equipment;
 using Program.Scripts.Domains.Equipment;
 using UniRx;

@@ -1,5 +1,4 @@
 using UI.Scripts.Interfaces.Common;
-using UniRx;
 
 namespace UI.Scripts.PageViewModels.Battle
 {

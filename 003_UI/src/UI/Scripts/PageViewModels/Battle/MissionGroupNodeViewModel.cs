@@ -2,7 +2,6 @@ using Program.Scripts.Domains.Quest.QuestBattle.Achievement;
 using Program.Scripts.Domains.Reward;
 using UI.Scripts.Interfaces.Battle;
 using UI.Scripts.UIEnum;
-using UniRx;
 using UnityEngine;
 
 namespace UI.Scripts.PageViewModels.Battle

@@ -1,8 +1,6 @@
 using System.Collections.ObjectModel;
-using Program.Scripts.Domains.Character;
 using UI.Scripts.Interfaces.Character;
 using UI.Scripts.Interfaces.Common;
-using UI.Scripts.Interfaces.Mission;
 using UI.Scripts.Parts;
 
 namespace UI.Scripts.PageViewModels.Character

@@ -1,6 +1,4 @@
-using Picker;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace UI.Scripts.PageViewModels.Popup.SubPage
 {

@@ -1,6 +1,4 @@
-using System;
 using System.Collections.Generic;
-using Program.Scripts.Domains.Title;
 using Picker;
 using UI.Scripts.PageViewModels.Download;
 using UI.Scripts.Parts.Download;

@@ -1,4 +1,3 @@
-using Program.Scripts.Domains.Character.Master;
 using Program.Scripts.Domains.Title;
 using UI.Scripts.Interfaces.Download;
 

@@ -1,5 +1,4 @@
 using UI.Scripts.Interfaces.Download;
-using UniRx;
 
 namespace UI.Scripts.PageViewModels.Download
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UI.Scripts.Interfaces.Guild;
-using UI.Scripts.PageViewModels.Guild.SortComparer;
 using UI.Scripts.UIEnum.SortFilterType.Guild;
 
 namespace UI.Scripts.PageViewModels.Guild

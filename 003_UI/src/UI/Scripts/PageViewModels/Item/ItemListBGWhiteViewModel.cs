@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using Program.Scripts.Domains.Item;
 using UI.Scripts.Interfaces.Item;
 
 namespace UI.Scripts.PageViewModels.Item

@@ -3,7 +3,6 @@ using Program.Scripts.Domains.Equipment.SortFilterTypes;
 using UI.Scripts.Interfaces.Library;
 using UI.Scripts.UIEnum;
 using UI.Scripts.UIEnum.SortFilterType.Equipment;
-using UI.Scripts.UIEnum.SortFilterType.Character;
 using UniRx;
 
 namespace UI.Scripts.PageViewModels.Library

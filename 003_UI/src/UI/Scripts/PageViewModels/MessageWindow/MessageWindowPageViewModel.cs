@@ -1,4 +1,3 @@
-using Program.Scripts.Domains.MessageWindow;
 using UI.Scripts.Interfaces.MessageWindow;
 
 namespace UI.Scripts.PageViewModels.MessageWindow

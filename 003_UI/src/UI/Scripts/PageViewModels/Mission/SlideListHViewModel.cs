@@ -1,8 +1,6 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using UI.Scripts.Interfaces.Mission;
-using Program.Scripts.Domains.Missions;
 using UniRx;
 
 namespace UI.Scripts.PageViewModels.Mission

@@ -1,7 +1,5 @@
-using UI.Scripts.UIEnum;
 using UniRx;
 using UI.Scripts.Interfaces.Parts;
-using Object = UnityEngine.Object;
 
 namespace UI.Scripts.PageViewModels.PartsViewModels
 {

@@ -1,9 +1,7 @@
 using Program.Scripts.Domains.Event;
 using Program.Scripts.Domains.Shop.Currency;
-using UI.Scripts.UIEnum;
 using UniRx;
 using UI.Scripts.Interfaces.Parts;
-using Object = UnityEngine.Object;
 
 namespace UI.Scripts.PageViewModels.PartsViewModels
 {

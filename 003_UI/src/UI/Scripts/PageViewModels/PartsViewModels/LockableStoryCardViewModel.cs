@@ -1,5 +1,4 @@
 using UI.Scripts.Interfaces.Parts;
-using Object = UnityEngine.Object;
 
 namespace UI.Scripts.PageViewModels.PartsViewModels
 {

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
-using UI.Scripts.UIEnum;
 using UniRx;
 using UI.Scripts.Interfaces.Parts;
-using Object = UnityEngine.Object;
 
 namespace UI.Scripts.PageViewModels.PartsViewModels
 {

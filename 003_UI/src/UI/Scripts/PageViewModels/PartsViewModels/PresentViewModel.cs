@@ -1,10 +1,8 @@
 using Program.Scripts.Domains.Character;
 using Program.Scripts.Domains.Equipment;
 using Program.Scripts.Domains.Present.PresentContent;
-using UI.Scripts.UIEnum;
 using UniRx;
 using UI.Scripts.Interfaces.Parts;
-using Object = UnityEngine.Object;
 
 namespace UI.Scripts.PageViewModels.PartsViewModels
 {

@@ -1,6 +1,4 @@
-using Program.Scripts.Domains.Quest;
 using UI.Scripts.Interfaces.Parts;
-using UI.Scripts.UIEnum;
 using Object = UnityEngine.Object;
 
 namespace UI.Scripts.PageViewModels.PartsViewModels

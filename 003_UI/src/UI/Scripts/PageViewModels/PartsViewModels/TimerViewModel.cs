@@ -1,7 +1,6 @@
 using Program.Scripts.Utils;
 using UniRx;
 using UI.Scripts.Interfaces.Parts;
-using Object = UnityEngine.Object;
 
 namespace UI.Scripts.PageViewModels.PartsViewModels
 {

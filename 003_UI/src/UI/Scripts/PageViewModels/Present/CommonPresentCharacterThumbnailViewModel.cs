@@ -1,4 +1,3 @@
-using System;
 using BattleStage.Scripts.Domain.BattleUnit;
 using UI.Scripts.Interfaces.Character;
 using UI.Scripts.Interfaces.Common;

@@ -1,4 +1,3 @@
-using System;
 using Program.Scripts.Domains.Equipment;
 using UI.Scripts.Interfaces.Equipment;
 using UniRx;

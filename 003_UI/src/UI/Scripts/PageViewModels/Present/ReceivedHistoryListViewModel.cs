@@ -1,9 +1,7 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using UniRx;
 using UnityEngine;
-using Program.Scripts.Domains.Present;
 using Program.Scripts.Domains.Present.ReceivedHistory;
 using UI.Scripts.Interfaces.Present;
 using UI.Scripts.Interfaces.Common;

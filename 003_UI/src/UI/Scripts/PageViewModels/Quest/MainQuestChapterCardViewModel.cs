@@ -1,8 +1,6 @@
-using System;
 using Program.Scripts.Domains.World.Chapter;
 using UI.Scripts.Interfaces.Quest;
 using UniRx;
-using UnityEngine;
 
 namespace UI.Scripts.PageViewModels.Quest
 {

@@ -1,4 +1,3 @@
-using System;
 using Program.Scripts.Domains.World.Chapter;
 using UI.Scripts.Interfaces.Quest;
 using UniRx;

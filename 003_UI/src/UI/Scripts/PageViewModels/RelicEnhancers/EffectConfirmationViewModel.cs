@@ -1,4 +1,3 @@
-using System;
 using UI.Scripts.Interfaces.RelicEnhancers;
 using UI.Scripts.UIEnum;
 using UniRx;

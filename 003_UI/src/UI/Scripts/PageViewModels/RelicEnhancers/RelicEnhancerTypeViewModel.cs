@@ -1,9 +1,6 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
-using Program.Scripts.Domains.RelicEnhancer;
 using UI.Scripts.Interfaces.RelicEnhancers;
-using UI.Scripts.UIEnum;
 using UI.Scripts.UIEnum.SortFilterType.Character;
 using UniRx;
 

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using UI.Scripts.Common;
 using UI.Scripts.Interfaces.RelicEnhancers;

@@ -4,7 +4,6 @@ using System.Text.RegularExpressions;
 using UI.Scripts.Interfaces.Library;
 using UI.Scripts.UIEnum;
 using UniRx;
-using Program.Scripts.Domains.Word;
 
 namespace UI.Scripts.PageViewModels.Word
 {

@@ -1,4 +1,3 @@
-using Program.Scripts.Domains.Word;
 using UI.Scripts.Interfaces.Library;
 using UniRx;
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using UniRx;
 
 namespace UI.Scripts.Interfaces.Friend.Page
 {

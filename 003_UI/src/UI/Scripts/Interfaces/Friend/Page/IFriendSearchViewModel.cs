@@ -1,4 +1,3 @@
-using Program.Scripts.Domains.Friend;
 using UI.Scripts.Parts;
 using UniRx;
 

@@ -1,4 +1,3 @@
-using UniRx;
 
 namespace UI.Scripts.Interfaces.Friend.SubPage
 {

@@ -1,5 +1,4 @@
 using UI.Scripts.SubPage;
-using UI.Scripts.UIEnum;
 using UniRx;
 
 namespace UI.Scripts.Interfaces.Friend.SubPage

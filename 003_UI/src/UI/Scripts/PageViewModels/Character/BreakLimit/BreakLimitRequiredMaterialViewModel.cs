@@ -1,5 +1,4 @@
 using Program.Scripts.Domains.Character.BreakLimit;
-using Program.Scripts.Domains.Item;
 using UI.Scripts.Interfaces.Character.BreakLimit;
 using UI.Scripts.Interfaces.Common;
 

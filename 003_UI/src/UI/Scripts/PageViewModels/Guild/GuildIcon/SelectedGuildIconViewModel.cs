@@ -1,4 +1,3 @@
-using Program.Scripts.Domains.Guild.GuildIcon;
 using UI.Scripts.Interfaces.Guild;
 using UniRx;
 

@@ -1,6 +1,5 @@
 using UI.Scripts.Interfaces.Guild;
 using Program.Scripts.Domains.Guild.History;
-using UI.Scripts.UIEnum;
 
 namespace UI.Scripts.PageViewModels.Guild.MyGuild
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UI.Scripts.Interfaces.Guild;
-using UI.Scripts.UIEnum;
 
 namespace UI.Scripts.PageViewModels.Guild.MyGuild
 {

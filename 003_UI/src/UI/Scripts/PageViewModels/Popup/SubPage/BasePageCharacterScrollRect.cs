@@ -1,7 +1,6 @@
 using Picker;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using UnityEngine.UI;
 
 namespace UI.Scripts.PageViewModels.Popup.SubPage
 {

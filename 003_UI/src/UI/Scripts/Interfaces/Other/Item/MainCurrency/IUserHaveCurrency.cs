@@ -1,5 +1,4 @@
 using UI.Scripts.Interfaces.Common;
-using UI.Scripts.PageViewModels.Library;
 using static UI.Scripts.Parts.SlideListGViewModel;
 
 namespace UI.Scripts.Interfaces.Other.Item.MainCurrency

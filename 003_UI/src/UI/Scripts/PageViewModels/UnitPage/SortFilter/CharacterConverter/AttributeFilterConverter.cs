@@ -1,4 +1,3 @@
-using System;
 using Program.Scripts.Domains.Character;
 using Program.Scripts.Domains.Character.CharacterSortFilter;
 using UI.Scripts.PageViewModels.UnitPage.SortFilter;

@@ -1,4 +1,3 @@
-using System;
 using Program.Scripts.Domains.Friend;
 using Program.Scripts.Interface.Sort;
 using UI.Scripts.Interfaces.Guild;

@@ -1,4 +1,3 @@
-using Program.Scripts.Interface.Sort;
 using UI.Scripts.Interfaces.Guild;
 using UI.Scripts.PageViewModels.Guild.GuildMemberManage.ScoutList.Sorter.Comparer;
 using UI.Scripts.Sort;
