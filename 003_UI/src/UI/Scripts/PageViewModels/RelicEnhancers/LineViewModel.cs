@@ -28,7 +28,7 @@ namespace UI.Scripts.PageViewModels.RelicEnhancers
 
                 // The line counts as open only when both ends are at CurrentLevel; any other pair
                 // of conditions, including just one end at CurrentLevel, reads as closed.
-                if (cond == EnhancerConditionCellType.CurrentLevel && cond2 == EnhancerConditionCellType.CurrentLevel)
+                if (cond == EnhancerConditionCellType.Opend && cond2 == EnhancerConditionCellType.Opend)
                 {
                     return true;
                 }

@@ -36,7 +36,7 @@ namespace UI.Scripts.PageViewModels.Guild.GuildIcon
             // Each entry compares itself with the current emblem, so only a matching one starts
             // settled and selected.
             GuildIconList = _guildIconList.GetNormalList().Select(
-                guildIcon => new SelectedGuildIconViewModel(guildIcon, _selectedGuildIcon)).ToList<ISelectedGuildIconViewModel>();
+                guildIcon => new SelectedGuildIconViewModel(guildIcon, _selectedGuildIcon)).Cast<ISelectedGuildIconViewModel>().ToList();
 
             // Taps from all entries are merged; the outer stream fires before selection flags
             // update, so listeners see the old flags.
