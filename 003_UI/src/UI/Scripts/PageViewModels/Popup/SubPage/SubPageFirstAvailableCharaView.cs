@@ -14,6 +14,7 @@ using UnityEngine.UI;
 
 namespace UI.Scripts.PageViewModels.Popup.SubPage
 {
+    using Common = UI.Scripts.Common;
     [RequireComponent(typeof(ObservablePointerClickTrigger))]
     public class SubPageFirstAvailableCharaView : Parts.Popup
     {
