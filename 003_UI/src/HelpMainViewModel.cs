@@ -1,4 +1,3 @@
-using UI.Scripts.Interfaces.Help;
 using UI.Scripts.PageTransitions.Mypage;
 using UI.Scripts.Route;
 using UI.Scripts.Sound;
@@ -23,7 +22,7 @@ public class HelpMainViewModel : MonoBehaviour
             {
                 SingletonMonoBehaviour<SoundPlayer>.Instance.PlayCommonSound(CommonSoundType.CommonSE1);
                 SingletonMonoBehaviour<PageRouter>.Instance
-                    .DoTransition<MypageTransition>(addHistory: false);
+                    .DoTransition<MypageTransition>(isStack: false);
             })
             .AddTo(this);
     }

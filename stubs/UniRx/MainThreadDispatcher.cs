@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Threading;
 using UnityEngine;
 
 namespace UniRx
@@ -10,6 +11,7 @@ namespace UniRx
     public sealed class MainThreadDispatcher : MonoBehaviour
     {
         private static MainThreadDispatcher _instance;
+        private static int _mainThreadId = -1;
 
         // Posted actions may come from any thread (a web request completing on a worker).
         private static readonly object _queueGate = new object();
@@ -18,7 +20,6 @@ namespace UniRx
 
         private readonly List<FrameWork> _frameWorks = new List<FrameWork>();
         private Subject<bool> _onApplicationFocus;
-        private Subject<bool> _onApplicationPause;
 
         private sealed class FrameWork
         {
@@ -29,12 +30,13 @@ namespace UniRx
         /// <summary>
         /// Makes the dispatcher on first use, on a GameObject kept across scene loads.
         /// </summary>
-        public static void Initialize()
+        internal static void Initialize()
         {
             if (_instance != null)
             {
                 return;
             }
+            _mainThreadId = Thread.CurrentThread.ManagedThreadId;
             var gameObject = new GameObject("MainThreadDispatcher");
             _instance = gameObject.AddComponent<MainThreadDispatcher>();
             DontDestroyOnLoad(gameObject);
@@ -47,14 +49,6 @@ namespace UniRx
                 Initialize();
                 return _instance;
             }
-        }
-
-        /// <summary>
-        /// Queues the action for the dispatcher's next Update; safe from any thread.
-        /// </summary>
-        public static void Post(Action<object> action, object state)
-        {
-            Post(() => action(state));
         }
 
         internal static void Post(Action action)
@@ -73,12 +67,35 @@ namespace UniRx
             Instance._frameWorks.Add(new FrameWork { StartFrame = Time.frameCount, Step = step });
         }
 
-        internal static Coroutine StartRoutine(IEnumerator routine)
+        internal static bool IsMainThread
         {
-            return Instance.StartCoroutine(routine);
+            get { return Thread.CurrentThread.ManagedThreadId == _mainThreadId; }
         }
 
-        internal static void StopRoutine(Coroutine coroutine)
+        /// <summary>
+        /// Starts the coroutine now on the main thread; from another thread, on the next Update.
+        /// </summary>
+        internal static IDisposable StartRoutine(IEnumerator routine)
+        {
+            var instance = Instance;
+            if (IsMainThread)
+            {
+                var started = instance.StartCoroutine(routine);
+                return Disposable.Create(() => StopRoutine(started));
+            }
+            var serial = new SerialDisposable();
+            Post(() =>
+            {
+                if (!serial.IsDisposed)
+                {
+                    var coroutine = instance.StartCoroutine(routine);
+                    serial.Disposable = Disposable.Create(() => StopRoutine(coroutine));
+                }
+            });
+            return serial;
+        }
+
+        private static void StopRoutine(Coroutine coroutine)
         {
             if (_instance != null && coroutine != null)
             {
@@ -92,17 +109,12 @@ namespace UniRx
             return instance._onApplicationFocus ?? (instance._onApplicationFocus = new Subject<bool>());
         }
 
-        public static IObservable<bool> OnApplicationPauseAsObservable()
-        {
-            var instance = Instance;
-            return instance._onApplicationPause ?? (instance._onApplicationPause = new Subject<bool>());
-        }
-
         private void Awake()
         {
             if (_instance == null)
             {
                 _instance = this;
+                _mainThreadId = Thread.CurrentThread.ManagedThreadId;
             }
         }
 
@@ -169,14 +181,6 @@ namespace UniRx
             if (_onApplicationFocus != null)
             {
                 _onApplicationFocus.OnNext(focus);
-            }
-        }
-
-        private void OnApplicationPause(bool pause)
-        {
-            if (_onApplicationPause != null)
-            {
-                _onApplicationPause.OnNext(pause);
             }
         }
 

@@ -6,10 +6,10 @@ using BattleStage.Scripts.Domain;
 using BattleStage.Scripts.Domain.Models;
 using BattleStage.Scripts.Domain.Models.Status;
 using UI.Scripts.Parts;
-using UI.Scripts.Parts.BattleStatusChangeInfo;
+using static UI.Scripts.Parts.BattleStatusChangeInfo;
 using UI.Scripts.Parts.BattleStatusDetailGroupNode;
 using UI.Scripts.Parts.BattleStatusFlyText;
-using UI.Scripts.Parts.BattleUnitStatusIcon;
+using static UI.Scripts.Parts.BattleUnitStatusIcon;
 using UniRx;
 using UnityEngine;
 using BattleStage.Scripts.Domain.Item;
@@ -85,7 +85,7 @@ namespace BattleStage.Scripts.Controller
 				// This returns null when the party has no unit with this ID, so callers that read
 				// Status on it will throw.
 				var model = SingletonMonoBehaviour<BattleController>.Instance.Model;
-				var party = IsEnemy ? model.EnemyParty : model.PlayerParty;
+				var party = IsEnemy ? (Party)model.EnemyParty : model.PlayerParty;
 				return party?[UnitID];
 			}
 		}

@@ -209,7 +209,7 @@ namespace BattleStage.Scripts.Debug
                     case Category.Other:
                         // The state name is looked up once per effect and shared by all of its
                         // targets.
-                        string stateName = GetStateName(processData.EffectSet, processData.EffectSet.Category.ToDisplayName());
+                        string stateName = GetStateName((BattleStage.Scripts.Domain.Models.Skill.SkillEffectSet)processData.EffectSet, processData.EffectSet.Category.ToDisplayName());
                         foreach (CharacterUnit target in processData.ProcessingTargetUnits)
                         {
                             DebugBattleMessageState(ref debugMsg, target.MasterData.Name, stateName);
@@ -269,7 +269,7 @@ namespace BattleStage.Scripts.Debug
             msg = msg + TargetUnitName + " は " + stateName + " を受けた!!\n";
         }
 
-        public static void Judges(bool judge, Party winParty, IEnumerable<TimelineEvent> battleTimelineOrderList)
+        public static void Judges(bool judge, Domain.Models.Party winParty, IEnumerable<TimelineEvent> battleTimelineOrderList)
         {
             // Result text is logged first, followed by the winning party's status and the final
             // turn order.

@@ -5,7 +5,6 @@ using System.Linq;
 using Program.Scripts.Domains.Character;
 using Program.Scripts.Domains.Equipment;
 using UI.Scripts.Common.InfiniteScroll.Limited;
-using Program.Scripts.SceneManagement;
 using UI.Scripts.Interfaces.Equipment;
 using UI.Scripts.PageTransitions;
 using UI.Scripts.PageTransitions.Popup.SubPage;
@@ -56,11 +55,11 @@ namespace UI.Scripts.Parts
         /// </summary>
         public void Bind(
             Equipments equipmentList,
-            List<Character> characterList,
+            List<Program.Scripts.Domains.Character.Character> characterList,
             EquipmentPageType equipmentPageType = EquipmentPageType.EquipmentList,
             EquipmentViewModel selectEquipmentViewModel = null,
             List<EquipmentViewModel> equipmentHoldList = null,
-            List<Equipment> newEquipments = null
+            List<Program.Scripts.Domains.Equipment.Equipment> newEquipments = null
         )
         {
             // Old cards are destroyed before the new view models are built, so two generations

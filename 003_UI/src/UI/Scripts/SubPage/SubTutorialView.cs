@@ -12,13 +12,12 @@ using UI.Scripts.Utils;
 using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
-using Logger = UI.Scripts.Common.Logger;
 using Object = System.Object;
 using Picker;
 
 namespace UI.Scripts.SubPage
 {
-    public class SubTutorialView : Popup
+    public class SubTutorialView : Parts.Popup
     {
         [SerializeField] private Animator _popupAnimation;
         [SerializeField] private Button _closeButton;

@@ -4,13 +4,10 @@ using System.Collections.Generic;
 using DG.Tweening;
 using UI.Scripts.Common;
 using UI.Scripts.Common.AssetBundle;
-using UI.Scripts.Constants;
 using UI.Scripts.Interfaces.Common;
 using UI.Scripts.Interfaces.Equipment.Set;
-using UI.Scripts.Page.Equipments;
 using UI.Scripts.PageTransitions.Popup.SubPage;
 using UI.Scripts.PageViewModels.Equipment;
-using UI.Scripts.PageViewModels.EquipmentSet;
 using UI.Scripts.PageViewModels.SubTutorial;
 using UI.Scripts.PageViewModels.UnitPage;
 using UI.Scripts.Parts;
@@ -29,6 +26,8 @@ using UI.Scripts.UIEnum;
 
 namespace UI.Scripts.Page.View
 {
+    using Equipment = Program.Scripts.Domains.Equipment.Equipment;
+    using Character = Program.Scripts.Domains.Character.Character;
     /// <summary>
     /// Screen for choosing a character from a sortable slide list and showing its portrait, level,
     /// stats and the four worn items. Bind must run before any thumbnail is tapped, and Start must

@@ -1,9 +1,7 @@
 using System.Linq;
 using UI.Scripts.Common.AssetBundle;
-using UI.Scripts.Domains;
 using UI.Scripts.Interfaces.Common;
 using UI.Scripts.Interfaces.Friend.Page;
-using UI.Scripts.PageViewModels.Chat;
 using UI.Scripts.PageViewModels.Common;
 using UI.Scripts.PageViewModels.Friend;
 using UI.Scripts.Parts;
@@ -13,7 +11,6 @@ using UI.Scripts.Utils;
 using UnityEngine;
 using UnityEngine.UI;
 using UniRx;
-using Program.Scripts.Domains.ChatHistory;
 using Program.Scripts.Domains.Friend.FriendApplicant;
 using Program.Scripts.Domains.GameUser;
 
@@ -44,7 +41,7 @@ namespace UI.Scripts.Page.View
         /// Call once per page show; each step subscribes to the view model, so repeated calls stack
         /// handlers.
         /// </summary>
-        public void Bind(IFriendRequestViewModel friendRequestViewModel, GameUser.ID otherGameUserID = null)
+        public void Bind(IFriendRequestViewModel friendRequestViewModel, Program.Scripts.Domains.GameUser.ID otherGameUserID = null)
         {
             _friendRequestViewModel = friendRequestViewModel;
             BindHeaderViews();

@@ -7,11 +7,9 @@ using Program.Scripts.Components.Item;
 using Program.Scripts.Components.Party;
 using Program.Scripts.Domains.Character;
 using Program.Scripts.Domains.Character.Evolution;
-using Program.Scripts.Domains.Character.Thumbnail;
 using Program.Scripts.Domains.Equipment;
 using Program.Scripts.Domains.Item;
 using Program.Scripts.Domains.MyData;
-using Program.Scripts.Systems.Extensions;
 using UI.Scripts.Common;
 using UI.Scripts.Common.AssetBundle;
 using UI.Scripts.Page.Character;
@@ -22,6 +20,7 @@ using UnityEngine;
 
 namespace UI.Scripts.PageTransitions.Unit
 {
+    using Item = Program.Scripts.Domains.Item.Item;
     /// <summary>
     /// Loads everything the evolution screen needs, data first and images second, then builds the
     /// evolution store and view model.

@@ -1,8 +1,6 @@
-using CommonPopup;
 using UniRx;
 using UI.Scripts.Common;
 using UI.Scripts.Common.AssetBundle;
-using UI.Scripts.Common.GuildMemberAdmin;
 using UI.Scripts.Interfaces.Guild;
 using UI.Scripts.PageTransitions;
 using UI.Scripts.Route;
@@ -10,6 +8,7 @@ using UI.Scripts.Settings.Sound;
 using UI.Scripts.UIEnum;
 using UnityEngine;
 using UnityEngine.UI;
+using UI.Scripts.Parts.CommonPopup;
 
 namespace UI.Scripts.Parts.Guild
 {
@@ -253,7 +252,7 @@ namespace UI.Scripts.Parts.Guild
                     // The popup is closed for every choice; only OK goes on to trigger the
                     // approval request.
                     PopupController.Instance.CloseStartAsCoroutine();  // ポップアップを閉じる
-                    if (selectType != SelectType.OK) return;
+                    if (selectType != SelectType.Button2) return;
                     
                     viewModel.OnClickApprovalPopupButton();  // 承認処理
                 }).AddTo(this);
@@ -271,7 +270,7 @@ namespace UI.Scripts.Parts.Guild
                 {
                     // Same pattern as approval: close on any choice, act only on OK.
                     PopupController.Instance.CloseStartAsCoroutine();  // ポップアップを閉じる
-                    if (selectType != SelectType.OK) return;
+                    if (selectType != SelectType.Button2) return;
                     
                     viewModel.OnClickRejectPopupButton();  // 却下処理
                 }).AddTo(this);

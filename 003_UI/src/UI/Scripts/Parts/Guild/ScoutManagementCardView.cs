@@ -5,7 +5,6 @@ using UI.Scripts.Interfaces.Guild;
 using UI.Scripts.PageTransitions;
 using UI.Scripts.Route;
 using UI.Scripts.UIEnum;
-using UI.Scripts.Utils.Extensions;
 using UniRx;
 using UnityEngine;
 using UnityEngine.Serialization;
@@ -135,7 +134,7 @@ namespace UI.Scripts.Parts.Guild
                 {
                     // Only the first button confirms the cancel. Any other choice closes just the
                     // top popup.
-                    if (selectType == CommonPopup.SelectType.FirstButton)
+                    if (selectType == CommonPopup.SelectType.Button1)
                     {
                         viewModel.OnClickCancelPopupButton();
                     }
@@ -177,7 +176,7 @@ namespace UI.Scripts.Parts.Guild
         /// </summary>
         private IObservable<CommonPopup.SelectType> SubscribePopUpSelectButton(int popupID)
         {
-            return Observable.FromCoroutineValue(() => PopupController.Instance.OpenCommonPopup(popupID))
+            return Observable.FromCoroutineValue<IObservable<CommonPopup.SelectType>>(() => PopupController.Instance.OpenCommonPopup(popupID))
                 .SelectMany(x => x);
         }
     }

@@ -12,10 +12,11 @@ using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
 using Vexe.Runtime.Extensions;
+using CommonPopup = UI.Scripts.Parts.CommonPopup;
 
 namespace UI.Scripts.SubPage.Contact
 {
-    public class BillingCurrencyContactView : Popup
+    public class BillingCurrencyContactView : Parts.Popup
     {
         private const string SUBPAGE_POPUP_ANIMATION_OPEN = "SubPageIndexAnimation_Open";
         private const string SUBPAGE_POPUP_ANIMATION_CLOSE = "SubPageIndexAnimation_Close";

@@ -7,7 +7,6 @@ using UI.Scripts.Interfaces.Gacha;
 using UI.Scripts.Parts;
 using UI.Scripts.Route;
 using UI.Scripts.Utils;
-using UI.Scripts.ViewModels.PageImpl.Gacha;
 using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
@@ -18,7 +17,7 @@ namespace UI.Scripts.SubPage.Gacha
     /// Confirmation popup for a gacha draw; it builds its contents only once a non-null view model
     /// has been bound.
     /// </summary>
-    public class GachaConfirmationView : Popup
+    public class GachaConfirmationView : Parts.Popup
     {
         const string POPUP_ANIMATION_OPEN = "SubPageIndexAnimation_Open";
         const string POPUP_ANIMATION_CLOSE = "SubPageIndexAnimation_Close";

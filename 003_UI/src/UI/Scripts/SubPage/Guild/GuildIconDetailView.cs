@@ -15,6 +15,7 @@ using UniRx;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
+using CommonPopup = UI.Scripts.Parts.CommonPopup;
 
 namespace UI.Scripts.SubPage.Guild
 {
@@ -22,7 +23,7 @@ namespace UI.Scripts.SubPage.Guild
     /// Popup for choosing a guild icon. It marks the standard-icon toggle when any icon is unseen,
     /// previews the selected icon, and confirms the choice through a common dialog.
     /// </summary>
-    public class GuildIconDetailView : Popup
+    public class GuildIconDetailView : Parts.Popup
     {
         private const string POPUP_ANIMATION_OPEN = "SubPageIndexAnimation_Open";
         private const string POPUP_ANIMATION_CLOSE = "SubPageIndexAnimation_Close";
@@ -183,7 +184,7 @@ namespace UI.Scripts.SubPage.Guild
         {
             // Runs the open coroutine and takes the observable it yields, then flattens that so
             // callers receive the button the player pressed.
-            return Observable.FromCoroutineValue(() => PopupController.Instance.OpenCommonPopup(popupID)).SelectMany(x => x);
+            return Observable.FromCoroutineValue<IObservable<CommonPopup.SelectType>>(() => PopupController.Instance.OpenCommonPopup(popupID)).SelectMany(x => x);
         }
 
         private void Start()

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Program.Scripts.Domains.Guild.GuildJoinRequest;
 using UI.Scripts.Common.AssetBundle;
-using UI.Scripts.Extensions.ExtUniRx;
 using UI.Scripts.Interfaces.Guild;
 using UI.Scripts.Parts;
 using UI.Scripts.Route;
@@ -19,7 +18,7 @@ namespace UI.Scripts.SubPage.Guild
 	/// each list is fetched with GetComponent.
 	/// </summary>
 	[RequireComponent(typeof(ManageMemberListView), typeof(ManageJoinRequestListView), typeof(ManageScoutListView))]
-	public class GuildMemberManageView : Popup
+	public class GuildMemberManageView : Parts.Popup
 	{
 		private const string POPUP_ANIMATION_OPEN = "SubPageIndexAnimation_Open";
 

@@ -1,13 +1,10 @@
 using DG.Tweening;
-using Program.Scripts.Domains.Common;
 using Program.Scripts.Domains.Friend;
 using Program.Scripts.Extensions;
 using System;
 using UI.Scripts.Common;
 using UI.Scripts.Interfaces.Guild;
-using UI.Scripts.Models.Api;
 using UI.Scripts.Parts.CommonPopup;
-using UI.Scripts.Parts.CommonPopup.Factory;
 using UI.Scripts.Parts.Guild;
 using UI.Scripts.Route;
 using UI.Scripts.UIEnum;
@@ -198,7 +195,7 @@ namespace UI.Scripts.SubPage.Guild
                     // The popup is closed before the choice is checked, so both answers dismiss
                     // it, and only Positive starts the reject.
                     StartCoroutine(PopupController.Instance.Close());
-                    if(selectType != SelectType.Positive) return;
+                    if(selectType != SelectType.Button2) return;
                     viewModel.OnClickPopupBulkRejectButton();
                 })
                 .AddTo(this);
@@ -209,7 +206,7 @@ namespace UI.Scripts.SubPage.Guild
         /// player's SelectType choice.
         /// </summary>
         IObservable<SelectType> SubscribePopUpSelectButton(int popupID) =>
-            Observable.FromCoroutineValue(
+            Observable.FromCoroutineValue<IObservable<SelectType>>(
                 () => PopupController.Instance.OpenCommonPopup(popupID)
             ).SelectMany(x => x);
     }

@@ -9,7 +9,6 @@ using UI.Scripts.Route;
 using UI.Scripts.Settings.Sound;
 using UI.Scripts.Sound;
 using UI.Scripts.UIEnum;
-using UI.Scripts.UIEnum.LoadConfig;
 using UI.Scripts.Utils;
 using UniRx;
 using UniRx.Triggers;
@@ -23,7 +22,7 @@ namespace UI.Scripts.SubPage.Library
     /// Glossary popup. An index strip of toggles is linked to a slide list of entries, and the
     /// panel shows the chosen entry's text, optional image and voice buttons.
     /// </summary>
-    public class WordLibraryView : Popup
+    public class WordLibraryView : Parts.Popup
     {
         private readonly ReactiveProperty<IWordLibraryViewModel> _viewModel = new ReactiveProperty<IWordLibraryViewModel>();
 

@@ -10,7 +10,6 @@ using UI.Scripts.Utils;
 using UI.Scripts.PageTransitions.Shop;
 using UI.Scripts.Settings.Sound;
 using UI.Scripts.UIEnum;
-using Modules.Sound.Scripts;
 using UI.Scripts.Parts.CommonPopup;
 using UI.Scripts.PageTransitions;
 using UnityEngine;
@@ -24,7 +23,7 @@ namespace UI.Scripts.SubPage.Shop
     /// the balance before and after the purchase and chains the result popups raised by the view
     /// model.
     /// </summary>
-    public class PurchaseConfirmationView : Popup
+    public class PurchaseConfirmationView : Parts.Popup
     {
         //購入完了時のポップアップのPopupId
         private const int SHOW_SUCCESS_POPUP_ID = 234;

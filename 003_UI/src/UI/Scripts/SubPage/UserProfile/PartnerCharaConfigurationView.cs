@@ -11,11 +11,10 @@ using UI.Scripts.Utils;
 using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
-using Logger = UI.Scripts.Common.Logger;
 
 namespace UI.Scripts.SubPage.UserProfile
 {
-    public class PartnerCharaConfigurationView : Popup
+    public class PartnerCharaConfigurationView : Parts.Popup
     {
         private const string POPUP_ANIMATION_OPEN = "SubPageIndexAnimation_Open";
         private const string POPUP_ANIMATION_CLOSE = "SubPageIndexAnimation_Close";

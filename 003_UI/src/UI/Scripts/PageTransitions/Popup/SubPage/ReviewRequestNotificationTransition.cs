@@ -1,11 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
-using Program.Scripts.Components.ReviewInfo;
-using Program.Scripts.Domains.ReviewInfo;
-using Program.Scripts.Network.DTOModels;
-using UI.Scripts.PageViewModels.Popup.Basic;
 using UI.Scripts.PageViewModels.Popup.SubPage;
-using UI.Scripts.Parts.Popup;
 using UniRx;
 
 namespace UI.Scripts.PageTransitions.Popup.SubPage

@@ -5,21 +5,17 @@ using BattleStage.Scripts.Domain.Models.Status;
 using BattleStage.Scripts.Hookable;
 using DG.Tweening;
 using Program.Scripts.Extensions;
-using Program.Scripts.Unit;
 using SimpleJSON;
 using UnityEngine;
 using Vexe.Runtime.Extensions;
 using System.Collections.Generic;
 using System.Linq;
 using BattleStage.Scripts.Domain.Models.SituationTester;
-using BattleStage.View;
-using BattleStage.View.Battle.Effect;
-using BattleStage.View.Extensions;
-using BattleStage.View.Models;
-using Program.Scripts.Battle;
 
 namespace BattleStage.Scripts.Domain.Models.Skill.Behaviours
 {
+    // The namespace BattleStage.Scripts.Debug hides UnityEngine.Debug here.
+    using Debug = UnityEngine.Debug;
     [System.Diagnostics.DebuggerDisplay("{DebugDescription}")]
     public class Behaviour_AddEffectSet : ISkillBehaviourPart
     {
