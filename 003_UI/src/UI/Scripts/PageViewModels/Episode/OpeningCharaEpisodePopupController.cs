@@ -18,7 +18,7 @@ namespace UI.Scripts.PageViewModels.Episode
     {
         // FromCoroutineValue yields the inner observable of the popup, and SelectMany flattens it
         // to the selected button.
-        Observable.FromCoroutineValue(() => PopupController.Instance.OpenCommonPopup(POPUP_ID))
+        Observable.FromCoroutineValue<IObservable<SelectType>>(() => PopupController.Instance.OpenCommonPopup(POPUP_ID))
           .SelectMany(x => x)
           .Subscribe(selectType =>
                      {
