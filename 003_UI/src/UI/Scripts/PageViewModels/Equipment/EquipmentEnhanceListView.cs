@@ -19,6 +19,7 @@ using UI.Scripts.PageTransitions.Equipment;
 using UI.Scripts.Sound;
 using UnityEngine;
 using UnityEngine.UI;
+using UiEffect;
 using UniRx;
 using UI.Scripts.Common.AssetBundle;
 using Vexe.Runtime.Extensions;

@@ -69,7 +69,7 @@ namespace UI.Scripts.PageViewModels.Guild.ProfileEdit
         /// </summary>
         public void InitializeAutoApprovalType(AutoApprovalMap guildPlayStyleMap)
         {
-            var toggle = guildPlayStyleMap.AutoApprovalPairs.First(x => x.Type == (_guild.IsAutoApprove ? AutoApprovalType.On : AutoApprovalType.Off))
+            var toggle = guildPlayStyleMap.AutoApprovalPairs.First(x => x.Type == (_guild.IsAutoApprove ? AutoApprovalFilterOption.ON : AutoApprovalFilterOption.OFF))
                 .Toggle;
 
             // Clears the group before checking the chosen toggle, so exactly one toggle shows as
