@@ -22,7 +22,7 @@ namespace UI.Scripts.PageViewModels.EventLimitedQuest
             UpdateBase(eventInfo);
             // Quests are already unlocked here, so the unlock button is shown disabled and emits
             // nothing.
-            UnlockButton = new ButtonViewModel(Observable.Empty<Unit>(), isInteractable: false);
+            UnlockButton = new ButtonViewModel(Observable.Empty<Unit>(), isEnabled: false);
             // When the lock time is reached the component is refreshed, and the new info arrives
             // through the watch stream as a new state.
             TimerToLock = new TimerViewModel(Observable.ReturnUnit().SelectMany(_ => EventLimitedQuestComponent.Instance.Refresh()),

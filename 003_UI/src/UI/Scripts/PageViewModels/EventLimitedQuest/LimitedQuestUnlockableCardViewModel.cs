@@ -35,7 +35,7 @@ namespace UI.Scripts.PageViewModels.EventLimitedQuest
                 Observable.ReturnUnit()
                     .OpenAndCloseCommonPopup(HOW_TO_UNLOCK_POPUP_ID)
                     .AsUnitObservable(),
-                isInteractable: true);
+                isEnabled: true);
         }
     }
 }

@@ -2,7 +2,7 @@ using Program.Scripts.Domains.Equipment;
 using Program.Scripts.Domains.Equipment.Group;
 using Program.Scripts.Domains.GachaCategory;
 using UI.Scripts.PageTransitions.Popup.SubPage;
-using UI.Scripts.PageViewModels.Shop;
+using EquipmentParametersViewModel = UI.Scripts.PageViewModels.Shop.EquipmentParametersViewModel;
 using UI.Scripts.Parts;
 using UI.Scripts.Route;
 

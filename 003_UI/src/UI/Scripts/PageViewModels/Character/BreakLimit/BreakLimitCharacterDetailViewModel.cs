@@ -25,6 +25,7 @@ using Program.Scripts.Domains.World.Chapter;
 
 namespace UI.Scripts.PageViewModels.Character.BreakLimit
 {
+	using Item = Program.Scripts.Domains.Item.Item;
 		/// <summary>
 		/// 限界突破画面
 		/// </summary>
@@ -298,7 +299,7 @@ namespace UI.Scripts.PageViewModels.Character.BreakLimit
 								{
 										// Button2 goes to the special quest page opened on chapter
 										// 10001, and the popup closes whichever button is pressed.
-										PageRouter.Instance.GetTransition<QuestSpQuestTransition>().SetDefaultChapterID(new ID(10001));
+										PageRouter.Instance.GetTransition<QuestSpQuestTransition>().SetDefaultChapterID(new Program.Scripts.Domains.World.Chapter.ID(10001));
 										PageRouter.Instance.DoTransition<QuestSpQuestTransition>(false);
 								}
 								PopupController.Instance.CloseStartAsCoroutine();

@@ -57,7 +57,7 @@ namespace UI.Scripts.PageViewModels.Character.Party
                    .Subscribe(parties =>
                    {
                        var opponentPartyList = parties.Where(party => party.PartyType == Program.Scripts.Domains.Party.PartyType.PVP).ToList();
-                       _opponentPartyViewModel = new CharacterPartyViewModel(opponentPartyList, PartyInformationPage.ABOUT, _opponentGameUserID,isOpponent:true);
+                       _opponentPartyViewModel = new CharacterPartyViewModel(opponentPartyList, PartyInformationPage.ABOUT, _opponentGameUserID,isThumbnailClickable:true);
 
                        // An opponent with no PVP party cannot be fought, so the bout is refused
                        // rather than started.

@@ -75,7 +75,7 @@ namespace UI.Scripts.PageViewModels.Guild.OtherGuild
                     return (IMyGuildMemberCardViewModel)new MyGuildMemberCardViewModel(guildCardUserDataViewModel);
                 }).ToList();
             SlideListGuildMemberViewModel slideListGuildMember = new SlideListGuildMemberViewModel(
-                guildMembers: guildMemberCards);
+                myGuildMemberCardList: guildMemberCards);
             MemberListViewModel = new GuildMemberListViewModel(slideListGuildMember);
         }
 

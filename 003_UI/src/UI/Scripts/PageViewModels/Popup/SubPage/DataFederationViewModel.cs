@@ -43,10 +43,11 @@ namespace UI.Scripts.PageViewModels.Popup.SubPage
                         // ビューモデルに渡してへんにせな。
                         _federationUser = new UserBasicInformationViewModel
                         (
-                            id: data.ID.Value,
-                            icon: data.Icon,
+                            gameUserID: data.ID.Value,
+                            iconResourceId: data.Icon,
                             name: data.Name,
-                            rank: data.Rank
+                            rank: data.Rank,
+                            isFriend: false
                         );
 
                         var transition = PopupController.Instance.GetCommonPopupTransition(CORRECT_FEDERATION_CODE_POPUP_ID);
