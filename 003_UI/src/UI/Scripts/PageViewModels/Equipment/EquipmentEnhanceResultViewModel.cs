@@ -20,7 +20,7 @@ namespace UI.Scripts.PageViewModels.Equipment
             ResourceID = enhanceResult.Equipment.EquipmentResourceId;
             // Only the exact string "great_success" maps to Success; any other value, including
             // null, maps to Fail.
-            EnhanceResult = enhanceResult.EnhanceResult == "great_success" ? EnhanceResultState.Success : EnhanceResultState.Fail;
+            EnhanceResult = enhanceResult.EnhanceResult == "great_success" ? EnhanceResultState.GreatSuccess : EnhanceResultState.Success;
             EquipmentEnhanceResultParametersViewModel = new EquipmentEnhanceResultParametersViewModel(baseEquipment, enhanceResult, havingCharacters, expTable);
             EXPTable = expTable;
         }
