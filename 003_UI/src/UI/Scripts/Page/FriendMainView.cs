@@ -3,11 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using DG.Tweening;
 using UI.Scripts.Common.AssetBundle;
-using UI.Scripts.Extensions;
 using UI.Scripts.Interfaces.Friend;
 using UI.Scripts.PageTransitions;
-using UI.Scripts.PageTransitionsParams.MyPage;
-using UI.Scripts.PageViewModels.Chat;
 using UI.Scripts.PageViewModels.Common;
 using UI.Scripts.PageViewModels.Friend;
 using UI.Scripts.Parts;
@@ -18,12 +15,11 @@ using UI.Scripts.Sound;
 using UI.Scripts.Utils;
 using UnityEngine;
 using UnityEngine.UI;
+using UniRx.Triggers;
 using UniRx;
-using Program.Scripts.Components.ChatHistory;
 using Program.Scripts.Components.Friend;
 using Program.Scripts.Components.Friend.Greeting;
 using Program.Scripts.Components.GameUser;
-using Program.Scripts.Domains.ChatHistory;
 using Program.Scripts.Domains.Friend;
 using Program.Scripts.Domains.Friend.Greeting;
 using Program.Scripts.Domains.GameUser;
@@ -137,7 +133,7 @@ namespace UI.Scripts.Page
         /// Sets up both screens' state from one fetched list; call once, since each call adds new
         /// subscriptions to the buttons and toggle.
         /// </summary>
-        public void Bind(List<Friend> friendList, GreetingStatus greetingStatus, GameUser.ID gameUserID = null)
+        public void Bind(List<Friend> friendList, GreetingStatus greetingStatus, Program.Scripts.Domains.GameUser.ID gameUserID = null)
         {
             _friendModelList = friendList;
 

@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using UI.Scripts.Parts.BattleUnitStatusIcon;
 using UnityEngine;
 using UnityEngine.UI;
 using UtageExtensions;
 using UniRx;
+using static UI.Scripts.Parts.BattleUnitStatusIcon;
 
 namespace UI.Scripts.Parts
 {

@@ -1,10 +1,8 @@
 #pragma warning disable CS0108
 using System;
-using Master;
 using UI.Scripts.Common;
 using UI.Scripts.Common.AssetBundle;
 using UI.Scripts.Interfaces;
-using UI.Scripts.Interfaces.EventLimitedQuest.OEReadingStory;
 using UI.Scripts.Interfaces.Parts;
 using UI.Scripts.Page;
 using UI.Scripts.Route;

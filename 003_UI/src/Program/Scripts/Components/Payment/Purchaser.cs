@@ -9,8 +9,8 @@ using Program.Scripts.Domains.Shop;
 using UI.Scripts.Common.Popup;
 using UnityEngine;
 using UnityEngine.Purchasing;
-using UnityEngine.Purchasing.Default;
 using UniRx;
+using UI.Scripts.UIEnum;
 
 namespace Program.Scripts.Components.Payment {
 /// <summary>

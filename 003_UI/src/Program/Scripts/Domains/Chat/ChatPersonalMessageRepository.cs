@@ -1,10 +1,10 @@
-using App.Models;
 using BestHTTP.SocketIO;
 using BestHTTP.SocketIO.Events;
 using Program.Scripts.Components;
 using Program.Scripts.Components.Communication;
 using UniRx;
 using UnityEngine;
+using UI.Scripts.UIEnum;
 
 namespace Program.Scripts.Domains.Chat
 {

@@ -1,12 +1,9 @@
-using Final.Scripts.Models;
-using ModestTree;
 using Program.Scripts.Components.Communication;
 using Program.Scripts.Domains.World.Chapter;
 using ProtoBuf;
 using UniRx;
 using System.Collections.Generic;
 using System.Linq;
-using Program.Scripts.Components.Communication.Execution;
 
 namespace Program.Scripts.Domains.Quest
 {
@@ -22,7 +19,7 @@ namespace Program.Scripts.Domains.Quest
 			_client = apiClient;
 		}
 
-		public IObservable<List<Quest>> GetList(ID chapterId, Difficulity difficulity)
+		public IObservable<List<Quest>> GetList(World.Chapter.ID chapterId, Difficulity difficulity)
 		{
 			// The chapter and difficulty code are built into the request path.
 			var url = $"/chapters/{chapterId.Value}/{difficulity.ToCode()}";

@@ -1,15 +1,13 @@
 using System;
-using Program.Scripts.Domains.GameUser.ID;
+using ID = Program.Scripts.Domains.GameUser.ID;
 using UI.Scripts.Common;
 using UI.Scripts.Common.AssetBundle;
 using UI.Scripts.Interfaces.Common;
 using UI.Scripts.Interfaces.Friend.Page;
-using UI.Scripts.Page.View.Utils.MultipurposeModal;
 using UI.Scripts.PageViewModels.Common;
 using UI.Scripts.PageViewModels.Friend;
 using UI.Scripts.Parts;
 using UI.Scripts.Parts.Common;
-using UI.Scripts.Parts.Utils;
 using UI.Scripts.Sound;
 using UI.Scripts.Utils;
 using UniRx;

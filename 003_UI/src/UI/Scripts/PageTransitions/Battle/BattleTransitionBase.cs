@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using AssetBundles;
-using Program.Scripts.Components.AssetLoad;
 using Program.Scripts.Components.Battle;
 using Program.Scripts.Components.Communication.TellMeDomain;
 using Program.Scripts.Components.GameUser;
@@ -19,6 +18,7 @@ using UnityEngine;
 
 namespace UI.Scripts.PageTransitions.Battle
 {
+    using Unit = UniRx.Unit;
     /// <summary>
     /// Base for transitions into the battle page: LoadAsync prepares everything, then
     /// BindLoadedModels hands BattleInitializeData and the loaded avatars to the BattleController.

@@ -1,8 +1,6 @@
 using System.Collections;
 using System.Linq;
 using AssetBundles;
-using Cruciatus.Wrappers;
-using Program.Scripts.Components.AssetLoad;
 using Program.Scripts.Components.Battle;
 using Program.Scripts.Components.Communication.TellMeDomain;
 using Program.Scripts.Domains.Battle;
@@ -17,6 +15,7 @@ using UnityEngine;
 
 namespace UI.Scripts.PageTransitions.Battle
 {
+    using Unit = UniRx.Unit;
     /// <summary>
     /// Transition for a normal PvE battle; the initialize data comes from Bind, not from loading.
     /// </summary>

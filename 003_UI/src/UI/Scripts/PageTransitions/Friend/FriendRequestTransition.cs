@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Program.Scripts.Components.Friend;
 using Program.Scripts.Components.Friend.FriendApplicant;
-using Program.Scripts.Debugs;
 using Program.Scripts.Domains.Friend;
 using Program.Scripts.Domains.Friend.FriendApplicant;
 using Program.Scripts.Domains.GameUser;
@@ -10,6 +9,7 @@ using UI.Scripts.Page.View;
 using UI.Scripts.PageViewModels.Friend;
 using UniRx;
 using UnityEngine;
+using ID = Program.Scripts.Domains.GameUser.ID;
 
 namespace UI.Scripts.PageTransitions.Friend
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Program.Scripts.Components.Friend;
 using Program.Scripts.Components.Friend.FriendApplicant;
 using Program.Scripts.Components.GameUser;
-using Program.Scripts.Debugs;
 using Program.Scripts.Domains.Friend;
 using Program.Scripts.Domains.Friend.FriendApplicant;
 using Program.Scripts.Domains.GameUser;
@@ -12,6 +11,7 @@ using UI.Scripts.PageViewModels.Friend;
 using UniRx;
 using UnityEngine;
 using UnityEngine.Purchasing;
+using ID = Program.Scripts.Domains.GameUser.ID;
 
 namespace UI.Scripts.PageTransitions.Friend
 {

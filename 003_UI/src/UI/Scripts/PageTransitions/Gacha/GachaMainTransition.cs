@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Program.Scripts.Components.Gacha;
-using Program.Scripts.Debugs;
 using Program.Scripts.Domains.Currency.Wallet;
 using Program.Scripts.Domains.GachaCategory;
 using Program.Scripts.Domains.Item;
@@ -17,6 +16,7 @@ using UnityEngine;
 
 namespace UI.Scripts.PageTransitions.Gacha
 {
+    using Item = Program.Scripts.Domains.Item.Item;
     /// <summary>
     /// Refreshes currencies, owned data and the gacha list together, then builds the main gacha
     /// page for an optional preselected category.

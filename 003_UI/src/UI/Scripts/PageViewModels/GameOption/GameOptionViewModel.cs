@@ -1,8 +1,3 @@
-using Program.Scripts.Applications.Assets;
-using Program.Scripts.Domains.Debug;
-using Program.Scripts.Persists.Assets;
-using Stores;
-using UI.Scripts.Definition;
 using UI.Scripts.PageTransitions;
 using UI.Scripts.PageTransitions.BulkDownload;
 using UI.Scripts.PageTransitions.Popup.SubPage;
@@ -50,7 +45,7 @@ namespace UI.Scripts.PageViewModels.GameOption
                 .Subscribe(selectType =>
                            {
                                PopupController.Instance.CloseStartAsCoroutine();
-                               if (selectType == SelectType.Yes)
+                               if (selectType == SelectType.Button2)
                                {
                                    // On Yes all popups close at once, so the page transition to
                                    // bulk download is not covered by popups still open.
@@ -71,7 +66,7 @@ namespace UI.Scripts.PageViewModels.GameOption
                 .Subscribe(selectType =>
                            {
                                PopupController.Instance.CloseStartAsCoroutine();
-                               if (selectType == SelectType.Yes)
+                               if (selectType == SelectType.Button2)
                                {
                                    var transition =
                                        PopupController.Instance.GetTransition<CacheClearTransition>();

@@ -1,12 +1,10 @@
 using System;
 using Program.Scripts.Domains.GameUser;
 using Program.Scripts.Domains.MyData;
-using SuperScrollView;
 using UI.Scripts.Interfaces.MyPage;
 using UI.Scripts.PageTransitions.Profile;
 using UI.Scripts.Parts;
 using UI.Scripts.Route;
-using UI.Scripts.ScrollingStrategies.Intimacy;
 using UniRx;
 using UniRx.Triggers;
 using UnityEngine;

@@ -1,15 +1,14 @@
 using System;
-using CommonPopup;
 using UI.Scripts.Interfaces.Guild;
 using UI.Scripts.PageTransitions;
 using UI.Scripts.Route;
 using UI.Scripts.Settings.Sound;
 using UI.Scripts.Utils;
-using UI.Scripts.Utils.ButtonControllers;
 using UniRx;
 using UniRx.Triggers;
 using UnityEngine;
 using UnityEngine.UI;
+using UI.Scripts.Parts.CommonPopup;
 
 namespace UI.Scripts.Parts.Guild
 {
@@ -366,7 +365,7 @@ namespace UI.Scripts.Parts.Guild
             SubscribePopUpSelectButton(popupID).Subscribe(selectType =>
             {
                 //選択処理
-                if (selectType != SelectType.EXECUTION)
+                if (selectType != SelectType.Button2)
                 {
                     // Both choices close the popup, but only EXECUTION passes the acceptance on to
                     // the view model.
@@ -411,7 +410,7 @@ namespace UI.Scripts.Parts.Guild
             SubscribePopUpSelectButton(JOIN_REQUEST_POPUP_ID).Subscribe(selectType =>
             {
                 //選択処理
-                if (selectType != SelectType.EXECUTION)
+                if (selectType != SelectType.Button2)
                 {
                     // Both choices close the popup, but only EXECUTION sends the join request.
                     PopupController.Instance.CloseStartAsCoroutine();
@@ -442,7 +441,7 @@ namespace UI.Scripts.Parts.Guild
             SubscribePopUpSelectButton(REQUEST_CANCEL_POPUP_ID).Subscribe(selectType =>
             {
                 //選択処理
-                if (selectType != SelectType.EXECUTION)
+                if (selectType != SelectType.Button2)
                 {
                     // Both choices close the popup, but only EXECUTION sends the cancel.
                     PopupController.Instance.CloseStartAsCoroutine();
@@ -479,7 +478,7 @@ namespace UI.Scripts.Parts.Guild
         /// <summary>ポップアップを開き、選択されたボタンを返す</summary>
         UniRx.IObservable<SelectType> SubscribePopUpSelectButton(int popupID) =>
             Observable
-                .FromCoroutineValue(() => PopupController.Instance.OpenCommonPopup(popupID), true)
+                .FromCoroutineValue<UniRx.IObservable<SelectType>>(() => PopupController.Instance.OpenCommonPopup(popupID), true)
                 .SelectMany(x => x);
     }
 }

@@ -9,12 +9,12 @@ using UI.Scripts.Interfaces.Shop;
 using UI.Scripts.Parts;
 using UI.Scripts.Route;
 using UI.Scripts.UIEnum;
-using UI.Scripts.UseCase.SubPage.Shop;
 using UI.Scripts.Utils;
 
 using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
+using CommonPopup = UI.Scripts.Parts.CommonPopup;
 
 namespace UI.Scripts.SubPage.Shop
 {

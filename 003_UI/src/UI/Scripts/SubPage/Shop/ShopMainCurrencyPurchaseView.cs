@@ -1,7 +1,5 @@
 using System.Collections;
 using UI.Scripts.Common.AssetBundle;
-using UI.Scripts.Common.AssetBundle.Loader;
-using UI.Scripts.Interfaces.Constant;
 using UI.Scripts.Interfaces.Episode;
 using UI.Scripts.Interfaces.Shop;
 using UI.Scripts.Parts;
@@ -22,7 +20,7 @@ namespace UI.Scripts.SubPage.Shop
     /// notice buttons; setup waits until both Start has run and Bind has supplied a non-null view
     /// model.
     /// </summary>
-    public class ShopMainCurrencyPurchaseView : Popup
+    public class ShopMainCurrencyPurchaseView : Parts.Popup
     {
         /// <summary>
         /// 背景のカラー

@@ -1,7 +1,5 @@
 using System.Collections;
 using UI.Scripts.Common.AssetBundle;
-using UI.Scripts.Common.AssetBundle.Loader;
-using UI.Scripts.Interfaces.Constant;
 using UI.Scripts.Interfaces.Episode;
 using UI.Scripts.Interfaces.Shop;
 using UI.Scripts.Parts;
@@ -21,7 +19,7 @@ namespace UI.Scripts.SubPage.Shop
     /// Shop popup with two product lists, bargains and items, each showing a fixed text when empty,
     /// plus a toggle group for choosing the first tab.
     /// </summary>
-    public class ShopMainCurrencyView : Popup
+    public class ShopMainCurrencyView : Parts.Popup
     {
         /// <summary>
         /// 背景のカラー

@@ -3,8 +3,10 @@ using System.Linq;
 using App.Models;
 using Program.Scripts.Components.Communication;
 using Program.Scripts.Domains.GameUser;
+using UserIcon = Program.Scripts.Domains.GameUser.UserIcon;
 using Program.Scripts.Infrastructures.Factories.GameUser;
 using UniRx;
+using Unit = UniRx.Unit;
 
 namespace Program.Scripts.Infrastructures.Http.GameUser
 {

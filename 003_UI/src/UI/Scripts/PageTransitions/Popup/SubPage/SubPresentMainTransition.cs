@@ -8,12 +8,10 @@ using Program.Scripts.Domains.Present.ReceivedHistory;
 using Program.Scripts.Domains.SummonTicket;
 using UI.Scripts.Common;
 using UI.Scripts.Common.AssetBundle;
-using UI.Scripts.Common.View;
 using UI.Scripts.PageViewModels.Present;
 using UI.Scripts.SubPage.Present;
 using UniRx;
 using UnityEngine;
-using WholeEntity = Program.Scripts.Domains.Character.Entities.WholeEntity;
 
 namespace UI.Scripts.PageTransitions.Popup.SubPage
 {

@@ -11,7 +11,6 @@ using Program.Scripts.Components.Party;
 using Program.Scripts.Domains.Character;
 using Program.Scripts.Domains.Party;
 using Program.Scripts.Domains.Equipment;
-using Program.Scripts.SingletonModel;
 using UI.Scripts.Common.AssetBundle;
 using UI.Scripts.Interfaces.Character;
 using UI.Scripts.SubPage;
@@ -22,6 +21,7 @@ using UnityEngine.SceneManagement;
 
 namespace UI.Scripts.PageTransitions.Popup.SubPage
 {
+    using Unit = UniRx.Unit;
     /// <summary>
     /// ユニット変更画面のトランジションクラス
     /// </summary>

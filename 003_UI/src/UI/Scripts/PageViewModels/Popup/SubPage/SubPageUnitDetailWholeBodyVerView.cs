@@ -1,12 +1,10 @@
 using UI.Scripts.Common.AssetBundle;
-using UI.Scripts.Common.ScreenOrientation;
 using UI.Scripts.Parts;
 using UI.Scripts.Route;
 using UniRx;
 using UniRx.Triggers;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.UI.Extensions;
 
 namespace UI.Scripts.PageViewModels.Popup.SubPage
 {

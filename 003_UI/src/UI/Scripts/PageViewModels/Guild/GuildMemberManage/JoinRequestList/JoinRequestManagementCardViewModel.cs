@@ -1,19 +1,11 @@
 using System;
-using Program.Scripts.Component.Domains.Gui;
 using Program.Scripts.Components.Guild.JoinRequest;
 using Program.Scripts.Domains.Friend;
 using Program.Scripts.Domains.Guild;
 using Program.Scripts.Domains.Guild.GuildJoinRequest;
 using Program.Scripts.Domains.Guild.GuildMembers;
-using Program.Scripts.Domains.NodeGui;
-using Program.Scripts.Domains.PlayerDataParam;
 using Program.Scripts.Exceptions;
-using Program.Scripts.Factory;
 using Program.Scripts.Interface.Sort;
-using Program.Scripts.Lib.Util;
-using Program.Scripts.Mapping.Syslog;
-using Program.Scripts.Model;
-using UI.Scripts.Api.Request.Guild;
 using UI.Scripts.Interfaces.Guild;
 using UI.Scripts.PageTransitions;
 using UI.Scripts.PageViewModels.Guild.GuildMemberManage.JoinRequestList.Sorter;
@@ -23,7 +15,6 @@ using UI.Scripts.Route;
 using UI.Scripts.Sort;
 using UI.Scripts.UIEnum;
 using UI.Scripts.UIEnum.SortFilterType.Guild;
-using UIFramework;
 using UniRx;
 using UnityEngine;
 
