@@ -47,7 +47,7 @@ namespace BattleStage.Scripts.Domain.Models.Selector
 
         List<Element> ParseElements(string joinedNames)
         {
-            return joinedNames.SplitAndParse<Element>(ELEMENT_SEPARATOR, true).ToList();
+            return EnumExtensions.SplitAndParse<Element>(joinedNames, ELEMENT_SEPARATOR, true).ToList();
         }
 
         #endregion

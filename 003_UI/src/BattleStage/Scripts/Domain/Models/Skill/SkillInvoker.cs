@@ -7,6 +7,7 @@ using BattleStage.Scripts.Domain.Models.Core;
 using BattleStage.Scripts.Domain.Models.Events;
 using BattleStage.Scripts.Domain.Models.Skill.Behaviours;
 using BattleStage.Scripts.Domain.Models.Status;
+using Vexe.Runtime.Extensions;
 
 namespace BattleStage.Scripts.Domain.Models.Skill
 {

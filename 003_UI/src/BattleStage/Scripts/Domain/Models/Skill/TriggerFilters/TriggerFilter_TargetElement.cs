@@ -27,7 +27,7 @@ namespace BattleStage.Scripts.Domain.Models.Skill.TriggerFilters {
         }
 
         private List<Element> ParseElements(string joinedNames) {
-            return joinedNames.SplitAndParse<Element>(ELEMENT_SEPARATOR, true).ToList();
+            return EnumExtensions.SplitAndParse<Element>(joinedNames, ELEMENT_SEPARATOR, true).ToList();
         }
 
         public bool Test(SkillBehaviour behaviour, SkillProcessData processData, CharacterUnit target, IPersistentState state) {

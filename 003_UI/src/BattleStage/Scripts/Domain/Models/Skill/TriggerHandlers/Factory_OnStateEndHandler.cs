@@ -27,7 +27,7 @@ namespace BattleStage.Scripts.Domain.Models.Skill.TriggerHandlers {
         }
 
         private List<StateEndReason> ParseReasons(string joinedNames) {
-            return joinedNames.SplitAndParse<StateEndReason>(REASON_SEPARATOR, true).ToList();
+            return EnumExtensions.SplitAndParse<StateEndReason>(joinedNames, REASON_SEPARATOR, true).ToList();
         }
 
         public HandlerBase NewHandler(SkillBehaviourProcessor processor) {

@@ -26,7 +26,7 @@ namespace BattleStage.Scripts.Domain.Models.Skill.TriggerHandlers {
         }
 
         private List<BattlePhase> ParsePhases(string joinedNames) {
-            return joinedNames.SplitAndParse<BattlePhase>(PHASE_SEPARATOR, true).ToList();
+            return EnumExtensions.SplitAndParse<BattlePhase>(joinedNames, PHASE_SEPARATOR, true).ToList();
         }
 
 

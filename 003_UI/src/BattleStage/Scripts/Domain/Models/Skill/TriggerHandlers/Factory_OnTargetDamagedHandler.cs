@@ -49,7 +49,7 @@ namespace BattleStage.Scripts.Domain.Models.Skill.TriggerHandlers
         {
             // Names are OR-ed together, so "OPPONENT|MYSEFT" yields both flags and duplicates
             // change nothing.
-            var targetTypes = joinedNames.SplitAndParse<TargetType>(TARGET_SEPERATOR).ToList();
+            var targetTypes = EnumExtensions.SplitAndParse<TargetType>(joinedNames, TARGET_SEPERATOR).ToList();
             if (targetTypes.Count <= 0) throw new ArgumentException("OnTargetDamaged: <b>TargetType</b> が選択されていません");
 
             var target = TargetType.INVALID;

@@ -35,7 +35,7 @@ namespace BattleStage.Scripts.Domain.Models.Skill.TriggerHandlers
 
         private TargetType ParseTargets(string joinedNames)
         {
-            var targetTypes = joinedNames.SplitAndParse<TargetType>(TARGET_SEPERATOR).ToList();
+            var targetTypes = EnumExtensions.SplitAndParse<TargetType>(joinedNames, TARGET_SEPERATOR).ToList();
             if (targetTypes.Count <= 0) throw new ArgumentException("OnTargetDamaged: <b>TargetType</b> が選択されていません");
 
             var target = TargetType.INVALID;
