@@ -38,7 +38,7 @@ public class BattleTimelineData
 
             // Outside PvP, or for a unit on the player side, only IsEnemy decides between the
             // Enemy and Avater images.
-            return (Unit.IsEnemy) ? UI.Scripts.Parts.BattleTimeline.ImageType.Enemy : UI.Scripts.Parts.BattleTimeline.ImageType.Avater;
+            return (Unit.IsEnemy) ? UI.Scripts.Parts.BattleTimeline.ImageType.Enemy : UI.Scripts.Parts.BattleTimeline.ImageType.Player;
         }
     }
 

@@ -101,7 +101,7 @@ public class BattleTimelineViewModel : MonoBehaviour
 
         // 挿入アニメーションを行うか
         var animationType = addiveEvents.Any(x => x.EventType == TimelineEventType.NextAction) ?
-            AnimationType.Insert : AnimationType.Update;
+            AnimationType.Proceed : AnimationType.Update;
         // A plain update carrying more than 6 images is logged as an error but still sent to the
         // view.
         if (animationType == AnimationType.Update && imageDatas.Length > 6)

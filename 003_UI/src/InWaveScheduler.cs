@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using BattleStage.Scripts;
 using BattleStage.Scripts.Avatar;
 using BattleStage.Scripts.Components.Camera;
 using BattleStage.Scripts.Domain.BattleUnit.Skill;
@@ -217,7 +218,7 @@ public class InWaveScheduler : IWave
         var targetObject = zoomData.TargetType.ToTargetObject(battleUnit);
 
         zoomData.SetTargetObject(targetObject);
-        CameraSequence.TargetZoom(zoomData, ZoomAnimation.ZoomAnimationType.Constant);
+        CameraSequence.TargetZoom(zoomData, BattleStage.Scripts.Components.Camera.ZoomAnimation.ZoomAnimationType.Constant);
     }
 
     private void InitialAnimationSubscribe(BattleUnit battleUnit)
@@ -268,7 +269,7 @@ public class InWaveScheduler : IWave
         // Fires the deployed event for units their party doesn't report as deployed. It runs after
         // BattleStart so that listeners see a started battle.
         totalUnits.Where(u => !u.FellowParty.IsDeployied(u))
-            .Foreach(u => EventCenter.Fire(new Event_UnitDeployed(u)));
+            .Foreach(u => EventCenter.Fire(new Event_UnitDeployed(u, false)));
     }
 
     public void Update()

@@ -7,6 +7,7 @@ using BattleStage.Scripts.Domain.Models.Status;
 using BattleStage.Scripts.Hookable;
 using UniRx;
 using UnityEngine;
+using Debug = UnityEngine.Debug;
 
 /// <summary>
 /// 一番シンプルなステータスパラメータです

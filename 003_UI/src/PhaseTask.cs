@@ -1,4 +1,5 @@
 using BattleStage.Scripts.Domain;
+using BattleStage.Scripts.Domain.InWaveAction;
 using BattleStage.Scripts.Domain.Models;
 
 public class PhaseTask : IPhaseTask
@@ -49,7 +50,7 @@ public class PhaseTask : IPhaseTask
 				break;
 			case PhaseTaskType.BURST:
 				// The burst acts on the operator's own party.
-				var team = OperatorUnit.IsEnemy ? ModelRoot.Instance.EnemyParty : ModelRoot.Instance.PlayerParty;
+				var team = OperatorUnit.IsEnemy ? (Party)ModelRoot.Instance.EnemyParty : ModelRoot.Instance.PlayerParty;
 				action = new ActionBurst(targetUnit, team);
 				break;
 			case PhaseTaskType.COUNTERATTACK:

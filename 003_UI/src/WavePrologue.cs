@@ -253,7 +253,7 @@ public class WavePrologue : IWave
 
         if (_waveProgressType == WaveProgressType.Start)
         {
-            if (BattleController.Instance.Type == BattleType.PVE ||
+            if (BattleController.Instance.Type == BattleType.PvE ||
                BattleController.Instance.Type == BattleType.Tutorial)
             {
                 // In PVE and tutorial battles on the first wave, both party roots are hidden until

@@ -131,7 +131,7 @@ namespace Tutorial
 		NewCharacterAcquired CreateCharacterAcquired(GachaResultCharacter data)
 		{
 			return new NewCharacterAcquired(
-				new ID(data.CharacterId),
+				new Program.Scripts.Domains.Character.ID(data.CharacterId),
 				new Master.GroupID(data.GroupId),
 				data.ResourceId,
 				new WorldID(data.WorldId),
@@ -149,7 +149,7 @@ namespace Tutorial
 			// exist only for display.
 			var _uniqueId = new UniqueID(1);
 
-			var _characterId = new ID(data.CharacterId);
+			var _characterId = new Program.Scripts.Domains.Character.ID(data.CharacterId);
 
 			var _resourceID = new ResourceID(data.ResourceId);
 

@@ -139,7 +139,7 @@ namespace Tutorial
 
         private IObservable<SelectType> OpenPopup(int popupId)
         {
-            return Observable.FromCoroutineValue(() =>
+            return Observable.FromCoroutineValue<IObservable<SelectType>>(() =>
                 {
                     return PopupController.Instance.OpenCommonPopup(popupId);
                 })
