@@ -126,7 +126,7 @@ public class TitleAppView : MonoBehaviour
         SingletonMonoBehaviour<SoundPlayer>.Instance.PlayCommonSound(CommonSoundType.CommonSE3);
 
         IObservable<SelectType> result = null;
-        yield return PopupController.Instance.OpenCommonPopup(1).ToSafeEnumerator(
+        yield return PopupController.Instance.OpenCommonPopup(1).ToSafeEnumerator<IObservable<SelectType>>(
             observable => result = observable,
             ex => Debug.LogError("ポップアップ表示エラー")
         );

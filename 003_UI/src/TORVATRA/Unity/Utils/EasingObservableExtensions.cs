@@ -20,9 +20,19 @@ namespace TORVATRA.Unity.Utils
             return Ease(ticks, duration, t => -change * t * (t - 2f) + start);
         }
 
-        private static IObservable<float> Ease<T>(IObservable<T> ticks, float duration, Func<float, float> curve)
+        public static IObservable<Vector2> QuadEaseIn<T>(this IObservable<T> ticks, Vector2 start, Vector2 change, float duration)
         {
-            return Observable.Create<float>(observer =>
+            return Ease(ticks, duration, t => change * (t * t) + start);
+        }
+
+        public static IObservable<Vector2> QuadEaseOut<T>(this IObservable<T> ticks, Vector2 start, Vector2 change, float duration)
+        {
+            return Ease(ticks, duration, t => -change * (t * (t - 2f)) + start);
+        }
+
+        private static IObservable<TValue> Ease<T, TValue>(IObservable<T> ticks, float duration, Func<float, TValue> curve)
+        {
+            return Observable.Create<TValue>(observer =>
             {
                 var begin = Time.time;
                 IDisposable subscription = null;
