@@ -14,7 +14,6 @@ using UI.Scripts.Parts;
 using UI.Scripts.Route;
 using UI.Scripts.Voice;
 using UniRx;
-using LimitedQuest = Program.Scripts.Domains.LimitedQuest.LimitedQuest;
 using UI.Scripts.PageTransitions.Popup.SubPage;
 using UI.Scripts.PageTransitions.LimitedQuest;
 
