@@ -7,7 +7,7 @@ namespace BattleStage.Scripts.Avatar
     static class SpriteStudioRootExtention
     {
         //　AvatarAnimationType
-        public static readonly ReadOnlyCollection<string> AnimationTypeNames = System.Enum.GetNames(typeof(AvatarAnimationType)).AsReadOnly();
+        public static readonly ReadOnlyCollection<string> AnimationTypeNames = System.Array.AsReadOnly(System.Enum.GetNames(typeof(AvatarAnimationType)));
 
         public static Animation GetAnimationData(this Script_SpriteStudio_Root root)
         {
