@@ -53,6 +53,24 @@ namespace TORVATRA.Unity
             set { Set("filterValue", value); }
         }
 
+        /// <summary>
+        /// The parameters as query pairs; the field list is sent comma separated, and an empty
+        /// list is not sent.
+        /// </summary>
+        internal IEnumerable<KeyValuePair<string, string>> ToQuery()
+        {
+            foreach (DictionaryEntry pair in _parameters)
+            {
+                var list = pair.Value as List<string>;
+                if (list != null)
+                {
+                    if (list.Count > 0) yield return new KeyValuePair<string, string>((string) pair.Key, string.Join(",", list.ToArray()));
+                    continue;
+                }
+                yield return new KeyValuePair<string, string>((string) pair.Key, pair.Value.ToString());
+            }
+        }
+
         // Null removes the key, so the parameter is not sent.
         private void Set(string key, object value)
         {
