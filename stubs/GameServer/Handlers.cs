@@ -6,6 +6,9 @@ namespace GameServer
         public static void AddAll(Router router)
         {
             AuthHandlers.Add(router);
+            UserHandlers.Add(router);
+            MissionHandlers.Add(router);
+            SocialHandlers.Add(router);
         }
     }
 }

@@ -90,7 +90,7 @@ namespace GameServer
     public class PresentMaster
     {
         public string Text { get; set; }
-        /// <summary>item, equipment or character.</summary>
+        /// <summary>item, equipment, character, or summon (a ticket for one draw of gacha Id).</summary>
         public string Type { get; set; }
         public int Id { get; set; }
         public int Count { get; set; }
@@ -241,8 +241,8 @@ namespace GameServer
         public string Description { get; set; }
         public string Counter { get; set; }
         public int Required { get; set; }
-        public int Gem { get; set; }
-        public int Gold { get; set; }
+        /// <summary>Sent to the present box when received.</summary>
+        public PresentMaster Reward { get; set; }
     }
 
     public class UserIconMaster

@@ -257,6 +257,14 @@ namespace GameServer
                         itemID = masterId, resourceID = equipment.ResourceId, grade = equipment.Rarity, name = equipment.Name,
                         count = count, type = App.Models.PresentContent.PresentType.Equipment, equipmentSiteType = equipment.Main
                     };
+                case "summon":
+                    var gacha = store.Master.Gachas.FirstOrDefault(g => g.Id == masterId);
+                    if (gacha == null) throw ApiError.NotFound("no gacha " + masterId);
+                    return new PresentContent
+                    {
+                        itemID = masterId, resourceID = gacha.Banner, grade = 1, name = "Summon ticket", count = count,
+                        type = App.Models.PresentContent.PresentType.Item
+                    };
                 default:
                     var item = store.Master.Item(masterId);
                     return new PresentContent

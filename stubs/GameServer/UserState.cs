@@ -46,6 +46,11 @@ namespace GameServer
         public Dictionary<string, int> Counters = new Dictionary<string, int>();
         public HashSet<int> MissionsReceived = new HashSet<int>();
         public HashSet<int> Friends = new HashSet<int>();
+        public HashSet<int> HiddenRecommends = new HashSet<int>();
+        public List<int> GreetingsInbox = new List<int>();
+        public HashSet<int> GreetedToday = new HashSet<int>();
+        public long GreetingDay;
+        public HashSet<int> DissolvedGuildsSeen = new HashSet<int>();
         public HashSet<int> SeenAnnounces = new HashSet<int>();
         public HashSet<string> SubTutorialsSeen = new HashSet<string>();
         public HashSet<int> IconsSeen = new HashSet<int>();

@@ -1,0 +1,198 @@
+// Stand-in for the game's server: missions, the present box and its log (MissionRepository, PresentRepository,
+// ReceivedHistoryRepository, DistributionHttp).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using App.Models;
+
+namespace GameServer
+{
+    public static class MissionHandlers
+    {
+        public static void Add(Router router)
+        {
+            router.Get("/missions", c => UserHandlers.One(List(c.Store, c.User)));
+            router.Post("/missions/{}/receive", ReceiveMissions);
+            // No events are in the master data, so event missions are empty lists.
+            router.Get("/missions/event/{}/{}", c => UserHandlers.One(new EventMissionList()));
+            router.Post("/missions/event/{}/{}/receive", c => throw ApiError.NotFound("no event " + c.Arg(1)));
+
+            router.Get("/presents", Presents);
+            router.Post("/presents/receive", ReceivePresents);
+            router.Get("/present_logs", c => c.User.PresentLog.OrderByDescending(p => p.ReceivedAt).Select(p => (object) new PresentLog
+            {
+                presentDetailText = p.Text,
+                content = Models.PresentContent(c.Store, p.Type, p.MasterId, p.Count),
+                receivedDateTime = (uint) p.ReceivedAt
+            }));
+            // Distributions (operator gifts) are not in the master data: nothing to move to the box.
+            router.Post("/distributions/receive", c => null);
+        }
+
+        /// <summary>
+        /// Missions whose counter is reached and whose reward is not taken yet.
+        /// </summary>
+        public static IEnumerable<MissionMasterData> Receivable(Store store, UserState user)
+        {
+            return store.Master.Missions.Where(m => !user.MissionsReceived.Contains(m.Id) && user.Counter(m.Counter) >= m.Required);
+        }
+
+        private static MissionList List(Store store, UserState user)
+        {
+            var list = new MissionList();
+            foreach (var master in store.Master.Missions)
+            {
+                var mission = Mission(store, user, master);
+                if (master.Kind == "daily") list.daily.Add(mission);
+                else if (master.Kind == "weekly") list.weekly.Add(mission);
+                else list.beginner.Add(mission);
+            }
+            return list;
+        }
+
+        private static App.Models.Mission Mission(Store store, UserState user, MissionMasterData master)
+        {
+            var content = Models.PresentContent(store, master.Reward.Type, master.Reward.Id, master.Reward.Count);
+            return new App.Models.Mission
+            {
+                id = (uint) master.Id,
+                master = new MissionMaster
+                {
+                    id = (uint) master.Id,
+                    resourceID = "mission_" + master.Counter,
+                    description = master.Description,
+                    requiredCount = (uint) master.Required,
+                    reward = new MissionReward
+                    {
+                        id = content.itemID,
+                        resourceID = content.resourceID,
+                        grade = content.grade,
+                        name = content.name,
+                        count = content.count,
+                        type = master.Reward.Type == "character" ? MissionReward.ContentType.Character
+                            : master.Reward.Type == "equipment" ? MissionReward.ContentType.Equipment
+                            : MissionReward.ContentType.Item
+                    }
+                },
+                achievementCount = (uint) Math.Min(user.Counter(master.Counter), master.Required),
+                rewardGot = user.MissionsReceived.Contains(master.Id),
+                endDate = (uint) ((Store.Now / 86400 + 1) * 86400)
+            };
+        }
+
+        /// <summary>
+        /// Rewards go to the present box; a mission not reached or already taken is refused.
+        /// </summary>
+        private static IEnumerable<object> ReceiveMissions(ApiContext c)
+        {
+            var parameter = c.Require<MissionReceiveRewardParameter>();
+            var result = new ReceivePresentResult { isSuccess = true };
+            foreach (var id in parameter.missionIds)
+            {
+                var master = c.Store.Master.Missions.FirstOrDefault(m => m.Id == id && (m.Kind == c.Arg(0) || c.Arg(0) == "daily" && m.Kind == "daily"));
+                if (master == null || c.User.MissionsReceived.Contains(id) || c.User.Counter(master.Counter) < master.Required)
+                {
+                    result.isSuccess = false;
+                    result.error.Add(Models.Error(412, "mission " + id + " can't be received"));
+                    continue;
+                }
+                c.User.MissionsReceived.Add(id);
+                c.User.Presents.Add(new PresentEntry
+                {
+                    Id = c.Store.NextId(), Text = "Mission: " + master.Description, Type = master.Reward.Type,
+                    MasterId = master.Reward.Id, Count = master.Reward.Count, CreatedAt = Store.Now
+                });
+            }
+            result.unreceivedCount = c.User.Presents.Count;
+            return UserHandlers.One(result);
+        }
+
+        private static IEnumerable<object> Presents(ApiContext c)
+        {
+            string tab;
+            c.Query.TryGetValue("tab", out tab);
+            var summon = tab == "summon";
+            return c.User.Presents.Where(p => (p.Type == "summon") == summon).Select(p => (object) Models.Present(c.Store, p));
+        }
+
+        /// <summary>
+        /// Each present is granted unless the box it goes to is full; the ones left stay in the box.
+        /// </summary>
+        private static IEnumerable<object> ReceivePresents(ApiContext c)
+        {
+            var parameter = c.Require<ReceivePresentParameter>();
+            var result = new ReceivePresentResult { isSuccess = true };
+            foreach (var id in parameter.presentIds)
+            {
+                var present = c.User.Presents.FirstOrDefault(p => p.Id == id);
+                if (present == null || present.Type == "summon")
+                {
+                    result.error.Add(Models.Error(404, "no present " + id));
+                    continue;
+                }
+                if (present.Type == "character" && c.User.Units.Count + present.Count > c.User.CharacterCapacity
+                    || present.Type == "equipment" && c.User.Equipments.Count + present.Count > c.User.EquipmentCapacity)
+                {
+                    result.error.Add(Models.Error(412, "box full for present " + id));
+                    continue;
+                }
+                var granted = c.Store.Grant(c.User, present.Type, present.MasterId, present.Count);
+                c.User.Presents.Remove(present);
+                present.ReceivedAt = Store.Now;
+                c.User.PresentLog.Add(present);
+                result.received.Add(Received(c.Store, present, granted));
+                if (present.Type == "character")
+                {
+                    var character = c.Store.Master.Character(present.MasterId);
+                    result.newCharacter.Add(new NewCharacter
+                    {
+                        id = character.Id, groupID = (uint) character.GroupId, grade = (uint) character.Grade, name = character.Name,
+                        unitType = character.UnitType.ToString(), crownName = character.Name, affiliation = string.Empty,
+                        worldID = 1, resourceID = character.ResourceId
+                    });
+                }
+            }
+            result.isSuccess = result.error.Count == 0;
+            result.unreceivedCount = c.User.Presents.Count(p => p.Type != "summon");
+            return UserHandlers.One(result);
+        }
+
+        private static ReceivedPresent Received(Store store, PresentEntry present, object granted)
+        {
+            var received = new ReceivedPresent { presentID = (uint) present.Id };
+            switch (present.Type)
+            {
+                case "character":
+                    var character = store.Master.Character(present.MasterId);
+                    received.type = ReceivedPresent.ReceivedPresentType.Character;
+                    received.character = new ReceivedContentCharacter
+                    {
+                        id = character.Id, resourceId = character.ResourceId, name = character.Name, count = present.Count,
+                        grade = character.Grade, hp = (uint) character.Hp, attack = (uint) character.Attack,
+                        defence = (uint) character.Defence, agility = (uint) character.Agility
+                    };
+                    break;
+                case "equipment":
+                    var equipment = Models.Equipment(store, (OwnedEquipment) granted);
+                    received.type = ReceivedPresent.ReceivedPresentType.Equipment;
+                    received.equipment = new ReceivedContentEquipment
+                    {
+                        id = present.MasterId, name = equipment.master.@group.name, count = present.Count,
+                        grade = (int) equipment.master.@group.rarity, main = equipment.main, sub = equipment.sub,
+                        random = equipment.random, resourceId = store.Master.Equipment(present.MasterId).ResourceId
+                    };
+                    break;
+                default:
+                    var item = store.Master.Item(present.MasterId);
+                    received.type = ReceivedPresent.ReceivedPresentType.Item;
+                    received.item = new ReceivedContentItem
+                    {
+                        id = item.Id, name = item.Name, count = present.Count, resourceId = item.ResourceId,
+                        description = item.Name, rarity = (uint) item.Rarity
+                    };
+                    break;
+            }
+            return received;
+        }
+    }
+}

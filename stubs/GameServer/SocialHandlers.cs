@@ -1,0 +1,488 @@
+// Stand-in for the game's server: guilds (GuildHttp, GuildMemberHttp, GuildScoutHttp, GuildIconHttp,
+// GuildHistoryHttp), friends (SearchUserRepository, GreetingRepository) and chat logs (ChatHttp).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using App.Models;
+
+namespace GameServer
+{
+    public static class SocialHandlers
+    {
+        private const int GUILD_MAX_MEMBERS = 30;
+        private const int GUILD_CREATE_GOLD = 1000;
+        private const int RECOMMEND_COUNT = 10;
+        private const int CHAT_PAGE = 50;
+        private const int GREETING_AP = 1;
+
+        public static void Add(Router router)
+        {
+            router.Get("/users/myself/guild", c => UserHandlers.One(Guild(MyGuild(c))));
+            router.Put("/users/myself/guild", UpdateGuild);
+            router.Post("/users/myself/guild/dissolution/{}/read", c =>
+            {
+                c.User.DissolvedGuildsSeen.Add(c.IntArg(0));
+                return null;
+            });
+            router.Get("/guilds", SearchGuilds);
+            router.Post("/guilds", CreateGuild);
+            router.Get("/guilds/recommend", c => UserHandlers.One(SearchList(c, c.Store.Guilds.Values.Where(g => g.Members.Count < GUILD_MAX_MEMBERS).Take(RECOMMEND_COUNT))));
+            router.Post("/guilds/delete", DissolveGuild);
+            router.Get("/guilds/{}", c => UserHandlers.One(Guild(FindGuild(c, c.IntArg(0)))));
+            router.Get("/guilds/{}/members", c => FindGuild(c, c.IntArg(0)).Members.Select(id => (object) Member(c.Store, FindGuild(c, c.IntArg(0)), id)));
+            router.Post("/guilds/{}/members/{}/delete", RemoveMember);
+            router.Put("/guilds/{}/members/{}", ChangePost);
+            router.Post("/guilds/{}/guild_scouts", Scout);
+            router.Get("/guilds/{}/guild_scouts", c =>
+            {
+                var list = new ScoutedGameUserList();
+                list.scoutedGameUser.AddRange(FindGuild(c, c.IntArg(0)).Scouted.Select(id => new ScoutedGameUser
+                {
+                    ID = id, gameUser = Models.GameUser(c.Store, c.Store.RequireUser(id))
+                }));
+                return UserHandlers.One(list);
+            });
+            router.Post("/guilds/{}/guild_scouts/delete", c =>
+            {
+                ManagedGuild(c, c.IntArg(0)).Scouted.Clear();
+                return UserHandlers.One(new AllAbandonScoutResult { isSuccess = true });
+            });
+            router.Post("/guilds/{}/guild_scouts/{}/delete", c =>
+            {
+                var removed = ManagedGuild(c, c.IntArg(0)).Scouted.Remove(c.IntArg(1));
+                return UserHandlers.One(new AbandonScoutResult { isSuccess = removed, error = removed ? null : Models.Error(404, "no scout") });
+            });
+            router.Get("/guilds/{}/guild_icons", c => UserHandlers.One(new GuildIconList()));
+            router.Put("/guilds/{}/guild_icons", c => null);
+            router.Get("/guilds/{}/guild_histories", c => null);
+
+            router.Get("/friend/recommends", Recommends);
+            router.Post("/friend/subtract_recommends", c =>
+            {
+                // The ones shown so far are set aside, so the next call shows others.
+                foreach (var user in RecommendUsers(c)) c.User.HiddenRecommends.Add(user.Id);
+                return null;
+            });
+            router.Post("/friend/search", c =>
+            {
+                var name = (c.Require<FriendSearchParameter>().user_name ?? string.Empty).Trim();
+                var found = c.Store.Users.Where(u => u != c.User && name.Length > 0 && u.Name.IndexOf(name, StringComparison.OrdinalIgnoreCase) >= 0);
+                return UserHandlers.One(SearchResult(c, found));
+            });
+            router.Post("/friend_greetings/send", SendGreetings);
+            router.Post("/friend_greetings/receive", ReceiveGreetings);
+            router.Get("/friend_greetings/status", c =>
+            {
+                ResetGreetingDay(c.User);
+                return UserHandlers.One(new GreetingStatus { sendGreetingCount = c.User.GreetedToday.Count, receivedGreetingCount = c.User.GreetingsInbox.Count });
+            });
+
+            router.Get("/chat/guild", c => GuildChat(c, c.Find<ChatGuildGetRequestParameter>()?.offsetID ?? 0));
+            router.Post("/chat/guild", PostGuildChat);
+            router.Put("/chat/guild/read", c => null);
+            router.Get("/chat/personal", c =>
+            {
+                var parameter = c.Require<ChatPersonalGetRequestParameter>();
+                RoomPartner(c, parameter.chatPersonalRoomID);
+                return c.Store.Chat.Where(l => l.RoomId == parameter.chatPersonalRoomID && l.Id > parameter.offsetID)
+                    .Take(CHAT_PAGE).Select(l => (object) PersonalMessage(c.Store, l, c.User));
+            });
+            router.Post("/chat/personal", PostPersonalChat);
+            router.Put("/chat/personal/read", c => null);
+            router.Put("/chat/personal/{}/room_ids", c =>
+            {
+                var other = c.Store.RequireUser(c.IntArg(0));
+                if (!c.User.Friends.Contains(other.Id)) throw ApiError.PreconditionFailed("not a friend");
+                return UserHandlers.One(new ChatPersonalRoomID { id = RoomId(c.User.Id, other.Id) });
+            });
+            router.Get("/chat/personal/{}/friends", c => UserHandlers.One(Models.GameUser(c.Store, RoomPartner(c, c.IntArg(0)))));
+            router.Get("/chat/index", c => ChatIndex(c, false));
+            router.Get("/chat/unread", c => ChatIndex(c, true));
+        }
+
+        public static App.Models.Guild Guild(GuildState guild)
+        {
+            if (guild == null) return null;
+            return new App.Models.Guild
+            {
+                id = (uint) guild.Id,
+                name = guild.Name,
+                iconId = (uint) guild.IconId,
+                resourceId = "guild_icon_" + guild.IconId,
+                introduction = guild.Introduction,
+                message = guild.Message,
+                autoApprove = guild.AutoApprove
+            };
+        }
+
+        /// <summary>
+        /// Outside any guild, GET /users/myself/guild answers 404, which GuildHttp reads as "not joined".
+        /// </summary>
+        private static GuildState MyGuild(ApiContext c)
+        {
+            GuildState guild;
+            if (c.User.GuildId == 0 || !c.Store.Guilds.TryGetValue(c.User.GuildId, out guild)) throw ApiError.NotFound("not in a guild");
+            return guild;
+        }
+
+        private static GuildState FindGuild(ApiContext c, int id)
+        {
+            GuildState guild;
+            if (!c.Store.Guilds.TryGetValue(id, out guild)) throw ApiError.NotFound("no guild " + id);
+            return guild;
+        }
+
+        /// <summary>
+        /// Only the master or a sub-master of the guild may change it.
+        /// </summary>
+        private static GuildState ManagedGuild(ApiContext c, int id)
+        {
+            var guild = FindGuild(c, id);
+            if (c.User.GuildId != guild.Id || c.User.GuildMemberType == (int) Post.PostType.NonPost)
+            {
+                throw ApiError.PreconditionFailed("not a manager of guild " + id);
+            }
+            return guild;
+        }
+
+        private static IEnumerable<object> CreateGuild(ApiContext c)
+        {
+            var parameter = c.Require<CreateGuildRequestParameter>();
+            var name = (parameter.name ?? string.Empty).Trim();
+            Func<uint, string, IEnumerable<object>> refuse = (code, why) => UserHandlers.One(new CreateGuildResult { isSuccess = false, error = Models.Error(code, why) });
+            if (c.User.GuildId != 0) return refuse(412, "already in a guild");
+            if (name.Length == 0) return refuse(400, "no name");
+            if (c.Store.Guilds.Values.Any(g => g.Name == name)) return refuse(409, "name taken");
+            if (c.User.Gold < GUILD_CREATE_GOLD) return refuse(412, "not enough gold");
+            c.Store.SpendGold(c.User, GUILD_CREATE_GOLD);
+            var guild = new GuildState { Id = c.Store.NextId(), Name = name, IconId = 1, MasterId = c.User.Id, CreatedAt = Store.Now, Introduction = string.Empty, Message = string.Empty };
+            guild.Members.Add(c.User.Id);
+            c.Store.Guilds.Add(guild.Id, guild);
+            c.User.GuildId = guild.Id;
+            c.User.GuildMemberType = (int) Post.PostType.Master;
+            return UserHandlers.One(new CreateGuildResult { isSuccess = true });
+        }
+
+        private static IEnumerable<object> UpdateGuild(ApiContext c)
+        {
+            var body = c.Require<App.Models.Guild>();
+            var guild = ManagedGuild(c, c.User.GuildId);
+            if (!string.IsNullOrEmpty(body.name)) guild.Name = body.name.Trim();
+            guild.IconId = (int) body.iconId;
+            guild.Introduction = body.introduction ?? string.Empty;
+            guild.Message = body.message ?? string.Empty;
+            guild.AutoApprove = body.autoApprove;
+            return UserHandlers.One(new UpdateGuildResult { guild = Guild(guild), isSuccess = true });
+        }
+
+        private static IEnumerable<object> DissolveGuild(ApiContext c)
+        {
+            var guild = MyGuild(c);
+            if (guild.MasterId != c.User.Id) return UserHandlers.One(new DeleteGuildResult { isSuccess = false, error = Models.Error(412, "only the master") });
+            foreach (var member in guild.Members.Select(c.Store.FindUser).Where(u => u != null))
+            {
+                member.GuildId = 0;
+                member.GuildMemberType = 0;
+            }
+            c.Store.Guilds.Remove(guild.Id);
+            return UserHandlers.One(new DeleteGuildResult { isSuccess = true });
+        }
+
+        private static IEnumerable<object> SearchGuilds(ApiContext c)
+        {
+            string name;
+            c.Query.TryGetValue("guild_name", out name);
+            string includeFull;
+            c.Query.TryGetValue("include_max_capacity", out includeFull);
+            var found = c.Store.Guilds.Values.Where(g =>
+                (string.IsNullOrEmpty(name) || g.Name.IndexOf(name, StringComparison.OrdinalIgnoreCase) >= 0)
+                && (string.Equals(includeFull, "true", StringComparison.OrdinalIgnoreCase) || g.Members.Count < GUILD_MAX_MEMBERS));
+            return UserHandlers.One(SearchList(c, found));
+        }
+
+        private static SearchGuildList SearchList(ApiContext c, IEnumerable<GuildState> guilds)
+        {
+            var list = new SearchGuildList();
+            foreach (var guild in guilds)
+            {
+                var master = c.Store.FindUser(guild.MasterId);
+                list.searchGuild.Add(new SearchGuild
+                {
+                    status = guild.Applicants.Contains(c.User.Id) ? SearchGuild.JoinStatus.abandonEntry : SearchGuild.JoinStatus.requestEntry,
+                    listableGuild = new ListableGuild
+                    {
+                        ID = (uint) guild.Id, name = guild.Name, masterName = master == null ? string.Empty : master.Name,
+                        iconResourceId = "guild_icon_" + guild.IconId, totalMemberCount = (uint) guild.Members.Count,
+                        maxMemberCount = GUILD_MAX_MEMBERS
+                    }
+                });
+            }
+            return list;
+        }
+
+        private static GuildMember Member(Store store, GuildState guild, int userId)
+        {
+            var user = store.RequireUser(userId);
+            return new GuildMember
+            {
+                ID = (uint) user.Id,
+                gameUser = Models.GameUser(store, user),
+                post = new Post { type = (Post.PostType) user.GuildMemberType, name = ((Post.PostType) user.GuildMemberType).ToString(), icon = user.GuildMemberType }
+            };
+        }
+
+        private static IEnumerable<object> RemoveMember(ApiContext c)
+        {
+            var guild = ManagedGuild(c, c.IntArg(0));
+            var memberId = c.IntArg(1);
+            var result = new DeleteGuildMemberResult();
+            if (memberId == guild.MasterId || !guild.Members.Contains(memberId))
+            {
+                result.isSuccess = false;
+                result.error = Models.Error(412, "can't remove member " + memberId);
+            }
+            else
+            {
+                guild.Members.Remove(memberId);
+                var member = c.Store.FindUser(memberId);
+                if (member != null)
+                {
+                    member.GuildId = 0;
+                    member.GuildMemberType = 0;
+                }
+                result.isSuccess = true;
+            }
+            result.guildMember.AddRange(guild.Members.Select(id => Member(c.Store, guild, id)));
+            return UserHandlers.One(result);
+        }
+
+        private static IEnumerable<object> ChangePost(ApiContext c)
+        {
+            var guild = FindGuild(c, c.IntArg(0));
+            var body = c.Require<GuildMember>();
+            var member = c.Store.FindUser(c.IntArg(1));
+            if (c.User.Id != guild.MasterId || member == null || !guild.Members.Contains(member.Id) || body.post == null)
+            {
+                return UserHandlers.One(new ChangeGuildResult { isSuccess = false, error = Models.Error(412, "can't change post") });
+            }
+            if (body.post.type == Post.PostType.Master)
+            {
+                // Handing over the guild: the old master steps down to sub-master.
+                c.User.GuildMemberType = (int) Post.PostType.SubMaster;
+                guild.MasterId = member.Id;
+            }
+            member.GuildMemberType = (int) body.post.type;
+            return UserHandlers.One(new ChangeGuildResult { isSuccess = true });
+        }
+
+        private static IEnumerable<object> Scout(ApiContext c)
+        {
+            var guild = ManagedGuild(c, c.IntArg(0));
+            var target = c.Store.RequireUser(c.Require<RequestScoutParameter>().gameUserID);
+            var result = new ScoutGameUserResult { guildName = guild.Name, guildIconResourceId = "guild_icon_" + guild.IconId };
+            if (target.GuildId == guild.Id)
+            {
+                result.isInSameGuild = true;
+                result.error = Models.Error(409, "already a member");
+            }
+            else if (!guild.Scouted.Contains(target.Id))
+            {
+                guild.Scouted.Add(target.Id);
+                result.isSuccess = true;
+            }
+            return UserHandlers.One(result);
+        }
+
+        private static IEnumerable<UserState> RecommendUsers(ApiContext c)
+        {
+            return c.Store.Users.Where(u => u != c.User && !c.User.Friends.Contains(u.Id) && !c.User.HiddenRecommends.Contains(u.Id))
+                .OrderBy(u => Math.Abs(u.Rank - c.User.Rank)).Take(RECOMMEND_COUNT).ToList();
+        }
+
+        private static IEnumerable<object> Recommends(ApiContext c)
+        {
+            return UserHandlers.One(SearchResult(c, RecommendUsers(c)));
+        }
+
+        private static FriendSearchResult SearchResult(ApiContext c, IEnumerable<UserState> users)
+        {
+            var result = new FriendSearchResult { friend_count = (uint) c.User.Friends.Count };
+            foreach (var user in users)
+            {
+                GuildState guild;
+                c.Store.Guilds.TryGetValue(user.GuildId, out guild);
+                result.friend_search_info.Add(new FriendSearchInfo
+                {
+                    game_user = Models.GameUser(c.Store, user),
+                    guild_name = guild == null ? null : guild.Name,
+                    can_send_friend_request = !c.User.Friends.Contains(user.Id),
+                    can_approve_friend_request = false
+                });
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// No call of the client makes friends yet (its friend repository is not written), so
+        /// there are no requests to show.
+        /// </summary>
+        public static IEnumerable<UserState> IncomingRequests(Store store, UserState user)
+        {
+            return Enumerable.Empty<UserState>();
+        }
+
+        private static void ResetGreetingDay(UserState user)
+        {
+            var today = Store.Now / 86400;
+            if (user.GreetingDay == today) return;
+            user.GreetingDay = today;
+            user.GreetedToday.Clear();
+        }
+
+        /// <summary>
+        /// A greeting goes once a day to each friend and waits in their inbox.
+        /// </summary>
+        private static IEnumerable<object> SendGreetings(ApiContext c)
+        {
+            var ids = c.Require<FriendGreetingParameter>().friend_id;
+            ResetGreetingDay(c.User);
+            var sent = 0;
+            foreach (var id in ids.Distinct())
+            {
+                var friend = c.Store.FindUser(id);
+                if (friend == null || !c.User.Friends.Contains(id) || c.User.GreetedToday.Contains(id)) continue;
+                c.User.GreetedToday.Add(id);
+                friend.GreetingsInbox.Add(c.User.Id);
+                sent++;
+            }
+            var ap = (uint) c.User.Ap;
+            return UserHandlers.One(new GreetingResult
+            {
+                beforeRecoverAP = ap, afterRecoverAP = ap, isSuccess = sent == ids.Count, requestCount = (uint) ids.Count, successCount = (uint) sent
+            });
+        }
+
+        /// <summary>
+        /// Each greeting taken from the inbox gives back AP.
+        /// </summary>
+        private static IEnumerable<object> ReceiveGreetings(ApiContext c)
+        {
+            var ids = c.Require<FriendGreetingReceiveParameter>().friend_id;
+            var before = (uint) c.User.Ap;
+            var received = 0;
+            foreach (var id in ids)
+            {
+                if (!c.User.GreetingsInbox.Remove(id)) continue;
+                c.User.Ap += GREETING_AP;
+                received++;
+            }
+            return UserHandlers.One(new GreetingResult
+            {
+                beforeRecoverAP = before, afterRecoverAP = (uint) c.User.Ap, isSuccess = received == ids.Count,
+                requestCount = (uint) ids.Count, successCount = (uint) received
+            });
+        }
+
+        private static int RoomId(int a, int b)
+        {
+            return Math.Min(a, b) * 100000 + Math.Max(a, b) % 100000;
+        }
+
+        /// <summary>
+        /// The other user of a personal room the caller is in; anyone else's room is refused.
+        /// </summary>
+        private static UserState RoomPartner(ApiContext c, int roomId)
+        {
+            var other = c.User.Friends.Select(c.Store.FindUser).FirstOrDefault(f => f != null && RoomId(c.User.Id, f.Id) == roomId);
+            if (other == null) throw ApiError.NotFound("no room " + roomId);
+            return other;
+        }
+
+        private static IEnumerable<object> GuildChat(ApiContext c, int offset)
+        {
+            var guild = MyGuild(c);
+            return c.Store.Chat.Where(l => l.GuildId == guild.Id && l.Id > offset).Take(CHAT_PAGE).Select(l => (object) GuildMessage(c.Store, l));
+        }
+
+        private static ChatGuildMessage GuildMessage(Store store, ChatLine line)
+        {
+            var from = store.FindUser(line.From);
+            return new ChatGuildMessage
+            {
+                id = line.Id, game_user_id = line.From, name = from == null ? string.Empty : from.Name,
+                icon_id = from == null ? string.Empty : from.Icon, user_icon = from == null ? string.Empty : from.Icon,
+                message = line.Message, stamp = line.Stamp, created_datetime = (uint) line.At
+            };
+        }
+
+        private static ChatPersonalMessage PersonalMessage(Store store, ChatLine line, UserState viewer)
+        {
+            var from = store.FindUser(line.From);
+            var otherId = line.RoomId / 100000 == line.From ? line.RoomId % 100000 : line.RoomId / 100000;
+            var other = store.FindUser(otherId);
+            return new ChatPersonalMessage
+            {
+                id = line.Id, sender_game_user_id = line.From, sender_name = from == null ? string.Empty : from.Name,
+                another_game_user_id = otherId, another_name = other == null ? string.Empty : other.Name,
+                icon_id = from == null ? string.Empty : from.Icon, message = line.Message, stamp = line.Stamp,
+                created_datetime = (uint) line.At
+            };
+        }
+
+        private static IEnumerable<object> PostGuildChat(ApiContext c)
+        {
+            var parameter = c.Require<ChatGuildPostRequestParameter>();
+            var guild = MyGuild(c);
+            if (string.IsNullOrEmpty(parameter.message) && parameter.stamp == 0)
+            {
+                return UserHandlers.One(new ChatPostResult { isSuccess = false, error = Models.Error(400, "empty message") });
+            }
+            c.Store.Chat.Add(new ChatLine { Id = c.Store.NextId(), GuildId = guild.Id, From = c.User.Id, Message = parameter.message, Stamp = parameter.stamp, At = Store.Now });
+            return UserHandlers.One(new ChatPostResult { isSuccess = true });
+        }
+
+        private static IEnumerable<object> PostPersonalChat(ApiContext c)
+        {
+            var parameter = c.Require<ChatPersonalPostRequestParameter>();
+            RoomPartner(c, parameter.chatPersonalRoomID);
+            if (string.IsNullOrEmpty(parameter.message) && parameter.stamp == 0)
+            {
+                return UserHandlers.One(new ChatPostResult { isSuccess = false, error = Models.Error(400, "empty message") });
+            }
+            c.Store.Chat.Add(new ChatLine { Id = c.Store.NextId(), RoomId = parameter.chatPersonalRoomID, From = c.User.Id, Message = parameter.message, Stamp = parameter.stamp, At = Store.Now });
+            return UserHandlers.One(new ChatPostResult { isSuccess = true });
+        }
+
+        /// <summary>
+        /// The last line of each room the user is in (guild room first).
+        /// </summary>
+        private static IEnumerable<object> ChatIndex(ApiContext c, bool unreadOnly)
+        {
+            var result = new List<object>();
+            if (c.User.GuildId != 0)
+            {
+                var last = c.Store.Chat.LastOrDefault(l => l.GuildId == c.User.GuildId);
+                if (last != null && !(unreadOnly && last.From == c.User.Id))
+                {
+                    result.Add(new ChatIndexMessage
+                    {
+                        id = last.Id, is_guild = true, guild_id = c.User.GuildId, chat_guild_message = GuildMessage(c.Store, last),
+                        created_datetime = (uint) last.At, is_read = last.From == c.User.Id
+                    });
+                }
+            }
+            foreach (var friend in c.User.Friends)
+            {
+                var room = RoomId(c.User.Id, friend);
+                var last = c.Store.Chat.LastOrDefault(l => l.RoomId == room);
+                if (last == null || unreadOnly && last.From == c.User.Id) continue;
+                result.Add(new ChatIndexMessage
+                {
+                    id = last.Id, is_guild = false, chatPersonalRoomID = room, chat_personal_message = PersonalMessage(c.Store, last, c.User),
+                    created_datetime = (uint) last.At, is_read = last.From == c.User.Id
+                });
+            }
+            return result;
+        }
+    }
+}
