@@ -8,7 +8,7 @@ namespace GameServer
 {
     public static class Models
     {
-        public const int MAX_UNIT_LEVEL = 50;
+        public const int MAX_GRADE = 5;
         public const int MAX_EQUIPMENT_LEVEL = 20;
 
         public static App.Models.GameUser GameUser(Store store, UserState user)
@@ -66,11 +66,11 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Stats grow 5% of the base a level, and 10% a limit break.
+        /// Stats grow 5% of the base a level, 10% a limit break and 20% a grade.
         /// </summary>
         public static uint Stat(int baseValue, OwnedUnit unit)
         {
-            return (uint) (baseValue * (1.0 + 0.05 * (unit.Level - 1) + 0.1 * unit.BreakLimit));
+            return (uint) (baseValue * (1.0 + 0.05 * (unit.Level - 1) + 0.1 * unit.BreakLimit + 0.2 * (unit.Grade - 1)));
         }
 
         public static ListableUnit ListableUnit(Store store, UserState owner, OwnedUnit unit)
@@ -79,14 +79,14 @@ namespace GameServer
             return new ListableUnit
             {
                 id = unit.Id,
-                character = new ListableCharacter { id = master.Id, grade = (uint) master.Grade, @group = Group(master) },
+                character = new ListableCharacter { id = master.Id, grade = (uint) unit.Grade, @group = Group(master) },
                 breakLimit = (uint) unit.BreakLimit,
                 level = (uint) unit.Level,
                 experience = (uint) unit.Experience,
                 favorite = unit.Locked,
                 acquisitionAt = (uint) unit.AcquiredAt,
                 isOwner = true,
-                isCanEvolution = false,
+                isCanEvolution = unit.Level >= MaxUnitLevel(unit.Grade) && unit.Grade < MAX_GRADE,
                 isNew = unit.IsNew,
                 status = new ListableCharacterStatus
                 {
@@ -109,7 +109,7 @@ namespace GameServer
             return new App.Models.Unit
             {
                 id = unit.Id,
-                character = Character(master),
+                character = Character(master, unit.Grade),
                 breakLimit = (uint) unit.BreakLimit,
                 level = (uint) unit.Level,
                 experience = (uint) unit.Experience,
@@ -120,12 +120,12 @@ namespace GameServer
             };
         }
 
-        public static Character Character(CharacterMaster master)
+        public static Character Character(CharacterMaster master, int grade)
         {
             return new Character
             {
                 id = master.Id,
-                grade = (uint) master.Grade,
+                grade = (uint) grade,
                 @group = Group(master),
                 statusMaster = new CharacterStatusMaster()
             };
@@ -159,6 +159,14 @@ namespace GameServer
         public static int EquipmentExperience(int level)
         {
             return level * 50;
+        }
+
+        /// <summary>
+        /// Each grade raises the level cap by ten.
+        /// </summary>
+        public static int MaxUnitLevel(int grade)
+        {
+            return 20 + 10 * grade;
         }
 
         public static int UnitExperience(int level)

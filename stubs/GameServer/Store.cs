@@ -172,8 +172,8 @@ namespace GameServer
 
         public OwnedUnit AddUnit(UserState user, int characterId)
         {
-            Master.Character(characterId);
-            var unit = new OwnedUnit { Id = NextId(), CharacterId = characterId, AcquiredAt = Now };
+            var master = Master.Character(characterId);
+            var unit = new OwnedUnit { Id = NextId(), CharacterId = characterId, Grade = master.Grade, AcquiredAt = Now };
             user.Units.Add(unit);
             return unit;
         }

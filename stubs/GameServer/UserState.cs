@@ -77,6 +77,7 @@ namespace GameServer
     {
         public int Id;
         public int CharacterId;
+        public int Grade = 1;
         public int Level = 1;
         public int Experience;
         public int BreakLimit;

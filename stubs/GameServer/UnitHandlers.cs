@@ -1,0 +1,420 @@
+// Stand-in for the game's server: units, equipment, items, parties, support users and the library
+// (CharacterHttp, HavingEquipmentHttp, EquipmentEnhanceHttp, HavingItemRepository, PartyHttp, SupportUserHttp,
+// CharacterLibraryContentHttp, EquipmentLibraryContentHttp, the characters' master tables).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using App.Models;
+
+namespace GameServer
+{
+    public static class UnitHandlers
+    {
+        private const int MAX_BREAK_LIMIT = 4;
+        private const int MATERIAL_EXPERIENCE = 100;
+        private const int ENHANCE_GOLD_PER_GRADE = 100;
+        private const int EVOLUTION_GOLD_PER_GRADE = 1000;
+        private const int EVOLUTION_STONE = 3;
+        private const int SELL_GOLD_PER_RARITY = 100;
+        private const int EQUIPMENT_MATERIAL_EXPERIENCE = 40;
+        private const int EQUIPMENT_ENHANCE_GOLD = 200;
+        private const int EQUIPMENT_SELL_GOLD = 150;
+        private const double GREAT_SUCCESS_RATE = 0.1;
+        private const int PARTY_SLOTS = 5;
+
+        public static void Add(Router router)
+        {
+            router.Get("/users/myself/units", c => c.User.Units.Select(u => (object) Models.ListableUnit(c.Store, c.User, u)));
+            router.Post("/users/myself/units/see", c =>
+            {
+                var ids = c.Require<CharacterSeeParameter>().characterIdList;
+                foreach (var unit in c.User.Units.Where(u => ids.Contains(u.Id))) unit.IsNew = false;
+                return null;
+            });
+            router.Get("/users/{}/units", c =>
+            {
+                var owner = c.Store.RequireUser(c.IntArg(0));
+                return owner.Units.Select(u =>
+                {
+                    var listable = Models.ListableUnit(c.Store, owner, u);
+                    listable.isOwner = owner == c.User;
+                    return (object) listable;
+                });
+            });
+            router.Get("/units/characters", c =>
+            {
+                var ids = c.Require<CharacterGetParameter>().characterIdList;
+                return ids.Select(id =>
+                {
+                    var master = c.Store.Master.Character(id);
+                    return (object) new ListableCharacter { id = master.Id, grade = (uint) master.Grade, @group = Models.Group(master) };
+                });
+            });
+            router.Post("/units/{}/lock", c =>
+            {
+                var unit = c.Store.Unit(c.User, c.IntArg(0));
+                unit.Locked = c.Require<UpdateLockCharacterParameter>().@lock;
+                return UserHandlers.One(Models.ListableUnit(c.Store, c.User, unit));
+            });
+            router.Post("/units/{}/enhancement", Enhance);
+            router.Post("/units/{}/evolution", Evolve);
+            router.Post("/units/{}/break_limit", BreakLimit);
+            router.Post("/units/{}/attach", c => AttachDetach(c, true));
+            router.Post("/units/{}/detach", c => AttachDetach(c, false));
+            router.Get("/units/history/characters/group/{}", c => c.User.Units
+                .Select(u => c.Store.Master.Character(u.CharacterId)).Where(m => m.GroupId == c.IntArg(0))
+                .Select(m => (object) new ListableCharacter { id = m.Id, grade = (uint) m.Grade, @group = Models.Group(m) }));
+
+            router.Post("/characters/sell", SellUnits);
+            router.Get("/characters/master/break_limit/materials", c => UserHandlers.One(new BreakLimitMaterials()));
+            router.Get("/characters/master/enhancement/gold_table", c => Grades().Select(g => (object) new EnhancementGoldTable
+            {
+                grade = (uint) g, consumeGold = (uint) (ENHANCE_GOLD_PER_GRADE * g)
+            }));
+            router.Get("/characters/master/sell_table", c => Grades().Select(g => (object) SellProfit(g)));
+            router.Get("/characters/master/experience_table", c => Grades().SelectMany(g => new[]
+            {
+                (object) new EnhancementExperience { grade = (uint) g, materialType = CharacterGroupMaster.MaterialType.CHARACTER, experience = (uint) (MATERIAL_EXPERIENCE * g) },
+                new EnhancementExperience { grade = (uint) g, materialType = CharacterGroupMaster.MaterialType.MATERIAL, experience = (uint) (MATERIAL_EXPERIENCE * g * 2) }
+            }));
+            router.Get("/characters/master/level_tables/{}", c => LevelTable(c.IntArg(0)));
+            router.Get("/characters/master/evolution/gold_table", c => Grades().Select(g => (object) new EvolutionGold
+            {
+                fromGrade = (uint) g, consumeGold = (uint) (EVOLUTION_GOLD_PER_GRADE * g)
+            }));
+            router.Get("/characters/master/{}/evolution_prediction", c =>
+            {
+                var unit = c.Store.Unit(c.User, c.IntArg(0));
+                var predicted = new OwnedUnit { Id = unit.Id, CharacterId = unit.CharacterId, Grade = Math.Min(Models.MAX_GRADE, unit.Grade + 1), Level = unit.Level, BreakLimit = unit.BreakLimit, AcquiredAt = unit.AcquiredAt };
+                return UserHandlers.One(Models.Unit(c.Store, c.User, predicted));
+            });
+            router.Get("/characters/{}", c => UserHandlers.One(Models.Unit(c.Store, c.User, c.Store.Unit(c.User, c.IntArg(0)))));
+
+            router.Get("/equipments", c => c.User.Equipments.Select(e => (object) Models.Equipment(c.Store, e)));
+            router.Post("/equipments/see", c =>
+            {
+                var ids = c.Require<EquipmentSeeParameter>().equipmentIdList;
+                foreach (var equipment in c.User.Equipments.Where(e => ids.Contains(e.Id))) equipment.IsNew = false;
+                return null;
+            });
+            router.Post("/equipments/sell", SellEquipments);
+            router.Get("/equipments/master/level_tables/{}", c => Enumerable.Range(1, Models.MAX_EQUIPMENT_LEVEL).Select(l => (object) new EquipmentLevelThreshold
+            {
+                level = (uint) l, experience = (uint) Enumerable.Range(1, l - 1).Sum(Models.EquipmentExperience)
+            }));
+            router.Get("/equipments/master/experience_table", c => Enumerable.Range(1, 5).SelectMany(v => new[]
+            {
+                (object) new EquipmentMaterialEnhancementExperience { valuation = (uint) v, isMaterial = false, experience = (uint) (EQUIPMENT_MATERIAL_EXPERIENCE * v) },
+                new EquipmentMaterialEnhancementExperience { valuation = (uint) v, isMaterial = true, experience = (uint) (EQUIPMENT_MATERIAL_EXPERIENCE * v * 2) }
+            }));
+            router.Get("/equipments/master/enhancement/gold_table", c => Enumerable.Range(1, 5).Select(v => (object) new EquipmentMaterialEnhancementGoldTable
+            {
+                valuation = (uint) v, consumeGold = (uint) (EQUIPMENT_ENHANCE_GOLD * v)
+            }));
+            router.Post("/equipments/{}", c =>
+            {
+                var equipment = c.Store.Equipment(c.User, c.IntArg(0));
+                equipment.Locked = c.Require<EquipLockParameter>().isLocked;
+                return UserHandlers.One(Models.Equipment(c.Store, equipment));
+            });
+            router.Post("/equipments/{}/enhancement", EnhanceEquipment);
+
+            router.Get("/items", c =>
+            {
+                string category;
+                c.Query.TryGetValue("category", out category);
+                return c.User.Items.Where(i => InCategory(c.Store.Master.Item(i.Key), category))
+                    .Select(i => (object) Models.HavingItem(c.Store, i.Key, i.Value));
+            });
+
+            router.Get("/parties", c => Enumerable.Range(1, PARTY_SLOTS).Select(s => (object) Models.Party(c.Store, c.User, s)));
+            router.Post("/parties/initialize", c =>
+            {
+                // Empty slots take the strongest units in order of attack.
+                var best = c.User.Units.OrderByDescending(u => Models.Stat(c.Store.Master.Character(u.CharacterId).Attack, u)).Take(5).Select(u => u.Id).ToList();
+                for (var slot = 1; slot <= PARTY_SLOTS; slot++)
+                {
+                    if (c.User.Parties.ContainsKey(slot) && c.User.Parties[slot].Any(id => id != 0)) continue;
+                    var members = new int[6];
+                    for (var i = 0; i < best.Count; i++) members[i] = best[i];
+                    c.User.Parties[slot] = members;
+                }
+                return Enumerable.Range(1, PARTY_SLOTS).Select(s => (object) Models.Party(c.Store, c.User, s));
+            });
+            router.Get("/parties/{}/having", c =>
+            {
+                var owner = c.Store.RequireUser(c.IntArg(0));
+                return Enumerable.Range(1, PARTY_SLOTS).Select(s => (object) Models.Party(c.Store, owner, s));
+            });
+            router.Post("/parties/{}", UpdateParty);
+
+            router.Post("/support_users/myself", c => null);
+            router.Post("/support_users/myself/flush", c => null);
+            router.Get("/support_users/{}", Supporters);
+            router.Get("/support_npc/{}", c => UserHandlers.One(Models.Unit(c.Store, c.User, new OwnedUnit
+            {
+                Id = -c.IntArg(0), CharacterId = c.IntArg(0), Grade = c.Store.Master.Character(c.IntArg(0)).Grade, Level = 10
+            })));
+
+            router.Get("/libraries/characters", c => c.User.Units.Select(u => c.Store.Master.Character(u.CharacterId).GroupId).Distinct()
+                .Select(g => (object) new CharacterLibraryContent { groupID = (uint) g }));
+            router.Get("/libraries/equipments", c => c.User.Equipments.GroupBy(e => e.MasterId).Select(g => (object) new EquipmentLibraryContent
+            {
+                equipmentGroup = Models.EquipmentMaster(c.Store.Master.Equipment(g.Key)).@group, acquiredAt = (uint) g.Min(e => e.AcquiredAt)
+            }));
+            router.Post("/libraries/see/{}", c => null);
+        }
+
+        private static IEnumerable<int> Grades()
+        {
+            return Enumerable.Range(1, Models.MAX_GRADE);
+        }
+
+        private static IEnumerable<object> LevelTable(int grade)
+        {
+            var total = 0;
+            for (var level = 1; level <= Models.MaxUnitLevel(grade); level++)
+            {
+                yield return new LevelThreshold { level = (uint) level, experience = (uint) total };
+                total += Models.UnitExperience(level);
+            }
+        }
+
+        private static SellProfit SellProfit(int grade)
+        {
+            var profit = new SellProfit { grade = (uint) grade, valuation = (uint) grade, level = 1 };
+            profit.items.Add(GoldProfit(SELL_GOLD_PER_RARITY * grade));
+            return profit;
+        }
+
+        private static SellProfitItem GoldProfit(int gold)
+        {
+            return new SellProfitItem { type = "gold", attributes = "{\"count\": " + gold + "}" };
+        }
+
+        /// <summary>
+        /// A unit in a party, locked, or the partner can't be used up.
+        /// </summary>
+        private static OwnedUnit Material(ApiContext c, int unitId, int baseId)
+        {
+            var unit = c.Store.Unit(c.User, unitId);
+            if (unit.Id == baseId || unit.Locked || unit.Id == c.User.PartnerUnitId || c.User.Parties.Values.Any(p => p.Contains(unit.Id)))
+            {
+                throw ApiError.PreconditionFailed("unit " + unitId + " can't be used");
+            }
+            return unit;
+        }
+
+        private static void AddExperience(OwnedUnit unit, int experience)
+        {
+            unit.Experience += experience;
+            while (unit.Level < Models.MaxUnitLevel(unit.Grade) && unit.Experience >= Models.UnitExperience(unit.Level))
+            {
+                unit.Experience -= Models.UnitExperience(unit.Level);
+                unit.Level++;
+            }
+            if (unit.Level >= Models.MaxUnitLevel(unit.Grade)) unit.Experience = 0;
+        }
+
+        private static IEnumerable<object> Enhance(ApiContext c)
+        {
+            var unit = c.Store.Unit(c.User, c.IntArg(0));
+            var ids = c.Require<EnhancementUnitParameter>().materialUserUnitIds.Distinct().ToList();
+            if (ids.Count == 0) throw ApiError.BadRequest("no materials");
+            if (unit.Level >= Models.MaxUnitLevel(unit.Grade)) throw ApiError.PreconditionFailed("level is at its cap");
+            var materials = ids.Select(id => Material(c, id, unit.Id)).ToList();
+            var baseElement = c.Store.Master.Character(unit.CharacterId).Element;
+            var experience = materials.Sum(m =>
+            {
+                var master = c.Store.Master.Character(m.CharacterId);
+                var gained = MATERIAL_EXPERIENCE * m.Grade * m.Level;
+                // Same element counts half again.
+                return master.Element == baseElement ? gained * 3 / 2 : gained;
+            });
+            c.Store.SpendGold(c.User, ENHANCE_GOLD_PER_GRADE * unit.Grade * materials.Count);
+            var great = c.Store.Random.NextDouble() < GREAT_SUCCESS_RATE;
+            if (great) experience *= 2;
+            foreach (var material in materials) c.User.Units.Remove(material);
+            AddExperience(unit, experience);
+            c.User.Count("enhance");
+            return UserHandlers.One(new EnhancementUnitResult
+            {
+                unit = Models.Unit(c.Store, c.User, unit),
+                result = great ? "great_success" : "success",
+                exp = experience.ToString(),
+                subCurrency = "0"
+            });
+        }
+
+        /// <summary>
+        /// A unit at its level cap goes up a grade for gold and evolution stones (as many as its grade).
+        /// </summary>
+        private static IEnumerable<object> Evolve(ApiContext c)
+        {
+            var unit = c.Store.Unit(c.User, c.IntArg(0));
+            if (unit.Grade >= Models.MAX_GRADE || unit.Level < Models.MaxUnitLevel(unit.Grade))
+            {
+                throw ApiError.PreconditionFailed("unit can't evolve yet");
+            }
+            int stones;
+            c.User.Items.TryGetValue(EVOLUTION_STONE, out stones);
+            if (stones < unit.Grade) throw ApiError.PreconditionFailed("not enough evolution stones");
+            c.Store.SpendGold(c.User, EVOLUTION_GOLD_PER_GRADE * unit.Grade);
+            c.Store.UseItem(c.User, EVOLUTION_STONE, unit.Grade);
+            unit.Grade++;
+            return UserHandlers.One(new EvolutionUnitResult { unit = Models.Unit(c.Store, c.User, unit) });
+        }
+
+        /// <summary>
+        /// Breaking a limit uses up another unit of the same character.
+        /// </summary>
+        private static IEnumerable<object> BreakLimit(ApiContext c)
+        {
+            var unit = c.Store.Unit(c.User, c.IntArg(0));
+            var material = Material(c, c.Require<BreakLimitCharacterParameter>().materialHavingChatacterID, unit.Id);
+            if (material.CharacterId != unit.CharacterId) throw ApiError.PreconditionFailed("not the same character");
+            if (unit.BreakLimit >= MAX_BREAK_LIMIT) throw ApiError.PreconditionFailed("limit fully broken");
+            c.User.Units.Remove(material);
+            unit.BreakLimit++;
+            return UserHandlers.One(new BreakLimitCharacterResult { character = Models.Unit(c.Store, c.User, unit) });
+        }
+
+        private static IEnumerable<object> AttachDetach(ApiContext c, bool attach)
+        {
+            var unit = c.Store.Unit(c.User, c.IntArg(0));
+            var equipment = c.Store.Equipment(c.User, c.Require<EquipmentAttachDetachParameter>().equipmentId);
+            if (attach)
+            {
+                // One piece a site: whatever the unit wears there comes off.
+                var site = c.Store.Master.Equipment(equipment.MasterId).Main;
+                foreach (var worn in c.User.Equipments.Where(e => e.EquipperId == unit.Id && c.Store.Master.Equipment(e.MasterId).Main == site))
+                {
+                    worn.EquipperId = 0;
+                }
+                equipment.EquipperId = unit.Id;
+            }
+            else
+            {
+                if (equipment.EquipperId != unit.Id) throw ApiError.PreconditionFailed("not worn by this unit");
+                equipment.EquipperId = 0;
+            }
+            return UserHandlers.One(Models.Unit(c.Store, c.User, unit));
+        }
+
+        private static IEnumerable<object> SellUnits(ApiContext c)
+        {
+            var ids = c.Require<SellCharacterParameter>().havingCharacterIds.Distinct().ToList();
+            var units = ids.Select(id => Material(c, id, 0)).ToList();
+            var gold = units.Sum(u => SELL_GOLD_PER_RARITY * c.Store.Master.Character(u.CharacterId).Rarity * u.Level);
+            foreach (var unit in units)
+            {
+                c.User.Units.Remove(unit);
+                foreach (var equipment in c.User.Equipments.Where(e => e.EquipperId == unit.Id)) equipment.EquipperId = 0;
+            }
+            c.User.Gold += gold;
+            var result = new SellCharacterResult();
+            result.profits.Add(GoldProfit(gold));
+            return UserHandlers.One(result);
+        }
+
+        private static OwnedEquipment EquipmentMaterial(ApiContext c, int id, int baseId)
+        {
+            var equipment = c.Store.Equipment(c.User, id);
+            if (equipment.Id == baseId || equipment.Locked || equipment.EquipperId != 0)
+            {
+                throw ApiError.PreconditionFailed("equipment " + id + " can't be used");
+            }
+            return equipment;
+        }
+
+        private static IEnumerable<object> EnhanceEquipment(ApiContext c)
+        {
+            var equipment = c.Store.Equipment(c.User, c.IntArg(0));
+            var ids = c.Require<EquipmentEnhanceParameter>().materialEquipmentIdList.Distinct().ToList();
+            if (ids.Count == 0) throw ApiError.BadRequest("no materials");
+            if (equipment.Level >= Models.MAX_EQUIPMENT_LEVEL) throw ApiError.PreconditionFailed("level is at its cap");
+            var materials = ids.Select(id => EquipmentMaterial(c, id, equipment.Id)).ToList();
+            var valuation = c.Store.Master.Equipment(equipment.MasterId).Rarity;
+            c.Store.SpendGold(c.User, EQUIPMENT_ENHANCE_GOLD * valuation * materials.Count);
+            var experience = materials.Sum(m => EQUIPMENT_MATERIAL_EXPERIENCE * c.Store.Master.Equipment(m.MasterId).Rarity * m.Level);
+            var great = c.Store.Random.NextDouble() < GREAT_SUCCESS_RATE;
+            if (great) experience *= 2;
+            foreach (var material in materials) c.User.Equipments.Remove(material);
+            equipment.Experience += experience;
+            while (equipment.Level < Models.MAX_EQUIPMENT_LEVEL && equipment.Experience >= Models.EquipmentExperience(equipment.Level))
+            {
+                equipment.Experience -= Models.EquipmentExperience(equipment.Level);
+                equipment.Level++;
+            }
+            return UserHandlers.One(new EnhancementEquipmentResult
+            {
+                equipment = Models.Equipment(c.Store, equipment), result = great ? "great_success" : "success"
+            });
+        }
+
+        private static IEnumerable<object> SellEquipments(ApiContext c)
+        {
+            var ids = c.Require<EquipmentSellParameter>().equipmentIdList.Distinct().ToList();
+            var sold = ids.Select(id => EquipmentMaterial(c, id, 0)).ToList();
+            var gold = sold.Sum(e => EQUIPMENT_SELL_GOLD * c.Store.Master.Equipment(e.MasterId).Rarity * e.Level);
+            foreach (var equipment in sold) c.User.Equipments.Remove(equipment);
+            c.User.Gold += gold;
+            return UserHandlers.One(new SellEquipmentResult { salesGold = gold, totalGold = c.User.Gold });
+        }
+
+        private static bool InCategory(ItemMaster item, string category)
+        {
+            switch (category)
+            {
+                case null:
+                case "":
+                case "having":
+                    return true;
+                case "evolution_material":
+                    return item.Category == (int) ListableItem.ItemCategory.EVOLUTION_MATERIAL;
+                case "point_currency":
+                    return item.Category == (int) ListableItem.ItemCategory.CURRENCY;
+                default:
+                    int number;
+                    return int.TryParse(category, out number) && item.Category == number;
+            }
+        }
+
+        /// <summary>
+        /// Slot members in order: leader, four main units, sub unit; 0 leaves a place empty, a unit
+        /// stands once at most, and the leader is needed.
+        /// </summary>
+        private static IEnumerable<object> UpdateParty(ApiContext c)
+        {
+            var slot = c.IntArg(0);
+            if (slot < 1 || slot > PARTY_SLOTS) throw ApiError.NotFound("no party slot " + slot);
+            var body = c.Require<PartyUpdateParameter>();
+            var members = new[]
+            {
+                body.readerUnitUserUnitId, body.mainUnit1UserUnitId, body.mainUnit2UserUnitId,
+                body.mainUnit3UserUnitId, body.mainUnit4UserUnitId, body.subUnitUserUnitId
+            };
+            if (members[0] == 0) throw ApiError.BadRequest("a party needs a leader");
+            var placed = members.Where(id => id != 0).ToList();
+            if (placed.Distinct().Count() != placed.Count) throw ApiError.BadRequest("a unit stands twice");
+            foreach (var id in placed) c.Store.Unit(c.User, id);
+            c.User.Parties[slot] = members;
+            return UserHandlers.One(Models.Party(c.Store, c.User, slot));
+        }
+
+        /// <summary>
+        /// Other users' partners, friends first, closest in rank after.
+        /// </summary>
+        private static IEnumerable<object> Supporters(ApiContext c)
+        {
+            return c.Store.Users.Where(u => u != c.User && u.PartnerUnitId != 0)
+                .OrderByDescending(u => c.User.Friends.Contains(u.Id)).ThenBy(u => Math.Abs(u.Rank - c.User.Rank)).Take(10)
+                .Select(u => (object) new ListableSupportUserCandidate
+                {
+                    gameUser = Models.GameUser(c.Store, u),
+                    unit = Models.Unit(c.Store, u, c.Store.Unit(u, u.PartnerUnitId)),
+                    isFriend = c.User.Friends.Contains(u.Id)
+                });
+        }
+    }
+}
