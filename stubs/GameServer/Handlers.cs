@@ -10,6 +10,7 @@ namespace GameServer
             MissionHandlers.Add(router);
             SocialHandlers.Add(router);
             UnitHandlers.Add(router);
+            QuestHandlers.Add(router);
         }
     }
 }

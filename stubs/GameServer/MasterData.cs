@@ -160,6 +160,10 @@ namespace GameServer
         public int Ap { get; set; }
         public int Gold { get; set; }
         public int Experience { get; set; }
+        /// <summary>Level of the enemies.</summary>
+        public int Level { get; set; }
+        /// <summary>The character ids of the enemies, wave by wave; the last wave is the boss.</summary>
+        public List<List<int>> Waves { get; set; }
     }
 
     public class GachaMaster

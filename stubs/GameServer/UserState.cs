@@ -34,6 +34,8 @@ namespace GameServer
         public long LastLoginBonusDay = -1;
         public bool LoginBonusShown = true;
         public int GuildId;
+        public int ArenaPoints;
+        public int ArenaStreak;
         public int GuildMemberType;
         public bool MypageScenarioSeen;
 
@@ -98,6 +100,13 @@ namespace GameServer
         public long AcquiredAt;
     }
 
+    public class DropItemEntry
+    {
+        public string Type;
+        public int Id;
+        public int Count;
+    }
+
     public class PresentEntry
     {
         public int Id;
@@ -118,5 +127,10 @@ namespace GameServer
         public int Continues;
         public bool Consumed;
         public bool Ended;
+        public bool IsMatch;
+        public int RivalId;
+        /// <summary>What the enemies may drop: gold in all, and (type, id) of the items.</summary>
+        public int DropGold;
+        public List<DropItemEntry> Drops = new List<DropItemEntry>();
     }
 }

@@ -1,0 +1,456 @@
+// Stand-in for the game's server: worlds, chapters and quests, quest battles and their results, episodes, and the
+// arena (WorldRepository, ChapterRepository, QuestRepository, BattleRepository, QuestEpisodeHttp, EpisodeRepository,
+// ArenaHttp).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using App.Models;
+
+namespace GameServer
+{
+    public static class QuestHandlers
+    {
+        private const int CONTINUE_GEMS = 50;
+        private const int ENEMY_GOLD_PER_LEVEL = 10;
+        private const double ENEMY_DROP_RATE = 0.3;
+        private const int ARENA_WIN_POINTS = 20;
+        private const int ARENA_LOSE_POINTS = 10;
+        private const int ARENA_BP_COST = 1;
+        private const int ARENA_WIN_GOLD = 500;
+
+        public static void Add(Router router)
+        {
+            router.Get("/worlds", c => c.Store.Master.Worlds.Select(w => (object) new ListableWorld { id = w.Id }));
+            router.Get("/worlds/{}/chapters", c =>
+            {
+                var world = c.Store.Master.Worlds.FirstOrDefault(w => w.Id == c.IntArg(0));
+                if (world == null) throw ApiError.NotFound("no world " + c.Arg(0));
+                return world.Chapters.Select(ch => (object) ListableChapter(c, ch));
+            });
+            router.Get("/chapters/{}", c => UserHandlers.One(Chapter(c, FindChapter(c, c.IntArg(0)))));
+            router.Get("/chapters/{}/{}", c => UserHandlers.One(Chapter(c, FindChapter(c, c.IntArg(0)))));
+
+            router.Post("/battles", BeginBattle);
+            router.Post("/battles/{}", EndBattle);
+            router.Post("/battles/{}/continue", c =>
+            {
+                var battle = Battle(c, c.IntArg(0), false);
+                c.Store.SpendGem(c.User, CONTINUE_GEMS);
+                battle.Continues++;
+                return UserHandlers.One(new ContinueResult { continueCount = (uint) battle.Continues });
+            });
+            router.Post("/battles/{}/consume", c =>
+            {
+                Consume(c, Battle(c, c.IntArg(0), false));
+                return null;
+            });
+            router.Put("/quest_episodes/myself/{}/progress", c =>
+            {
+                c.Store.Master.Quest(c.IntArg(0));
+                c.Require<QuestEpisodeProgressParameter>();
+                return null;
+            });
+            router.Post("/quest_groups/{}/open", c => null);
+
+            router.Get("/episode/main/list", c => c.Store.Master.Chapters.Where(ch => IsChapterOpen(c, ch)).Select(ch =>
+            {
+                var scenario = new MainScenario { chapterId = ch.Id, chapterIndex = ch.Number, chapterTitle = ch.Name, resourceID = "chapter_" + ch.Id };
+                scenario.episodes.AddRange(ch.Quests.Where(q => c.User.ClearedQuests.Contains(q.Id)).Select((q, i) => new MainEpisode
+                {
+                    id = q.Id, index = i + 1, title = q.Name, sectionTitle = ch.Name
+                }));
+                return (object) scenario;
+            }));
+            router.Get("/episode/character/list", c => c.User.Units.Select(u => u.CharacterId).Distinct().Select(id =>
+            {
+                var master = c.Store.Master.Character(id);
+                return (object) new CharacterScenario { character = new ListableCharacter { id = master.Id, grade = (uint) master.Grade, @group = Models.Group(master) } };
+            }));
+            router.Get("/episode/event/list", c => null);
+            router.Post("/episode/character/{}/read", c => throw ApiError.NotFound("no character episode " + c.Arg(0)));
+            router.Get("/event/limited_quest/{}/info", c => throw ApiError.NotFound("no event " + c.Arg(0)));
+            router.Post("/event/limited_quest/{}/open_quest", c => throw ApiError.NotFound("no event " + c.Arg(0)));
+
+            router.Get("/arena", c =>
+            {
+                // A season runs a UTC week, from Monday.
+                var now = Store.Now;
+                var weekStart = (now / 86400 - ((now / 86400 + 3) % 7)) * 86400;
+                return UserHandlers.One(new App.Models.Arena
+                {
+                    isInSession = true, arenaEndRemainSeconds = (uint) (weekStart + 7 * 86400 - now),
+                    prevArenaEndTime = (uint) weekStart, nextArenaStartTime = (uint) (weekStart + 7 * 86400)
+                });
+            });
+            router.Get("/arena_status", c => UserHandlers.One(ArenaStatus(c.Store, c.User)));
+            router.Get("/arena_ranking", c =>
+            {
+                var list = new ArenaRankingList();
+                list.globalRanking.AddRange(Ranked(c, c.Store.Users));
+                list.friend.AddRange(Ranked(c, c.Store.Users.Where(u => u == c.User || c.User.Friends.Contains(u.Id))));
+                if (c.User.GuildId != 0) list.guild.AddRange(Ranked(c, c.Store.Users.Where(u => u.GuildId == c.User.GuildId)));
+                return UserHandlers.One(list);
+            });
+            router.Get("/arena_reward", c => null);
+            router.Get("/arena/master/reward", c => UserHandlers.One(new ArenaMasterReward()));
+            router.Post("/arena_reward/{}/receive", c => throw ApiError.NotFound("no arena reward " + c.Arg(0)));
+            router.Get("/matches", c => c.User.Battles.Values.Where(b => b.IsMatch && !b.Ended).Select(b => (object) new ListableMatch { matchID = (uint) b.Id }));
+            router.Post("/matches", BeginMatch);
+            router.Post("/matches/{}", EndMatch);
+            router.Post("/matches/{}/consume", c =>
+            {
+                Consume(c, Battle(c, c.IntArg(0), true));
+                return null;
+            });
+            router.Post("/bouts", c => throw ApiError.PreconditionFailed("bouts are not held"));
+        }
+
+        private static ChapterMaster FindChapter(ApiContext c, int id)
+        {
+            var chapter = c.Store.Master.Chapters.FirstOrDefault(ch => ch.Id == id);
+            if (chapter == null) throw ApiError.NotFound("no chapter " + id);
+            return chapter;
+        }
+
+        /// <summary>
+        /// The first chapter is open; each other one opens when the one before it is all cleared.
+        /// </summary>
+        private static bool IsChapterOpen(ApiContext c, ChapterMaster chapter)
+        {
+            var chapters = c.Store.Master.Chapters.ToList();
+            var index = chapters.IndexOf(chapter);
+            return index <= 0 || chapters[index - 1].Quests.All(q => c.User.ClearedQuests.Contains(q.Id));
+        }
+
+        /// <summary>
+        /// Inside an open chapter, a quest opens when the one before it is cleared.
+        /// </summary>
+        private static bool IsQuestOpen(ApiContext c, ChapterMaster chapter, QuestMaster quest)
+        {
+            if (!IsChapterOpen(c, chapter)) return false;
+            var index = chapter.Quests.IndexOf(quest);
+            return index <= 0 || c.User.ClearedQuests.Contains(chapter.Quests[index - 1].Id);
+        }
+
+        private static int ClearedRate(ApiContext c, ChapterMaster chapter)
+        {
+            return chapter.Quests.Count == 0 ? 0 : 100 * chapter.Quests.Count(q => c.User.ClearedQuests.Contains(q.Id)) / chapter.Quests.Count;
+        }
+
+        private static App.Models.ListableChapter ListableChapter(ApiContext c, ChapterMaster chapter)
+        {
+            var rate = ClearedRate(c, chapter);
+            var listable = new App.Models.ListableChapter
+            {
+                id = chapter.Id, name = chapter.Name, number = chapter.Number, synopsis = chapter.Name,
+                cardResourceID = "chapter_" + chapter.Id,
+                achievementRate = new App.Models.ListableChapter.AchievementRate { easy = rate, normal = rate, hard = 0 },
+                hasOpenQuest = chapter.Quests.Any(q => IsQuestOpen(c, chapter, q) && !c.User.ClearedQuests.Contains(q.Id)),
+                isNew = IsChapterOpen(c, chapter) && rate == 0
+            };
+            listable.ChapterStatus.Add(new App.Models.ListableChapter.ClearStatus { difficulty = "normal", isClear = rate == 100 });
+            return listable;
+        }
+
+        private static App.Models.Chapter Chapter(ApiContext c, ChapterMaster chapter)
+        {
+            if (!IsChapterOpen(c, chapter)) throw ApiError.PreconditionFailed("chapter " + chapter.Id + " is not open");
+            var rate = ClearedRate(c, chapter);
+            var list = new App.Models.Chapter.QuestList { achievementRate = rate, clearedRate = rate };
+            foreach (var quest in chapter.Quests.Where(q => IsQuestOpen(c, chapter, q)))
+            {
+                var battle = new QuestBattle { battleId = quest.Id };
+                battle.admissionConsumes.Add(new AdmissionConsume { type = "ap", count = (uint) quest.Ap });
+                list.quests.Add(new App.Models.Quest
+                {
+                    id = quest.Id, type = "battle", name = quest.Name, battle = battle,
+                    isNew = !c.User.ClearedQuests.Contains(quest.Id), isCleared = c.User.ClearedQuests.Contains(quest.Id)
+                });
+            }
+            var result = new App.Models.Chapter
+            {
+                id = chapter.Id, name = chapter.Name, number = chapter.Number, synopsis = chapter.Name,
+                questBgResourceID = "chapter_bg_" + chapter.Id, showMaterialPage = false
+            };
+            // One difficulty is in the master data; it answers for all three.
+            result.easyQuestList = list;
+            result.normalQuestList = list;
+            result.hardQuestList = list;
+            return result;
+        }
+
+        private static BattleProgress Battle(ApiContext c, int id, bool match)
+        {
+            BattleProgress battle;
+            if (!c.User.Battles.TryGetValue(id, out battle) || battle.IsMatch != match) throw ApiError.NotFound("no battle " + id);
+            if (battle.Ended) throw ApiError.PreconditionFailed("battle " + id + " is over");
+            return battle;
+        }
+
+        private static void Consume(ApiContext c, BattleProgress battle)
+        {
+            if (battle.Consumed) return;
+            if (battle.IsMatch)
+            {
+                if (c.User.Bp < ARENA_BP_COST) throw ApiError.PreconditionFailed("not enough BP");
+                c.User.Bp -= ARENA_BP_COST;
+            }
+            else
+            {
+                var ap = c.Store.Master.Quest(battle.QuestId).Ap;
+                if (c.User.Ap < ap) throw ApiError.PreconditionFailed("not enough AP");
+                c.User.Ap -= ap;
+                c.User.ApCountedAt = Math.Min(c.User.ApCountedAt, Store.Now);
+            }
+            battle.Consumed = true;
+        }
+
+        private static CharacterGroupMaster.Element ElementOf(string element)
+        {
+            switch (element)
+            {
+                case "fire": return CharacterGroupMaster.Element.RED;
+                case "water": return CharacterGroupMaster.Element.BLUE;
+                case "wind": return CharacterGroupMaster.Element.GREEN;
+                case "light": return CharacterGroupMaster.Element.WHITE;
+                case "dark": return CharacterGroupMaster.Element.BLACK;
+                default: return CharacterGroupMaster.Element.NORMAL;
+            }
+        }
+
+        private static BattleCharacter BattleCharacter(Store store, UserState owner, OwnedUnit unit)
+        {
+            var master = store.Master.Character(unit.CharacterId);
+            var detail = Models.Unit(store, owner, unit);
+            var character = new BattleCharacter
+            {
+                resourceID = master.ResourceId, name = master.Name, element = ElementOf(master.Element),
+                unitType = (CharacterGroupMaster.UnitType) master.UnitType, level = (uint) unit.Level, status = detail.status,
+                eponym = master.Name
+            };
+            character.equipments.AddRange(detail.status.equipments);
+            return character;
+        }
+
+        private static BattleParty Party(Store store, UserState user, int[] members, OwnedUnit supporter, UserState supporterOwner)
+        {
+            var slots = members.Select(id => user.Units.FirstOrDefault(u => u.Id == id)).Select(u => u == null ? null : BattleCharacter(store, user, u)).ToArray();
+            if (supporter != null && slots[5] == null) slots[5] = BattleCharacter(store, supporterOwner, supporter);
+            return new BattleParty
+            {
+                gameUserID = user.Id,
+                formation = new BattleFormation
+                {
+                    member1 = slots[0], member2 = slots[1], member3 = slots[2], member4 = slots[3], member5 = slots[4], member6 = slots[5]
+                }
+            };
+        }
+
+        private static int[] PartyOf(ApiContext c, UserState user, int slot)
+        {
+            int[] members;
+            if (!user.Parties.TryGetValue(slot, out members) || members[0] == 0) throw ApiError.PreconditionFailed("party " + slot + " has no leader");
+            return members;
+        }
+
+        /// <summary>
+        /// Each enemy may drop gold and, by chance, an item; what may drop is kept so the result
+        /// can only claim that.
+        /// </summary>
+        private static Wave Wave(ApiContext c, BattleProgress progress, List<int> enemies, int step, bool boss, int level)
+        {
+            var formation = new BattleFormation();
+            var members = new BattleCharacter[6];
+            for (var i = 0; i < enemies.Count && i < 6; i++)
+            {
+                var master = c.Store.Master.Character(enemies[i]);
+                var unit = new OwnedUnit { CharacterId = master.Id, Grade = master.Grade, Level = Math.Max(1, level + (boss ? 2 : 0)) };
+                var enemy = BattleCharacter(c.Store, c.User, unit);
+                enemy.dropGold = (uint) (ENEMY_GOLD_PER_LEVEL * unit.Level);
+                progress.DropGold += (int) enemy.dropGold;
+                if (c.Store.Random.NextDouble() < ENEMY_DROP_RATE)
+                {
+                    var item = c.Store.Master.Items[c.Store.Random.Next(c.Store.Master.Items.Count)];
+                    enemy.dropItems.Add(new DropableItem { type = "item", id = item.Id, count = 1, dropRate = (float) ENEMY_DROP_RATE, rarity = item.Rarity.ToString() });
+                    progress.Drops.Add(new DropItemEntry { Type = "item", Id = item.Id, Count = 1 });
+                }
+                members[i] = enemy;
+            }
+            formation.member1 = members[0]; formation.member2 = members[1]; formation.member3 = members[2];
+            formation.member4 = members[3]; formation.member5 = members[4]; formation.member6 = members[5];
+            return new App.Models.Wave { step = step, isBoss = boss, party = new BattleParty { gameUserID = 0, formation = formation }, background = "bg_" + progress.ChapterId, bgmID = boss ? "bgm_boss" : "bgm_battle" };
+        }
+
+        private static IEnumerable<object> BeginBattle(ApiContext c)
+        {
+            var parameter = c.Require<BeginBattleParameter>();
+            var chapter = FindChapter(c, parameter.chapterId);
+            var quest = chapter.Quests.FirstOrDefault(q => q.Id == parameter.questId);
+            if (quest == null) throw ApiError.NotFound("no quest " + parameter.questId + " in chapter " + chapter.Id);
+            if (!IsQuestOpen(c, chapter, quest)) throw ApiError.PreconditionFailed("quest is not open");
+            // Too little AP is the refusal the client waits for (412 is in its through codes).
+            if (c.User.Ap < quest.Ap) throw ApiError.PreconditionFailed("not enough AP");
+            var members = PartyOf(c, c.User, parameter.slotNumber);
+            OwnedUnit supporter = null;
+            UserState supporterOwner = null;
+            if (parameter.supportUserId > 0)
+            {
+                supporterOwner = c.Store.RequireUser(parameter.supportUserId);
+                supporter = supporterOwner.Units.FirstOrDefault(u => u.Id == supporterOwner.PartnerUnitId);
+            }
+
+            var progress = new BattleProgress { Id = c.Store.NextId(), QuestId = quest.Id, ChapterId = chapter.Id, Slot = parameter.slotNumber };
+            var battle = new App.Models.Battle { id = quest.Id };
+            for (var i = 0; i < quest.Waves.Count; i++)
+            {
+                battle.waves.Add(Wave(c, progress, quest.Waves[i], i + 1, i == quest.Waves.Count - 1, quest.Level));
+            }
+            c.User.Battles[progress.Id] = progress;
+            return UserHandlers.One(new BeginBattleResult
+            {
+                progressId = (uint) progress.Id,
+                party = Party(c.Store, c.User, members, supporter, supporterOwner),
+                battle = battle,
+                battleSeed = (ulong) c.Store.Random.Next(),
+                continueCount = 0,
+                difficulty = BeginBattleResult.Difficulty.Normal
+            });
+        }
+
+        /// <summary>
+        /// A win pays the quest's gold and experience, the drops the client reports (only those
+        /// that could drop), experience for the party, and clears the quest. A loss pays nothing.
+        /// </summary>
+        private static IEnumerable<object> EndBattle(ApiContext c)
+        {
+            var progress = Battle(c, c.IntArg(0), false);
+            var parameter = c.Require<EndBattleParameter>();
+            Consume(c, progress);
+            progress.Ended = true;
+            var quest = c.Store.Master.Quest(progress.QuestId);
+            var before = Models.GameUser(c.Store, c.User);
+            var result = new EndBattleResult { before = before, completeReward = new App.Models.Reward() };
+            if (parameter.battleResult == "win")
+            {
+                var gold = quest.Gold + Math.Max(0, Math.Min(parameter.acquiredDropGolds, progress.DropGold));
+                c.User.Gold += gold;
+                result.droppedGold = (uint) gold;
+                c.Store.GainExperience(c.User, quest.Experience);
+                foreach (var id in c.User.Parties[progress.Slot].Where(id => id != 0))
+                {
+                    var unit = c.User.Units.FirstOrDefault(u => u.Id == id);
+                    if (unit != null) UnitExperience(unit, quest.Experience);
+                }
+                var offered = progress.Drops.ToList();
+                foreach (var drop in parameter.dropItemList)
+                {
+                    var match = offered.FirstOrDefault(o => o.Type == drop.type && o.Id == drop.id);
+                    if (match == null) continue;
+                    offered.Remove(match);
+                    c.Store.AddItem(c.User, match.Id, match.Count);
+                    result.droppedItems.Add(new ListableItemDrop { item = Models.Item(c.Store.Master.Item(match.Id)), count = match.Count, rarity = c.Store.Master.Item(match.Id).Rarity.ToString() });
+                }
+                var first = c.User.ClearedQuests.Add(quest.Id);
+                c.User.Count("quest");
+                var chapter = c.Store.Master.Chapters.First(ch => ch.Quests.Contains(quest));
+                var next = chapter.Quests.SkipWhile(q => q != quest).Skip(1).FirstOrDefault();
+                result.showNextEpisode = first && next != null;
+                result.nextStoryQuestID = next == null ? 0u : (uint) next.Id;
+            }
+            result.after = Models.GameUser(c.Store, c.User);
+            result.overHavingChara = c.User.Units.Count > c.User.CharacterCapacity;
+            result.overHavingEquip = c.User.Equipments.Count > c.User.EquipmentCapacity;
+            return UserHandlers.One(result);
+        }
+
+        private static void UnitExperience(OwnedUnit unit, int experience)
+        {
+            unit.Experience += experience;
+            while (unit.Level < Models.MaxUnitLevel(unit.Grade) && unit.Experience >= Models.UnitExperience(unit.Level))
+            {
+                unit.Experience -= Models.UnitExperience(unit.Level);
+                unit.Level++;
+            }
+        }
+
+        public static App.Models.ArenaStatus ArenaStatus(Store store, UserState user)
+        {
+            var ranking = store.Users.Count(u => u.ArenaPoints > user.ArenaPoints) + 1;
+            return new App.Models.ArenaStatus
+            {
+                isBeginnerClass = user.ArenaPoints < 100,
+                totalRankingNumber = (uint) ranking,
+                rankingPoint = (uint) user.ArenaPoints,
+                needRpForNextArenaClass = (uint) Math.Max(0, 100 - user.ArenaPoints),
+                winningStreakNumber = (uint) user.ArenaStreak
+            };
+        }
+
+        private static IEnumerable<ArenaListItem> Ranked(ApiContext c, IEnumerable<UserState> users)
+        {
+            return users.OrderByDescending(u => u.ArenaPoints).Select((u, i) => new ArenaListItem
+            {
+                gameUser = Models.GameUser(c.Store, u), rank = new ArenaRank { rankingPoint = (uint) u.ArenaPoints },
+                isSelf = u == c.User, rankingNumber = (uint) (i + 1)
+            });
+        }
+
+        /// <summary>
+        /// The rival is the other user closest in arena points with a party; without one, the
+        /// user's own first party stands in as a mirror match.
+        /// </summary>
+        private static IEnumerable<object> BeginMatch(ApiContext c)
+        {
+            var parameter = c.Require<BeginMatchParameter>();
+            var members = PartyOf(c, c.User, parameter.slotNumber);
+            if (c.User.Bp < ARENA_BP_COST) throw ApiError.PreconditionFailed("not enough BP");
+            var open = c.User.Battles.Values.FirstOrDefault(b => b.IsMatch && !b.Ended);
+            if (open != null)
+            {
+                if (!parameter.force) throw ApiError.Conflict("a match is still open");
+                open.Ended = true;
+            }
+            var rival = c.Store.Users.Where(u => u != c.User && u.Parties.Values.Any(p => p[0] != 0))
+                .OrderBy(u => Math.Abs(u.ArenaPoints - c.User.ArenaPoints)).FirstOrDefault() ?? c.User;
+            var rivalMembers = rival.Parties.Values.First(p => p[0] != 0);
+            var progress = new BattleProgress { Id = c.Store.NextId(), IsMatch = true, RivalId = rival.Id, Slot = parameter.slotNumber };
+            c.User.Battles[progress.Id] = progress;
+            var battle = new App.Models.Battle { id = progress.Id };
+            battle.waves.Add(new App.Models.Wave { step = 1, isBoss = true, party = Party(c.Store, rival, rivalMembers, null, null), background = "bg_arena", bgmID = "bgm_arena" });
+            return UserHandlers.One(new BeginBattleResult
+            {
+                progressId = (uint) progress.Id,
+                party = Party(c.Store, c.User, members, null, null),
+                battle = battle,
+                battleSeed = (ulong) c.Store.Random.Next(),
+                difficulty = BeginBattleResult.Difficulty.Normal
+            });
+        }
+
+        private static IEnumerable<object> EndMatch(ApiContext c)
+        {
+            var progress = Battle(c, c.IntArg(0), true);
+            var parameter = c.Require<EndBattleParameter>();
+            Consume(c, progress);
+            progress.Ended = true;
+            var before = new ArenaRank { rankingPoint = (uint) c.User.ArenaPoints };
+            var won = parameter.battleResult == "win";
+            if (won)
+            {
+                c.User.ArenaPoints += ARENA_WIN_POINTS;
+                c.User.ArenaStreak++;
+                c.User.Gold += ARENA_WIN_GOLD;
+            }
+            else
+            {
+                c.User.ArenaPoints = Math.Max(0, c.User.ArenaPoints - ARENA_LOSE_POINTS);
+                c.User.ArenaStreak = 0;
+            }
+            return UserHandlers.One(new EndMatchResult
+            {
+                before = before, after = new ArenaRank { rankingPoint = (uint) c.User.ArenaPoints },
+                pp = won ? (uint) ARENA_WIN_POINTS : 0u, winningStreakNumber = (uint) c.User.ArenaStreak, isSuccess = true
+            });
+        }
+    }
+}
