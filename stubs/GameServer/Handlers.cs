@@ -11,6 +11,7 @@ namespace GameServer
             SocialHandlers.Add(router);
             UnitHandlers.Add(router);
             QuestHandlers.Add(router);
+            ShopHandlers.Add(router);
         }
     }
 }

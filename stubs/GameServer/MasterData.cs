@@ -179,7 +179,8 @@ namespace GameServer
 
     public class GachaCostMaster
     {
-        /// <summary>GachaCost.CostKind: 1 free currency (gem), 2 billing currency, 3 gold.</summary>
+        public int ItemId { get; set; }
+        /// <summary>GachaCost.CostKind: 0 gem, 1 item (ItemId), 2 coin (gold).</summary>
         public int Kind { get; set; }
         public int Amount { get; set; }
     }

@@ -105,6 +105,32 @@ namespace GameServer
             return user.Token;
         }
 
+        /// <summary>
+        /// Data transfer: the account behind a link credential moves to the device's user id and
+        /// password, so the device signs in to it next time; the device's own account is dropped.
+        /// </summary>
+        public void Transfer(UserState source, UserState device)
+        {
+            if (source.Token != null) _tokens.Remove(source.Token);
+            _users.Remove(source.Id);
+            foreach (var guild in Guilds.Values)
+            {
+                guild.Members.Remove(device.Id);
+                var index = guild.Members.IndexOf(source.Id);
+                if (index >= 0) guild.Members[index] = device.Id;
+                if (guild.MasterId == source.Id) guild.MasterId = device.Id;
+            }
+            foreach (var other in _users.Values)
+            {
+                if (other.Friends.Remove(source.Id)) other.Friends.Add(device.Id);
+            }
+            source.Id = device.Id;
+            source.Password = device.Password;
+            source.Token = device.Token;
+            source.DataLinkToken = null;
+            _users[device.Id] = source;
+        }
+
         public UserState FindUser(int id)
         {
             UserState user;

@@ -35,6 +35,8 @@ namespace GameServer
         public bool LoginBonusShown = true;
         public int GuildId;
         public int ArenaPoints;
+        public string DataLinkToken;
+        public long DataLinkCreatedAt;
         public int ArenaStreak;
         public int GuildMemberType;
         public bool MypageScenarioSeen;

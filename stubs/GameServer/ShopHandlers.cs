@@ -1,0 +1,390 @@
+// Stand-in for the game's server: gacha, summon tickets, shop lines, payments and data transfer (HavingGachaHttp,
+// SummonTicketHttp, SelectedTicketHttp, GoodsHttp, PaymentItemHttp, ShopBannerHttp, EtherHttp, the *PaymentHttp
+// classes, TorvatraProductHttp, DataLinkHttp). Nothing here grants paid currency: every receipt is refused as unpaid.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Security.Cryptography;
+using App.Models;
+
+namespace GameServer
+{
+    public static class ShopHandlers
+    {
+        private const int DATA_LINK_SECONDS = 24 * 3600;
+
+        public static void Add(Router router)
+        {
+            router.Get("/gacha", GachaList);
+            router.Post("/gacha/draw/{}", c =>
+            {
+                var gacha = FindGacha(c, c.IntArg(0));
+                var refusal = Pay(c, gacha);
+                if (refusal != null) return UserHandlers.One(new GachaResult { isSuccess = false, error = refusal, gachaTimesType = TimesType(gacha) });
+                return UserHandlers.One(Draw(c, gacha));
+            });
+            router.Post("/summon_tickets/{}", c =>
+            {
+                var ticket = c.User.Presents.FirstOrDefault(p => p.Id == c.IntArg(0) && p.Type == "summon");
+                if (ticket == null) throw ApiError.NotFound("no summon ticket " + c.Arg(0));
+                c.User.Presents.Remove(ticket);
+                ticket.ReceivedAt = Store.Now;
+                c.User.PresentLog.Add(ticket);
+                return UserHandlers.One(Draw(c, FindGacha(c, ticket.MasterId)));
+            });
+            // Selectable tickets are not in the master data.
+            router.Get("/selectable_tickets/selection/{}", c => throw ApiError.NotFound("no selectable ticket " + c.Arg(0)));
+            router.Post("/selectable_tickets/selection/{}", c => throw ApiError.NotFound("no selectable ticket " + c.Arg(0)));
+            router.Get("/selectable_tickets/{}", c => throw ApiError.NotFound("no selectable ticket " + c.Arg(0)));
+            router.Post("/selectable_tickets/{}", c => throw ApiError.NotFound("no selectable ticket " + c.Arg(0)));
+
+            router.Get("/shop/advertising", c => c.Store.Master.ShowCases.Select(s => (object) new Advertising
+            {
+                advertisingID = (uint) s.Id, image = "shop_banner_" + s.Id, showCaseID = (uint) s.Id, tabID = (uint) s.Id
+            }));
+            router.Get("/shop/show_cases/{}", c => UserHandlers.One(ShowCase(c, FindShowCase(c, c.IntArg(0)))));
+            router.Get("/shop/show_cases/{}/sales_items", c => UserHandlers.One(ShowCase(c, FindShowCase(c, c.IntArg(0)))));
+            router.Post("/shop/show_cases/{}/sales_items/{}/check", c =>
+            {
+                var line = FindLine(c);
+                var refusal = CanBuy(c, line);
+                return UserHandlers.One(new CheckSalesItemResult { canBuy = refusal == null, error = refusal });
+            });
+            router.Post("/shop/show_cases/{}/sales_items/{}/buy", Buy);
+            router.Get("/shop/ether/items", c => null);
+            router.Get("/shop/ether/transfer_rates", c => null);
+            router.Post("/shop/ether/transfer", c => throw ApiError.PreconditionFailed("no ether to transfer"));
+
+            // Store receipts: the billing stand-in answers unpaid, and so does the server.
+            router.Post("/payments/app_store/receive", c => Unpaid(c.Require<ReceiveAppStorePaymentParameter>() != null));
+            router.Post("/payments/google_play/receive", c => Unpaid(c.Require<ReceiveGooglePlayPaymentParameter>() != null));
+            router.Post("/payments/android/receive", c => Unpaid(c.Require<ReceiveTorvatraGamesPaymentParameter>() != null));
+            router.Post("/payments/pc/receive", c => Unpaid(c.Require<ReceiveTorvatraGamesPaymentParameter>() != null));
+            router.Post("/payments/fake/receive/{}", c => Unpaid(true));
+            router.Post("/payments/google_play/confirm", c =>
+            {
+                // Confirming only names the line the store purchase is for; it pays nothing.
+                var parameter = c.Require<ConfirmGooglePlayPaymentParameter>();
+                var line = c.Store.Master.ShowCases.SelectMany(s => s.Items).FirstOrDefault(i => i.Id == parameter.salesItemID);
+                if (line == null) throw ApiError.NotFound("no sales item " + parameter.salesItemID);
+                return UserHandlers.One(new ConfirmGooglePlayPaymentResult { isSuccess = true, trackerID = c.User.Id + "-" + line.Id + "-" + c.Store.NextId() });
+            });
+            router.Post("/payments/{}/restore", c => null);
+
+            router.Get("/data_links/credentials/get", c =>
+            {
+                if (c.User.DataLinkToken == null || c.User.DataLinkCreatedAt + DATA_LINK_SECONDS < Store.Now) return null;
+                return UserHandlers.One(Credential(c.User));
+            });
+            router.Post("/data_links/credentials/create", c =>
+            {
+                var bytes = new byte[6];
+                RandomNumberGenerator.Fill(bytes);
+                c.User.DataLinkToken = BitConverter.ToString(bytes).Replace("-", string.Empty);
+                c.User.DataLinkCreatedAt = Store.Now;
+                return UserHandlers.One(Credential(c.User));
+            });
+            router.Get("/data_links/confirm", c => UserHandlers.One(Models.GameUser(c.Store, LinkSource(c))));
+            router.Post("/data_links/link", c =>
+            {
+                UserState source;
+                try
+                {
+                    source = LinkSource(c);
+                }
+                catch (ApiError error)
+                {
+                    return UserHandlers.One(new DataLinkResult { isSuccess = false, error = Models.Error((uint) error.Status, error.Message) });
+                }
+                c.Store.Transfer(source, c.User);
+                return UserHandlers.One(new DataLinkResult { isSuccess = true });
+            });
+        }
+
+        private static IEnumerable<object> Unpaid(bool parsed)
+        {
+            return UserHandlers.One(new ReceivePaymentResult { isSuccess = false, code = "UNPAID", message = "the purchase was not paid" });
+        }
+
+        private static GachaMaster FindGacha(ApiContext c, int id)
+        {
+            var gacha = c.Store.Master.Gachas.FirstOrDefault(g => g.Id == id);
+            if (gacha == null) throw ApiError.NotFound("no gacha " + id);
+            return gacha;
+        }
+
+        private static GachaResult.GachaTimesType TimesType(GachaMaster gacha)
+        {
+            return gacha.Times > 1 ? GachaResult.GachaTimesType.GachaTimesTypeMulti : GachaResult.GachaTimesType.GachaTimesTypeSingle;
+        }
+
+        private static IEnumerable<object> GachaList(ApiContext c)
+        {
+            foreach (var group in c.Store.Master.Gachas.GroupBy(g => g.CategoryId))
+            {
+                var first = group.First();
+                var category = new GachaCategory
+                {
+                    id = (uint) group.Key, imageResouceID = first.Banner, bannerID = first.Banner, startDate = 0,
+                    gachaKind = GachaCategory.GachaKind.NormalGacha
+                };
+                foreach (var gacha in group)
+                {
+                    var entry = new App.Models.Gacha
+                    {
+                        id = (uint) gacha.Id, executionCount = (uint) gacha.Times, maxBuyTimes = -1,
+                        consumedTimes = (uint) (c.User.GachaDraws.ContainsKey(gacha.Id) ? c.User.GachaDraws[gacha.Id] : 0)
+                    };
+                    entry.costs.Add(new GachaCost { kind = (GachaCost.CostKind) gacha.Cost.Kind, amount = (uint) gacha.Cost.Amount });
+                    category.gachasList.Add(entry);
+                }
+                var totalWeight = first.Lot.Sum(l => l.Weight);
+                foreach (var lot in first.Lot)
+                {
+                    if (lot.Character != 0)
+                    {
+                        var master = c.Store.Master.Character(lot.Character);
+                        category.charactersList.Add(new PickupUnit
+                        {
+                            id = (uint) master.Id, character = new ListableCharacter { id = master.Id, grade = (uint) master.Grade, @group = Models.Group(master) },
+                            status = new ListableCharacterStatus { hp = (uint) master.Hp, attack = (uint) master.Attack, defence = (uint) master.Defence, agility = (uint) master.Agility },
+                            isPickup = lot.Weight * 10 < totalWeight
+                        });
+                    }
+                    if (lot.Equipment != 0)
+                    {
+                        category.equipmentsList.Add(new PickupEquipmentGroup
+                        {
+                            id = (uint) lot.Equipment, equipmentGroup = Models.EquipmentMaster(c.Store.Master.Equipment(lot.Equipment)).@group,
+                            isPickup = lot.Weight * 10 < totalWeight
+                        });
+                    }
+                    if (lot.Item != 0) category.itemsList.Add(Models.Item(c.Store.Master.Item(lot.Item)));
+                }
+                yield return category;
+            }
+        }
+
+        /// <summary>
+        /// Takes the gacha's cost, or gives the refusal when there is too little to pay with.
+        /// </summary>
+        private static Error Pay(ApiContext c, GachaMaster gacha)
+        {
+            var amount = gacha.Cost.Amount;
+            switch ((GachaCost.CostKind) gacha.Cost.Kind)
+            {
+                case GachaCost.CostKind.Gem:
+                    if (c.User.FreeGem < amount) return Models.Error(412, "not enough gems");
+                    c.Store.SpendGem(c.User, amount);
+                    return null;
+                case GachaCost.CostKind.Coin:
+                    if (c.User.Gold < amount) return Models.Error(412, "not enough gold");
+                    c.Store.SpendGold(c.User, amount);
+                    return null;
+                case GachaCost.CostKind.Item:
+                    int having;
+                    c.User.Items.TryGetValue(gacha.Cost.ItemId, out having);
+                    if (having < amount) return Models.Error(412, "not enough tickets");
+                    c.Store.UseItem(c.User, gacha.Cost.ItemId, amount);
+                    return null;
+                default:
+                    return Models.Error(412, "can't pay with " + gacha.Cost.Kind);
+            }
+        }
+
+        /// <summary>
+        /// Each draw picks from the lot by weight with the store's seeded random.
+        /// </summary>
+        private static GachaResult Draw(ApiContext c, GachaMaster gacha)
+        {
+            var result = new GachaResult
+            {
+                isSuccess = true, gachaTimesType = TimesType(gacha),
+                gachaKind = gacha.Kind == 2 ? GachaResult.GachaKind.Event : GachaResult.GachaKind.Normal
+            };
+            var total = gacha.Lot.Sum(l => l.Weight);
+            for (var i = 0; i < Math.Max(1, gacha.Times); i++)
+            {
+                var roll = c.Store.Random.Next(total);
+                var lot = gacha.Lot.First(l => (roll -= l.Weight) < 0);
+                var content = new GachaReceivedContent();
+                if (lot.Character != 0)
+                {
+                    content.isNewlyAcquired = c.User.Units.All(u => u.CharacterId != lot.Character);
+                    var unit = c.Store.AddUnit(c.User, lot.Character);
+                    content.havingUnit = Models.ListableUnit(c.Store, c.User, unit);
+                    if (content.isNewlyAcquired)
+                    {
+                        var master = c.Store.Master.Character(lot.Character);
+                        content.newCharacter = new NewCharacter
+                        {
+                            id = master.Id, groupID = (uint) master.GroupId, grade = (uint) master.Grade, name = master.Name,
+                            unitType = master.UnitType.ToString(), crownName = master.Name, affiliation = string.Empty, worldID = 1,
+                            resourceID = master.ResourceId
+                        };
+                    }
+                }
+                else if (lot.Equipment != 0)
+                {
+                    content.isNewlyAcquired = c.User.Equipments.All(e => e.MasterId != lot.Equipment);
+                    content.havingEquipment = Models.Equipment(c.Store, c.Store.AddEquipment(c.User, lot.Equipment));
+                }
+                else
+                {
+                    content.isNewlyAcquired = !c.User.Items.ContainsKey(lot.Item);
+                    c.Store.AddItem(c.User, lot.Item, 1);
+                    content.havingItem = Models.HavingItem(c.Store, lot.Item, c.User.Items[lot.Item]);
+                }
+                result.receivedContents.Add(content);
+            }
+            int draws;
+            c.User.GachaDraws.TryGetValue(gacha.Id, out draws);
+            c.User.GachaDraws[gacha.Id] = draws + 1;
+            c.User.Count("gacha");
+            return result;
+        }
+
+        private static ShowCaseMaster FindShowCase(ApiContext c, int id)
+        {
+            var showCase = c.Store.Master.ShowCases.FirstOrDefault(s => s.Id == id);
+            if (showCase == null) throw ApiError.NotFound("no show case " + id);
+            return showCase;
+        }
+
+        private static SalesItemMaster FindLine(ApiContext c)
+        {
+            var line = FindShowCase(c, c.IntArg(0)).Items.FirstOrDefault(i => i.Id == c.IntArg(1));
+            if (line == null) throw ApiError.NotFound("no sales item " + c.Arg(1));
+            return line;
+        }
+
+        private static App.Models.ShowCase ShowCase(ApiContext c, ShowCaseMaster showCase)
+        {
+            var result = new App.Models.ShowCase { showCaseID = (uint) showCase.Id };
+            result.salesItems.AddRange(showCase.Items.Select(i => SalesItem(c, i)));
+            return result;
+        }
+
+        private static App.Models.SalesItem SalesItem(ApiContext c, SalesItemMaster line)
+        {
+            var item = new App.Models.SalesItem
+            {
+                salesItemID = (uint) line.Id,
+                type = (App.Models.SalesItem.ItemType) line.Type,
+                count = (uint) line.Count,
+                transferType = App.Models.SalesItem.TransferType.DIRECT,
+                paymentItemID = line.PaymentItemId
+            };
+            switch (line.Type)
+            {
+                case 1:
+                    var character = c.Store.Master.Character(line.CharacterId);
+                    item.character = Models.Character(character, character.Grade);
+                    item.name = character.Name;
+                    break;
+                case 2:
+                    var equipment = c.Store.Master.Equipment(line.EquipmentId);
+                    item.equipment = Models.EquipmentMaster(equipment);
+                    item.name = equipment.Name;
+                    break;
+                case 3:
+                    var master = c.Store.Master.Item(line.ItemId);
+                    item.item = Models.Item(master);
+                    item.name = master.Name;
+                    break;
+                default:
+                    item.currency = new CurrencyMaster { platform = "store", name = "gem", description = line.Count + " gems" };
+                    item.name = line.Count + " gems";
+                    break;
+            }
+            item.description = item.name;
+            item.pricing.Add(new Pricing { type = (Pricing.PaidType) line.Paid, amount = (uint) line.Price, resourceID = line.Currency ?? "gem" });
+            if (line.Limit > 0)
+            {
+                int bought;
+                c.User.SalesBought.TryGetValue(line.Id, out bought);
+                item.salesLimit = new SalesLimit { type = SalesLimit.ResetType.MONTHLY, buyCount = (uint) bought, limit = (uint) line.Limit };
+            }
+            return item;
+        }
+
+        /// <summary>
+        /// The refusal of a line, or null when the user can buy it now.
+        /// </summary>
+        private static Error CanBuy(ApiContext c, SalesItemMaster line)
+        {
+            // Real-money lines go through the store and its receipts, never through /buy.
+            if (line.Paid == (int) Pricing.PaidType.REAL_MONEY) return Models.Error(402, "bought through the store only");
+            // Paid currency is never granted here, so a paid-only price can't be met.
+            if (line.Paid == (int) Pricing.PaidType.CURRENCY_PAID_ONLY) return Models.Error(412, "not enough paid gems");
+            int bought;
+            c.User.SalesBought.TryGetValue(line.Id, out bought);
+            if (line.Limit > 0 && bought >= line.Limit) return Models.Error(412, "sold out");
+            if (line.Currency == "gold" ? c.User.Gold < line.Price : c.User.FreeGem < line.Price)
+            {
+                return Models.Error(412, line.Currency == "gold" ? "not enough gold" : "not enough gems");
+            }
+            if (line.Type == 1 && c.User.Units.Count + line.Count > c.User.CharacterCapacity) return Models.Error(412, "unit box full");
+            if (line.Type == 2 && c.User.Equipments.Count + line.Count > c.User.EquipmentCapacity) return Models.Error(412, "equipment box full");
+            return null;
+        }
+
+        private static IEnumerable<object> Buy(ApiContext c)
+        {
+            var line = FindLine(c);
+            var refusal = CanBuy(c, line);
+            if (refusal != null) return UserHandlers.One(new App.Models.ShopBuyResult { isSuccess = false, error = refusal, salesItem = SalesItem(c, line) });
+            if (line.Currency == "gold") c.Store.SpendGold(c.User, line.Price);
+            else c.Store.SpendGem(c.User, line.Price);
+            int bought;
+            c.User.SalesBought.TryGetValue(line.Id, out bought);
+            c.User.SalesBought[line.Id] = bought + 1;
+            var content = new BoughtContent();
+            switch (line.Type)
+            {
+                case 1:
+                    content.isNewlyAcquired = c.User.Units.All(u => u.CharacterId != line.CharacterId);
+                    content.havingUnit = Models.ListableUnit(c.Store, c.User, (OwnedUnit) c.Store.Grant(c.User, "character", line.CharacterId, line.Count));
+                    break;
+                case 2:
+                    content.isNewlyAcquired = c.User.Equipments.All(e => e.MasterId != line.EquipmentId);
+                    content.havingEquipment = Models.Equipment(c.Store, (OwnedEquipment) c.Store.Grant(c.User, "equipment", line.EquipmentId, line.Count));
+                    break;
+                default:
+                    content.isNewlyAcquired = !c.User.Items.ContainsKey(line.ItemId);
+                    c.Store.AddItem(c.User, line.ItemId, line.Count);
+                    content.havingItem = Models.HavingItem(c.Store, line.ItemId, c.User.Items[line.ItemId]);
+                    break;
+            }
+            return UserHandlers.One(new App.Models.ShopBuyResult { isSuccess = true, salesItem = SalesItem(c, line), content = content });
+        }
+
+        private static CreateDataLinkCredentialResult Credential(UserState user)
+        {
+            return new CreateDataLinkCredentialResult
+            {
+                dataLinkCredential = new DataLinkCredential
+                {
+                    id = user.Id, token = user.DataLinkToken, createdTime = (uint) user.DataLinkCreatedAt,
+                    expireAt = (uint) (user.DataLinkCreatedAt + DATA_LINK_SECONDS)
+                }
+            };
+        }
+
+        /// <summary>
+        /// The account a link credential names; a wrong or expired one is refused with 412, which
+        /// the client lets through to show its own message.
+        /// </summary>
+        private static UserState LinkSource(ApiContext c)
+        {
+            var parameter = c.Require<DataLinkRequestParameter>();
+            var source = c.Store.FindUser(parameter.id);
+            if (source == null || source == c.User || source.DataLinkToken == null || source.DataLinkToken != parameter.token
+                || source.DataLinkCreatedAt + DATA_LINK_SECONDS < Store.Now)
+            {
+                throw ApiError.PreconditionFailed("no such link credential");
+            }
+            return source;
+        }
+    }
+}
