@@ -123,11 +123,25 @@ namespace GameServer
             {
                 return new byte[0];
             }
+            byte[] body;
             using (var memory = new MemoryStream())
             {
                 request.InputStream.CopyTo(memory);
-                return memory.ToArray();
+                body = memory.ToArray();
             }
+            // Only ApiClient's own bodies are message lists; a form (a payment provider's callback)
+            // is read into the query values instead.
+            var contentType = request.ContentType ?? string.Empty;
+            if (contentType.StartsWith("application/x-www-form-urlencoded", StringComparison.OrdinalIgnoreCase))
+            {
+                var form = System.Web.HttpUtility.ParseQueryString(System.Text.Encoding.UTF8.GetString(body));
+                foreach (var key in form.AllKeys)
+                {
+                    if (key != null) query[key] = form[key];
+                }
+                return new byte[0];
+            }
+            return body;
         }
     }
 }

@@ -61,6 +61,8 @@ namespace GameServer
             router.Post("/payments/android/receive", c => Unpaid(c.Require<ReceiveTorvatraGamesPaymentParameter>() != null));
             router.Post("/payments/pc/receive", c => Unpaid(c.Require<ReceiveTorvatraGamesPaymentParameter>() != null));
             router.Post("/payments/fake/receive/{}", c => Unpaid(true));
+            // The payment provider's settlement callback: no payment is ever settled here.
+            router.Add("POST", "/payments/android/settle", c => Unpaid(true), false);
             router.Post("/payments/google_play/confirm", c =>
             {
                 // Confirming only names the line the store purchase is for; it pays nothing.
