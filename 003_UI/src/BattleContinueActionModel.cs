@@ -2,22 +2,16 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BattleStage.Scripts.Controller;
-using BattleStage.Scripts.Controller.Story;
 using BattleStage.Scripts.Domain.AnimationBuilder;
 using BattleStage.Scripts.Domain.BattleUnit.Skill;
 using BattleStage.Scripts.Domain.InWaveAction;
-using BattleStage.Scripts.Domain.Model.Quest;
 using BattleStage.Scripts.Domain.Models;
 using BattleStage.Scripts.Domain.Models.Core;
 using BattleStage.Scripts.Domain.Models.Skill;
-using BattleStage.Scripts.Domain.Models.Timelines;
-using BattleStage.Scripts.Extensions;
 using UnityEngine;
 using UniRx;
 using BattleStage.Scripts.Avatar;
-using BattleStage.Scripts.Models;
 using BattleStage.Scripts.Utils;
-using BattleStage.Scripts.View.UI.Models;
 using Program.Scripts.Domains.Battle;
 using Vexe.Runtime.Extensions;
 /// <summary>
@@ -91,12 +85,12 @@ public class BattleContinueActionModel
 				};
 
 			var effectTargetData = new AnimationEffectTargetData(battleUnit, battleUnit.gameObject.transform.position);
-			var actionData = new AnimationActionData();
+			var actionData = new AnimationActionData(false);
 			var skillData = new AnimationSkillActionData(reviveEffectResult, 0, PhaseTask.PhaseTaskType.SKILL);
 			var beforeOrAfterModelSnapshots =
 				new Dictionary<AttackAnimationTiming, ModelsSnapshot>
 				{
-					{ AttackAnimationTiming.BeforeEndTurn, ModelsSnapshot.Create(isBattleUnitReviveAfter: true)}
+					{ AttackAnimationTiming.BeforeEndTurn, ModelsSnapshot.Create(isPvP: false)}
 				};
 
 			var requestData = new AnimationRequestData(

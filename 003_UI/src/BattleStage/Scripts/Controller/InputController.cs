@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System;
 using System.Linq;
 using BattleStage.Scripts.Domain.Models.Skill;
-using BattleStage.Scripts.Domain.BattleUnit.Detail;
 using BattleStage.Scripts.Domain.BattleUnit.Skill;
 using UnityEngine;
 using UniRx;
@@ -13,6 +12,8 @@ using BattleStage.Scripts.Domain.Models;
 
 namespace BattleStage.Scripts.Controller
 {
+    // The namespace BattleStage.Scripts.Debug hides UnityEngine.Debug here.
+    using Debug = UnityEngine.Debug;
     public class InputController : MonoBehaviour
     {
         /// <summary>

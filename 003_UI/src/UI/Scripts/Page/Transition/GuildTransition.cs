@@ -8,9 +8,7 @@ using Program.Scripts.Domains.Friend;
 using Program.Scripts.Domains.Guild;
 using Program.Scripts.Domains.Guild.GuildMembers;
 using Program.Scripts.Domains.GameUser;
-using Program.Scripts.Domains.GameUser.GameUserStatus;
 using Program.Scripts.Exceptions;
-using UI.Scripts.GameSystem;
 using UI.Scripts.Interfaces.Guild;
 using UI.Scripts.PageTransitions;
 using UI.Scripts.PageViewModels.Guild;
@@ -39,7 +37,7 @@ namespace UI.Scripts.Page.Transition
 
         
         private IGuild _guild;
-        private GameUser.ID _otherGameUserID;
+        private Program.Scripts.Domains.GameUser.ID _otherGameUserID;
         
         public GuildTransition()
         {
@@ -110,7 +108,7 @@ namespace UI.Scripts.Page.Transition
             return GuildInformationOfficePageTransition;
         }
 
-        public void Bind(GameUser.ID otherGameUserID)
+        public void Bind(Program.Scripts.Domains.GameUser.ID otherGameUserID)
         {
             _otherGameUserID = otherGameUserID;
         }

@@ -2,7 +2,6 @@ using Program.Scripts.Components.Arena;
 using Program.Scripts.Domains.Arena;
 using Program.Scripts.Domains.Battle;
 using Program.Scripts.Domains.Errors;
-using UI.Scripts.PageApis;
 using UI.Scripts.PageTransitions.Arena;
 using UI.Scripts.Parts;
 using UI.Scripts.Route;
@@ -12,6 +11,7 @@ using UniRx;
 
 namespace UI.Scripts.PageTransitions.Battle
 {
+    using Unit = UniRx.Unit;
     /// <summary>
     /// Ends an arena match after the battle scene exits and routes to the win, lose or arena page.
     /// </summary>

@@ -5,7 +5,6 @@ using Program.Scripts.Domains.Battle;
 using Program.Scripts.Domains.Party;
 using Program.Scripts.Domains.Quest;
 using Program.Scripts.Domains.Quest.QuestBattle.Achievement;
-using Program.Scripts.Domains.Serif;
 using Program.Scripts.Domains.SupportUser;
 using Program.Scripts.Domains.World.Chapter;
 using Program.Scripts.Exceptions;
@@ -22,6 +21,7 @@ using UnityEngine;
 
 namespace UI.Scripts.PageTransitions.Battle
 {
+    using Unit = UniRx.Unit;
     /// <summary> バトルシーンへ遷移するときに渡すデータ </summary>
     public class PveBattleTransitObject : IPveBattleTransitObject
     {

@@ -10,7 +10,6 @@ using Program.Scripts.Domains.MyData;
 using UI.Scripts.PageViewModels.Common;
 using UI.Scripts.PageViewModels.Equipment;
 using UI.Scripts.Parts;
-using UI.Scripts.Parts.PartsModels.Common.Expandable;
 using UI.Scripts.Parts.PartsViewModels.Common;
 using UI.Scripts.Route;
 using UnityEngine;
@@ -22,6 +21,7 @@ using Program.Scripts.Domains.Equipment;
 
 namespace UI.Scripts.PageTransitions.Equipment
 {
+    using Unit = UniRx.Unit;
     /// <summary>
     /// Popup page listing the player's equipment. Loads owned equipment, characters, currencies and
     /// possession limits, then the images the list needs, and clears the new flag once the list is

@@ -8,17 +8,15 @@ using UI.Scripts.Page.View;
 using UI.Scripts.PageViewModels.Common;
 using UI.Scripts.PageViewModels.Friend;
 using UI.Scripts.Parts;
-using UI.Scripts.Parts.PartsModels.Common;
-using UI.Scripts.Parts.PartsModels.Common.Expandable;
 using UI.Scripts.Parts.PartsViewModels.Common;
 using UI.Scripts.Route;
-using UI.Scripts.Route.Screen;
 using UnityEngine;
 using UnityEngine.UI;
 using UniRx;
 using Program.Scripts.Domains.Friend.FriendApplicant;
 using Program.Scripts.Domains.Friend;
 using Program.Scripts.Domains.GameUser;
+using ID = Program.Scripts.Domains.GameUser.ID;
 
 namespace UI.Scripts.PageTransitions.Friend 
 {

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using AssetBundles;
-using Program.Scripts.Adapters;
 using Program.Scripts.Components.Character;
 using Program.Scripts.Components.Communication.TellMeDomain;
 using Program.Scripts.Components.Equipment;
@@ -14,7 +13,6 @@ using Program.Scripts.Domains.Equipment;
 using Program.Scripts.Domains.Item;
 using Program.Scripts.Domains.MyData;
 using Program.Scripts.Domains.Party;
-using Program.Scripts.Domains.Tower;
 using UI.Scripts.Common;
 using UI.Scripts.Common.AssetBundle;
 using UI.Scripts.Page.Character;
@@ -26,6 +24,7 @@ using UnityEngine.Rendering;
 
 namespace UI.Scripts.PageTransitions.Unit
 {
+    using Item = Program.Scripts.Domains.Item.Item;
     /// <summary>
     /// Prepares the limit-break screen by loading owned characters, materials, items, parties and
     /// equipment, then the icons its thumbnails need.

@@ -1,8 +1,6 @@
 using System;
-using CommonPopup;
 using UI.Scripts.Common;
 using UI.Scripts.Common.AssetBundle;
-using UI.Scripts.Common.GuildMemberAdmin;
 using UI.Scripts.Interfaces.Guild;
 using UI.Scripts.PageTransitions;
 using UI.Scripts.PageTransitions.Guild;
@@ -193,7 +191,7 @@ namespace UI.Scripts.Parts.Guild
                 {
                     // Cancel closes only this popup. On OK the confirm popup is left open and the
                     // success or failure popup opens above it.
-                    if (selectType != SelectType.OK)
+                    if (selectType != SelectType.Button1)
                     {
                         StartCoroutine(popupController.Close());
                         return;

@@ -7,7 +7,6 @@ using UI.Scripts.PageTransitions;
 using UI.Scripts.Route;
 using UI.Scripts.Settings.Sound;
 using UI.Scripts.UIEnum;
-using UI.Scripts.Utils.Extensions;
 using UniRx;
 using UniRx.Diagnostics;
 using UnityEngine;
@@ -161,7 +160,7 @@ namespace UI.Scripts.Parts.Guild
                 {
                     // Only the first button confirms the dismissal. Any other choice just closes
                     // the popup.
-                    if (selectType == CommonPopup.SelectType.FirstButton)
+                    if (selectType == CommonPopup.SelectType.Button1)
                     {
                         viewModel.OnClickDismissPopupButton();
                     }
@@ -193,7 +192,7 @@ namespace UI.Scripts.Parts.Guild
         /// </summary>
         private IObservable<CommonPopup.SelectType> SubscribePopUpSelectButton(int popupID)
         {
-            return Observable.FromCoroutineValue(() => PopupController.Instance.OpenCommonPopup(popupID))
+            return Observable.FromCoroutineValue<IObservable<CommonPopup.SelectType>>(() => PopupController.Instance.OpenCommonPopup(popupID))
                 .SelectMany(x => x);
         }
     }

@@ -4,13 +4,9 @@ using System.Collections.Generic;
 using System.Linq;
 using DG.Tweening;
 using UI.Scripts.Common.AssetBundle;
-using UI.Scripts.Compositions;
-using UI.Scripts.Const;
-using UI.Scripts.Generics.Parameters;
 using UI.Scripts.Interfaces.Character.Enhance;
 using UI.Scripts.Parts;
 using UI.Scripts.Route;
-using UI.Scripts.Route.Animators;
 using UI.Scripts.Sound;
 using UI.Scripts.UIEnum;
 using UI.Scripts.Utils;
@@ -25,7 +21,7 @@ namespace UI.Scripts.SubPage.Enhance
     /// Result popup: banners, character and material pictures, and the parameter panel; the
     /// animation order is driven by the view model's EnhanceResultConductor.
     /// </summary>
-    public class CharacterEnhanceResultView : Popup
+    public class CharacterEnhanceResultView : Parts.Popup
     {
         private const string POPUP_ANIMATION_OPEN = "UnitEnchanceResult_PageIn";
         private const string POPUP_ANIMATION_CLOSE = "UnitEnchanceResult_Close";

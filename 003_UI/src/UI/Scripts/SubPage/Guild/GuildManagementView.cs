@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using DG.Tweening;
 using Program.Scripts.Domains.Guild.GuildJoinRequest;
 using UI.Scripts.Common.AssetBundle;
-using UI.Scripts.Extensions.ExtUniRx;
 using UI.Scripts.Interfaces.Guild;
 using UI.Scripts.PageTransitions;
 using UI.Scripts.PageViewModels.Guild.GuildIcon;
@@ -16,14 +15,13 @@ using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
 using Vexe.Runtime.Extensions;
-using Program.Scripts.Util;
 namespace UI.Scripts.SubPage.Guild
 {
 	/// <summary>
 	/// Guild management popup; wires its buttons to the bound view model once one is set, and shows
 	/// the master-only group only to the guild master.
 	/// </summary>
-	public class GuildManagementView : Popup
+	public class GuildManagementView : Parts.Popup
 	{
 		private const string POPUP_ANIMATION_OPEN = "SubPageIndexAnimation_Open";
 
@@ -241,7 +239,7 @@ namespace UI.Scripts.SubPage.Guild
 			// Uses the literal 192, the same value as GUILD_DISOLUTION_CONFIRM_POPUP_ID.
 			PopupController.Instance.ObservableCommonPopupSelectButton(192).Subscribe(delegate(SelectType selectType)
 			{
-				if (selectType == SelectType.Yes)
+				if (selectType == SelectType.Button2)
 				{
 					viewModel.OnClickDisolutedButton();
 				}

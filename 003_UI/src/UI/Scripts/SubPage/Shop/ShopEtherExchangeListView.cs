@@ -9,7 +9,6 @@ using UI.Scripts.Interfaces.Shop;
 using UI.Scripts.Parts;
 using UI.Scripts.Route;
 using UI.Scripts.UIEnum;
-using UI.Scripts.UseCase.SubPage.Shop;
 using UI.Scripts.Utils;
 using Vexe.Runtime.Extensions;
 using Program.Scripts.Domains.Shop;
@@ -24,7 +23,7 @@ namespace UI.Scripts.SubPage.Shop
 	/// Ether exchange list popup. Picking an ether plays the confirmation animation and passes the
 	/// choice to the exchange view.
 	/// </summary>
-	public class ShopEtherExchangeListView : Popup
+	public class ShopEtherExchangeListView : Parts.Popup
 	{
 		private const string POPUP_ANIMATION_OPEN = "SubPageIndexAnimation_Open"; //すべてを開くアニメーション
 

@@ -6,7 +6,6 @@ using UnityEngine;
 using Vexe.Runtime.Types;
 using Vexe.Runtime.Extensions;
 using Script.Debug.Skills.Prototypes;
-using BattleStage.Scripts.Domain.Effect;
 using BattleStage.Scripts.JsonParser;
 
 namespace BattleStage.Scripts.Debug.Skill.EffectSet

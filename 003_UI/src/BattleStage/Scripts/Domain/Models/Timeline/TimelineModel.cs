@@ -5,14 +5,9 @@ using System.Text;
 using Assets.BattleStage.Scripts.Utils;
 using BattleStage.Scripts.Controller;
 using BattleStage.Scripts.Domain.Models.Core;
-using BattleStage.Scripts.Domain.Models.Record;
 using BattleStage.Scripts.Domain.Models.Status;
-using BattleStage.Scripts.View.Presenter;
 using DG.Tweening;
-using Program.Configurations.MasterData;
 using Program.Scripts.Domains.Battle;
-using Program.Scripts.Loggers;
-using Program.Scripts.Statics;
 using Program.Scripts.Utils;
 using UnityEngine;
 using Vexe.Runtime.Extensions;
@@ -20,6 +15,8 @@ using Vexe.Runtime.Types;
 
 namespace BattleStage.Scripts.Domain.Models.Timeline
 {
+    // The namespace BattleStage.Scripts.Debug hides UnityEngine.Debug here.
+    using Debug = UnityEngine.Debug;
     public class TimelineItemFactoryForUnit
     {
         private readonly Random _random;
@@ -240,7 +237,7 @@ namespace BattleStage.Scripts.Domain.Models.Timeline
                 _nextCanditates.Where(x => !x.Unit.IsEnemy)
                     .Foreach(x =>
                     {
-                        var newItem = _unitLanes[x.UnitID].PushbackOnceReservedItem(x);
+                        _unitLanes[x.UnitID].PushbackOnceReservedItem(x);
                     });
             }
             // レーンは作り直すが、UnitLaneは一旦保持しておき、生ユニットはそれをベースにする

@@ -1,4 +1,4 @@
-using Program.Scripts.UI.Scripts.PageViewModels.Guild;
+using UI.Scripts.PageViewModels.Guild;
 
 namespace Program.Scripts.Domains.Guild.GuildJoinRequest
 {

@@ -3,9 +3,9 @@ using System.Linq;
 using App.Models;
 using Program.Scripts.Components.Communication;
 using Program.Scripts.Domains.Quest.QuestBattle;
-using Program.Scripts.Infrastructures.Factories.Quest.QuestEpisode;
 using ProtoBuf;
 using UniRx;
+using Unit = UniRx.Unit;
 
 namespace Program.Scripts.Infrastructures.Http.Quest
 {

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UniRx;
-using Program.Scripts.Lib.Security;
 using Program.Scripts.Domains.Character;
 using Program.Scripts.Domains.Character.VoicePattern;
 using Program.Scripts.Domains.Character.Status;
@@ -13,7 +12,6 @@ using Program.Scripts.Domains.Character.Enhance;
 using Program.Scripts.Domains.SupportUser;
 using Program.Scripts.Domains.Quest.QuestBattle;
 using Program.Scripts.Domains.Library.Character;
-using Program.Scripts.Components.AssetBundle;
 using Program.Scripts.Components.Character;
 using Program.Scripts.Components.Character.VoicePattern;
 using Program.Scripts.Components.Equipment;
@@ -24,13 +22,11 @@ using UI.Scripts.Common.AssetBundle;
 using UI.Scripts.Interfaces.Common;
 using UI.Scripts.PageViewModels.Popup.SubPage;
 using UI.Scripts.PageViewModels.Common;
-using UI.Scripts.PageViewModels.CharacterList;
-using UI.Scripts.PageViewModels.SubPage.CharacterSpecies;
 using UI.Scripts.Parts.Common;
-using UI.Scripts.SubPage.CharacterDetail;
 
 namespace UI.Scripts.PageTransitions.Popup.SubPage
 {
+    using Unit = UniRx.Unit;
     /// <summary>
     /// Detail popup for an owned character, an NPC or a supporter. One of the Bind overloads must
     /// run before LoadAsync.

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UI.Scripts.Interfaces.Guild;
-using CachedData;
 using UI.Scripts.Page.Transition;
 using UI.Scripts.PageTransitions;
 using UI.Scripts.PageViewModels.Guild.MyGuild;
@@ -21,7 +20,6 @@ using Program.Scripts.Domains.Guild.GuildMembers;
 using Program.Scripts.Domains.Guild.GuildScout;
 using Program.Scripts.Exceptions;
 using UI.Scripts.PageTransitions.Guild;
-using UI.Scripts.PageTransitions.Office.GuildFoundation;
 
 namespace UI.Scripts.PageViewModels.Guild.OtherGuild
 {
