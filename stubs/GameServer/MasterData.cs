@@ -10,6 +10,8 @@ namespace GameServer
     {
         public StartMaster Start { get; set; }
         public ExpansionMaster Expansion { get; set; }
+        /// <summary>Gems a BP recovery costs, by the type the client sends ("half", "full").</summary>
+        public Dictionary<string, int> BpRecoveryGems { get; set; }
         public int ApRecoverSeconds { get; set; }
         public List<CharacterMaster> Characters { get; set; }
         public List<EquipmentMasterData> Equipments { get; set; }

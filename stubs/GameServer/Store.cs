@@ -10,6 +10,8 @@ namespace GameServer
     {
         private readonly Dictionary<int, UserState> _users = new Dictionary<int, UserState>();
         private readonly Dictionary<string, int> _tokens = new Dictionary<string, int>();
+        private readonly HashSet<string> _retiredTokens = new HashSet<string>();
+        private const int NONCES_KEPT = 1000;
         private int _nextUserId = 1000;
         private int _nextObjectId = 1;
 
@@ -96,7 +98,11 @@ namespace GameServer
         /// </summary>
         public string IssueToken(UserState user)
         {
-            if (user.Token != null) _tokens.Remove(user.Token);
+            if (user.Token != null)
+            {
+                _tokens.Remove(user.Token);
+                _retiredTokens.Add(user.Token);
+            }
             var bytes = new byte[24];
             RandomNumberGenerator.Fill(bytes);
             user.Token = Convert.ToBase64String(bytes).Replace('+', '-').Replace('/', '_').TrimEnd('=');
@@ -157,8 +163,12 @@ namespace GameServer
                 throw ApiError.Unauthorized("no token");
             }
             int id;
-            if (!_tokens.TryGetValue(authorization.Substring("Bearer ".Length).Trim(), out id))
+            var token = authorization.Substring("Bearer ".Length).Trim();
+            if (!_tokens.TryGetValue(token, out id))
             {
+                // A token that a later login replaced: the account is in use elsewhere (409, the
+                // client's "logged in on another device" popup).
+                if (_retiredTokens.Contains(token)) throw ApiError.Conflict("logged in elsewhere");
                 throw ApiError.Unauthorized("unknown token");
             }
             string claimed;
@@ -167,6 +177,16 @@ namespace GameServer
                 throw ApiError.Unauthorized("token of another user");
             }
             var user = _users[id];
+            // Each request carries a new nonce (ApiClient builds the headers per attempt), so a
+            // nonce seen before is a replayed request.
+            string nonce;
+            if (headers.TryGetValue("X-Nonce", out nonce) && !string.IsNullOrEmpty(nonce))
+            {
+                if (user.Nonces.Contains(nonce)) throw ApiError.Conflict("replayed request");
+                user.Nonces.Add(nonce);
+                user.NonceOrder.Enqueue(nonce);
+                if (user.NonceOrder.Count > NONCES_KEPT) user.Nonces.Remove(user.NonceOrder.Dequeue());
+            }
             RecoverAp(user);
             return user;
         }
@@ -245,16 +265,15 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Gives a reward named as in master.json: gold, gem, sub_currency, item, equipment, character.
+        /// Gives what a present or a shop line names: item, equipment or character.
         /// </summary>
         public object Grant(UserState user, string type, int id, int amount)
         {
             switch (type)
             {
-                case "gold": user.Gold += amount; return null;
-                case "gem": user.FreeGem += amount; return null;
-                case "sub_currency": user.SubCurrency += amount; return null;
-                case "item": AddItem(user, id, amount); return null;
+                case "item":
+                    AddItem(user, id, amount);
+                    return null;
                 case "equipment":
                     OwnedEquipment equipment = null;
                     for (var i = 0; i < Math.Max(1, amount); i++) equipment = AddEquipment(user, id);

@@ -98,14 +98,17 @@ namespace GameServer
             return new[] { message };
         }
 
+        /// <summary>
+        /// "half" brings back half the maximum BP and "full" all of it, for the gems the master names.
+        /// </summary>
         private static IEnumerable<object> RecoverBp(ApiContext c)
         {
-            var parameter = c.Require<BPRecoverParameter>();
+            var type = c.Require<BPRecoverParameter>().type ?? string.Empty;
+            int gems;
+            if (!c.Store.Master.BpRecoveryGems.TryGetValue(type, out gems)) throw ApiError.BadRequest("unknown recovery " + type);
             if (c.User.Bp >= c.User.MaxBp) throw ApiError.PreconditionFailed("BP is full");
-            // BP is bought back with gems; any other type names nothing the user can pay with.
-            if (parameter.type != "gem" && parameter.type != "free_currency") throw ApiError.BadRequest("unknown type " + parameter.type);
-            c.Store.SpendGem(c.User, c.Store.Master.Expansion.GemCost);
-            c.User.Bp = c.User.MaxBp;
+            c.Store.SpendGem(c.User, gems);
+            c.User.Bp = type == "full" ? c.User.MaxBp : Math.Min(c.User.MaxBp, c.User.Bp + Math.Max(1, c.User.MaxBp / 2));
             return One(Models.Bp(c.User));
         }
 

@@ -41,6 +41,9 @@ namespace GameServer
         public int GuildMemberType;
         public bool MypageScenarioSeen;
 
+        public HashSet<string> Nonces = new HashSet<string>();
+        public Queue<string> NonceOrder = new Queue<string>();
+
         public List<OwnedUnit> Units = new List<OwnedUnit>();
         public List<OwnedEquipment> Equipments = new List<OwnedEquipment>();
         public Dictionary<int, int> Items = new Dictionary<int, int>();
