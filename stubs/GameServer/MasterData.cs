@@ -13,6 +13,7 @@ namespace GameServer
         /// <summary>Gems a BP recovery costs, by the type the client sends ("half", "full").</summary>
         public Dictionary<string, int> BpRecoveryGems { get; set; }
         public int ApRecoverSeconds { get; set; }
+        public List<SkillMaster> Skills { get; set; }
         public List<CharacterMaster> Characters { get; set; }
         public List<EquipmentMasterData> Equipments { get; set; }
         public List<ItemMaster> Items { get; set; }
@@ -35,6 +36,16 @@ namespace GameServer
             var found = Characters.FirstOrDefault(c => c.Id == id);
             if (found == null) throw ApiError.NotFound("no character " + id);
             return found;
+        }
+
+        /// <summary>
+        /// A skill as the client's battle reads it: its id and its body, the skill's JSON text.
+        /// </summary>
+        public App.Models.Skill Skill(int id)
+        {
+            var found = Skills.FirstOrDefault(s => s.Id == id);
+            if (found == null) throw ApiError.NotFound("no skill " + id);
+            return new App.Models.Skill { id = found.Id, body = found.Body.GetRawText() };
         }
 
         public EquipmentMasterData Equipment(int id)
@@ -118,6 +129,14 @@ namespace GameServer
         public int Defence { get; set; }
         public int Agility { get; set; }
         public string ResourceId { get; set; }
+        public int Skill { get; set; }
+        public List<int> ActiveSkills { get; set; }
+    }
+
+    public class SkillMaster
+    {
+        public int Id { get; set; }
+        public JsonElement Body { get; set; }
     }
 
     public class EquipmentMasterData

@@ -8,6 +8,11 @@ namespace GameServer
 {
     public static class Models
     {
+        /// <summary>
+        /// The master data, set at start-up; messages that carry master rows read it.
+        /// </summary>
+        public static MasterData Master { get; set; }
+
         public const int MAX_GRADE = 5;
         public const int MAX_EQUIPMENT_LEVEL = 20;
 
@@ -122,13 +127,16 @@ namespace GameServer
 
         public static Character Character(CharacterMaster master, int grade)
         {
-            return new Character
+            var character = new Character
             {
                 id = master.Id,
                 grade = (uint) grade,
                 @group = Group(master),
-                statusMaster = new CharacterStatusMaster()
+                statusMaster = new CharacterStatusMaster(),
+                defaultSkill = master.Skill == 0 ? null : Master.Skill(master.Skill)
             };
+            character.activeSkills.AddRange(master.ActiveSkills.Select(Master.Skill));
+            return character;
         }
 
         public static App.Models.Equipment Equipment(Store store, OwnedEquipment equipment)

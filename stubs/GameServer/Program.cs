@@ -20,7 +20,9 @@ namespace GameServer
                 masterPath = Path.Combine(AppContext.BaseDirectory, "master.json");
             }
 
-            var store = new Store(MasterData.Load(masterPath), seed);
+            var master = MasterData.Load(masterPath);
+            Models.Master = master;
+            var store = new Store(master, seed);
             var router = new Router();
             Handlers.AddAll(router);
 

@@ -226,8 +226,10 @@ namespace GameServer
             {
                 resourceID = master.ResourceId, name = master.Name, element = ElementOf(master.Element),
                 unitType = (CharacterGroupMaster.UnitType) master.UnitType, level = (uint) unit.Level, status = detail.status,
-                eponym = master.Name
+                eponym = master.Name,
+                skill = detail.character.defaultSkill
             };
+            character.activeSkills.AddRange(detail.character.activeSkills);
             character.equipments.AddRange(detail.status.equipments);
             return character;
         }
@@ -376,12 +378,16 @@ namespace GameServer
         public static App.Models.ArenaStatus ArenaStatus(Store store, UserState user)
         {
             var ranking = store.Users.Count(u => u.ArenaPoints > user.ArenaPoints) + 1;
+            // A class every 100 points.
+            var classId = 1 + user.ArenaPoints / 100;
             return new App.Models.ArenaStatus
             {
-                isBeginnerClass = user.ArenaPoints < 100,
+                isBeginnerClass = classId == 1,
+                classID = (uint) classId,
+                className = classId == 1 ? "Beginner" : "Class " + classId,
                 totalRankingNumber = (uint) ranking,
                 rankingPoint = (uint) user.ArenaPoints,
-                needRpForNextArenaClass = (uint) Math.Max(0, 100 - user.ArenaPoints),
+                needRpForNextArenaClass = (uint) (classId * 100 - user.ArenaPoints),
                 winningStreakNumber = (uint) user.ArenaStreak
             };
         }

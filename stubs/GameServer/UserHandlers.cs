@@ -161,7 +161,7 @@ namespace GameServer
                 gameUser = Models.GameUser(store, user),
                 partnerCharacter = partner == null ? null : Models.Unit(store, user, partner),
                 guild = guild == null ? null : SocialHandlers.Guild(guild),
-                arenaStatus = new ArenaStatus { isBeginnerClass = true },
+                arenaStatus = QuestHandlers.ArenaStatus(store, user),
                 existsNewUserIcon = viewer == user && store.Master.UserIcons.Any(i => !i.Special && !user.IconsSeen.Contains(i.Id)),
                 existsNewSpecialUserIcon = viewer == user && store.Master.UserIcons.Any(i => i.Special && !user.IconsSeen.Contains(i.Id))
             };
