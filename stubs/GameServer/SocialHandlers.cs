@@ -96,6 +96,15 @@ namespace GameServer
                 return UserHandlers.One(new ChatPersonalRoomID { id = RoomId(c.User.Id, other.Id) });
             });
             router.Get("/chat/personal/{}/friends", c => UserHandlers.One(Models.GameUser(c.Store, RoomPartner(c, c.IntArg(0)))));
+            // The chat's Socket.IO host: the same host the request came to (no Socket.IO server runs
+            // here; the client's socket stand-in opens no connection).
+            router.Get("/pubsub/{}/hosts", c =>
+            {
+                string host;
+                c.Headers.TryGetValue("Host", out host);
+                var parts = (host ?? "127.0.0.1").Split(':');
+                return UserHandlers.One(new SocketHost { domain = parts[0], port = parts.Length > 1 ? parts[1] : "80" });
+            });
             router.Get("/chat/index", c => ChatIndex(c, false));
             router.Get("/chat/unread", c => ChatIndex(c, true));
         }
