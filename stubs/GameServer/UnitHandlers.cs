@@ -88,7 +88,16 @@ namespace GameServer
                 var predicted = new OwnedUnit { Id = unit.Id, CharacterId = unit.CharacterId, Grade = Math.Min(Models.MAX_GRADE, unit.Grade + 1), Level = unit.Level, BreakLimit = unit.BreakLimit, AcquiredAt = unit.AcquiredAt };
                 return UserHandlers.One(Models.Unit(c.Store, c.User, predicted));
             });
-            router.Get("/characters/{}", c => UserHandlers.One(Models.Unit(c.Store, c.User, c.Store.Unit(c.User, c.IntArg(0)))));
+            // Unit ids are unique over all users, so another user's unit (a supporter, a profile's
+            // partner) can be shown too.
+            router.Get("/characters/{}", c =>
+            {
+                var owner = c.Store.Users.FirstOrDefault(u => u.Units.Any(x => x.Id == c.IntArg(0)));
+                if (owner == null) throw ApiError.NotFound("no unit " + c.Arg(0));
+                var unit = Models.Unit(c.Store, owner, c.Store.Unit(owner, c.IntArg(0)));
+                unit.isOwner = owner == c.User;
+                return UserHandlers.One(unit);
+            });
 
             router.Get("/equipments", c => c.User.Equipments.Select(e => (object) Models.Equipment(c.Store, e)));
             router.Post("/equipments/see", c =>
