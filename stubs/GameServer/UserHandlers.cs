@@ -154,12 +154,14 @@ namespace GameServer
         public static UserProfile Profile(Store store, UserState viewer, UserState user)
         {
             var partner = user.Units.FirstOrDefault(u => u.Id == user.PartnerUnitId);
+            var partnerUnit = partner == null ? null : Models.Unit(store, user, partner);
+            if (partnerUnit != null) partnerUnit.isOwner = viewer == user;
             GuildState guild;
             store.Guilds.TryGetValue(user.GuildId, out guild);
             return new UserProfile
             {
                 gameUser = Models.GameUser(store, user),
-                partnerCharacter = partner == null ? null : Models.Unit(store, user, partner),
+                partnerCharacter = partnerUnit,
                 guild = guild == null ? null : SocialHandlers.Guild(guild),
                 arenaStatus = QuestHandlers.ArenaStatus(store, user),
                 existsNewUserIcon = viewer == user && store.Master.UserIcons.Any(i => !i.Special && !user.IconsSeen.Contains(i.Id)),
