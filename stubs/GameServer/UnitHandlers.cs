@@ -11,6 +11,7 @@ namespace GameServer
     public static class UnitHandlers
     {
         private const int MAX_BREAK_LIMIT = 4;
+        private const int BREAK_LIMIT_GOLD_PER_GRADE = 500;
         private const int MATERIAL_EXPERIENCE = 100;
         private const int ENHANCE_GOLD_PER_GRADE = 100;
         private const int EVOLUTION_GOLD_PER_GRADE = 1000;
@@ -66,7 +67,12 @@ namespace GameServer
                 .Select(m => (object) new ListableCharacter { id = m.Id, grade = (uint) m.Grade, @group = Models.Group(m) }));
 
             router.Post("/characters/sell", SellUnits);
-            router.Get("/characters/master/break_limit/materials", c => UserHandlers.One(new BreakLimitMaterials()));
+            router.Get("/characters/master/break_limit/materials", c =>
+            {
+                var materials = new BreakLimitMaterials();
+                materials.golds.AddRange(Grades().Select(g => new BreakLimitGold { grade = (uint) g, consumeAmount = (uint) (BREAK_LIMIT_GOLD_PER_GRADE * g) }));
+                return UserHandlers.One(materials);
+            });
             router.Get("/characters/master/enhancement/gold_table", c => Grades().Select(g => (object) new EnhancementGoldTable
             {
                 grade = (uint) g, consumeGold = (uint) (ENHANCE_GOLD_PER_GRADE * g)
@@ -275,7 +281,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Breaking a limit uses up another unit of the same character.
+        /// Breaking a limit uses up another unit of the same character, and gold by grade.
         /// </summary>
         private static IEnumerable<object> BreakLimit(ApiContext c)
         {
@@ -283,6 +289,7 @@ namespace GameServer
             var material = Material(c, c.Require<BreakLimitCharacterParameter>().materialHavingChatacterID, unit.Id);
             if (material.CharacterId != unit.CharacterId) throw ApiError.PreconditionFailed("not the same character");
             if (unit.BreakLimit >= MAX_BREAK_LIMIT) throw ApiError.PreconditionFailed("limit fully broken");
+            c.Store.SpendGold(c.User, BREAK_LIMIT_GOLD_PER_GRADE * unit.Grade);
             c.User.Units.Remove(material);
             unit.BreakLimit++;
             return UserHandlers.One(new BreakLimitCharacterResult { character = Models.Unit(c.Store, c.User, unit) });
