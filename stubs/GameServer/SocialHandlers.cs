@@ -14,6 +14,7 @@ namespace GameServer
         private const int RECOMMEND_COUNT = 10;
         private const int CHAT_PAGE = 50;
         private const int GREETING_AP = 1;
+        private const int MAX_FRIENDS = 30;
 
         public static void Add(Router router)
         {
@@ -69,6 +70,33 @@ namespace GameServer
                 var found = c.Store.Users.Where(u => u != c.User && name.Length > 0 && u.Name.IndexOf(name, StringComparison.OrdinalIgnoreCase) >= 0);
                 return UserHandlers.One(SearchResult(c, found));
             });
+            router.Get("/friends", Friends);
+            router.Post("/friends/delete", c =>
+            {
+                var id = c.Require<FriendDeleteParameter>().user_friend_id;
+                var result = new FriendDeleteResult { isSuccess = c.User.Friends.Remove(id) };
+                if (result.isSuccess)
+                {
+                    var other = c.Store.FindUser(id);
+                    if (other != null) other.Friends.Remove(c.User.Id);
+                }
+                else
+                {
+                    result.error.Add(Models.Error(404, "not a friend"));
+                }
+                return UserHandlers.One(result);
+            });
+            router.Get("/friend_requests", c =>
+            {
+                var result = new FriendApplicantResult { friendCount = (uint) c.User.Friends.Count };
+                result.requestingList.AddRange(c.Store.FriendRequests.Where(r => r.From == c.User.Id).Select(r => Applicant(c.Store, r, r.To)));
+                result.approvalPendingList.AddRange(IncomingRequestsOf(c.Store, c.User).Select(r => Applicant(c.Store, r, r.From)));
+                return UserHandlers.One(result);
+            });
+            router.Post("/friend_requests", SendFriendRequest);
+            router.Post("/friend_requests/approve", ApproveFriendRequests);
+            router.Post("/friend_requests/cancel", c => DeleteFriendRequests(c, true));
+            router.Post("/friend_requests/reject", c => DeleteFriendRequests(c, false));
             router.Post("/friend_greetings/send", SendGreetings);
             router.Post("/friend_greetings/receive", ReceiveGreetings);
             router.Get("/friend_greetings/status", c =>
@@ -315,29 +343,127 @@ namespace GameServer
 
         private static FriendSearchResult SearchResult(ApiContext c, IEnumerable<UserState> users)
         {
-            var result = new FriendSearchResult { friend_count = (uint) c.User.Friends.Count };
+            var result = new FriendSearchResult
+            {
+                friend_count = (uint) c.User.Friends.Count,
+                send_friend_request_count = (uint) c.Store.FriendRequests.Count(r => r.From == c.User.Id)
+            };
             foreach (var user in users)
             {
                 GuildState guild;
                 c.Store.Guilds.TryGetValue(user.GuildId, out guild);
+                var sent = c.Store.FriendRequests.FirstOrDefault(r => r.From == c.User.Id && r.To == user.Id);
+                var received = c.Store.FriendRequests.FirstOrDefault(r => r.From == user.Id && r.To == c.User.Id);
                 result.friend_search_info.Add(new FriendSearchInfo
                 {
                     game_user = Models.GameUser(c.Store, user),
                     guild_name = guild == null ? null : guild.Name,
-                    can_send_friend_request = !c.User.Friends.Contains(user.Id),
-                    can_approve_friend_request = false
+                    can_send_friend_request = !c.User.Friends.Contains(user.Id) && sent == null,
+                    can_approve_friend_request = received != null,
+                    sending_friend_request_id = sent == null ? 0u : (uint) sent.Id,
+                    approve_pending_friend_request_id = received == null ? 0u : (uint) received.Id
                 });
             }
             return result;
         }
 
-        /// <summary>
-        /// No call of the client makes friends yet (its friend repository is not written), so
-        /// there are no requests to show.
-        /// </summary>
-        public static IEnumerable<UserState> IncomingRequests(Store store, UserState user)
+        public static IEnumerable<FriendRequest> IncomingRequestsOf(Store store, UserState user)
         {
-            return Enumerable.Empty<UserState>();
+            return store.FriendRequests.Where(r => r.To == user.Id);
+        }
+
+        private static FriendApplicant Applicant(Store store, FriendRequest request, int userId)
+        {
+            var user = store.RequireUser(userId);
+            GuildState guild;
+            store.Guilds.TryGetValue(user.GuildId, out guild);
+            return new FriendApplicant
+            {
+                friendRequestID = (uint) request.Id, gameUser = Models.GameUser(store, user), guildName = guild == null ? null : guild.Name
+            };
+        }
+
+        private static IEnumerable<object> Friends(ApiContext c)
+        {
+            ResetGreetingDay(c.User);
+            var list = new FriendList { send_greeting_count = (uint) c.User.GreetedToday.Count, receive_greeting_count = (uint) c.User.GreetingsInbox.Count };
+            foreach (var friend in c.User.Friends.Select(c.Store.FindUser).Where(f => f != null))
+            {
+                GuildState guild;
+                c.Store.Guilds.TryGetValue(friend.GuildId, out guild);
+                list.friend_info.Add(new FriendInfo
+                {
+                    friend_id = (uint) friend.Id, game_user = Models.GameUser(c.Store, friend), guild_name = guild == null ? null : guild.Name,
+                    can_send_greeting = !c.User.GreetedToday.Contains(friend.Id), can_receive_greeting = c.User.GreetingsInbox.Contains(friend.Id)
+                });
+            }
+            return UserHandlers.One(list);
+        }
+
+        private static void MakeFriends(UserState a, UserState b)
+        {
+            a.Friends.Add(b.Id);
+            b.Friends.Add(a.Id);
+        }
+
+        /// <summary>
+        /// A request to someone who already asked the caller makes them friends at once.
+        /// </summary>
+        private static IEnumerable<object> SendFriendRequest(ApiContext c)
+        {
+            var target = c.Store.FindUser(c.Require<FriendRequestParameter>().game_user_id);
+            Func<uint, string, IEnumerable<object>> refuse = (code, why) => UserHandlers.One(new FriendRequestSendResult { isSuccess = false, error = Models.Error(code, why) });
+            if (target == null) return refuse(404, "no such user");
+            if (target == c.User) return refuse(400, "that is you");
+            if (c.User.Friends.Contains(target.Id)) return refuse(409, "already friends");
+            if (c.Store.FriendRequests.Any(r => r.From == c.User.Id && r.To == target.Id)) return refuse(409, "already requested");
+            if (c.User.Friends.Count >= MAX_FRIENDS || target.Friends.Count >= MAX_FRIENDS) return refuse(412, "friend list full");
+            var reverse = c.Store.FriendRequests.FirstOrDefault(r => r.From == target.Id && r.To == c.User.Id);
+            if (reverse != null)
+            {
+                c.Store.FriendRequests.Remove(reverse);
+                MakeFriends(c.User, target);
+            }
+            else
+            {
+                c.Store.FriendRequests.Add(new FriendRequest { Id = c.Store.NextId(), From = c.User.Id, To = target.Id });
+            }
+            return UserHandlers.One(new FriendRequestSendResult { isSuccess = true });
+        }
+
+        private static IEnumerable<object> ApproveFriendRequests(ApiContext c)
+        {
+            var parameter = c.Require<FriendRequestApproveParameter>();
+            var result = new FriendRequestApproveResult();
+            var requests = IncomingRequestsOf(c.Store, c.User)
+                .Where(r => parameter.user_friend_request_id.Contains(r.Id) || parameter.game_user_id.Contains(r.From)).ToList();
+            foreach (var request in requests)
+            {
+                var from = c.Store.FindUser(request.From);
+                c.Store.FriendRequests.Remove(request);
+                if (from == null) continue;
+                if (c.User.Friends.Count >= MAX_FRIENDS || from.Friends.Count >= MAX_FRIENDS)
+                {
+                    result.error.Add(Models.Error(412, "friend list full"));
+                    continue;
+                }
+                MakeFriends(c.User, from);
+            }
+            if (requests.Count == 0) result.error.Add(Models.Error(404, "no such request"));
+            result.isSuccess = result.error.Count == 0;
+            return UserHandlers.One(result);
+        }
+
+        /// <summary>
+        /// Cancel takes back the caller's own requests; reject turns down requests to the caller.
+        /// </summary>
+        private static IEnumerable<object> DeleteFriendRequests(ApiContext c, bool own)
+        {
+            var ids = c.Require<FriendRequestDeleteParameter>().user_friend_request_id;
+            var removed = c.Store.FriendRequests.RemoveAll(r => ids.Contains(r.Id) && (own ? r.From == c.User.Id : r.To == c.User.Id));
+            var result = new FriendRequestDeleteResult { isSuccess = removed > 0 };
+            if (removed == 0) result.error.Add(Models.Error(404, "no such request"));
+            return UserHandlers.One(result);
         }
 
         private static void ResetGreetingDay(UserState user)

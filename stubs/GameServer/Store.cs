@@ -26,6 +26,8 @@ namespace GameServer
 
         public List<ChatLine> Chat = new List<ChatLine>();
 
+        public List<FriendRequest> FriendRequests = new List<FriendRequest>();
+
         public Store(MasterData master, int seed)
         {
             Master = master;
@@ -129,6 +131,12 @@ namespace GameServer
             foreach (var other in _users.Values)
             {
                 if (other.Friends.Remove(source.Id)) other.Friends.Add(device.Id);
+            }
+            FriendRequests.RemoveAll(r => r.From == device.Id || r.To == device.Id);
+            foreach (var request in FriendRequests)
+            {
+                if (request.From == source.Id) request.From = device.Id;
+                if (request.To == source.Id) request.To = device.Id;
             }
             source.Id = device.Id;
             source.Password = device.Password;
@@ -335,6 +343,13 @@ namespace GameServer
         public List<int> Applicants = new List<int>();
         public List<int> Scouted = new List<int>();
         public long CreatedAt;
+    }
+
+    public class FriendRequest
+    {
+        public int Id;
+        public int From;
+        public int To;
     }
 
     public class ChatLine

@@ -324,7 +324,7 @@ namespace GameServer
                 unReadChat = false,
                 achievedButNoRewardReceiveNotBeginner = MissionHandlers.Receivable(store, user).Any(m => m.Kind != "beginner"),
                 achievedButNoRewardReceiveBeginner = MissionHandlers.Receivable(store, user).Any(m => m.Kind == "beginner"),
-                friendRequestIsComming = SocialHandlers.IncomingRequests(store, user).Any(),
+                friendRequestIsComming = SocialHandlers.IncomingRequestsOf(store, user).Any(),
                 eventInSession = false,
                 hasNewEpisode = false
             };
