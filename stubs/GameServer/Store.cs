@@ -10,6 +10,8 @@ namespace GameServer
     {
         private readonly Dictionary<int, UserState> _users = new Dictionary<int, UserState>();
         private readonly Dictionary<string, int> _tokens = new Dictionary<string, int>();
+        private readonly HashSet<string> _retiredTokens = new HashSet<string>();
+        private const int NONCES_KEPT = 1000;
         private int _nextUserId = 1000;
         private int _nextObjectId = 1;
 
@@ -23,6 +25,8 @@ namespace GameServer
         public Dictionary<int, GuildState> Guilds = new Dictionary<int, GuildState>();
 
         public List<ChatLine> Chat = new List<ChatLine>();
+
+        public List<FriendRequest> FriendRequests = new List<FriendRequest>();
 
         public Store(MasterData master, int seed)
         {
@@ -96,13 +100,49 @@ namespace GameServer
         /// </summary>
         public string IssueToken(UserState user)
         {
-            if (user.Token != null) _tokens.Remove(user.Token);
+            if (user.Token != null)
+            {
+                _tokens.Remove(user.Token);
+                _retiredTokens.Add(user.Token);
+            }
             var bytes = new byte[24];
             RandomNumberGenerator.Fill(bytes);
             user.Token = Convert.ToBase64String(bytes).Replace('+', '-').Replace('/', '_').TrimEnd('=');
             _tokens[user.Token] = user.Id;
             user.LastLoginAt = Now;
             return user.Token;
+        }
+
+        /// <summary>
+        /// Data transfer: the account behind a link credential moves to the device's user id and
+        /// password, so the device signs in to it next time; the device's own account is dropped.
+        /// </summary>
+        public void Transfer(UserState source, UserState device)
+        {
+            if (source.Token != null) _tokens.Remove(source.Token);
+            _users.Remove(source.Id);
+            foreach (var guild in Guilds.Values)
+            {
+                guild.Members.Remove(device.Id);
+                var index = guild.Members.IndexOf(source.Id);
+                if (index >= 0) guild.Members[index] = device.Id;
+                if (guild.MasterId == source.Id) guild.MasterId = device.Id;
+            }
+            foreach (var other in _users.Values)
+            {
+                if (other.Friends.Remove(source.Id)) other.Friends.Add(device.Id);
+            }
+            FriendRequests.RemoveAll(r => r.From == device.Id || r.To == device.Id);
+            foreach (var request in FriendRequests)
+            {
+                if (request.From == source.Id) request.From = device.Id;
+                if (request.To == source.Id) request.To = device.Id;
+            }
+            source.Id = device.Id;
+            source.Password = device.Password;
+            source.Token = device.Token;
+            source.DataLinkToken = null;
+            _users[device.Id] = source;
         }
 
         public UserState FindUser(int id)
@@ -131,8 +171,12 @@ namespace GameServer
                 throw ApiError.Unauthorized("no token");
             }
             int id;
-            if (!_tokens.TryGetValue(authorization.Substring("Bearer ".Length).Trim(), out id))
+            var token = authorization.Substring("Bearer ".Length).Trim();
+            if (!_tokens.TryGetValue(token, out id))
             {
+                // A token that a later login replaced: the account is in use elsewhere (409, the
+                // client's "logged in on another device" popup).
+                if (_retiredTokens.Contains(token)) throw ApiError.Conflict("logged in elsewhere");
                 throw ApiError.Unauthorized("unknown token");
             }
             string claimed;
@@ -141,6 +185,16 @@ namespace GameServer
                 throw ApiError.Unauthorized("token of another user");
             }
             var user = _users[id];
+            // Each request carries a new nonce (ApiClient builds the headers per attempt), so a
+            // nonce seen before is a replayed request.
+            string nonce;
+            if (headers.TryGetValue("X-Nonce", out nonce) && !string.IsNullOrEmpty(nonce))
+            {
+                if (user.Nonces.Contains(nonce)) throw ApiError.Conflict("replayed request");
+                user.Nonces.Add(nonce);
+                user.NonceOrder.Enqueue(nonce);
+                if (user.NonceOrder.Count > NONCES_KEPT) user.Nonces.Remove(user.NonceOrder.Dequeue());
+            }
             RecoverAp(user);
             return user;
         }
@@ -172,8 +226,8 @@ namespace GameServer
 
         public OwnedUnit AddUnit(UserState user, int characterId)
         {
-            Master.Character(characterId);
-            var unit = new OwnedUnit { Id = NextId(), CharacterId = characterId, AcquiredAt = Now };
+            var master = Master.Character(characterId);
+            var unit = new OwnedUnit { Id = NextId(), CharacterId = characterId, Grade = master.Grade, AcquiredAt = Now };
             user.Units.Add(unit);
             return unit;
         }
@@ -219,16 +273,15 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Gives a reward named as in master.json: gold, gem, sub_currency, item, equipment, character.
+        /// Gives what a present or a shop line names: item, equipment or character.
         /// </summary>
         public object Grant(UserState user, string type, int id, int amount)
         {
             switch (type)
             {
-                case "gold": user.Gold += amount; return null;
-                case "gem": user.FreeGem += amount; return null;
-                case "sub_currency": user.SubCurrency += amount; return null;
-                case "item": AddItem(user, id, amount); return null;
+                case "item":
+                    AddItem(user, id, amount);
+                    return null;
                 case "equipment":
                     OwnedEquipment equipment = null;
                     for (var i = 0; i < Math.Max(1, amount); i++) equipment = AddEquipment(user, id);
@@ -290,6 +343,13 @@ namespace GameServer
         public List<int> Applicants = new List<int>();
         public List<int> Scouted = new List<int>();
         public long CreatedAt;
+    }
+
+    public class FriendRequest
+    {
+        public int Id;
+        public int From;
+        public int To;
     }
 
     public class ChatLine
