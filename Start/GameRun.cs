@@ -1,0 +1,138 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+namespace Start
+{
+    public sealed class RunResult
+    {
+        // The pages shown, in order (their transitions' class names).
+        public readonly List<string> Pages = new List<string>();
+
+        public readonly List<string> Popups = new List<string>();
+
+        public int Frames;
+
+        // Inputs whose object never showed up (or never took the input).
+        public int InputsLeft;
+    }
+
+    /// <summary>
+    /// The run: settings, the scenes' builders, the first scene, then frames, delivering the player's
+    /// input in order once each input's object is there and the game has settled.
+    /// </summary>
+    public static class GameRun
+    {
+        // Frames an input's object must stay ready before it is pressed: the code's own waits (an
+        // opening popup, a page that is still binding) are over by then.
+        private const int SETTLE_FRAMES = 10;
+
+        public static RunResult Run(StartOptions options, string serverUrl)
+        {
+            EngineLoop.Reset();
+            Settings.Apply(serverUrl);
+            Scenes.RegisterAll();
+
+            var result = new RunResult();
+            var watcher = new Watcher(result);
+            Action check = watcher.Check;
+            EngineLoop.FrameUpdate += check;
+            try
+            {
+                SceneManager.LoadScene(Scenes.FIRST_SCENE);
+                Step(result);
+                // The game turns the log off for players (AuthController.Initialize); the start prints it.
+                Debug.unityLogger.logEnabled = true;
+                Scenes.OpenFirstPage();
+
+                var left = new Queue<InputStep>(options.Inputs);
+                while (left.Count > 0)
+                {
+                    var input = left.Peek();
+                    if (!WaitUntilReady(input, options.FramesPerInput, result) || !Deliver(input))
+                    {
+                        Console.WriteLine("[start] gave up on input: " + input);
+                        break;
+                    }
+                    left.Dequeue();
+                }
+                result.InputsLeft = left.Count;
+
+                for (var i = 0; i < options.Frames && !Reached(options, result); i++)
+                {
+                    Step(result);
+                }
+            }
+            finally
+            {
+                EngineLoop.FrameUpdate -= check;
+            }
+            return result;
+        }
+
+        private static bool Reached(StartOptions options, RunResult result)
+        {
+            return options.UntilPage != null && result.Pages.Count > 0 && result.Pages[result.Pages.Count - 1] == options.UntilPage;
+        }
+
+        private static void Step(RunResult result)
+        {
+            EngineLoop.RunFrame();
+            result.Frames++;
+        }
+
+        private static bool WaitUntilReady(InputStep input, int maxFrames, RunResult result)
+        {
+            var ready = 0;
+            for (var i = 0; i < maxFrames; i++)
+            {
+                ready = IsReady(input) ? ready + 1 : 0;
+                if (ready > SETTLE_FRAMES)
+                {
+                    return true;
+                }
+                Step(result);
+            }
+            return false;
+        }
+
+        private static bool IsReady(InputStep input)
+        {
+            var go = GameObject.Find(input.Path);
+            if (go == null)
+            {
+                return false;
+            }
+            var selectable = go.GetComponent<Selectable>();
+            return selectable == null || selectable.IsInteractable();
+        }
+
+        private static bool Deliver(InputStep input)
+        {
+            var go = GameObject.Find(input.Path);
+            Console.WriteLine("[input] " + input);
+            if (input.IsTyping)
+            {
+                var field = go.GetComponent<InputField>();
+                if (field == null)
+                {
+                    return false;
+                }
+                // Typing, as a keyboard does it: focus, the text, then the end of the edit.
+                field.ActivateInputField();
+                field.text = input.Text;
+                field.DeactivateInputField();
+                return true;
+            }
+            // A tap: down, up and click, each to the first object from the target up that handles it.
+            var pointer = new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left };
+            pointer.pointerPress = go;
+            ExecuteEvents.ExecuteHierarchy(go, pointer, ExecuteEvents.pointerDownHandler);
+            ExecuteEvents.ExecuteHierarchy(go, pointer, ExecuteEvents.pointerUpHandler);
+            return ExecuteEvents.ExecuteHierarchy(go, pointer, ExecuteEvents.pointerClickHandler) != null;
+        }
+    }
+}

@@ -1,0 +1,150 @@
+using System;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using static Start.SceneKit;
+
+namespace Start
+{
+    /// <summary>
+    /// The scenes that the scripts load by name (UI.Scripts.Scene.SceneDirector), each made by a
+    /// builder as Unity opens a scene file: the root objects with the game's scripts, their
+    /// serialized fields, blank art and prefabs, and the children the scripts find by path.
+    /// The title is a page of OutGame (PageRouter.RestartGame loads OutGame and then shows the
+    /// title page), so OutGame is the scene the game opens first.
+    /// </summary>
+    public static class Scenes
+    {
+        public const string FIRST_SCENE = "OutGame";
+
+        private static readonly string[] OTHER_SCENES = { "InGame", "PlayMovie", "TutorialOutGame", "TutorialInGame" };
+
+        // The page the first scene starts on: it restarts the login (AuthController.Restart), then
+        // moves on to the download check and the title.
+        private const string FIRST_PAGE = "UI.Scripts.PageTransitions.Top.InitialActivationTransition";
+
+        public static void RegisterAll()
+        {
+            SceneManager.RegisterScene(FIRST_SCENE, BuildOutGame);
+            foreach (var name in OTHER_SCENES)
+            {
+                SceneManager.RegisterScene(name, () => BuildCommon());
+            }
+        }
+
+        /// <summary>
+        /// Nothing in the scripts shows the first page of the first scene (Unity's scene did, from
+        /// the editor), so the start does, once the scene's objects are awake.
+        /// </summary>
+        public static void OpenFirstPage()
+        {
+            var router = Scripts.Instance("UI.Scripts.Route.PageRouter");
+            var page = Scripts.Find(FIRST_PAGE);
+            if (router == null || page == null)
+            {
+                Console.WriteLine("[start] no first page: the page router or " + FIRST_PAGE + " is not in the build");
+                return;
+            }
+            var doTransition = router.GetType().GetMethod("DoTransition", BindingFlags.Instance | BindingFlags.Public);
+            doTransition.MakeGenericMethod(page).Invoke(router, new object[] { false });
+        }
+
+        private static void BuildOutGame()
+        {
+            var roots = BuildCommon();
+            BuildTitlePages(roots.PageRouter);
+            BuildTitlePopups(roots.PopupController);
+        }
+
+        private sealed class CommonRoots
+        {
+            public GameObject PageRouter;
+            public GameObject PopupController;
+        }
+
+        /// <summary>
+        /// What every scene of the game holds: the event system, the singletons the scripts look up
+        /// (sound, login, transitions, touch effects, the adventure player) and the page and popup roots.
+        /// </summary>
+        private static CommonRoots BuildCommon()
+        {
+            Add<EventSystem>(Root("EventSystem"));
+            Add(Root("SoundPlayer"), "UI.Scripts.Sound.SoundPlayer");
+            Add(Root("AuthController"), "Program.Scripts.Controllers.AuthController");
+            Add(Root("TransitionController"), "UI.Scripts.Parts.TransitionController");
+            var touch = Add(Root("TouchEffectController"), "UI.Scripts.Parts.TouchEffectController");
+            Wire(touch, "_effect", "_canvas");
+            Add(Root("AdvController"), "Adventure.Scripts.AdvController");
+
+            var roots = new CommonRoots { PageRouter = Root("PageRouter"), PopupController = Root("PopupController") };
+            Add(roots.PageRouter, "UI.Scripts.Route.PageRouter");
+            var popups = Add(roots.PopupController, "UI.Scripts.Route.PopupController");
+            var filter = Add<Image>(Child(roots.PopupController, "Filter"));
+            Set(popups, "_filter", filter);
+            if (popups != null)
+            {
+                // A tap on the filter behind a popup reaches the controller.
+                Add<Button>(filter.gameObject).onClick.AddListener(() => popups.SendMessage("OnFilterClicked"));
+            }
+            return roots;
+        }
+
+        private static void BuildTitlePages(GameObject router)
+        {
+            // The first page: logo, background, and the page-enter animation.
+            var activation = Prefab("TitleInitialActivationView", "UI.Scripts.Page.TitleInitialActivationView");
+            Add<Animator>(activation);
+            Wire(Get(activation, "UI.Scripts.Page.TitleInitialActivationView"), "_logoPrefab", "_logoPrefabNode", "_backgroundNode", "_pageEnterEvent");
+            Transition(router, FIRST_PAGE, activation);
+
+            // The download check (nothing to download without an asset bundle manifest).
+            var download = Prefab("DownloadView", "UI.Scripts.PageViewModels.Top.DownloadView");
+            Wire(Get(download, "UI.Scripts.PageViewModels.Top.DownloadView"), "_downloadProgressGauge", "_downloadProgressText", "_canvas",
+                "_downloadPageCharacterView", "_errorMessageController", "_appTextGroupNode", "_wegGlTextGroupNode",
+                "_optionButton", "_leftButton", "_rightButton");
+            Transition(router, "UI.Scripts.PageTransitions.Top.DownloadTransition", download);
+
+            // The title: a tap on its canvas starts the game.
+            var title = Prefab("TitleAppView", "TitleAppView");
+            Child(title, "Canvas/TitleLogoImagePartsNode");
+            var titleView = Get(title, "TitleAppView");
+            Wire(titleView, "_logoPrefab", "_gameStartButton", "_backgroundNode", "_federationButtonGameObject", "_tutorialScenario");
+            Set(titleView, "_animator", Add<Animator>(title));
+            if (titleView != null)
+            {
+                var logo = (GameObject)Scripts.Get(titleView, "_logoPrefab");
+                Add<Image>(Child(logo, "LogoImage"));
+                Add<Image>(Child(logo, "LogoImage_R18"));
+                Add<Button>(((GameObject)Scripts.Get(titleView, "_federationButtonGameObject")));
+            }
+            Transition(router, "UI.Scripts.PageTransitions.Top.TitleAppTransition", title);
+
+            // The home page.
+            var home = Prefab("MyPageView", "UI.Scripts.PageViewModels.Mypage.MyPageView");
+            Transition(router, "UI.Scripts.PageTransitions.Mypage.MypageTransition", home);
+        }
+
+        private static void BuildTitlePopups(GameObject popups)
+        {
+            // Terms of service: the toggle, then the agree button.
+            var terms = Prefab("TermsOfService", "UI.Scripts.Parts.TermsOfService", "TermsOfServiceViewModel");
+            Wire(Get(terms, "UI.Scripts.Parts.TermsOfService"), "PopupCanvas", "_openCloseAnimator", "_termsOfUseButton", "_agreeToggle",
+                "_agreeButton", "_disagreeButton", "_closeButton");
+            Transition(popups, "UI.Scripts.PageTransitions.TermsOfServiceTransition", terms);
+
+            // Sign-up: the name field and the OK button.
+            var signUp = Prefab("NewUserRegistration", "UI.Scripts.Parts.NewUserRegistration", "NewUserRegistrationViewModel");
+            Wire(Get(signUp, "UI.Scripts.Parts.NewUserRegistration"), "PopupCanvas", "_openCloseAnimator", "_okButton", "_closeButton",
+                "_nameInputField", "_warningUserNameGroup");
+            Transition(popups, "UI.Scripts.PageTransitions.NewUserRegistrationTransition", signUp);
+        }
+
+        private static Component Get(GameObject go, string typeName)
+        {
+            var type = Scripts.Find(typeName);
+            return type == null ? null : go.GetComponent(type);
+        }
+    }
+}

@@ -1,0 +1,50 @@
+using System;
+using UnityEngine;
+
+namespace Start
+{
+    /// <summary>
+    /// The settings a build ships as the Resources asset ApplicationConfigs, which ConfigProvider
+    /// loads. Here they point at the game server stand-in; no address is written in the game's code.
+    /// </summary>
+    public static class Settings
+    {
+        private const string CONFIGS_RESOURCE_PATH = "ApplicationConfigs";
+
+        public static void Apply(string serverUrl)
+        {
+            var configsType = Scripts.Find("ApplicationConfigs");
+            if (configsType == null)
+            {
+                return;
+            }
+            Resources.Register(CONFIGS_RESOURCE_PATH, () =>
+            {
+                var configs = ScriptableObject.CreateInstance(configsType);
+                configs.name = CONFIGS_RESOURCE_PATH;
+                Scripts.Set(configs, "ApiConfig", Config("ApiConfig", "BaseUrl", serverUrl));
+                Scripts.Set(configs, "AssetBundleConfig", Config("AssetBundleConfig", "BaseUrl", serverUrl + "/assetbundles/"));
+                // No domain lookup service: the client uses the configured addresses as they are.
+                Scripts.Set(configs, "TellMeDomainConfig", Config("TellMeDomainConfig", "Url", string.Empty));
+                Scripts.Set(configs, "WebSocketConfig", Config("WebSocketConfig", null, null));
+                Scripts.Set(configs, "SandBoxLoginConfig", Config("SandBoxLoginConfig", null, null));
+                return configs;
+            });
+        }
+
+        private static object Config(string typeName, string fieldName, string value)
+        {
+            var type = Scripts.Find(typeName);
+            if (type == null)
+            {
+                return null;
+            }
+            var config = Activator.CreateInstance(type);
+            if (fieldName != null)
+            {
+                Scripts.Set(config, fieldName, value);
+            }
+            return config;
+        }
+    }
+}
