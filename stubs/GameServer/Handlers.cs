@@ -6,6 +6,12 @@ namespace GameServer
         public static void AddAll(Router router)
         {
             AuthHandlers.Add(router);
+            UserHandlers.Add(router);
+            MissionHandlers.Add(router);
+            SocialHandlers.Add(router);
+            UnitHandlers.Add(router);
+            QuestHandlers.Add(router);
+            ShopHandlers.Add(router);
         }
     }
 }

@@ -34,8 +34,15 @@ namespace GameServer
         public long LastLoginBonusDay = -1;
         public bool LoginBonusShown = true;
         public int GuildId;
+        public int ArenaPoints;
+        public string DataLinkToken;
+        public long DataLinkCreatedAt;
+        public int ArenaStreak;
         public int GuildMemberType;
         public bool MypageScenarioSeen;
+
+        public HashSet<string> Nonces = new HashSet<string>();
+        public Queue<string> NonceOrder = new Queue<string>();
 
         public List<OwnedUnit> Units = new List<OwnedUnit>();
         public List<OwnedEquipment> Equipments = new List<OwnedEquipment>();
@@ -46,6 +53,11 @@ namespace GameServer
         public Dictionary<string, int> Counters = new Dictionary<string, int>();
         public HashSet<int> MissionsReceived = new HashSet<int>();
         public HashSet<int> Friends = new HashSet<int>();
+        public HashSet<int> HiddenRecommends = new HashSet<int>();
+        public List<int> GreetingsInbox = new List<int>();
+        public HashSet<int> GreetedToday = new HashSet<int>();
+        public long GreetingDay;
+        public HashSet<int> DissolvedGuildsSeen = new HashSet<int>();
         public HashSet<int> SeenAnnounces = new HashSet<int>();
         public HashSet<string> SubTutorialsSeen = new HashSet<string>();
         public HashSet<int> IconsSeen = new HashSet<int>();
@@ -72,6 +84,7 @@ namespace GameServer
     {
         public int Id;
         public int CharacterId;
+        public int Grade = 1;
         public int Level = 1;
         public int Experience;
         public int BreakLimit;
@@ -90,6 +103,13 @@ namespace GameServer
         public bool IsNew = true;
         public int EquipperId;
         public long AcquiredAt;
+    }
+
+    public class DropItemEntry
+    {
+        public string Type;
+        public int Id;
+        public int Count;
     }
 
     public class PresentEntry
@@ -112,5 +132,10 @@ namespace GameServer
         public int Continues;
         public bool Consumed;
         public bool Ended;
+        public bool IsMatch;
+        public int RivalId;
+        /// <summary>What the enemies may drop: gold in all, and (type, id) of the items.</summary>
+        public int DropGold;
+        public List<DropItemEntry> Drops = new List<DropItemEntry>();
     }
 }
