@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using BattleStage.Scripts.Domain.Common;
 using UI.Scripts.Interfaces.Battle;
+using UI.Scripts;
 using UI.Scripts.Parts;
 using UI.Scripts.Parts.Battle;
 using UI.Scripts.Utils;

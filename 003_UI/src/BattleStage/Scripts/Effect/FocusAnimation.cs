@@ -65,7 +65,7 @@ namespace BattleStage.Scripts.Effect {
             IObservable<Unit> one = Observable.Create<Unit>(observer => {
                 BattleResourceLoader.LoadForcusAnimation(1).First().Subscribe(asset => {
                     _forcusAnimationOne = MonoBehaviour
-                                              .Instantiate(asset, parent, instantiateInWorldSpace: false)
+                                              .Instantiate(asset, parent, false)
                                               .GetComponent<Script_SpriteStudio_Root>();
                     if (_forcusAnimationOne != null && ManagerDraw != null) {
                         _forcusAnimationOne.InstanceManagerDraw = ManagerDraw;
@@ -80,7 +80,7 @@ namespace BattleStage.Scripts.Effect {
 
             IObservable<Unit> two = Observable.Create<Unit>(observer => {
                 BattleResourceLoader.LoadForcusAnimation(2).First().Subscribe(asset => {
-                    _forcusAnimationTwo = MonoBehaviour.Instantiate(asset, parent, instantiateInWorldSpace: false)
+                    _forcusAnimationTwo = MonoBehaviour.Instantiate(asset, parent, false)
                                                        .GetComponent<Script_SpriteStudio_Root>();
                     if (_forcusAnimationTwo != null && ManagerDraw != null) {
                         _forcusAnimationTwo.InstanceManagerDraw = ManagerDraw;
