@@ -187,6 +187,13 @@ namespace UnityEngine
             Play(NameOfHash(stateNameHash), layer, normalizedTime);
         }
 
+        // States switch at once here (no cross-fades), so a layer is never between two states.
+        public bool IsInTransition(int layerIndex)
+        {
+            LayerAt(layerIndex);
+            return false;
+        }
+
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
             var l = LayerAt(layerIndex);

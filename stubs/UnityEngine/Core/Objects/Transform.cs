@@ -204,6 +204,11 @@ namespace UnityEngine
             rotation = Quaternion.LookRotation(worldPosition - position);
         }
 
+        public void LookAt(Vector3 worldPosition, Vector3 worldUp)
+        {
+            rotation = Quaternion.LookRotation(worldPosition - position, worldUp);
+        }
+
         // ---- tree ---------------------------------------------------------------------------
 
         public void SetParent(Transform parent)
