@@ -62,9 +62,9 @@ namespace Program.Scripts.Components.Chat
             return _repository.PutPersonalChatLog(roomID, offsetID);
         }
 
-        public IObservable<ChatPostResult> SendPersonalChatMessage(int roomId, string message, int stampId)
+        public IObservable<ChatPostResult> SendPersonalChatMessage(int roomId, string message, int stampId = 0)
         {
-            return _repository.SendPersonalChatMessage(roomId, message, stampId);
+            return Inspection.InspectionComponent.GetTextID(message, stampId != 0).SelectMany(textID => _repository.SendPersonalChatMessage(roomId, message, stampId, textID));
         }
 
         public IObservable<int> GetPersonalRoomID(int friendGameUserID)
@@ -82,9 +82,9 @@ namespace Program.Scripts.Components.Chat
             return _repository.PutGuildChatLog(offsetID);
         }
 
-        public IObservable<ChatPostResult> SendGuildChatMessage(string message, int stamp)
+        public IObservable<ChatPostResult> SendGuildChatMessage(string message, int stamp = 0)
         {
-            return _repository.SendGuildChatMessage(message, stamp);
+            return Inspection.InspectionComponent.GetTextID(message, stamp != 0).SelectMany(textID => _repository.SendGuildChatMessage(message, stamp, textID));
         }
 
         public IObservable<ChatMainList> GetChatMainList()

@@ -17,7 +17,7 @@ namespace Program.Scripts.Components.Communication
 {
     /// <summary>
     /// Sends the game's API requests to DomainResolver.BaseUrl + path and turns the replies into
-    /// protobuf messages (bodies in MessageListCodec's form). Failed requests become
+    /// protobuf messages (bodies in ProtobufConverter's form). Failed requests become
     /// UnityWebRequestErrorException and go through WithRetry: retried, then either handed to the
     /// caller (throughCodes) or shown in the shared error popup.
     /// </summary>
@@ -98,7 +98,7 @@ namespace Program.Scripts.Components.Communication
         public IObservable<List<IExtensible>> Get(string path, List<IExtensible> models, HttpStatusCode[] throughCodes = null)
         {
             // A GET has no body, so the messages ride in the query in the body's form, Base64.
-            var query = MODELS_QUERY_NAME + "=" + Uri.EscapeDataString(Convert.ToBase64String(MessageListCodec.Encode(models)));
+            var query = MODELS_QUERY_NAME + "=" + Uri.EscapeDataString(Convert.ToBase64String(ProtobufConverter.SerializeRequestData(models)));
             var separator = path.Contains("?") ? "&" : "?";
             return Messages("GET", path + separator + query, null, RETRY_DELAYS, throughCodes);
         }
@@ -124,12 +124,12 @@ namespace Program.Scripts.Components.Communication
 
         public IObservable<List<IExtensible>> Post(string path, List<IExtensible> models, HttpStatusCode[] throughCodes = null)
         {
-            return Messages("POST", path, MessageListCodec.Encode(models), RETRY_DELAYS, throughCodes);
+            return Messages("POST", path, ProtobufConverter.SerializeRequestData(models), RETRY_DELAYS, throughCodes);
         }
 
         public IObservable<List<IExtensible>> Post(string path, List<IExtensible> models, bool withRetry, HttpStatusCode[] throughCodes = null)
         {
-            return Messages("POST", path, MessageListCodec.Encode(models), withRetry ? RETRY_DELAYS : NO_RETRY, throughCodes);
+            return Messages("POST", path, ProtobufConverter.SerializeRequestData(models), withRetry ? RETRY_DELAYS : NO_RETRY, throughCodes);
         }
 
         public IObservable<List<IExtensible>> Post(string path, HttpStatusCode[] throughCodes = null)
@@ -139,7 +139,7 @@ namespace Program.Scripts.Components.Communication
 
         public IObservable<List<IExtensible>> Put(string path, List<IExtensible> models, HttpStatusCode[] throughCodes = null)
         {
-            return Messages("PUT", path, MessageListCodec.Encode(models), RETRY_DELAYS, throughCodes);
+            return Messages("PUT", path, ProtobufConverter.SerializeRequestData(models), RETRY_DELAYS, throughCodes);
         }
 
         public IObservable<List<IExtensible>> Put(string path, HttpStatusCode[] throughCodes = null)
@@ -154,7 +154,7 @@ namespace Program.Scripts.Components.Communication
 
         public IObservable<List<IExtensible>> Delete(string path, List<IExtensible> models, HttpStatusCode[] throughCodes = null)
         {
-            return Messages("DELETE", path, MessageListCodec.Encode(models), RETRY_DELAYS, throughCodes);
+            return Messages("DELETE", path, ProtobufConverter.SerializeRequestData(models), RETRY_DELAYS, throughCodes);
         }
 
         /// <summary>
@@ -171,7 +171,7 @@ namespace Program.Scripts.Components.Communication
         /// </summary>
         public IObservable<T> PostAndParseResultCode<T>(string path, List<IExtensible> models, HttpStatusCode[] throughCodes)
         {
-            return Send("POST", path, MessageListCodec.Encode(models), PROTOBUF_CONTENT_TYPE, null)
+            return Send("POST", path, ProtobufConverter.SerializeRequestData(models), PROTOBUF_CONTENT_TYPE, null)
                 .Select(request => (HttpStatusCode) request.responseCode)
                 .Catch((UnityWebRequestErrorException ex) =>
                     throughCodes != null && throughCodes.Contains(ex.StatusCode)
@@ -191,7 +191,7 @@ namespace Program.Scripts.Components.Communication
             return Observable.Defer(() =>
             {
                 var progress = new Subject<UploadHandler>();
-                var finished = Send("POST", path, MessageListCodec.Encode(models), PROTOBUF_CONTENT_TYPE,
+                var finished = Send("POST", path, ProtobufConverter.SerializeRequestData(models), PROTOBUF_CONTENT_TYPE,
                         request => progress.OnNext(request.uploadHandler))
                     .Select(request => request.uploadHandler)
                     .Catch((UnityWebRequestErrorException ex) =>
@@ -207,7 +207,7 @@ namespace Program.Scripts.Components.Communication
             HttpStatusCode[] throughCodes)
         {
             return Send(method, path, body, PROTOBUF_CONTENT_TYPE, null)
-                .Select(request => MessageListCodec.Decode(request.downloadHandler.data))
+                .Select(request => ProtobufConverter.DeserializeResponseData(request.downloadHandler.data))
                 .WithRetry(retryDelays, throughCodes);
         }
 

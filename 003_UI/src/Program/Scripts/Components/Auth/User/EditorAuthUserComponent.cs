@@ -52,7 +52,7 @@ namespace Program.Scripts.Components.Auth.User
 
             // Both paths send the iOS guest type; only the lookup and the create call differ.
             var textID = string.Empty;
-            yield return InspectionComponent.GetTextID(name)
+            yield return InspectionComponent.GetTextID(name, false)
                 .StartAsCoroutine(result =>
                 {
                     UnityEngine.Debug.unityLogger.Log($"GetTextID success:{result}");

@@ -38,7 +38,7 @@ namespace Program.Scripts.Components.Auth.User
             var textID = string.Empty;
             // This must finish before the create request, since its result fills textID. On error
             // it logs and rethrows, so no user is created.
-            yield return InspectionComponent.GetTextID(name)
+            yield return InspectionComponent.GetTextID(name, false)
                 .StartAsCoroutine(result =>
                 {
                     UnityEngine.Debug.unityLogger.Log($"GetTextID success:{result}");

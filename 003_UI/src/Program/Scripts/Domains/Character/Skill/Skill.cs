@@ -43,7 +43,7 @@ namespace Program.Scripts.Domains.Character.Skill {
         /// None and AutoSkill have no recast turn to show.
         /// </summary>
         public static bool HasNoRecustTurn(this SkillCategory category) {
-			return category == SkillCategory.None || category == SkillCategory.AutoSkill;
+			return category == SkillCategory.BasicSkill || category == SkillCategory.AutoSkill;
         }
     }
 }

@@ -9,7 +9,7 @@ namespace Program.Scripts.Domains.Character.Skill {
             if (protobuf == null) {
                 return new Skill(-1, 
                                  "エラー", 
-                                 (int)Element.NONE, 
+                                 (int)Element.None, 
                                  0, 
                                  string.Empty, 
                                  "protobufモデルがnull");

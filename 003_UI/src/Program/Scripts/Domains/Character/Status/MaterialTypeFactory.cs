@@ -5,8 +5,8 @@ namespace Program.Scripts.Domains.Character.Status {
         public static MaterialType Make(EnhancementExperience protobuf) {
             // Only 0 means not material; any other value counts as material.
             return protobuf.materialType == 0
-                ? MaterialType.OFF
-                : MaterialType.ON;
+                ? MaterialType.Unit
+                : MaterialType.Material;
         }
     }
 }

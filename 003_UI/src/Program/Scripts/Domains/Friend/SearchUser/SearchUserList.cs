@@ -38,7 +38,7 @@ namespace Program.Scripts.Domains.Friend.SearchUser
         {
             var conditions = _searchType switch
             {
-                SearchType.Recommend => new[]
+                SearchType.RecommendSearch => new[]
                 {
                     new SortCondition
                     {

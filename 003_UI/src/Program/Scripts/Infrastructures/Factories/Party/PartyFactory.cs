@@ -14,7 +14,7 @@ namespace Program.Scripts.Infrastructures.Factories.Party
             var partySlot = new PartySlot(party.slotNumber);
             // Only the exact, case-sensitive string "PvP" gives PvP; anything else, including
             // null, gives PvE.
-            var versusType = party.versusType == VERSUS_TYPE_PVP_STRING ? PartyType.Pvp : PartyType.Pve;
+            var versusType = party.versusType == VERSUS_TYPE_PVP_STRING ? PartyType.PVP : PartyType.PVE;
             Slot readerCharacter = null;
 
             // A missing leader only logs and leaves the slot null; the formation is still built.

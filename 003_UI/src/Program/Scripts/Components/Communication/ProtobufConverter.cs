@@ -8,13 +8,14 @@ using ProtoBuf;
 namespace Program.Scripts.Components.Communication
 {
     /// <summary>
-    /// Wire form of the message lists that ApiClient sends and receives. It is itself protobuf:
+    /// Wire form of the message lists that ApiClient sends and receives, and of the socket
+    /// messages' attachments. It is itself protobuf:
     ///   message MessageList  { repeated TypedMessage messages = 1; }
     ///   message TypedMessage { string type = 1; bytes data = 2; }
     /// type is the message's proto name (its ProtoContract Name, e.g. "Guild") and data the
     /// message as ProtoSerializer writes it. An empty body is an empty list.
     /// </summary>
-    public static class MessageListCodec
+    public static class ProtobufConverter
     {
         private const int LENGTH_DELIMITED = 2;
 
@@ -22,7 +23,7 @@ namespace Program.Scripts.Components.Communication
 
         private static Dictionary<string, Type> _typesByName;
 
-        public static byte[] Encode(IEnumerable<IExtensible> messages)
+        public static byte[] SerializeRequestData(IEnumerable<IExtensible> messages)
         {
             var body = new MemoryStream();
             foreach (var message in messages)
@@ -38,7 +39,7 @@ namespace Program.Scripts.Components.Communication
             return body.ToArray();
         }
 
-        public static List<IExtensible> Decode(byte[] body)
+        public static List<IExtensible> DeserializeResponseData(byte[] body)
         {
             var messages = new List<IExtensible>();
             if (body == null)
@@ -84,7 +85,7 @@ namespace Program.Scripts.Components.Communication
             {
                 // Every message class of App.Models; the first one of a name wins.
                 var typesByName = new Dictionary<string, Type>();
-                foreach (var type in typeof(MessageListCodec).Assembly.GetTypes()
+                foreach (var type in typeof(ProtobufConverter).Assembly.GetTypes()
                              .Where(t => t.Namespace == "App.Models" && typeof(IExtensible).IsAssignableFrom(t)))
                 {
                     var key = NameOf(type);

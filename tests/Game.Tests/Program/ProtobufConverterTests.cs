@@ -8,24 +8,24 @@ using Xunit;
 namespace Game.Tests.Program
 {
     // The body framing ApiClient sends and reads: a list of typed protobuf messages.
-    public class MessageListCodecTests
+    public class ProtobufConverterTests
     {
         [Fact]
         public void MessagesOfDifferentTypesComeBackInOrderWithTheirTypes()
         {
-            var body = MessageListCodec.Encode(new List<IExtensible>
+            var body = ProtobufConverter.SerializeRequestData(new List<IExtensible>
             {
                 new Friend { id = 3, game_user_id = 10, friend_user_id = 20 },
                 new FriendDeleteResult { isSuccess = true },
             });
 
-            var read = MessageListCodec.Decode(body);
+            var read = ProtobufConverter.DeserializeResponseData(body);
 
             Assert.Equal(2, read.Count);
             var friend = Assert.IsType<Friend>(read[0]);
             Assert.Equal(20, friend.friend_user_id);
             Assert.True(Assert.IsType<FriendDeleteResult>(read[1]).isSuccess);
-            Assert.Empty(MessageListCodec.Decode(new byte[0]));
+            Assert.Empty(ProtobufConverter.DeserializeResponseData(new byte[0]));
         }
 
         [Fact]
@@ -38,7 +38,7 @@ namespace Game.Tests.Program
             var body = new List<byte> { 0x0A, (byte) entry.Count };
             body.AddRange(entry);
 
-            Assert.Throws<InvalidDataException>(() => MessageListCodec.Decode(body.ToArray()));
+            Assert.Throws<InvalidDataException>(() => ProtobufConverter.DeserializeResponseData(body.ToArray()));
         }
     }
 }
