@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Program.Scripts.Domains.Base;
 using Program.Scripts.Domains.Equipment;
+using SortFilterTypes = Program.Scripts.Domains.Equipment.SortFilterTypes;
 using UI.Scripts.UIEnum;
 using UI.Scripts.UIEnum.SortFilterType.Character;
 

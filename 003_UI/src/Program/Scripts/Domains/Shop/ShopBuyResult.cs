@@ -130,7 +130,7 @@ namespace Program.Scripts.Domains.Shop
         /// </summary>
         public bool IsSummonTicket()
         {
-            if (_goodsContents.Type != ShowcaseSalesItemType.ITEM) return false;
+            if (_goodsContents.Type != GoodsType.Item) return false;
             var item = _goodsContents.Item;
             return item.ItemType == ItemType.SummonTicket;
         }

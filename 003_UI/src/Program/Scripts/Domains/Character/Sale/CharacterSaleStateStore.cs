@@ -87,7 +87,7 @@ namespace Program.Scripts.Domains.Character.Sale {
                 // value after a sale.
                 return BaseSortFileter.Select(condition => {
                     var result = condition.Apply(HavingCharacterList);
-                    if (condition.SortOrder == SortOrder.Ascending) {
+                    if (condition.SortOrder == UI.Scripts.UIEnum.SortOrder.Ascending) {
                         // Thenby-style key: materials go last in ascending order and first in
                         // descending order, since false sorts before true.
                         return result.OrderBy(x => x.IsMaterialType);

@@ -1,0 +1,13 @@
+namespace Program.Scripts.Utils
+{
+    /// <summary>
+    /// The game's log, written to the engine's console.
+    /// </summary>
+    public static class Log
+    {
+        public static void Warning(string message)
+        {
+            UnityEngine.Debug.LogWarning(message);
+        }
+    }
+}
