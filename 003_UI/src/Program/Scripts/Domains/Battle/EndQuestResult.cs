@@ -83,8 +83,8 @@ namespace Program.Scripts.Domains.Battle
     {
         public static EndQuestResult Make(EndBattleResult protobuf)
         {
-            GameUser.GameUser before = GameUserFactory.Make(protobuf: protobuf.before);
-            GameUser.GameUser after = GameUserFactory.Make(protobuf: protobuf.after);
+            GameUser.GameUser before = GameUserFactory.Make(gameUserModel: protobuf.before);
+            GameUser.GameUser after = GameUserFactory.Make(gameUserModel: protobuf.after);
             List<Achievement> achievements = protobuf.achievements.Select(selector: AchievementFactory.Make)
                                                               .ToList();
             // The complete reward stays null when the server sends none.

@@ -51,7 +51,7 @@ namespace Program.Scripts.Infrastructures.Factories.GameUser
                 new ResourceID(userProfile.gameUser.icon),
                 new UserBasicInformation //リソース解放で現在のアイコンが取得できないので、後方互換として一旦呼び出し側のものを継続して使用
                 (
-                    new ID(userProfile.gameUser.id),
+                    new Domains.GameUser.ID(userProfile.gameUser.id),
                     userProfile.gameUser.icon,
                     userProfile.gameUser.name,
                     userProfile.gameUser.rank,

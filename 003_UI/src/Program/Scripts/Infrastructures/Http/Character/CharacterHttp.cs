@@ -231,7 +231,7 @@ namespace Program.Scripts.Infrastructures.Http.Character
             protobufs.Select(x => CharacterFactory.Make(x)).ToList();
 
         private List<Domains.Character.Character> MakeCharacterByProtobufs(IEnumerable<App.Models.Unit> protobufs) =>
-            protobufs.Select(source => CharacterFactory.Make(source,isHaving: true)).ToList();
+            protobufs.Select(source => CharacterFactory.Make(source,isOwn: true)).ToList();
 
         private List<CharacterEnhancementGold> MakeUnitByProtobufs(IEnumerable<EnhancementGoldTable> protobufs)
         {
@@ -297,7 +297,7 @@ namespace Program.Scripts.Infrastructures.Http.Character
         private Domains.Character.Character MakeUnitByProtobufs(IList<IExtensible> protobufs)
         {
             var unit = (App.Models.Unit) protobufs[0];
-            return CharacterFactory.Make(unit, isHaving: true);
+            return CharacterFactory.Make(unit, isOwn: true);
         }
     }
 }
