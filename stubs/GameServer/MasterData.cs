@@ -10,7 +10,10 @@ namespace GameServer
     {
         public StartMaster Start { get; set; }
         public ExpansionMaster Expansion { get; set; }
+        /// <summary>Gems a BP recovery costs, by the type the client sends ("half", "full").</summary>
+        public Dictionary<string, int> BpRecoveryGems { get; set; }
         public int ApRecoverSeconds { get; set; }
+        public List<SkillMaster> Skills { get; set; }
         public List<CharacterMaster> Characters { get; set; }
         public List<EquipmentMasterData> Equipments { get; set; }
         public List<ItemMaster> Items { get; set; }
@@ -33,6 +36,16 @@ namespace GameServer
             var found = Characters.FirstOrDefault(c => c.Id == id);
             if (found == null) throw ApiError.NotFound("no character " + id);
             return found;
+        }
+
+        /// <summary>
+        /// A skill as the client's battle reads it: its id and its body, the skill's JSON text.
+        /// </summary>
+        public App.Models.Skill Skill(int id)
+        {
+            var found = Skills.FirstOrDefault(s => s.Id == id);
+            if (found == null) throw ApiError.NotFound("no skill " + id);
+            return new App.Models.Skill { id = found.Id, body = found.Body.GetRawText() };
         }
 
         public EquipmentMasterData Equipment(int id)
@@ -90,7 +103,7 @@ namespace GameServer
     public class PresentMaster
     {
         public string Text { get; set; }
-        /// <summary>item, equipment or character.</summary>
+        /// <summary>item, equipment, character, or summon (a ticket for one draw of gacha Id).</summary>
         public string Type { get; set; }
         public int Id { get; set; }
         public int Count { get; set; }
@@ -116,6 +129,14 @@ namespace GameServer
         public int Defence { get; set; }
         public int Agility { get; set; }
         public string ResourceId { get; set; }
+        public int Skill { get; set; }
+        public List<int> ActiveSkills { get; set; }
+    }
+
+    public class SkillMaster
+    {
+        public int Id { get; set; }
+        public JsonElement Body { get; set; }
     }
 
     public class EquipmentMasterData
@@ -160,6 +181,10 @@ namespace GameServer
         public int Ap { get; set; }
         public int Gold { get; set; }
         public int Experience { get; set; }
+        /// <summary>Level of the enemies.</summary>
+        public int Level { get; set; }
+        /// <summary>The character ids of the enemies, wave by wave; the last wave is the boss.</summary>
+        public List<List<int>> Waves { get; set; }
     }
 
     public class GachaMaster
@@ -175,7 +200,8 @@ namespace GameServer
 
     public class GachaCostMaster
     {
-        /// <summary>GachaCost.CostKind: 1 free currency (gem), 2 billing currency, 3 gold.</summary>
+        public int ItemId { get; set; }
+        /// <summary>GachaCost.CostKind: 0 gem, 1 item (ItemId), 2 coin (gold).</summary>
         public int Kind { get; set; }
         public int Amount { get; set; }
     }
@@ -241,8 +267,8 @@ namespace GameServer
         public string Description { get; set; }
         public string Counter { get; set; }
         public int Required { get; set; }
-        public int Gem { get; set; }
-        public int Gold { get; set; }
+        /// <summary>Sent to the present box when received.</summary>
+        public PresentMaster Reward { get; set; }
     }
 
     public class UserIconMaster

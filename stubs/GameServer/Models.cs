@@ -8,7 +8,12 @@ namespace GameServer
 {
     public static class Models
     {
-        public const int MAX_UNIT_LEVEL = 50;
+        /// <summary>
+        /// The master data, set at start-up; messages that carry master rows read it.
+        /// </summary>
+        public static MasterData Master { get; set; }
+
+        public const int MAX_GRADE = 5;
         public const int MAX_EQUIPMENT_LEVEL = 20;
 
         public static App.Models.GameUser GameUser(Store store, UserState user)
@@ -66,11 +71,11 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Stats grow 5% of the base a level, and 10% a limit break.
+        /// Stats grow 5% of the base a level, 10% a limit break and 20% a grade.
         /// </summary>
         public static uint Stat(int baseValue, OwnedUnit unit)
         {
-            return (uint) (baseValue * (1.0 + 0.05 * (unit.Level - 1) + 0.1 * unit.BreakLimit));
+            return (uint) (baseValue * (1.0 + 0.05 * (unit.Level - 1) + 0.1 * unit.BreakLimit + 0.2 * (unit.Grade - 1)));
         }
 
         public static ListableUnit ListableUnit(Store store, UserState owner, OwnedUnit unit)
@@ -79,14 +84,14 @@ namespace GameServer
             return new ListableUnit
             {
                 id = unit.Id,
-                character = new ListableCharacter { id = master.Id, grade = (uint) master.Grade, @group = Group(master) },
+                character = new ListableCharacter { id = master.Id, grade = (uint) unit.Grade, @group = Group(master) },
                 breakLimit = (uint) unit.BreakLimit,
                 level = (uint) unit.Level,
                 experience = (uint) unit.Experience,
                 favorite = unit.Locked,
                 acquisitionAt = (uint) unit.AcquiredAt,
                 isOwner = true,
-                isCanEvolution = false,
+                isCanEvolution = unit.Level >= MaxUnitLevel(unit.Grade) && unit.Grade < MAX_GRADE,
                 isNew = unit.IsNew,
                 status = new ListableCharacterStatus
                 {
@@ -109,7 +114,7 @@ namespace GameServer
             return new App.Models.Unit
             {
                 id = unit.Id,
-                character = Character(master),
+                character = Character(master, unit.Grade),
                 breakLimit = (uint) unit.BreakLimit,
                 level = (uint) unit.Level,
                 experience = (uint) unit.Experience,
@@ -120,15 +125,18 @@ namespace GameServer
             };
         }
 
-        public static Character Character(CharacterMaster master)
+        public static Character Character(CharacterMaster master, int grade)
         {
-            return new Character
+            var character = new Character
             {
                 id = master.Id,
-                grade = (uint) master.Grade,
+                grade = (uint) grade,
                 @group = Group(master),
-                statusMaster = new CharacterStatusMaster()
+                statusMaster = new CharacterStatusMaster(),
+                defaultSkill = master.Skill == 0 ? null : Master.Skill(master.Skill)
             };
+            character.activeSkills.AddRange(master.ActiveSkills.Select(Master.Skill));
+            return character;
         }
 
         public static App.Models.Equipment Equipment(Store store, OwnedEquipment equipment)
@@ -159,6 +167,14 @@ namespace GameServer
         public static int EquipmentExperience(int level)
         {
             return level * 50;
+        }
+
+        /// <summary>
+        /// Each grade raises the level cap by ten.
+        /// </summary>
+        public static int MaxUnitLevel(int grade)
+        {
+            return 20 + 10 * grade;
         }
 
         public static int UnitExperience(int level)
@@ -256,6 +272,14 @@ namespace GameServer
                     {
                         itemID = masterId, resourceID = equipment.ResourceId, grade = equipment.Rarity, name = equipment.Name,
                         count = count, type = App.Models.PresentContent.PresentType.Equipment, equipmentSiteType = equipment.Main
+                    };
+                case "summon":
+                    var gacha = store.Master.Gachas.FirstOrDefault(g => g.Id == masterId);
+                    if (gacha == null) throw ApiError.NotFound("no gacha " + masterId);
+                    return new PresentContent
+                    {
+                        itemID = masterId, resourceID = gacha.Banner, grade = 1, name = "Summon ticket", count = count,
+                        type = App.Models.PresentContent.PresentType.Item
                     };
                 default:
                     var item = store.Master.Item(masterId);

@@ -26,6 +26,7 @@ using UI.Scripts.SubPage;
 using UI.Scripts.UIEnum;
 using UniRx;
 using UnityEngine;
+using CharacterSortConditions = UI.Scripts.Common.SortFilter.CharacterSortConditions;
 
 namespace UI.Scripts.PageTransitions
 {
@@ -69,7 +70,7 @@ namespace UI.Scripts.PageTransitions
 
             // First batch of requests is independent and runs in parallel; the second batch needs
             // the viewer's guild post and the other user's guild ID from this one.
-            var requestList = new List<IObservable<Unit>>();
+            var requestList = new List<IObservable<UniRx.Unit>>();
             requestList.Add(GameUserComponent.Instance.GetUserProfile().Do(userData =>
             {
                 _myGameUser = userData;
@@ -107,7 +108,7 @@ namespace UI.Scripts.PageTransitions
                     },
                     ex =>
                     {
-                        _friendList = new List<Friend>();
+                        _friendList = new List<Program.Scripts.Domains.Friend.Friend>();
                     }
                 ).AsUnitObservable());
 
