@@ -17,6 +17,8 @@ namespace GameServer
         public static ApiError Unauthorized(string why) { return new ApiError(401, why); }
         public static ApiError PaymentRequired(string why) { return new ApiError(402, why); }
         public static ApiError NotFound(string why) { return new ApiError(404, why); }
+        // A value the rules don't accept (a name too long...): 406 is one the client doesn't retry.
+        public static ApiError NotAcceptable(string why) { return new ApiError(406, why); }
         public static ApiError Conflict(string why) { return new ApiError(409, why); }
         public static ApiError PreconditionFailed(string why) { return new ApiError(412, why); }
     }

@@ -1,4 +1,4 @@
-// Stand-in for the game's server: start-up. Settings come from environment variables:
+// Stand-in for the game's server: start-up (dotnet run --project stubs/GameServer). Settings come from environment variables:
 //   GAME_SERVER_PORT   port on 127.0.0.1 (default 5080)
 //   GAME_SERVER_MASTER master data file (default master.json beside the program)
 //   GAME_SERVER_SEED   seed of the gacha draws (default 1)

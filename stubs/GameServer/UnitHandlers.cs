@@ -235,7 +235,7 @@ namespace GameServer
         {
             var unit = c.Store.Unit(c.User, c.IntArg(0));
             var ids = c.Require<EnhancementUnitParameter>().materialUserUnitIds.Distinct().ToList();
-            if (ids.Count == 0) throw ApiError.BadRequest("no materials");
+            if (ids.Count == 0) throw ApiError.NotAcceptable("no materials");
             if (unit.Level >= Models.MaxUnitLevel(unit.Grade)) throw ApiError.PreconditionFailed("level is at its cap");
             var materials = ids.Select(id => Material(c, id, unit.Id)).ToList();
             var baseElement = c.Store.Master.Character(unit.CharacterId).Element;
@@ -347,7 +347,7 @@ namespace GameServer
         {
             var equipment = c.Store.Equipment(c.User, c.IntArg(0));
             var ids = c.Require<EquipmentEnhanceParameter>().materialEquipmentIdList.Distinct().ToList();
-            if (ids.Count == 0) throw ApiError.BadRequest("no materials");
+            if (ids.Count == 0) throw ApiError.NotAcceptable("no materials");
             if (equipment.Level >= Models.MAX_EQUIPMENT_LEVEL) throw ApiError.PreconditionFailed("level is at its cap");
             var materials = ids.Select(id => EquipmentMaterial(c, id, equipment.Id)).ToList();
             var valuation = c.Store.Master.Equipment(equipment.MasterId).Rarity;
@@ -410,9 +410,9 @@ namespace GameServer
                 body.readerUnitUserUnitId, body.mainUnit1UserUnitId, body.mainUnit2UserUnitId,
                 body.mainUnit3UserUnitId, body.mainUnit4UserUnitId, body.subUnitUserUnitId
             };
-            if (members[0] == 0) throw ApiError.BadRequest("a party needs a leader");
+            if (members[0] == 0) throw ApiError.NotAcceptable("a party needs a leader");
             var placed = members.Where(id => id != 0).ToList();
-            if (placed.Distinct().Count() != placed.Count) throw ApiError.BadRequest("a unit stands twice");
+            if (placed.Distinct().Count() != placed.Count) throw ApiError.NotAcceptable("a unit stands twice");
             foreach (var id in placed) c.Store.Unit(c.User, id);
             c.User.Parties[slot] = members;
             return UserHandlers.One(Models.Party(c.Store, c.User, slot));

@@ -133,7 +133,7 @@ namespace GameServer
         {
             var parameter = c.Require<PostUserNameParameter>();
             var name = (parameter.name ?? string.Empty).Trim();
-            if (name.Length == 0 || name.Length > NAME_MAX_LENGTH) throw ApiError.BadRequest("name length");
+            if (name.Length == 0 || name.Length > NAME_MAX_LENGTH) throw ApiError.NotAcceptable("name length");
             c.User.Name = name;
             c.User.TextId = parameter.textID;
             return null;
@@ -144,7 +144,7 @@ namespace GameServer
             var parameter = c.Require<UpdateUserBirthParameter>();
             if (parameter.month < 1 || parameter.month > 12 || parameter.year < 1900 || parameter.year > DateTime.UtcNow.Year)
             {
-                throw ApiError.BadRequest("no such birth month");
+                throw ApiError.NotAcceptable("no such birth month");
             }
             c.User.BirthYear = parameter.year;
             c.User.BirthMonth = parameter.month;
