@@ -8,10 +8,6 @@ namespace GameServer
 {
     public static class Models
     {
-        /// <summary>
-        /// The master data, set at start-up; messages that carry master rows read it.
-        /// </summary>
-        public static MasterData Master { get; set; }
 
         public const int MAX_GRADE = 5;
         public const int MAX_EQUIPMENT_LEVEL = 20;
@@ -114,7 +110,7 @@ namespace GameServer
             return new App.Models.Unit
             {
                 id = unit.Id,
-                character = Character(master, unit.Grade),
+                character = Character(store.Master, master, unit.Grade),
                 breakLimit = (uint) unit.BreakLimit,
                 level = (uint) unit.Level,
                 experience = (uint) unit.Experience,
@@ -125,7 +121,7 @@ namespace GameServer
             };
         }
 
-        public static Character Character(CharacterMaster master, int grade)
+        public static Character Character(MasterData data, CharacterMaster master, int grade)
         {
             var character = new Character
             {
@@ -133,9 +129,9 @@ namespace GameServer
                 grade = (uint) grade,
                 @group = Group(master),
                 statusMaster = new CharacterStatusMaster(),
-                defaultSkill = master.Skill == 0 ? null : Master.Skill(master.Skill)
+                defaultSkill = master.Skill == 0 ? null : data.Skill(master.Skill)
             };
-            character.activeSkills.AddRange(master.ActiveSkills.Select(Master.Skill));
+            character.activeSkills.AddRange((master.ActiveSkills ?? new List<int>()).Select(data.Skill));
             return character;
         }
 

@@ -20,9 +20,7 @@ namespace GameServer
                 masterPath = Path.Combine(AppContext.BaseDirectory, "master.json");
             }
 
-            var master = MasterData.Load(masterPath);
-            Models.Master = master;
-            var store = new Store(master, seed);
+            var store = new Store(MasterData.Load(masterPath), seed);
             var router = new Router();
             Handlers.AddAll(router);
 

@@ -281,7 +281,7 @@ namespace GameServer
             {
                 case 1:
                     var character = c.Store.Master.Character(line.CharacterId);
-                    item.character = Models.Character(character, character.Grade);
+                    item.character = Models.Character(c.Store.Master, character, character.Grade);
                     item.name = character.Name;
                     break;
                 case 2:
