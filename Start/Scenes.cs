@@ -19,8 +19,6 @@ namespace Start
     {
         public const string FIRST_SCENE = "OutGame";
 
-        private static readonly string[] OTHER_SCENES = { "InGame", "PlayMovie", "TutorialOutGame", "TutorialInGame" };
-
         // The page the first scene starts on: it restarts the login (AuthController.Restart), then
         // moves on to the download check and the title.
         private const string FIRST_PAGE = "UI.Scripts.PageTransitions.Top.InitialActivationTransition";
@@ -28,10 +26,11 @@ namespace Start
         public static void RegisterAll()
         {
             SceneManager.RegisterScene(FIRST_SCENE, BuildOutGame);
-            foreach (var name in OTHER_SCENES)
-            {
-                SceneManager.RegisterScene(name, () => BuildCommon());
-            }
+            SceneManager.RegisterScene("InGame", BuildInGame);
+            SceneManager.RegisterScene("PlayMovie", BuildPlayMovie);
+            // The tutorial's own pages and battle (Tutorial.Navigate) run in scenes like the game's.
+            SceneManager.RegisterScene("TutorialOutGame", () => BuildCommon());
+            SceneManager.RegisterScene("TutorialInGame", BuildInGame);
         }
 
         /// <summary>
@@ -56,6 +55,32 @@ namespace Start
             var roots = BuildCommon();
             BuildTitlePages(roots.PageRouter);
             BuildTitlePopups(roots.PopupController);
+        }
+
+        /// <summary>
+        /// The battle: its controller (BattleController.Instance, looked up by the battle scripts)
+        /// and the background.
+        /// </summary>
+        private static void BuildInGame()
+        {
+            BuildCommon();
+            var battle = Root("BattleController");
+            var controller = Add(battle, "BattleStage.Scripts.Controller.BattleController");
+            Wire(controller, "_playerPartyController", "_enemyPartyController", "_inputController", "_battleTimelineViewModel",
+                "_pveUIPrefab", "_pvpUIPrefab", "_effectLayerController", "_modelRoot", "_unitPrefab");
+            var background = Add(Root("BackGround"), "BattleStage.Scripts.Controller.BackGroundViewModel");
+            Wire(background, "_targetPointGameObject");
+        }
+
+        /// <summary>
+        /// The movie the tutorial plays (VideoManager.Instance on its player).
+        /// </summary>
+        private static void BuildPlayMovie()
+        {
+            BuildCommon();
+            var video = Root("VideoManager");
+            Add(video, "CRIPlayer");
+            Wire(Add(video, "UI.Scripts.Video.VideoManager"), "_skipButton");
         }
 
         private sealed class CommonRoots
