@@ -23,6 +23,8 @@ using Vexe.Runtime.Extensions;
 using UnityEngine.Assertions;
 using UnityEngine.Purchasing;
 using UtageExtensions;
+using UI.Scripts.Common;
+using UI.Scripts.Interfaces.Gacha;
 
 namespace UI.Scripts.Parts
 {
