@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using UnityEngine;
 
 namespace Start
@@ -30,6 +31,13 @@ namespace Start
                 Scripts.Set(configs, "SandBoxLoginConfig", Config("SandBoxLoginConfig", null, null));
                 return configs;
             });
+            // A run before this one (a test's) may have left its settings loaded.
+            var provider = Scripts.Find("ConfigProvider");
+            var loaded = provider == null ? null : provider.GetProperty("Configs", BindingFlags.Static | BindingFlags.Public);
+            if (loaded != null && loaded.CanWrite)
+            {
+                loaded.SetValue(null, null, null);
+            }
         }
 
         private static object Config(string typeName, string fieldName, string value)
