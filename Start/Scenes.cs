@@ -12,8 +12,9 @@ namespace Start
     /// The scenes that the scripts load by name (UI.Scripts.Scene.SceneDirector), each made by a
     /// builder as Unity opens a scene file: the root objects with the game's scripts, their
     /// serialized fields, blank art and prefabs, and the children the scripts find by path.
-    /// The title is a page of OutGame (PageRouter.RestartGame loads OutGame and then shows the
-    /// title page), so OutGame is the scene the game opens first.
+    /// The title is a page of OutGame (BackKeyProhibition lists TitleAppTransition among the pages
+    /// of the "OutGame" scene; no script loads a title scene), so OutGame is the scene the game
+    /// opens first.
     /// </summary>
     public static class Scenes
     {
