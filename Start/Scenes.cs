@@ -12,14 +12,13 @@ namespace Start
     /// The scenes that the scripts load by name (UI.Scripts.Scene.SceneDirector), each made by a
     /// builder as Unity opens a scene file: the root objects with the game's scripts, their
     /// serialized fields, blank art and prefabs, and the children the scripts find by path.
-    /// The title is a page of OutGame (PageRouter.RestartGame loads OutGame and then shows the
-    /// title page), so OutGame is the scene the game opens first.
+    /// The title is a page of OutGame (BackKeyProhibition lists TitleAppTransition among the pages
+    /// of the "OutGame" scene; no script loads a title scene), so OutGame is the scene the game
+    /// opens first.
     /// </summary>
     public static class Scenes
     {
         public const string FIRST_SCENE = "OutGame";
-
-        private static readonly string[] OTHER_SCENES = { "InGame", "PlayMovie", "TutorialOutGame", "TutorialInGame" };
 
         // The page the first scene starts on: it restarts the login (AuthController.Restart), then
         // moves on to the download check and the title.
@@ -28,10 +27,11 @@ namespace Start
         public static void RegisterAll()
         {
             SceneManager.RegisterScene(FIRST_SCENE, BuildOutGame);
-            foreach (var name in OTHER_SCENES)
-            {
-                SceneManager.RegisterScene(name, () => BuildCommon());
-            }
+            SceneManager.RegisterScene("InGame", BuildInGame);
+            SceneManager.RegisterScene("PlayMovie", BuildPlayMovie);
+            // The tutorial's own pages and battle (Tutorial.Navigate) run in scenes like the game's.
+            SceneManager.RegisterScene("TutorialOutGame", () => BuildCommon());
+            SceneManager.RegisterScene("TutorialInGame", BuildInGame);
         }
 
         /// <summary>
@@ -56,6 +56,32 @@ namespace Start
             var roots = BuildCommon();
             BuildTitlePages(roots.PageRouter);
             BuildTitlePopups(roots.PopupController);
+        }
+
+        /// <summary>
+        /// The battle: its controller (BattleController.Instance, looked up by the battle scripts)
+        /// and the background.
+        /// </summary>
+        private static void BuildInGame()
+        {
+            BuildCommon();
+            var battle = Root("BattleController");
+            var controller = Add(battle, "BattleStage.Scripts.Controller.BattleController");
+            Wire(controller, "_playerPartyController", "_enemyPartyController", "_inputController", "_battleTimelineViewModel",
+                "_pveUIPrefab", "_pvpUIPrefab", "_effectLayerController", "_modelRoot", "_unitPrefab");
+            var background = Add(Root("BackGround"), "BattleStage.Scripts.Controller.BackGroundViewModel");
+            Wire(background, "_targetPointGameObject");
+        }
+
+        /// <summary>
+        /// The movie the tutorial plays (VideoManager.Instance on its player).
+        /// </summary>
+        private static void BuildPlayMovie()
+        {
+            BuildCommon();
+            var video = Root("VideoManager");
+            Add(video, "CRIPlayer");
+            Wire(Add(video, "UI.Scripts.Video.VideoManager"), "_skipButton");
         }
 
         private sealed class CommonRoots
