@@ -41,11 +41,11 @@ namespace Program.Scripts.Extensions
             switch (type)
             {
                 case EquipType.Attack:
-                    return ParameterType.Attack;
+                    return ParameterType.ATTACK;
                 case EquipType.Speed:
-                    return ParameterType.Speed;
+                    return ParameterType.SPD;
                 case EquipType.Defense:
-                    return ParameterType.Defense;
+                    return ParameterType.DEF;
                 case EquipType.Hp:
                     return ParameterType.HP;
                 default:

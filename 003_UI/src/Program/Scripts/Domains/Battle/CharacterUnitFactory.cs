@@ -150,7 +150,7 @@ namespace Program.Scripts.Domains.Battle
             {
                 case Effect.ParameterType.HP:
                     return UnitStatusParameterType.MaxHP;
-                case Effect.ParameterType.defense:
+                case Effect.ParameterType.DEF:
                     return UnitStatusParameterType.Defence;
                 default:
                     bool success = EnumExtensions.TryParse(value: effect.type.ToString(), 

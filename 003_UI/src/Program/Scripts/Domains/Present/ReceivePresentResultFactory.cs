@@ -24,19 +24,19 @@ namespace Program.Scripts.Domains.Present
         {
             var receivedEquipmentIDs = protobuf
                                       .received
-                                      .Where(p => p.type == ReceivedPresent.ReceivedPresentType.EQUIPMENT)
+                                      .Where(p => p.type == ReceivedPresent.ReceivedPresentType.Equipment)
                                       .Select(p => p.equipment.id)
                                       .ToList();
 
             var receivedItemIDs = protobuf
                                  .received
-                                 .Where(p => p.type == ReceivedPresent.ReceivedPresentType.ITEM)
+                                 .Where(p => p.type == ReceivedPresent.ReceivedPresentType.Item)
                                  .Select(p => p.item.id)
                                  .ToList();
 
             var receivedCharacterIDs = protobuf
                                       .received
-                                      .Where(p => p.type == ReceivedPresent.ReceivedPresentType.CHARACTER)
+                                      .Where(p => p.type == ReceivedPresent.ReceivedPresentType.Character)
                                       .Select(p => p.character.id)
                                       .ToList();
 
@@ -235,13 +235,13 @@ namespace Program.Scripts.Domains.Present
         {
             switch (type)
             {
-                case App.Models.Effect.ParameterType.Attack:
+                case App.Models.Effect.ParameterType.ATTACK:
                     return "arm";
-                case App.Models.Effect.ParameterType.Speed:
+                case App.Models.Effect.ParameterType.SPD:
                     return "leg";
-                case App.Models.Effect.ParameterType.Defense:
+                case App.Models.Effect.ParameterType.DEF:
                     return "body";
-                case App.Models.Effect.ParameterType.Hp:
+                case App.Models.Effect.ParameterType.HP:
                     return "head";
                 default:
                     return string.Empty;
@@ -252,13 +252,13 @@ namespace Program.Scripts.Domains.Present
         {
             switch (type)
             {
-                case App.Models.Effect.ParameterType.Attack:
+                case App.Models.Effect.ParameterType.ATTACK:
                     return EquipType.Attack;
-                case App.Models.Effect.ParameterType.Speed:
+                case App.Models.Effect.ParameterType.SPD:
                     return EquipType.Speed;
-                case App.Models.Effect.ParameterType.Defense:
+                case App.Models.Effect.ParameterType.DEF:
                     return EquipType.Defense;
-                case App.Models.Effect.ParameterType.Hp:
+                case App.Models.Effect.ParameterType.HP:
                     return EquipType.Hp;
                 default:
                     throw new System.InvalidOperationException("処理の定義されていないパラメータタイプが指定されました parameterType = " + type.ToDisplayName());

@@ -125,16 +125,16 @@ namespace Program.Scripts.Domains.Shop
             GoodsType returnGoodsType = GoodsType.Character;
             switch (type)
             {
-                case SalesItem.ItemType.Character:
+                case SalesItem.ItemType.CHARACTER:
                     returnGoodsType = GoodsType.Character;
                     break;
-                case SalesItem.ItemType.Equipment:
+                case SalesItem.ItemType.EQUIPMENT:
                     returnGoodsType = GoodsType.Equipment;
                     break;
-                case SalesItem.ItemType.Trade:
+                case SalesItem.ItemType.ITEM:
                     returnGoodsType = GoodsType.Item;
                     break;
-                case SalesItem.ItemType.Currency:
+                case SalesItem.ItemType.CURRENCY:
                     returnGoodsType = GoodsType.Currency;
                     break;
             }

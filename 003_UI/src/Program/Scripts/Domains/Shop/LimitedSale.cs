@@ -17,7 +17,7 @@ namespace Program.Scripts.Domains.Shop
 
             // A never-resetting limit stops here. LimitedCount stays at 0, CurrentCount stays at 0
             // and the cap is held only in AccountLimitedCount.
-            if (type == SalesLimit.ResetType.NEVER_RESET)
+            if (type == SalesLimit.ResetType.NEVER)
             {
                 return;
             }
@@ -41,16 +41,16 @@ namespace Program.Scripts.Domains.Shop
 
             switch (type)
             {
-                case SalesLimit.ResetType.DAILY_RESET:
+                case SalesLimit.ResetType.DAILY:
                     Type = TimeLimitTextFormatType.Day;
                     break;
-                case SalesLimit.ResetType.WEEKLY_RESET:
+                case SalesLimit.ResetType.WEEKLY:
                     Type = TimeLimitTextFormatType.Week;
                     break;
-                case SalesLimit.ResetType.MONTHLY_RESET:
+                case SalesLimit.ResetType.MONTHLY:
                     Type = TimeLimitTextFormatType.Month;
                     break;
-                case SalesLimit.ResetType.NEVER_RESET:
+                case SalesLimit.ResetType.NEVER:
                     Type = TimeLimitTextFormatType.Never;
                     LimitedCount = 0;
                     AccountLimitedCount = limit;

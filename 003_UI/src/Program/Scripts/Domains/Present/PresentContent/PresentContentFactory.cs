@@ -32,10 +32,10 @@ namespace Program.Scripts.Domains.Present.PresentContent
                 case Protobuf.PresentType.Item:
                     type = PresentType.Item;
                     break;
-                case Protobuf.PresentType.SummonTicket:
+                case Protobuf.PresentType.SummonTicketItem:
                     type = PresentType.SummonTicket;
                     break;
-                case Protobuf.PresentType.SelectedTicket:
+                case Protobuf.PresentType.SelectableTicket:
                     type = PresentType.SelectedTicket;
                     break;
                 case Protobuf.PresentType.Equipment:

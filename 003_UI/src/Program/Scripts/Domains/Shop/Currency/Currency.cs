@@ -13,7 +13,7 @@ namespace Program.Scripts.Domains.Shop.Currency
         {
             switch (type)
             {
-                case Pricing.PaidType.RealMoney:
+                case Pricing.PaidType.REAL_MONEY:
                     // On the TORVATRA platforms, real-money prices are shown as TORVATRA points.
                     if (ConfigProvider.Platform.IsTorvatraNative() || ConfigProvider.Platform.IsTorvatraWeb())
                     {
@@ -27,24 +27,24 @@ namespace Program.Scripts.Domains.Shop.Currency
                     }
 
                     break;
-                case Pricing.PaidType.Paid:
+                case Pricing.PaidType.CURRENCY_PAID_ONLY:
                     CurrencyType = CurrencyType.MainCurrency;
                     MainCurrency =
                         new MainCurrency(new UnpaidMainCurrency(0), new PaidMainCurrency(amount));
                     break;
-                case Pricing.PaidType.Unpaid:
+                case Pricing.PaidType.CURRENCY:
                     CurrencyType = CurrencyType.MainCurrency;
                     MainCurrency = new MainCurrency(new UnpaidMainCurrency(amount), new PaidMainCurrency(0));
                     break;
-                case Pricing.PaidType.Etir:
+                case Pricing.PaidType.SUB_CURRENCY:
                     CurrencyType = CurrencyType.SubCurrency;
                     SubCurrency = new SubCurrency(amount);
                     break;
-                case Pricing.PaidType.Gold:
+                case Pricing.PaidType.GOLD:
                     CurrencyType = CurrencyType.Gold;
                     Gold = new Gold(amount);
                     break;
-                case Pricing.PaidType.ArenaPoint:
+                case Pricing.PaidType.PVP_POINT:
                     CurrencyType = CurrencyType.ArenaPoint;
                     ArenaPoint = new ArenaPoint(amount);
                     break;

@@ -33,7 +33,7 @@ namespace Program.Scripts.Infrastructures.Factories.Guild
             var guildPost = GuildPost.None;
             switch (guildMember.post.type)
             {
-                case Post.PostType.General:
+                case Post.PostType.NonPost:
                     guildPost = GuildPost.General;
                     break;
                 case Post.PostType.Master:

@@ -39,15 +39,15 @@ namespace Program.Scripts.Infrastructures.Factories.LoginBonus
             switch (x.type)
             {
                 // キャラクタ
-                case LoginBonusReward.ItemType.Character:
+                case LoginBonusReward.ItemType.CHARACTER:
                     return new CharaBonusData(CharacterFactory.Make(x.character), LoginBonusRewardType.Character, 
                         (int)x.count, (int)x.day, isOverGetDay, x.isEmphasis);
                 // 装備
-                case LoginBonusReward.ItemType.Equipment:
+                case LoginBonusReward.ItemType.EQUIPMENT:
                     return new EquipBonusData(EquipmentMasterFactory.Make(x.equipment), LoginBonusRewardType.Equipment,
                         (int) x.count, (int) x.day, isOverGetDay, x.isEmphasis);
                 // アイテム
-                case LoginBonusReward.ItemType.Item:
+                case LoginBonusReward.ItemType.ITEM:
                     return new ItemBonusData(ItemFactory.Make(x.item), LoginBonusRewardType.Item, (int) x.count,
                         (int) x.day, isOverGetDay, x.isEmphasis);
             }
