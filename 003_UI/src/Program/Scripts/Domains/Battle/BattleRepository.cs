@@ -116,7 +116,7 @@ namespace Program.Scripts.Domains.Battle
             var param = new EndBattleParameter()
             {
                 battleResult = resultUpData.Result.ToString().ToLower(),
-                battleStatistics = new BattleStatistics()
+                battleStatistics = new App.Models.BattleStatistics()
                 {
                         clearTurn = resultUpData.ClearTurns,
                         playerOracleAssistCount = resultUpData.OracleAssistCount,

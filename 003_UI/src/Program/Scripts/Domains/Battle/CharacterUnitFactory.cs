@@ -7,7 +7,6 @@ using BattleStage.Scripts.Domain.Models.Skill;
 using BattleStage.Scripts.Domain.Models.Skill.Behaviours;
 using BattleStage.Scripts.Domain.Models.Skill.PseudoSkill;
 using BattleStage.Scripts.Domain.Models.Status;
-using BattleStage.Scripts.Domain.Utility;
 using BattleStage.Scripts.JsonParser;
 using Program.Scripts.Domains.Character;
 using Program.Scripts.Extensions;
@@ -37,21 +36,21 @@ namespace Program.Scripts.Domains.Battle
         {
             var unitId = new UnitID(UnitID++);
             var metaData = new CharacterMasterData(
-                                                   resourceID: protobuf.resourceID, 
+                                                   resouceId: protobuf.resourceID, 
                                                    name: protobuf.name, 
                                                    element: (Element) Enum.Parse(typeof(Element), protobuf.element.ToString(), true),
-                                                   type: (CharacterType) Enum.Parse(typeof(CharacterType), protobuf.unitType.ToString(), true),
+                                                   characterType: (CharacterType) Enum.Parse(typeof(CharacterType), protobuf.unitType.ToString(), true),
                                                    eponym: protobuf.eponym, 
-                                                   unitChangeTime: (int) protobuf.status.unitChageTime);
+                                                   initialActOrder: (int) protobuf.status.unitChageTime);
             var skills = ParseSkills(protobuf: protobuf);
-            var status = PlainCharacterStatusFactory.Make(level: (int) protobuf.level, protobuf: protobuf.status);
+            var status = PlainCharacterStatusFactory.Make(level: (int) protobuf.level, protoStatus: protobuf.status);
 
             var dropGroup = DropGroupFactory.Make(dropItems: protobuf.dropItems, gold:(int) protobuf.dropGold);
 
-            var unit = new CharacterUnit(unitId: unitId, 
-                                                   metaData:metaData,
+            var unit = new CharacterUnit(unitID: unitId, 
+                                                   master:metaData,
                                                    skills: skills, 
-                                                   plainStatus: status,dropGroup);
+                                                   status: status,dropGroup);
             // Equipment is applied after the unit exists because its effects act on the unit's own
             // status.
             ApplyEquipmentEffects(unit: unit, equipments: protobuf.equipments);
@@ -70,12 +69,12 @@ namespace Program.Scripts.Domains.Battle
             IEnumerable<ISkillMaster> types
                 = from x in protobuf.activeSkills
                   select new SkillParser()
-                      .Parse(id: new SkillMasterID(value: x.id), json: SimpleJSON.JSON.Parse(aJSON: x.body));
+                      .Parse(id: new SkillMasterID(skillID: x.id), json: SimpleJSON.JSON.Parse(aJSON: x.body));
 
             IEnumerable<ISkillMaster> autoTypes
                 = from x in protobuf.autoSkills
                   select new AutoSkillParser()
-                      .Parse(id: new SkillMasterID(value: x.id), json: SimpleJSON.JSON.Parse(aJSON: x.body));
+                      .Parse(id: new SkillMasterID(skillID: x.id), json: SimpleJSON.JSON.Parse(aJSON: x.body));
 
             // Active skills always come before auto skills in the result.
             List<ISkillMaster> masterSkills = types.Concat(second: autoTypes).ToList();
@@ -97,9 +96,9 @@ namespace Program.Scripts.Domains.Battle
             equipmentSkills.Behaviours
                            .Foreach( x =>
                                      {
-                                         var processor = new SkillBehaviourProcessor(user: unit, event_: null,
-                                                                                     effects: equipmentSkills, behaviour: x);
-                                         processor.TestAndProcess( trigger: DummyEvent_OnUse.EquipmentEffect, processData: null );
+                                         var processor = new SkillBehaviourProcessor(target: unit, state: null,
+                                                                                     effectSet: equipmentSkills, behaviour: x);
+                                         processor.TestAndProcess( domainEvent: DummyEvent_OnUse.EquipmentEffect, processData: null );
                                      } );
             // Max HP can rise through equipment, so current HP is filled to the new maximum last.
             unit.Status.HP.Maximize();
@@ -176,16 +175,16 @@ namespace Program.Scripts.Domains.Battle
             {
                 equipmentEffect = new Behaviour_EquipmentRateBuff
                 (
-                    target_parameter: targetParameter,
-                    buff_parameter: currentValue / 100.0f
+                    parameterType: targetParameter,
+                    rate: currentValue / 100.0f
                 );
             }
             else
             {
                 equipmentEffect = new Behaviour_EquipmentFixedBuff
                 (
-                    target_parameter: targetParameter,
-                    buff_parameter: currentValue * targetParameter.GetMultiplierOnParse()
+                    parameterType: targetParameter,
+                    rate: currentValue * targetParameter.GetMultiplierOnParse()
                 );
             }
 
@@ -205,14 +204,14 @@ namespace Program.Scripts.Domains.Battle
                 case UnitStatusParameterType.BadStateResistRate :
                     equipmentEffect = new Behaviour_EquipmentBadStateResistRate
                     (
-                        value: currentValue / 100f, 
+                        ratio: currentValue / 100f, 
                         tags
                     ); 
                     break;
                 case UnitStatusParameterType.BadStateAffectRate :
                     equipmentEffect = new Behaviour_EquipmentBadStateAffectRate
                     (
-                        value: currentValue / 100f, 
+                        ratio: currentValue / 100f, 
                         tags
                     ); 
                     break;

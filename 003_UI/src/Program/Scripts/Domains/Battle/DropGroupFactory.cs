@@ -32,7 +32,7 @@ namespace Program.Scripts.Domains.Battle
             return new DropItem(goodsType: goodsType, 
                                 id: id, 
                                 count: count, 
-                                rate: rate,
+                                dropRate: rate,
                                 rarity: rarity);
         }
 
@@ -43,7 +43,7 @@ namespace Program.Scripts.Domains.Battle
                             (
                              new List<DropItem>
                              {
-                                 new DropItem(goodsType: GoodsType.Character, id: 1, count: 10, rate: 0.10f,
+                                 new DropItem(goodsType: GoodsType.Character, id: 1, count: 10, dropRate: 0.10f,
                                               DropItemRarity.Rainbow),
                              },
                               new DropGold(100)

@@ -1,6 +1,5 @@
 using BattleStage.Scripts.Domain.Models;
 using BattleStage.Scripts.Domain.Models.Skill;
-using BattleStage.Scripts.Domain.UISettings;
 using Program.Scripts.Components.Battle;
 using Program.Scripts.Domains.Arena;
 using UI.Scripts.Interfaces.Battle;

@@ -3,11 +3,9 @@
 using System.Collections.Generic;
 using System.Linq;
 using BattleStage.Scripts.Domain.BattleUnit;
-using BattleStage.Scripts.Domain.BattleUnit.UnitCommand;
 using BattleStage.Scripts.Domain.InWaveAction;
 using BattleStage.Scripts.Domain.Item;
 using BattleStage.Scripts.Domain.Models;
-using BattleStage.Scripts.Domain.Models.Animation;
 using BattleStage.Scripts.Domain.Models.Core;
 using BattleStage.Scripts.Domain.Models.Skill;
 using Program.Scripts.Components.Battle;

@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using BattleStage.Scripts.Domain;
-using BattleStage.Scripts.Domain.Debuff;
 using BattleStage.Scripts.Domain.Models.Core;
 using BattleStage.Scripts.Domain.Models.Skill;
 using Program.Scripts.Domains.Character.BreakLimit;

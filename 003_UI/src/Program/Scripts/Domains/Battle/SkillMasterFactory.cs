@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using BattleStage.Scripts;
 using BattleStage.Scripts.Domain.BattleUnit;
 using BattleStage.Scripts.Domain.Models.Skill;
 using BattleStage.Scripts.Domain.Models.Skill.Behaviours;
