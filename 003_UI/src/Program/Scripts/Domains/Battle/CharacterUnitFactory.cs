@@ -69,12 +69,12 @@ namespace Program.Scripts.Domains.Battle
             IEnumerable<ISkillMaster> types
                 = from x in protobuf.activeSkills
                   select new SkillParser()
-                      .Parse(id: new SkillMasterID(skillID: x.id), json: SimpleJSON.JSON.Parse(aJSON: x.body));
+                      .Parse(id: new SkillMasterID(skillID: x.id), node: SimpleJSON.JSON.Parse(aJSON: x.body));
 
             IEnumerable<ISkillMaster> autoTypes
                 = from x in protobuf.autoSkills
                   select new AutoSkillParser()
-                      .Parse(id: new SkillMasterID(skillID: x.id), json: SimpleJSON.JSON.Parse(aJSON: x.body));
+                      .Parse(id: new SkillMasterID(skillID: x.id), node: SimpleJSON.JSON.Parse(aJSON: x.body));
 
             // Active skills always come before auto skills in the result.
             List<ISkillMaster> masterSkills = types.Concat(second: autoTypes).ToList();

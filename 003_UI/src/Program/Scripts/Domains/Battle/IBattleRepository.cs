@@ -9,8 +9,6 @@ using UniRx;
 
 namespace Program.Scripts.Domains.Battle
 {
-    using BattleStage.Scripts.Engine.Domain.Models.Socket.Enums;
-
     /// <summary>
     /// バトルに対して取得を行うリポジトリインターフェース
     /// </summary>
