@@ -2,8 +2,11 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Threading;
+using ProtoBuf;
+using Program.Scripts.Components.Communication;
 
 namespace GameServer
 {
@@ -42,7 +45,15 @@ namespace GameServer
                     break;
                 }
                 // One at a time: the store needs no locks and a request sees the last one's changes.
-                Answer(http);
+                try
+                {
+                    Answer(http);
+                }
+                catch (Exception ex) when (ex is HttpListenerException || ex is ObjectDisposedException)
+                {
+                    // The connection was gone before the answer was written; the next request goes on.
+                    Console.WriteLine("  connection closed: " + ex.Message);
+                }
             }
         }
 
@@ -71,7 +82,15 @@ namespace GameServer
                 {
                     context.Headers[key] = request.Headers[key];
                 }
-                context.Messages = Wire.Decode(ReadBody(request, context.Query));
+                try
+                {
+                    // The body form is the client's own (ProtobufConverter), read here as ApiClient writes it.
+                    context.Messages = ProtobufConverter.DeserializeResponseData(ReadBody(request, context.Query)).Cast<object>().ToList();
+                }
+                catch (InvalidDataException error)
+                {
+                    throw new ApiError(400, error.Message);
+                }
                 var messages = _router.Dispatch(context);
                 var raw = messages.Count == 1 ? messages[0] as RawReply : null;
                 if (raw != null)
@@ -81,7 +100,7 @@ namespace GameServer
                 }
                 else
                 {
-                    body = Wire.Encode(messages);
+                    body = ProtobufConverter.SerializeRequestData(messages.Cast<IExtensible>());
                 }
             }
             catch (ApiError error)
