@@ -1,4 +1,5 @@
 using System.Collections;
+using UI.Scripts;
 using UI.Scripts.Parts;
 using UI.Scripts.Route;
 using UnityEngine;

@@ -1,4 +1,5 @@
 using UI.Scripts.Interfaces.Episode;
+using UI.Scripts;
 using UI.Scripts.Parts;
 using UI.Scripts.Route;
 using UI.Scripts.UIEnum;

@@ -2,6 +2,7 @@ using System.Collections;
 using System.Linq;
 using Program.Scripts.Domains.Friend;
 using UI.Scripts.Interfaces.Friend.SubPage;
+using UI.Scripts;
 using UI.Scripts.Parts;
 using UI.Scripts.Route;
 using UniRx;

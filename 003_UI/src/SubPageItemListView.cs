@@ -3,6 +3,7 @@ using System.Linq;
 using JetBrains.Annotations;
 using UI.Scripts.Common;
 using UI.Scripts.Interfaces.Item;
+using UI.Scripts;
 using UI.Scripts.Parts;
 using UI.Scripts.Route;
 using UI.Scripts.Utils;

@@ -1,4 +1,5 @@
 using UI.Scripts.Common.AssetBundle;
+using UI.Scripts;
 using UI.Scripts.Parts;
 using UI.Scripts.Utils.RenderTextureNode;
 using UnityEngine;

@@ -1,4 +1,5 @@
 using System;
+using UI.Scripts;
 using UI.Scripts.Parts;
 using UI.Scripts.Utils.RenderTextureNode;
 using UniRx;

@@ -11,6 +11,7 @@ using UniRx;
 using UniRx.ProtobufWebRequest;
 using UnityEngine;
 using UnityEngine.Networking;
+using UI.Scripts.UIEnum;
 using Vexe.Runtime.Types;
 
 namespace DebugScenes.TellMeDomainTest

@@ -73,13 +73,23 @@ namespace UI.Scripts.PageTransitions
 
         private static GameObject CreateLayer()
         {
+            GameObject layer;
             if (_settings != null && _settings._pagePrefab != null)
             {
-                var layer = Object.Instantiate(_settings._pagePrefab);
+                layer = Object.Instantiate(_settings._pagePrefab);
                 Object.DontDestroyOnLoad(layer);
-                return layer;
             }
-            return new GameObject("LoadingShort");
+            else
+            {
+                layer = new GameObject("LoadingShort");
+            }
+
+            // Callers reach the view through the returned object (AdvController hides it).
+            if (layer.GetComponent<LoadingShortView>() == null)
+            {
+                layer.AddComponent<LoadingShortView>();
+            }
+            return layer;
         }
 
         private static void Log(string message)

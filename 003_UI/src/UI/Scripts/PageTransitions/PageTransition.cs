@@ -66,6 +66,21 @@ namespace UI.Scripts.PageTransitions
             _pageInstance = null;
         }
 
+        /// <summary>
+        /// Tears the page down at once rather than at the end of the frame, so a page built
+        /// again in the same frame doesn't meet the old one.
+        /// </summary>
+        public void DestroyPageInstanceImmediate()
+        {
+            if (_pageInstance == null)
+            {
+                return;
+            }
+
+            DestroyImmediate(_pageInstance);
+            _pageInstance = null;
+        }
+
         public bool IsLoading()
         {
             return _loading.Value;

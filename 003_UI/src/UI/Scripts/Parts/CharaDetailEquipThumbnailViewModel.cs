@@ -63,7 +63,7 @@ namespace UI.Scripts.Parts
 
             //装備詳細遷移
             var transition = PopupController.Instance.GetTransition<EquipmentDetailTransition>();
-            transition.Bind(new EquipmentViewModel(_equipment));
+            transition.Bind(new EquipmentViewModel(_equipment, null));
             SingletonMonoBehaviour<TransitionController>.Instance.Transition(transition);
         }
 
@@ -76,7 +76,7 @@ namespace UI.Scripts.Parts
 
             //装備詳細遷移
             var transition = PopupController.Instance.GetTransition<EquipmentDetailTransition>();
-            transition.Bind(new EquipmentViewModel(_equipment));
+            transition.Bind(new EquipmentViewModel(_equipment, null));
             SingletonMonoBehaviour<TransitionController>.Instance.Transition(transition);
         }
 

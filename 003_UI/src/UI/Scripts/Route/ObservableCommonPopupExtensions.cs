@@ -28,5 +28,16 @@ namespace UI.Scripts.Route
                     .Last()
                     .Select(__ => selected));
         }
+
+        /// <summary>
+        /// As above, but each value first waits on condition: the popup opens once for each value
+        /// condition emits, and not at all when it emits nothing.
+        /// </summary>
+        public static IObservable<SelectType> OpenAndCloseCommonPopup<T, TCondition>(this IObservable<T> source, IObservable<TCondition> condition, int popupID, Action<CommonPopupTransition> setup)
+        {
+            return source
+                .SelectMany(_ => condition)
+                .OpenAndCloseCommonPopup(popupID, setup);
+        }
     }
 }

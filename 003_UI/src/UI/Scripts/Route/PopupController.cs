@@ -149,12 +149,25 @@ namespace UI.Scripts.Route
             return OpenPopup(GetTransition<T>());
         }
 
+        public IEnumerator OpenPopup<T>(CancellationToken cancel) where T : PopupTransition
+        {
+            return OpenPopup(GetTransition<T>(), cancel);
+        }
+
         public IEnumerator OpenPopup(PopupTransition transition)
+        {
+            return OpenPopup(transition, CancellationToken.None);
+        }
+
+        /// <summary>
+        /// A cancel requested while the popup loads leaves it unopened.
+        /// </summary>
+        public IEnumerator OpenPopup(PopupTransition transition, CancellationToken cancel)
         {
             var generation = _openGeneration;
             OpenPreprocessing(transition);
             yield return transition.LoadAsync();
-            if (generation != _openGeneration)
+            if (generation != _openGeneration || cancel.IsCancellationRequested)
             {
                 yield break;
             }
@@ -182,13 +195,22 @@ namespace UI.Scripts.Route
         /// </summary>
         public IEnumerator OpenCommonPopup(int popupID)
         {
+            return OpenCommonPopup(popupID, CancellationToken.None);
+        }
+
+        public IEnumerator OpenCommonPopup(int popupID, CancellationToken cancel)
+        {
             var transition = GetCommonPopupTransition(popupID);
-            var opening = OpenPopup(transition);
+            var opening = OpenPopup(transition, cancel);
             // Stepped here rather than yielded, so that this coroutine yields only frames and the
             // selection stream.
             while (MoveNextNested(opening))
             {
                 yield return null;
+            }
+            if (cancel.IsCancellationRequested)
+            {
+                yield break;
             }
 
             var commonPopup = transition.GetPopupInstance<CommonPopup>();

@@ -155,7 +155,7 @@ namespace UI.Scripts.SubPage
             _equipmentList = _equipmentList.Where(equipment => IsAutoFilter(equipment)).ToList();
             foreach (var equipment in _equipmentList)
             {
-                var viewModel = new CommonThumbnailEquipmentStatusViewModel(this, equipment, _characterList, _uniqueCharacterID, isCharacterEquipmentsView: true, needSelectReport: false, isAttachment: false);
+                var viewModel = new CommonThumbnailEquipmentStatusViewModel(this, equipment, _characterList, _uniqueCharacterID, true, false, false);
                 viewModel.ChangeEquipedCharacter()
                     .Subscribe(id => viewModel.IsEquipmentCharacter.Value = _uniqueCharacterID == id)
                     .AddTo(this);

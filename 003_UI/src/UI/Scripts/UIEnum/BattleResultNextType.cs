@@ -16,5 +16,8 @@ namespace UI.Scripts.UIEnum {
 
         //次のストーリーへ
         NextStory,
+
+        // Stays on the result screen (the friend request only).
+        Battle,
     }
 }

@@ -25,7 +25,7 @@ namespace UI.Scripts.Common.AssetBundle
             }
 
             // 属性がNONEの場合はNORMALに差し替える
-            if (element == QuestMana.NONE)
+            if (element == QuestMana.None)
             {
                 element = QuestMana.NORMAL;
             }

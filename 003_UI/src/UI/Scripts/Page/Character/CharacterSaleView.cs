@@ -192,7 +192,7 @@ namespace UI.Scripts.Page.Character
                 foreach (var item in charaList.Select((value, i) => new { value, i }).Take(_selectedSellThumbnailNodeList.Count))
                 {
                     _selectedSellThumbnailNodeList[item.i].Instance.GetComponent<CommonUnitThumbnail>()
-                        .Bind(item.value, isPlayable: true, isFavorite: false);
+                        .Bind(item.value, true, false);
                 }
             }).AddTo(this);
         }

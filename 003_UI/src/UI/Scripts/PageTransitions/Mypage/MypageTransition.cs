@@ -34,7 +34,7 @@ namespace UI.Scripts.PageTransitions.Mypage
 	/// </summary>
 	public class MypageTransition : PageTransition
 	{
-		private SupportUsage.Result _supportUsageResult;
+		private Program.Scripts.Domains.SupportUser.SupportUsage.Result _supportUsageResult;
 		private Program.Scripts.Domains.LoginBonus.LoginBonus _loginBonus;
 		private FunctionBlockadeInfo _functionBlockadeInfo;
 		private MyPageCharacterViewModel _myPageCharacterViewModel;

@@ -7,6 +7,7 @@ using Program.Scripts.Domains.MyData;
 using Program.Scripts.Domains.Quest.QuestBattle;
 using UI.Scripts.SubPage;
 using UniRx;
+using QuestOpenItem = Program.Scripts.Domains.Item.QuestOpenItem;
 
 namespace UI.Scripts.PageTransitions.Quest
 {

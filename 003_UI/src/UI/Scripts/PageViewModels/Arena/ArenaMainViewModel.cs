@@ -71,7 +71,7 @@ namespace UI.Scripts.PageViewModels.Arena
             // A null rewardModel leaves the reward value null rather than an empty sequence, so
             // subscribers must handle null.
             var arenaRewardObtainViewModelItemList = rewardModel?.Select(
-                reward => new ArenaRewardObtainViewModel(reward.VirtualCurrencyAmount
+                reward => (IArenaRewardObtainViewModel) new ArenaRewardObtainViewModel(reward.VirtualCurrencyAmount
                     , reward.SubCurrencyAmount
                     , reward.ClassName.Value)
             );

@@ -246,7 +246,7 @@ namespace UI.Scripts.PageViewModels.Battle
                         case BattleResultNextType.NextStory:
                             OnNextStoryButton();
                             break;
-                        case BattleResultNextType.Next:
+                        case BattleResultNextType.QuestTop:
                             //クエストトップに戻れば、ミッション受領が起こるので確実に起こさせる
                             OnClickQuestTop();
                             break;

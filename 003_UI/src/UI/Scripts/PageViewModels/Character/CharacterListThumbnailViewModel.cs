@@ -101,8 +101,7 @@ namespace UI.Scripts.PageViewModels.Character
                 var transition = PopupController.Instance.GetCommonPopupTransition(MATERIAL_DETAIL_POPUP_ID);
                 transition.Config.BindForOtherPrefab = o =>
                 {
-                    o.GetComponent<CommonUnitThumbnail>().Bind(new MaterialCharaPopupCommonThumbnailViewModel(_character),
-                        isTouchable: false, isDisplayNoticeIcon: true);
+                    o.GetComponent<CommonUnitThumbnail>().Bind(new MaterialCharaPopupCommonThumbnailViewModel(_character));
                 };
                 transition.Config.BodyText = string.Format(MATERIAL_DETAIL_POPUP_BODY_FORMAT, _character.Name, _character.Group.Flavor.Text.Value);
                 PopupController.Instance.ObservableCommonPopupSelectButton(MATERIAL_DETAIL_POPUP_ID).Subscribe(type =>

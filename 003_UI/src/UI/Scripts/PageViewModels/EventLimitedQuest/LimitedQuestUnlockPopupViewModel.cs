@@ -31,7 +31,7 @@ namespace UI.Scripts.PageViewModels.EventLimitedQuest
                 Observable.Return(EventLimitedQuestComponent.Instance)
                     .DoWithShortLoadingTransition(limitedQuestComponent => limitedQuestComponent.UseLimitedQuestKey())
                     .Do(_ => PopupController.Instance.CloseStartAsCoroutine()),
-                isInteractable: true, isTransitAfterInteracted : true);
+                true, true);
         }
     }
 }

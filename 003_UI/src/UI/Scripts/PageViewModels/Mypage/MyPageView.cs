@@ -30,6 +30,7 @@ using BlockadeFunctionPopup = UI.Scripts.Common.Popup.BlockadeFunctionPopup;
 using UI.Scripts.Parts.CommonPopup;
 using UI.Scripts.Popup.CommonPopup;
 using SelectType = UI.Scripts.Parts.CommonPopup.SelectType;
+using IndexFriendViewModel = UI.Scripts.PageViewModels.Friend.IndexFriendViewModel;
 
 namespace UI.Scripts.PageViewModels.Mypage
 {

@@ -34,6 +34,7 @@ using UI.Scripts.UIEnum;
 using UniRx;
 using UnityEngine;
 using Vexe.Runtime.Extensions;
+using PresentContent = Program.Scripts.Domains.Present.PresentContent;
 
 namespace UI.Scripts.PageViewModels.Present
 {

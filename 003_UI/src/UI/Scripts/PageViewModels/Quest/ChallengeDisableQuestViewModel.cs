@@ -7,6 +7,7 @@ using Program.Scripts.Extensions;
 using UI.Scripts.Interfaces.Item;
 using UI.Scripts.Interfaces.Quest;
 using UI.Scripts.PageTransitions;
+using UI.Scripts.Parts;
 using UI.Scripts.Popup;
 using UI.Scripts.Route;
 using UniRx;

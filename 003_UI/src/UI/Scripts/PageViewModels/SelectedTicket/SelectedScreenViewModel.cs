@@ -15,7 +15,6 @@ using UI.Scripts.PageTransitions;
 using UI.Scripts.Parts;
 using UI.Scripts.Parts.SelectScreen;
 using UI.Scripts.Settings.Sound;
-using UI.Scripts.Sheets;
 using UI.Scripts.Sound;
 using UI.Scripts.SubPage;
 using UI.Scripts.SubPage.Gacha;

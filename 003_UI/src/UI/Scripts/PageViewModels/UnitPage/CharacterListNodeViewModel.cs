@@ -179,7 +179,7 @@ namespace UI.Scripts.PageViewModels.UnitPage
             transition.Config.BodyText = string.Format(TEXT_FORMAT_MATERIAL_DETAIL, _character.Name, _character.Spec.Group.Flavor.Text.Value);
             transition.Config.BindForOtherPrefab = o =>
             {
-                o.GetComponent<CommonUnitThumbnail>().Bind(data, isTouchable: false, isDisplayNoticeIcon: true);
+                o.GetComponent<CommonUnitThumbnail>().Bind(data);
             };
 
             // The popup coroutine yields the select-button stream, and SelectMany flattens it so

@@ -141,7 +141,7 @@ namespace UI.Scripts.Parts.Quest
                 .AddTo(this);
 
             // クエスト開放アイテム（ダンジョンキー）アイコン
-            if (viewModel.KeyType != CommodityType.None)
+            if (viewModel.KeyType != Program.Scripts.Domains.Item.QuestOpenItem.KeyType.None)
             {
                 // The key icon and its shadow use the same sprite. If loading fails only the icon
                 // is hidden, so the shadow keeps whatever state it had.

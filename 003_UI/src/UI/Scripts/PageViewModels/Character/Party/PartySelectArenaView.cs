@@ -20,6 +20,7 @@ using UnityEngine.UI;
 using UI.Scripts.Interfaces.Character;
 using UI.Scripts.Sound;
 using System.Linq;
+using PartyType = Program.Scripts.Domains.Party.PartyType;
 
 #nullable disable
 namespace UI.Scripts.PageViewModels.Character.Party

@@ -18,6 +18,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UI.Scripts.Interfaces.Character;
 using System.Linq;
+using PartyType = Program.Scripts.Domains.Party.PartyType;
 using UI.Scripts.Sound;
 using UI.Scripts.Settings.Sound;
 

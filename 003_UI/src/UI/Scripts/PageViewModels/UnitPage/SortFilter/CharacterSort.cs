@@ -12,6 +12,7 @@ using Vexe.Runtime.Extensions;
 
 namespace UI.Scripts.PageViewModels.UnitPage.SortFilter
 {
+    using Character = Program.Scripts.Domains.Character.Character;
     /// <summary>
     /// Entry point for the character list screens: drops characters by screen rules, then by the
     /// user's filters, then orders the rest by a chain of comparers.
