@@ -4,7 +4,6 @@ using UniRx.Triggers;
 using UnityEngine.EventSystems;
 using System;
 using UI.Scripts;
-using UI.Scripts.UIEnum;
 
 /// <summary>
 /// Toggles the debug room by a held gesture, a face-up tilt, or the Space key.

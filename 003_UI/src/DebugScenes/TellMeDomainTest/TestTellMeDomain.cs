@@ -11,7 +11,6 @@ using UniRx;
 using UniRx.ProtobufWebRequest;
 using UnityEngine;
 using UnityEngine.Networking;
-using UI.Scripts.UIEnum;
 using Vexe.Runtime.Types;
 
 namespace DebugScenes.TellMeDomainTest

@@ -15,6 +15,8 @@ using WebSocketSharp;
 
 namespace UI.Scripts.SubPage.Shop
 {
+    // The shop's payment side, not the global PlatformType the game runs on.
+    using PlatformType = UI.Scripts.UIEnum.PlatformType;
     /// <summary>
     /// Popup that shows how much premium currency is missing, the current balance, a slide list of
     /// shop offers and the legal notice buttons for the store the game runs on. It does nothing

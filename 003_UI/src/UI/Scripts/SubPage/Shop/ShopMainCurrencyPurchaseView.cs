@@ -15,6 +15,8 @@ using UnityEngine.Assertions;
 
 namespace UI.Scripts.SubPage.Shop
 {
+    // The shop's payment side, not the global PlatformType the game runs on.
+    using PlatformType = UI.Scripts.UIEnum.PlatformType;
     /// <summary>
     /// Popup showing the premium-currency balance, a product slide list and store-specific legal
     /// notice buttons; setup waits until both Start has run and Bind has supplied a non-null view
