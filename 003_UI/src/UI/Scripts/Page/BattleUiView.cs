@@ -494,7 +494,7 @@ namespace UI.Scripts.Page
             partyUnits.Foreach(x =>
             {
                 x.Avater.WaitingMotion.RemoveAllEffects();
-                x.Avater.Play(AvatarAnimationType.win, isUseVoice: true);
+                x.Avater.Play(AvatarAnimationType.win, false);
             });
 
             VoiceType voiceType = VoiceType.Victory;

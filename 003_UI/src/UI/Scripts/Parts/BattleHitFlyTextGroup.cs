@@ -325,7 +325,7 @@ namespace UI.Scripts.Parts
 				animatorList.Add(effectAnimator);
 
 				// Weak is sent as Aff_Disadv and Regist as Aff_Adv.
-				Event_FlytextVisible.FlytextType flytextType = (effectParam.EffectType == EffectType.Weak ? Event_FlytextVisible.FlytextType.Aff_Disadv : Event_FlytextVisible.FlytextType.Aff_Adv);
+				Event_FlytextVisible.FlytextType flytextType = (effectParam.EffectType == EffectType.Weak ? Event_FlytextVisible.FlytextType.Weak : Event_FlytextVisible.FlytextType.Resist);
 				CreateFlytextVisibleEventDispatcher(effectAnimator, effectParam.GetAnimationName(), flytextType);
 			} else {
 				effectAnimator.gameObject.SetActive(false);

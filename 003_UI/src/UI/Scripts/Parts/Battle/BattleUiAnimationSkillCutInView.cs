@@ -165,7 +165,7 @@ namespace UI.Scripts.Parts.Battle
         /// </summary>
         public void PlayCutInJingle()
         {
-            JingleType jingle = !this._viewModel.IsEnemy ? JingleType.PlayerCompulsive : JingleType.EnemyCompulsiv;
+            JingleType jingle = !this._viewModel.IsEnemy ? JingleType.SkillCutInAlly : JingleType.SkillCutInEnemy;
             SingletonMonoBehaviour<SoundPlayer>.Instance.PlayJingle(jingle);
         }
 
