@@ -76,7 +76,7 @@ namespace UI.Scripts.SubPage {
             // Initialize.
             _viewModel.Where(x => x != null).Subscribe(Initialize).AddTo(this);
 
-            var platformConfig = ConfigComponent.Instance.PlatformConfig;
+            var platformConfig = ConfigProvider.Platform;
             // The inquiry button is shown only on App Store or Google Play platforms, and is
             // hidden on every other platform.
             _inquiryButton.gameObject.SetActive(platformConfig.IsAppStore() || platformConfig.IsGooglePlay());

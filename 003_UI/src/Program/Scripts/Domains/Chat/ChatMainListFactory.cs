@@ -33,7 +33,7 @@ namespace Program.Scripts.Domains.Chat
 					// The personal or guild message is chosen by is_guild, so the matching message
 					// field must be non-null for each entry.
 					var chatListPartsType = protobuf.is_guild == false
-						? ChatListPartsType.PERSONAL
+						? ChatListPartsType.USER
 						: ChatListPartsType.GUILD;
 					var chatPersonalMessage = protobuf.chat_personal_message;
 					var chatGuildMessage = protobuf.chat_guild_message;
@@ -139,7 +139,7 @@ namespace Program.Scripts.Domains.Chat
 				chatLists
 					.Add(new ChatList((_random.Next(0, 2) == 0
 							? ChatListPartsType.GUILD
-							: ChatListPartsType.PERSONAL),
+							: ChatListPartsType.USER),
 						//ギルドメッセージのID
 						i,
 						//プライベートメッセージのID

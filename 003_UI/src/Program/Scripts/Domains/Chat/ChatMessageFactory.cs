@@ -13,12 +13,12 @@ namespace Program.Scripts.Domains.Chat
 		public static ChatMessage Make(App.Models.ChatPersonalMessage protobuf)
 		{
 			var chatUserType = protobuf.sender_game_user_id == MyData.MyData.GameUser.ID.Value
-				? ChatUserType.MINE
+				? ChatUserType.PLAYER
 				: ChatUserType.OPPONENT;
 			// A stamp of 0 means a text message, and any other value means a stamp.
 			var messageMethodType = protobuf.stamp == 0
-				? ChatMessageType.TEXT_MESSAGE
-				: ChatMessageType.STAMP_MESSAGE;
+				? ChatMessageType.MESSAGE
+				: ChatMessageType.STAMP;
 			// The opponent is whichever of sender and recipient is not me, both for the ID and for
 			// the name.
 			var opponentGameUserId = protobuf.sender_game_user_id == MyData.MyData.GameUser.ID.Value
@@ -41,11 +41,11 @@ namespace Program.Scripts.Domains.Chat
 		public static ChatMessage Make(App.Models.ChatGuildMessage protobuf)
 		{
 			var chatUserType = protobuf.game_user_id == MyData.MyData.GameUser.ID.Value
-				? ChatUserType.MINE
+				? ChatUserType.PLAYER
 				: ChatUserType.OPPONENT;
 			var messageMethodType = protobuf.stamp == 0
-				? ChatMessageType.TEXT_MESSAGE
-				: ChatMessageType.STAMP_MESSAGE;
+				? ChatMessageType.MESSAGE
+				: ChatMessageType.STAMP;
 			
 			return new ChatMessage(chatUserType, messageMethodType, 0, string.Empty,"0",
 				protobuf.user_icon, protobuf.name, protobuf.message, protobuf.stamp, protobuf.created_datetime,
