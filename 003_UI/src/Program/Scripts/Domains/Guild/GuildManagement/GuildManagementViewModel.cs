@@ -1,4 +1,5 @@
 using UI.Scripts.Page.Transition;
+using UI.Scripts.PageTransitions;
 using UI.Scripts.PageTransitions.Guild;
 using UI.Scripts.Parts;
 using UI.Scripts.Route;
