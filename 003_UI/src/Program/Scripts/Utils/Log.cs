@@ -9,5 +9,10 @@ namespace Program.Scripts.Utils
         {
             UnityEngine.Debug.LogWarning(message);
         }
+
+        public static void Error(string message)
+        {
+            UnityEngine.Debug.LogError(message);
+        }
     }
 }

@@ -8,6 +8,7 @@ using Program.Scripts.Domains.Equipment;
 using Program.Scripts.Domains.FunctionBlockade;
 using Program.Scripts.Domains.Item;
 using Program.Scripts.Domains.SelectedTicket;
+using Program.Scripts.Utils;
 using UI.Scripts.Common.Popup;
 using UI.Scripts.Interfaces.Common;
 using UI.Scripts.Interfaces.SelectScreen;
