@@ -15,7 +15,6 @@ using UI.Scripts.Settings.Sound;
 using UI.Scripts.Sound;
 using UI.Scripts.Parts.CommonPopup;
 using UI.Scripts.Route;
-using UI.Scripts.UIEnum;
 using CharacterEquipment = Program.Scripts.Domains.Equipment.Equipment;
 
 namespace Program.Scripts.Domains.Character.Sale {
