@@ -8,7 +8,7 @@ namespace Program.Scripts.Utils
         /// One comparer out of several: the first that tells two items apart decides, as
         /// OrderBy(...).ThenBy(...) would.
         /// </summary>
-        public static IComparer<T> ThenBy<T>(IEnumerable<IComparer<T>> comparers)
+        public static IComparer<T> ThenBy<T>(this IEnumerable<IComparer<T>> comparers)
         {
             return new ChainedComparer<T>(new List<IComparer<T>>(comparers));
         }

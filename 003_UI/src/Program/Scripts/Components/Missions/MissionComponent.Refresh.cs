@@ -8,7 +8,7 @@ namespace Program.Scripts.Components.Missions {
         /// <summary>
         /// Reads one event's missions into the cache and pushes them to that event's watchers.
         /// </summary>
-        IObservable<Unit> RefreshEventMissionList(EventType eventType, Domains.Event.ID eventID) {
+        public IObservable<Unit> RefreshEventMissionList(EventType eventType, Domains.Event.ID eventID) {
             var cacheKey = CreateEventMissionCacheKey(eventType, eventID);
             return _datastore.GetEventMissionList(eventType, eventID)
                 .Do(missions => {

@@ -8,7 +8,7 @@ namespace Program.Scripts.Components.Shop
         /// <summary>
         /// Reads one showcase into the cache and pushes it to that showcase's watchers.
         /// </summary>
-        private IObservable<Unit> Refresh(int showCaseID)
+        public IObservable<Unit> Refresh(int showCaseID)
         {
             return _repository.GetList(showCaseID)
                 .Do(goodsGroup =>
