@@ -157,7 +157,7 @@ namespace UI.Scripts.PageViewModels.Friend
 
         void ShowConfirmPopup()
         {
-            CommonPopupUtil.Open(CommonPopupTypes.ConfirmBulkCancelFriendRequest,
+            CommonPopupUtil.Open(FriendPopupIDList.CONFIRM_BULK_FRIEND_REQUEST_CANCEL_POPUP_ID,
                 _parent,
                 selectType =>
                 {
@@ -174,7 +174,7 @@ namespace UI.Scripts.PageViewModels.Friend
 
         void ShowResultPopup()
         {
-            CommonPopupUtil.Open(CommonPopupTypes.ResultBulkCancelFriendRequest,
+            CommonPopupUtil.Open(FriendPopupIDList.RESULT_BULK_FRIEND_REQUEST_CANCEL_POPUP_ID,
                 _parent,
                 selectType =>
                 {
