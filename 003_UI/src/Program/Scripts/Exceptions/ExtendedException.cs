@@ -41,6 +41,11 @@ namespace Program.Scripts.Exceptions
             SetStatusCode(extendedException);
         }
         
+        // A message alone: no cause and an empty stored trace, as the message-and-trace form gives.
+        public ExtendedException(string message) : this(message, string.Empty)
+        {
+        }
+
         public ExtendedException(string message, string stackTrace) : base(message, new Exception())
         {
             this.message = message;

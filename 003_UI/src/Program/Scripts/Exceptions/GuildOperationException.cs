@@ -15,6 +15,10 @@ namespace Program.Scripts.Exceptions
         {
         }
         
+        public GuildOperationException(string message) : base(message)
+        {
+        }
+
         public GuildOperationException(string message, string stackTrace) : base(message, stackTrace)
         {
             
