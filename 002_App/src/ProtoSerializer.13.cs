@@ -866,8 +866,8 @@ public sealed partial class ProtoSerializer : TypeModel
         // header with no payload in the stream; the writer must be discarded after that exception.
         ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, dest);
         App.Models.Effect.ParameterType parameterType = type;
-        // Each enum member is mapped to an explicit wire number, 0 for none up to 13 for
-        // skillCancellable, so the bytes depend on this table rather than on the enum's underlying
+        // Each enum member is mapped to an explicit wire number, 0 for HP up to 13 for
+        // COUNTER_ATTACK_RATE, so the bytes depend on this table rather than on the enum's underlying
         // values; reordering the enum leaves the output unchanged, but adding a member requires
         // adding a branch here.
         if (parameterType != App.Models.Effect.ParameterType.HP)

@@ -403,7 +403,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel {
           value.item = tmp___1;break;}
         case 3: {if(value == null) {value = new App.Models.Ether();ProtoBuf.ProtoReader.NoteObject(value, source);}
           // The value is decoded as int and mapped back through the mirror of the Write switch.
-          // Wire 0 becomes fire and 6 becomes dark.
+          // Wire 0 becomes NONE and 6 becomes NORMAL.
           var tmp___1 = source.ReadInt32();
           switch (tmp___1)
           {

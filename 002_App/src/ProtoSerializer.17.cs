@@ -421,8 +421,8 @@ public sealed partial class ProtoSerializer : TypeModel
                     }
                     num9 = source.ReadInt32();
                     // The wire carries the period as a plain integer, so this table must stay in
-                    // step with the one in Write. Here 0 is Open, 1 is Open1Week and 2 is
-                    // Open1WeekThen1Week. Any other integer goes to ThrowEnumException rather than
+                    // step with the one in Write. Here 0 is Inactive, 1 is PlayPeriod and 2 is
+                    // LootPeriod. Any other integer goes to ThrowEnumException rather than
                     // being cast to the enum.
                     switch (num9)
                     {
@@ -776,7 +776,7 @@ public sealed partial class ProtoSerializer : TypeModel
     }
 
     /// <summary>
-    /// Reads a bare EventPeriod integer: 0 is Open, 1 is Open1Week and 2 is Open1WeekThen1Week. Any
+    /// Reads a bare EventPeriod integer: 0 is Inactive, 1 is PlayPeriod and 2 is LootPeriod. Any
     /// other number goes to ThrowEnumException. The incoming value argument is not used.
     /// </summary>
     private static global::App.Models.EventLimitedQuest.EventPeriod Read(global::App.Models.EventLimitedQuest.EventPeriod value, global::ProtoBuf.ProtoReader source)

@@ -30,7 +30,7 @@ public sealed partial class ProtoSerializer : TypeModel
                         ProtoReader.NoteObject((object)(created = new App.Models.GachaResult()), source);
                         result = created;
                     }
-                    // Wire values for GachaTimesType start at 0: Once=0, Ten=1, Free=2.
+                    // Wire values for GachaTimesType start at 0: GachaTimesTypeSingle=0, GachaTimesTypeMulti=1, GachaTimesTypeMultiDouble=2.
                     // Renumbering here without doing the same in the matching Write breaks
                     // messages already on the wire.
                     int rawTimesType;
@@ -61,7 +61,7 @@ public sealed partial class ProtoSerializer : TypeModel
                         ProtoReader.NoteObject((object)(created = new App.Models.GachaResult()), source);
                         result = created;
                     }
-                    // GachaKind uses 1-based wire values (Normal=1 through Ticket=4), unlike
+                    // GachaKind uses 1-based wire values (Normal=1 through Premium=4), unlike
                     // GachaTimesType. A 0 on the wire throws here even though it is the C# default
                     // of the local.
                     int rawKind;
@@ -228,7 +228,7 @@ public sealed partial class ProtoSerializer : TypeModel
     }
 
     /// <summary>
-    /// Once is written as 0, so with this header the field is present on the wire even for the
+    /// GachaTimesTypeSingle is written as 0, so with this header the field is present on the wire even for the
     /// default value.
     /// </summary>
     private static void Write(App.Models.GachaResult.GachaTimesType value, ProtoWriter dest)
@@ -252,7 +252,7 @@ public sealed partial class ProtoSerializer : TypeModel
     }
 
     /// <summary>
-    /// The mapping must mirror Write(GachaTimesType): 0, 1, 2 map to Once, Ten, Free.
+    /// The mapping must mirror Write(GachaTimesType): 0, 1, 2 map to GachaTimesTypeSingle, GachaTimesTypeMulti, GachaTimesTypeMultiDouble.
     /// </summary>
     private static App.Models.GachaResult.GachaTimesType Read(App.Models.GachaResult.GachaTimesType result, ProtoReader source)
     {

@@ -938,7 +938,7 @@ public sealed partial class ProtoSerializer : TypeModel
      }
      App.Models.OpenTimeLimit.KeyType openKey = obj.openKey;
      ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
-     // Each KeyType is mapped explicitly to its wire number: None 0, Event 1, Item 2, BirthDay 3.
+     // Each KeyType is mapped explicitly to its wire number: None 0, Normal 1, Extra 2, EventLimitedQuest 3.
      // The field header has already been written, so renumbering a member here changes the data
      // produced.
      switch(openKey)

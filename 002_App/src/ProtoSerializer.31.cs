@@ -807,7 +807,7 @@ public sealed partial class ProtoSerializer : TypeModel
 
 	/// <summary>
 	/// Writes a KeyType on its own as field 1. The numbers must match the mapping in both readers:
-	/// ItemKey 0, PieceCardKey 1, BattleCardKey 2, EventKey 3. Any other enum value throws instead
+	/// None 0, Normal 1, Extra 2, EventLimitedQuest 3. Any other enum value throws instead
 	/// of writing.
 	/// </summary>
 	private static void Write(OpenTimeLimit.KeyType obj, ProtoWriter writer)

@@ -5,7 +5,7 @@ using ProtoBuf.Meta;
 public sealed partial class ProtoSerializer : TypeModel
 {
 	/// <summary>
-	/// The wire numbers 0 to 6 map in order, so 3 reads as COMMUNITYPOINT. Any other number makes
+	/// The wire numbers 0 to 6 map in order, so 3 reads as SUB_CURRENCY. Any other number makes
 	/// ThrowEnumException throw, so the return after it is not reached.
 	/// </summary>
 	private static App.Models.Pricing.PaidType Read(App.Models.Pricing.PaidType value, ProtoReader source)
@@ -639,8 +639,8 @@ public sealed partial class ProtoSerializer : TypeModel
 		int value = instance.chapterId;
 		ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 		ProtoWriter.WriteInt32(value, writer);
-		// Field 2 is always written, so every instance must hold STORY or THEATER or Write throws.
-		// THEATER goes out as the varint 9.
+		// Field 2 is always written, so every instance must hold Start or Complete or Write throws.
+		// Complete goes out as the varint 9.
 		App.Models.QuestEpisodeProgressParameter.EpisodeProgressType episodeProgress = instance.episodeProgress;
 		ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
 		// The wire values are 1 and 9, not enum positions. Any other member throws here, and any

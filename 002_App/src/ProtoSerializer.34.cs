@@ -12,11 +12,11 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
         QuestMana.ManaType manaType = default;
         QuestMana.ManaType fieldValue;
         fieldValue = value.type;
-        // The kind is always written, even for HP (0), so the reader sees an explicit field 1
+        // The kind is always written, even for None (0), so the reader sees an explicit field 1
         // rather than relying on a default.
         ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
         manaType = fieldValue;
-        // Each stat kind is written as a fixed number from 0 (HP) to 11 (RST), not its CLR enum
+        // Each stat kind is written as a fixed number from 0 (None) to 11 (Gold), not its CLR enum
         // value. Renaming or reordering enum members leaves the wire format unchanged, but
         // changing a number here breaks data already stored and peers on the older mapping. This
         // table must stay in step with both Read methods below.
@@ -96,7 +96,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
                     }
                     int rawValue;
                     // This is the inverse of the write table. An unknown number throws rather than
-                    // falling back to HP, so data from a peer with more stat kinds is rejected,
+                    // falling back to None, so data from a peer with more stat kinds is rejected,
                     // not misread.
                     switch (rawValue = reader.ReadInt32())
                     {

@@ -176,7 +176,7 @@ public sealed partial class ProtoSerializer : TypeModel
 	private static void Write(global::App.Models.SearchGuild @object, global::ProtoBuf.ProtoWriter writer)
 	{
 		if (((object)@object).GetType() != (object)typeof(global::App.Models.SearchGuild)) global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::App.Models.SearchGuild), ((object)@object).GetType());
-		// Status is always written, including Never as 0.
+		// Status is always written, including approveScout as 0.
 		global::App.Models.SearchGuild.JoinStatus status = @object.status;
 		global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
 		// Names are mapped to wire numbers explicitly, so the wire format does not depend on the
@@ -529,7 +529,7 @@ public sealed partial class ProtoSerializer : TypeModel
 	private static void Write(global::App.Models.SelectableItemParameter @object, global::ProtoBuf.ProtoWriter writer)
 	{
 		if (((object)@object).GetType() != (object)typeof(global::App.Models.SelectableItemParameter)) global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::App.Models.SelectableItemParameter), ((object)@object).GetType());
-		// Type is always written, with Currency as 0, Item as 1 and Equipment as 2. This mapping
+		// Type is always written, with Item as 0, Equipment as 1 and Unit as 2. This mapping
 		// must match both readers below.
 		global::App.Models.SelectableItemParameter.Type type_ = @object.type;
 		global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);

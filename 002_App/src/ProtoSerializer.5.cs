@@ -813,7 +813,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
 		global::ProtoBuf.ProtoWriter.WriteInt32(continueCount, dest);
 		global::App.Models.BeginBattleResult.Difficulty difficulty = instance.difficulty;
 		global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Variant, dest);
-		// Difficulty is mapped explicitly to wire values: Normal is 0, Hard is 1 and Expert is 2.
+		// Difficulty is mapped explicitly to wire values: Easy is 0, Normal is 1 and Hard is 2.
 		// Any other enum value throws here, even after the field header has already gone out.
 		switch (difficulty)
 		{

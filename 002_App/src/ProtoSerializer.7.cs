@@ -558,7 +558,7 @@ sealed public partial class ProtoSerializer : TypeModel
 		{ // kind
 			App.Models.CharacterEpisode.Kind value = ((App.Models.CharacterEpisode)instance).kind;
 			ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
-			// The mapping is fixed as normal to 1, bond to 2 and group to 3, independent of the
+			// The mapping is fixed as Episode1 to 1, Episode2 to 2 and Secret to 3, independent of the
 			// enum's own underlying values. Any other kind value throws instead of writing an
 			// unmapped number.
 			switch(value) {

@@ -285,7 +285,7 @@ sealed public partial class ProtoSerializer : TypeModel
         ProtoWriter.AppendExtensionData(obj, dest);
     }
     /// <summary>
-    /// Element uses none=0 through dark=6 on the wire. The Read overload below uses the same table,
+    /// Element uses NONE=0 through NORMAL=6 on the wire. The Read overload below uses the same table,
     /// and both must change together.
     /// </summary>
     private static void Write(App.Models.CharacterGroupMaster.Element obj, ProtoWriter dest)

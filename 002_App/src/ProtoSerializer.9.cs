@@ -4,8 +4,8 @@ using System.Collections.Generic;
 public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
 {
 	/// <summary>
-	/// Maps the wire number to a UnitType: 0 is UT_LONG, 1 UT_MIDDLE, 2 UT_SHORT, 3 UT_MAGIC and 4
-	/// UT_DEFENCE. Renumbering a member changes what stored data decodes to.
+	/// Maps the wire number to a UnitType: 0 is ATTACKER, 1 DEFENDER, 2 HEALER, 3 TRICKY and 4
+	/// BALANCE. Renumbering a member changes what stored data decodes to.
 	/// </summary>
 	private static App.Models.CharacterGroupMaster.UnitType Read(App.Models.CharacterGroupMaster.UnitType value, ProtoBuf.ProtoReader source)
 	{
