@@ -11,6 +11,7 @@ using UI.Scripts.Parts.Battle;
 using UI.Scripts.Parts.Common;
 using UI.Scripts.Parts.MyPage;
 using UI.Scripts.Sound;
+using UI.Scripts.UIEnum;
 using UI.Scripts.Utils;
 using UnityEngine;
 using UnityEngine.UI;
@@ -131,10 +132,11 @@ namespace UI.Scripts.Page
         {
             var _characterImageParts =
                 _characterStandingPictureImageNode.Instance.GetComponent<MyPageCharacterNodeView>();
-            // A win shows the WIN_BEFORE face, and a loss shows LOSE_AFTER.
+            // A win shows the victory face, as the quest result does, and a loss the sorrow face, as
+            // the continue prompt does.
             var _faceIndex = _isVictory
-                ? MyPageCharacterSoundPlayer.CharacterFaceType.WIN_BEFORE
-                : MyPageCharacterSoundPlayer.CharacterFaceType.LOSE_AFTER;
+                ? CharacterFace.Victory
+                : CharacterFace.SorrowOn;
             // Only the resource ID is needed to draw the face, so the second argument is passed as
             // null.
             var _dummyModel = new MyPageCharacterModel(resultViewModel.CharacterResourceID, null);

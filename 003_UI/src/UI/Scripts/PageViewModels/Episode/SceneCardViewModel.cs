@@ -106,7 +106,8 @@ namespace UI.Scripts.PageViewModels.Episode
         {
             // Tutorial scenarios are keyed by the story number as a string, while main scenarios
             // use ResourceID plus story number.
-            adv.StartPlayTutorialScenario(_episodeInfomation.StoryNumber.ToString())
+            // A replay returns to this list, so the BGM resumes.
+            adv.StartPlayTutorialScenario(_episodeInfomation.StoryNumber.ToString(), true)
                 .Subscribe(
                     unit =>
                     {
@@ -120,7 +121,7 @@ namespace UI.Scripts.PageViewModels.Episode
         }
         else
         {
-            adv.StartPlayMainScenario(_episodeInfomation.ResourceID, _episodeInfomation.StoryNumber)
+            adv.StartPlayMainScenario(_episodeInfomation.ResourceID, _episodeInfomation.StoryNumber, true)
                 .Subscribe(
                     unit =>
                     {
