@@ -9,8 +9,6 @@ using UI.Scripts.Parts.CommonPopup;
 using UI.Scripts.PageTransitions;
 using UI.Scripts.Popup;
 using UI.Scripts.Popup.CommonPopup;
-using Program.Scripts.Plugin.Log;
-using Program.Scripts.Plugin;
 using UnityEngine;
 using UniRx;
 using Program.Scripts.Exceptions;
@@ -147,7 +145,7 @@ namespace UI.Scripts.PageViewModels.Friend
                 },ex =>
                 {
                     LoadingShortTransition.EndLoading(shortLoadingObject);
-                    ErrorPopupController.ShowErrorPopup(new FriendOperationException(ex), PopupType.SimpleErrorPopup);
+                    ErrorPopupController.ShowErrorPopup(new FriendOperationException(ex));
                     // The error popup is shown first, then the exception is thrown again inside
                     // the subscription's error handler.
                     throw ex;

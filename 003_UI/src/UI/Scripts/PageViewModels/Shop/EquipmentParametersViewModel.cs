@@ -48,12 +48,12 @@ namespace UI.Scripts.PageViewModels.Shop
         }
 
         /// <summary>
-        /// Adds a percent sign to every effect type except Digit; for example 15 becomes "15%",
-        /// while 15 with Digit stays "15".
+        /// Adds a percent sign to every effect type except Main, whose value shows as a plain digit
+        /// (as the status view does); for example 15 becomes "15%", while 15 with Main stays "15".
         /// </summary>
         private string ToValueWithUnit(int value, EffectType effectType)
         {
-            return value + (effectType == EffectType.Digit ? string.Empty : "%");
+            return value + (effectType == EffectType.Main ? string.Empty : "%");
         }
     }
 }

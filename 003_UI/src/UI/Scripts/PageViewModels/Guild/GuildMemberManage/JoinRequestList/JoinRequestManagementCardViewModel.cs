@@ -77,7 +77,7 @@ namespace UI.Scripts.PageViewModels.Guild.GuildMemberManage.JoinRequestList
                         case RefuseGuildEntryResultType.Unknown:
                             // Only the Unknown result carries an error code to show; the other
                             // failure types map to their own popups.
-                            ErrorPopupController.ShowErrorPopup(new GuildOperationException("ギルド加入申請の却下が失敗しました"), refuseGuildEntryResult.Error.Code);
+                            ErrorPopupController.ShowErrorPopup(new GuildOperationException("ギルド加入申請の却下が失敗しました"), (int)refuseGuildEntryResult.Error.Code);
                             break;
                     }
                 }, (ex) =>
@@ -117,7 +117,7 @@ namespace UI.Scripts.PageViewModels.Guild.GuildMemberManage.JoinRequestList
                             _showApprovalFailurePopup.OnNext(Unit.Default);
                             break;
                         case ApproveGuildEntryResultType.Unknown:
-                            ErrorPopupController.ShowErrorPopup(new GuildOperationException("ギルド加入申請の承認が失敗しました"), approveGuildEntryResult.Error.Code);
+                            ErrorPopupController.ShowErrorPopup(new GuildOperationException("ギルド加入申請の承認が失敗しました"), (int)approveGuildEntryResult.Error.Code);
                             break;
                     }
                 }, (ex) =>
@@ -249,7 +249,7 @@ namespace UI.Scripts.PageViewModels.Guild.GuildMemberManage.JoinRequestList
                             _showFailureBulkReject.OnNext(Unit.Default);
                             break;
                         case RefuseGuildEntryResultType.Unknown:
-                            ErrorPopupController.ShowErrorPopup(new GuildOperationException("ギルド加入申請の却下が失敗しました"), refuseGuildEntryResult.Error.Code);
+                            ErrorPopupController.ShowErrorPopup(new GuildOperationException("ギルド加入申請の却下が失敗しました"), (int)refuseGuildEntryResult.Error.Code);
                             break;
                     }
                 }, (ex) =>
