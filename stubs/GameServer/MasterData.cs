@@ -24,6 +24,7 @@ namespace GameServer
         public List<AnnounceMaster> Announces { get; set; }
         public List<MissionMasterData> Missions { get; set; }
         public List<UserIconMaster> UserIcons { get; set; }
+        public List<GuildIconMaster> GuildIcons { get; set; }
 
         public static MasterData Load(string path)
         {
@@ -230,9 +231,9 @@ namespace GameServer
         public int EquipmentId { get; set; }
         public int Count { get; set; }
         public int Price { get; set; }
-        /// <summary>PaidType: 0 real money, 1 paid currency only, 2 currency.</summary>
+        /// <summary>Pricing.PaidType: 0 real money, 1 paid currency only, 2 gems, 3 sub currency, 4 gold, 6 PVP points.</summary>
         public int Paid { get; set; }
-        /// <summary>"gold" to pay in gold; otherwise gems.</summary>
+        /// <summary>For PVP points: the key of the item that counts them (e.g. "arena_coin").</summary>
         public string Currency { get; set; }
         public int Limit { get; set; }
         public string PaymentItemId { get; set; }
@@ -269,6 +270,15 @@ namespace GameServer
         public int Required { get; set; }
         /// <summary>Sent to the present box when received.</summary>
         public PresentMaster Reward { get; set; }
+    }
+
+    public class GuildIconMaster
+    {
+        public int Id { get; set; }
+        public string Name { get; set; }
+        public string ResourceId { get; set; }
+        /// <summary>An event icon (GuildIcon.IconType.Event); the others are normal ones.</summary>
+        public bool Event { get; set; }
     }
 
     public class UserIconMaster

@@ -17,6 +17,7 @@ namespace GameServer
         private const int ARENA_LOSE_POINTS = 10;
         private const int ARENA_BP_COST = 1;
         private const int ARENA_WIN_GOLD = 500;
+        private const int ARENA_WIN_COINS = 5;
 
         public static void Add(Router router)
         {
@@ -68,8 +69,9 @@ namespace GameServer
             }));
             router.Get("/episode/event/list", c => null);
             router.Post("/episode/character/{}/read", c => throw ApiError.NotFound("no character episode " + c.Arg(0)));
-            router.Get("/event/limited_quest/{}/info", c => throw ApiError.NotFound("no event " + c.Arg(0)));
-            router.Post("/event/limited_quest/{}/open_quest", c => throw ApiError.NotFound("no event " + c.Arg(0)));
+            // EventLimitedQuestHttp posts for the info and puts to open; no event is in the master data.
+            router.Post("/event/limited_quest/{}/info", c => throw ApiError.NotFound("no event " + c.Arg(0)));
+            router.Put("/event/limited_quest/{}/open_quest", c => throw ApiError.NotFound("no event " + c.Arg(0)));
 
             router.Get("/arena", c =>
             {
@@ -103,6 +105,16 @@ namespace GameServer
                 return null;
             });
             router.Post("/bouts", c => throw ApiError.PreconditionFailed("bouts are not held"));
+        }
+
+        /// <summary>
+        /// The item that counts PVP points, which the arena shop's lines cost.
+        /// </summary>
+        public static ItemMaster ArenaCoin(Store store)
+        {
+            var coin = store.Master.Items.FirstOrDefault(i => i.Key == "arena_coin");
+            if (coin == null) throw new InvalidOperationException("the master data has no arena_coin item");
+            return coin;
         }
 
         private static ChapterMaster FindChapter(ApiContext c, int id)
@@ -301,7 +313,11 @@ namespace GameServer
                 supporter = supporterOwner.Units.FirstOrDefault(u => u.Id == supporterOwner.PartnerUnitId);
             }
 
-            var progress = new BattleProgress { Id = c.Store.NextId(), QuestId = quest.Id, ChapterId = chapter.Id, Slot = parameter.slotNumber };
+            var progress = new BattleProgress
+            {
+                Id = c.Store.NextId(), QuestId = quest.Id, ChapterId = chapter.Id, Slot = parameter.slotNumber,
+                SupporterId = supporter == null ? 0 : supporterOwner.Id
+            };
             var battle = new App.Models.Battle { id = quest.Id };
             for (var i = 0; i < quest.Waves.Count; i++)
             {
@@ -351,6 +367,11 @@ namespace GameServer
                     offered.Remove(match);
                     c.Store.AddItem(c.User, match.Id, match.Count);
                     result.droppedItems.Add(new ListableItemDrop { item = Models.Item(c.Store.Master.Item(match.Id)), count = match.Count, rarity = c.Store.Master.Item(match.Id).Rarity.ToString() });
+                }
+                if (parameter.clearWithSupportUser && progress.SupporterId != 0)
+                {
+                    var supporterOwner = c.Store.FindUser(progress.SupporterId);
+                    if (supporterOwner != null) supporterOwner.SupportUses++;
                 }
                 var first = c.User.ClearedQuests.Add(quest.Id);
                 c.User.Count("quest");
@@ -446,6 +467,7 @@ namespace GameServer
                 c.User.ArenaPoints += ARENA_WIN_POINTS;
                 c.User.ArenaStreak++;
                 c.User.Gold += ARENA_WIN_GOLD;
+                c.Store.AddItem(c.User, ArenaCoin(c.Store).Id, ARENA_WIN_COINS);
             }
             else
             {

@@ -32,9 +32,8 @@ namespace GameServer
                 c.User.PresentLog.Add(ticket);
                 return UserHandlers.One(Draw(c, FindGacha(c, ticket.MasterId)));
             });
-            // Selectable tickets are not in the master data.
+            // Selectable tickets are not in the master data, nor among what presents and shops give.
             router.Get("/selectable_tickets/selection/{}", c => throw ApiError.NotFound("no selectable ticket " + c.Arg(0)));
-            router.Post("/selectable_tickets/selection/{}", c => throw ApiError.NotFound("no selectable ticket " + c.Arg(0)));
             router.Get("/selectable_tickets/{}", c => throw ApiError.NotFound("no selectable ticket " + c.Arg(0)));
             router.Post("/selectable_tickets/{}", c => throw ApiError.NotFound("no selectable ticket " + c.Arg(0)));
 
@@ -71,7 +70,12 @@ namespace GameServer
                 if (line == null) throw ApiError.NotFound("no sales item " + parameter.salesItemID);
                 return UserHandlers.One(new ConfirmGooglePlayPaymentResult { isSuccess = true, trackerID = c.User.Id + "-" + line.Id + "-" + c.Store.NextId() });
             });
-            router.Post("/payments/{}/restore", c => null);
+            // Restoring re-grants what was paid but not yet given; nothing is ever paid here.
+            router.Post("/payments/{}/restore", c =>
+            {
+                if (c.Arg(0) != "pc" && c.Arg(0) != "android") throw ApiError.NotFound("no payment store " + c.Arg(0));
+                return null;
+            });
 
             router.Get("/data_links/credentials/get", c =>
             {
@@ -300,7 +304,7 @@ namespace GameServer
                     break;
             }
             item.description = item.name;
-            item.pricing.Add(new Pricing { type = (Pricing.PaidType) line.Paid, amount = (uint) line.Price, resourceID = line.Currency ?? "gem" });
+            item.pricing.Add(new Pricing { type = (Pricing.PaidType) line.Paid, amount = (uint) line.Price, resourceID = PriceResource(c, line) });
             if (line.Limit > 0)
             {
                 int bought;
@@ -322,13 +326,62 @@ namespace GameServer
             int bought;
             c.User.SalesBought.TryGetValue(line.Id, out bought);
             if (line.Limit > 0 && bought >= line.Limit) return Models.Error(412, "sold out");
-            if (line.Currency == "gold" ? c.User.Gold < line.Price : c.User.FreeGem < line.Price)
-            {
-                return Models.Error(412, line.Currency == "gold" ? "not enough gold" : "not enough gems");
-            }
+            if (Having(c, line) < line.Price) return Models.Error(412, "not enough " + PriceResource(c, line));
             if (line.Type == 1 && c.User.Units.Count + line.Count > c.User.CharacterCapacity) return Models.Error(412, "unit box full");
             if (line.Type == 2 && c.User.Equipments.Count + line.Count > c.User.EquipmentCapacity) return Models.Error(412, "equipment box full");
             return null;
+        }
+
+        /// <summary>
+        /// What a line's price is counted in: its Pricing.PaidType, and for PVP points the item that counts them.
+        /// </summary>
+        private static string PriceResource(ApiContext c, SalesItemMaster line)
+        {
+            switch ((Pricing.PaidType) line.Paid)
+            {
+                case Pricing.PaidType.SUB_CURRENCY: return "sub_currency";
+                case Pricing.PaidType.GOLD: return "gold";
+                case Pricing.PaidType.PVP_POINT: return QuestHandlers.ArenaCoin(c.Store).ResourceId;
+                default: return "gem";
+            }
+        }
+
+        private static int Having(ApiContext c, SalesItemMaster line)
+        {
+            switch ((Pricing.PaidType) line.Paid)
+            {
+                case Pricing.PaidType.CURRENCY: return c.User.FreeGem;
+                case Pricing.PaidType.SUB_CURRENCY: return c.User.SubCurrency;
+                case Pricing.PaidType.GOLD: return c.User.Gold;
+                case Pricing.PaidType.PVP_POINT:
+                    int coins;
+                    c.User.Items.TryGetValue(QuestHandlers.ArenaCoin(c.Store).Id, out coins);
+                    return coins;
+                default:
+                    throw new InvalidOperationException("sales item " + line.Id + " has no in-game price");
+            }
+        }
+
+        private static void Spend(ApiContext c, SalesItemMaster line)
+        {
+            switch ((Pricing.PaidType) line.Paid)
+            {
+                case Pricing.PaidType.CURRENCY:
+                    c.Store.SpendGem(c.User, line.Price);
+                    break;
+                case Pricing.PaidType.SUB_CURRENCY:
+                    if (c.User.SubCurrency < line.Price) throw ApiError.PreconditionFailed("not enough sub currency");
+                    c.User.SubCurrency -= line.Price;
+                    break;
+                case Pricing.PaidType.GOLD:
+                    c.Store.SpendGold(c.User, line.Price);
+                    break;
+                case Pricing.PaidType.PVP_POINT:
+                    c.Store.UseItem(c.User, QuestHandlers.ArenaCoin(c.Store).Id, line.Price);
+                    break;
+                default:
+                    throw new InvalidOperationException("sales item " + line.Id + " has no in-game price");
+            }
         }
 
         private static IEnumerable<object> Buy(ApiContext c)
@@ -336,8 +389,7 @@ namespace GameServer
             var line = FindLine(c);
             var refusal = CanBuy(c, line);
             if (refusal != null) return UserHandlers.One(new App.Models.ShopBuyResult { isSuccess = false, error = refusal, salesItem = SalesItem(c, line) });
-            if (line.Currency == "gold") c.Store.SpendGold(c.User, line.Price);
-            else c.Store.SpendGem(c.User, line.Price);
+            Spend(c, line);
             int bought;
             c.User.SalesBought.TryGetValue(line.Id, out bought);
             c.User.SalesBought[line.Id] = bought + 1;

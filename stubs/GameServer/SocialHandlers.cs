@@ -53,9 +53,21 @@ namespace GameServer
                 var removed = ManagedGuild(c, c.IntArg(0)).Scouted.Remove(c.IntArg(1));
                 return UserHandlers.One(new AbandonScoutResult { isSuccess = removed, error = removed ? null : Models.Error(404, "no scout") });
             });
-            router.Get("/guilds/{}/guild_icons", c => UserHandlers.One(new GuildIconList()));
-            router.Put("/guilds/{}/guild_icons", c => null);
-            router.Get("/guilds/{}/guild_histories", c => null);
+            router.Get("/guilds/{}/guild_icons", GuildIcons);
+            router.Put("/guilds/{}/guild_icons", c =>
+            {
+                // The icons the body lists are the ones the user has now seen.
+                MemberGuild(c, c.IntArg(0));
+                var known = c.Store.Master.GuildIcons.Select(i => i.Id).ToList();
+                foreach (var icon in c.Require<GuildIconList>().items.Where(i => known.Contains((int) i.ID))) c.User.GuildIconsSeen.Add((int) icon.ID);
+                return null;
+            });
+            router.Get("/guilds/{}/guild_histories", c =>
+            {
+                var list = new GuildHistoryList();
+                list.items.AddRange(MemberGuild(c, c.IntArg(0)).History.AsEnumerable().Reverse().Select(text => new GuildHistory { detailText = text }));
+                return UserHandlers.One(list);
+            });
 
             router.Get("/friend/recommends", Recommends);
             router.Post("/friend/subtract_recommends", c =>
@@ -107,7 +119,12 @@ namespace GameServer
 
             router.Get("/chat/guild", c => GuildChat(c, c.Find<ChatGuildGetRequestParameter>()?.offsetID ?? 0));
             router.Post("/chat/guild", PostGuildChat);
-            router.Put("/chat/guild/read", c => null);
+            router.Put("/chat/guild/read", c =>
+            {
+                var guild = MyGuild(c);
+                MarkRead(c.User, -guild.Id, c.Require<ChatGuildGetRequestParameter>().offsetID);
+                return null;
+            });
             router.Get("/chat/personal", c =>
             {
                 var parameter = c.Require<ChatPersonalGetRequestParameter>();
@@ -116,7 +133,13 @@ namespace GameServer
                     .Take(CHAT_PAGE).Select(l => (object) PersonalMessage(c.Store, l, c.User));
             });
             router.Post("/chat/personal", PostPersonalChat);
-            router.Put("/chat/personal/read", c => null);
+            router.Put("/chat/personal/read", c =>
+            {
+                var parameter = c.Require<ChatPersonalGetRequestParameter>();
+                RoomPartner(c, parameter.chatPersonalRoomID);
+                MarkRead(c.User, parameter.chatPersonalRoomID, parameter.offsetID);
+                return null;
+            });
             router.Put("/chat/personal/{}/room_ids", c =>
             {
                 var other = c.Store.RequireUser(c.IntArg(0));
@@ -162,6 +185,35 @@ namespace GameServer
             return guild;
         }
 
+        /// <summary>
+        /// A guild's own pages (icons, history) are for its members.
+        /// </summary>
+        private static GuildState MemberGuild(ApiContext c, int id)
+        {
+            var guild = FindGuild(c, id);
+            if (c.User.GuildId != guild.Id) throw ApiError.PreconditionFailed("not a member of guild " + id);
+            return guild;
+        }
+
+        /// <summary>
+        /// The master's guild icons of the type the query names ("normal" or "event"; both without one).
+        /// </summary>
+        private static IEnumerable<object> GuildIcons(ApiContext c)
+        {
+            MemberGuild(c, c.IntArg(0));
+            string type;
+            c.Query.TryGetValue("type", out type);
+            var list = new GuildIconList();
+            list.items.AddRange(c.Store.Master.GuildIcons
+                .Where(i => string.IsNullOrEmpty(type) || (type == "event") == i.Event)
+                .Select(i => new GuildIcon
+                {
+                    ID = (uint) i.Id, iconType = i.Event ? GuildIcon.IconType.Event : GuildIcon.IconType.Normal,
+                    resourceId = i.ResourceId, name = i.Name, isNew = !c.User.GuildIconsSeen.Contains(i.Id)
+                }));
+            return UserHandlers.One(list);
+        }
+
         private static GuildState FindGuild(ApiContext c, int id)
         {
             GuildState guild;
@@ -194,6 +246,7 @@ namespace GameServer
             c.Store.SpendGold(c.User, GUILD_CREATE_GOLD);
             var guild = new GuildState { Id = c.Store.NextId(), Name = name, IconId = 1, MasterId = c.User.Id, CreatedAt = Store.Now, Introduction = string.Empty, Message = string.Empty };
             guild.Members.Add(c.User.Id);
+            guild.History.Add(c.User.Name + " founded " + name + ".");
             c.Store.Guilds.Add(guild.Id, guild);
             c.User.GuildId = guild.Id;
             c.User.GuildMemberType = (int) Post.PostType.Master;
@@ -204,6 +257,14 @@ namespace GameServer
         {
             var body = c.Require<App.Models.Guild>();
             var guild = ManagedGuild(c, c.User.GuildId);
+            if (c.Store.Master.GuildIcons.All(i => i.Id != (int) body.iconId))
+            {
+                return UserHandlers.One(new UpdateGuildResult { isSuccess = false, error = Models.Error(404, "no guild icon " + body.iconId) });
+            }
+            if (guild.IconId != (int) body.iconId || guild.Message != (body.message ?? string.Empty))
+            {
+                guild.History.Add(c.User.Name + " updated the guild.");
+            }
             if (!string.IsNullOrEmpty(body.name)) guild.Name = body.name.Trim();
             guild.IconId = (int) body.iconId;
             guild.Introduction = body.introduction ?? string.Empty;
@@ -284,6 +345,7 @@ namespace GameServer
                 var member = c.Store.FindUser(memberId);
                 if (member != null)
                 {
+                    guild.History.Add(member.Name + " was removed by " + c.User.Name + ".");
                     member.GuildId = 0;
                     member.GuildMemberType = 0;
                 }
@@ -309,6 +371,7 @@ namespace GameServer
                 guild.MasterId = member.Id;
             }
             member.GuildMemberType = (int) body.post.type;
+            guild.History.Add(member.Name + " is now " + body.post.type + ".");
             return UserHandlers.One(new ChangeGuildResult { isSuccess = true });
         }
 
@@ -591,18 +654,49 @@ namespace GameServer
         /// <summary>
         /// The last line of each room the user is in (guild room first).
         /// </summary>
+        /// <summary>
+        /// The user's own lines are read; another's once the user has read up to it.
+        /// </summary>
+        private static bool IsRead(UserState user, int room, ChatLine line)
+        {
+            int read;
+            return line.From == user.Id || user.ChatRead.TryGetValue(room, out read) && read >= line.Id;
+        }
+
+        /// <summary>
+        /// Read marks only move forward; the offset is the id of the last line the client shows.
+        /// </summary>
+        private static void MarkRead(UserState user, int room, int offsetId)
+        {
+            int read;
+            user.ChatRead.TryGetValue(room, out read);
+            user.ChatRead[room] = Math.Max(read, offsetId);
+        }
+
+        public static bool HasUnreadChat(Store store, UserState user)
+        {
+            if (user.GuildId != 0)
+            {
+                var last = store.Chat.LastOrDefault(l => l.GuildId == user.GuildId);
+                if (last != null && !IsRead(user, -user.GuildId, last)) return true;
+            }
+            return user.Friends.Select(f => store.Chat.LastOrDefault(l => l.RoomId == RoomId(user.Id, f)))
+                .Any(last => last != null && !IsRead(user, last.RoomId, last));
+        }
+
         private static IEnumerable<object> ChatIndex(ApiContext c, bool unreadOnly)
         {
             var result = new List<object>();
             if (c.User.GuildId != 0)
             {
                 var last = c.Store.Chat.LastOrDefault(l => l.GuildId == c.User.GuildId);
-                if (last != null && !(unreadOnly && last.From == c.User.Id))
+                var read = last != null && IsRead(c.User, -c.User.GuildId, last);
+                if (last != null && !(unreadOnly && read))
                 {
                     result.Add(new ChatIndexMessage
                     {
                         id = last.Id, is_guild = true, guild_id = c.User.GuildId, chat_guild_message = GuildMessage(c.Store, last),
-                        created_datetime = (uint) last.At, is_read = last.From == c.User.Id
+                        created_datetime = (uint) last.At, is_read = read
                     });
                 }
             }
@@ -610,11 +704,11 @@ namespace GameServer
             {
                 var room = RoomId(c.User.Id, friend);
                 var last = c.Store.Chat.LastOrDefault(l => l.RoomId == room);
-                if (last == null || unreadOnly && last.From == c.User.Id) continue;
+                if (last == null || unreadOnly && IsRead(c.User, room, last)) continue;
                 result.Add(new ChatIndexMessage
                 {
                     id = last.Id, is_guild = false, chatPersonalRoomID = room, chat_personal_message = PersonalMessage(c.Store, last, c.User),
-                    created_datetime = (uint) last.At, is_read = last.From == c.User.Id
+                    created_datetime = (uint) last.At, is_read = IsRead(c.User, room, last)
                 });
             }
             return result;

@@ -229,6 +229,7 @@ namespace GameServer
             var master = Master.Character(characterId);
             var unit = new OwnedUnit { Id = NextId(), CharacterId = characterId, Grade = master.Grade, AcquiredAt = Now };
             user.Units.Add(unit);
+            if (!user.Acquired.ContainsKey(characterId)) user.Acquired[characterId] = unit.AcquiredAt;
             return unit;
         }
 
@@ -342,6 +343,7 @@ namespace GameServer
         public List<int> Members = new List<int>();
         public List<int> Applicants = new List<int>();
         public List<int> Scouted = new List<int>();
+        public List<string> History = new List<string>();
         public long CreatedAt;
     }
 

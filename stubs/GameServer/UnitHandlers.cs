@@ -22,6 +22,7 @@ namespace GameServer
         private const int EQUIPMENT_SELL_GOLD = 150;
         private const double GREAT_SUCCESS_RATE = 0.1;
         private const int PARTY_SLOTS = 5;
+        private const int SUPPORT_GOLD = 100;
 
         public static void Add(Router router)
         {
@@ -62,8 +63,8 @@ namespace GameServer
             router.Post("/units/{}/break_limit", BreakLimit);
             router.Post("/units/{}/attach", c => AttachDetach(c, true));
             router.Post("/units/{}/detach", c => AttachDetach(c, false));
-            router.Get("/units/history/characters/group/{}", c => c.User.Units
-                .Select(u => c.Store.Master.Character(u.CharacterId)).Where(m => m.GroupId == c.IntArg(0))
+            router.Get("/units/history/characters/group/{}", c => c.User.Acquired.Keys
+                .Select(id => c.Store.Master.Character(id)).Where(m => m.GroupId == c.IntArg(0))
                 .Select(m => (object) new ListableCharacter { id = m.Id, grade = (uint) m.Grade, @group = Models.Group(m) }));
 
             router.Post("/characters/sell", SellUnits);
@@ -163,21 +164,49 @@ namespace GameServer
             });
             router.Post("/parties/{}", UpdateParty);
 
-            router.Post("/support_users/myself", c => null);
-            router.Post("/support_users/myself/flush", c => null);
+            router.Post("/support_users/myself", c =>
+            {
+                c.User.SupportEntry = true;
+                return null;
+            });
+            // What lending the partner earned since the last call: gold for each won battle it joined.
+            router.Post("/support_users/myself/flush", c =>
+            {
+                if (c.User.SupportUses == 0) return null;
+                var result = new SupportUsageResult { count = c.User.SupportUses };
+                var gold = SUPPORT_GOLD * c.User.SupportUses;
+                c.User.Gold += gold;
+                c.User.SupportUses = 0;
+                result.rewards.Add(new Reward { type = "gold", attributes = "{\"value\": " + gold + "}" });
+                return UserHandlers.One(result);
+            });
             router.Get("/support_users/{}", Supporters);
             router.Get("/support_npc/{}", c => UserHandlers.One(Models.Unit(c.Store, c.User, new OwnedUnit
             {
                 Id = -c.IntArg(0), CharacterId = c.IntArg(0), Grade = c.Store.Master.Character(c.IntArg(0)).Grade, Level = 10
             })));
 
-            router.Get("/libraries/characters", c => c.User.Units.Select(u => c.Store.Master.Character(u.CharacterId).GroupId).Distinct()
-                .Select(g => (object) new CharacterLibraryContent { groupID = (uint) g }));
+            // A group's page lists each of its characters the user ever had, with when it came first.
+            router.Get("/libraries/characters", c => c.User.Acquired.Keys.Select(id => c.Store.Master.Character(id)).GroupBy(m => m.GroupId)
+                .Select(g =>
+                {
+                    var content = new CharacterLibraryContent { groupID = (uint) g.Key };
+                    content.characterAcquisitions.AddRange(g.OrderBy(m => m.Grade).Select(m => new CharacterAcquisition
+                    {
+                        character = Models.Character(c.Store.Master, m, m.Grade), acquiredAt = (uint) c.User.Acquired[m.Id]
+                    }));
+                    return (object) content;
+                }));
             router.Get("/libraries/equipments", c => c.User.Equipments.GroupBy(e => e.MasterId).Select(g => (object) new EquipmentLibraryContent
             {
                 equipmentGroup = Models.EquipmentMaster(c.Store.Master.Equipment(g.Key)).@group, acquiredAt = (uint) g.Min(e => e.AcquiredAt)
             }));
-            router.Post("/libraries/see/{}", c => null);
+            router.Post("/libraries/see/{}", c =>
+            {
+                if (!c.User.Acquired.Keys.Any(id => c.Store.Master.Character(id).GroupId == c.IntArg(0))) throw ApiError.NotFound("no library group " + c.Arg(0));
+                c.User.LibrarySeen.Add(c.IntArg(0));
+                return null;
+            });
         }
 
         private static IEnumerable<int> Grades()
@@ -423,7 +452,7 @@ namespace GameServer
         /// </summary>
         private static IEnumerable<object> Supporters(ApiContext c)
         {
-            return c.Store.Users.Where(u => u != c.User && u.PartnerUnitId != 0)
+            return c.Store.Users.Where(u => u != c.User && u.SupportEntry && u.PartnerUnitId != 0)
                 .OrderByDescending(u => c.User.Friends.Contains(u.Id)).ThenBy(u => Math.Abs(u.Rank - c.User.Rank)).Take(10)
                 .Select(u => (object) new ListableSupportUserCandidate
                 {

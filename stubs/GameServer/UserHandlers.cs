@@ -82,7 +82,14 @@ namespace GameServer
             });
             router.Get("/notification_summary", c => One(Summary(c.Store, c.User)));
             router.Get("/users/myself/messages", Messages);
-            router.Put("/users/myself/messages/{}", c => null);
+            router.Put("/users/myself/messages/{}", c =>
+            {
+                // The group GET /users/myself/messages gives is the user's own; once read it is not shown again until it changes.
+                uint id;
+                if (!uint.TryParse(c.Arg(0), out id) || id != MessageGroupId(c.User)) throw ApiError.NotFound("no message group " + c.Arg(0));
+                c.User.MessagesRead.Add(id);
+                return null;
+            });
             router.Get("/event/openlist", c => One(new EventOpenList()));
             router.Get("/words", c => null);
             router.Put("/words/{}/see", c => throw ApiError.NotFound("no word " + c.Arg(0)));
@@ -321,7 +328,7 @@ namespace GameServer
             return new App.Models.NotificationSummary
             {
                 receivablePresent = user.Presents.Count > 0,
-                unReadChat = false,
+                unReadChat = SocialHandlers.HasUnreadChat(store, user),
                 achievedButNoRewardReceiveNotBeginner = MissionHandlers.Receivable(store, user).Any(m => m.Kind != "beginner"),
                 achievedButNoRewardReceiveBeginner = MissionHandlers.Receivable(store, user).Any(m => m.Kind == "beginner"),
                 friendRequestIsComming = SocialHandlers.IncomingRequestsOf(store, user).Any(),
@@ -355,14 +362,22 @@ namespace GameServer
         private static IEnumerable<object> Messages(ApiContext c)
         {
             var partner = c.User.Units.FirstOrDefault(u => u.Id == c.User.PartnerUnitId);
-            if (partner == null) return null;
+            if (partner == null || c.User.MessagesRead.Contains(MessageGroupId(c.User))) return null;
             var character = c.Store.Master.Character(partner.CharacterId);
             var text = c.User.Presents.Count > 0
                 ? string.Format("{0}, {1} presents are waiting for you.", c.User.Name, c.User.Presents.Count)
                 : string.Format("Welcome back, {0}. Rank {1} suits you.", c.User.Name, c.User.Rank);
             var messages = new Messages { id = 1 };
             messages.messages.Add(new CharacterMessage { content = text, characterName = character.Name, characterResourceIDCenter = character.ResourceId });
-            return One(new MyPageMessages { id = (uint) c.User.Id, from = 0, to = 0, messages = messages });
+            return One(new MyPageMessages { id = MessageGroupId(c.User), from = 0, to = 0, messages = messages });
+        }
+
+        /// <summary>
+        /// The partner's line depends on the rank and the presents waiting, so a change in either is a new group.
+        /// </summary>
+        private static uint MessageGroupId(UserState user)
+        {
+            return (uint) (user.Rank * 1000 + Math.Min(999, user.Presents.Count));
         }
     }
 }

@@ -40,6 +40,10 @@ namespace GameServer
         public int ArenaStreak;
         public int GuildMemberType;
         public bool MypageScenarioSeen;
+        /// <summary>Offered as a supporter (SupportUserHttp.Entry at login).</summary>
+        public bool SupportEntry;
+        /// <summary>Won battles that used this user's partner as supporter since the last flush.</summary>
+        public int SupportUses;
 
         public HashSet<string> Nonces = new HashSet<string>();
         public Queue<string> NonceOrder = new Queue<string>();
@@ -61,6 +65,13 @@ namespace GameServer
         public HashSet<int> SeenAnnounces = new HashSet<int>();
         public HashSet<string> SubTutorialsSeen = new HashSet<string>();
         public HashSet<int> IconsSeen = new HashSet<int>();
+        public HashSet<int> GuildIconsSeen = new HashSet<int>();
+        public HashSet<uint> MessagesRead = new HashSet<uint>();
+        public HashSet<int> LibrarySeen = new HashSet<int>();
+        /// <summary>When each character was first acquired: the library keeps it after the unit is gone.</summary>
+        public Dictionary<int, long> Acquired = new Dictionary<int, long>();
+        /// <summary>The last chat line read, by personal room id (a guild's chat under minus the guild id).</summary>
+        public Dictionary<int, int> ChatRead = new Dictionary<int, int>();
         public HashSet<int> ClearedQuests = new HashSet<int>();
         public Dictionary<int, int> GachaDraws = new Dictionary<int, int>();
         public Dictionary<int, int> SalesBought = new Dictionary<int, int>();
@@ -134,6 +145,8 @@ namespace GameServer
         public bool Ended;
         public bool IsMatch;
         public int RivalId;
+        /// <summary>The user whose partner came along as supporter, or 0.</summary>
+        public int SupporterId;
         /// <summary>What the enemies may drop: gold in all, and (type, id) of the items.</summary>
         public int DropGold;
         public List<DropItemEntry> Drops = new List<DropItemEntry>();
