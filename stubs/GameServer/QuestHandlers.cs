@@ -104,7 +104,7 @@ namespace GameServer
                 Consume(c, Battle(c, c.IntArg(0), true));
                 return null;
             });
-            router.Post("/bouts", c => throw ApiError.PreconditionFailed("bouts are not held"));
+            router.Post("/bouts", BeginBout);
         }
 
         /// <summary>
@@ -424,17 +424,21 @@ namespace GameServer
 
         /// <summary>
         /// The rival is the other user closest in arena points with a party; without one, the
-        /// user's own first party stands in as a mirror match.
+        /// user's own first party stands in as a mirror match. Too little BP is refused in the
+        /// result with code 406, which PartySelectArenaView reads as "BP shortage".
         /// </summary>
         private static IEnumerable<object> BeginMatch(ApiContext c)
         {
             var parameter = c.Require<BeginMatchParameter>();
             var members = PartyOf(c, c.User, parameter.slotNumber);
-            if (c.User.Bp < ARENA_BP_COST) throw ApiError.PreconditionFailed("not enough BP");
+            if (c.User.Bp < ARENA_BP_COST)
+            {
+                return UserHandlers.One(new BeginMatchResult { isSuccess = false, error = Models.Error(406, "not enough BP") });
+            }
             var open = c.User.Battles.Values.FirstOrDefault(b => b.IsMatch && !b.Ended);
             if (open != null)
             {
-                if (!parameter.force) throw ApiError.Conflict("a match is still open");
+                if (!parameter.force) return UserHandlers.One(new BeginMatchResult { isSuccess = false, error = Models.Error(409, "a match is still open") });
                 open.Ended = true;
             }
             var rival = c.Store.Users.Where(u => u != c.User && u.Parties.Values.Any(p => p[0] != 0))
@@ -442,16 +446,53 @@ namespace GameServer
             var rivalMembers = rival.Parties.Values.First(p => p[0] != 0);
             var progress = new BattleProgress { Id = c.Store.NextId(), IsMatch = true, RivalId = rival.Id, Slot = parameter.slotNumber };
             c.User.Battles[progress.Id] = progress;
-            var battle = new App.Models.Battle { id = progress.Id };
-            battle.waves.Add(new App.Models.Wave { step = 1, isBoss = true, party = Party(c.Store, rival, rivalMembers, null, null), background = "bg_arena", bgmID = "bgm_arena" });
-            return UserHandlers.One(new BeginBattleResult
+            var result = new BeginMatchResult
             {
-                progressId = (uint) progress.Id,
+                matchID = (uint) progress.Id,
+                myself = MatchPlayer(c.Store, c.User),
+                opponent = MatchPlayer(c.Store, rival),
                 party = Party(c.Store, c.User, members, null, null),
-                battle = battle,
                 battleSeed = (ulong) c.Store.Random.Next(),
-                difficulty = BeginBattleResult.Difficulty.Normal
-            });
+                isSuccess = true
+            };
+            result.waves.Add(new App.Models.Wave { step = 1, isBoss = true, party = Party(c.Store, rival, rivalMembers, null, null), background = "bg_arena", bgmID = "bgm_arena" });
+            return UserHandlers.One(result);
+        }
+
+        /// <summary>
+        /// A friendly bout: one of the user's parties against a party of a friend. Party ids are
+        /// those Models.Party gives (owner id * 100 + slot). Nothing is won or lost, so no progress is kept.
+        /// </summary>
+        private static IEnumerable<object> BeginBout(ApiContext c)
+        {
+            var parameter = c.Require<BeginBoutParameter>();
+            Func<uint, string, IEnumerable<object>> refuse = (code, why) => UserHandlers.One(new BeginBoutResult { error = Models.Error(code, why) });
+            if (parameter.playerPartyID / 100 != c.User.Id) return refuse(404, "not the user's party");
+            var rival = c.Store.FindUser(parameter.friendPartyID / 100);
+            if (rival == null || rival == c.User || !c.User.Friends.Contains(rival.Id)) return refuse(412, "not a friend's party");
+            int[] members, rivalMembers;
+            if (!c.User.Parties.TryGetValue(parameter.playerPartyID % 100, out members) || members[0] == 0) return refuse(412, "the party has no leader");
+            if (!rival.Parties.TryGetValue(parameter.friendPartyID % 100, out rivalMembers) || rivalMembers[0] == 0) return refuse(412, "the friend's party has no leader");
+            var result = new BeginBoutResult
+            {
+                myself = MatchPlayer(c.Store, c.User),
+                opponent = MatchPlayer(c.Store, rival),
+                party = Party(c.Store, c.User, members, null, null),
+                battleSeed = (ulong) c.Store.Random.Next()
+            };
+            result.waves.Add(new App.Models.Wave { step = 1, isBoss = true, party = Party(c.Store, rival, rivalMembers, null, null), background = "bg_arena", bgmID = "bgm_arena" });
+            return UserHandlers.One(result);
+        }
+
+        private static MatchPlayer MatchPlayer(Store store, UserState user)
+        {
+            GuildState guild;
+            store.Guilds.TryGetValue(user.GuildId, out guild);
+            return new MatchPlayer
+            {
+                name = user.Name, icon = user.Icon, guild = SocialHandlers.Guild(guild),
+                rank = new ArenaRank { rankingPoint = (uint) user.ArenaPoints }
+            };
         }
 
         private static IEnumerable<object> EndMatch(ApiContext c)
