@@ -17,6 +17,7 @@ namespace GameServer
         private const int ARENA_LOSE_POINTS = 10;
         private const int ARENA_BP_COST = 1;
         private const int ARENA_WIN_GOLD = 500;
+        private const int ARENA_WIN_COINS = 5;
 
         public static void Add(Router router)
         {
@@ -68,8 +69,9 @@ namespace GameServer
             }));
             router.Get("/episode/event/list", c => null);
             router.Post("/episode/character/{}/read", c => throw ApiError.NotFound("no character episode " + c.Arg(0)));
-            router.Get("/event/limited_quest/{}/info", c => throw ApiError.NotFound("no event " + c.Arg(0)));
-            router.Post("/event/limited_quest/{}/open_quest", c => throw ApiError.NotFound("no event " + c.Arg(0)));
+            // EventLimitedQuestHttp posts for the info and puts to open; no event is in the master data.
+            router.Post("/event/limited_quest/{}/info", c => throw ApiError.NotFound("no event " + c.Arg(0)));
+            router.Put("/event/limited_quest/{}/open_quest", c => throw ApiError.NotFound("no event " + c.Arg(0)));
 
             router.Get("/arena", c =>
             {
@@ -102,7 +104,17 @@ namespace GameServer
                 Consume(c, Battle(c, c.IntArg(0), true));
                 return null;
             });
-            router.Post("/bouts", c => throw ApiError.PreconditionFailed("bouts are not held"));
+            router.Post("/bouts", BeginBout);
+        }
+
+        /// <summary>
+        /// The item that counts PVP points, which the arena shop's lines cost.
+        /// </summary>
+        public static ItemMaster ArenaCoin(Store store)
+        {
+            var coin = store.Master.Items.FirstOrDefault(i => i.Key == "arena_coin");
+            if (coin == null) throw new InvalidOperationException("the master data has no arena_coin item");
+            return coin;
         }
 
         private static ChapterMaster FindChapter(ApiContext c, int id)
@@ -301,7 +313,11 @@ namespace GameServer
                 supporter = supporterOwner.Units.FirstOrDefault(u => u.Id == supporterOwner.PartnerUnitId);
             }
 
-            var progress = new BattleProgress { Id = c.Store.NextId(), QuestId = quest.Id, ChapterId = chapter.Id, Slot = parameter.slotNumber };
+            var progress = new BattleProgress
+            {
+                Id = c.Store.NextId(), QuestId = quest.Id, ChapterId = chapter.Id, Slot = parameter.slotNumber,
+                SupporterId = supporter == null ? 0 : supporterOwner.Id
+            };
             var battle = new App.Models.Battle { id = quest.Id };
             for (var i = 0; i < quest.Waves.Count; i++)
             {
@@ -351,6 +367,11 @@ namespace GameServer
                     offered.Remove(match);
                     c.Store.AddItem(c.User, match.Id, match.Count);
                     result.droppedItems.Add(new ListableItemDrop { item = Models.Item(c.Store.Master.Item(match.Id)), count = match.Count, rarity = c.Store.Master.Item(match.Id).Rarity.ToString() });
+                }
+                if (parameter.clearWithSupportUser && progress.SupporterId != 0)
+                {
+                    var supporterOwner = c.Store.FindUser(progress.SupporterId);
+                    if (supporterOwner != null) supporterOwner.SupportUses++;
                 }
                 var first = c.User.ClearedQuests.Add(quest.Id);
                 c.User.Count("quest");
@@ -403,17 +424,21 @@ namespace GameServer
 
         /// <summary>
         /// The rival is the other user closest in arena points with a party; without one, the
-        /// user's own first party stands in as a mirror match.
+        /// user's own first party stands in as a mirror match. Too little BP is refused in the
+        /// result with code 406, which PartySelectArenaView reads as "BP shortage".
         /// </summary>
         private static IEnumerable<object> BeginMatch(ApiContext c)
         {
             var parameter = c.Require<BeginMatchParameter>();
             var members = PartyOf(c, c.User, parameter.slotNumber);
-            if (c.User.Bp < ARENA_BP_COST) throw ApiError.PreconditionFailed("not enough BP");
+            if (c.User.Bp < ARENA_BP_COST)
+            {
+                return UserHandlers.One(new BeginMatchResult { isSuccess = false, error = Models.Error(406, "not enough BP") });
+            }
             var open = c.User.Battles.Values.FirstOrDefault(b => b.IsMatch && !b.Ended);
             if (open != null)
             {
-                if (!parameter.force) throw ApiError.Conflict("a match is still open");
+                if (!parameter.force) return UserHandlers.One(new BeginMatchResult { isSuccess = false, error = Models.Error(409, "a match is still open") });
                 open.Ended = true;
             }
             var rival = c.Store.Users.Where(u => u != c.User && u.Parties.Values.Any(p => p[0] != 0))
@@ -421,16 +446,53 @@ namespace GameServer
             var rivalMembers = rival.Parties.Values.First(p => p[0] != 0);
             var progress = new BattleProgress { Id = c.Store.NextId(), IsMatch = true, RivalId = rival.Id, Slot = parameter.slotNumber };
             c.User.Battles[progress.Id] = progress;
-            var battle = new App.Models.Battle { id = progress.Id };
-            battle.waves.Add(new App.Models.Wave { step = 1, isBoss = true, party = Party(c.Store, rival, rivalMembers, null, null), background = "bg_arena", bgmID = "bgm_arena" });
-            return UserHandlers.One(new BeginBattleResult
+            var result = new BeginMatchResult
             {
-                progressId = (uint) progress.Id,
+                matchID = (uint) progress.Id,
+                myself = MatchPlayer(c.Store, c.User),
+                opponent = MatchPlayer(c.Store, rival),
                 party = Party(c.Store, c.User, members, null, null),
-                battle = battle,
                 battleSeed = (ulong) c.Store.Random.Next(),
-                difficulty = BeginBattleResult.Difficulty.Normal
-            });
+                isSuccess = true
+            };
+            result.waves.Add(new App.Models.Wave { step = 1, isBoss = true, party = Party(c.Store, rival, rivalMembers, null, null), background = "bg_arena", bgmID = "bgm_arena" });
+            return UserHandlers.One(result);
+        }
+
+        /// <summary>
+        /// A friendly bout: one of the user's parties against a party of a friend. Party ids are
+        /// those Models.Party gives (owner id * 100 + slot). Nothing is won or lost, so no progress is kept.
+        /// </summary>
+        private static IEnumerable<object> BeginBout(ApiContext c)
+        {
+            var parameter = c.Require<BeginBoutParameter>();
+            Func<uint, string, IEnumerable<object>> refuse = (code, why) => UserHandlers.One(new BeginBoutResult { error = Models.Error(code, why) });
+            if (parameter.playerPartyID / 100 != c.User.Id) return refuse(404, "not the user's party");
+            var rival = c.Store.FindUser(parameter.friendPartyID / 100);
+            if (rival == null || rival == c.User || !c.User.Friends.Contains(rival.Id)) return refuse(412, "not a friend's party");
+            int[] members, rivalMembers;
+            if (!c.User.Parties.TryGetValue(parameter.playerPartyID % 100, out members) || members[0] == 0) return refuse(412, "the party has no leader");
+            if (!rival.Parties.TryGetValue(parameter.friendPartyID % 100, out rivalMembers) || rivalMembers[0] == 0) return refuse(412, "the friend's party has no leader");
+            var result = new BeginBoutResult
+            {
+                myself = MatchPlayer(c.Store, c.User),
+                opponent = MatchPlayer(c.Store, rival),
+                party = Party(c.Store, c.User, members, null, null),
+                battleSeed = (ulong) c.Store.Random.Next()
+            };
+            result.waves.Add(new App.Models.Wave { step = 1, isBoss = true, party = Party(c.Store, rival, rivalMembers, null, null), background = "bg_arena", bgmID = "bgm_arena" });
+            return UserHandlers.One(result);
+        }
+
+        private static MatchPlayer MatchPlayer(Store store, UserState user)
+        {
+            GuildState guild;
+            store.Guilds.TryGetValue(user.GuildId, out guild);
+            return new MatchPlayer
+            {
+                name = user.Name, icon = user.Icon, guild = SocialHandlers.Guild(guild),
+                rank = new ArenaRank { rankingPoint = (uint) user.ArenaPoints }
+            };
         }
 
         private static IEnumerable<object> EndMatch(ApiContext c)
@@ -446,6 +508,7 @@ namespace GameServer
                 c.User.ArenaPoints += ARENA_WIN_POINTS;
                 c.User.ArenaStreak++;
                 c.User.Gold += ARENA_WIN_GOLD;
+                c.Store.AddItem(c.User, ArenaCoin(c.Store).Id, ARENA_WIN_COINS);
             }
             else
             {
