@@ -528,7 +528,7 @@ public static class TestObsoleteAPIs
     {
         Log("========================================");
         Log("アクティビティ送信");
-        TorvatraActivityRequest  request = Torvatra.RequestApi.PostActivity("タイトル");
+        TorvatraActivityRequest  request = Torvatra.RequestApi.PostActivity("タイトル", null, null, null);
         TorvatraActivityResponse response = request.Execute();
 
         Log("レスポンスコード: " + response.ResponseCode);

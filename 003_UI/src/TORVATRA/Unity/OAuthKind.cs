@@ -8,5 +8,9 @@ namespace TORVATRA.Unity
 		None,
 		TwoLegged,
 		ThreeLegged,
+		/// <summary>
+		/// Signed by the app's consumer and the user's token, for the user the xoauth_requestor_id header names.
+		/// </summary>
+		Trusted,
 	}
 }

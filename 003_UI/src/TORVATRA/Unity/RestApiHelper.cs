@@ -1,18 +1,17 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Security.Cryptography;
 using System.Text;
+using TORVATRA.Unity.Http;
 using TORVATRA.Unity.Json;
 using UniRx;
-using UniRx.ProtobufWebRequest;
-using UnityEngine.Networking;
 
 namespace TORVATRA.Unity
 {
     /// <summary>
-    /// Calls of the platform's social API: a GET to the API the SDK reports, signed with OAuth
-    /// 1.0 (HMAC-SHA1) by the app's consumer key and the user's access token.
+    /// Calls of the platform's social API at the address the SDK reports, signed with OAuth 1.0
+    /// by the app's consumer key. Request calls act as the signed-in user (his token, "@me");
+    /// Batch calls are the app's own, two-legged, and name the users they are about.
     /// </summary>
     public static class RestApiHelper
     {
@@ -23,105 +22,252 @@ namespace TORVATRA.Unity
             /// </summary>
             public static IObservable<RestApiResult<Person>> GetMyProfile(QueryParameterBuilder parameters)
             {
-                return Get<Person>("/people/@me/@self", parameters);
+                return Send<Person>(OAuthKind.Trusted, "GET", parameters, null, "people", "@me", "@self");
+            }
+
+            public static IObservable<RestApiResult<Person>> GetMyFriends(QueryParameterBuilder parameters)
+            {
+                return Send<Person>(OAuthKind.Trusted, "GET", parameters, null, "people", "@me", "@friends");
+            }
+
+            public static IObservable<RestApiResult<Person>> GetMyFriend(string friendId, QueryParameterBuilder parameters)
+            {
+                return Send<Person>(OAuthKind.Trusted, "GET", parameters, null, "people", "@me", "@friends", friendId);
+            }
+
+            public static IObservable<RestApiResult<Person>> GetProfile(string userId, QueryParameterBuilder parameters)
+            {
+                return Send<Person>(OAuthKind.Trusted, "GET", parameters, null, "people", userId, "@self");
+            }
+
+            public static IObservable<RestApiResult<Person>> GetFriends(string userId, QueryParameterBuilder parameters)
+            {
+                return Send<Person>(OAuthKind.Trusted, "GET", parameters, null, "people", userId, "@friends");
+            }
+
+            public static IObservable<RestApiResult<Person>> GetFriend(string userId, string friendId, QueryParameterBuilder parameters)
+            {
+                return Send<Person>(OAuthKind.Trusted, "GET", parameters, null, "people", userId, "@friends", friendId);
+            }
+
+            public static IObservable<RestApiResult<Unit>> PostActivity(Activity activity)
+            {
+                return Send<Unit>(OAuthKind.Trusted, "POST", null, activity, "activities", "@me", "@self", SdkPlugin.settings.appId);
+            }
+
+            public static IObservable<RestApiResult<Unit>> PostMessage(Message message)
+            {
+                return Send<Unit>(OAuthKind.Trusted, "POST", null, message, "messages", "@me", "@outbox");
+            }
+
+            /// <summary>
+            /// Registers the order; the answer's entry carries the payment id and the page where
+            /// the user pays (SdkPlugin.OpenPaymentViewAsObservable).
+            /// </summary>
+            public static IObservable<RestApiResult<Payment>> PostPayment(Payment payment, QueryParameterBuilder parameters = null)
+            {
+                return Send<Payment>(OAuthKind.Trusted, "POST", parameters, payment, "payment", "@me", "@self", "@app");
+            }
+
+            public static IObservable<RestApiResult<UserText>> GetInspection(IEnumerable<string> textIds)
+            {
+                return Send<UserText>(OAuthKind.Trusted, "GET", null, null, "inspection", "@app", JoinIds(textIds));
+            }
+
+            /// <summary>
+            /// Sends the user's text for screening; the entry's textId names it from then on.
+            /// </summary>
+            public static IObservable<RestApiResult<UserText>> PostInspection(string data)
+            {
+                return Send<UserText>(OAuthKind.Trusted, "POST", null, new Dictionary<string, string> { { "data", data } }, "inspection", "@app");
+            }
+
+            public static IObservable<RestApiResult<Unit>> PutInspection(string textId, string data)
+            {
+                return Send<Unit>(OAuthKind.Trusted, "PUT", null, new Dictionary<string, string> { { "data", data } }, "inspection", "@app", textId);
+            }
+
+            public static IObservable<RestApiResult<Unit>> DeleteInspection(IEnumerable<string> textIds)
+            {
+                return Send<Unit>(OAuthKind.Trusted, "DELETE", null, null, "inspection", "@app", JoinIds(textIds));
+            }
+
+            public static IObservable<RestApiResult<Ignorelist>> GetMyIgnorelist()
+            {
+                return Send<Ignorelist>(OAuthKind.Trusted, "GET", null, null, "ignorelist", "@me", "@all");
+            }
+
+            /// <summary>
+            /// The entry is true when the user is on the list.
+            /// </summary>
+            public static IObservable<RestApiResult<bool>> ExistsInMyIgnorelist(string targetId)
+            {
+                return Send<bool>(OAuthKind.Trusted, "GET", null, null, "ignorelist", "@me", "@all", targetId);
+            }
+
+            public static IObservable<RestApiResult<Ignorelist>> GetIgnorelist(string userId)
+            {
+                return Send<Ignorelist>(OAuthKind.Trusted, "GET", null, null, "ignorelist", userId, "@all");
+            }
+
+            public static IObservable<RestApiResult<bool>> ExistsInIgnorelist(string userId, string targetId)
+            {
+                return Send<bool>(OAuthKind.Trusted, "GET", null, null, "ignorelist", userId, "@all", targetId);
+            }
+
+            public static IObservable<RestApiResult<Thumbnail>> GetThumbnail(IEnumerable<string> userIds, QueryParameterBuilder parameters)
+            {
+                return Send<Thumbnail>(OAuthKind.Trusted, "GET", parameters, null, "thumbnail", "@app", JoinIds(userIds));
             }
         }
 
-        private static IObservable<RestApiResult<T>> Get<T>(string path, QueryParameterBuilder parameters)
+        public static class Batch
+        {
+            public static IObservable<RestApiResult<Person>> GetProfile(string userId, QueryParameterBuilder parameters)
+            {
+                return Send<Person>(OAuthKind.TwoLegged, "GET", parameters, null, "people", userId, "@self");
+            }
+
+            public static IObservable<RestApiResult<Person>> GetFriends(string userId, QueryParameterBuilder parameters)
+            {
+                return Send<Person>(OAuthKind.TwoLegged, "GET", parameters, null, "people", userId, "@friends");
+            }
+
+            public static IObservable<RestApiResult<Person>> GetFriend(string userId, string friendId, QueryParameterBuilder parameters)
+            {
+                return Send<Person>(OAuthKind.TwoLegged, "GET", parameters, null, "people", userId, "@friends", friendId);
+            }
+
+            public static IObservable<RestApiResult<Unit>> PostMessage(Message message)
+            {
+                return Send<Unit>(OAuthKind.TwoLegged, "POST", null, message, "messages", "@me", "@outbox");
+            }
+
+            public static IObservable<RestApiResult<Payment>> GetPayment(string userId, string paymentId)
+            {
+                return Send<Payment>(OAuthKind.TwoLegged, "GET", null, null, "payment", userId, "@self", "@app", paymentId);
+            }
+
+            public static IObservable<RestApiResult<UserText>> GetInspection(IEnumerable<string> textIds)
+            {
+                return Send<UserText>(OAuthKind.TwoLegged, "GET", null, null, "inspection", "@app", JoinIds(textIds));
+            }
+
+            public static IObservable<RestApiResult<Ignorelist>> GetIgnorelist(string userId)
+            {
+                return Send<Ignorelist>(OAuthKind.TwoLegged, "GET", null, null, "ignorelist", userId, "@all");
+            }
+
+            public static IObservable<RestApiResult<bool>> ExistsInIgnorelist(string userId, string targetId)
+            {
+                return Send<bool>(OAuthKind.TwoLegged, "GET", null, null, "ignorelist", userId, "@all", targetId);
+            }
+
+            public static IObservable<RestApiResult<Thumbnail>> GetThumbnail(IEnumerable<string> userIds, QueryParameterBuilder parameters)
+            {
+                return Send<Thumbnail>(OAuthKind.TwoLegged, "GET", parameters, null, "thumbnail", "@app", JoinIds(userIds));
+            }
+
+            /// <summary>
+            /// The platform posts postData to url (the game's server) for the signed-in user and
+            /// hands back that server's answer: rc is its status, body and headers its reply.
+            /// </summary>
+            public static IObservable<MakeRequestResult> PostMakeRequest(string url, Dictionary<string, string> postData)
+            {
+                var body = new Dictionary<string, object>
+                {
+                    { "url", url },
+                    { "method", "POST" },
+                    { "postData", postData ?? new Dictionary<string, string>() },
+                };
+                // The callback must learn whose call it is, so the user goes along as requestor.
+                return Observable.Defer(() => Raw(OAuthKind.TwoLegged, "POST", BaseUrl("makerequest", "@app"), null, body, SdkPlugin.loginInfo.userId))
+                    .Select(raw =>
+                    {
+                        var text = Encoding.UTF8.GetString(raw.body ?? new byte[0]);
+                        var result = string.IsNullOrEmpty(text.Trim())
+                            ? new MakeRequestResult()
+                            : JsonMapper.ToObject<MakeRequestResult>(text);
+                        result.statusCode = raw.statusCode;
+                        if (result.headers == null)
+                        {
+                            result.headers = new Dictionary<string, string>();
+                        }
+                        return result;
+                    });
+            }
+        }
+
+        private static IObservable<RestApiResult<T>> Send<T>(OAuthKind kind, string method, QueryParameterBuilder parameters, object body, params string[] path)
         {
             return Observable.Defer(() =>
             {
-                var api = SdkPlugin.socialApiPath;
-                if (api == null || string.IsNullOrEmpty(api.host))
-                {
-                    return Observable.Throw<RestApiResult<T>>(new InvalidOperationException("The platform reports no social API."));
-                }
-                var baseUrl = string.Format("{0}://{1}{2}{3}", api.scheme, api.host, api.endpoint, path);
-                var query = parameters == null
-                    ? new List<KeyValuePair<string, string>>()
-                    : parameters.ToQuery().ToList();
-                var url = query.Count == 0
-                    ? baseUrl
-                    : baseUrl + "?" + string.Join("&", query.Select(x => Encode(x.Key) + "=" + Encode(x.Value)).ToArray());
-
-                var request = UnityWebRequest.Get(url);
-                request.SetRequestHeader("Authorization", OAuthHeader("GET", baseUrl, query, SdkPlugin.settings, SdkPlugin.loginInfo.accessToken));
-                return request.ToRequestObservable().Select(x => ReadResult<T>(x));
+                var requestorId = kind == OAuthKind.Trusted ? SdkPlugin.loginInfo.userId : null;
+                return Raw(kind, method, BaseUrl(path), parameters, body, requestorId).Select(x => ReadResult<T>(x));
             });
         }
 
         /// <summary>
-        /// "entry" comes as a list or, for a single item, as an object; either way it reads as a list.
+        /// The social API's address as the SDK reports it, with the encoded path segments; a null
+        /// segment (an id not given) is left off.
         /// </summary>
-        private static RestApiResult<T> ReadResult<T>(UnityWebRequest response)
+        private static string BaseUrl(params string[] path)
         {
-            var text = response.downloadHandler.text;
-            var json = JsonMapper.ToObject(text);
-            RestApiResult<T> result;
-            if (json.IsObject && json.Keys.Contains("entry") && json["entry"] != null && json["entry"].IsObject)
+            var api = SdkPlugin.socialApiPath;
+            if (api == null || string.IsNullOrEmpty(api.host))
             {
-                result = JsonMapper.ToObject<RestApiSimplexResult<T>>(text);
+                throw new InvalidOperationException("The platform reports no social API.");
             }
-            else if (json.IsObject && json.Keys.Contains("entry"))
+            var uri = new UriBuilder(api.scheme + "://" + api.host) { Path = api.endpoint ?? string.Empty };
+            foreach (var segment in path.Where(x => x != null))
             {
-                result = JsonMapper.ToObject<RestApiResult<T>>(text);
+                NetUtility.AppendEncodedPath(uri, segment);
             }
-            else
-            {
-                result = new RestApiResult<T>();
-            }
-            result.statusCode = (int) response.responseCode;
-            return result;
+            return uri.Uri.AbsoluteUri;
         }
 
-        private static string OAuthHeader(string method, string baseUrl, List<KeyValuePair<string, string>> query, SdkSettings settings, AccessToken token)
+        private static IObservable<RawResult> Raw(OAuthKind kind, string method, string url, QueryParameterBuilder parameters, object body, string requestorId)
         {
-            var oauth = new List<KeyValuePair<string, string>>
+            var settings = SdkPlugin.settings;
+            var oauthParams = new OAuthParams
             {
-                new KeyValuePair<string, string>("oauth_consumer_key", settings.consumerKey ?? string.Empty),
-                new KeyValuePair<string, string>("oauth_nonce", Guid.NewGuid().ToString("N")),
-                new KeyValuePair<string, string>("oauth_signature_method", "HMAC-SHA1"),
-                new KeyValuePair<string, string>("oauth_timestamp", ((long) (DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds).ToString()),
-                new KeyValuePair<string, string>("oauth_version", "1.0"),
+                consumerKey = settings.consumerKey,
+                consumerSecret = settings.consumerSecret,
+                accessToken = SdkPlugin.loginInfo.accessToken
             };
-            if (!string.IsNullOrEmpty(token.token))
-            {
-                oauth.Add(new KeyValuePair<string, string>("oauth_token", token.token));
-            }
-
-            // The signature covers every query and oauth parameter, sorted by encoded name then value.
-            var normalized = string.Join("&", oauth.Concat(query)
-                .Select(x => new KeyValuePair<string, string>(Encode(x.Key), Encode(x.Value)))
-                .OrderBy(x => x.Key, StringComparer.Ordinal).ThenBy(x => x.Value, StringComparer.Ordinal)
-                .Select(x => x.Key + "=" + x.Value).ToArray());
-            var baseString = method + "&" + Encode(baseUrl) + "&" + Encode(normalized);
-            var key = Encode(settings.consumerSecret ?? string.Empty) + "&" + Encode(token.secret ?? string.Empty);
-            string signature;
-            using (var hmac = new HMACSHA1(Encoding.ASCII.GetBytes(key)))
-            {
-                signature = Convert.ToBase64String(hmac.ComputeHash(Encoding.ASCII.GetBytes(baseString)));
-            }
-            oauth.Add(new KeyValuePair<string, string>("oauth_signature", signature));
-            return "OAuth " + string.Join(", ", oauth.Select(x => Encode(x.Key) + "=\"" + Encode(x.Value) + "\"").ToArray());
+            var post = body == null ? null : Encoding.UTF8.GetBytes(JsonMapper.ToJson(body));
+            var contentHeaders = post == null ? null : new Dictionary<string, string> { { "Content-Type", "application/json" } };
+            var headers = requestorId == null ? null : new Dictionary<string, string> { { "xoauth_requestor_id", requestorId } };
+            return CoreApi.RawRequestAsObservable(method, url, parameters == null ? null : parameters.ToQuery(), contentHeaders, post, kind, oauthParams, headers);
         }
 
-        // RFC 3986 percent-encoding: everything but unreserved characters, as OAuth requires.
-        private static string Encode(string value)
+        private static string JoinIds(IEnumerable<string> ids)
         {
-            var sb = new StringBuilder();
-            foreach (var b in Encoding.UTF8.GetBytes(value ?? string.Empty))
+            return string.Join(",", ids.ToArray());
+        }
+
+        /// <summary>
+        /// "entry" comes as a list or, for a single item (an object or a value), alone; either
+        /// way it reads as a list. An answer without a body has no entry.
+        /// </summary>
+        private static RestApiResult<T> ReadResult<T>(RawResult response)
+        {
+            var text = Encoding.UTF8.GetString(response.body ?? new byte[0]);
+            RestApiResult<T> result = null;
+            if (!string.IsNullOrEmpty(text.Trim()))
             {
-                var c = (char) b;
-                if ((c >= 'A' && c <= 'Z') || (c >= 'a' && c <= 'z') || (c >= '0' && c <= '9') || c == '-' || c == '.' || c == '_' || c == '~')
+                var json = JsonMapper.ToObject(text);
+                if (json.IsObject)
                 {
-                    sb.Append(c);
-                }
-                else
-                {
-                    sb.Append('%').Append(((int) b).ToString("X2"));
+                    var entry = json.Keys.Contains("entry") ? json["entry"] : null;
+                    result = entry != null && !entry.IsArray
+                        ? JsonMapper.ToObject<RestApiSimplexResult<T>>(text)
+                        : JsonMapper.ToObject<RestApiResult<T>>(text);
                 }
             }
-            return sb.ToString();
+            result = result ?? new RestApiResult<T>();
+            result.statusCode = response.statusCode;
+            return result;
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using UniRx;
+using UnityEngine;
 
 namespace TORVATRA.Unity
 {
@@ -30,7 +31,9 @@ namespace TORVATRA.Unity
         {
             if (_nativeBridge == null)
             {
-                _nativeBridge = new DesktopNativePlugin();
+                _nativeBridge = Application.platform == RuntimePlatform.Android
+                    ? new AndroidNativePlugin()
+                    : new DesktopNativePlugin();
             }
         }
 

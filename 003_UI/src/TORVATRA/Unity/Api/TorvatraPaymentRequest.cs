@@ -1,7 +1,4 @@
-using TORVATRA.Unity.Http;
-using StompyBlondie.Security;
 using System;
-using System.UriStandard;
 using UniRx;
 using UnityEngine;
 

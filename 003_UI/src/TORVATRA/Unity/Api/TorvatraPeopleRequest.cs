@@ -1,8 +1,5 @@
-using TORVATRA.Unity.Http;
-using StompyBlondie.Security;
 using System;
 using System.Collections.Generic;
-using System.UriStandard;
 using UniRx;
 using UnityEngine;
 

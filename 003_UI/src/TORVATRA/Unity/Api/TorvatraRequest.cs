@@ -1,10 +1,8 @@
 using TORVATRA.Unity.Http;
-using StompyBlondie.Security;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using System.UriStandard;
 using UniRx;
 using UnityEngine;
 

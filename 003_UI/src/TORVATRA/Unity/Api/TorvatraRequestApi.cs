@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.UriStandard;
 using UnityEngine;
 
 namespace TORVATRA.Unity.Api

@@ -1,9 +1,6 @@
-using TORVATRA.Unity.Http;
-using StompyBlondie.Security;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.UriStandard;
 using UnityEngine;
 
 namespace TORVATRA.Unity.Api

@@ -5,6 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UniRx;
 using UniRx.Diagnostics;
+using TORVATRA.Unity.Api;
 
 namespace TORVATRA.Unity.Sample
 {
