@@ -33,7 +33,8 @@ namespace TORVATRA.Unity.Api
         /// <returns></returns>
         public static implicit operator TorvatraAddress(Address other)
         {
-            // A null other throws on the read of formatted.
+            // A person read without the addresses field has none.
+            if (other == null) return null;
             return new TorvatraAddress
             {
                 Formatted = other.formatted,
