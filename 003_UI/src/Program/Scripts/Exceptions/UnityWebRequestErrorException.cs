@@ -1,8 +1,12 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
+using Program.Scripts.Components.Communication;
 using Program.Scripts.Extensions;
+using ProtoBuf;
 using UnityEngine.Networking;
 
 namespace Program.Scripts.Exceptions
@@ -32,6 +36,7 @@ namespace Program.Scripts.Exceptions
             StatusCode = (HttpStatusCode) request.responseCode;
             RawErrorMessage = request.error;
             Text = request.downloadHandler != null ? request.downloadHandler.text : string.Empty;
+            ErrorModels = ReadErrorModels(request.downloadHandler != null ? request.downloadHandler.data : null);
         }
 
         public UnityWebRequest Request { get; private set; }
@@ -45,6 +50,12 @@ namespace Program.Scripts.Exceptions
         /// </summary>
         public string Text { get; private set; }
 
+        /// <summary>
+        /// The server's error messages in the response body; empty when the body holds none or is
+        /// not a message list (a proxy's page, a cut-off body).
+        /// </summary>
+        public List<App.Models.Error> ErrorModels { get; private set; }
+
         public bool IsReConnectError()
         {
             return StatusCode.IsTimeOut() && RECONNECT_END_POINT_PATTERNS.Any(x => Regex.IsMatch(Request.url, x));
@@ -53,6 +64,22 @@ namespace Program.Scripts.Exceptions
         public bool IsChatError()
         {
             return new Uri(Request.url).AbsolutePath.StartsWith(CHAT_PATH);
+        }
+
+        private static List<App.Models.Error> ReadErrorModels(byte[] body)
+        {
+            try
+            {
+                return ProtobufConverter.DeserializeResponseData(body).OfType<App.Models.Error>().ToList();
+            }
+            catch (Exception e)
+            {
+                if (e is InvalidDataException || e is IOException || e is ProtoException || e is InvalidCastException)
+                {
+                    return new List<App.Models.Error>();
+                }
+                throw;
+            }
         }
     }
 }

@@ -7,9 +7,9 @@ using System.Runtime.Serialization;
 namespace Program.Scripts.Utils
 {
     /// <summary>
-    /// Saves a [Serializable] object's fields to a file and reads them back. Fields may be
-    /// primitives, enums, strings or other [Serializable] objects; the layout is field by field
-    /// in name order, so the file never depends on a runtime's formatter.
+    /// A non-negative remainder, and saving a [Serializable] object's fields to a file and
+    /// reading them back. Fields may be primitives, enums, strings or other [Serializable]
+    /// objects; the layout is field by field in name order, so the file never depends on a runtime's formatter.
     /// </summary>
     public static class Helper
     {
@@ -18,6 +18,15 @@ namespace Program.Scripts.Utils
         private const byte OBJECT_VALUE = 2;
 
         private const BindingFlags FIELDS = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+
+        /// <summary>
+        /// The remainder of value by divisor taken in 0..divisor-1, also for a negative value
+        /// (C#'s % keeps the sign of value); the paging scrolls use it as a child index.
+        /// </summary>
+        public static int AbsoluteValueMinimumSurplus(int value, int divisor)
+        {
+            return ((value % divisor) + divisor) % divisor;
+        }
 
         public static void WriteSerializableObjectToFile(string filePath, object value)
         {

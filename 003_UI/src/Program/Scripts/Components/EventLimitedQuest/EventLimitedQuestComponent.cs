@@ -62,6 +62,17 @@ namespace Program.Scripts.Components.EventLimitedQuest
 		}
 
 		/// <summary>
+		/// Spends the event's key to unlock its limited quests. Works on the cached event, so the
+		/// info must have been fetched; the updated info is pushed to the watchers.
+		/// </summary>
+		public IObservable<EventLimitedQuestInfo> UseLimitedQuestKey()
+		{
+			return _repository.UnlockLimitedQuests(_eventLimitedQuestInfo.EventID)
+				.Select(unlockResult => _eventLimitedQuestInfo.UpdateByLimitedQuestUnlockResult(unlockResult))
+				.Do(_eventLimitedQuestInfoSubject.OnNext);
+		}
+
+		/// <summary>
 		/// Does nothing until the info has been fetched; otherwise the event's missions and
 		/// showcase goods are flagged dirty along with it.
 		/// </summary>

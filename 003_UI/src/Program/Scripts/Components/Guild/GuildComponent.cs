@@ -60,36 +60,37 @@ namespace Program.Scripts.Components.Guild
         }
 
         /// <summary>
-        /// Runs the three prohibited-word checks one after another, not in parallel. Each yield
-        /// waits for its check before the next one starts.
+        /// Screens the name, the introduction and the message one after another, not in parallel;
+        /// each yield waits for its text ID before the next starts. The update is sent with the
+        /// three IDs and its server result is passed on.
         /// </summary>
         IEnumerator UpdateGuild(IObserver<UpdateGuildResult> observer, IGuild guild)
         {
-            string jobTitleListJSON = string.Empty;
-            string frameListJSON = string.Empty;
-            string activeTimeListJSON = string.Empty;
-            ObservableYieldInstruction<string> jobTitleListJSONYield = Inspection.InspectionComponent.
-                    GetProhibitedWordInfoListJSON(guild.JobTitleList.ToJSON()).ToYieldInstruction();
+            string nameTextID = string.Empty;
+            string introductionTextID = string.Empty;
+            string messageTextID = string.Empty;
+            ObservableYieldInstruction<string> nameTextIDYield = Inspection.InspectionComponent.
+                    GetTextID(guild.Name, false).ToYieldInstruction();
 
-            yield return jobTitleListJSONYield;
-            jobTitleListJSON = jobTitleListJSONYield.Result;
+            yield return nameTextIDYield;
+            nameTextID = nameTextIDYield.Result;
 
-            ObservableYieldInstruction<string> frameListJSONYield = Inspection.InspectionComponent.
-                GetProhibitedWordInfoListJSON(guild.FrameList.ToJSON()).ToYieldInstruction();
+            ObservableYieldInstruction<string> introductionTextIDYield = Inspection.InspectionComponent.
+                GetTextID(guild.Introduction, false).ToYieldInstruction();
 
-            yield return frameListJSONYield;
-            frameListJSON = frameListJSONYield.Result;
+            yield return introductionTextIDYield;
+            introductionTextID = introductionTextIDYield.Result;
 
-            ObservableYieldInstruction<string> activeTimeListJSONYield = Inspection.InspectionComponent.
-                GetProhibitedWordInfoListJSON(guild.ActiveTimeList.ToJSON()).ToYieldInstruction();
+            ObservableYieldInstruction<string> messageTextIDYield = Inspection.InspectionComponent.
+                GetTextID(guild.Message, false).ToYieldInstruction();
 
-            yield return activeTimeListJSONYield;
-            activeTimeListJSON = activeTimeListJSONYield.Result;
+            yield return messageTextIDYield;
+            messageTextID = messageTextIDYield.Result;
 
-            // The repository call's return value is ignored, and the result reports success right
-            // after it. It does not wait for any server outcome.
-            _repository.UpdateGuild(guild, jobTitleListJSON, frameListJSON, activeTimeListJSON);
-            observer.OnNext(new UpdateGuildResult(true));
+            ObservableYieldInstruction<UpdateGuildResult> updateYield =
+                _repository.UpdateGuild(guild, nameTextID, introductionTextID, messageTextID).ToYieldInstruction();
+            yield return updateYield;
+            observer.OnNext(updateYield.Result);
             observer.OnCompleted();
         }
         

@@ -9,8 +9,6 @@ using UI.Scripts.Parts.CommonPopup;
 using UI.Scripts.PageTransitions;
 using UI.Scripts.Popup;
 using UI.Scripts.Popup.CommonPopup;
-using Program.Scripts.Plugin.Log;
-using Program.Scripts.Plugin;
 using UnityEngine;
 using UniRx;
 using Program.Scripts.Exceptions;
