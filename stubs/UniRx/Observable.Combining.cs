@@ -158,6 +158,11 @@ namespace UniRx
             return ZipCore(new[] { Box(left), Box(right) }).Select(xs => selector((TLeft)xs[0], (TRight)xs[1]));
         }
 
+        public static IObservable<TResult> Zip<T1, T2, T3, TResult>(this IObservable<T1> source1, IObservable<T2> source2, IObservable<T3> source3, Func<T1, T2, T3, TResult> selector)
+        {
+            return ZipCore(new[] { Box(source1), Box(source2), Box(source3) }).Select(xs => selector((T1)xs[0], (T2)xs[1], (T3)xs[2]));
+        }
+
         public static IObservable<TResult> CombineLatest<TLeft, TRight, TResult>(this IObservable<TLeft> left, IObservable<TRight> right, Func<TLeft, TRight, TResult> selector)
         {
             return CombineLatestCore(new[] { Box(left), Box(right) }).Select(xs => selector((TLeft)xs[0], (TRight)xs[1]));

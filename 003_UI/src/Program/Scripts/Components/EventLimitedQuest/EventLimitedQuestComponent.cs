@@ -65,11 +65,12 @@ namespace Program.Scripts.Components.EventLimitedQuest
 		/// Spends the event's key to unlock its limited quests. Works on the cached event, so the
 		/// info must have been fetched; the updated info is pushed to the watchers.
 		/// </summary>
-		public IObservable<EventLimitedQuestInfo> UseLimitedQuestKey()
+		public IObservable<Unit> UseLimitedQuestKey()
 		{
 			return _repository.UnlockLimitedQuests(_eventLimitedQuestInfo.EventID)
 				.Select(unlockResult => _eventLimitedQuestInfo.UpdateByLimitedQuestUnlockResult(unlockResult))
-				.Do(_eventLimitedQuestInfoSubject.OnNext);
+				.Do(_eventLimitedQuestInfoSubject.OnNext)
+				.AsUnitObservable();
 		}
 
 		/// <summary>

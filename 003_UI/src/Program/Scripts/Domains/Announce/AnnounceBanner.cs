@@ -3,7 +3,7 @@ using UI.Scripts.UIEnum;
 namespace Program.Scripts.Domains.Announce
 {
     /// <summary>
-    /// Linked to an Announce by AnnounceID; Kind is taken straight from the protobuf resourceKind.
+    /// Linked to an Announce by AnnounceID; Kind is the image kind its resource ID names.
     /// </summary>
     public class AnnounceBanner
     {

@@ -105,13 +105,14 @@ namespace Program.Scripts.Domains.Battle
         }
 
         /// <summary>
-        /// Only final-damage or final-damage-decrease effects that carry tags count as bad-state
-        /// effects; everything else is treated as a normal buff.
+        /// Only bad-state affect or resist effects that carry tags (the bad states they apply to)
+        /// count as bad-state effects, the two targets MakeBadStateEffect takes; everything else is
+        /// treated as a normal buff.
         /// </summary>
         private static bool EffectIsNormalBuff(Effect effect)
         {
-            if ( effect.type != Effect.ParameterType.finalDamageRate 
-                 && effect.type != Effect.ParameterType.finalDamageDecreaseRate )
+            if ( effect.type != Effect.ParameterType.ADDITIONAL_STATUS_AFFECTION 
+                 && effect.type != Effect.ParameterType.ADDITIONAL_STATUS_RESISTANCE )
             {
                 return true;
             }

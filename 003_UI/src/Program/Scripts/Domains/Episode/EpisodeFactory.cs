@@ -43,7 +43,8 @@ namespace Program.Scripts.Domains.Episode
         public static CharacterEpisode Make(App.Models.CharacterEpisode protobuf, Program.Scripts.Domains.Character.Character character)
         {
             var episodeId = new ID(protobuf.id);
-            var episodeKind = protobuf.kind;
+            // The two enums carry the same numbers (the wire's Secret is R18).
+            var episodeKind = (EpisodeKind) protobuf.kind;
             return new CharacterEpisode(
                 episodeId,
                 protobuf.title,
@@ -68,7 +69,7 @@ namespace Program.Scripts.Domains.Episode
                 var title = protobuf.newOpenEpisode.title;
                 var isOpen = protobuf.newOpenEpisode.isOpen;
                 var hasViewed = protobuf.newOpenEpisode.hasViewed;
-                var episodeKind = protobuf.newOpenEpisode.kind;
+                var episodeKind = (EpisodeKind) protobuf.newOpenEpisode.kind;
                 newOpenEpisode = new CharacterEpisode(
                     episodeId,
                     title,

@@ -39,7 +39,7 @@ namespace Program.Scripts.Domains.Episode
         {
             // TutorialEpisode is a subtype of MainEpisode, so it is checked here to pick the
             // tutorial type.
-            EpisodeType = episode is TutorialEpisode ? EpisodeType.Tutorial : EpisodeType.Normal;
+            EpisodeType = episode is TutorialEpisode ? EpisodeType.Tutorial : EpisodeType.Main;
             EpisodeID = episode.ID;
             StoryNumber = episode.Index;
             EpisodeText = episode.Title;

@@ -10,7 +10,8 @@ namespace Program.Scripts.Domains.EventLimitedQuest
         public LimitedQuest(App.Models.LimitedQuest model, global::Program.Scripts.Domains.Quest.Quest quest)
         {
             Quest = quest;
-            Status = model.cardStatus;
+            // Same numbers: ReleaseImpossible, ReleasePossible, Released, FinishedToday.
+            Status = (LimitedQuestStatus) model.cardStatus;
         }
 
         public Program.Scripts.Domains.Quest.Quest Quest { get; private set; }

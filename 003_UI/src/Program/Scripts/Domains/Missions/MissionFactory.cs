@@ -84,8 +84,8 @@ namespace Program.Scripts.Domains.Missions
         }
 
         /// <summary>
-        /// PromotionTicket is shown as an Item reward, so its separate kind is lost past this
-        /// point.
+        /// BillingCurrency (the wire's fourth kind) is shown as an Item reward, so its separate kind
+        /// is lost past this point.
         /// </summary>
         private static readonly Dictionary<ModelReward, RewardType> MissionRewardTypeIndexMap = new Dictionary<ModelReward, RewardType>
         {
@@ -94,7 +94,7 @@ namespace Program.Scripts.Domains.Missions
             { ModelReward.Item, RewardType.Item },
 
             // 連携フィールドが配布券非対応
-            { ModelReward.PromotionTicket, RewardType.Item },
+            { ModelReward.BillingCurrency, RewardType.Item },
         };
     }
 }

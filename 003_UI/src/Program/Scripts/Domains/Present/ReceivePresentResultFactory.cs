@@ -11,6 +11,9 @@ using Program.Scripts.Infrastructures.Factories.Character;
 using Program.Scripts.Utils;
 using Error             = Program.Scripts.Domains.Errors.Error;
 using ReceivedPresent   = App.Models.ReceivedPresent;
+using EquipmentGroupMaster = Program.Scripts.Domains.Equipment.Group.EquipmentGroupMaster;
+using MainEffectMaster  = Program.Scripts.Domains.Equipment.Group.MainEffectMaster;
+using SubEffectMaster   = Program.Scripts.Domains.Equipment.Group.SubEffectMaster;
 
 namespace Program.Scripts.Domains.Present
 {

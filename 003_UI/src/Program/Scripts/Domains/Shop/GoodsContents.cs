@@ -17,6 +17,8 @@ namespace Program.Scripts.Domains.Shop
     using Character = Program.Scripts.Domains.Character.Character;
     using Effect = Program.Scripts.Domains.Equipment.Effect;
     using Equipment = Program.Scripts.Domains.Equipment.Equipment;
+    using ID = Program.Scripts.Domains.Equipment.ID;
+    using Level = Program.Scripts.Domains.Equipment.Level;
 
     /// <summary>
     /// Shop item contents. Only the member that matches Type is filled, from the master data; the
@@ -143,16 +145,16 @@ namespace Program.Scripts.Domains.Shop
         }
 
         /// <summary>
-        /// Builds a preview character with unique ID 0 and minimum stats at level 1. It is not a
-        /// character the user owns.
+        /// Builds a preview character with unique ID 0 and minimum stats at level 1, no experience,
+        /// no overlimit, no gear and unlocked. It is not a character the user owns.
         /// </summary>
         private static Character MakeCharacter(CharacterMaster master)
         {
             StatusMaster status = master.StatusMaster;
             var strength = new Strength(1, status.Hp.Min, status.Attack.Min, status.Defence.Min,
-                status.Agility.Min);
+                status.Agility.Min, 0, 0, null);
             var characterGroupMaster = master.Group;
-            var settings = new UserSetting();
+            var settings = new UserSetting(false);
             return new Character(new UniqueID(0), master.ID, master.ResourceID, true,
                 new Spec(characterGroupMaster, master.Grade), strength, settings, new UnixTime(0));
         }
@@ -160,7 +162,7 @@ namespace Program.Scripts.Domains.Shop
 
         /// <summary>
         /// Builds a preview equipment piece with ID 0, default user data at level 1, and the
-        /// master's main, sub and random effects.
+        /// master's main, sub and random effects, as one piece.
         /// </summary>
         private static Equipment MakeEquipment(MasterData master)
         {
@@ -169,7 +171,7 @@ namespace Program.Scripts.Domains.Shop
             var subEntity = master.Group.SubEffectMaster;
             return new Equipment(new ID(0), master,
                 new Effects(new Effect(mainEntity), new Effect(subEntity), master.RandomEffect),
-                userData);
+                userData, 1);
         }
     }
 }

@@ -145,7 +145,7 @@ namespace UI.Scripts.PageViewModels.Friend
                 },ex =>
                 {
                     LoadingShortTransition.EndLoading(shortLoadingObject);
-                    ErrorPopupController.ShowErrorPopup(new FriendOperationException(ex), PopupType.SimpleErrorPopup);
+                    ErrorPopupController.ShowErrorPopup(new FriendOperationException(ex));
                     // The error popup is shown first, then the exception is thrown again inside
                     // the subscription's error handler.
                     throw ex;

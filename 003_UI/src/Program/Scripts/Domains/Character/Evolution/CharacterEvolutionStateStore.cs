@@ -6,6 +6,7 @@ using Program.Scripts.Components;
 using Program.Scripts.Components.Character;
 using Program.Scripts.Components.Item;
 using Program.Scripts.Domains.Character.CharacterSortFilter;
+using Program.Scripts.Domains.Character.Enhance;
 using Program.Scripts.Domains.Episode.Character;
 using Program.Scripts.Domains.MyData;
 using Program.Scripts.Domains.Party;

@@ -52,7 +52,7 @@ namespace Program.Scripts.Domains.Character.Experience
             // Every message must be a LevelThreshold or the cast throws; a repeated level makes
             // ToDictionary throw.
             var values = protobufs.Cast<LevelThreshold>()
-                .ToDictionary(proto => (int) proto.level, proto => proto.experience);
+                .ToDictionary(proto => (int) proto.level, proto => (long) proto.experience);
             return new CharacterExperienceTable(grade, values);
         }
     }

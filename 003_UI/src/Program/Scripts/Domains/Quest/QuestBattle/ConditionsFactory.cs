@@ -54,8 +54,9 @@ namespace Program.Scripts.Domains.Quest.QuestBattle
             OpenTimeLimit openTimeLimit = null;
             if (!protobuf.openTimeLimit.IsObjectNull())
             {
-                // The key is passed through unchanged as the limit's KeyType.
-                var key = protobuf.openTimeLimit.openKey;
+                // The key is passed through by number as the limit's KeyType (None, Normal, Extra
+                // line up; the wire's EventLimitedQuest keys have no member here).
+                var key = (Item.QuestOpenItem.KeyType) protobuf.openTimeLimit.openKey;
 
                 openTimeLimit =
                     new OpenTimeLimit(

@@ -7,6 +7,7 @@ using Program.Scripts.Domains.GameUser;
 using Program.Scripts.Utils;
 using Program.Scripts.Domains.Arena;
 using Program.Scripts.Domains.Errors;
+using Error = Program.Scripts.Domains.Errors.Error;
 
 namespace Program.Scripts.Infrastructures.Factories.Arena
 {

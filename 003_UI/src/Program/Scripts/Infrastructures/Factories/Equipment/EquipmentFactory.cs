@@ -4,6 +4,8 @@ using Program.Scripts.Domains.Equipment.Group;
 using Program.Scripts.Utils;
 using UniqueID = Program.Scripts.Domains.Character.UniqueID;
 using IEnhancementEquipmentResult = Program.Scripts.Domains.Equipment.IEnhancementEquipmentResult;
+using Effect = Program.Scripts.Domains.Equipment.Effect;
+using Level = Program.Scripts.Domains.Equipment.Level;
 
 namespace Program.Scripts.Infrastructures.Factories.Equipment
 {

@@ -2,6 +2,7 @@ using App.Models;
 using Program.Scripts.Domains.Equipment;
 using Program.Scripts.Domains.Equipment.Group;
 using Program.Scripts.Infrastructures.Factories.Equipment.Group;
+using Effect = Program.Scripts.Domains.Equipment.Effect;
 
 namespace Program.Scripts.Infrastructures.Factories.Equipment
 {

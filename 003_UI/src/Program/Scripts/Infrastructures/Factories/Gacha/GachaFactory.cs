@@ -68,10 +68,27 @@ namespace Program.Scripts.Infrastructures.Factories.Gacha
             // The three arrays are built from the same costs list in the same order, so index i of
             // each describes one cost.
             var amounts = protobuf.costs.Select((d) => (int)d.amount).ToArray();
-            var kinds = protobuf.costs.Select((d) => d.kind).ToArray();
+            var kinds = protobuf.costs.Select((d) => GetCurrencyType(d.kind)).ToArray();
             var resourceIDs = protobuf.costs.Select((d) => d.resourceID).ToArray();
             var cost = new GachaCost(amounts, kinds, resourceIDs);
             return new Domains.Gacha.Gacha((int)protobuf.id, protobuf.commercialResourceIDLeft, protobuf.commercialResourceIDRight, (int)protobuf.consumedTimes, protobuf.maxBuyTimes, (int)protobuf.executionCount, cost);
+        }
+
+        /// <summary>
+        /// Gems are the main currency and coins are gold. Items and equipment have no currency type
+        /// here, so they get the type no member names, which the views count as none owned.
+        /// </summary>
+        private static GachaCurrencyType GetCurrencyType(AppModels.GachaCost.CostKind kind)
+        {
+            switch (kind)
+            {
+                case AppModels.GachaCost.CostKind.Gem:
+                    return GachaCurrencyType.Currency;
+                case AppModels.GachaCost.CostKind.Coin:
+                    return GachaCurrencyType.Gold;
+                default:
+                    return default(GachaCurrencyType);
+            }
         }
     }
 }

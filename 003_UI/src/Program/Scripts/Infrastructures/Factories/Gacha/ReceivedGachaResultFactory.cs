@@ -89,19 +89,22 @@ namespace Program.Scripts.Infrastructures.Factories.Gacha
 
             var goodsType = GetGoodsType(protobuf.gachaKind);
 
-            return new ReceivedGachaResult(protobuf.gachaTimesType, goodsType, receivedContents, listNewCharacters, listReleaseNewEpisodes);
+            // Single, Multi and MultiDouble carry the numbers of Single, Continuity and OneShot.
+            return new ReceivedGachaResult((GachaTimesType) protobuf.gachaTimesType, goodsType, receivedContents, listNewCharacters, listReleaseNewEpisodes);
         }
 
         /// <summary>
-        /// Any kind other than Character or Equipment is treated as Item.
+        /// The kind's wire number tells what the gacha gives: 1 (Normal) characters, 2 (Event)
+        /// equipment, as the moved-aside copy of this message names them (UNIT, EQUIPMENT). Any
+        /// other kind is treated as Item.
         /// </summary>
         private static GoodsType GetGoodsType(AppModels.GachaResult.GachaKind kind)
         {
             switch (kind)
             {
-                case AppModels.GachaResult.GachaKind.Character:
+                case AppModels.GachaResult.GachaKind.Normal:
                     return GoodsType.Character;
-                case AppModels.GachaResult.GachaKind.Equipment:
+                case AppModels.GachaResult.GachaKind.Event:
                     return GoodsType.Equipment;
                 default:
                     return GoodsType.Item;

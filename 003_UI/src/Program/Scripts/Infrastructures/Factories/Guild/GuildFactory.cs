@@ -21,8 +21,9 @@ namespace Program.Scripts.Infrastructures.Factories.Guild
             var resourceId = dto.resourceId;
             var introduction = dto.introduction;
             var message = dto.message;
-            var playStyle = dto.playStyle;
-            var activityTIme = dto.activityTime;
+            // Both enums carry the wire's numbers; the domain adds only Unspecified (-1).
+            var playStyle = (PlayStyleType) dto.playStyle;
+            var activityTIme = (ActivityTimeType) dto.activityTime;
             var autoApprove = dto.autoApprove;
             var isDeleted = dto.isDeleted;
             

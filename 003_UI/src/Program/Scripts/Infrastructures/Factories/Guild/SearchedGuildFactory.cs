@@ -18,7 +18,8 @@ namespace Program.Scripts.Infrastructures.Factories.Guild
             return searchGuildList
                 .Select(searchGuild =>
                 {
-                    var joinStatus = searchGuild.status;
+                    // Same numbers: approveScout, requestEntry, abandonEntry.
+                    var joinStatus = (JoinStatusType) searchGuild.status;
                     var listableGuildModel = ListableGuildFatory.Make(searchGuild.listableGuild);
                     var entryId = searchGuild.entryId;
                     return new SearchedGuild(joinStatus, listableGuildModel, entryId);

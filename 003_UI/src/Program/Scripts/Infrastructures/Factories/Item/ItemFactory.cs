@@ -52,7 +52,8 @@ namespace Program.Scripts.Infrastructures.Factories.Item
     {
         public static MasterData Make(ListableItem listableItem)
         {
-            var category = new Category(listableItem.category);
+            // The wire's categories carry the same numbers, 1 to 7.
+            var category = new Category((ItemType) listableItem.category);
 
             var masterData = new MasterData(
                 (int)listableItem.id,

@@ -16,26 +16,33 @@ namespace Program.Scripts.Infrastructures.Factories.Shop
 {
     public static class GoodsFactory
     {
+        /// <summary>
+        /// Stand for a missing sales limit or price: numbers no member has, so LimitedSale and
+        /// Currency match none of their cases and keep their defaults.
+        /// </summary>
+        private const SalesLimit.ResetType NO_RESET_TYPE = (SalesLimit.ResetType) (-1);
+        private const Pricing.PaidType NO_PAID_TYPE = (Pricing.PaidType) (-1);
+
         public static Goods Make(SalesItem dto)
         {
             // An expireAt of zero means no end time and maps to default(DateTime) rather than the
             // Unix epoch.
             var expireAt = dto.expireAt == 0 ? new DateTime() : new Utils.UnixTime(dto.expireAt);
-            // A missing salesLimit yields an Unknown reset type with a count and limit of zero.
-            var resetType = dto.salesLimit?.type ?? SalesLimit.ResetType.Unknown;
+            // A missing salesLimit yields no reset type, with a count and limit of zero.
+            var resetType = dto.salesLimit?.type ?? NO_RESET_TYPE;
             var buyCount = dto.salesLimit?.buyCount ?? 0;
             var limit = dto.salesLimit?.limit ?? 0;
 
             // Only the first pricing entry is read; any others are ignored. An empty list gives
-            // the _TOO_LARGE paid type with amount zero.
+            // no paid type with amount zero.
             var paymentItem = dto.pricing.FirstOrDefault();
-            var paidType = paymentItem?.type ?? Pricing.PaidType._TOO_LARGE;
+            var paidType = paymentItem?.type ?? NO_PAID_TYPE;
             var paidAmount = paymentItem?.amount ?? 0;
 
             Domains.Shop.Currency.Currency paidPrice;
-            // Only a PaymentItem price carries a resource ID. paymentItem is non-null here because
-            // the fallback type is _TOO_LARGE, not PaymentItem.
-            if (paidType == Pricing.PaidType.PaymentItem)
+            // Only an ITEM price carries a resource ID. paymentItem is non-null here because the
+            // fallback type is none, not ITEM.
+            if (paidType == Pricing.PaidType.ITEM)
             {
                 paidPrice = new Domains.Shop.Currency.Currency(paidType, (int) paidAmount, paymentItem!.resourceID);
             }

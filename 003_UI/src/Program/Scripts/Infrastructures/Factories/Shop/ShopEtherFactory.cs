@@ -30,30 +30,30 @@ namespace Program.Scripts.Infrastructures.Factories.Shop
                 (int) dto.item.count);
 
         /// <summary>
-        /// Fire maps to Red, Water to Blue, Wind to Green, Light to White and Dark to Black. None
-        /// and _TOO_LARGE map to Normal.
+        /// Each colour maps to the mana of the same colour. None and the normal element map to
+        /// Normal.
         /// </summary>
         private static ManaType SetManaType(CharacterGroupMaster.Element type)
         {
             switch (type)
             {
-                case CharacterGroupMaster.Element.Fire:
+                case CharacterGroupMaster.Element.RED:
                     _manaType = ManaType.Red;
                     break;
-                case CharacterGroupMaster.Element.Water:
+                case CharacterGroupMaster.Element.BLUE:
                     _manaType = ManaType.Blue;
                     break;
-                case CharacterGroupMaster.Element.Wind:
+                case CharacterGroupMaster.Element.GREEN:
                     _manaType = ManaType.Green;
                     break;
-                case CharacterGroupMaster.Element.Light:
+                case CharacterGroupMaster.Element.WHITE:
                     _manaType = ManaType.White;
                     break;
-                case CharacterGroupMaster.Element.Dark:
+                case CharacterGroupMaster.Element.BLACK:
                     _manaType = ManaType.Black;
                     break;
-                case CharacterGroupMaster.Element.NoneElement:
-                case CharacterGroupMaster.Element._TOO_LARGE:
+                case CharacterGroupMaster.Element.NONE:
+                case CharacterGroupMaster.Element.NORMAL:
                     _manaType = ManaType.Normal;
                     break;
             }

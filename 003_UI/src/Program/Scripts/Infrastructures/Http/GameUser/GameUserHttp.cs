@@ -206,12 +206,12 @@ namespace Program.Scripts.Infrastructures.Http.GameUser
         
         public IObservable<APModel> UpdateAP(UI.Scripts.SubPage.RecoveryType type)
         {
-            // Defaults to the full-recovery item; every RecoveryType other than Half also takes
-            // this path.
+            // Defaults to the full-recovery item; every RecoveryType other than Small (half) also
+            // takes this path.
             var api = string.Format(API_POST_AP_RECOVERY,"ap_recover_full");
-            // Only Half switches to the half-recovery item id. The item id is placed in the URL,
+            // Only Small switches to the half-recovery item id. The item id is placed in the URL,
             // so the POST carries no body.
-            if(type==UI.Scripts.SubPage.RecoveryType.Half)
+            if(type==UI.Scripts.SubPage.RecoveryType.Small)
             {
                 api = string.Format(API_POST_AP_RECOVERY, "ap_recover_half");
             }

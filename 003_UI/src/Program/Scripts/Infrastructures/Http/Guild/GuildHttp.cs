@@ -168,8 +168,8 @@ namespace Program.Scripts.Infrastructures.Http.Guild
                 resourceId = guild.IconResourceID,
                 message = guild.Message,
                 messageTextID = messageTextID,
-                playStyle = guild.PlayStyleType,
-                activityTime = guild.ActivityTimeType,
+                playStyle = (App.Models.Guild.PlayStyle) guild.PlayStyleType,
+                activityTime = (App.Models.Guild.ActivityTime) guild.ActivityTimeType,
                 autoApprove = guild.IsAutoApprove,
             };
             // This updates the current user's guild, so guild.ID is sent in the body and not in

@@ -88,8 +88,24 @@ namespace Program.Scripts.Infrastructures.Http.Guild
             var dto = new GuildMember();
             dto.ID = guildMemberId;
             dto.post = new Post();
-            dto.post.type = post;
+            dto.post.type = ToPostType(post);
             return dto;
+        }
+
+        /// <summary>
+        /// The reverse of GuildMemberFactory: a general member has no post on the wire.
+        /// </summary>
+        static Post.PostType ToPostType(GuildPost post)
+        {
+            switch (post)
+            {
+                case GuildPost.Master:
+                    return Post.PostType.Master;
+                case GuildPost.SubMaster:
+                    return Post.PostType.SubMaster;
+                default:
+                    return Post.PostType.NonPost;
+            }
         }
 
         ChangeGuildResult MakeChangeGuildResultByProtobufs(List<IExtensible> postRoundTripResultProtobuf)

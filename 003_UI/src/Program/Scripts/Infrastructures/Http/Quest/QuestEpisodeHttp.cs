@@ -34,7 +34,7 @@ namespace Program.Scripts.Infrastructures.Http.Quest
             var body = new QuestEpisodeProgressParameter
             {
                 chapterId = chapterId,
-                episodeProgress = QuestEpisodeProgressParameter.EpisodeProgressType.ON_GOING
+                episodeProgress = QuestEpisodeProgressParameter.EpisodeProgressType.Start
             };
 
             var protobufs = new List<IExtensible> { body };
@@ -45,14 +45,14 @@ namespace Program.Scripts.Infrastructures.Http.Quest
         }
 
         /// <summary>
-        /// Same PUT as StartQuestEpisode, except the state is CLEAR instead of ON_GOING.
+        /// Same PUT as StartQuestEpisode, except the state is Complete instead of Start.
         /// </summary>
         public IObservable<Unit> EndQuestEpisode(int chapterId, int questId)
         {
             var body = new QuestEpisodeProgressParameter
             {
                 chapterId = chapterId,
-                episodeProgress = QuestEpisodeProgressParameter.EpisodeProgressType.CLEAR
+                episodeProgress = QuestEpisodeProgressParameter.EpisodeProgressType.Complete
             };
 
             var protobufs = new List<IExtensible> { body };

@@ -52,8 +52,9 @@ namespace Program.Scripts.Infrastructures.Http.SelectedTicket
         public IObservable<SelectedTicketResult> DetermineSelectedTicket(int selectTicketID, int contentID, GoodsType type)
         {
             // The content ID is cast to uint, so a negative ID wraps to a large unsigned value
-            // rather than failing.
-            var selectableItem = new SelectableItemParameter() { id = (uint)contentID, type = type };
+            // rather than failing. The goods type carries the wire's numbers (Item 0, Equipment 1,
+            // Unit 2 for Character).
+            var selectableItem = new SelectableItemParameter() { id = (uint)contentID, type = (SelectableItemParameter.Type) type };
             
             var postParam = new List<IExtensible>() { selectableItem };
             

@@ -36,7 +36,7 @@ namespace Program.Scripts.Infrastructures.Http.Shop
         {
             // A showcase response is expected to hold one ShowCase; only the first becomes the
             // group, and none makes First() throw.
-            return protobufs.Cast<ShowCase>()
+            return protobufs.Cast<App.Models.ShowCase>()
                             .Select(GoodsGroupFactory.Make)
                             .First();
         }

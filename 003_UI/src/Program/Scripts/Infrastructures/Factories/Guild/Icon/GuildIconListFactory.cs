@@ -22,7 +22,8 @@ namespace Program.Scripts.Infrastructures.Factories.Guild.Icon
         private static Program.Scripts.Domains.Guild.GuildIcon.GuildIcon MakeGuildIcon(App.Models.GuildIcon guildIcon)
         {
             var id = guildIcon.ID;
-            var iconType = guildIcon.iconType;
+            // By number; the wire's Event (2) icons have no member here.
+            var iconType = (IconType) guildIcon.iconType;
             var resourceId = guildIcon.resourceId;
             var name = guildIcon.name;
             var isNew = guildIcon.isNew;

@@ -64,7 +64,7 @@ namespace Program.Scripts.Infrastructures.Http.Guild.Icon
                 var isNew = guildIcon.IsNew;
                 var model = new App.Models.GuildIcon
                 {
-                    ID = id, iconType = iconType, resourceId = resourceId, name = name, isNew = isNew
+                    ID = id, iconType = (App.Models.GuildIcon.IconType) iconType, resourceId = resourceId, name = name, isNew = isNew
                 };
                 guildIconListModel.items.Add(model);
             });

@@ -110,9 +110,9 @@ namespace Program.Scripts.Infrastructures.Factories.Unit.Character.Master
         {
             switch (materialType)
             {
-                case CharacterGroupMaster.MaterialType.Unit:
+                case CharacterGroupMaster.MaterialType.CHARACTER:
                     return MaterialType.Unit;
-                case CharacterGroupMaster.MaterialType.Material:
+                case CharacterGroupMaster.MaterialType.MATERIAL:
                     return MaterialType.Material; 
                 default:
                     throw new InvalidOperationException("不正な素材タイプです materialType = "+materialType);
