@@ -93,13 +93,12 @@ namespace Start
             _thread.IsBackground = true;
             _thread.Name = "game server stand-in";
             _thread.Start();
-            // Run starts listening on its own thread; the frames begin once it answers.
+            // Run starts listening on its own thread; the frames begin once it has.
             var deadline = DateTime.UtcNow.AddSeconds(10);
-            while (failure == null && !IsListening(Port) && DateTime.UtcNow < deadline)
+            while (failure == null && !server.Started.WaitOne(20) && DateTime.UtcNow < deadline)
             {
-                Thread.Sleep(20);
             }
-            if (failure != null || !IsListening(Port))
+            if (failure != null || !server.Started.WaitOne(0))
             {
                 throw new InvalidOperationException("The game server stand-in didn't start on port " + Port, failure);
             }

@@ -9,8 +9,8 @@ namespace Start
 {
     /// <summary>
     /// What a scene file does when Unity opens it: objects, the scripts on them, their serialized
-    /// fields. Object references are set where the scene sets them (Wire); the values Unity never
-    /// leaves null when it reads a scene (strings, arrays, lists, serializable classes) are filled.
+    /// fields. Object references are set where the scene sets them (Wire); the engine stand-in fills
+    /// the values Unity never leaves null (strings, arrays, lists, serializable classes).
     /// </summary>
     public static class SceneKit
     {
@@ -41,17 +41,47 @@ namespace Start
         }
 
         /// <summary>
-        /// Adds the game's script by class name (nothing when it isn't built) with its serialized
-        /// values as Unity reads them.
+        /// Adds the game's script by class name (nothing when it isn't built) with its object
+        /// fields set, as a scene or prefab sets them.
         /// </summary>
         public static Component Add(GameObject go, string typeName)
         {
             var component = Scripts.Add(go, typeName);
-            if (component != null)
-            {
-                FillValues(component, 0);
-            }
+            WireAll(component, 0);
             return component;
+        }
+
+        /// <summary>
+        /// A scene sets every object field of its scripts: each one still empty gets a blank of its
+        /// type (as Wire makes it), and the game's scripts on those blanks get theirs, a few levels deep.
+        /// </summary>
+        public static void WireAll(Component component, int depth)
+        {
+            if (component == null || depth > 3)
+            {
+                return;
+            }
+            for (var type = component.GetType(); type != null && type.Assembly == Scripts.Game; type = type.BaseType)
+            {
+                foreach (var field in type.GetFields(FIELDS))
+                {
+                    var fieldType = field.FieldType;
+                    if (field.IsInitOnly || field.IsDefined(typeof(NonSerializedAttribute), false) || !(field.IsPublic || field.IsDefined(typeof(SerializeField), true))
+                        || !typeof(Object).IsAssignableFrom(fieldType) || fieldType.IsAbstract || fieldType == typeof(Object)
+                        || fieldType == typeof(Component) || fieldType == typeof(Behaviour) || fieldType == typeof(MonoBehaviour)
+                        || (Object)field.GetValue(component) != null)
+                    {
+                        continue;
+                    }
+                    var blank = Blank(component.gameObject, fieldType, ObjectName(field.Name));
+                    field.SetValue(component, blank);
+                    var script = blank as Component;
+                    if (script != null && script.GetType().Assembly == Scripts.Game)
+                    {
+                        WireAll(script, depth + 1);
+                    }
+                }
+            }
         }
 
         public static T Add<T>(GameObject go) where T : Component
@@ -143,80 +173,16 @@ namespace Start
                     // A UI object is laid out by a RectTransform.
                     Add<RectTransform>(go);
                 }
-                var component = go.GetComponent(type) ?? go.AddComponent(type);
-                FillValues(component, 0);
-                return component;
+                return go.GetComponent(type) ?? go.AddComponent(type);
             }
             if (typeof(ScriptableObject).IsAssignableFrom(type))
             {
                 var asset = ScriptableObject.CreateInstance(type);
                 asset.name = name;
-                FillValues(asset, 0);
                 return asset;
             }
             // Art, sound, fonts: a blank asset of the type.
             return Resources.Load("(blank)/" + name, type);
-        }
-
-        /// <summary>
-        /// Unity never leaves a serialized string, array, list or serializable class null: it
-        /// reads them empty when the scene holds nothing for them.
-        /// </summary>
-        public static void FillValues(object target, int depth)
-        {
-            if (depth > 4)
-            {
-                return;
-            }
-            for (var type = target.GetType(); type != null && type.Assembly == Scripts.Game; type = type.BaseType)
-            {
-                foreach (var field in type.GetFields(FIELDS))
-                {
-                    if (!IsSerialized(field) || field.GetValue(target) != null)
-                    {
-                        continue;
-                    }
-                    var value = EmptyValue(field.FieldType, depth);
-                    if (value != null)
-                    {
-                        field.SetValue(target, value);
-                    }
-                }
-            }
-        }
-
-        private static object EmptyValue(Type type, int depth)
-        {
-            if (type == typeof(string))
-            {
-                return string.Empty;
-            }
-            if (type.IsArray)
-            {
-                return Array.CreateInstance(type.GetElementType(), 0);
-            }
-            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
-            {
-                return Activator.CreateInstance(type);
-            }
-            if (type.IsClass && !type.IsAbstract && !typeof(Object).IsAssignableFrom(type) && !typeof(Delegate).IsAssignableFrom(type)
-                && type.IsDefined(typeof(SerializableAttribute), false) && type.GetConstructor(Type.EmptyTypes) != null
-                && !typeof(IEnumerable).IsAssignableFrom(type))
-            {
-                var value = Activator.CreateInstance(type);
-                FillValues(value, depth + 1);
-                return value;
-            }
-            return null;
-        }
-
-        private static bool IsSerialized(FieldInfo field)
-        {
-            if (field.IsStatic || field.IsInitOnly || field.IsDefined(typeof(NonSerializedAttribute), false))
-            {
-                return false;
-            }
-            return field.IsPublic || field.IsDefined(typeof(SerializeField), true);
         }
 
         private static FieldInfo FindField(Type type, string name)

@@ -97,12 +97,15 @@ namespace Start
         private static CommonRoots BuildCommon()
         {
             Add<EventSystem>(Root("EventSystem"));
-            Add(Root("SoundPlayer"), "UI.Scripts.Sound.SoundPlayer");
+            var sound = Root("SoundPlayer");
+            Add(sound, "UI.Scripts.Sound.SoundPlayer");
+            Add(sound, "UI.Scripts.Sound.JingleList");
             Add(Root("AuthController"), "Program.Scripts.Controllers.AuthController");
             Add(Root("TransitionController"), "UI.Scripts.Parts.TransitionController");
             var touch = Add(Root("TouchEffectController"), "UI.Scripts.Parts.TouchEffectController");
             Wire(touch, "_effect", "_canvas");
             Add(Root("AdvController"), "Adventure.Scripts.AdvController");
+            Add(Root("CheckInputController"), "UI.Scripts.Common.CheckUserInput");
 
             var roots = new CommonRoots { PageRouter = Root("PageRouter"), PopupController = Root("PopupController") };
             Add(roots.PageRouter, "UI.Scripts.Route.PageRouter");

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Reflection;
 using UnityEngine;
 
@@ -31,6 +32,25 @@ namespace Start
                 Scripts.Set(configs, "SandBoxLoginConfig", Config("SandBoxLoginConfig", null, null));
                 return configs;
             });
+            // The Version asset each build ships: the version string and each store's build number.
+            var versionType = Scripts.Find("Version");
+            Resources.Register("Version", () =>
+            {
+                var version = ScriptableObject.CreateInstance(versionType);
+                Scripts.Set(version, "ApplicationVersion", Application.version);
+                foreach (var store in new[] { "AppStoreBuild", "GooglePlayStoreBuild", "TorvatraGameStoreBuild" })
+                {
+                    Scripts.Set(version, store, 1);
+                }
+                return version;
+            });
+            // The game's Resources text files (copied beside the start), by path without extension.
+            var resources = Path.Combine(AppContext.BaseDirectory, "Resources");
+            foreach (var file in Directory.Exists(resources) ? Directory.GetFiles(resources, "*.txt") : new string[0])
+            {
+                var text = File.ReadAllText(file);
+                Resources.Register(Path.GetFileNameWithoutExtension(file), () => new TextAsset(text));
+            }
             // A run before this one (a test's) may have left its settings loaded.
             var provider = Scripts.Find("ConfigProvider");
             var loaded = provider == null ? null : provider.GetProperty("Configs", BindingFlags.Static | BindingFlags.Public);

@@ -18,6 +18,9 @@ namespace GameServer
         private readonly Router _router;
         private readonly Store _store;
 
+        // Set once the listener has started: a connection made before that can break its start.
+        public readonly ManualResetEvent Started = new ManualResetEvent(false);
+
         public Server(int port, Router router, Store store)
         {
             _router = router;
@@ -28,6 +31,7 @@ namespace GameServer
         public void Run(CancellationToken cancel)
         {
             _listener.Start();
+            Started.Set();
             cancel.Register(() => _listener.Stop());
             while (!cancel.IsCancellationRequested)
             {

@@ -306,34 +306,52 @@ namespace UniRx
         }
 
         /// <summary>
-        /// A coroutine that subscribes when first stepped and ends when the source ends: it
-        /// passes the last value to onResult, or the error to onError (thrown when there is none).
+        /// Subscribes at once (a caller may want only the callbacks and never step it) and gives a
+        /// coroutine that ends when the source ends. The last value goes to onResult, or the error
+        /// to onError (thrown when there is none); nothing after a cancel.
         /// </summary>
         public static IEnumerator StartAsCoroutine<T>(this IObservable<T> source, Action<T> onResult, Action<Exception> onError, CancellationToken cancel = default(CancellationToken))
         {
-            var instruction = new ObservableYieldInstruction<T>(source, false, cancel);
+            var done = false;
+            var hasResult = false;
+            var result = default(T);
+            var subscription = source.Subscribe(
+                x =>
+                {
+                    hasResult = true;
+                    result = x;
+                },
+                ex =>
+                {
+                    done = true;
+                    if (!cancel.IsCancellationRequested)
+                    {
+                        onError(ex);
+                    }
+                },
+                () =>
+                {
+                    done = true;
+                    if (!cancel.IsCancellationRequested && hasResult)
+                    {
+                        onResult(result);
+                    }
+                });
+            return WaitUntilEnded(() => done || cancel.IsCancellationRequested, subscription);
+        }
+
+        private static IEnumerator WaitUntilEnded(Func<bool> ended, IDisposable subscription)
+        {
             try
             {
-                while (instruction.MoveNext())
+                while (!ended())
                 {
                     yield return null;
                 }
             }
             finally
             {
-                instruction.Dispose();
-            }
-            if (cancel.IsCancellationRequested)
-            {
-                yield break;
-            }
-            if (instruction.HasError)
-            {
-                onError(instruction.Error);
-            }
-            else if (instruction.HasResult)
-            {
-                onResult(instruction.Result);
+                subscription.Dispose();
             }
         }
 

@@ -173,6 +173,7 @@ namespace UnityEngine
         public static ScriptableObject CreateInstance(Type type)
         {
             var so = (ScriptableObject)Activator.CreateInstance(type, true);
+            ObjectCloner.FillSerializedDefaults(so);
             LifeCycle.AwakeAsset(so);
             return so;
         }

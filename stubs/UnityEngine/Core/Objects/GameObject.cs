@@ -142,6 +142,7 @@ namespace UnityEngine
         internal Component AddComponentRaw(Type componentType)
         {
             var c = (Component)Activator.CreateInstance(componentType, true);
+            ObjectCloner.FillSerializedDefaults(c);
             c.Attach(this);
             ComponentList.Add(c);
             var mb = c as MonoBehaviour;

@@ -188,6 +188,37 @@ namespace UnityEngine
             return clone;
         }
 
+        // What Unity's serializer gives a new object's serialized fields that hold nothing: an empty
+        // array or list, an empty string, a [Serializable] class made with its own constructor.
+        internal static void FillSerializedDefaults(object target, int depth = 0)
+        {
+            foreach (var f in SerializedFields(target.GetType()))
+            {
+                var type = f.FieldType;
+                if (f.GetValue(target) != null || typeof(Object).IsAssignableFrom(type) || type.IsValueType)
+                {
+                    continue;
+                }
+                if (type == typeof(string))
+                {
+                    f.SetValue(target, string.Empty);
+                }
+                else if (type.IsArray)
+                {
+                    f.SetValue(target, Array.CreateInstance(type.GetElementType(), 0));
+                }
+                else if (type.IsGenericType || depth < 7 && type.GetConstructor(Type.EmptyTypes) != null)
+                {
+                    var value = Activator.CreateInstance(type);
+                    if (!type.IsGenericType)
+                    {
+                        FillSerializedDefaults(value, depth + 1);
+                    }
+                    f.SetValue(target, value);
+                }
+            }
+        }
+
         // The field types Unity's serializer keeps; a field of any other type is left as the copy made it.
         private static bool IsSerializable(Type type)
         {

@@ -37,7 +37,7 @@ namespace Program.Scripts.Infrastructures.Http.Guild
             // A 404 from this endpoint means the user is in no guild, so it becomes an empty list
             // and then a NotJoinGuild; any other request error still reaches the subscriber as an
             // error.
-            return _client.Get(API_CURRENT_GUILD)
+            return _client.Get(API_CURRENT_GUILD, new[] { HttpStatusCode.NotFound })
                 .Catch((UnityWebRequestErrorException ex) => {
                     if (ex.StatusCode == HttpStatusCode.NotFound) {
                         // ギルドに入ってない場合は空っぽで返す
