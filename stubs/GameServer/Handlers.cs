@@ -9,6 +9,7 @@ namespace GameServer
             UserHandlers.Add(router);
             MissionHandlers.Add(router);
             SocialHandlers.Add(router);
+            GuildEntryHandlers.Add(router);
             UnitHandlers.Add(router);
             QuestHandlers.Add(router);
             ShopHandlers.Add(router);

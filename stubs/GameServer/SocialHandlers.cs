@@ -1,5 +1,5 @@
 // Stand-in for the game's server: guilds (GuildHttp, GuildMemberHttp, GuildScoutHttp, GuildIconHttp,
-// GuildHistoryHttp), friends (SearchUserRepository, GreetingRepository) and chat logs (ChatHttp).
+// GuildHistoryHttp; join requests and received scouts are in GuildEntryHandlers), friends (SearchUserRepository, GreetingRepository) and chat logs (ChatHttp).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,7 +9,7 @@ namespace GameServer
 {
     public static class SocialHandlers
     {
-        private const int GUILD_MAX_MEMBERS = 30;
+        internal const int GUILD_MAX_MEMBERS = 30;
         private const int GUILD_CREATE_GOLD = 1000;
         private const int RECOMMEND_COUNT = 10;
         private const int CHAT_PAGE = 50;
@@ -37,21 +37,24 @@ namespace GameServer
             router.Get("/guilds/{}/guild_scouts", c =>
             {
                 var list = new ScoutedGameUserList();
-                list.scoutedGameUser.AddRange(FindGuild(c, c.IntArg(0)).Scouted.Select(id => new ScoutedGameUser
+                var guild = FindGuild(c, c.IntArg(0));
+                list.scoutedGameUser.AddRange(c.Store.GuildScouts.Where(s => s.GuildId == guild.Id).Select(s => new ScoutedGameUser
                 {
-                    ID = id, gameUser = Models.GameUser(c.Store, c.Store.RequireUser(id))
+                    ID = s.Id, gameUser = Models.GameUser(c.Store, c.Store.RequireUser(s.UserId))
                 }));
                 return UserHandlers.One(list);
             });
             router.Post("/guilds/{}/guild_scouts/delete", c =>
             {
-                ManagedGuild(c, c.IntArg(0)).Scouted.Clear();
+                var guild = ManagedGuild(c, c.IntArg(0));
+                c.Store.GuildScouts.RemoveAll(s => s.GuildId == guild.Id);
                 return UserHandlers.One(new AllAbandonScoutResult { isSuccess = true });
             });
             router.Post("/guilds/{}/guild_scouts/{}/delete", c =>
             {
-                var removed = ManagedGuild(c, c.IntArg(0)).Scouted.Remove(c.IntArg(1));
-                return UserHandlers.One(new AbandonScoutResult { isSuccess = removed, error = removed ? null : Models.Error(404, "no scout") });
+                var guild = ManagedGuild(c, c.IntArg(0));
+                var removed = c.Store.GuildScouts.RemoveAll(s => s.GuildId == guild.Id && s.Id == c.IntArg(1)) > 0;
+                return UserHandlers.One(new AbandonScoutResult { isSuccess = removed, error = removed ? null : Models.Error(40403, "no scout") });
             });
             router.Get("/guilds/{}/guild_icons", GuildIcons);
             router.Put("/guilds/{}/guild_icons", c =>
@@ -188,7 +191,7 @@ namespace GameServer
         /// <summary>
         /// A guild's own pages (icons, history) are for its members.
         /// </summary>
-        private static GuildState MemberGuild(ApiContext c, int id)
+        internal static GuildState MemberGuild(ApiContext c, int id)
         {
             var guild = FindGuild(c, id);
             if (c.User.GuildId != guild.Id) throw ApiError.PreconditionFailed("not a member of guild " + id);
@@ -214,7 +217,7 @@ namespace GameServer
             return UserHandlers.One(list);
         }
 
-        private static GuildState FindGuild(ApiContext c, int id)
+        internal static GuildState FindGuild(ApiContext c, int id)
         {
             GuildState guild;
             if (!c.Store.Guilds.TryGetValue(id, out guild)) throw ApiError.NotFound("no guild " + id);
@@ -224,7 +227,7 @@ namespace GameServer
         /// <summary>
         /// Only the master or a sub-master of the guild may change it.
         /// </summary>
-        private static GuildState ManagedGuild(ApiContext c, int id)
+        internal static GuildState ManagedGuild(ApiContext c, int id)
         {
             var guild = FindGuild(c, id);
             if (c.User.GuildId != guild.Id || c.User.GuildMemberType == (int) Post.PostType.NonPost)
@@ -283,6 +286,8 @@ namespace GameServer
                 member.GuildMemberType = 0;
             }
             c.Store.Guilds.Remove(guild.Id);
+            c.Store.GuildEntries.RemoveAll(e => e.GuildId == guild.Id);
+            c.Store.GuildScouts.RemoveAll(s => s.GuildId == guild.Id);
             return UserHandlers.One(new DeleteGuildResult { isSuccess = true });
         }
 
@@ -303,19 +308,23 @@ namespace GameServer
             var list = new SearchGuildList();
             foreach (var guild in guilds)
             {
-                var master = c.Store.FindUser(guild.MasterId);
-                list.searchGuild.Add(new SearchGuild
-                {
-                    status = guild.Applicants.Contains(c.User.Id) ? SearchGuild.JoinStatus.abandonEntry : SearchGuild.JoinStatus.requestEntry,
-                    listableGuild = new ListableGuild
-                    {
-                        ID = (uint) guild.Id, name = guild.Name, masterName = master == null ? string.Empty : master.Name,
-                        iconResourceId = "guild_icon_" + guild.IconId, totalMemberCount = (uint) guild.Members.Count,
-                        maxMemberCount = GUILD_MAX_MEMBERS
-                    }
-                });
+                var status = SearchGuild.JoinStatus.requestEntry;
+                if (c.Store.GuildScouts.Any(s => s.GuildId == guild.Id && s.UserId == c.User.Id)) status = SearchGuild.JoinStatus.approveScout;
+                else if (c.Store.GuildEntries.Any(e => e.GuildId == guild.Id && e.UserId == c.User.Id)) status = SearchGuild.JoinStatus.abandonEntry;
+                list.searchGuild.Add(new SearchGuild { status = status, listableGuild = Listable(c.Store, guild) });
             }
             return list;
+        }
+
+        internal static ListableGuild Listable(Store store, GuildState guild)
+        {
+            var master = store.FindUser(guild.MasterId);
+            return new ListableGuild
+            {
+                ID = (uint) guild.Id, name = guild.Name, masterName = master == null ? string.Empty : master.Name,
+                iconResourceId = "guild_icon_" + guild.IconId, totalMemberCount = (uint) guild.Members.Count,
+                maxMemberCount = GUILD_MAX_MEMBERS
+            };
         }
 
         private static GuildMember Member(Store store, GuildState guild, int userId)
@@ -385,9 +394,9 @@ namespace GameServer
                 result.isInSameGuild = true;
                 result.error = Models.Error(409, "already a member");
             }
-            else if (!guild.Scouted.Contains(target.Id))
+            else if (!c.Store.GuildScouts.Any(s => s.GuildId == guild.Id && s.UserId == target.Id))
             {
-                guild.Scouted.Add(target.Id);
+                c.Store.GuildScouts.Add(new GuildInvitation { Id = c.Store.NextId(), GuildId = guild.Id, UserId = target.Id });
                 result.isSuccess = true;
             }
             return UserHandlers.One(result);

@@ -28,6 +28,13 @@ namespace GameServer
 
         public List<FriendRequest> FriendRequests = new List<FriendRequest>();
 
+        /// <summary>
+        /// Join requests of users to guilds, and scouts of users by guilds.
+        /// </summary>
+        public List<GuildInvitation> GuildEntries = new List<GuildInvitation>();
+
+        public List<GuildInvitation> GuildScouts = new List<GuildInvitation>();
+
         public Store(MasterData master, int seed)
         {
             Master = master;
@@ -138,6 +145,9 @@ namespace GameServer
                 if (request.From == source.Id) request.From = device.Id;
                 if (request.To == source.Id) request.To = device.Id;
             }
+            GuildEntries.RemoveAll(e => e.UserId == device.Id);
+            GuildScouts.RemoveAll(e => e.UserId == device.Id);
+            foreach (var invitation in GuildEntries.Concat(GuildScouts).Where(e => e.UserId == source.Id)) invitation.UserId = device.Id;
             source.Id = device.Id;
             source.Password = device.Password;
             source.Token = device.Token;
@@ -341,8 +351,6 @@ namespace GameServer
         public bool AutoApprove;
         public int MasterId;
         public List<int> Members = new List<int>();
-        public List<int> Applicants = new List<int>();
-        public List<int> Scouted = new List<int>();
         public List<string> History = new List<string>();
         public long CreatedAt;
     }
@@ -352,6 +360,16 @@ namespace GameServer
         public int Id;
         public int From;
         public int To;
+    }
+
+    /// <summary>
+    /// A join request (the user asks) or a scout (the guild asks); the other side accepts or declines.
+    /// </summary>
+    public class GuildInvitation
+    {
+        public int Id;
+        public int GuildId;
+        public int UserId;
     }
 
     public class ChatLine
