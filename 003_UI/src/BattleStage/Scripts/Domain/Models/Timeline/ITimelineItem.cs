@@ -4,7 +4,7 @@ namespace BattleStage.Scripts.Domain.Models.Timeline
     /// One unit's entry on the battle timeline. Turn is the only settable member here. Bake returns
     /// an ITimelineItem instead of nothing.
     /// </summary>
-    public interface ITimelineItem
+    public interface ITimelineItem : System.IComparable<ITimelineItem>
     {
         float Ticks { get; }
         float BaseTicks { get; }
@@ -16,7 +16,6 @@ namespace BattleStage.Scripts.Domain.Models.Timeline
         UnitID UnitID { get; }
         TickCalculatorID ID { get; }
         TickCalculator Calculator { get; }
-        int CompareTo(ITimelineItem other);
         bool Recalc(bool forceAgilityUpdate);
         void ResetBaseTicks(float value);
         ITimelineItem Bake();
