@@ -321,7 +321,7 @@ namespace GameServer
             var battle = new App.Models.Battle { id = quest.Id };
             for (var i = 0; i < quest.Waves.Count; i++)
             {
-                battle.waves.Add(Wave(c, progress, quest.Waves[i], i + 1, i == quest.Waves.Count - 1, quest.Level));
+                battle.waves.Add(Wave(c, progress, quest.Waves[i], i, i == quest.Waves.Count - 1, quest.Level));
             }
             c.User.Battles[progress.Id] = progress;
             return UserHandlers.One(new BeginBattleResult
@@ -455,7 +455,7 @@ namespace GameServer
                 battleSeed = (ulong) c.Store.Random.Next(),
                 isSuccess = true
             };
-            result.waves.Add(new App.Models.Wave { step = 1, isBoss = true, party = Party(c.Store, rival, rivalMembers, null, null), background = "bg_arena", bgmID = "bgm_arena" });
+            result.waves.Add(new App.Models.Wave { step = 0, isBoss = true, party = Party(c.Store, rival, rivalMembers, null, null), background = "bg_arena", bgmID = "bgm_arena" });
             return UserHandlers.One(result);
         }
 
@@ -480,7 +480,7 @@ namespace GameServer
                 party = Party(c.Store, c.User, members, null, null),
                 battleSeed = (ulong) c.Store.Random.Next()
             };
-            result.waves.Add(new App.Models.Wave { step = 1, isBoss = true, party = Party(c.Store, rival, rivalMembers, null, null), background = "bg_arena", bgmID = "bgm_arena" });
+            result.waves.Add(new App.Models.Wave { step = 0, isBoss = true, party = Party(c.Store, rival, rivalMembers, null, null), background = "bg_arena", bgmID = "bgm_arena" });
             return UserHandlers.One(result);
         }
 
