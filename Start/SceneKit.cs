@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 using Object = UnityEngine.Object;
 
 namespace Start
@@ -57,30 +58,67 @@ namespace Start
         /// </summary>
         public static void WireAll(Component component, int depth)
         {
-            if (component == null || depth > 3)
+            if (component != null)
+            {
+                WireAll(component, component.gameObject, depth);
+            }
+        }
+
+        // The fields of a script, or of a [Serializable] value it holds, which the scene sets too.
+        private static void WireAll(object target, GameObject owner, int depth)
+        {
+            if (depth > 3)
             {
                 return;
             }
-            for (var type = component.GetType(); type != null && type.Assembly == Scripts.Game; type = type.BaseType)
+            for (var type = target.GetType(); type != null && type.Assembly == Scripts.Game; type = type.BaseType)
             {
                 foreach (var field in type.GetFields(FIELDS))
                 {
                     var fieldType = field.FieldType;
-                    if (field.IsInitOnly || field.IsDefined(typeof(NonSerializedAttribute), false) || !(field.IsPublic || field.IsDefined(typeof(SerializeField), true))
-                        || !typeof(Object).IsAssignableFrom(fieldType) || fieldType.IsAbstract || fieldType == typeof(Object)
-                        || fieldType == typeof(Component) || fieldType == typeof(Behaviour) || fieldType == typeof(MonoBehaviour)
-                        || (Object)field.GetValue(component) != null)
+                    if (field.IsInitOnly || field.IsDefined(typeof(NonSerializedAttribute), false) || !(field.IsPublic || field.IsDefined(typeof(SerializeField), true)))
                     {
                         continue;
                     }
-                    var blank = Blank(component.gameObject, fieldType, ObjectName(field.Name));
-                    field.SetValue(component, blank);
+                    var value = field.GetValue(target);
+                    if (!typeof(Object).IsAssignableFrom(fieldType))
+                    {
+                        if (value != null && fieldType.IsClass && fieldType.Assembly == Scripts.Game && fieldType.IsDefined(typeof(SerializableAttribute), false))
+                        {
+                            WireAll(value, owner, depth + 1);
+                        }
+                        continue;
+                    }
+                    // An animator plays the states of its controller, which is art: the scripts take a
+                    // missing one as an animation already over, so it stays unset unless wired.
+                    if (fieldType.IsAbstract || fieldType == typeof(Object) || fieldType == typeof(Component) || fieldType == typeof(Behaviour)
+                        || fieldType == typeof(MonoBehaviour) || fieldType == typeof(Animator) || (Object)value != null)
+                    {
+                        continue;
+                    }
+                    var blank = Blank(owner, fieldType, ObjectName(field.Name));
+                    field.SetValue(target, blank);
                     var script = blank as Component;
                     if (script != null && script.GetType().Assembly == Scripts.Game)
                     {
-                        WireAll(script, depth + 1);
+                        WireAll(script, script.gameObject, depth + 1);
+                        FillNodePrefab(script, field.Name, depth);
                     }
                 }
+            }
+        }
+
+        // A node factory's prefab holds the part its field is named after: "_commonItemThumbnailPartsNode"
+        // makes a CommonItemThumbnail.
+        private static void FillNodePrefab(Component node, string fieldName, int depth)
+        {
+            var prefabField = FindField(node.GetType(), "Prefab");
+            var partName = ObjectName(fieldName).Replace("PartsNode", string.Empty).Replace("Node", string.Empty);
+            var part = prefabField == null ? null : Array.Find(Scripts.Game.GetTypes(), t => t.Name == partName && typeof(Component).IsAssignableFrom(t));
+            var prefab = prefabField == null ? null : prefabField.GetValue(node) as GameObject;
+            if (part != null && prefab != null && prefab.GetComponent(part) == null)
+            {
+                WireAll(prefab.AddComponent(part), prefab, depth + 1);
             }
         }
 
@@ -158,7 +196,17 @@ namespace Start
             var isPrefab = name.IndexOf("Prefab", StringComparison.OrdinalIgnoreCase) >= 0;
             if (type == typeof(GameObject))
             {
-                return isPrefab ? Resources.CreatePrefab(name) : Child(owner, name);
+                var go = isPrefab ? Resources.CreatePrefab(name) : Child(owner, name);
+                // What an object is named for, it holds: "CharaButton" a Button, "NoticeIcon" an Image.
+                if (name.EndsWith("Button"))
+                {
+                    Add<Button>(go);
+                }
+                else if (name.EndsWith("Icon") || name.EndsWith("Image"))
+                {
+                    Add<Image>(go);
+                }
+                return go;
             }
             if (type == typeof(Transform) || type == typeof(RectTransform))
             {

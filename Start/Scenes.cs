@@ -24,6 +24,8 @@ namespace Start
         // moves on to the download check and the title.
         private const string FIRST_PAGE = "UI.Scripts.PageTransitions.Top.InitialActivationTransition";
 
+        private const string NOTICE_ICON = "UI.Scripts.Parts.NoticeIconView";
+
         public static void RegisterAll()
         {
             SceneManager.RegisterScene(FIRST_SCENE, BuildOutGame);
@@ -106,6 +108,18 @@ namespace Start
             Wire(touch, "_effect", "_canvas");
             Add(Root("AdvController"), "Adventure.Scripts.AdvController");
             Add(Root("CheckInputController"), "UI.Scripts.Common.CheckUserInput");
+            // The cameras that render the home page's character and backgrounds into textures.
+            var renderNode = Root("RenderTextureNode");
+            var cameras = new Camera[2];
+            for (var i = 0; i < cameras.Length; i++)
+            {
+                var cameraObject = Child(renderNode, "Camera" + i);
+                Child(cameraObject, "Node");
+                cameraObject.SetActive(false);
+                cameras[i] = Add<Camera>(cameraObject);
+                cameras[i].targetTexture = new RenderTexture(0, 0, 0);
+            }
+            Set(Add(renderNode, "UI.Scripts.Utils.RenderTextureNode.RenderTextureNode"), "_cameras", cameras);
 
             var roots = new CommonRoots { PageRouter = Root("PageRouter"), PopupController = Root("PopupController") };
             Add(roots.PageRouter, "UI.Scripts.Route.PageRouter");
@@ -150,8 +164,41 @@ namespace Start
             }
             Transition(router, "UI.Scripts.PageTransitions.Top.TitleAppTransition", title);
 
+            // The login bonus, shown before the home page on the day's first login.
+            var bonus = Prefab("LoginBonusView", "UI.Scripts.Page.LoginBonus.LoginBonusView");
+            var rewardGroup = (Component)Scripts.Get(Get(bonus, "UI.Scripts.Page.LoginBonus.LoginBonusView"), "_rewardGroup");
+            var rewardNodes = (System.Collections.IList)Scripts.Get(rewardGroup, "_rewardPartsNodeList");
+            // A sheet of seven days, each a node that makes a reward view.
+            for (var day = 0; day < 7; day++)
+            {
+                var node = Add(Child(rewardGroup.gameObject, "Reward" + day), "UI.Scripts.Utils.NodeFactory");
+                UnitThumbnailNode(Add((GameObject)Scripts.Get(node, "Prefab"), "UI.Scripts.Parts.LoginBonus.LoginBonusRewardView"));
+                rewardNodes.Add(node);
+            }
+            foreach (var notice in new[] { "_todayRewardNotice", "_nextRewardNotice" })
+            {
+                UnitThumbnailNode((Component)Scripts.Get(Get(bonus, "UI.Scripts.Page.LoginBonus.LoginBonusView"), notice));
+            }
+            Transition(router, "UI.Scripts.PageTransitions.LoginBonus.LoginBonusTransition", bonus);
+
             // The home page.
             var home = Prefab("MyPageView", "UI.Scripts.PageViewModels.Mypage.MyPageView");
+            var homeView = Get(home, "UI.Scripts.PageViewModels.Mypage.MyPageView");
+            Set(homeView, "_animator", Add<Animator>(home));
+            Add(Child(home, "UserInfoPlateNode"), "UI.Scripts.Parts.MyPage.MyPageUserInfoPlateView");
+            Add(Child(home, "PointHeaderBase"), "UI.Scripts.Parts.MyPage.MyPageHavePointHeaderView");
+            Add((GameObject)Scripts.Get(Scripts.Get(homeView, "_eventButtonNode"), "Prefab"), "UI.Scripts.Parts.EventButtonView");
+            Add((GameObject)Scripts.Get(homeView, "_bannerSlidePrefab"), "UI.Scripts.Parts.MyPage.BannerSlideMyPage");
+            // Each of the page's buttons is made from its prefab, which holds the Button and its notice icon.
+            foreach (var field in homeView.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
+            {
+                if (field.FieldType.Name == "ButtonData")
+                {
+                    var buttonPrefab = (GameObject)Scripts.Get(field.GetValue(homeView), "ChildPrefab");
+                    Add<Button>(buttonPrefab);
+                    Add(buttonPrefab, NOTICE_ICON);
+                }
+            }
             Transition(router, "UI.Scripts.PageTransitions.Mypage.MypageTransition", home);
         }
 
@@ -168,6 +215,13 @@ namespace Start
             Wire(Get(signUp, "UI.Scripts.Parts.NewUserRegistration"), "PopupCanvas", "_openCloseAnimator", "_okButton", "_closeButton",
                 "_nameInputField", "_warningUserNameGroup");
             Transition(popups, "UI.Scripts.PageTransitions.NewUserRegistrationTransition", signUp);
+        }
+
+        // A reward's character thumbnail node makes the common unit thumbnail.
+        private static void UnitThumbnailNode(Component reward)
+        {
+            var prefab = (GameObject)Scripts.Get(Scripts.Get(reward, "_commonCharacterThumbnailPartsNode"), "Prefab");
+            Add(prefab, "UI.Scripts.Parts.CommonUnitThumbnail");
         }
 
         private static Component Get(GameObject go, string typeName)

@@ -123,6 +123,7 @@ namespace GameServer
         public int Grade { get; set; }
         public int Rarity { get; set; }
         public string Name { get; set; }
+        // The element's number: 1 red, 2 blue, 3 green, 4 white, 5 black, 6 normal.
         public string Element { get; set; }
         public int UnitType { get; set; }
         public int Hp { get; set; }
@@ -146,6 +147,8 @@ namespace GameServer
         public string Name { get; set; }
         public int Rarity { get; set; }
         public string Main { get; set; }
+        // Where it is worn (head, arm, body, leg), as the client names the equipment parts.
+        public string Site { get; set; }
         public int Value { get; set; }
         public string ResourceId { get; set; }
     }

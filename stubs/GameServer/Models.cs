@@ -189,10 +189,16 @@ namespace GameServer
                     name = master.Name,
                     rarity = (uint) master.Rarity,
                     maxLevel = MAX_EQUIPMENT_LEVEL,
-                    site = master.Main,
+                    site = master.Site,
                     mainEffect = new MainEffectMaster { type = master.Main, minValue = (uint) master.Value, maxValue = (uint) master.Value * 3 },
                     subEffect = new SubEffectMaster(),
-                    flavorText = string.Empty
+                    flavorText = string.Empty,
+                    // Sold for the gold the sell route pays: rarity x level x the per-level rate.
+                    saleInfo = new EquipmentSale
+                    {
+                        rarity = master.Rarity, baseGold = UnitHandlers.EQUIPMENT_SELL_GOLD * master.Rarity,
+                        increaseGoldPerLevel = UnitHandlers.EQUIPMENT_SELL_GOLD * master.Rarity, saleItem = new EquipmentSaleItem()
+                    }
                 },
                 randomEffect = new Effect { name = string.Empty }
             };
@@ -267,7 +273,7 @@ namespace GameServer
                     return new PresentContent
                     {
                         itemID = masterId, resourceID = equipment.ResourceId, grade = equipment.Rarity, name = equipment.Name,
-                        count = count, type = App.Models.PresentContent.PresentType.Equipment, equipmentSiteType = equipment.Main
+                        count = count, type = App.Models.PresentContent.PresentType.Equipment, equipmentSiteType = equipment.Site
                     };
                 case "summon":
                     var gacha = store.Master.Gachas.FirstOrDefault(g => g.Id == masterId);

@@ -217,17 +217,11 @@ namespace GameServer
             battle.Consumed = true;
         }
 
+        // The master's element is the element's number, as the client reads it from a character's group.
         private static CharacterGroupMaster.Element ElementOf(string element)
         {
-            switch (element)
-            {
-                case "fire": return CharacterGroupMaster.Element.RED;
-                case "water": return CharacterGroupMaster.Element.BLUE;
-                case "wind": return CharacterGroupMaster.Element.GREEN;
-                case "light": return CharacterGroupMaster.Element.WHITE;
-                case "dark": return CharacterGroupMaster.Element.BLACK;
-                default: return CharacterGroupMaster.Element.NORMAL;
-            }
+            int number;
+            return int.TryParse(element, out number) ? (CharacterGroupMaster.Element) number : CharacterGroupMaster.Element.NORMAL;
         }
 
         private static BattleCharacter BattleCharacter(Store store, UserState owner, OwnedUnit unit)

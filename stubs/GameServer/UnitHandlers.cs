@@ -19,7 +19,7 @@ namespace GameServer
         private const int SELL_GOLD_PER_RARITY = 100;
         private const int EQUIPMENT_MATERIAL_EXPERIENCE = 40;
         private const int EQUIPMENT_ENHANCE_GOLD = 200;
-        private const int EQUIPMENT_SELL_GOLD = 150;
+        internal const int EQUIPMENT_SELL_GOLD = 150;
         private const double GREAT_SUCCESS_RATE = 0.1;
         private const int PARTY_SLOTS = 5;
         private const int SUPPORT_GOLD = 100;
@@ -331,8 +331,8 @@ namespace GameServer
             if (attach)
             {
                 // One piece a site: whatever the unit wears there comes off.
-                var site = c.Store.Master.Equipment(equipment.MasterId).Main;
-                foreach (var worn in c.User.Equipments.Where(e => e.EquipperId == unit.Id && c.Store.Master.Equipment(e.MasterId).Main == site))
+                var site = c.Store.Master.Equipment(equipment.MasterId).Site;
+                foreach (var worn in c.User.Equipments.Where(e => e.EquipperId == unit.Id && c.Store.Master.Equipment(e.MasterId).Site == site))
                 {
                     worn.EquipperId = 0;
                 }

@@ -283,7 +283,8 @@ namespace GameServer
             {
                 dayCount = (uint) dayCount,
                 isMaxDay = dayCount == master.Rewards.Count,
-                existsNextLoginBonus = true,
+                // The master holds one sheet: no other bonus waits to be opened after this one.
+                existsNextLoginBonus = false,
                 loginBonus = loginBonus,
                 thisHavingLoginBonusReward = new HavingLoginBonusReward { loginBonusID = (uint) master.Id, dayCount = (uint) dayCount }
             };
