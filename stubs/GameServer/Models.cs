@@ -52,7 +52,8 @@ namespace GameServer
             {
                 ID = (uint) master.GroupId,
                 personGroup = new PersonGroupMaster { ID = (uint) master.GroupId, worldID = 1, name = master.Name, yomi = master.Name },
-                element = master.Element,
+                // The client reads the group's element as the number of the element (GroupFactory.ToElement).
+                element = ((int) QuestHandlers.ElementOf(master.Element)).ToString(),
                 unitType = (CharacterGroupMaster.UnitType) master.UnitType,
                 materialType = CharacterGroupMaster.MaterialType.CHARACTER,
                 graduate = string.Empty,
@@ -178,6 +179,32 @@ namespace GameServer
             return level * 80;
         }
 
+        /// <summary>
+        /// The part of the body an equipment goes on, by its main stat, as the client names it
+        /// (EquipmentTypeExtension.ToEquipPart).
+        /// </summary>
+        public static string Site(string main)
+        {
+            switch (main)
+            {
+                case "hp": return "head";
+                case "attack": return "arm";
+                case "defence": return "body";
+                default: return "leg";
+            }
+        }
+
+        private static string SubEffectType(string main)
+        {
+            switch (main)
+            {
+                case "hp": return "hp";
+                case "attack": return "attack";
+                case "defence": return "def";
+                default: return "spd";
+            }
+        }
+
         public static App.Models.EquipmentMaster EquipmentMaster(EquipmentMasterData master)
         {
             return new App.Models.EquipmentMaster
@@ -189,10 +216,20 @@ namespace GameServer
                     name = master.Name,
                     rarity = (uint) master.Rarity,
                     maxLevel = MAX_EQUIPMENT_LEVEL,
-                    site = master.Main,
+                    site = Site(master.Main),
                     mainEffect = new MainEffectMaster { type = master.Main, minValue = (uint) master.Value, maxValue = (uint) master.Value * 3 },
-                    subEffect = new SubEffectMaster(),
-                    flavorText = string.Empty
+                    // No sub effect: none of the main stat's kind, worth nothing (the client names the kind as
+                    // EquipmentTypeExtension.MakeSubEffectParameterType reads it).
+                    subEffect = new SubEffectMaster { name = string.Empty, type = SubEffectType(master.Main) },
+                    flavorText = string.Empty,
+                    // What selling gives (UnitHandlers.SellEquipments): gold by rarity and level, no items.
+                    saleInfo = new EquipmentSale
+                    {
+                        rarity = master.Rarity,
+                        baseGold = UnitHandlers.EQUIPMENT_SELL_GOLD * master.Rarity,
+                        increaseGoldPerLevel = UnitHandlers.EQUIPMENT_SELL_GOLD * master.Rarity,
+                        saleItem = new EquipmentSaleItem()
+                    }
                 },
                 randomEffect = new Effect { name = string.Empty }
             };
@@ -267,7 +304,7 @@ namespace GameServer
                     return new PresentContent
                     {
                         itemID = masterId, resourceID = equipment.ResourceId, grade = equipment.Rarity, name = equipment.Name,
-                        count = count, type = App.Models.PresentContent.PresentType.Equipment, equipmentSiteType = equipment.Main
+                        count = count, type = App.Models.PresentContent.PresentType.Equipment, equipmentSiteType = Site(equipment.Main)
                     };
                 case "summon":
                     var gacha = store.Master.Gachas.FirstOrDefault(g => g.Id == masterId);

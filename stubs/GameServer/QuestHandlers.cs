@@ -217,7 +217,7 @@ namespace GameServer
             battle.Consumed = true;
         }
 
-        private static CharacterGroupMaster.Element ElementOf(string element)
+        public static CharacterGroupMaster.Element ElementOf(string element)
         {
             switch (element)
             {

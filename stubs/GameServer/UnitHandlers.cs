@@ -19,7 +19,7 @@ namespace GameServer
         private const int SELL_GOLD_PER_RARITY = 100;
         private const int EQUIPMENT_MATERIAL_EXPERIENCE = 40;
         private const int EQUIPMENT_ENHANCE_GOLD = 200;
-        private const int EQUIPMENT_SELL_GOLD = 150;
+        public const int EQUIPMENT_SELL_GOLD = 150;
         private const double GREAT_SUCCESS_RATE = 0.1;
         private const int PARTY_SLOTS = 5;
         private const int SUPPORT_GOLD = 100;

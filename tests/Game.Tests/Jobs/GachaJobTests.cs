@@ -1,0 +1,33 @@
+using System.Linq;
+using Program.Scripts.Components.Gacha;
+using Program.Scripts.Domains.Gacha;
+using Program.Scripts.Domains.MyData;
+using Xunit;
+
+namespace Game.Tests.Jobs
+{
+    [Collection(ServerCollection.NAME)]
+    public class GachaJobTests
+    {
+        [Fact]
+        public void DrawTakesTheCostAndGivesTheUnits()
+        {
+            var categories = ServerSession.Await(GachaComponent.Instance.GetGachaList());
+            var gacha = categories.SelectMany(c => c.Gachas).First(g => g.IsCurrencyGacha() && g.IsOneShot());
+            var currency = ConsumableCurrencyData.Instance;
+            ServerSession.Await(currency.RefleshMainCurrency());
+            ServerSession.Await(HavingData.Instance.RefleshHavingCharacter());
+            var before = currency.MainCurrency.Value.TotalAmount;
+            var unitsBefore = HavingData.Instance.HavingCharacterList.Value.Count;
+
+            var result = ServerSession.Await(GachaComponent.Instance.BuyGacha(gacha.GachaId.Value));
+
+            Assert.Equal(ReceivedGachaResultType.Success, result.ResultType);
+            Assert.Single(result.ListCharacters);
+            ServerSession.Await(currency.RefleshMainCurrency());
+            ServerSession.Await(HavingData.Instance.RefleshHavingCharacter());
+            Assert.Equal(before - gacha.GachaCost.CurrencyRequest, currency.MainCurrency.Value.TotalAmount);
+            Assert.Equal(unitsBefore + 1, HavingData.Instance.HavingCharacterList.Value.Count);
+        }
+    }
+}
