@@ -12,6 +12,8 @@ namespace GameServer
     public static class ShopHandlers
     {
         private const int DATA_LINK_SECONDS = 24 * 3600;
+        // The code the client reads as a draw it can't pay for (ReceivedGachaResult).
+        private const int NOT_ENOUGH_FOR_GACHA = 14002;
 
         public static void Add(Router router)
         {
@@ -180,17 +182,17 @@ namespace GameServer
             switch ((GachaCost.CostKind) gacha.Cost.Kind)
             {
                 case GachaCost.CostKind.Gem:
-                    if (c.User.FreeGem < amount) return Models.Error(412, "not enough gems");
+                    if (c.User.FreeGem < amount) return Models.Error(NOT_ENOUGH_FOR_GACHA, "not enough gems");
                     c.Store.SpendGem(c.User, amount);
                     return null;
                 case GachaCost.CostKind.Coin:
-                    if (c.User.Gold < amount) return Models.Error(412, "not enough gold");
+                    if (c.User.Gold < amount) return Models.Error(NOT_ENOUGH_FOR_GACHA, "not enough gold");
                     c.Store.SpendGold(c.User, amount);
                     return null;
                 case GachaCost.CostKind.Item:
                     int having;
                     c.User.Items.TryGetValue(gacha.Cost.ItemId, out having);
-                    if (having < amount) return Models.Error(412, "not enough tickets");
+                    if (having < amount) return Models.Error(NOT_ENOUGH_FOR_GACHA, "not enough tickets");
                     c.Store.UseItem(c.User, gacha.Cost.ItemId, amount);
                     return null;
                 default:
@@ -299,7 +301,8 @@ namespace GameServer
                     item.name = master.Name;
                     break;
                 default:
-                    item.currency = new CurrencyMaster { platform = "store", name = "gem", description = line.Count + " gems" };
+                    // The store the client buys through (PaidMainCurrencyMasterFactory names: torvatra_games, google_play, app_store).
+                    item.currency = new CurrencyMaster { platform = "google_play", name = "gem", description = line.Count + " gems" };
                     item.name = line.Count + " gems";
                     break;
             }
@@ -319,16 +322,17 @@ namespace GameServer
         /// </summary>
         private static Error CanBuy(ApiContext c, SalesItemMaster line)
         {
-            // Real-money lines go through the store and its receipts, never through /buy.
-            if (line.Paid == (int) Pricing.PaidType.REAL_MONEY) return Models.Error(402, "bought through the store only");
-            // Paid currency is never granted here, so a paid-only price can't be met.
-            if (line.Paid == (int) Pricing.PaidType.CURRENCY_PAID_ONLY) return Models.Error(412, "not enough paid gems");
             int bought;
             c.User.SalesBought.TryGetValue(line.Id, out bought);
             if (line.Limit > 0 && bought >= line.Limit) return Models.Error(412, "sold out");
+            // Real-money lines are paid through the store (the check before it asks only for the limit).
+            if (line.Paid == (int) Pricing.PaidType.REAL_MONEY) return null;
+            // Paid currency is never granted here, so a paid-only price can't be met.
+            if (line.Paid == (int) Pricing.PaidType.CURRENCY_PAID_ONLY) return Models.Error(412, "not enough paid gems");
             if (Having(c, line) < line.Price) return Models.Error(412, "not enough " + PriceResource(c, line));
-            if (line.Type == 1 && c.User.Units.Count + line.Count > c.User.CharacterCapacity) return Models.Error(412, "unit box full");
-            if (line.Type == 2 && c.User.Equipments.Count + line.Count > c.User.EquipmentCapacity) return Models.Error(412, "equipment box full");
+            // The over-limit codes the client tells apart (ShopBuyResult).
+            if (line.Type == 1 && c.User.Units.Count + line.Count > c.User.CharacterCapacity) return Models.Error(10001, "unit box full");
+            if (line.Type == 2 && c.User.Equipments.Count + line.Count > c.User.EquipmentCapacity) return Models.Error(10002, "equipment box full");
             return null;
         }
 
@@ -387,7 +391,8 @@ namespace GameServer
         private static IEnumerable<object> Buy(ApiContext c)
         {
             var line = FindLine(c);
-            var refusal = CanBuy(c, line);
+            // Real-money lines go through the store and its receipts, never through /buy.
+            var refusal = line.Paid == (int) Pricing.PaidType.REAL_MONEY ? Models.Error(402, "bought through the store only") : CanBuy(c, line);
             if (refusal != null) return UserHandlers.One(new App.Models.ShopBuyResult { isSuccess = false, error = refusal, salesItem = SalesItem(c, line) });
             Spend(c, line);
             int bought;

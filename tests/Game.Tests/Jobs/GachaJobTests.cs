@@ -29,5 +29,21 @@ namespace Game.Tests.Jobs
             Assert.Equal(before - gacha.GachaCost.CurrencyRequest, currency.MainCurrency.Value.TotalAmount);
             Assert.Equal(unitsBefore + 1, HavingData.Instance.HavingCharacterList.Value.Count);
         }
+
+        [Fact]
+        public void DrawBeyondTheCurrencyHeldIsRefusedAsNotEnough()
+        {
+            var categories = ServerSession.Await(GachaComponent.Instance.GetGachaList());
+            ServerSession.Await(ConsumableCurrencyData.Instance.RefleshMainCurrency());
+            var held = ConsumableCurrencyData.Instance.MainCurrency.Value.TotalAmount;
+            var gacha = categories.SelectMany(c => c.Gachas).First(g => g.IsCurrencyGacha() && g.GachaCost.CurrencyRequest > held);
+            Assert.False(gacha.CanBePaidBy(ConsumableCurrencyData.Instance));
+
+            var result = ServerSession.Await(GachaComponent.Instance.BuyGacha(gacha.GachaId.Value));
+
+            Assert.Equal(ReceivedGachaResultType.NotEnoughCurrency, result.ResultType);
+            ServerSession.Await(ConsumableCurrencyData.Instance.RefleshMainCurrency());
+            Assert.Equal(held, ConsumableCurrencyData.Instance.MainCurrency.Value.TotalAmount);
+        }
     }
 }
