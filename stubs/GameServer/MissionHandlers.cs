@@ -133,7 +133,8 @@ namespace GameServer
                 if (present.Type == "character" && c.User.Units.Count + present.Count > c.User.CharacterCapacity
                     || present.Type == "equipment" && c.User.Equipments.Count + present.Count > c.User.EquipmentCapacity)
                 {
-                    result.error.Add(Models.Error(412, "box full for present " + id));
+                    // The over-limit codes the client tells apart (ReceivePresentResult).
+                    result.error.Add(Models.Error(present.Type == "character" ? 10001u : 10002u, "box full for present " + id));
                     continue;
                 }
                 var granted = c.Store.Grant(c.User, present.Type, present.MasterId, present.Count);
