@@ -171,8 +171,15 @@ namespace GameServer
             var list = new App.Models.Chapter.QuestList { achievementRate = rate, clearedRate = rate };
             foreach (var quest in chapter.Quests.Where(q => IsQuestOpen(c, chapter, q)))
             {
-                var battle = new QuestBattle { battleId = quest.Id };
-                battle.admissionConsumes.Add(new AdmissionConsume { type = "ap", count = (uint) quest.Ap });
+                // The master data gives quests no mana of their own: neutral, which the client reads by name.
+                var battle = new QuestBattle
+                {
+                    battleId = quest.Id,
+                    questMana = new App.Models.QuestMana { type = App.Models.QuestMana.ManaType.Normal },
+                    recommendedMana = new Mana { type = Mana.ManaType.Normal }
+                };
+                // The client names an AP cost "stamina" (AdmissionConsumeFactory).
+                battle.admissionConsumes.Add(new AdmissionConsume { type = "stamina", count = (uint) quest.Ap });
                 list.quests.Add(new App.Models.Quest
                 {
                     id = quest.Id, type = "battle", name = quest.Name, battle = battle,
@@ -348,7 +355,8 @@ namespace GameServer
             var quest = c.Store.Master.Quest(progress.QuestId);
             var before = Models.GameUser(c.Store, c.User);
             var result = new EndBattleResult { before = before, completeReward = new App.Models.Reward() };
-            if (parameter.battleResult == "win")
+            // The client names the outcome by its ResultType in lower case: "complete" is a win.
+            if (parameter.battleResult == "complete")
             {
                 var gold = quest.Gold + Math.Max(0, Math.Min(parameter.acquiredDropGolds, progress.DropGold));
                 c.User.Gold += gold;
@@ -502,7 +510,7 @@ namespace GameServer
             Consume(c, progress);
             progress.Ended = true;
             var before = new ArenaRank { rankingPoint = (uint) c.User.ArenaPoints };
-            var won = parameter.battleResult == "win";
+            var won = parameter.battleResult == "complete";
             if (won)
             {
                 c.User.ArenaPoints += ARENA_WIN_POINTS;

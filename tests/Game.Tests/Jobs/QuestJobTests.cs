@@ -1,0 +1,41 @@
+using System.Collections.Generic;
+using System.Linq;
+using Program.Scripts.Components.Battle;
+using Program.Scripts.Components.Quest;
+using Program.Scripts.Domains.Battle;
+using Program.Scripts.Domains.Party;
+using UI.Scripts.PageTransitions.Battle;
+using Xunit;
+using DropItem = BattleStage.Scripts.Domain.Item.DropItem;
+
+namespace Game.Tests.Jobs
+{
+    /// <summary>
+    /// A quest as the quest pages and the battle use it: the chapter's quests, the battle begun
+    /// with a party (SelectPartyView), its end reported (PveBattleTransitObject), the result.
+    /// </summary>
+    [Collection(ServerCollection.NAME)]
+    public class QuestJobTests
+    {
+        [Fact]
+        public void AWonQuestBattleEndsInItsResultAndTheQuestIsCleared()
+        {
+            var world = ServerSession.Await(QuestComponent.Instance.GetWorldIDList()).First();
+            var listable = ServerSession.Await(QuestComponent.Instance.GetListableChapters(world)).First();
+            var chapter = ServerSession.Await(QuestComponent.Instance.GetChapter(listable.ID));
+            var quest = chapter.EasyCollection.QuestList.First(q => q.IsBattle() && !q.IsCleared());
+
+            var battle = ServerSession.Await(BattleCompornent.Instance.PostQuestBattleData(chapter.ID, quest.Id, new PartySlot(1), null));
+            Assert.True(battle.IsSuccess);
+            Assert.NotEmpty(battle.Waves);
+            var transit = new PveBattleTransitObject { Quest = quest, Chapter = chapter };
+            transit.SetPartyID(1);
+            var outcome = new BattleResultUpData { Result = ResultType.Complete, DropItems = new List<DropItem>(), ClearTurns = 3 };
+            var result = ServerSession.Await(BattleCompornent.Instance.NotifyQuestBattleResult(battle.ProgressId, transit, outcome));
+
+            Assert.True(result.After.Exp > result.Before.Exp || result.After.Rank > result.Before.Rank);
+            var again = ServerSession.Await(QuestComponent.Instance.GetChapter(listable.ID));
+            Assert.True(again.EasyCollection.QuestList.Single(q => q.Id.Value == quest.Id.Value).IsCleared());
+        }
+    }
+}
