@@ -58,6 +58,12 @@ namespace Start
             {
                 loaded.SetValue(null, null, null);
             }
+            // And the addresses the domain lookup settled on from them.
+            var resolver = Scripts.Find("Program.Scripts.Components.Communication.TellMeDomain.DomainResolver");
+            foreach (var cached in new[] { "_baseUrl", "_assetBundleUrl" })
+            {
+                resolver.GetField(cached, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+            }
         }
 
         private static object Config(string typeName, string fieldName, string value)

@@ -17,6 +17,7 @@ namespace Game.Tests.Program
         [Fact]
         public void JoinRequestIsListedOnBothSidesAndApprovalMakesAMember()
         {
+            EngineLoop.Reset();
             using (var host = GameServerHost.StartNew())
             {
                 Settings.Apply(host.BaseUrl);

@@ -27,7 +27,14 @@ namespace UnityEngine
         public static void Register(string path, Func<Object> make)
         {
             _registered[path] = make;
-            _loaded.Remove(path);
+            // What was loaded from the path before, as any type, is loaded anew.
+            foreach (var key in new List<string>(_loaded.Keys))
+            {
+                if (key.StartsWith(path + "|"))
+                {
+                    _loaded.Remove(key);
+                }
+            }
         }
 
         internal static bool IsRegistered(string path)
