@@ -221,6 +221,11 @@ namespace Start
                     // A UI object is laid out by a RectTransform.
                     Add<RectTransform>(go);
                 }
+                if (name.EndsWith("Button"))
+                {
+                    // A button's script (a ButtonController) sits on the Button it drives.
+                    Add<Button>(go);
+                }
                 return go.GetComponent(type) ?? go.AddComponent(type);
             }
             if (typeof(ScriptableObject).IsAssignableFrom(type))

@@ -215,13 +215,28 @@ namespace Start
             Wire(Get(signUp, "UI.Scripts.Parts.NewUserRegistration"), "PopupCanvas", "_openCloseAnimator", "_okButton", "_closeButton",
                 "_nameInputField", "_warningUserNameGroup");
             Transition(popups, "UI.Scripts.PageTransitions.NewUserRegistrationTransition", signUp);
+
+            // The announcements the home page opens on arrival.
+            var information = Prefab("Information", "UI.Scripts.Parts.Information");
+            var informationView = Get(information, "UI.Scripts.Parts.Information");
+            NodeHolds(informationView, "_scrollViewNode", "UI.Scripts.Parts.Gacha.GachaBannerScrollView");
+            NodeHolds(informationView, "_gachaVisualNode", "UI.Scripts.Parts.Infomation.InformationVisualView");
+            var previous = (GameObject)Scripts.Get(informationView, "_previousGameObject");
+            Add<Button>(previous);
+            Add(previous, "UI.Scripts.Parts.ButtonController");
+            Transition(popups, "UI.Scripts.PageTransitions.InformationTransition", information);
         }
 
         // A reward's character thumbnail node makes the common unit thumbnail.
         private static void UnitThumbnailNode(Component reward)
         {
-            var prefab = (GameObject)Scripts.Get(Scripts.Get(reward, "_commonCharacterThumbnailPartsNode"), "Prefab");
-            Add(prefab, "UI.Scripts.Parts.CommonUnitThumbnail");
+            NodeHolds(reward, "_commonCharacterThumbnailPartsNode", "UI.Scripts.Parts.CommonUnitThumbnail");
+        }
+
+        // The prefab of the script's node factory holds the given part.
+        private static void NodeHolds(Component script, string nodeField, string typeName)
+        {
+            Add((GameObject)Scripts.Get(Scripts.Get(script, nodeField), "Prefab"), typeName);
         }
 
         private static Component Get(GameObject go, string typeName)
