@@ -49,8 +49,8 @@ namespace BattleStage.Scripts.Domain.Models.Core
         // OracleAssistは抜く
         public static bool IsCharacterAction(this BattlePhase phase)
         {
-            // The bounds are exclusive: SuddenAttackOracleUsed through EndTurn.
-            return BattlePhase.SuddenAttack < phase && phase < BattlePhase.AdditionalSkill;
+            // The phases that hold a skill situation in TurnSituation: SuddenAttack through AdditionalAttack.
+            return BattlePhase.BeginTurn < phase && phase < BattlePhase.EndTurn;
         }
 
         public static bool IsOracleAssistCheckPhase(this BattlePhase phase)

@@ -1,0 +1,201 @@
+using System.Globalization;
+using System.Linq;
+using App.Models;
+using BattleStage.Scripts.Controller;
+using BattleStage.Scripts.Domain.Models;
+using BattleStage.Scripts.Domain.Models.Core;
+using BattleStage.Scripts.Domain.Models.Events;
+using BattleStage.Scripts.Domain.Models.Timeline;
+using Program.Scripts.Domains.Battle;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+namespace Game.Tests.Battle
+{
+    /// <summary>
+    /// The battle's rules as the game's domain runs them, without the avatars: a battle built from the
+    /// server's messages, then its turns played as the in-wave scheduler plays them, each action through
+    /// its Process (the model's part) and never its animation.
+    /// </summary>
+    [Collection("engine loop")]
+    public class BattleRulesTests : System.IDisposable
+    {
+        private const string ONE_OPPONENT = "{\"source\": {\"type\": \"TargetSource_Unit\", \"arguments\": {\"opponent\": true, \"fellow\": false, \"self\": false}}, \"filters\": [{\"type\": \"TargetFilter_DeploySlot\", \"arguments\": {\"deployed\": true}}, {\"type\": \"TargetFilter_Existence\", \"arguments\": {\"exist\": true}}, {\"type\": \"TargetFilter_HateWeightedRandom\", \"arguments\": {\"count\": 1}}]}";
+
+        // A skill on one opponent with one effect set of the given category, parts and persistent state.
+        private static string Skill(string name, int recastTurn, string category, string parts, string persistentState = "null") =>
+            "{\"type\": \"active\", \"name\": \"" + name + "\", \"element\": 6, \"recastTurn\": " + recastTurn + ", \"targetSelector\": " + ONE_OPPONENT +
+            ", \"effectSet\": [{\"id\": 1, \"category\": \"" + category + "\", \"behaviours\": [{\"trigger\": {\"type\": \"Factory_OnUseHandler\", \"arguments\": null}, \"filters\": [], \"parts\": [" + parts +
+            "]}], \"persistentState\": " + persistentState + ", \"accuracy\": 1.0}], \"evaluators\": [{\"testers\": [], \"priority\": \"Normal\", \"weight\": 1.0}]}";
+
+        private static string Attack(string name, float quantity, int recastTurn = 0) =>
+            Skill(name, recastTurn, "Damage", "{\"type\": \"Behaviour_AttackDamage\", \"arguments\": {\"quantity\": " + quantity.ToString(CultureInfo.InvariantCulture) + ", \"hitCount\": 1, \"element\": 0}}");
+
+        private static BattleCharacter Character(string id, uint hp, uint attack, uint defence, uint agility, params string[] skills)
+        {
+            var c = new BattleCharacter
+            {
+                resourceID = id, name = id, eponym = id, level = 1,
+                element = CharacterGroupMaster.Element.NORMAL,
+                unitType = CharacterGroupMaster.UnitType.ATTACKER,
+                status = new CharacterStatus { hp = hp, attack = attack, defence = defence, agility = agility, hate = 100 },
+            };
+            for (var i = 0; i < skills.Length; i++) c.activeSkills.Add(new App.Models.Skill { id = i + 1, body = skills[i] });
+            return c;
+        }
+
+        private static BattleParty Party(BattleCharacter member) =>
+            new BattleParty { formation = new BattleFormation { member1 = member } };
+
+        /// <summary>
+        /// The battle page's work up to the first frame of the battle scene (as BattleRunTests does it).
+        /// </summary>
+        private static QuestBattleData StartBattle(BattleCharacter hero, params BattleCharacter[] foes)
+        {
+            // The battle page makes the battle's data before the battle scene is there.
+            LeaveBattleScene();
+            var result = new BeginBattleResult { progressId = 1, battleSeed = 7, party = Party(hero), battle = new App.Models.Battle() };
+            for (var i = 0; i < foes.Length; i++)
+            {
+                result.battle.waves.Add(new App.Models.Wave { step = i, party = Party(foes[i]), background = "bg_1", bgmID = "" });
+            }
+            CharacterUnitFactory.UnitID = 1;
+            var data = QuestBattleDataFactory.Make(result);
+            BattleController controller = null;
+            EngineLoop.Build(() =>
+            {
+                if (global::UI.Scripts.Sound.SoundPlayer.Instance == null)
+                {
+                    new GameObject("SoundPlayer").AddComponent<global::UI.Scripts.Sound.SoundPlayer>();
+                }
+                new GameObject("stage_cam").AddComponent<Camera>();
+                Scene.Child(GameObject.Find("stage_cam"), "effect_retract_camera").AddComponent<Camera>();
+                controller = new GameObject("BattleController").AddComponent<BattleController>();
+                Scene.WireAll(controller, 0);
+            });
+            // The title's music has made the sound manager before any battle.
+            Assert.NotNull(global::UI.Scripts.Sound.SoundPlayer.Instance.SoundManager);
+            controller.Initialize(data, data.ResourceIdList.Select(id => Scene.Prefab(id, typeof(BattleStage.Scripts.Avatar.Avatar))).ToList());
+            EngineLoop.RunFrame();
+            return data;
+        }
+
+        /// <summary>
+        /// The battle scene's objects go as the scene unloads (the controller's OnDestroy ends the battle's
+        /// observers); the sound player stays, as it does in the game.
+        /// </summary>
+        private static void LeaveBattleScene()
+        {
+            foreach (var root in new[] { "BattleController", "stage_cam" }.Select(GameObject.Find).Where(go => go != null))
+            {
+                Object.DestroyImmediate(root);
+            }
+        }
+
+        public void Dispose()
+        {
+            LeaveBattleScene();
+        }
+
+        /// <summary>
+        /// One turn as InWaveScheduler runs its phases (turn begin, sudden attack, main action, counter and
+        /// additional attack, turn end), with the timeline's next unit acting through its action's Process.
+        /// Returns the unit that acted, or null when no turn starts.
+        /// </summary>
+        private static CharacterUnit PlayTurn()
+        {
+            if (!ModelRoot.Director.NextTurn())
+            {
+                return null;
+            }
+            var turn = TurnSituation.Current;
+            turn.ProceedPhase();
+            EventCenter.Fire(new Event_TurnBegin(turn));
+            turn.UpdateExtraStatusOnTurnBegining();
+            while (turn.ProceedPhase() != BattlePhase.MainTurnAction)
+            {
+            }
+            var unit = TimelineModel.Instance.Dequeue().Unit;
+            new PhaseTask(PhaseTask.PhaseTaskType.SKILL, unit, null).MakeAction().Process();
+            while (turn.ProceedPhase() != BattlePhase.EndTurn)
+            {
+            }
+            turn.UpdateExtraStatusOnTurnBegining();
+            EventCenter.Fire(new Event_BeforeTurnEnd(turn));
+            return unit;
+        }
+
+        [Fact]
+        public void AStrikeTakesAttackOverDefenceFromHpAndTheWaveIsWonWhenItsLastEnemyFalls()
+        {
+            // Damage = quantity * attack / (defence / 250 + 1), times a roll of 0.95..1.05, rounded up:
+            // 1 * 500 / (250 / 250 + 1) = 250, so one strike takes 238..263.
+            var data = StartBattle(Character("hero", 3000, 500, 250, 150, Attack("Strike", 1f)),
+                Character("foe", 400, 100, 250, 10, Attack("Claw", 1f)),
+                Character("boss", 400, 100, 250, 10, Attack("Claw", 1f)));
+            var model = ModelRoot.Instance;
+            var hero = model.PlayerParty.Leader;
+            var foe = model.EnemyParty.Leader;
+
+            Assert.Same(hero, PlayTurn());
+            Assert.InRange(foe.Status.HP.Value, 400 - 263, 400 - 238);
+            Assert.True(foe.Exists);
+
+            Assert.Same(hero, PlayTurn());
+            Assert.Equal(0, foe.Status.HP.Value);
+            Assert.False(foe.Exists);
+            // No turn starts while a side has no living unit; the first wave's scheduler ends it as won.
+            Assert.Null(PlayTurn());
+            Assert.True(data.Waves.OfType<InWaveScheduler>().First().IsWin);
+        }
+
+        [Fact]
+        public void ADebuffLastsTwoTurnsOfItsTargetAndItsChangeIsUndoneWhenItEnds()
+        {
+            // The foe's only skill halves the hero's attack for 2 of the hero's own turns.
+            const string weaken = "{\"type\": \"Behaviour_RateBuffDebuff\", \"arguments\": {\"rate\": -0.5, \"parameter\": \"Attack\"}}";
+            const string twoTurns = "{\"statusInfo\": {\"name\": \"Weakened\", \"sortGroup\": \"Debuff\"}, \"expirators\": [{\"type\": \"StateExpirator_AtTurnCount\", \"arguments\": {\"turns\": 2}}]}";
+            StartBattle(Character("hero", 3000, 500, 250, 150, Attack("Strike", 0.01f)),
+                Character("foe", 99999, 100, 250, 10, Skill("Weaken", 0, "Debuff", weaken, twoTurns)));
+            var hero = ModelRoot.Instance.PlayerParty.Leader;
+            var foe = ModelRoot.Instance.EnemyParty.Leader;
+
+            // The hero acts about ten times as often as the foe (ticks of 100 / agility): it acts until the
+            // foe's first turn, and the two turns after it are the hero's.
+            for (var i = 0; PlayTurn() != foe; i++)
+            {
+                Assert.True(i < 30);
+                Assert.Equal(500f, hero.Status.Attack.Value);
+            }
+            Assert.Equal(250f, hero.Status.Attack.Value);
+
+            Assert.Same(hero, PlayTurn());
+            Assert.Equal(250f, hero.Status.Attack.Value);
+            Assert.Single(hero.Status.PersistentStateCollection.GetActiveEffects());
+
+            // Its second turn is its last: the debuff ends with that turn and the attack is whole again.
+            Assert.Same(hero, PlayTurn());
+            Assert.Equal(500f, hero.Status.Attack.Value);
+            Assert.Empty(hero.Status.PersistentStateCollection.GetEffectList());
+        }
+
+        [Fact]
+        public void AutoPlayUsesAReadySkillAndTheBasicAttackWhileItRecasts()
+        {
+            // Smash recasts for 2 turns of the battle: used on turn 1, usable again on turn 3.
+            StartBattle(Character("hero", 3000, 500, 250, 150, Attack("Strike", 0.01f), Attack("Smash", 0.02f, recastTurn: 2)),
+                Character("foe", 99999, 100, 250, 10, Attack("Claw", 0.01f)));
+            BattleController.Instance.BattleOptionModel.EnableAuto.Property.Value = true;
+            var hero = ModelRoot.Instance.PlayerParty.Leader;
+
+            var used = Enumerable.Range(0, 3).Select(_ =>
+            {
+                Assert.Same(hero, PlayTurn());
+                return TurnSituation.Current.TurnAction.ActiveSkill.Skill.Name;
+            }).ToArray();
+
+            Assert.Equal(new[] { "Smash", "Strike", "Smash" }, used);
+        }
+    }
+}
