@@ -197,12 +197,18 @@ namespace Start
             if (type == typeof(GameObject))
             {
                 var go = isPrefab ? Resources.CreatePrefab(name) : Child(owner, name);
-                // What an object is named for, it holds: "CharaButton" a Button, "NoticeIcon" an Image.
-                if (name.EndsWith("Button"))
+                // What an object is named for, it holds: "CharaButton" a Button, "NoticeIcon" or
+                // "ArrowIconGameObject" an Image, "DateTextGameObject" a Text.
+                var role = name.EndsWith("GameObject") ? name.Substring(0, name.Length - "GameObject".Length) : name;
+                if (role.EndsWith("Button"))
                 {
                     Add<Button>(go);
                 }
-                else if (name.EndsWith("Icon") || name.EndsWith("Image"))
+                else if (role.EndsWith("Text"))
+                {
+                    Add<Text>(go);
+                }
+                else if (role.EndsWith("Icon") || role.EndsWith("Image"))
                 {
                     Add<Image>(go);
                 }

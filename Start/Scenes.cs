@@ -26,6 +26,9 @@ namespace Start
 
         private const string NOTICE_ICON = "UI.Scripts.Parts.NoticeIconView";
 
+        // The child of an announcement line that Information finds by name.
+        private const string INFORMATION_TITLE = "InformationList";
+
         public static void RegisterAll()
         {
             SceneManager.RegisterScene(FIRST_SCENE, BuildOutGame);
@@ -219,8 +222,12 @@ namespace Start
             // The announcements the home page opens on arrival.
             var information = Prefab("Information", "UI.Scripts.Parts.Information");
             var informationView = Get(information, "UI.Scripts.Parts.Information");
+            Wire(informationView, "_animator", "OpenCloseAnimator");
             NodeHolds(informationView, "_scrollViewNode", "UI.Scripts.Parts.Gacha.GachaBannerScrollView");
             NodeHolds(informationView, "_gachaVisualNode", "UI.Scripts.Parts.Infomation.InformationVisualView");
+            // Each announcement's line is made from the title list object, whose child holds the line's view.
+            var titleLine = Child((GameObject)Scripts.Get(informationView, "_titleListGameObject"), INFORMATION_TITLE);
+            Add(titleLine, "UI.Scripts.Parts.RelicEnhancer.InformationTitleView");
             var previous = (GameObject)Scripts.Get(informationView, "_previousGameObject");
             Add<Button>(previous);
             Add(previous, "UI.Scripts.Parts.ButtonController");
