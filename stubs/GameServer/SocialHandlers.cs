@@ -242,9 +242,9 @@ namespace GameServer
             var parameter = c.Require<CreateGuildRequestParameter>();
             var name = (parameter.name ?? string.Empty).Trim();
             Func<uint, string, IEnumerable<object>> refuse = (code, why) => UserHandlers.One(new CreateGuildResult { isSuccess = false, error = Models.Error(code, why) });
-            if (c.User.GuildId != 0) return refuse(412, "already in a guild");
+            if (c.User.GuildId != 0) return refuse(11001, "already in a guild");
             if (name.Length == 0) return refuse(400, "no name");
-            if (c.Store.Guilds.Values.Any(g => g.Name == name)) return refuse(409, "name taken");
+            if (c.Store.Guilds.Values.Any(g => g.Name == name)) return refuse(11002, "name taken");
             if (c.User.Gold < GUILD_CREATE_GOLD) return refuse(412, "not enough gold");
             c.Store.SpendGold(c.User, GUILD_CREATE_GOLD);
             var guild = new GuildState { Id = c.Store.NextId(), Name = name, IconId = 1, MasterId = c.User.Id, CreatedAt = Store.Now, Introduction = string.Empty, Message = string.Empty };
