@@ -129,11 +129,35 @@ namespace GameServer
                 id = master.Id,
                 grade = (uint) grade,
                 @group = Group(master),
-                statusMaster = new CharacterStatusMaster(),
+                statusMaster = StatusMaster(master, grade),
                 defaultSkill = master.Skill == 0 ? null : data.Skill(master.Skill)
             };
             character.activeSkills.AddRange((master.ActiveSkills ?? new List<int>()).Select(data.Skill));
             return character;
+        }
+
+        /// <summary>
+        /// The grade's stat range as Stat grows it: level 1, its top level, and its top level with
+        /// the limit fully broken; the rates are the fixed ones every unit has (see Unit).
+        /// </summary>
+        public static CharacterStatusMaster StatusMaster(CharacterMaster master, int grade)
+        {
+            var low = new OwnedUnit { Grade = grade, Level = 1 };
+            var top = new OwnedUnit { Grade = grade, Level = MaxUnitLevel(grade) };
+            var broken = new OwnedUnit { Grade = grade, Level = MaxUnitLevel(grade), BreakLimit = UnitHandlers.MAX_BREAK_LIMIT };
+            Func<int, StatusIntParameterMaster> range = value => new StatusIntParameterMaster
+            {
+                min = (int) Stat(value, low), maxTier1 = (int) Stat(value, top), maxTier2 = (int) Stat(value, broken)
+            };
+            Func<float, StatusRateParameterMaster> rate = value => new StatusRateParameterMaster { min = value, maxTier1 = value, maxTier2 = value };
+            return new CharacterStatusMaster
+            {
+                hp = range(master.Hp), attack = range(master.Attack), defence = range(master.Defence), agility = range(master.Agility),
+                hate = new StatusIntParameterMaster { min = 100, maxTier1 = 100, maxTier2 = 100 },
+                guardRate = rate(0.1f), criticalRate = rate(0.1f), criticalAttackDamageRate = rate(1.5f),
+                additionalAttackRate = rate(0), avoidRate = rate(0), counterAttackRate = rate(0),
+                debuffEffectiveRate = rate(0), debuffTolerant = rate(0), unexpectedAttackRate = rate(0)
+            };
         }
 
         public static App.Models.Equipment Equipment(Store store, OwnedEquipment equipment)
