@@ -104,7 +104,7 @@ namespace GameServer
     public class PresentMaster
     {
         public string Text { get; set; }
-        /// <summary>item, equipment, character, or summon (a ticket for one draw of gacha Id).</summary>
+        /// <summary>item, equipment, character, summon (a ticket for one draw of gacha Id), or selectable (a ticket for one first-grade unit of rarity Id, of the player's choice).</summary>
         public string Type { get; set; }
         public int Id { get; set; }
         public int Count { get; set; }

@@ -125,7 +125,8 @@ namespace GameServer
             foreach (var id in parameter.presentIds)
             {
                 var present = c.User.Presents.FirstOrDefault(p => p.Id == id);
-                if (present == null || present.Type == "summon")
+                // Tickets are opened on their own paths.
+                if (present == null || present.Type == "summon" || present.Type == "selectable")
                 {
                     result.error.Add(Models.Error(404, "no present " + id));
                     continue;

@@ -338,6 +338,12 @@ namespace GameServer
                         itemID = masterId, resourceID = gacha.Banner, grade = 1, name = "Summon ticket", count = count,
                         type = App.Models.PresentContent.PresentType.Item
                     };
+                case "selectable":
+                    return new PresentContent
+                    {
+                        itemID = masterId, resourceID = "selectable_ticket_" + masterId, grade = masterId, name = "Selectable ticket",
+                        count = count, type = App.Models.PresentContent.PresentType.SelectableTicket
+                    };
                 default:
                     var item = store.Master.Item(masterId);
                     return new PresentContent

@@ -34,10 +34,32 @@ namespace GameServer
                 c.User.PresentLog.Add(ticket);
                 return UserHandlers.One(Draw(c, FindGacha(c, ticket.MasterId)));
             });
-            // Selectable tickets are not in the master data, nor among what presents and shops give.
+            // A selectable ticket is a present that gives one unit of its rarity, of the player's choice;
+            // no item is such a ticket.
             router.Get("/selectable_tickets/selection/{}", c => throw ApiError.NotFound("no selectable ticket " + c.Arg(0)));
-            router.Get("/selectable_tickets/{}", c => throw ApiError.NotFound("no selectable ticket " + c.Arg(0)));
-            router.Post("/selectable_tickets/{}", c => throw ApiError.NotFound("no selectable ticket " + c.Arg(0)));
+            router.Get("/selectable_tickets/{}", c =>
+            {
+                var ticket = FindSelectableTicket(c);
+                var detail = new SelectionTicketDetail { presentID = (uint) ticket.Id, contents = new SelectionTicketContents() };
+                detail.contents.units.AddRange(TicketChoices(c, ticket).Select(m => new SelectableUnit
+                {
+                    master = new ListableCharacter { id = m.Id, grade = (uint) m.Grade, @group = Models.Group(m) }, level = 1, count = 1
+                }));
+                return UserHandlers.One(detail);
+            });
+            router.Post("/selectable_tickets/{}", c =>
+            {
+                var ticket = FindSelectableTicket(c);
+                var choice = c.Require<SelectableItemParameter>();
+                var master = TicketChoices(c, ticket).FirstOrDefault(m => choice.type == SelectableItemParameter.Type.Unit && m.Id == choice.id);
+                if (master == null) return UserHandlers.One(new SelectionTicketResult { error = Models.Error(404, "not a choice of ticket " + ticket.Id) });
+                if (c.User.Units.Count >= c.User.CharacterCapacity) return UserHandlers.One(new SelectionTicketResult { error = Models.Error(10001, "unit box full") });
+                var unit = (OwnedUnit) c.Store.Grant(c.User, "character", master.Id, 1);
+                c.User.Presents.Remove(ticket);
+                ticket.ReceivedAt = Store.Now;
+                c.User.PresentLog.Add(ticket);
+                return UserHandlers.One(new SelectionTicketResult { isSuccess = true, havingUnit = Models.ListableUnit(c.Store, c.User, unit) });
+            });
 
             router.Get("/shop/advertising", c => c.Store.Master.ShowCases.Select(s => (object) new Advertising
             {
@@ -112,6 +134,21 @@ namespace GameServer
         private static IEnumerable<object> Unpaid(bool parsed)
         {
             return UserHandlers.One(new ReceivePaymentResult { isSuccess = false, code = "UNPAID", message = "the purchase was not paid" });
+        }
+
+        private static PresentEntry FindSelectableTicket(ApiContext c)
+        {
+            var ticket = c.User.Presents.FirstOrDefault(p => p.Id == c.IntArg(0) && p.Type == "selectable");
+            if (ticket == null) throw ApiError.NotFound("no selectable ticket " + c.Arg(0));
+            return ticket;
+        }
+
+        /// <summary>
+        /// The first-grade units of the ticket's rarity (its master id).
+        /// </summary>
+        private static IEnumerable<CharacterMaster> TicketChoices(ApiContext c, PresentEntry ticket)
+        {
+            return c.Store.Master.Characters.Where(m => m.Rarity == ticket.MasterId && m.Grade == 1);
         }
 
         private static GachaMaster FindGacha(ApiContext c, int id)
