@@ -81,7 +81,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Rewards go to the present box; a mission not reached or already taken is refused.
+        /// Rewards are granted at once and listed as received (the client shows them and reloads its
+        /// currencies); a mission not reached or already taken, or whose reward finds its box full, is refused.
         /// </summary>
         private static IEnumerable<object> ReceiveMissions(ApiContext c)
         {
@@ -96,14 +97,12 @@ namespace GameServer
                     result.error.Add(Models.Error(412, "mission " + id + " can't be received"));
                     continue;
                 }
+                var reward = new PresentEntry { Text = "Mission: " + master.Description, Type = master.Reward.Type, MasterId = master.Reward.Id, Count = master.Reward.Count };
+                if (!Give(c, result, reward)) continue;
                 c.User.MissionsReceived.Add(id);
-                c.User.Presents.Add(new PresentEntry
-                {
-                    Id = c.Store.NextId(), Text = "Mission: " + master.Description, Type = master.Reward.Type,
-                    MasterId = master.Reward.Id, Count = master.Reward.Count, CreatedAt = Store.Now
-                });
             }
-            result.unreceivedCount = c.User.Presents.Count;
+            result.isSuccess = result.error.Count == 0;
+            result.unreceivedCount = result.error.Count;
             return UserHandlers.One(result);
         }
 
@@ -130,32 +129,41 @@ namespace GameServer
                     result.error.Add(Models.Error(404, "no present " + id));
                     continue;
                 }
-                if (present.Type == "character" && c.User.Units.Count + present.Count > c.User.CharacterCapacity
-                    || present.Type == "equipment" && c.User.Equipments.Count + present.Count > c.User.EquipmentCapacity)
-                {
-                    // The over-limit codes the client tells apart (ReceivePresentResult).
-                    result.error.Add(Models.Error(present.Type == "character" ? 10001u : 10002u, "box full for present " + id));
-                    continue;
-                }
-                var granted = c.Store.Grant(c.User, present.Type, present.MasterId, present.Count);
+                if (!Give(c, result, present)) continue;
                 c.User.Presents.Remove(present);
                 present.ReceivedAt = Store.Now;
                 c.User.PresentLog.Add(present);
-                result.received.Add(Received(c.Store, present, granted));
-                if (present.Type == "character")
-                {
-                    var character = c.Store.Master.Character(present.MasterId);
-                    result.newCharacter.Add(new NewCharacter
-                    {
-                        id = character.Id, groupID = (uint) character.GroupId, grade = (uint) character.Grade, name = character.Name,
-                        unitType = character.UnitType.ToString(), crownName = character.Name, affiliation = string.Empty,
-                        worldID = 1, resourceID = character.ResourceId
-                    });
-                }
             }
             result.isSuccess = result.error.Count == 0;
             result.unreceivedCount = c.User.Presents.Count(p => p.Type != "summon");
             return UserHandlers.One(result);
+        }
+
+        /// <summary>
+        /// Grants what a present or a reward names and lists it as received, unless the box it goes to is full.
+        /// </summary>
+        private static bool Give(ApiContext c, ReceivePresentResult result, PresentEntry present)
+        {
+            if (present.Type == "character" && c.User.Units.Count + present.Count > c.User.CharacterCapacity
+                || present.Type == "equipment" && c.User.Equipments.Count + present.Count > c.User.EquipmentCapacity)
+            {
+                // The over-limit codes the client tells apart (ReceivePresentResult).
+                result.error.Add(Models.Error(present.Type == "character" ? 10001u : 10002u, "box full for " + present.Text));
+                return false;
+            }
+            var granted = c.Store.Grant(c.User, present.Type, present.MasterId, present.Count);
+            result.received.Add(Received(c.Store, present, granted));
+            if (present.Type == "character")
+            {
+                var character = c.Store.Master.Character(present.MasterId);
+                result.newCharacter.Add(new NewCharacter
+                {
+                    id = character.Id, groupID = (uint) character.GroupId, grade = (uint) character.Grade, name = character.Name,
+                    unitType = character.UnitType.ToString(), crownName = character.Name, affiliation = string.Empty,
+                    worldID = 1, resourceID = character.ResourceId
+                });
+            }
+            return true;
         }
 
         private static ReceivedPresent Received(Store store, PresentEntry present, object granted)
