@@ -129,11 +129,31 @@ namespace GameServer
                 id = master.Id,
                 grade = (uint) grade,
                 @group = Group(master),
-                statusMaster = new CharacterStatusMaster(),
+                statusMaster = StatusMaster(master, grade),
                 defaultSkill = master.Skill == 0 ? null : data.Skill(master.Skill)
             };
             character.activeSkills.AddRange((master.ActiveSkills ?? new List<int>()).Select(data.Skill));
             return character;
+        }
+
+        /// <summary>
+        /// The stats at level 1, at the level cap, and at the cap with every limit broken; the rates
+        /// don't grow and are those of a unit's status.
+        /// </summary>
+        private static CharacterStatusMaster StatusMaster(CharacterMaster master, int grade)
+        {
+            var first = new OwnedUnit { Grade = grade };
+            var capped = new OwnedUnit { Grade = grade, Level = MaxUnitLevel(grade) };
+            var broken = new OwnedUnit { Grade = grade, Level = MaxUnitLevel(grade), BreakLimit = UnitHandlers.MAX_BREAK_LIMIT };
+            Func<int, StatusIntParameterMaster> grows = v => new StatusIntParameterMaster { min = (int) Stat(v, first), maxTier1 = (int) Stat(v, capped), maxTier2 = (int) Stat(v, broken) };
+            Func<float, StatusRateParameterMaster> rate = v => new StatusRateParameterMaster { min = v, maxTier1 = v, maxTier2 = v };
+            return new CharacterStatusMaster
+            {
+                hp = grows(master.Hp), attack = grows(master.Attack), defence = grows(master.Defence), agility = grows(master.Agility),
+                hate = new StatusIntParameterMaster { min = 100, maxTier1 = 100, maxTier2 = 100 },
+                guardRate = rate(0.1f), criticalRate = rate(0.1f), criticalAttackDamageRate = rate(1.5f), additionalAttackRate = rate(0),
+                avoidRate = rate(0), counterAttackRate = rate(0), debuffEffectiveRate = rate(0), debuffTolerant = rate(0), unexpectedAttackRate = rate(0)
+            };
         }
 
         public static App.Models.Equipment Equipment(Store store, OwnedEquipment equipment)

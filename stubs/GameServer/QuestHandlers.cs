@@ -407,17 +407,34 @@ namespace GameServer
         public static App.Models.ArenaStatus ArenaStatus(Store store, UserState user)
         {
             var ranking = store.Users.Count(u => u.ArenaPoints > user.ArenaPoints) + 1;
-            // A class every 100 points.
-            var classId = 1 + user.ArenaPoints / 100;
+            var rank = Rank(user.ArenaPoints);
             return new App.Models.ArenaStatus
             {
-                isBeginnerClass = classId == 1,
-                classID = (uint) classId,
-                className = classId == 1 ? "Beginner" : "Class " + classId,
+                isBeginnerClass = rank.classID == 1,
+                classID = rank.classID,
+                className = rank.className,
                 totalRankingNumber = (uint) ranking,
                 rankingPoint = (uint) user.ArenaPoints,
-                needRpForNextArenaClass = (uint) (classId * 100 - user.ArenaPoints),
-                winningStreakNumber = (uint) user.ArenaStreak
+                needRpForNextArenaClass = rank.classID * 100 - (uint) user.ArenaPoints,
+                winningStreakNumber = (uint) user.ArenaStreak,
+                gameStatus = Games(user)
+            };
+        }
+
+        /// <summary>
+        /// A class every 100 points.
+        /// </summary>
+        private static ArenaRank Rank(int points)
+        {
+            var classId = 1 + points / 100;
+            return new ArenaRank { rankingPoint = (uint) points, classID = (uint) classId, className = classId == 1 ? "Beginner" : "Class " + classId };
+        }
+
+        private static App.Models.ArenaStatus.GameStatus Games(UserState user)
+        {
+            return new App.Models.ArenaStatus.GameStatus
+            {
+                gameCount = (uint) (user.ArenaWins + user.ArenaLosses), winCount = (uint) user.ArenaWins, loseCount = (uint) user.ArenaLosses
             };
         }
 
@@ -425,7 +442,7 @@ namespace GameServer
         {
             return users.OrderByDescending(u => u.ArenaPoints).Select((u, i) => new ArenaListItem
             {
-                gameUser = Models.GameUser(c.Store, u), rank = new ArenaRank { rankingPoint = (uint) u.ArenaPoints },
+                gameUser = Models.GameUser(c.Store, u), rank = Rank(u.ArenaPoints),
                 isSelf = u == c.User, rankingNumber = (uint) (i + 1)
             });
         }
@@ -499,7 +516,7 @@ namespace GameServer
             return new MatchPlayer
             {
                 name = user.Name, icon = user.Icon, guild = SocialHandlers.Guild(guild),
-                rank = new ArenaRank { rankingPoint = (uint) user.ArenaPoints }
+                rank = Rank(user.ArenaPoints)
             };
         }
 
@@ -509,12 +526,13 @@ namespace GameServer
             var parameter = c.Require<EndBattleParameter>();
             Consume(c, progress);
             progress.Ended = true;
-            var before = new ArenaRank { rankingPoint = (uint) c.User.ArenaPoints };
+            var before = Rank(c.User.ArenaPoints);
             var won = parameter.battleResult == "complete";
             if (won)
             {
                 c.User.ArenaPoints += ARENA_WIN_POINTS;
                 c.User.ArenaStreak++;
+                c.User.ArenaWins++;
                 c.User.Gold += ARENA_WIN_GOLD;
                 c.Store.AddItem(c.User, ArenaCoin(c.Store).Id, ARENA_WIN_COINS);
             }
@@ -522,11 +540,12 @@ namespace GameServer
             {
                 c.User.ArenaPoints = Math.Max(0, c.User.ArenaPoints - ARENA_LOSE_POINTS);
                 c.User.ArenaStreak = 0;
+                c.User.ArenaLosses++;
             }
             return UserHandlers.One(new EndMatchResult
             {
-                before = before, after = new ArenaRank { rankingPoint = (uint) c.User.ArenaPoints },
-                pp = won ? (uint) ARENA_WIN_POINTS : 0u, winningStreakNumber = (uint) c.User.ArenaStreak, isSuccess = true
+                before = before, after = Rank(c.User.ArenaPoints),
+                pp = won ? (uint) ARENA_WIN_POINTS : 0u, winningStreakNumber = (uint) c.User.ArenaStreak, gameStatus = Games(c.User), isSuccess = true
             });
         }
     }

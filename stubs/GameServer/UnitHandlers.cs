@@ -10,7 +10,7 @@ namespace GameServer
 {
     public static class UnitHandlers
     {
-        private const int MAX_BREAK_LIMIT = 4;
+        public const int MAX_BREAK_LIMIT = 4;
         private const int BREAK_LIMIT_GOLD_PER_GRADE = 500;
         private const int MATERIAL_EXPERIENCE = 100;
         private const int ENHANCE_GOLD_PER_GRADE = 100;

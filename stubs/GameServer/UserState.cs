@@ -38,6 +38,8 @@ namespace GameServer
         public string DataLinkToken;
         public long DataLinkCreatedAt;
         public int ArenaStreak;
+        public int ArenaWins;
+        public int ArenaLosses;
         public int GuildMemberType;
         public bool MypageScenarioSeen;
         /// <summary>Offered as a supporter (SupportUserHttp.Entry at login).</summary>

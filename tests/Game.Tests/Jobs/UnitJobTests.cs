@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Program.Scripts.Components.Character;
-using Program.Scripts.Domains.Character;
 using Program.Scripts.Domains.MyData;
 using Xunit;
 using Character = Program.Scripts.Domains.Character.Character;
