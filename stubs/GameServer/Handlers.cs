@@ -12,6 +12,7 @@ namespace GameServer
             GuildEntryHandlers.Add(router);
             UnitHandlers.Add(router);
             QuestHandlers.Add(router);
+            EventHandlers.Add(router);
             ShopHandlers.Add(router);
         }
     }

@@ -25,6 +25,7 @@ namespace GameServer
         public List<MissionMasterData> Missions { get; set; }
         public List<UserIconMaster> UserIcons { get; set; }
         public List<GuildIconMaster> GuildIcons { get; set; }
+        public List<EventMaster> Events { get; set; }
 
         public static MasterData Load(string path)
         {
@@ -186,6 +187,33 @@ namespace GameServer
         public int Level { get; set; }
         /// <summary>The character ids of the enemies, wave by wave; the last wave is the boss.</summary>
         public List<List<int>> Waves { get; set; }
+    }
+
+    /// <summary>
+    /// A limited-quest event: its own quests, and limited quests that a key opens for a while.
+    /// </summary>
+    public class EventMaster
+    {
+        public int Id { get; set; }
+        public string ResourceId { get; set; }
+        public string BgmId { get; set; }
+        /// <summary>Unix seconds: the play period runs from Start to PlayEnd, the loot period from there to LootEnd.</summary>
+        public long Start { get; set; }
+        public long PlayEnd { get; set; }
+        public long LootEnd { get; set; }
+        public int KeyItem { get; set; }
+        /// <summary>Keys given on the user's first visit in the play period.</summary>
+        public int KeyGift { get; set; }
+        /// <summary>Keys one opening of the limited quests takes.</summary>
+        public int KeyCost { get; set; }
+        public int CurrencyItem { get; set; }
+        /// <summary>How long the limited quests stay open once opened.</summary>
+        public int OpenMinutes { get; set; }
+        /// <summary>Tries each limited quest allows.</summary>
+        public int Challenges { get; set; }
+        public int HowToPlayPages { get; set; }
+        public ChapterMaster Chapter { get; set; }
+        public ChapterMaster LimitedChapter { get; set; }
     }
 
     public class GachaMaster

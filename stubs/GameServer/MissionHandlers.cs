@@ -13,7 +13,7 @@ namespace GameServer
         {
             router.Get("/missions", c => UserHandlers.One(List(c.Store, c.User)));
             router.Post("/missions/{}/receive", ReceiveMissions);
-            // No events are in the master data, so event missions are empty lists.
+            // The master data gives events no missions, so event missions are empty lists.
             router.Get("/missions/event/{}/{}", c => UserHandlers.One(new EventMissionList()));
             router.Post("/missions/event/{}/{}/receive", c => throw ApiError.NotFound("no event " + c.Arg(1)));
 

@@ -69,9 +69,6 @@ namespace GameServer
             }));
             router.Get("/episode/event/list", c => null);
             router.Post("/episode/character/{}/read", c => throw ApiError.NotFound("no character episode " + c.Arg(0)));
-            // EventLimitedQuestHttp posts for the info and puts to open; no event is in the master data.
-            router.Post("/event/limited_quest/{}/info", c => throw ApiError.NotFound("no event " + c.Arg(0)));
-            router.Put("/event/limited_quest/{}/open_quest", c => throw ApiError.NotFound("no event " + c.Arg(0)));
 
             router.Get("/arena", c =>
             {
@@ -144,7 +141,7 @@ namespace GameServer
             return index <= 0 || c.User.ClearedQuests.Contains(chapter.Quests[index - 1].Id);
         }
 
-        private static int ClearedRate(ApiContext c, ChapterMaster chapter)
+        public static int ClearedRate(ApiContext c, ChapterMaster chapter)
         {
             return chapter.Quests.Count == 0 ? 0 : 100 * chapter.Quests.Count(q => c.User.ClearedQuests.Contains(q.Id)) / chapter.Quests.Count;
         }
@@ -169,23 +166,7 @@ namespace GameServer
             if (!IsChapterOpen(c, chapter)) throw ApiError.PreconditionFailed("chapter " + chapter.Id + " is not open");
             var rate = ClearedRate(c, chapter);
             var list = new App.Models.Chapter.QuestList { achievementRate = rate, clearedRate = rate };
-            foreach (var quest in chapter.Quests.Where(q => IsQuestOpen(c, chapter, q)))
-            {
-                // The master data gives quests no mana of their own: neutral, which the client reads by name.
-                var battle = new QuestBattle
-                {
-                    battleId = quest.Id,
-                    questMana = new App.Models.QuestMana { type = App.Models.QuestMana.ManaType.Normal },
-                    recommendedMana = new Mana { type = Mana.ManaType.Normal }
-                };
-                // The client names an AP cost "stamina" (AdmissionConsumeFactory).
-                battle.admissionConsumes.Add(new AdmissionConsume { type = "stamina", count = (uint) quest.Ap });
-                list.quests.Add(new App.Models.Quest
-                {
-                    id = quest.Id, type = "battle", name = quest.Name, battle = battle,
-                    isNew = !c.User.ClearedQuests.Contains(quest.Id), isCleared = c.User.ClearedQuests.Contains(quest.Id)
-                });
-            }
+            list.quests.AddRange(chapter.Quests.Where(q => IsQuestOpen(c, chapter, q)).Select(q => Quest(c, q)));
             var result = new App.Models.Chapter
             {
                 id = chapter.Id, name = chapter.Name, number = chapter.Number, synopsis = chapter.Name,
@@ -196,6 +177,27 @@ namespace GameServer
             result.normalQuestList = list;
             result.hardQuestList = list;
             return result;
+        }
+
+        /// <summary>
+        /// A battle quest as the client's QuestFactory reads it.
+        /// </summary>
+        public static App.Models.Quest Quest(ApiContext c, QuestMaster quest)
+        {
+            // The master data gives quests no mana of their own: neutral, which the client reads by name.
+            var battle = new QuestBattle
+            {
+                battleId = quest.Id,
+                questMana = new App.Models.QuestMana { type = App.Models.QuestMana.ManaType.Normal },
+                recommendedMana = new Mana { type = Mana.ManaType.Normal }
+            };
+            // The client names an AP cost "stamina" (AdmissionConsumeFactory).
+            battle.admissionConsumes.Add(new AdmissionConsume { type = "stamina", count = (uint) quest.Ap });
+            return new App.Models.Quest
+            {
+                id = quest.Id, type = "battle", name = quest.Name, battle = battle,
+                isNew = !c.User.ClearedQuests.Contains(quest.Id), isCleared = c.User.ClearedQuests.Contains(quest.Id)
+            };
         }
 
         private static BattleProgress Battle(ApiContext c, int id, bool match)

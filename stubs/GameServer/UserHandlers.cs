@@ -90,7 +90,6 @@ namespace GameServer
                 c.User.MessagesRead.Add(id);
                 return null;
             });
-            router.Get("/event/openlist", c => One(new EventOpenList()));
             router.Get("/words", c => null);
             router.Put("/words/{}/see", c => throw ApiError.NotFound("no word " + c.Arg(0)));
             router.Get("/characters/voice_patterns", c => null);
@@ -333,7 +332,7 @@ namespace GameServer
                 achievedButNoRewardReceiveNotBeginner = MissionHandlers.Receivable(store, user).Any(m => m.Kind != "beginner"),
                 achievedButNoRewardReceiveBeginner = MissionHandlers.Receivable(store, user).Any(m => m.Kind == "beginner"),
                 friendRequestIsComming = SocialHandlers.IncomingRequestsOf(store, user).Any(),
-                eventInSession = false,
+                eventInSession = EventHandlers.InProgress(store).Any(),
                 hasNewEpisode = false
             };
         }

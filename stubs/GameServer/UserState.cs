@@ -76,6 +76,10 @@ namespace GameServer
         public Dictionary<int, int> GachaDraws = new Dictionary<int, int>();
         public Dictionary<int, int> SalesBought = new Dictionary<int, int>();
         public Dictionary<int, BattleProgress> Battles = new Dictionary<int, BattleProgress>();
+        /// <summary>Events whose first visit (and its key gift) this user has had.</summary>
+        public HashSet<int> EventsVisited = new HashSet<int>();
+        /// <summary>Until when a key keeps each event's limited quests open, by event id.</summary>
+        public Dictionary<int, long> EventQuestsOpenUntil = new Dictionary<int, long>();
 
         public void Count(string counter, int by = 1)
         {

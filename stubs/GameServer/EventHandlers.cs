@@ -1,0 +1,158 @@
+// Stand-in for the game's server: limited-time events, their limited quests and the keys that open them (EventHttp,
+// EventLimitedQuestHttp).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using App.Models;
+
+namespace GameServer
+{
+    public static class EventHandlers
+    {
+        // EventType.LimitedQuest, the one kind of event the client knows.
+        private const int LIMITED_QUEST_EVENT_TYPE = 1;
+
+        public static void Add(Router router)
+        {
+            router.Get("/event/openlist", c =>
+            {
+                var list = new EventOpenList();
+                list.info.AddRange(InProgress(c.Store).Select(e => new EventOpenInfo { eventTypeId = LIMITED_QUEST_EVENT_TYPE, eventId = e.Id }));
+                return UserHandlers.One(list);
+            });
+            // EventLimitedQuestHttp posts for the info and puts to open, both without a body.
+            router.Post("/event/limited_quest/{}/info", Info);
+            router.Put("/event/limited_quest/{}/open_quest", OpenQuests);
+        }
+
+        /// <summary>
+        /// The events from their start to the end of their loot period.
+        /// </summary>
+        public static IEnumerable<EventMaster> InProgress(Store store)
+        {
+            var now = Store.Now;
+            return store.Master.Events.Where(e => e.Start <= now && now < e.LootEnd);
+        }
+
+        private static EventMaster Find(ApiContext c)
+        {
+            var found = InProgress(c.Store).FirstOrDefault(e => e.Id == c.IntArg(0));
+            if (found == null) throw ApiError.NotFound("no event in progress " + c.Arg(0));
+            return found;
+        }
+
+        private static IEnumerable<object> Info(ApiContext c)
+        {
+            var ev = Find(c);
+            var now = Store.Now;
+            var playing = now < ev.PlayEnd;
+            // The first visit in the play period gives the keys; this answer alone tells of them.
+            var gifted = 0;
+            if (playing && c.User.EventsVisited.Add(ev.Id) && ev.KeyGift > 0)
+            {
+                c.Store.AddItem(c.User, ev.KeyItem, ev.KeyGift);
+                gifted = ev.KeyGift;
+            }
+            var info = new App.Models.EventLimitedQuest
+            {
+                eventId = ev.Id,
+                period = playing ? App.Models.EventLimitedQuest.EventPeriod.PlayPeriod : App.Models.EventLimitedQuest.EventPeriod.LootPeriod,
+                // The master data gives events no missions and no show case: nothing to claim, no show case id.
+                claimableMissionRewardsNum = 0,
+                claimableShopRewardsNum = 0,
+                eventShowCaseId = 0,
+                resourceId = ev.ResourceId,
+                bgmId = ev.BgmId,
+                limitedQuestLockedRemainSecond = OpenSeconds(c, ev),
+                eventQuestKey = Item(c, ev.KeyItem),
+                eventCurrency = Item(c, ev.CurrencyItem),
+                notification = new App.Models.EventNotification { keyItemGiftedAmount = gifted, questUnlocked = gifted > 0 && CanOpen(c, ev) },
+                eventQuestChapter = Chapter(c, ev, ev.Chapter, false),
+                limitedQuestsChapter = Chapter(c, ev, ev.LimitedChapter, true),
+                subtutorial = new SubtutorialInfo { popupPages = ev.HowToPlayPages, popupResourceId = ev.ResourceId },
+                currentPeriodRemainingSeconds = (int) ((playing ? ev.PlayEnd : ev.LootEnd) - now)
+            };
+            info.limitedQuestInfo.AddRange(Statuses(c, ev));
+            return UserHandlers.One(info);
+        }
+
+        /// <summary>
+        /// Spends the event's keys to open its limited quests for the master's minutes, within the play period.
+        /// </summary>
+        private static IEnumerable<object> OpenQuests(ApiContext c)
+        {
+            var ev = Find(c);
+            // 412 is a refusal the client doesn't retry.
+            if (Store.Now >= ev.PlayEnd) throw ApiError.PreconditionFailed("event " + ev.Id + " is past its play period");
+            if (OpenSeconds(c, ev) > 0) throw ApiError.PreconditionFailed("the limited quests of event " + ev.Id + " are open already");
+            c.Store.UseItem(c.User, ev.KeyItem, ev.KeyCost);
+            c.User.EventQuestsOpenUntil[ev.Id] = Math.Min(Store.Now + ev.OpenMinutes * 60L, ev.PlayEnd);
+            var result = new EventLimitedQuestOpenQuest
+            {
+                eventId = ev.Id,
+                limitedQuestLockedRemainSecond = OpenSeconds(c, ev),
+                eventQuestKey = Item(c, ev.KeyItem),
+                limitedQuestsChapter = Chapter(c, ev, ev.LimitedChapter, true)
+            };
+            result.limitedQuestInfo.AddRange(Statuses(c, ev));
+            return UserHandlers.One(result);
+        }
+
+        private static int OpenSeconds(ApiContext c, EventMaster ev)
+        {
+            long until;
+            return c.User.EventQuestsOpenUntil.TryGetValue(ev.Id, out until) ? (int) Math.Max(0, until - Store.Now) : 0;
+        }
+
+        private static int Held(ApiContext c, int itemId)
+        {
+            int held;
+            return c.User.Items.TryGetValue(itemId, out held) ? held : 0;
+        }
+
+        private static bool CanOpen(ApiContext c, EventMaster ev)
+        {
+            return Store.Now < ev.PlayEnd && OpenSeconds(c, ev) == 0 && Held(c, ev.KeyItem) >= ev.KeyCost;
+        }
+
+        /// <summary>
+        /// One status a limited quest, in the chapter's order: open, else openable with the keys held, else not.
+        /// </summary>
+        private static IEnumerable<LimitedQuest> Statuses(ApiContext c, EventMaster ev)
+        {
+            var status = OpenSeconds(c, ev) > 0 ? LimitedQuest.CardStatus.Released
+                : CanOpen(c, ev) ? LimitedQuest.CardStatus.ReleasePossible
+                : LimitedQuest.CardStatus.ReleaseImpossible;
+            return ev.LimitedChapter.Quests.Select(q => new LimitedQuest { cardStatus = status });
+        }
+
+        private static EventLimitedQuestItem Item(ApiContext c, int itemId)
+        {
+            var master = c.Store.Master.Item(itemId);
+            return new EventLimitedQuestItem { id = master.Id, name = master.Name, count = Held(c, itemId), resourceId = master.ResourceId };
+        }
+
+        private static App.Models.Chapter Chapter(ApiContext c, EventMaster ev, ChapterMaster chapter, bool limited)
+        {
+            var rate = QuestHandlers.ClearedRate(c, chapter);
+            var list = new App.Models.Chapter.QuestList { achievementRate = rate, clearedRate = rate };
+            foreach (var quest in chapter.Quests)
+            {
+                var message = QuestHandlers.Quest(c, quest);
+                // The limited quest cards show their tries; no battle of an event quest is served, so none is counted.
+                if (limited) message.battle.challengeLimit = new ChallengeLimit { currentCount = 0, maxCount = (uint) ev.Challenges };
+                list.quests.Add(message);
+            }
+            var result = new App.Models.Chapter
+            {
+                id = chapter.Id, name = chapter.Name, number = chapter.Number, synopsis = chapter.Name,
+                questBgResourceID = ev.ResourceId, showMaterialPage = false
+            };
+            // One difficulty is in the master data; it answers for all three.
+            result.easyQuestList = list;
+            result.normalQuestList = list;
+            result.hardQuestList = list;
+            return result;
+        }
+    }
+}
