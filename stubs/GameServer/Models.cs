@@ -9,7 +9,8 @@ namespace GameServer
     public static class Models
     {
 
-        public const int MAX_GRADE = 5;
+        // The client's top grade (Grade.MAX): evolution stops there and limit breaks start.
+        public const int MAX_GRADE = 7;
         public const int MAX_EQUIPMENT_LEVEL = 20;
 
         public static App.Models.GameUser GameUser(Store store, UserState user)
@@ -88,7 +89,7 @@ namespace GameServer
                 favorite = unit.Locked,
                 acquisitionAt = (uint) unit.AcquiredAt,
                 isOwner = true,
-                isCanEvolution = unit.Level >= MaxUnitLevel(unit.Grade) && unit.Grade < MAX_GRADE,
+                isCanEvolution = unit.Level >= MaxUnitLevel(unit.BreakLimit) && unit.Grade < MAX_GRADE,
                 isNew = unit.IsNew,
                 status = new ListableCharacterStatus
                 {
@@ -133,18 +134,21 @@ namespace GameServer
                 defaultSkill = master.Skill == 0 ? null : data.Skill(master.Skill)
             };
             character.activeSkills.AddRange((master.ActiveSkills ?? new List<int>()).Select(data.Skill));
+            character.evolutionMaterial.AddRange(UnitHandlers.EvolutionMaterials(data, grade));
             return character;
         }
 
         /// <summary>
         /// The grade's stat range as Stat grows it: level 1, its top level, and its top level with
-        /// the limit fully broken; the rates are the fixed ones every unit has (see Unit).
+        /// the limit fully broken (only the top grade breaks limits); the rates are the fixed ones
+        /// every unit has (see Unit).
         /// </summary>
         public static CharacterStatusMaster StatusMaster(CharacterMaster master, int grade)
         {
             var low = new OwnedUnit { Grade = grade, Level = 1 };
-            var top = new OwnedUnit { Grade = grade, Level = MaxUnitLevel(grade) };
-            var broken = new OwnedUnit { Grade = grade, Level = MaxUnitLevel(grade), BreakLimit = UnitHandlers.MAX_BREAK_LIMIT };
+            var top = new OwnedUnit { Grade = grade, Level = MaxUnitLevel(0) };
+            var breaks = grade == MAX_GRADE ? UnitHandlers.MAX_BREAK_LIMIT : 0;
+            var broken = new OwnedUnit { Grade = grade, Level = MaxUnitLevel(breaks), BreakLimit = breaks };
             Func<int, StatusIntParameterMaster> range = value => new StatusIntParameterMaster
             {
                 min = (int) Stat(value, low), maxTier1 = (int) Stat(value, top), maxTier2 = (int) Stat(value, broken)
@@ -191,16 +195,38 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Each grade raises the level cap by ten.
+        /// The level cap as the client has it (Strength.MaxLevel): 50 at every grade, and 4 more a
+        /// limit break.
         /// </summary>
-        public static int MaxUnitLevel(int grade)
+        public static int MaxUnitLevel(int breakLimit)
         {
-            return 20 + 10 * grade;
+            return 50 + 4 * breakLimit;
         }
 
+        /// <summary>
+        /// The highest level a unit of the grade can reach (Grade.MaxLevel): the top grade's with
+        /// the limit fully broken, else the unbroken cap.
+        /// </summary>
+        public static int MaxLevelOfGrade(int grade)
+        {
+            return MaxUnitLevel(grade == MAX_GRADE ? UnitHandlers.MAX_BREAK_LIMIT : 0);
+        }
+
+        /// <summary>
+        /// Experience from a level to the next.
+        /// </summary>
         public static int UnitExperience(int level)
         {
             return level * 80;
+        }
+
+        /// <summary>
+        /// The experience counted from level 1 at which a level is reached; a unit's experience
+        /// counts from level 1 too, as the client reads it against the level table.
+        /// </summary>
+        public static int LevelThreshold(int level)
+        {
+            return Enumerable.Range(1, level - 1).Sum(UnitExperience);
         }
 
         /// <summary>

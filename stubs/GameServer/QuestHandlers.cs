@@ -365,7 +365,7 @@ namespace GameServer
                 foreach (var id in c.User.Parties[progress.Slot].Where(id => id != 0))
                 {
                     var unit = c.User.Units.FirstOrDefault(u => u.Id == id);
-                    if (unit != null) UnitExperience(unit, quest.Experience);
+                    if (unit != null) UnitHandlers.AddExperience(unit, quest.Experience);
                 }
                 var offered = progress.Drops.ToList();
                 foreach (var drop in parameter.dropItemList)
@@ -392,16 +392,6 @@ namespace GameServer
             result.overHavingChara = c.User.Units.Count > c.User.CharacterCapacity;
             result.overHavingEquip = c.User.Equipments.Count > c.User.EquipmentCapacity;
             return UserHandlers.One(result);
-        }
-
-        private static void UnitExperience(OwnedUnit unit, int experience)
-        {
-            unit.Experience += experience;
-            while (unit.Level < Models.MaxUnitLevel(unit.Grade) && unit.Experience >= Models.UnitExperience(unit.Level))
-            {
-                unit.Experience -= Models.UnitExperience(unit.Level);
-                unit.Level++;
-            }
         }
 
         public static App.Models.ArenaStatus ArenaStatus(Store store, UserState user)

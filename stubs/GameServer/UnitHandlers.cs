@@ -10,7 +10,8 @@ namespace GameServer
 {
     public static class UnitHandlers
     {
-        public const int MAX_BREAK_LIMIT = 4;
+        // The client's Character.NUM_OF_MAX_BREAK_LIMIT_FOR_BREAK_LIMIT.
+        public const int MAX_BREAK_LIMIT = 5;
         private const int BREAK_LIMIT_GOLD_PER_GRADE = 500;
         private const int MATERIAL_EXPERIENCE = 100;
         private const int ENHANCE_GOLD_PER_GRADE = 100;
@@ -68,12 +69,7 @@ namespace GameServer
                 .Select(m => (object) new ListableCharacter { id = m.Id, grade = (uint) m.Grade, @group = Models.Group(m) }));
 
             router.Post("/characters/sell", SellUnits);
-            router.Get("/characters/master/break_limit/materials", c =>
-            {
-                var materials = new BreakLimitMaterials();
-                materials.golds.AddRange(Grades().Select(g => new BreakLimitGold { grade = (uint) g, consumeAmount = (uint) (BREAK_LIMIT_GOLD_PER_GRADE * g) }));
-                return UserHandlers.One(materials);
-            });
+            router.Get("/characters/master/break_limit/materials", c => UserHandlers.One(BreakLimitTable(c.Store.Master)));
             router.Get("/characters/master/enhancement/gold_table", c => Grades().Select(g => (object) new EnhancementGoldTable
             {
                 grade = (uint) g, consumeGold = (uint) (ENHANCE_GOLD_PER_GRADE * g)
@@ -81,18 +77,18 @@ namespace GameServer
             router.Get("/characters/master/sell_table", c => Grades().Select(g => (object) SellProfit(g)));
             router.Get("/characters/master/experience_table", c => Grades().SelectMany(g => new[]
             {
-                (object) new EnhancementExperience { grade = (uint) g, materialType = CharacterGroupMaster.MaterialType.CHARACTER, experience = (uint) (MATERIAL_EXPERIENCE * g) },
-                new EnhancementExperience { grade = (uint) g, materialType = CharacterGroupMaster.MaterialType.MATERIAL, experience = (uint) (MATERIAL_EXPERIENCE * g * 2) }
+                (object) new EnhancementExperience { grade = (uint) g, materialType = CharacterGroupMaster.MaterialType.CHARACTER, experience = (uint) MaterialExperience(g, CharacterGroupMaster.MaterialType.CHARACTER) },
+                new EnhancementExperience { grade = (uint) g, materialType = CharacterGroupMaster.MaterialType.MATERIAL, experience = (uint) MaterialExperience(g, CharacterGroupMaster.MaterialType.MATERIAL) }
             }));
             router.Get("/characters/master/level_tables/{}", c => LevelTable(c.IntArg(0)));
-            router.Get("/characters/master/evolution/gold_table", c => Grades().Select(g => (object) new EvolutionGold
+            router.Get("/characters/master/evolution/gold_table", c => Grades().Where(g => g < Models.MAX_GRADE).Select(g => (object) new EvolutionGold
             {
                 fromGrade = (uint) g, consumeGold = (uint) (EVOLUTION_GOLD_PER_GRADE * g)
             }));
             router.Get("/characters/master/{}/evolution_prediction", c =>
             {
                 var unit = c.Store.Unit(c.User, c.IntArg(0));
-                var predicted = new OwnedUnit { Id = unit.Id, CharacterId = unit.CharacterId, Grade = Math.Min(Models.MAX_GRADE, unit.Grade + 1), Level = unit.Level, BreakLimit = unit.BreakLimit, AcquiredAt = unit.AcquiredAt };
+                var predicted = new OwnedUnit { Id = unit.Id, CharacterId = unit.CharacterId, Grade = Math.Min(Models.MAX_GRADE, unit.Grade + 1), BreakLimit = unit.BreakLimit, AcquiredAt = unit.AcquiredAt };
                 return UserHandlers.One(Models.Unit(c.Store, c.User, predicted));
             });
             // Unit ids are unique over all users, so another user's unit (a supporter, a profile's
@@ -216,12 +212,71 @@ namespace GameServer
 
         private static IEnumerable<object> LevelTable(int grade)
         {
-            var total = 0;
-            for (var level = 1; level <= Models.MaxUnitLevel(grade); level++)
+            return Enumerable.Range(1, Models.MaxLevelOfGrade(grade)).Select(level => (object) new LevelThreshold
             {
-                yield return new LevelThreshold { level = (uint) level, experience = (uint) total };
-                total += Models.UnitExperience(level);
+                level = (uint) level, experience = (uint) Models.LevelThreshold(level)
+            });
+        }
+
+        /// <summary>
+        /// What a material unit of the grade gives, before the same-element bonus.
+        /// </summary>
+        private static int MaterialExperience(int grade, CharacterGroupMaster.MaterialType type)
+        {
+            return type == CharacterGroupMaster.MaterialType.MATERIAL ? MATERIAL_EXPERIENCE * grade * 2 : MATERIAL_EXPERIENCE * grade;
+        }
+
+        /// <summary>
+        /// Evolving from a grade below the top takes evolution stones, as many as the grade.
+        /// </summary>
+        public static List<EvolutionMaterial> EvolutionMaterials(MasterData data, int grade)
+        {
+            var materials = new List<EvolutionMaterial>();
+            if (grade >= Models.MAX_GRADE) return materials;
+            var stone = data.Item(EVOLUTION_STONE);
+            materials.Add(new EvolutionMaterial
+            {
+                item_master_id = (uint) stone.Id, name = stone.Name, description = stone.Name, icon_id = stone.ResourceId, amount = (uint) grade
+            });
+            return materials;
+        }
+
+        /// <summary>
+        /// Evolution stones a limit break takes besides the material unit: one for each grade the
+        /// material lacks of the top.
+        /// </summary>
+        private static int BreakLimitStones(int materialGrade)
+        {
+            return Models.MAX_GRADE - materialGrade;
+        }
+
+        /// <summary>
+        /// A limit break's cost goes by the material unit's grade alone: gold and stones. The
+        /// client looks its row up by element, the material's grade and the base's valuation, so
+        /// every element and valuation has its row.
+        /// </summary>
+        private static BreakLimitMaterials BreakLimitTable(MasterData data)
+        {
+            var table = new BreakLimitMaterials();
+            table.golds.AddRange(Grades().Select(g => new BreakLimitGold { grade = (uint) g, consumeAmount = (uint) (BREAK_LIMIT_GOLD_PER_GRADE * g) }));
+            var stone = data.Item(EVOLUTION_STONE);
+            var elements = Enum.GetValues(typeof(CharacterGroupMaster.Element)).Cast<CharacterGroupMaster.Element>().Where(e => e != CharacterGroupMaster.Element.NONE);
+            foreach (var element in elements)
+            {
+                foreach (var valuation in data.Characters.Select(m => m.Rarity).Distinct())
+                {
+                    foreach (var grade in Grades())
+                    {
+                        var row = new BreakLimitItems { mana = element.ToString().ToLowerInvariant(), grade = (uint) grade, valuation = (uint) valuation };
+                        if (BreakLimitStones(grade) > 0)
+                        {
+                            row.items.Add(new BreakLimitItem { itemID = (uint) stone.Id, resourceID = stone.ResourceId, consumeCount = (uint) BreakLimitStones(grade) });
+                        }
+                        table.items.Add(row);
+                    }
+                }
             }
+            return table;
         }
 
         private static SellProfit SellProfit(int grade)
@@ -249,15 +304,17 @@ namespace GameServer
             return unit;
         }
 
-        private static void AddExperience(OwnedUnit unit, int experience)
+        /// <summary>
+        /// Experience counts from level 1 and stops at the cap's threshold.
+        /// </summary>
+        public static void AddExperience(OwnedUnit unit, int experience)
         {
-            unit.Experience += experience;
-            while (unit.Level < Models.MaxUnitLevel(unit.Grade) && unit.Experience >= Models.UnitExperience(unit.Level))
+            var cap = Models.MaxUnitLevel(unit.BreakLimit);
+            unit.Experience = Math.Min(unit.Experience + experience, Models.LevelThreshold(cap));
+            while (unit.Level < cap && unit.Experience >= Models.LevelThreshold(unit.Level + 1))
             {
-                unit.Experience -= Models.UnitExperience(unit.Level);
                 unit.Level++;
             }
-            if (unit.Level >= Models.MaxUnitLevel(unit.Grade)) unit.Experience = 0;
         }
 
         private static IEnumerable<object> Enhance(ApiContext c)
@@ -265,15 +322,15 @@ namespace GameServer
             var unit = c.Store.Unit(c.User, c.IntArg(0));
             var ids = c.Require<EnhancementUnitParameter>().materialUserUnitIds.Distinct().ToList();
             if (ids.Count == 0) throw ApiError.NotAcceptable("no materials");
-            if (unit.Level >= Models.MaxUnitLevel(unit.Grade)) throw ApiError.PreconditionFailed("level is at its cap");
+            if (unit.Level >= Models.MaxUnitLevel(unit.BreakLimit)) throw ApiError.PreconditionFailed("level is at its cap");
             var materials = ids.Select(id => Material(c, id, unit.Id)).ToList();
-            var baseElement = c.Store.Master.Character(unit.CharacterId).Element;
+            var baseElement = QuestHandlers.ElementOf(c.Store.Master.Character(unit.CharacterId).Element);
             var experience = materials.Sum(m =>
             {
-                var master = c.Store.Master.Character(m.CharacterId);
-                var gained = MATERIAL_EXPERIENCE * m.Grade * m.Level;
-                // Same element counts half again.
-                return master.Element == baseElement ? gained * 3 / 2 : gained;
+                var element = QuestHandlers.ElementOf(c.Store.Master.Character(m.CharacterId).Element);
+                var gained = MaterialExperience(m.Grade, Models.Group(c.Store.Master.Character(m.CharacterId)).materialType);
+                // The same element, or none, counts half again (AcquisitionExperienceTable).
+                return element == baseElement || element == CharacterGroupMaster.Element.NORMAL ? gained * 3 / 2 : gained;
             });
             c.Store.SpendGold(c.User, ENHANCE_GOLD_PER_GRADE * unit.Grade * materials.Count);
             var great = c.Store.Random.NextDouble() < GREAT_SUCCESS_RATE;
@@ -290,35 +347,52 @@ namespace GameServer
             });
         }
 
+        private static bool Holds(UserState user, int itemId, int count)
+        {
+            int held;
+            user.Items.TryGetValue(itemId, out held);
+            return held >= count;
+        }
+
         /// <summary>
-        /// A unit at its level cap goes up a grade for gold and evolution stones (as many as its grade).
+        /// A unit below the top grade and at its level cap goes up a grade, back to level 1, for gold
+        /// by grade and its grade's evolution materials.
         /// </summary>
         private static IEnumerable<object> Evolve(ApiContext c)
         {
             var unit = c.Store.Unit(c.User, c.IntArg(0));
-            if (unit.Grade >= Models.MAX_GRADE || unit.Level < Models.MaxUnitLevel(unit.Grade))
+            if (unit.Grade >= Models.MAX_GRADE || unit.Level < Models.MaxUnitLevel(unit.BreakLimit))
             {
                 throw ApiError.PreconditionFailed("unit can't evolve yet");
             }
-            int stones;
-            c.User.Items.TryGetValue(EVOLUTION_STONE, out stones);
-            if (stones < unit.Grade) throw ApiError.PreconditionFailed("not enough evolution stones");
+            var materials = EvolutionMaterials(c.Store.Master, unit.Grade);
+            if (materials.Any(m => !Holds(c.User, (int) m.item_master_id, (int) m.amount))) throw ApiError.PreconditionFailed("not enough evolution materials");
             c.Store.SpendGold(c.User, EVOLUTION_GOLD_PER_GRADE * unit.Grade);
-            c.Store.UseItem(c.User, EVOLUTION_STONE, unit.Grade);
+            foreach (var material in materials) c.Store.UseItem(c.User, (int) material.item_master_id, (int) material.amount);
             unit.Grade++;
+            unit.Level = 1;
+            unit.Experience = 0;
             return UserHandlers.One(new EvolutionUnitResult { unit = Models.Unit(c.Store, c.User, unit) });
         }
 
         /// <summary>
-        /// Breaking a limit uses up another unit of the same character, and gold by grade.
+        /// Only a top-grade unit breaks its limit, five times at most, each raising its level cap; a
+        /// break uses up another unit of its group, with gold and stones by that unit's grade.
         /// </summary>
         private static IEnumerable<object> BreakLimit(ApiContext c)
         {
             var unit = c.Store.Unit(c.User, c.IntArg(0));
-            var material = Material(c, c.Require<BreakLimitCharacterParameter>().materialHavingChatacterID, unit.Id);
-            if (material.CharacterId != unit.CharacterId) throw ApiError.PreconditionFailed("not the same character");
+            if (unit.Grade != Models.MAX_GRADE) throw ApiError.PreconditionFailed("only the top grade breaks its limit");
             if (unit.BreakLimit >= MAX_BREAK_LIMIT) throw ApiError.PreconditionFailed("limit fully broken");
-            c.Store.SpendGold(c.User, BREAK_LIMIT_GOLD_PER_GRADE * unit.Grade);
+            var material = Material(c, c.Require<BreakLimitCharacterParameter>().materialHavingChatacterID, unit.Id);
+            if (c.Store.Master.Character(material.CharacterId).GroupId != c.Store.Master.Character(unit.CharacterId).GroupId)
+            {
+                throw ApiError.PreconditionFailed("not the same group");
+            }
+            var stones = BreakLimitStones(material.Grade);
+            if (!Holds(c.User, EVOLUTION_STONE, stones)) throw ApiError.PreconditionFailed("not enough evolution stones");
+            c.Store.SpendGold(c.User, BREAK_LIMIT_GOLD_PER_GRADE * material.Grade);
+            if (stones > 0) c.Store.UseItem(c.User, EVOLUTION_STONE, stones);
             c.User.Units.Remove(material);
             unit.BreakLimit++;
             return UserHandlers.One(new BreakLimitCharacterResult { character = Models.Unit(c.Store, c.User, unit) });
