@@ -11,6 +11,8 @@ namespace GameServer
     {
         // EventType.LimitedQuest, the one kind of event the client knows.
         private const int LIMITED_QUEST_EVENT_TYPE = 1;
+        // QuestBattleErrorCode.TimeLimited: SelectPartyView tells the player the quest can't be played now.
+        private const uint TIME_LIMITED = 13002;
 
         public static void Add(Router router)
         {
@@ -32,6 +34,46 @@ namespace GameServer
         {
             var now = Store.Now;
             return store.Master.Events.Where(e => e.Start <= now && now < e.LootEnd);
+        }
+
+        /// <summary>
+        /// The event in progress one of whose chapters has this id, or null.
+        /// </summary>
+        public static EventMaster OfChapter(Store store, int chapterId)
+        {
+            return InProgress(store).FirstOrDefault(e => e.Chapter.Id == chapterId || e.LimitedChapter.Id == chapterId);
+        }
+
+        /// <summary>
+        /// An event's quests are played in its play period, its limited quests while a key keeps them open and
+        /// tries are left today; else a 412 with the code the client's battle start handles.
+        /// </summary>
+        public static void RequirePlayable(ApiContext c, EventMaster ev, QuestMaster quest)
+        {
+            if (Store.Now >= ev.PlayEnd) throw ApiError.PreconditionFailed("event " + ev.Id + " is past its play period", TIME_LIMITED);
+            if (!ev.LimitedChapter.Quests.Contains(quest)) return;
+            if (OpenSeconds(c, ev) == 0) throw ApiError.PreconditionFailed("the limited quests of event " + ev.Id + " are not open", TIME_LIMITED);
+            if (Plays(c, quest) >= ev.Challenges) throw ApiError.PreconditionFailed("quest " + quest.Id + " has no tries left today", TIME_LIMITED);
+        }
+
+        /// <summary>
+        /// A limited quest's ended battle is one of its tries.
+        /// </summary>
+        public static void CountPlay(ApiContext c, QuestMaster quest)
+        {
+            if (!c.Store.Master.Events.Any(e => e.LimitedChapter.Quests.Contains(quest))) return;
+            List<long> plays;
+            if (!c.User.LimitedQuestPlays.TryGetValue(quest.Id, out plays)) c.User.LimitedQuestPlays[quest.Id] = plays = new List<long>();
+            plays.Add(Store.Now);
+        }
+
+        /// <summary>
+        /// The tries of a limited quest today (a UTC day).
+        /// </summary>
+        private static int Plays(ApiContext c, QuestMaster quest)
+        {
+            List<long> plays;
+            return c.User.LimitedQuestPlays.TryGetValue(quest.Id, out plays) ? plays.Count(t => t / 86400 == Store.Now / 86400) : 0;
         }
 
         private static EventMaster Find(ApiContext c)
@@ -116,14 +158,18 @@ namespace GameServer
         }
 
         /// <summary>
-        /// One status a limited quest, in the chapter's order: open, else openable with the keys held, else not.
+        /// One status a limited quest, in the chapter's order: its tries of today used up, else open, else openable
+        /// with the keys held, else not.
         /// </summary>
         private static IEnumerable<LimitedQuest> Statuses(ApiContext c, EventMaster ev)
         {
             var status = OpenSeconds(c, ev) > 0 ? LimitedQuest.CardStatus.Released
                 : CanOpen(c, ev) ? LimitedQuest.CardStatus.ReleasePossible
                 : LimitedQuest.CardStatus.ReleaseImpossible;
-            return ev.LimitedChapter.Quests.Select(q => new LimitedQuest { cardStatus = status });
+            return ev.LimitedChapter.Quests.Select(q => new LimitedQuest
+            {
+                cardStatus = Plays(c, q) >= ev.Challenges ? LimitedQuest.CardStatus.FinishedToday : status
+            });
         }
 
         private static EventLimitedQuestItem Item(ApiContext c, int itemId)
@@ -139,8 +185,8 @@ namespace GameServer
             foreach (var quest in chapter.Quests)
             {
                 var message = QuestHandlers.Quest(c, quest);
-                // The limited quest cards show their tries; no battle of an event quest is served, so none is counted.
-                if (limited) message.battle.challengeLimit = new ChallengeLimit { currentCount = 0, maxCount = (uint) ev.Challenges };
+                // The limited quest cards show their tries of today.
+                if (limited) message.battle.challengeLimit = new ChallengeLimit { currentCount = (uint) Plays(c, quest), maxCount = (uint) ev.Challenges };
                 list.quests.Add(message);
             }
             var result = new App.Models.Chapter

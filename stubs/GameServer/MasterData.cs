@@ -69,9 +69,17 @@ namespace GameServer
             get { return Worlds.SelectMany(w => w.Chapters); }
         }
 
+        /// <summary>
+        /// The worlds' chapters and the events' own.
+        /// </summary>
+        public IEnumerable<ChapterMaster> AllChapters
+        {
+            get { return Chapters.Concat(Events.SelectMany(e => new[] { e.Chapter, e.LimitedChapter })); }
+        }
+
         public QuestMaster Quest(int id)
         {
-            var found = Chapters.SelectMany(c => c.Quests).FirstOrDefault(q => q.Id == id);
+            var found = AllChapters.SelectMany(c => c.Quests).FirstOrDefault(q => q.Id == id);
             if (found == null) throw ApiError.NotFound("no quest " + id);
             return found;
         }

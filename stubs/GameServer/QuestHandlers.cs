@@ -307,10 +307,13 @@ namespace GameServer
         private static IEnumerable<object> BeginBattle(ApiContext c)
         {
             var parameter = c.Require<BeginBattleParameter>();
-            var chapter = FindChapter(c, parameter.chapterId);
+            // The client sends an event quest with its event's chapter (EventLimitedQuestInfo's chapters).
+            var ev = EventHandlers.OfChapter(c.Store, parameter.chapterId);
+            var chapter = ev == null ? FindChapter(c, parameter.chapterId) : ev.Chapter.Id == parameter.chapterId ? ev.Chapter : ev.LimitedChapter;
             var quest = chapter.Quests.FirstOrDefault(q => q.Id == parameter.questId);
             if (quest == null) throw ApiError.NotFound("no quest " + parameter.questId + " in chapter " + chapter.Id);
-            if (!IsQuestOpen(c, chapter, quest)) throw ApiError.PreconditionFailed("quest is not open");
+            if (ev != null) EventHandlers.RequirePlayable(c, ev, quest);
+            else if (!IsQuestOpen(c, chapter, quest)) throw ApiError.PreconditionFailed("quest is not open");
             // Too little AP is the refusal the client waits for (412 is in its through codes).
             if (c.User.Ap < quest.Ap) throw ApiError.PreconditionFailed("not enough AP");
             var members = PartyOf(c, c.User, parameter.slotNumber);
@@ -355,6 +358,7 @@ namespace GameServer
             Consume(c, progress);
             progress.Ended = true;
             var quest = c.Store.Master.Quest(progress.QuestId);
+            EventHandlers.CountPlay(c, quest);
             var before = Models.GameUser(c.Store, c.User);
             var result = new EndBattleResult { before = before, completeReward = new App.Models.Reward() };
             // The client names the outcome by its ResultType in lower case: "complete" is a win.
@@ -385,7 +389,7 @@ namespace GameServer
                 }
                 var first = c.User.ClearedQuests.Add(quest.Id);
                 c.User.Count("quest");
-                var chapter = c.Store.Master.Chapters.First(ch => ch.Quests.Contains(quest));
+                var chapter = c.Store.Master.AllChapters.First(ch => ch.Quests.Contains(quest));
                 var next = chapter.Quests.SkipWhile(q => q != quest).Skip(1).FirstOrDefault();
                 result.showNextEpisode = first && next != null;
                 result.nextStoryQuestID = next == null ? 0u : (uint) next.Id;

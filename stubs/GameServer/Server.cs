@@ -110,6 +110,7 @@ namespace GameServer
             catch (ApiError error)
             {
                 status = error.Status;
+                if (error.Code != 0) body = ProtobufConverter.SerializeRequestData(new IExtensible[] { Models.Error(error.Code, error.Message) });
                 Console.WriteLine("  refused {0}: {1}", status, error.Message);
             }
             catch (Exception ex)

@@ -82,6 +82,8 @@ namespace GameServer
         public HashSet<int> EventsVisited = new HashSet<int>();
         /// <summary>Until when a key keeps each event's limited quests open, by event id.</summary>
         public Dictionary<int, long> EventQuestsOpenUntil = new Dictionary<int, long>();
+        /// <summary>When each limited quest's battles ended, by quest id: its tries are counted by the day.</summary>
+        public Dictionary<int, List<long>> LimitedQuestPlays = new Dictionary<int, List<long>>();
 
         public void Count(string counter, int by = 1)
         {
