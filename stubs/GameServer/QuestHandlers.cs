@@ -10,6 +10,8 @@ namespace GameServer
 {
     public static class QuestHandlers
     {
+        private const uint AP_IS_NOT_ENOUGH = 13001;
+
         private const int CONTINUE_GEMS = 50;
         private const int ENEMY_GOLD_PER_LEVEL = 10;
         private const double ENEMY_DROP_RATE = 0.3;
@@ -314,8 +316,9 @@ namespace GameServer
             if (quest == null) throw ApiError.NotFound("no quest " + parameter.questId + " in chapter " + chapter.Id);
             if (ev != null) EventHandlers.RequirePlayable(c, ev, quest);
             else if (!IsQuestOpen(c, chapter, quest)) throw ApiError.PreconditionFailed("quest is not open");
-            // Too little AP is the refusal the client waits for (412 is in its through codes).
-            if (c.User.Ap < quest.Ap) throw ApiError.PreconditionFailed("not enough AP");
+            // Too little AP is the refusal the client waits for: 412 is in its through codes, and the
+            // error's code (QuestBattleErrorCode.ApIsNotEnough) opens its AP popup.
+            if (c.User.Ap < quest.Ap) throw ApiError.PreconditionFailed("not enough AP", AP_IS_NOT_ENOUGH);
             var members = PartyOf(c, c.User, parameter.slotNumber);
             OwnedUnit supporter = null;
             UserState supporterOwner = null;
