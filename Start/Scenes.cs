@@ -16,7 +16,7 @@ namespace Start
     /// of the "OutGame" scene; no script loads a title scene), so OutGame is the scene the game
     /// opens first.
     /// </summary>
-    public static class Scenes
+    public static partial class Scenes
     {
         public const string FIRST_SCENE = "OutGame";
 
@@ -61,7 +61,17 @@ namespace Start
             var roots = BuildCommon();
             BuildTitlePages(roots.PageRouter);
             BuildTitlePopups(roots.PopupController);
+            // The pages the home page leads to, each area in a file of its own (Scenes.<Area>.cs).
+            BuildQuestPages(roots.PageRouter, roots.PopupController);
+            BuildGachaPages(roots.PageRouter, roots.PopupController);
+            BuildHomePopups(roots.PageRouter, roots.PopupController);
         }
+
+        static partial void BuildQuestPages(GameObject router, GameObject popups);
+
+        static partial void BuildGachaPages(GameObject router, GameObject popups);
+
+        static partial void BuildHomePopups(GameObject router, GameObject popups);
 
         /// <summary>
         /// The battle: its controller (BattleController.Instance, looked up by the battle scripts)
@@ -197,9 +207,15 @@ namespace Start
             {
                 if (field.FieldType.Name == "ButtonData")
                 {
-                    var buttonPrefab = (GameObject)Scripts.Get(field.GetValue(homeView), "ChildPrefab");
+                    // Under a node named for it: "_questButtonData" is pressed at
+                    // PageRouter/MyPageView/QuestButtonData/Button(Clone).
+                    var data = field.GetValue(homeView);
+                    var nodeName = char.ToUpperInvariant(field.Name[1]) + field.Name.Substring(2);
+                    Scripts.Set(data, "ParentNode", Child(home, nodeName));
+                    var buttonPrefab = Resources.CreatePrefab("Button");
                     Add<Button>(buttonPrefab);
                     Add(buttonPrefab, NOTICE_ICON);
+                    Scripts.Set(data, "ChildPrefab", buttonPrefab);
                 }
             }
             Transition(router, "UI.Scripts.PageTransitions.Mypage.MypageTransition", home);
