@@ -159,7 +159,10 @@ namespace GameServer
                 hasOpenQuest = chapter.Quests.Any(q => IsQuestOpen(c, chapter, q) && !c.User.ClearedQuests.Contains(q.Id)),
                 isNew = IsChapterOpen(c, chapter) && rate == 0
             };
-            listable.ChapterStatus.Add(new App.Models.ListableChapter.ClearStatus { difficulty = "normal", isClear = rate == 100 });
+            // The client reads a clear flag for each difficulty, as it reads their rates.
+            listable.ChapterStatus.Add(new App.Models.ListableChapter.ClearStatus { difficulty = "easy", isClear = listable.achievementRate.easy == 100 });
+            listable.ChapterStatus.Add(new App.Models.ListableChapter.ClearStatus { difficulty = "normal", isClear = listable.achievementRate.normal == 100 });
+            listable.ChapterStatus.Add(new App.Models.ListableChapter.ClearStatus { difficulty = "hard", isClear = listable.achievementRate.hard == 100 });
             return listable;
         }
 
