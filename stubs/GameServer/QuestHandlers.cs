@@ -28,7 +28,8 @@ namespace GameServer
             {
                 var world = c.Store.Master.Worlds.FirstOrDefault(w => w.Id == c.IntArg(0));
                 if (world == null) throw ApiError.NotFound("no world " + c.Arg(0));
-                return world.Chapters.Select(ch => (object) ListableChapter(c, ch));
+                // Only the open chapters are listed: the client counts them (a new chapter, the arena's opening).
+                return world.Chapters.Where(ch => IsChapterOpen(c, ch)).Select(ch => (object) ListableChapter(c, ch));
             });
             router.Get("/chapters/{}", c => UserHandlers.One(Chapter(c, FindChapter(c, c.IntArg(0)))));
             router.Get("/chapters/{}/{}", c => UserHandlers.One(Chapter(c, FindChapter(c, c.IntArg(0)))));
