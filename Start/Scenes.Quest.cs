@@ -1,3 +1,7 @@
+using System;
+using System.Collections;
+using System.Reflection;
+using Picker;
 using UnityEngine;
 using UnityEngine.UI;
 using static Start.SceneKit;
@@ -34,6 +38,62 @@ namespace Start
             QuestListElement(QuestPrefabHolds(questList, "_mainQuestBattleCardPrefab", "UI.Scripts.Parts.Quest.MainQuestBattleCardView"));
             QuestListElement(QuestPrefabHolds(questList, "_mainQuestStoryCardPrefab", "UI.Scripts.Parts.Quest.MainQuestStoryCardView"));
             Transition(router, "UI.Scripts.PageTransitions.Quest.QuestMainTransition", main);
+
+            BuildSelectParty(popups);
+        }
+
+        // The party select before a quest battle: a slot of members for each party, the party
+        // picker, the supporters, and the fade into the battle.
+        private static void BuildSelectParty(GameObject popups)
+        {
+            var select = Prefab("SelectPartyView", "UI.Scripts.Parts.SelectPartyView");
+            var selectView = Get(select, "UI.Scripts.Parts.SelectPartyView");
+            if (selectView == null)
+            {
+                return;
+            }
+            Wire(selectView, "PopupCanvas", "OpenCloseAnimator");
+            // As many slots as the party picker pages through.
+            var parties = (int)Scripts.Find("UI.Scripts.PageViewModels.UnitPage.Party.PartyChangeOverPartsAViewModel")
+                .GetField("MAX_PARTY", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            var partyNodes = (IList)Scripts.Get(selectView, "_unitListPartsNodes");
+            for (var i = 0; i < parties; i++)
+            {
+                var node = Child(select, "UnitListPartsNode" + i);
+                Add<PickerItem>(node);
+                partyNodes.Add(node);
+            }
+            Add(((Component)Scripts.Get(selectView, "_pickerScrollRect")).gameObject, "UI.Scripts.Common.ScrollRectBehaviour");
+            QuestPartyMembers(QuestPrefabHolds(selectView, "_unitListPartsPrefab", "UI.Scripts.Parts.PartyOrganizationCharacterListView"));
+            var picker = QuestPrefabHolds(selectView, "_partyChangeOverPartsPrefab", "UI.Scripts.Parts.PartyChangeOverPartsAView");
+            var names = (IList)Scripts.Get(picker, "_partyNameTextList");
+            var pageIcons = (IList)Scripts.Get(picker, "_currentPageIconList");
+            for (var i = 0; i < parties; i++)
+            {
+                var name = Child(picker.gameObject, "PartyNameText" + i);
+                Add<PickerItem>(name);
+                names.Add(Add<Text>(name));
+                pageIcons.Add(Add<Image>(Child(picker.gameObject, "CurrentPageIcon" + i)));
+            }
+            QuestPrefabHolds(selectView, "_slideListPartsPrefab", "SlideListCView");
+            QuestListElement(QuestPrefabHolds(selectView, "_supportCharacterPartsPrefab", "UI.Scripts.Parts.SupportCharacterPartsView"));
+            NodeHolds(selectView, "_fadeNode", "UI.Scripts.Parts.Battle.FadeCanvasBattleResultView");
+            Transition(popups, "UI.Scripts.PageTransitions.SelectPartyTransition", select);
+        }
+
+        // A party's slot: each member's thumbnail node and stats, one for each position.
+        private static void QuestPartyMembers(Component slot)
+        {
+            var thumbnails = (IList)Scripts.Get(slot, "_partyMemberThumbnailNodeList");
+            var stats = (IList)Scripts.Get(slot, "_partyOrganizationMemberList");
+            var positions = Enum.GetValues(Scripts.Find("UI.Scripts.UIEnum.PartyPosition")).Length;
+            for (var i = 0; i < positions; i++)
+            {
+                var node = Add(Child(slot.gameObject, "PartyMemberThumbnailNode" + i), "UI.Scripts.Utils.NodeFactory");
+                Add((GameObject)Scripts.Get(node, "Prefab"), "UI.Scripts.Parts.PartyMemberThumbnailView");
+                thumbnails.Add(node);
+                stats.Add(Add(Child(slot.gameObject, "PartyOrganizationMember" + i), "UI.Scripts.Parts.PartyOrganizationMemberView"));
+            }
         }
 
         // A page's header plate; its information button shows once a sub-tutorial binds it.
