@@ -28,7 +28,8 @@ namespace GameServer
             {
                 var world = c.Store.Master.Worlds.FirstOrDefault(w => w.Id == c.IntArg(0));
                 if (world == null) throw ApiError.NotFound("no world " + c.Arg(0));
-                return world.Chapters.Select(ch => (object) ListableChapter(c, ch));
+                // Only the open chapters are listed: the client counts them (a new chapter, the arena's opening).
+                return world.Chapters.Where(ch => IsChapterOpen(c, ch)).Select(ch => (object) ListableChapter(c, ch));
             });
             router.Get("/chapters/{}", c => UserHandlers.One(Chapter(c, FindChapter(c, c.IntArg(0)))));
             router.Get("/chapters/{}/{}", c => UserHandlers.One(Chapter(c, FindChapter(c, c.IntArg(0)))));
@@ -159,7 +160,10 @@ namespace GameServer
                 hasOpenQuest = chapter.Quests.Any(q => IsQuestOpen(c, chapter, q) && !c.User.ClearedQuests.Contains(q.Id)),
                 isNew = IsChapterOpen(c, chapter) && rate == 0
             };
-            listable.ChapterStatus.Add(new App.Models.ListableChapter.ClearStatus { difficulty = "normal", isClear = rate == 100 });
+            // The client reads a clear flag for each difficulty, as it reads their rates.
+            listable.ChapterStatus.Add(new App.Models.ListableChapter.ClearStatus { difficulty = "easy", isClear = listable.achievementRate.easy == 100 });
+            listable.ChapterStatus.Add(new App.Models.ListableChapter.ClearStatus { difficulty = "normal", isClear = listable.achievementRate.normal == 100 });
+            listable.ChapterStatus.Add(new App.Models.ListableChapter.ClearStatus { difficulty = "hard", isClear = listable.achievementRate.hard == 100 });
             return listable;
         }
 
