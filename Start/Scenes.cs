@@ -74,16 +74,14 @@ namespace Start
         static partial void BuildHomePopups(GameObject router, GameObject popups);
 
         /// <summary>
-        /// The battle: its controller (BattleController.Instance, looked up by the battle scripts)
-        /// and the background.
+        /// The battle: the cameras and the background (its pages, whose controller the battle scripts
+        /// look up as BattleController.Instance, every scene's router holds).
         /// </summary>
         private static void BuildInGame()
         {
             BuildCommon();
-            var battle = Root("BattleController");
-            var controller = Add(battle, "BattleStage.Scripts.Controller.BattleController");
-            Wire(controller, "_playerPartyController", "_enemyPartyController", "_inputController", "_battleTimelineViewModel",
-                "_pveUIPrefab", "_pvpUIPrefab", "_effectLayerController", "_modelRoot", "_unitPrefab");
+            // The stage camera, with the effect camera under it (found by name).
+            Child(Add<Camera>(Root("stage_cam")).gameObject, "effect_retract_camera").AddComponent<Camera>();
             var background = Add(Root("BackGround"), "BattleStage.Scripts.Controller.BackGroundViewModel");
             Wire(background, "_targetPointGameObject");
         }
@@ -136,6 +134,15 @@ namespace Start
 
             var roots = new CommonRoots { PageRouter = Root("PageRouter"), PopupController = Root("PopupController") };
             Add(roots.PageRouter, "UI.Scripts.Route.PageRouter");
+            // The battle page of a quest or a match holds the controller its transition hands the battle to;
+            // the router the battle scene finds may be the one the scene before it made.
+            foreach (var page in new[] { "UI.Scripts.PageTransitions.Battle.PveNormalTransition", "UI.Scripts.PageTransitions.Battle.PvpNormalTransition" })
+            {
+                var battle = Prefab("BattleView", "BattleStage.Scripts.Controller.BattleController");
+                Wire(Get(battle, "BattleStage.Scripts.Controller.BattleController"), "_playerPartyController", "_enemyPartyController",
+                    "_inputController", "_battleTimelineViewModel", "_pveUIPrefab", "_pvpUIPrefab", "_effectLayerController", "_modelRoot", "_unitPrefab");
+                Transition(roots.PageRouter, page, battle);
+            }
             var popups = Add(roots.PopupController, "UI.Scripts.Route.PopupController");
             var filter = Add<Image>(Child(roots.PopupController, "Filter"));
             Set(popups, "_filter", filter);
