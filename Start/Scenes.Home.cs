@@ -1,3 +1,4 @@
+using UniRx.Triggers;
 using UnityEngine;
 using UnityEngine.UI;
 using static Start.SceneKit;
@@ -11,6 +12,7 @@ namespace Start
     public static partial class Scenes
     {
         private const string PRESENT_MAIN_VIEW = "UI.Scripts.SubPage.Present.PresentMainView";
+        private const string FIRST_UNIT_VIEW = "UI.Scripts.PageViewModels.Popup.SubPage.SubPageFirstAvailableCharaView";
         private const string MISSION_LIST_VIEW = "UI.Scripts.Parts.MissionListView";
 
         static partial void BuildHomePopups(GameObject router, GameObject popups)
@@ -40,8 +42,21 @@ namespace Start
 
             // What was received, listed after a receive.
             var receipt = Prefab("ReceiptListView", "UI.Scripts.SubPage.Present.ReceiptListView");
-            NodeHolds(Get(receipt, "UI.Scripts.SubPage.Present.ReceiptListView"), "_nodeFactory", "UI.Scripts.Parts.SlideListResultItemView");
+            ResultList(NodePart(Get(receipt, "UI.Scripts.SubPage.Present.ReceiptListView"), "_nodeFactory", "UI.Scripts.Parts.SlideListResultItemView"));
             Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.SubReceiptListTransition", receipt);
+
+            // A unit received for the first time is introduced, a tap on the popup going through its lines.
+            var firstUnit = Prefab("SubPageFirstAvailableCharaView", FIRST_UNIT_VIEW);
+            var firstUnitView = Get(firstUnit, FIRST_UNIT_VIEW);
+            Wire(firstUnitView, "_animator");
+            if (firstUnitView != null)
+            {
+                // The typing runs on the message's Text; the tap is taken on the popup itself.
+                var message = (Text)Scripts.Get(firstUnitView, "_messageText");
+                Replace(firstUnitView, "_textTyping", Add(message.gameObject, "UI.Scripts.PageViewModels.Popup.SubPage.TextTyping"));
+                Replace(firstUnitView, "_clickTrigger", Add<ObservablePointerClickTrigger>(firstUnit));
+            }
+            Transition(popups, "UI.Scripts.PageTransitions.Present.SubPageFirstAvailableCharaTransition", firstUnit);
 
             // The missions: a tab each for daily, weekly and beginner missions, each a list of cards.
             var mission = Prefab("MissionListView", MISSION_LIST_VIEW);
@@ -61,6 +76,14 @@ namespace Start
             Set(Add(presentButton, "UI.Scripts.Parts.ButtonController"), "_transition", presentTransition);
         }
 
+        // A list of what was received: each kind's node shows its thumbnail.
+        private static void ResultList(Component list)
+        {
+            NodeHolds((Component)Scripts.Get(list, "UnitNodePrefab"), "Thumbnail", "UI.Scripts.Parts.CommonUnitThumbnail");
+            NodeHolds((Component)Scripts.Get(list, "EquipmentNodePrefab"), "Thumbnail", "UI.Scripts.Parts.CommonEquipmentThumbnail");
+            NodeHolds((Component)Scripts.Get(list, "ItemNodePrefab"), "Thumbnail", "UI.Scripts.Parts.CommonItemThumbnail");
+        }
+
         // The part that a node factory's prefab holds.
         private static Component NodePart(Component script, string nodeField, string typeName)
         {
@@ -68,18 +91,23 @@ namespace Start
             return Get((GameObject)Scripts.Get(Scripts.Get(script, nodeField), "Prefab"), typeName);
         }
 
-        // A script's field that holds a prefab's part (a list's card, a card's thumbnail): the
-        // prefab, holding it, in place of the blank child the field was wired to.
+        // A script's field that holds a prefab's part (a list's card, a card's thumbnail): the prefab, holding it.
         private static Component PrefabPart(Component script, string field, string typeName)
         {
+            var part = Get(Prefab(field.TrimStart('_'), typeName), typeName);
+            Replace(script, field, part);
+            return part;
+        }
+
+        // Sets a field wired to a blank child to the given part instead, without the blank.
+        private static void Replace(Component script, string field, Component part)
+        {
             var blank = Scripts.Get(script, field) as Component;
-            if (blank != null)
+            if (blank != null && blank.gameObject != script.gameObject)
             {
                 Object.DestroyImmediate(blank.gameObject);
             }
-            var part = Get(Prefab(field.TrimStart('_'), typeName), typeName);
             Set(script, field, part);
-            return part;
         }
     }
 }

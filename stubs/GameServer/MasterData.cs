@@ -141,6 +141,8 @@ namespace GameServer
         public string ResourceId { get; set; }
         public int Skill { get; set; }
         public List<int> ActiveSkills { get; set; }
+        // The lines a unit says when first received.
+        public List<string> Introduction { get; set; }
     }
 
     public class SkillMaster

@@ -152,17 +152,21 @@ namespace GameServer
                 result.error.Add(Models.Error(present.Type == "character" ? 10001u : 10002u, "box full for " + present.Text));
                 return false;
             }
+            // A unit not owned before is introduced by the client, in its own lines.
+            var isNewUnit = present.Type == "character" && c.User.Units.All(u => u.CharacterId != present.MasterId);
             var granted = c.Store.Grant(c.User, present.Type, present.MasterId, present.Count);
             result.received.Add(Received(c.Store, present, granted));
-            if (present.Type == "character")
+            if (isNewUnit)
             {
                 var character = c.Store.Master.Character(present.MasterId);
-                result.newCharacter.Add(new NewCharacter
+                var newCharacter = new NewCharacter
                 {
                     id = character.Id, groupID = (uint) character.GroupId, grade = (uint) character.Grade, name = character.Name,
                     unitType = character.UnitType.ToString(), crownName = character.Name, affiliation = string.Empty,
                     worldID = 1, resourceID = character.ResourceId
-                });
+                };
+                newCharacter.messages.AddRange(character.Introduction ?? new List<string>());
+                result.newCharacter.Add(newCharacter);
             }
             return true;
         }
