@@ -65,7 +65,10 @@ namespace Start
             foreach (var tab in new[] { "_dailyMissionList", "_weeklyMissionList", "_beginnerMissionList" })
             {
                 var tabView = (Component)Scripts.Get(missionView, tab);
-                PrefabPart(NodePart(tabView, "_slideList", "UI.Scripts.Parts.SlideListHView"), "_missionListCardView", "UI.Scripts.Parts.MissionListCardView");
+                var card = PrefabPart(NodePart(tabView, "_slideList", "UI.Scripts.Parts.SlideListHView"), "_missionListCardView", "UI.Scripts.Parts.MissionListCardView");
+                NodeHolds(card, "_rewardUnitThumbnailPartNode", "UI.Scripts.Parts.CommonUnitThumbnail");
+                NodeHolds(card, "_rewardEquipThumbnailPartNode", "UI.Scripts.Parts.CommonEquipmentThumbnail");
+                NodeHolds(card, "_rewardItemThumbnailPartNode", "UI.Scripts.Parts.CommonItemThumbnail");
             }
             Transition(popups, "UI.Scripts.PageTransitions.Mission.MissionListTransition", mission);
 
@@ -94,7 +97,7 @@ namespace Start
         // A script's field that holds a prefab's part (a list's card, a card's thumbnail): the prefab, holding it.
         private static Component PrefabPart(Component script, string field, string typeName)
         {
-            var part = Get(Prefab(field.TrimStart('_'), typeName), typeName);
+            var part = Get(Prefab(char.ToUpperInvariant(field[1]) + field.Substring(2), typeName), typeName);
             Replace(script, field, part);
             return part;
         }

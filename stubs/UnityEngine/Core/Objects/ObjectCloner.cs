@@ -179,8 +179,10 @@ namespace UnityEngine
                 }
                 return list;
             }
-            // A plain [Serializable] class or struct: Unity stores it by value.
-            var clone = MemberwiseCloneOf(value);
+            // A plain [Serializable] class or struct: Unity stores it by value. A class is made anew, as
+            // Unity's serializer makes it, so what it holds unserialized (an event's listeners) isn't shared.
+            var constructor = type.IsValueType ? null : type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+            var clone = constructor != null ? constructor.Invoke(null) : MemberwiseCloneOf(value);
             foreach (var f in SerializedFields(type))
             {
                 f.SetValue(clone, CopyValue(f.GetValue(value), map, depth + 1));
