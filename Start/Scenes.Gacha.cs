@@ -91,12 +91,6 @@ namespace Start
             }
         }
 
-        // The part that a node factory of the script makes.
-        private static Component NodePart(Component script, string nodeField, string typeName)
-        {
-            return Get((GameObject)Scripts.Get(Scripts.Get(script, nodeField), "Prefab"), typeName);
-        }
-
         /// <summary>
         /// The banner carousel: its picker's one column is the scroll rect beside it, whose content
         /// takes a banner view per gacha.

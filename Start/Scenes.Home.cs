@@ -87,13 +87,6 @@ namespace Start
             NodeHolds((Component)Scripts.Get(list, "ItemNodePrefab"), "Thumbnail", "UI.Scripts.Parts.CommonItemThumbnail");
         }
 
-        // The part that a node factory's prefab holds.
-        private static Component NodePart(Component script, string nodeField, string typeName)
-        {
-            NodeHolds(script, nodeField, typeName);
-            return Get((GameObject)Scripts.Get(Scripts.Get(script, nodeField), "Prefab"), typeName);
-        }
-
         // A script's field that holds a prefab's part (a list's card, a card's thumbnail): the prefab, holding it.
         private static Component PrefabPart(Component script, string field, string typeName)
         {

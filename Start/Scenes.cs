@@ -266,7 +266,14 @@ namespace Start
         // The prefab of the script's node factory holds the given part.
         private static void NodeHolds(Component script, string nodeField, string typeName)
         {
-            Add((GameObject)Scripts.Get(Scripts.Get(script, nodeField), "Prefab"), typeName);
+            NodePart(script, nodeField, typeName);
+        }
+
+        // The part that a node factory of the script makes: its prefab holds it.
+        private static Component NodePart(Component script, string nodeField, string typeName)
+        {
+            var prefab = (GameObject)Scripts.Get(Scripts.Get(script, nodeField), "Prefab");
+            return Get(prefab, typeName) ?? Add(prefab, typeName);
         }
 
         private static Component Get(GameObject go, string typeName)

@@ -267,6 +267,8 @@ namespace GameServer
                             unitType = master.UnitType.ToString(), crownName = master.Name, affiliation = string.Empty, worldID = 1,
                             resourceID = master.ResourceId
                         };
+                        // The new unit's introduction, which the client's first-acquisition popup plays.
+                        content.newCharacter.messages.AddRange(master.Introduction ?? new List<string>());
                     }
                 }
                 else if (lot.Equipment != 0)
