@@ -1,6 +1,3 @@
-using System;
-using System.Diagnostics;
-using System.IO;
 using Xunit;
 
 namespace Game.Tests.Start
@@ -13,47 +10,18 @@ namespace Game.Tests.Start
         [Fact]
         public void APlayerGoesFromTheHomePageThroughAQuestAndItsPartyIntoBattle()
         {
-            var start = new ProcessStartInfo("dotnet")
-            {
-                RedirectStandardOutput = true,
-                WorkingDirectory = AppContext.BaseDirectory,
-                Environment = { ["UNITY_STANDIN_DATA"] = Directory.CreateTempSubdirectory().FullName },
-            };
-            foreach (var arg in new[]
-            {
-                Path.Combine(AppContext.BaseDirectory, "Start.dll"),
-                "--press", "PageRouter/TitleAppView/Canvas",
-                "--press", "PopupController/TermsOfService/AgreeToggle",
-                "--press", "PopupController/TermsOfService/AgreeButton",
-                "--type", "PopupController/NewUserRegistration/NameInputField", "Player",
-                "--press", "PopupController/NewUserRegistration/OkButton",
-                "--press", "PageRouter/LoginBonusView/NextButton",
-                "--press", "PageRouter/LoginBonusView/NextButton",
-                "--press", "PageRouter/LoginBonusView/NextButton",
-                "--press", "PageRouter/LoginBonusView/NextButton",
+            var output = ProgramRun.FromTheHomePage(
                 "--press", "PageRouter/MyPageView/QuestButtonData/Button(Clone)",
                 "--press", "PopupController/IndexQuest/MainQuestButton",
                 "--press", "PageRouter/QuestMainView/SlideListPartsNode/SlideListChapterCardPartsPrefab(Clone)/ContentGameObject/ChapterCardPrefab(Clone)/ChapterCardButton",
                 "--press", "PageRouter/QuestMainView/QuestSelectionGroupNode/SlideListPartsNode/SlideListPrefab(Clone)/ContentGameObject/MainQuestBattleCardPrefab(Clone)/Button",
                 "--press", "PopupController/SelectPartyView/GoForwardButon",
-                "--until-page", "PveNormalTransition",
-            })
-            {
-                start.ArgumentList.Add(arg);
-            }
-            using (var run = Process.Start(start))
-            {
-                var output = run.StandardOutput.ReadToEnd();
-                run.WaitForExit();
+                "--until-page", "PveNormalTransition");
 
-                Assert.True(run.ExitCode == 0, output);
-                Assert.Contains("[start] popup: IndexQuestTransition", output);
-                Assert.Contains("GET /chapters/1 -> 200", output);
-                Assert.Contains("[start] popup: SelectPartyTransition", output);
-                Assert.Contains("POST /battles -> 200", output);
-                // The battle's page is the first of the InGame scene's own page router.
-                Assert.Contains("-> MypageTransition -> QuestMainTransition -> PveNormalTransition", output);
-            }
+            ProgramRun.InOrder(output, "[start] popup: IndexQuestTransition", "GET /chapters/1 -> 200",
+                "[start] popup: SelectPartyTransition", "POST /battles -> 200");
+            // The battle's page is the first of the InGame scene's own page router.
+            Assert.Contains("-> MypageTransition -> QuestMainTransition -> PveNormalTransition", output);
         }
     }
 }

@@ -1,0 +1,71 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using Xunit;
+
+namespace Game.Tests.Start
+{
+    /// <summary>
+    /// The program itself, run in a process of its own as the game is, on a device of its own (no
+    /// credential of another run): a new player from the title to the home page, then the given input.
+    /// </summary>
+    public static class ProgramRun
+    {
+        // The terms, the sign-up, and the first login's bonus: today's reward, its stamp, the next reward, then home.
+        private static readonly string[] TO_THE_HOME_PAGE =
+        {
+            "--press", "PageRouter/TitleAppView/Canvas",
+            "--press", "PopupController/TermsOfService/AgreeToggle",
+            "--press", "PopupController/TermsOfService/AgreeButton",
+            "--type", "PopupController/NewUserRegistration/NameInputField", "Player",
+            "--press", "PopupController/NewUserRegistration/OkButton",
+            "--press", "PageRouter/LoginBonusView/NextButton",
+            "--press", "PageRouter/LoginBonusView/NextButton",
+            "--press", "PageRouter/LoginBonusView/NextButton",
+            "--press", "PageRouter/LoginBonusView/NextButton",
+        };
+
+        /// <summary>
+        /// What the run printed; it must have ended well, every input delivered.
+        /// </summary>
+        public static string FromTheHomePage(params string[] input)
+        {
+            var start = new ProcessStartInfo("dotnet")
+            {
+                RedirectStandardOutput = true,
+                WorkingDirectory = AppContext.BaseDirectory,
+                Environment = { ["UNITY_STANDIN_DATA"] = Directory.CreateTempSubdirectory().FullName },
+            };
+            start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Start.dll"));
+            foreach (var arg in TO_THE_HOME_PAGE)
+            {
+                start.ArgumentList.Add(arg);
+            }
+            foreach (var arg in input)
+            {
+                start.ArgumentList.Add(arg);
+            }
+            using (var run = Process.Start(start))
+            {
+                var output = run.StandardOutput.ReadToEnd();
+                run.WaitForExit();
+                Assert.True(run.ExitCode == 0, output);
+                return output;
+            }
+        }
+
+        /// <summary>
+        /// Each line shows up after the one before it.
+        /// </summary>
+        public static void InOrder(string output, params string[] lines)
+        {
+            var at = -1;
+            foreach (var line in lines)
+            {
+                var next = output.IndexOf(line, at + 1, StringComparison.Ordinal);
+                Assert.True(next > at, line + " not after the line before it in:\n" + output);
+                at = next;
+            }
+        }
+    }
+}
