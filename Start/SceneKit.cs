@@ -17,6 +17,19 @@ namespace Start
     {
         private const BindingFlags FIELDS = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
+        /// <summary>
+        /// What a prefab holds, by the name of the field that holds it or its node factory
+        /// ("_unitPrefab" -> "UnitPrefab"): the scripts (the game's or the engine's, by full name)
+        /// that its users take from it. The scene builders fill it.
+        /// </summary>
+        public static readonly Dictionary<string, string[]> PrefabScripts = new Dictionary<string, string[]>(StringComparer.OrdinalIgnoreCase);
+
+        /// <summary>
+        /// The scripts (by full name) that drive their animators without checking for one: their
+        /// Animator fields are set too. The scene builders fill it.
+        /// </summary>
+        public static readonly HashSet<string> AnimatedScripts = new HashSet<string>();
+
         public static GameObject Root(string name)
         {
             return new GameObject(name);
@@ -92,11 +105,11 @@ namespace Start
                     // An animator plays the states of its controller, which is art: the scripts take a
                     // missing one as an animation already over, so it stays unset unless wired.
                     if (fieldType.IsAbstract || fieldType == typeof(Object) || fieldType == typeof(Component) || fieldType == typeof(Behaviour)
-                        || fieldType == typeof(MonoBehaviour) || fieldType == typeof(Animator) || (Object)value != null)
+                        || fieldType == typeof(MonoBehaviour) || (fieldType == typeof(Animator) && !AnimatedScripts.Contains(type.FullName)) || (Object)value != null)
                     {
                         continue;
                     }
-                    var blank = Blank(owner, fieldType, ObjectName(field.Name));
+                    var blank = Blank(owner, fieldType, ObjectName(field.Name), depth);
                     field.SetValue(target, blank);
                     var script = blank as Component;
                     if (script != null && script.GetType().Assembly == Scripts.Game)
@@ -119,6 +132,32 @@ namespace Start
             if (part != null && prefab != null && prefab.GetComponent(part) == null)
             {
                 WireAll(prefab.AddComponent(part), prefab, depth + 1);
+            }
+            if (prefab != null)
+            {
+                AddHeld(prefab, ObjectName(fieldName), depth);
+            }
+        }
+
+        // The scripts PrefabScripts names for an object of this name.
+        private static void AddHeld(GameObject go, string name, int depth)
+        {
+            string[] typeNames;
+            if (!PrefabScripts.TryGetValue(name, out typeNames))
+            {
+                return;
+            }
+            foreach (var typeName in typeNames)
+            {
+                var type = typeof(Object).Assembly.GetType(typeName) ?? Scripts.Find(typeName);
+                if (type != null && go.GetComponent(type) == null)
+                {
+                    var script = go.AddComponent(type);
+                    if (type.Assembly == Scripts.Game)
+                    {
+                        WireAll(script, go, depth + 1);
+                    }
+                }
             }
         }
 
@@ -176,7 +215,7 @@ namespace Start
                 {
                     throw new MissingFieldException(component.GetType().FullName, fieldName);
                 }
-                field.SetValue(component, Blank(component.gameObject, field.FieldType, ObjectName(fieldName)));
+                field.SetValue(component, Blank(component.gameObject, field.FieldType, ObjectName(fieldName), 0));
             }
         }
 
@@ -191,7 +230,7 @@ namespace Start
             }
         }
 
-        private static object Blank(GameObject owner, Type type, string name)
+        private static object Blank(GameObject owner, Type type, string name, int depth)
         {
             var isPrefab = name.IndexOf("Prefab", StringComparison.OrdinalIgnoreCase) >= 0;
             if (type == typeof(GameObject))
@@ -212,6 +251,7 @@ namespace Start
                 {
                     Add<Image>(go);
                 }
+                AddHeld(go, name, depth);
                 return go;
             }
             if (type == typeof(Transform) || type == typeof(RectTransform))
@@ -232,6 +272,7 @@ namespace Start
                     // A button's script (a ButtonController) sits on the Button it drives.
                     Add<Button>(go);
                 }
+                AddHeld(go, name, depth);
                 return go.GetComponent(type) ?? go.AddComponent(type);
             }
             if (typeof(ScriptableObject).IsAssignableFrom(type))

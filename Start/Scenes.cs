@@ -80,10 +80,7 @@ namespace Start
         private static void BuildInGame()
         {
             BuildCommon();
-            // The stage camera, with the effect camera under it (found by name).
-            Child(Add<Camera>(Root("stage_cam")).gameObject, "effect_retract_camera").AddComponent<Camera>();
-            var background = Add(Root("BackGround"), "BattleStage.Scripts.Controller.BackGroundViewModel");
-            Wire(background, "_targetPointGameObject");
+            BuildBattleStage();
         }
 
         /// <summary>
@@ -134,15 +131,7 @@ namespace Start
 
             var roots = new CommonRoots { PageRouter = Root("PageRouter"), PopupController = Root("PopupController") };
             Add(roots.PageRouter, "UI.Scripts.Route.PageRouter");
-            // The battle page of a quest or a match holds the controller its transition hands the battle to;
-            // the router the battle scene finds may be the one the scene before it made.
-            foreach (var page in new[] { "UI.Scripts.PageTransitions.Battle.PveNormalTransition", "UI.Scripts.PageTransitions.Battle.PvpNormalTransition" })
-            {
-                var battle = Prefab("BattleView", "BattleStage.Scripts.Controller.BattleController");
-                Wire(Get(battle, "BattleStage.Scripts.Controller.BattleController"), "_playerPartyController", "_enemyPartyController",
-                    "_inputController", "_battleTimelineViewModel", "_pveUIPrefab", "_pvpUIPrefab", "_effectLayerController", "_modelRoot", "_unitPrefab");
-                Transition(roots.PageRouter, page, battle);
-            }
+            BuildBattlePages(roots.PageRouter);
             var popups = Add(roots.PopupController, "UI.Scripts.Route.PopupController");
             var filter = Add<Image>(Child(roots.PopupController, "Filter"));
             Set(popups, "_filter", filter);

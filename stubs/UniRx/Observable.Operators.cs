@@ -249,22 +249,36 @@ namespace UniRx
         private static IObservable<T> FirstCore<T>(IObservable<T> source, Func<T, bool> predicate, bool useDefault)
         {
             var filtered = predicate == null ? source : source.Where(predicate);
-            return Lift<T, T>(filtered, o => Observer.Create<T>(x =>
+            return Lift<T, T>(filtered, o =>
             {
-                o.OnNext(x);
-                o.OnCompleted();
-            }, o.OnError, () =>
-            {
-                if (useDefault)
+                // The first value is published once, even when the observer throws on it (as UniRx's First).
+                var published = false;
+                return Observer.Create<T>(x =>
                 {
-                    o.OnNext(default(T));
+                    if (published)
+                    {
+                        return;
+                    }
+                    published = true;
+                    o.OnNext(x);
                     o.OnCompleted();
-                }
-                else
+                }, o.OnError, () =>
                 {
-                    o.OnError(new InvalidOperationException("sequence is empty"));
-                }
-            }));
+                    if (published)
+                    {
+                        return;
+                    }
+                    if (useDefault)
+                    {
+                        o.OnNext(default(T));
+                        o.OnCompleted();
+                    }
+                    else
+                    {
+                        o.OnError(new InvalidOperationException("sequence is empty"));
+                    }
+                });
+            });
         }
 
         public static IObservable<T> Last<T>(this IObservable<T> source)

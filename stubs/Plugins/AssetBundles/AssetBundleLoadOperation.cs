@@ -81,7 +81,7 @@ namespace AssetBundles
         protected override void Finish()
         {
             AssetBundleManager.MarkLoaded(_request.AssetBundleName);
-            _asset = AssetPlaceholders.Create(_request.AssetType, _request.AssetName);
+            _asset = AssetBundleManager.Registered(_request) ?? AssetPlaceholders.Create(_request.AssetType, _request.AssetName);
         }
     }
 

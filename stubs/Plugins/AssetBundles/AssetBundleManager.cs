@@ -16,6 +16,7 @@ namespace AssetBundles
 
         private static readonly Dictionary<string, int> _loadedBundles = new Dictionary<string, int>();
         private static readonly List<AssetRequest> _requests = new List<AssetRequest>();
+        private static readonly Dictionary<string, Func<string, UnityEngine.Object>> _registered = new Dictionary<string, Func<string, UnityEngine.Object>>();
         private static string[] _manifest;
         private static AssetBundleManager _instance;
 
@@ -35,6 +36,27 @@ namespace AssetBundles
         public static IList<AssetRequest> Requests
         {
             get { return _requests.AsReadOnly(); }
+        }
+
+        // Stand-in only: what the assets of the bundles whose names start so hold, made from the asset's
+        // name (a prefab with the scripts the game takes from it); any other asset is a blank placeholder.
+        public static void RegisterBundles(string assetBundleNamePrefix, Func<string, UnityEngine.Object> make)
+        {
+            _registered[assetBundleNamePrefix] = make;
+        }
+
+        internal static UnityEngine.Object Registered(AssetRequest request)
+        {
+            foreach (var registered in _registered)
+            {
+                if (request.AssetBundleName != null && request.AssetBundleName.StartsWith(registered.Key))
+                {
+                    var asset = registered.Value(request.AssetName);
+                    var go = asset as GameObject;
+                    return go != null && typeof(Component).IsAssignableFrom(request.AssetType) ? go.GetComponent(request.AssetType) : asset;
+                }
+            }
+            return null;
         }
 
         public static AssetBundleLoadOperation InitializeIfNeeded(string url)

@@ -207,9 +207,11 @@ namespace UnityEngine
                 {
                     f.SetValue(target, Array.CreateInstance(type.GetElementType(), 0));
                 }
-                else if (type.IsGenericType || depth < 7 && type.GetConstructor(Type.EmptyTypes) != null)
+                else if (type.IsGenericType || depth < 7)
                 {
-                    var value = Activator.CreateInstance(type);
+                    // Unity's serializer makes a class without a parameterless constructor too, without calling one.
+                    var value = type.IsGenericType || type.GetConstructor(Type.EmptyTypes) != null
+                        ? Activator.CreateInstance(type) : System.Runtime.Serialization.FormatterServices.GetUninitializedObject(type);
                     if (!type.IsGenericType)
                     {
                         FillSerializedDefaults(value, depth + 1);
