@@ -69,14 +69,12 @@ namespace Game.Tests.Battle
                 {
                     new GameObject("SoundPlayer").AddComponent<global::UI.Scripts.Sound.SoundPlayer>();
                 }
-                new GameObject("stage_cam").AddComponent<Camera>();
-                Scene.Child(GameObject.Find("stage_cam"), "effect_retract_camera").AddComponent<Camera>();
-                controller = new GameObject("BattleController").AddComponent<BattleController>();
-                Scene.WireAll(controller, 0);
+                global::Start.Scenes.BuildBattleStage();
+                controller = Object.Instantiate(global::Start.Scenes.BattlePage()).GetComponent<BattleController>();
             });
             // The title's music has made the sound manager before any battle.
             Assert.NotNull(global::UI.Scripts.Sound.SoundPlayer.Instance.SoundManager);
-            controller.Initialize(data, data.ResourceIdList.Select(id => Scene.Prefab(id, typeof(BattleStage.Scripts.Avatar.Avatar))).ToList());
+            controller.Initialize(data, data.ResourceIdList.Select(global::Start.Scenes.Avatar).ToList());
             EngineLoop.RunFrame();
             return data;
         }
@@ -87,7 +85,7 @@ namespace Game.Tests.Battle
         /// </summary>
         private static void LeaveBattleScene()
         {
-            foreach (var root in new[] { "BattleController", "stage_cam" }.Select(GameObject.Find).Where(go => go != null))
+            foreach (var root in new[] { "BattleView(Clone)", "stage_cam", "BackGround" }.Select(GameObject.Find).Where(go => go != null))
             {
                 Object.DestroyImmediate(root);
             }

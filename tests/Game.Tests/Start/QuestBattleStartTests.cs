@@ -7,7 +7,7 @@ namespace Game.Tests.Start
 {
     // Story and quests into battle as the program runs it: from the home page the quest menu, the
     // main quests' first chapter, its first quest, the party select, and the battle begun on the
-    // server and its scene loaded (the battle itself waits on art, so the walk ends there).
+    // server, its scene loaded and its first wave begun (the battle itself waits on art, so the walk ends there).
     public class QuestBattleStartTests
     {
         [Fact]
@@ -53,6 +53,8 @@ namespace Game.Tests.Start
                 Assert.Contains("POST /battles -> 200", output);
                 // The battle's page is the first of the InGame scene's own page router.
                 Assert.Contains("-> MypageTransition -> QuestMainTransition -> PveNormalTransition", output);
+                // The battle page holds its UI parts, so the battle starts its first wave.
+                Assert.Contains("WavePrologue::Initialize()", output);
             }
         }
     }
