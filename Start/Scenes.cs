@@ -65,6 +65,10 @@ namespace Start
             BuildQuestPages(roots.PageRouter, roots.PopupController);
             BuildGachaPages(roots.PageRouter, roots.PopupController);
             BuildHomePopups(roots.PageRouter, roots.PopupController);
+            BuildShopPages(roots.PageRouter, roots.PopupController);
+            BuildUnitPages(roots.PageRouter, roots.PopupController);
+            BuildSocialPages(roots.PageRouter, roots.PopupController);
+            BuildSettingPages(roots.PageRouter, roots.PopupController);
         }
 
         static partial void BuildQuestPages(GameObject router, GameObject popups);
@@ -72,6 +76,14 @@ namespace Start
         static partial void BuildGachaPages(GameObject router, GameObject popups);
 
         static partial void BuildHomePopups(GameObject router, GameObject popups);
+
+        static partial void BuildShopPages(GameObject router, GameObject popups);
+
+        static partial void BuildUnitPages(GameObject router, GameObject popups);
+
+        static partial void BuildSocialPages(GameObject router, GameObject popups);
+
+        static partial void BuildSettingPages(GameObject router, GameObject popups);
 
         /// <summary>
         /// The battle: the cameras and the background (its pages, whose controller the battle scripts
