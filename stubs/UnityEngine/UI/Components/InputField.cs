@@ -1,5 +1,6 @@
 // Stand-in for Unity's UI (UnityEngine.UI): InputField, a text box. There is no keyboard here; the
-// text is set by code or a test, which raises onValueChanged, and ending the edit raises onEndEdit.
+// text is set by code or a test, which shows in its text component and raises onValueChanged, and
+// ending the edit raises onEndEdit.
 using System;
 using UnityEngine.Events;
 
@@ -25,6 +26,8 @@ namespace UnityEngine.UI
         }
 
         [SerializeField] private string _text = string.Empty;
+        // The Text that shows what is typed.
+        [SerializeField] private Text _textComponent;
         [SerializeField] private LineType _lineType = LineType.SingleLine;
         [SerializeField] private OnChangeEvent _onValueChanged = new OnChangeEvent();
         [SerializeField] private SubmitEvent _onEndEdit = new SubmitEvent();
@@ -72,6 +75,10 @@ namespace UnityEngine.UI
                 return;
             }
             _text = newText;
+            if (_textComponent != null)
+            {
+                _textComponent.text = _text;
+            }
             _onValueChanged.Invoke(_text);
         }
 
