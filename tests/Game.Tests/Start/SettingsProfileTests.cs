@@ -1,0 +1,36 @@
+using Xunit;
+
+namespace Game.Tests.Start
+{
+    // The settings and profile jobs as the program runs them, from the home page: the other menu, the
+    // sound settings with the BGM switched off; then the profile from the user plate and a rename.
+    public class SettingsProfileTests
+    {
+        [Fact]
+        public void APlayerSwitchesTheBgmOffAndRenamesThemselfFromTheHomePage()
+        {
+            var output = ProgramRun.FromTheHomePage(
+                // Home: the announcements close, then the other menu and its sound settings.
+                "--press", "PopupController/Information/CloseButton",
+                "--press", "PageRouter/MyPageView/OtherButton",
+                "--press", "PopupController/IndexOther/ConfigButton",
+                "--press", "PopupController/SubPageSettingView/BgmView/IsSoundToggle",
+                "--press", "PopupController/SubPageSettingView/CloseButton",
+                "--press", "PopupController/IndexOther/CloseButton",
+                // The profile from the user plate, then the rename.
+                "--press", "PageRouter/MyPageView/UserInfoPlateNode/UserThumbnailButton",
+                "--press", "PopupController/UserProfileView/UserNameChangeButton",
+                "--type", "PopupController/UserNameChangeView/NameInputField", "Hero",
+                "--press", "PopupController/UserNameChangeView/DecisionButton",
+                "--frames", "300");
+
+            ProgramRun.InOrder(output, "[start] popup: IndexOtherTransition", "[start] popup: SettingTransition",
+                "[input] press PopupController/SubPageSettingView/BgmView/IsSoundToggle", "[start] popup: IndexOtherTransition",
+                "[start] popup: none", "GET /user_profile/myself -> 200", "[start] popup: UserProfileTransition",
+                "[start] popup: UserNameChangeTransition", "POST /users/myself/name -> 200",
+                // The success notice, and the profile read again with the new name.
+                "[start] popup: CommonPopupTransition");
+            ProgramRun.InOrder(output, "POST /users/myself/name -> 200", "GET /user_profile/myself -> 200");
+        }
+    }
+}
