@@ -1,0 +1,137 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+using static Start.SceneKit;
+
+namespace Start
+{
+    /// <summary>
+    /// The shop, reached from the home page's shop button (MyPageView._shopButton, pressed at
+    /// PageRouter/MyPageView/ShopButton): the shop page, the paid currency shop's lines, the buy's
+    /// confirmation and its result.
+    /// </summary>
+    public static partial class Scenes
+    {
+        private const string SHOP_MAIN_VIEW = "UI.Scripts.Page.ShopMainView";
+        private const string SHOP_MAIN_CURRENCY_VIEW = "UI.Scripts.SubPage.Shop.ShopMainCurrencyView";
+        private const string SHOP_PURCHASE_CONFIRMATION_VIEW = "UI.Scripts.SubPage.Shop.PurchaseConfirmationView";
+        private const string SHOP_MAIN_CURRENCY_PURCHASE_VIEW = "UI.Scripts.SubPage.Shop.ShopMainCurrencyPurchaseView";
+
+        // The common popup that tells what was bought (PurchaseConfirmationView.SHOW_SUCCESS_POPUP_ID).
+        private const int SHOP_BOUGHT_POPUP_ID = 234;
+
+        static partial void BuildShopPages(GameObject router, GameObject popups)
+        {
+            // The shop page: each part made by a node factory holds the view the page binds on it.
+            var main = Prefab("ShopMainView", SHOP_MAIN_VIEW);
+            var mainView = Get(main, SHOP_MAIN_VIEW);
+            // The plate's sub-tutorial button sleeps until a page binds it (its Start reads what Bind gives).
+            var plate = NodePart(mainView, "_categoryPlateNode", "UI.Scripts.Parts.Common.CategoryPlateView");
+            ((Component)Scripts.Get(plate, "_informationButtonView")).gameObject.SetActive(false);
+            NodeHolds(mainView, "_havePointHeaderCurrencyNode", "UI.Scripts.Parts.HavePointHeaderMainCurrencyView");
+            NodeHolds(mainView, "_havePointHeaderSubCurrencyNode", "UI.Scripts.Parts.HavePointHeaderSubCurrencyView");
+            NodeHolds(mainView, "_havePointHeaderArenaNode", "UI.Scripts.Parts.HavePointHeaderArenaCoinView");
+            // The banner slides between three images: the one before, the one shown, the one after.
+            var banner = NodePart(mainView, "_shopBannerNode", "UI.Scripts.Parts.BannerSlideA");
+            Set(banner, "SlideImages", new[] { ShopImage(banner, "SlideImage0"), ShopImage(banner, "SlideImage1"), ShopImage(banner, "SlideImage2") });
+            // The shops' buttons: the paid currency shop is pressed at
+            // PageRouter/ShopMainView/MainCurrencyButtonNode/Prefab(Clone)/MainCurrencyButton.
+            NodeHolds(mainView, "_mainCurrencyPurchaseButtonNode", "UI.Scripts.Parts.MainCurrencyPurchaseButtonView");
+            NodeHolds(mainView, "_mainCurrencyButtonNode", "UI.Scripts.Parts.MainCurrencyButtonView");
+            NodeHolds(mainView, "_subCurrencyButtonNode", "UI.Scripts.Parts.SubCurrencyButtonView");
+            NodeHolds(mainView, "_arenaCoinButtonNode", "UI.Scripts.Parts.ArenaCoinButtonView");
+            NodeHolds(mainView, "_etherButtonNode", "UI.Scripts.Parts.EtherButtonView");
+            NodeHolds(mainView, "_eventButtonNode", "UI.Scripts.Parts.EventButtonView");
+            Transition(router, "UI.Scripts.PageTransitions.Shop.ShopMainTransition", main);
+            // The shop's guide is a prefab in a bundle (NaviCharaLoader.LoadPrefab), which the page takes its view from.
+            AssetBundles.AssetBundleManager.RegisterBundles("navichara/", ShopNaviChara);
+
+            // The paid currency shop: its bargain and item lists, a line each with its buy button.
+            var mainCurrency = Prefab("ShopMainCurrencyView", SHOP_MAIN_CURRENCY_VIEW);
+            var mainCurrencyView = Get(mainCurrency, SHOP_MAIN_CURRENCY_VIEW);
+            Wire(mainCurrencyView, "_popupAnimation");
+            ShopLines(NodePart(mainCurrencyView, "_slideList", "UI.Scripts.Parts.Shop.SlideListShopView"));
+            ShopLines(NodePart(mainCurrencyView, "_slideListItem", "UI.Scripts.Parts.Shop.SlideListShopView"));
+            Transition(popups, "UI.Scripts.PageTransitions.Shop.ShopMainCurrencyTransition", mainCurrency);
+
+            // The buy's confirmation: what is bought, what it costs, the purchase button.
+            var confirmation = Prefab("PurchaseConfirmationView", SHOP_PURCHASE_CONFIRMATION_VIEW);
+            var confirmationView = Get(confirmation, SHOP_PURCHASE_CONFIRMATION_VIEW);
+            Wire(confirmationView, "_popupAnimation");
+            // What is bought shows as a large line of its kind, each with its thumbnail.
+            NodeHolds(NodePart(confirmationView, "_characterNode", "UI.Scripts.Parts.CharacterListLargeView"),
+                "_characterThumbnailNode", "UI.Scripts.Parts.CommonUnitThumbnail");
+            NodeHolds(NodePart(confirmationView, "_equipmentNode", "UI.Scripts.Parts.EquipmentListLargeView"),
+                "_equipmentThumbnailNode", "UI.Scripts.Parts.CommonEquipmentThumbnail");
+            NodeHolds(NodePart(confirmationView, "_itemNode", "UI.Scripts.Parts.Gacha.ItemListNodeGetView"),
+                "_itemThumbnaiNode", "UI.Scripts.Parts.CommonItemThumbnail");
+            Transition(popups, "UI.Scripts.PageTransitions.Shop.PurchaseConfirmationTransition", confirmation);
+
+            // What was bought (the common popup the confirmation opens): its thumbnail, and OK at
+            // PopupController/CommonPopup/Button1.
+            var bought = Prefab("ItemGetView", "ItemGetView");
+            var boughtView = Get(bought, "ItemGetView");
+            ShopHolds(boughtView, "_characterGameObject", "UI.Scripts.Parts.CommonUnitThumbnail");
+            ShopHolds(boughtView, "_equipmentGameObject", "UI.Scripts.Parts.CommonEquipmentThumbnail");
+            ShopHolds(boughtView, "_itemGameObject", "UI.Scripts.Parts.CommonItemThumbnail");
+            ShopCommonPopup(popups, SHOP_BOUGHT_POPUP_ID, bought);
+
+            // The paid currency's lines, bought through the store (the billing stand-in).
+            var purchase = Prefab("ShopMainCurrencyPurchaseView", SHOP_MAIN_CURRENCY_PURCHASE_VIEW);
+            var purchaseView = Get(purchase, SHOP_MAIN_CURRENCY_PURCHASE_VIEW);
+            Wire(purchaseView, "_popupAnimation");
+            ShopLines(NodePart(purchaseView, "_slideList", "UI.Scripts.Parts.Shop.SlideListShopView"));
+            Transition(popups, "UI.Scripts.PageTransitions.Shop.ShopMainCurrencyPurchaseTransition", purchase);
+        }
+
+        // The shop's guide prefab, by its asset name; the other guides stay blank.
+        private static UnityEngine.Object ShopNaviChara(string assetName)
+        {
+            return assetName.StartsWith("NaviCharacterShop") ? Prefab(assetName, "UI.Scripts.Parts.Shop.ShopNaviCharaView") : null;
+        }
+
+        private static Image ShopImage(Component script, string name)
+        {
+            return Add<Image>(Child(script.gameObject, name));
+        }
+
+        // An object of the script that holds the given part.
+        private static void ShopHolds(Component script, string field, string typeName)
+        {
+            Add((GameObject)Scripts.Get(script, field), typeName);
+        }
+
+        /// <summary>
+        /// A common popup of the scene, known to the popup controller by its id: the common popup
+        /// prefab with its OK button, showing the other prefab under it.
+        /// </summary>
+        private static void ShopCommonPopup(GameObject popups, int id, GameObject otherPrefab)
+        {
+            var transition = Add(Child(popups, "CommonPopupTransition" + id), "UI.Scripts.PageTransitions.CommonPopupTransition");
+            if (transition == null)
+            {
+                return;
+            }
+            Set(transition, "_pagePrefab", Prefab("CommonPopup", "UI.Scripts.Parts.CommonPopup.CommonPopup"));
+            var config = Scripts.Get(transition, "_config");
+            Scripts.Set(config, "Id", id);
+            var button = Resources.CreatePrefab("Button");
+            Add<Button>(button);
+            var ok = Activator.CreateInstance(Scripts.Find("PopupButtonConfig"));
+            Scripts.Set(ok, "ButtonPrefab", button);
+            Scripts.Set(config, "Button1", ok);
+            Scripts.Set(config, "OtherPrefab", otherPrefab);
+        }
+
+        // A shop's list: each line is made from the line view, holding a thumbnail of each kind.
+        private static void ShopLines(Component slideList)
+        {
+            var line = PrefabPart(slideList, "_shopListView", "UI.Scripts.Parts.Shop.ShopListView");
+            PrefabPart(line, "_characterThumbnail", "UI.Scripts.Parts.CommonUnitThumbnail");
+            PrefabPart(line, "_equipmentThumbnail", "UI.Scripts.Parts.CommonEquipmentThumbnail");
+            PrefabPart(line, "_itemThumbnail", "UI.Scripts.Parts.CommonItemThumbnail");
+            // Where the thumbnail goes, by kind: character, equipment, item.
+            Set(line, "_partsNode", new[] { Child(line.gameObject, "CharacterNode"), Child(line.gameObject, "EquipmentNode"), Child(line.gameObject, "ItemNode") });
+        }
+    }
+}
