@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using static Start.SceneKit;
@@ -16,6 +17,7 @@ namespace Start
         private const string SHOP_MAIN_CURRENCY_VIEW = "UI.Scripts.SubPage.Shop.ShopMainCurrencyView";
         private const string SHOP_PURCHASE_CONFIRMATION_VIEW = "UI.Scripts.SubPage.Shop.PurchaseConfirmationView";
         private const string SHOP_MAIN_CURRENCY_PURCHASE_VIEW = "UI.Scripts.SubPage.Shop.ShopMainCurrencyPurchaseView";
+        private const string SHOP_AGE_VERIFICATION_VIEW = "UI.Scripts.SubPage.Shop.AgeVerificationView";
 
         // The common popup that tells what was bought (PurchaseConfirmationView.SHOW_SUCCESS_POPUP_ID).
         private const int SHOP_BOUGHT_POPUP_ID = 234;
@@ -82,6 +84,20 @@ namespace Start
             Wire(purchaseView, "_popupAnimation");
             ShopLines(NodePart(purchaseView, "_slideList", "UI.Scripts.Parts.Shop.SlideListShopView"));
             Transition(popups, "UI.Scripts.PageTransitions.Shop.ShopMainCurrencyPurchaseTransition", purchase);
+
+            // Before the first store purchase the player gives a birth year and month, each on a
+            // wheel of its entries ("-" first, then the months, or the years back to the oldest).
+            var age = Prefab("AgeVerificationView", SHOP_AGE_VERIFICATION_VIEW);
+            var ageView = Get(age, SHOP_AGE_VERIFICATION_VIEW);
+            Wire(ageView, "_popupAnimation");
+            if (ageView != null)
+            {
+                var months = ShopConst(ageView, "MAX_MONTH") + ShopConst(ageView, "SET_LIST_NUM");
+                var years = DateTime.Today.Year - ShopConst(ageView, "OLD_YEAR") + ShopConst(ageView, "SET_OLD_YEAR_NUM") + ShopConst(ageView, "SET_LIST_NUM");
+                ShopWheel(ageView, "_monthScrollRect", "MonthSelectPicker", months);
+                ShopWheel(ageView, "_yearsScrollRect", "YearSelectPicker", years);
+            }
+            Transition(popups, "UI.Scripts.PageTransitions.Shop.AgeVerificationTransiton", age);
         }
 
         // The shop's guide prefab, by its asset name; the other guides stay blank.
@@ -93,6 +109,25 @@ namespace Start
         private static Image ShopImage(Component script, string name)
         {
             return Add<Image>(Child(script.gameObject, name));
+        }
+
+        private static int ShopConst(Component script, string name)
+        {
+            return (int)script.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        }
+
+        // A picker wheel: its content holds an item (the picker's entry shown on a Text) for each entry.
+        private static void ShopWheel(Component script, string field, string itemTypeName, int count)
+        {
+            var wheel = (ScrollRect)Scripts.Get(script, field);
+            var content = Add<RectTransform>(Child(wheel.gameObject, "Content"));
+            Scripts.Set(wheel, "_content", content);
+            for (var i = 0; i < count; i++)
+            {
+                var item = Child(content.gameObject, "Item" + i);
+                Add<Text>(item);
+                Add(item, itemTypeName);
+            }
         }
 
         // An object of the script that holds the given part.
