@@ -15,6 +15,10 @@ namespace Start
         private const string FRIEND_MAIN_VIEW = "UI.Scripts.Page.FriendMainView";
         private const string GUILD_INFO_OFFICE_VIEW = "UI.Scripts.Page.GuildInfoOfficeView";
         private const string SOCIAL_SLIDE_LIST = "UI.Scripts.Parts.SlideListJView";
+        private const string MY_GUILD_VIEW = "UI.Scripts.Page.MyGuildView";
+
+        // The common popup that tells a guild was founded (GuildFormationView's ID for it).
+        private const int GUILD_ESTABLISH_SUCCESS_POPUP_ID = 204;
 
         static partial void BuildSocialPages(GameObject router, GameObject popups)
         {
@@ -44,9 +48,35 @@ namespace Start
             var officeTransition = SocialListPage(router, "UI.Scripts.Page.Transition.GuildInformationOfficeTransition", GUILD_INFO_OFFICE_VIEW,
                 "_categoryPlateNode", "_slideList");
 
+            // Founding a guild, opened by the office's button: its name, then the establish button.
+            var formation = Prefab("GuildFormationView", "UI.Scripts.SubPage.Guild.GuildFormationView");
+            Wire(Get(formation, "UI.Scripts.SubPage.Guild.GuildFormationView"), "_popupAnimation");
+            var formationTransition = Transition(popups, "UI.Scripts.PageTransitions.GuildFormationTransition", formation);
+            var officeView = Get((GameObject)Scripts.Get(officeTransition, "_pagePrefab"), GUILD_INFO_OFFICE_VIEW);
+            Set(Add(((Component)Scripts.Get(officeView, "_formedAGuildButton")).gameObject, "UI.Scripts.Parts.ButtonController"), "_transition", formationTransition);
+
+            // The founding's outcome, a common popup of the scene: its button goes on to the new guild.
+            SocialCommonPopup(popups, GUILD_ESTABLISH_SUCCESS_POPUP_ID);
+
+            // The player's guild: its plate, its members and its history.
+            var myGuild = Prefab("MyGuildView", MY_GUILD_VIEW);
+            var myGuildView = Get(myGuild, MY_GUILD_VIEW);
+            var myGuildPlate = NodePart(myGuildView, "_categoryPlateNode", "UI.Scripts.Parts.Common.CategoryPlateView");
+            ((Component)Scripts.Get(myGuildPlate, "_informationButtonView")).gameObject.SetActive(false);
+            PrefabPart(NodePart(myGuildView, "_guildMemberListNode", "UI.Scripts.Parts.Guild.SlideListGuildMemberListView"),
+                "_myGuildMemberCard", "UI.Scripts.Parts.Guild.MyGuildMemberCardView");
+            PrefabPart(NodePart(myGuildView, "_guildHistoryListNode", "UI.Scripts.Parts.Guild.SlideListGuildHistoryView"),
+                "_guildHistoryNode", "UI.Scripts.Parts.Guild.GuildHistoryView");
+            // The history's toggle plays its animator's states without checking for one.
+            Wire(myGuildView, "_guildHistoryAnimator");
+            var myGuildTransition = Transition(router, "UI.Scripts.PageTransitions.Guild.MyGuildTransition", myGuild);
+            // After founding, the page is reached through the transition that fetches the guild first.
+            Transition(router, "UI.Scripts.Page.Transition.MyGuildTransitionForUpdate", null);
+
             // The guild button's transition picks between the player's guild and the office.
             var guildTransition = Transition(router, "UI.Scripts.Page.Transition.GuildTransition", null);
             Set(guildTransition, "GuildInformationOfficePageTransition", officeTransition);
+            Set(guildTransition, "MyGuildPageTransition", myGuildTransition);
             var homeView = Get((GameObject)Scripts.Get(Get(Child(router, "MypageTransition"), "UI.Scripts.PageTransitions.Mypage.MypageTransition"), "_pagePrefab"),
                 "UI.Scripts.PageViewModels.Mypage.MyPageView");
             Set(homeView, "_guildTransition", guildTransition);
@@ -62,6 +92,24 @@ namespace Start
             ((Component)Scripts.Get(plate, "_informationButtonView")).gameObject.SetActive(false);
             SocialCardList(NodePart(view, listNode, SOCIAL_SLIDE_LIST));
             return Transition(router, transitionType, page);
+        }
+
+        // A common popup the scene holds under the popup controller, by its ID, with one button
+        // (its texts come from the popup's settings, which the scene doesn't hold here).
+        private static void SocialCommonPopup(GameObject popups, int id)
+        {
+            var popup = Prefab("CommonPopup" + id, "UI.Scripts.Parts.CommonPopup.CommonPopup");
+            var transition = Transition(popups, "UI.Scripts.PageTransitions.CommonPopupTransition", popup);
+            if (transition == null)
+            {
+                return;
+            }
+            transition.gameObject.name = "CommonPopupTransition" + id;
+            var config = Scripts.Get(transition, "_config");
+            Scripts.Set(config, "Id", id);
+            var button = Scripts.Get(config, "Button1") ?? System.Activator.CreateInstance(Scripts.Find("PopupButtonConfig"));
+            Scripts.Set(button, "ButtonPrefab", Resources.CreatePrefab("Button1"));
+            Scripts.Set(config, "Button1", button);
         }
 
         // A list's cards, each made from a card prefab.
