@@ -42,6 +42,8 @@ namespace Start
             SocialButtonGoes(indexView, "_friendSearchButton", friendSearchTransition);
             SocialButtonGoes(indexView, "_friendRequestButton", friendRequestTransition);
             SocialButtonGoes(indexView, "_friendApprovalButton", friendApprovalTransition);
+            Add(((Component)Scripts.Get(indexView, "_friendMainButton")).gameObject, NOTICE_ICON);
+            Add(((Component)Scripts.Get(indexView, "_friendApprovalButton")).gameObject, NOTICE_ICON);
             Transition(popups, "UI.Scripts.PageTransitions.IndexFriendTransition", index);
 
             // The guild information office, for a player in no guild.
@@ -61,8 +63,7 @@ namespace Start
             // The player's guild: its plate, its members and its history.
             var myGuild = Prefab("MyGuildView", MY_GUILD_VIEW);
             var myGuildView = Get(myGuild, MY_GUILD_VIEW);
-            var myGuildPlate = NodePart(myGuildView, "_categoryPlateNode", "UI.Scripts.Parts.Common.CategoryPlateView");
-            ((Component)Scripts.Get(myGuildPlate, "_informationButtonView")).gameObject.SetActive(false);
+            SocialPlate(router, NodePart(myGuildView, "_categoryPlateNode", "UI.Scripts.Parts.Common.CategoryPlateView"));
             PrefabPart(NodePart(myGuildView, "_guildMemberListNode", "UI.Scripts.Parts.Guild.SlideListGuildMemberListView"),
                 "_myGuildMemberCard", "UI.Scripts.Parts.Guild.MyGuildMemberCardView");
             PrefabPart(NodePart(myGuildView, "_guildHistoryListNode", "UI.Scripts.Parts.Guild.SlideListGuildHistoryView"),
@@ -88,8 +89,7 @@ namespace Start
             var page = Prefab(viewType.Substring(viewType.LastIndexOf('.') + 1), viewType);
             var view = Get(page, viewType);
             // The plate's sub-tutorial button sleeps until a page binds it (its Start reads what Bind gives).
-            var plate = NodePart(view, plateNode, "UI.Scripts.Parts.Common.CategoryPlateView");
-            ((Component)Scripts.Get(plate, "_informationButtonView")).gameObject.SetActive(false);
+            SocialPlate(router, NodePart(view, plateNode, "UI.Scripts.Parts.Common.CategoryPlateView"));
             SocialCardList(NodePart(view, listNode, SOCIAL_SLIDE_LIST));
             return Transition(router, transitionType, page);
         }
@@ -112,6 +112,16 @@ namespace Start
             Scripts.Set(config, "Button1", button);
         }
 
+        // A page's category plate: its home button goes to the home page through its controller
+        // (nothing takes the plate's click otherwise); its sub-tutorial button sleeps until a page
+        // binds it (its Start reads what Bind gives).
+        private static void SocialPlate(GameObject router, Component plate)
+        {
+            var home = Get(Child(router, "MypageTransition"), "UI.Scripts.PageTransitions.Mypage.MypageTransition");
+            SocialButtonGoes(plate, "_mypageButton", home);
+            ((Component)Scripts.Get(plate, "_informationButtonView")).gameObject.SetActive(false);
+        }
+
         // A list's cards, each made from a card prefab.
         private static void SocialCardList(Component slideList)
         {
@@ -122,12 +132,11 @@ namespace Start
             PrefabPart(slideList, "_guildInformationOfficeCardView", "UI.Scripts.Parts.Guild.GuildInfoOfficeCardView");
         }
 
-        // A button of a menu that goes to a page through its controller.
+        // A button that goes to a page through its controller, as its prefab does.
         private static void SocialButtonGoes(Component script, string buttonField, Component transition)
         {
             var button = ((Component)Scripts.Get(script, buttonField)).gameObject;
             Set(Add(button, "UI.Scripts.Parts.ButtonController"), "_transition", transition);
-            Add(button, NOTICE_ICON);
         }
     }
 }
