@@ -55,7 +55,7 @@ namespace Start
             Wire(Get(formation, "UI.Scripts.SubPage.Guild.GuildFormationView"), "_popupAnimation");
             var formationTransition = Transition(popups, "UI.Scripts.PageTransitions.GuildFormationTransition", formation);
             var officeView = Get((GameObject)Scripts.Get(officeTransition, "_pagePrefab"), GUILD_INFO_OFFICE_VIEW);
-            Set(Add(((Component)Scripts.Get(officeView, "_formedAGuildButton")).gameObject, "UI.Scripts.Parts.ButtonController"), "_transition", formationTransition);
+            SocialButtonGoes(officeView, "_formedAGuildButton", formationTransition);
 
             // The founding's outcome, a common popup of the scene: its button goes on to the new guild.
             SocialCommonPopup(popups, GUILD_ESTABLISH_SUCCESS_POPUP_ID);
@@ -88,7 +88,6 @@ namespace Start
         {
             var page = Prefab(viewType.Substring(viewType.LastIndexOf('.') + 1), viewType);
             var view = Get(page, viewType);
-            // The plate's sub-tutorial button sleeps until a page binds it (its Start reads what Bind gives).
             SocialPlate(router, NodePart(view, plateNode, "UI.Scripts.Parts.Common.CategoryPlateView"));
             SocialCardList(NodePart(view, listNode, SOCIAL_SLIDE_LIST));
             return Transition(router, transitionType, page);
