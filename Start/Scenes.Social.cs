@@ -1,0 +1,141 @@
+using UnityEngine;
+using static Start.SceneKit;
+
+namespace Start
+{
+    /// <summary>
+    /// Friends and guild, reached from the home page: the friend menu (MyPageView._friendButtonData,
+    /// pressed at PageRouter/MyPageView/FriendButtonData/Button(Clone)) and its friend pages; the
+    /// guild button (MyPageView._guildButton), whose transition shows the player's guild or, for a
+    /// player in none, the guild information office (create or search).
+    /// </summary>
+    public static partial class Scenes
+    {
+        private const string INDEX_FRIEND = "UI.Scripts.SubPage.IndexFriend";
+        private const string FRIEND_MAIN_VIEW = "UI.Scripts.Page.FriendMainView";
+        private const string GUILD_INFO_OFFICE_VIEW = "UI.Scripts.Page.GuildInfoOfficeView";
+        private const string SOCIAL_SLIDE_LIST = "UI.Scripts.Parts.SlideListJView";
+        private const string MY_GUILD_VIEW = "UI.Scripts.Page.MyGuildView";
+
+        // The common popup that tells a guild was founded (GuildFormationView's ID for it).
+        private const int GUILD_ESTABLISH_SUCCESS_POPUP_ID = 204;
+
+        static partial void BuildSocialPages(GameObject router, GameObject popups)
+        {
+            // The friend pages, each opened from a button of the friend menu: a category plate over a list of cards.
+            var friendMainTransition = SocialListPage(router, "UI.Scripts.PageTransitions.Friend.FriendMainTransition", FRIEND_MAIN_VIEW,
+                "_categoryPlateFriendMainPartsNode", "_nodeFactory");
+            NodeHolds(Get((GameObject)Scripts.Get(friendMainTransition, "_pagePrefab"), FRIEND_MAIN_VIEW), "_havePointHeaderAPNode", "UI.Scripts.Parts.HavePointHeaderAPView");
+            var friendSearchTransition = SocialListPage(router, "UI.Scripts.PageTransitions.Friend.FriendSearchTransition", "UI.Scripts.Page.View.FriendSearchView",
+                "_categoryPlateNode", "_slideListJViewNode");
+            var friendRequestTransition = SocialListPage(router, "UI.Scripts.PageTransitions.Friend.FriendRequestTransition", "UI.Scripts.Page.View.FriendRequestView",
+                "_categoryPlateNode", "_slideListJViewNode");
+            var friendApprovalTransition = SocialListPage(router, "UI.Scripts.PageTransitions.Friend.FriendApprovalTransition", "UI.Scripts.Page.View.FriendApprovalView",
+                "_categoryPlateFriendMainPartsNode", "_slideListView");
+
+            // The friend menu: a tap on a button goes to its page (the button's controller, as its
+            // prefab does) and the menu closes itself; the buttons show a notice icon.
+            var index = Prefab("IndexFriend", INDEX_FRIEND, "UI.Scripts.PageViewModels.Popup.SubPage.IndexFriendViewModel");
+            var indexView = Get(index, INDEX_FRIEND);
+            Wire(indexView, "_openCloseAnimator");
+            SocialButtonGoes(indexView, "_friendMainButton", friendMainTransition);
+            SocialButtonGoes(indexView, "_friendSearchButton", friendSearchTransition);
+            SocialButtonGoes(indexView, "_friendRequestButton", friendRequestTransition);
+            SocialButtonGoes(indexView, "_friendApprovalButton", friendApprovalTransition);
+            Add(((Component)Scripts.Get(indexView, "_friendMainButton")).gameObject, NOTICE_ICON);
+            Add(((Component)Scripts.Get(indexView, "_friendApprovalButton")).gameObject, NOTICE_ICON);
+            Transition(popups, "UI.Scripts.PageTransitions.IndexFriendTransition", index);
+
+            // The guild information office, for a player in no guild.
+            var officeTransition = SocialListPage(router, "UI.Scripts.Page.Transition.GuildInformationOfficeTransition", GUILD_INFO_OFFICE_VIEW,
+                "_categoryPlateNode", "_slideList");
+
+            // Founding a guild, opened by the office's button: its name, then the establish button.
+            var formation = Prefab("GuildFormationView", "UI.Scripts.SubPage.Guild.GuildFormationView");
+            Wire(Get(formation, "UI.Scripts.SubPage.Guild.GuildFormationView"), "_popupAnimation");
+            var formationTransition = Transition(popups, "UI.Scripts.PageTransitions.GuildFormationTransition", formation);
+            var officeView = Get((GameObject)Scripts.Get(officeTransition, "_pagePrefab"), GUILD_INFO_OFFICE_VIEW);
+            SocialButtonGoes(officeView, "_formedAGuildButton", formationTransition);
+
+            // The founding's outcome, a common popup of the scene: its button goes on to the new guild.
+            SocialCommonPopup(popups, GUILD_ESTABLISH_SUCCESS_POPUP_ID);
+
+            // The player's guild: its plate, its members and its history.
+            var myGuild = Prefab("MyGuildView", MY_GUILD_VIEW);
+            var myGuildView = Get(myGuild, MY_GUILD_VIEW);
+            SocialPlate(router, NodePart(myGuildView, "_categoryPlateNode", "UI.Scripts.Parts.Common.CategoryPlateView"));
+            PrefabPart(NodePart(myGuildView, "_guildMemberListNode", "UI.Scripts.Parts.Guild.SlideListGuildMemberListView"),
+                "_myGuildMemberCard", "UI.Scripts.Parts.Guild.MyGuildMemberCardView");
+            PrefabPart(NodePart(myGuildView, "_guildHistoryListNode", "UI.Scripts.Parts.Guild.SlideListGuildHistoryView"),
+                "_guildHistoryNode", "UI.Scripts.Parts.Guild.GuildHistoryView");
+            // The history's toggle plays its animator's states without checking for one.
+            Wire(myGuildView, "_guildHistoryAnimator");
+            var myGuildTransition = Transition(router, "UI.Scripts.PageTransitions.Guild.MyGuildTransition", myGuild);
+            // After founding, the page is reached through the transition that fetches the guild first.
+            Transition(router, "UI.Scripts.Page.Transition.MyGuildTransitionForUpdate", null);
+
+            // The guild button's transition picks between the player's guild and the office.
+            var guildTransition = Transition(router, "UI.Scripts.Page.Transition.GuildTransition", null);
+            Set(guildTransition, "GuildInformationOfficePageTransition", officeTransition);
+            Set(guildTransition, "MyGuildPageTransition", myGuildTransition);
+            var homeView = Get((GameObject)Scripts.Get(Get(Child(router, "MypageTransition"), "UI.Scripts.PageTransitions.Mypage.MypageTransition"), "_pagePrefab"),
+                "UI.Scripts.PageViewModels.Mypage.MyPageView");
+            Set(homeView, "_guildTransition", guildTransition);
+        }
+
+        // A page of a category plate over a slide list, under its transition.
+        private static Component SocialListPage(GameObject router, string transitionType, string viewType, string plateNode, string listNode)
+        {
+            var page = Prefab(viewType.Substring(viewType.LastIndexOf('.') + 1), viewType);
+            var view = Get(page, viewType);
+            SocialPlate(router, NodePart(view, plateNode, "UI.Scripts.Parts.Common.CategoryPlateView"));
+            SocialCardList(NodePart(view, listNode, SOCIAL_SLIDE_LIST));
+            return Transition(router, transitionType, page);
+        }
+
+        // A common popup the scene holds under the popup controller, by its ID, with one button
+        // (its texts come from the popup's settings, which the scene doesn't hold here).
+        private static void SocialCommonPopup(GameObject popups, int id)
+        {
+            var popup = Prefab("CommonPopup" + id, "UI.Scripts.Parts.CommonPopup.CommonPopup");
+            var transition = Transition(popups, "UI.Scripts.PageTransitions.CommonPopupTransition", popup);
+            if (transition == null)
+            {
+                return;
+            }
+            transition.gameObject.name = "CommonPopupTransition" + id;
+            var config = Scripts.Get(transition, "_config");
+            Scripts.Set(config, "Id", id);
+            var button = Scripts.Get(config, "Button1") ?? System.Activator.CreateInstance(Scripts.Find("PopupButtonConfig"));
+            Scripts.Set(button, "ButtonPrefab", Resources.CreatePrefab("Button1"));
+            Scripts.Set(config, "Button1", button);
+        }
+
+        // A page's category plate: its home button goes to the home page through its controller
+        // (nothing takes the plate's click otherwise); its sub-tutorial button sleeps until a page
+        // binds it (its Start reads what Bind gives).
+        private static void SocialPlate(GameObject router, Component plate)
+        {
+            var home = Get(Child(router, "MypageTransition"), "UI.Scripts.PageTransitions.Mypage.MypageTransition");
+            SocialButtonGoes(plate, "_mypageButton", home);
+            ((Component)Scripts.Get(plate, "_informationButtonView")).gameObject.SetActive(false);
+        }
+
+        // A list's cards, each made from a card prefab.
+        private static void SocialCardList(Component slideList)
+        {
+            PrefabPart(slideList, "_friendListCardFriendMain", "UI.Scripts.Parts.FriendListCardFriendMainView");
+            PrefabPart(slideList, "_friendListCardFriendRequestView", "UI.Scripts.Parts.FriendListCardFriendRequestView");
+            PrefabPart(slideList, "_friendListCardFriendApprovalView", "UI.Scripts.Parts.FriendListCardFriendApprovalView");
+            PrefabPart(slideList, "_friendListCardFriendSearchView", "UI.Scripts.Parts.FriendListCardFriendSearchView");
+            PrefabPart(slideList, "_guildInformationOfficeCardView", "UI.Scripts.Parts.Guild.GuildInfoOfficeCardView");
+        }
+
+        // A button that goes to a page through its controller, as its prefab does.
+        private static void SocialButtonGoes(Component script, string buttonField, Component transition)
+        {
+            var button = ((Component)Scripts.Get(script, buttonField)).gameObject;
+            Set(Add(button, "UI.Scripts.Parts.ButtonController"), "_transition", transition);
+        }
+    }
+}
