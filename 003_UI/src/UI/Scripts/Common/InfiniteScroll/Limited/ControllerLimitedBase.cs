@@ -67,8 +67,9 @@ namespace UI.Scripts.Common.InfiniteScroll.Limited
 
             if (itemCount < 0 || itemCount >= _items.Count)
             {
-                obj.SetActive(false);
+                // Unbound while active: the item's view is looked up among its active children.
                 UnbindItem(obj);
+                obj.SetActive(false);
                 return;
             }
             obj.SetActive(true);
