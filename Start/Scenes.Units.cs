@@ -1,3 +1,6 @@
+using System;
+using System.Collections;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using static Start.SceneKit;
@@ -11,6 +14,10 @@ namespace Start
     /// </summary>
     public static partial class Scenes
     {
+        private const string UNIT_SORT_FILTER_VIEW = "UI.Scripts.SubPage.View.SortFilterUnitView";
+
+        private const string UNIT_ENHANCE_VIEW = "UI.Scripts.Page.Character.CharacterEnhanceView";
+
         static partial void BuildUnitPages(GameObject router, GameObject popups)
         {
             // The unit menu: party, list, sale, enhance, evolution, break limit.
@@ -25,6 +32,71 @@ namespace Start
             UnitThumbnailScroll(NodePart(listView, "_slideListViewNode", "UI.Scripts.Parts.SlideListDView"));
             NodeHolds(listView, "_plusButtonViewNode", "UI.Scripts.Parts.PlusButtonView");
             Transition(router, "UI.Scripts.PageTransitions.Unit.UnitListTransition", list);
+
+            // The sort and filter: a toggle for each sort key (one of them on) and for each filter's value.
+            var sort = Prefab("SortFilterUnitView", UNIT_SORT_FILTER_VIEW);
+            var sortView = Get(sort, UNIT_SORT_FILTER_VIEW);
+            Wire(sortView, "PopupCanvas", "_subPageOpenCloseAnimation");
+            if (sortView != null)
+            {
+                UnitToggleMap(sortView, "_characterSortTypeMap", Enum.GetValues(Scripts.Find("UI.Scripts.UIEnum.SortFilterType.Character.CharacterSortType")), true);
+                // The filters offer the values that the default filter lists.
+                var filterType = Scripts.Find("Program.Scripts.Domains.Character.CharacterSortFilter.CharacterSortFilter");
+                var pageType = Scripts.Find("UI.Scripts.PageViewModels.UnitPage.SortFilter.CharacterSortEnums+PageType");
+                var filter = filterType.GetMethod("Default").Invoke(null, new[] { Enum.Parse(pageType, "UnitList") });
+                UnitToggleMap(sortView, "_worldTypeMap", UnitKeys(filterType, filter, "WorldTypeSelection"), false);
+                UnitToggleMap(sortView, "_gradeTypeMap", UnitKeys(filterType, filter, "GradeSelection"), false);
+                UnitToggleMap(sortView, "_manaTypeMap", UnitKeys(filterType, filter, "ManaTypeSelection"), false);
+                UnitToggleMap(sortView, "_unitTypeMap", UnitKeys(filterType, filter, "UnitTypeSelection"), false);
+            }
+            Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.SortFilterCharacterTransition", sort);
+
+            // The enhance page: the base chosen from the list, then its materials, the confirmation with
+            // a slot for each material, and the enhance.
+            var enhance = Prefab("CharacterEnhanceView", UNIT_ENHANCE_VIEW);
+            var enhanceView = Get(enhance, UNIT_ENHANCE_VIEW);
+            Wire(enhanceView, "_popupAnimation");
+            UnitCategoryPlate(enhanceView, "_categoryPlate");
+            NodeHolds(enhanceView, "_havePointHeaderAParts", "UI.Scripts.Parts.HavePointHeaderGoldView");
+            NodeHolds(enhanceView, "_plusButtonViewNode", "UI.Scripts.Parts.PlusButtonView");
+            UnitThumbnailScroll(NodePart(enhanceView, "_slideListDNode", "UI.Scripts.Parts.SlideListDView"));
+            if (enhanceView != null)
+            {
+                var slots = (IList)Scripts.Get(enhanceView, "CharacterEnchantMaterialiListGameObject");
+                var maxMaterials = (int)Scripts.Find("UI.Scripts.PageViewModels.Character.Enhance.CharacterEnhanceViewModel")
+                    .GetField("MAXIMAM_SELECT_CHARACTER", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                for (var i = 0; i < maxMaterials; i++)
+                {
+                    slots.Add(Child(enhance, "CharacterEnchantMaterial" + i));
+                }
+            }
+            Transition(router, "UI.Scripts.PageTransitions.Unit.CharacterEnhanceTransition", enhance);
+        }
+
+        // A map of the sort popup: a toggle for each of its values, under a node named for the map
+        // ("_characterSortTypeMap" -> CharacterSortTypeMap/Level); a single choice is one of a group.
+        private static void UnitToggleMap(Component view, string mapField, IEnumerable values, bool singleChoice)
+        {
+            var map = Scripts.Get(view, mapField);
+            var node = Child(view.gameObject, char.ToUpperInvariant(mapField[1]) + mapField.Substring(2));
+            var group = singleChoice ? Add<ToggleGroup>(node) : null;
+            var entries = (IList)map.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public)[0].GetValue(map);
+            var entryType = entries.GetType().GetGenericArguments()[0];
+            foreach (var value in values)
+            {
+                var toggle = Add<Toggle>(Child(node, value.ToString()));
+                toggle.group = group;
+                var entry = Activator.CreateInstance(entryType);
+                entryType.GetField("Type").SetValue(entry, value);
+                entryType.GetField("Toggle").SetValue(entry, toggle);
+                entries.Add(entry);
+            }
+        }
+
+        // The keys of a selection of the filter.
+        private static IEnumerable UnitKeys(Type filterType, object filter, string selection)
+        {
+            return ((IDictionary)filterType.GetProperty(selection).GetValue(filter, null)).Keys;
         }
 
         // A page's category plate; its sub-tutorial button sleeps until a page binds it (its Start reads what Bind gives).
