@@ -130,9 +130,11 @@ namespace Start
             // A tap: down, up and click, each to the first object from the target up that handles it.
             var pointer = new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left };
             pointer.pointerPress = go;
-            ExecuteEvents.ExecuteHierarchy(go, pointer, ExecuteEvents.pointerDownHandler);
-            ExecuteEvents.ExecuteHierarchy(go, pointer, ExecuteEvents.pointerUpHandler);
-            return ExecuteEvents.ExecuteHierarchy(go, pointer, ExecuteEvents.pointerClickHandler) != null;
+            // Delivered when any of them is handled: a press trigger takes down and up, not click.
+            var down = ExecuteEvents.ExecuteHierarchy(go, pointer, ExecuteEvents.pointerDownHandler);
+            var up = ExecuteEvents.ExecuteHierarchy(go, pointer, ExecuteEvents.pointerUpHandler);
+            var click = ExecuteEvents.ExecuteHierarchy(go, pointer, ExecuteEvents.pointerClickHandler);
+            return down != null || up != null || click != null;
         }
     }
 }

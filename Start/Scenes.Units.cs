@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Reflection;
+using Picker;
 using UnityEngine;
 using UnityEngine.UI;
 using static Start.SceneKit;
@@ -17,6 +18,8 @@ namespace Start
         private const string UNIT_SORT_FILTER_VIEW = "UI.Scripts.SubPage.View.SortFilterUnitView";
 
         private const string UNIT_ENHANCE_VIEW = "UI.Scripts.Page.Character.CharacterEnhanceView";
+
+        private const string UNIT_ENHANCE_RESULT_VIEW = "UI.Scripts.SubPage.Enhance.CharacterEnhanceResultView";
 
         static partial void BuildUnitPages(GameObject router, GameObject popups)
         {
@@ -60,17 +63,36 @@ namespace Start
             NodeHolds(enhanceView, "_havePointHeaderAParts", "UI.Scripts.Parts.HavePointHeaderGoldView");
             NodeHolds(enhanceView, "_plusButtonViewNode", "UI.Scripts.Parts.PlusButtonView");
             UnitThumbnailScroll(NodePart(enhanceView, "_slideListDNode", "UI.Scripts.Parts.SlideListDView"));
-            if (enhanceView != null)
+            var maxMaterials = enhanceView == null ? 0 : (int)Scripts.Find("UI.Scripts.PageViewModels.Character.Enhance.CharacterEnhanceViewModel")
+                .GetField("MAXIMAM_SELECT_CHARACTER", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            for (var i = 0; i < maxMaterials; i++)
             {
-                var slots = (IList)Scripts.Get(enhanceView, "CharacterEnchantMaterialiListGameObject");
-                var maxMaterials = (int)Scripts.Find("UI.Scripts.PageViewModels.Character.Enhance.CharacterEnhanceViewModel")
-                    .GetField("MAXIMAM_SELECT_CHARACTER", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-                for (var i = 0; i < maxMaterials; i++)
-                {
-                    slots.Add(Child(enhance, "CharacterEnchantMaterial" + i));
-                }
+                ((IList)Scripts.Get(enhanceView, "CharacterEnchantMaterialiListGameObject")).Add(Child(enhance, "CharacterEnchantMaterial" + i));
             }
             Transition(router, "UI.Scripts.PageTransitions.Unit.CharacterEnhanceTransition", enhance);
+
+            // The enhance's result: the base, a slot for each material used, the parameters before and after.
+            var result = Prefab("CharacterEnhanceResultView", UNIT_ENHANCE_RESULT_VIEW);
+            var resultView = Get(result, UNIT_ENHANCE_RESULT_VIEW);
+            Wire(resultView, "PopupCanvas", "_animator");
+            for (var i = 0; i < maxMaterials; i++)
+            {
+                var slot = Child(result, "MaterialThumbnail" + i);
+                ((IList)Scripts.Get(resultView, "_materialThumbnailParentList")).Add(slot.transform);
+                ((IList)Scripts.Get(resultView, "_materialThumbnailImageList")).Add(Add<Image>(Child(slot, "Image")));
+            }
+            Transition(popups, "UI.Scripts.PageTransitions.Unit.CharacterEnhanceResultTransition", result);
+
+            // The enhance page's first visit shows its sub-tutorial: up to three pages, turned by the
+            // buttons or by scrolling to the page's image.
+            var tutorial = Prefab("SubTutorialView", "UI.Scripts.SubPage.SubTutorialView");
+            var tutorialView = Get(tutorial, "UI.Scripts.SubPage.SubTutorialView");
+            Wire(tutorialView, "PopupCanvas", "_popupAnimation");
+            foreach (var image in new[] { "_image1", "_image2", "_image3" })
+            {
+                Add<PickerItem>(((Component)Scripts.Get(tutorialView, image)).gameObject);
+            }
+            Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.SubTutorialTransition", tutorial);
         }
 
         // A map of the sort popup: a toggle for each of its values, under a node named for the map

@@ -21,6 +21,8 @@ namespace UI.Scripts.Common.InfiniteScroll.Limited
         protected void BindItems(List<TViewModel> items)
         {
             var infiniteScroll = GetComponent<global::UI.Scripts.Common.InfiniteScroll.InfiniteScroll>();
+            // The items of an earlier list go, or they would stay under the new ones.
+            infiniteScroll.Dispose();
             _items = items;
             // Ceiling division: 23 entries at 5 per line give 5 lines.
             _maxLine = (_items.Count + infiniteScroll.InstantateHItemCount - 1) / infiniteScroll.InstantateHItemCount;
