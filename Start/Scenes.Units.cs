@@ -11,7 +11,7 @@ namespace Start
     /// <summary>
     /// Units, reached from the home page's unit button (MyPageView._charaButton, pressed at
     /// PageRouter/MyPageView/CharaButton): the unit menu, the unit list with its sort and filter,
-    /// a unit's detail, and the enhance page.
+    /// and the enhance page with its sub-tutorial and result.
     /// </summary>
     public static partial class Scenes
     {
