@@ -21,6 +21,8 @@ namespace UI.Scripts.Common.InfiniteScroll.Limited
         protected void BindItems(List<TViewModel> items)
         {
             var infiniteScroll = GetComponent<global::UI.Scripts.Common.InfiniteScroll.InfiniteScroll>();
+            // The items of an earlier list go, or they would stay under the new ones.
+            infiniteScroll.Dispose();
             _items = items;
             // Ceiling division: 23 entries at 5 per line give 5 lines.
             _maxLine = (_items.Count + infiniteScroll.InstantateHItemCount - 1) / infiniteScroll.InstantateHItemCount;
@@ -67,8 +69,9 @@ namespace UI.Scripts.Common.InfiniteScroll.Limited
 
             if (itemCount < 0 || itemCount >= _items.Count)
             {
-                obj.SetActive(false);
+                // Unbound while active: the item's view is looked up among its active children.
                 UnbindItem(obj);
+                obj.SetActive(false);
                 return;
             }
             obj.SetActive(true);
