@@ -73,8 +73,7 @@ namespace Start
             Transition(popups, "UI.Scripts.PageTransitions.Mission.MissionListTransition", mission);
 
             // The home page's present button opens the box through the button's controller, as its prefab does.
-            var homeView = Get((GameObject)Scripts.Get(Get(Child(router, "MypageTransition"), "UI.Scripts.PageTransitions.Mypage.MypageTransition"), "_pagePrefab"),
-                "UI.Scripts.PageViewModels.Mypage.MyPageView");
+            var homeView = HomeView(router);
             var presentButton = (GameObject)Scripts.Get(Scripts.Get(homeView, "_presentButtonData"), "ChildPrefab");
             Set(Add(presentButton, "UI.Scripts.Parts.ButtonController"), "_transition", presentTransition);
         }

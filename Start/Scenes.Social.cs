@@ -78,8 +78,7 @@ namespace Start
             var guildTransition = Transition(router, "UI.Scripts.Page.Transition.GuildTransition", null);
             Set(guildTransition, "GuildInformationOfficePageTransition", officeTransition);
             Set(guildTransition, "MyGuildPageTransition", myGuildTransition);
-            var homeView = Get((GameObject)Scripts.Get(Get(Child(router, "MypageTransition"), "UI.Scripts.PageTransitions.Mypage.MypageTransition"), "_pagePrefab"),
-                "UI.Scripts.PageViewModels.Mypage.MyPageView");
+            var homeView = HomeView(router);
             Set(homeView, "_guildTransition", guildTransition);
         }
 

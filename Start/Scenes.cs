@@ -264,6 +264,13 @@ namespace Start
             NodeHolds(reward, "_commonCharacterThumbnailPartsNode", "UI.Scripts.Parts.CommonUnitThumbnail");
         }
 
+        // The home page's view, in the prefab of its transition under the router.
+        private static Component HomeView(GameObject router)
+        {
+            var transition = Get(Child(router, "MypageTransition"), "UI.Scripts.PageTransitions.Mypage.MypageTransition");
+            return Get((GameObject)Scripts.Get(transition, "_pagePrefab"), "UI.Scripts.PageViewModels.Mypage.MyPageView");
+        }
+
         // The prefab of the script's node factory holds the given part.
         private static void NodeHolds(Component script, string nodeField, string typeName)
         {
