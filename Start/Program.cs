@@ -28,6 +28,8 @@ namespace Start
                 Console.WriteLine("[start] game server stand-in at {0} ({1})", server.BaseUrl,
                     server.StartedHere ? "started in this process" : "found running");
                 var result = GameRun.Run(options, server.BaseUrl);
+                // The run's end is the application's: it quits as the engine would.
+                UnityEngine.Application.Quit();
                 Console.WriteLine("[start] {0} frames; pages: {1}", result.Frames,
                     result.Pages.Count == 0 ? "none" : string.Join(" -> ", result.Pages));
                 return result.InputsLeft == 0 ? 0 : 1;

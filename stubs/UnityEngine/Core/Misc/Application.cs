@@ -126,6 +126,8 @@ namespace UnityEngine
             }
             isQuitting = true;
             LifeCycle.Broadcast("OnApplicationQuit", null);
+            // As Unity does, the preferences are written when the application quits.
+            PlayerPrefs.Save();
             var handler = quitting;
             if (handler != null)
             {
