@@ -69,6 +69,8 @@ namespace Start
             BuildUnitPages(roots.PageRouter, roots.PopupController);
             BuildSocialPages(roots.PageRouter, roots.PopupController);
             BuildSettingPages(roots.PageRouter, roots.PopupController);
+            BuildArenaPages(roots.PageRouter, roots.PopupController);
+            BuildLibraryPages(roots.PageRouter, roots.PopupController);
         }
 
         static partial void BuildQuestPages(GameObject router, GameObject popups);
@@ -84,6 +86,10 @@ namespace Start
         static partial void BuildSocialPages(GameObject router, GameObject popups);
 
         static partial void BuildSettingPages(GameObject router, GameObject popups);
+
+        static partial void BuildArenaPages(GameObject router, GameObject popups);
+
+        static partial void BuildLibraryPages(GameObject router, GameObject popups);
 
         /// <summary>
         /// The battle: the cameras and the background (its pages, whose controller the battle scripts
