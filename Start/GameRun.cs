@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using Picker;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
@@ -106,14 +108,50 @@ namespace Start
             {
                 return false;
             }
+            if (input.IsSelecting)
+            {
+                return Choices(go).Count > input.Index;
+            }
             var selectable = go.GetComponent<Selectable>();
             return selectable == null || selectable.IsInteractable();
+        }
+
+        // What a selection chooses from: a picker's shown items, or a toggle group's toggles, in order.
+        private static List<Component> Choices(GameObject go)
+        {
+            var picker = go.GetComponent<PickerScrollRect>();
+            if (picker != null)
+            {
+                return picker.content == null ? new List<Component>() : picker.content.GetComponentsInChildren<PickerItem>()
+                    .Where(item => item.transform.parent == picker.content).Cast<Component>().ToList();
+            }
+            var group = go.GetComponent<ToggleGroup>();
+            if (group != null)
+            {
+                return go.GetComponentsInChildren<Toggle>().Where(toggle => toggle.group == group).Cast<Component>().ToList();
+            }
+            return new List<Component>();
         }
 
         private static bool Deliver(InputStep input)
         {
             var go = GameObject.Find(input.Path);
             Console.WriteLine("[input] " + input);
+            if (input.IsSelecting)
+            {
+                var choice = Choices(go)[input.Index];
+                var picker = go.GetComponent<PickerScrollRect>();
+                if (picker != null)
+                {
+                    // A swipe that lets go over the item: the picker scrolls to it and reports it selected.
+                    picker.ScrollTo((PickerItem)choice);
+                }
+                else
+                {
+                    ((Toggle)choice).isOn = true;
+                }
+                return true;
+            }
             if (input.IsTyping)
             {
                 var field = go.GetComponent<InputField>();

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace Start
 {
     /// <summary>
-    /// dotnet run --project Start -- [--press PATH]... [--type PATH TEXT]... [--frames N] [--until-page NAME]
+    /// dotnet run --project Start -- [--press PATH]... [--type PATH TEXT]... [--select PATH INDEX]... [--frames N] [--until-page NAME]
     /// Does the engine's part (settings, scenes, frames, the player's input) and lets the game run from its title.
     /// </summary>
     public static class Program
@@ -19,7 +19,7 @@ namespace Start
             catch (ArgumentException e)
             {
                 Console.Error.WriteLine(e.Message);
-                Console.Error.WriteLine("usage: Start [--press PATH]... [--type PATH TEXT]... [--frames N] [--until-page NAME]");
+                Console.Error.WriteLine("usage: Start [--press PATH]... [--type PATH TEXT]... [--select PATH INDEX]... [--frames N] [--until-page NAME]");
                 return 2;
             }
 
@@ -38,20 +38,31 @@ namespace Start
     }
 
     /// <summary>
-    /// One step of the player's input: a press on the object at Path, or text typed into its field.
+    /// One step of the player's input: a press on the object at Path, text typed into its field, or
+    /// the item at Index of its picker or toggle group selected.
     /// </summary>
     public sealed class InputStep
     {
         public string Path;
         public string Text;
+        public int Index = -1;
 
         public bool IsTyping
         {
             get { return Text != null; }
         }
 
+        public bool IsSelecting
+        {
+            get { return Index >= 0; }
+        }
+
         public override string ToString()
         {
+            if (IsSelecting)
+            {
+                return "select item " + Index + " of " + Path;
+            }
             return IsTyping ? "type \"" + Text + "\" into " + Path : "press " + Path;
         }
     }
@@ -83,6 +94,10 @@ namespace Start
                         var path = Value(args, ++i);
                         options.Inputs.Add(new InputStep { Path = path, Text = Value(args, ++i) });
                         break;
+                    case "--select":
+                        var picker = Value(args, ++i);
+                        options.Inputs.Add(new InputStep { Path = picker, Index = Index(Value(args, ++i)) });
+                        break;
                     case "--frames":
                         options.Frames = int.Parse(Value(args, ++i));
                         break;
@@ -94,6 +109,16 @@ namespace Start
                 }
             }
             return options;
+        }
+
+        private static int Index(string value)
+        {
+            int index;
+            if (!int.TryParse(value, out index) || index < 0)
+            {
+                throw new ArgumentException("--select needs an item index (0 or more): " + value);
+            }
+            return index;
         }
 
         private static string Value(string[] args, int index)

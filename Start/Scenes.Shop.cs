@@ -9,7 +9,7 @@ namespace Start
     /// <summary>
     /// The shop, reached from the home page's shop button (MyPageView._shopButton, pressed at
     /// PageRouter/MyPageView/ShopButton): the shop page, the paid currency shop's lines, the buy's
-    /// confirmation and its result.
+    /// confirmation and its result, the paid currency's own lines and the age check before them.
     /// </summary>
     public static partial class Scenes
     {
@@ -21,6 +21,9 @@ namespace Start
 
         // The common popup that tells what was bought (PurchaseConfirmationView.SHOW_SUCCESS_POPUP_ID).
         private const int SHOP_BOUGHT_POPUP_ID = 234;
+
+        // The height of a picker wheel's line.
+        private const float SHOP_WHEEL_ITEM_HEIGHT = 40f;
 
         static partial void BuildShopPages(GameObject router, GameObject popups)
         {
@@ -96,6 +99,9 @@ namespace Start
                 var years = DateTime.Today.Year - ShopConst(ageView, "OLD_YEAR") + ShopConst(ageView, "SET_OLD_YEAR_NUM") + ShopConst(ageView, "SET_LIST_NUM");
                 ShopWheel(ageView, "_monthScrollRect", "MonthSelectPicker", months);
                 ShopWheel(ageView, "_yearsScrollRect", "YearSelectPicker", years);
+                // What the registration answers, each with its OK button at PopupController/CommonPopup/Button1.
+                ShopCommonPopup(popups, ShopConst(ageView, "SUCCESS_POPUP_ID"), null);
+                ShopCommonPopup(popups, ShopConst(ageView, "FAILUTE_POPUP_ID"), null);
             }
             Transition(popups, "UI.Scripts.PageTransitions.Shop.AgeVerificationTransiton", age);
         }
@@ -116,7 +122,8 @@ namespace Start
             return (int)script.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
         }
 
-        // A picker wheel: its content holds an item (the picker's entry shown on a Text) for each entry.
+        // A picker wheel: its content holds an item (the picker's entry shown on a Text) for each entry,
+        // one under the other as the wheel's layout places them.
         private static void ShopWheel(Component script, string field, string itemTypeName, int count)
         {
             var wheel = (ScrollRect)Scripts.Get(script, field);
@@ -127,6 +134,7 @@ namespace Start
                 var item = Child(content.gameObject, "Item" + i);
                 Add<Text>(item);
                 Add(item, itemTypeName);
+                item.transform.localPosition = new Vector3(0f, -i * SHOP_WHEEL_ITEM_HEIGHT, 0f);
             }
         }
 

@@ -4,11 +4,15 @@ namespace Game.Tests.Start
 {
     // The shop job as the program runs it: from the home page to the shop, a line bought for gold
     // through its confirmation to what was bought; then the paid currency's lines, which ask for the
-    // player's age before any store purchase.
+    // player's age before any store purchase, and a line bought through the billing stand-in, which
+    // answers unpaid: no paid currency is granted.
     public class ShopBuyTests
     {
+        private const string PAID_LINE =
+            "PopupController/ShopMainCurrencyPurchaseView/SlideList/Prefab(Clone)/PartsNode/ShopListView(Clone)/PurchaseButton";
+
         [Fact]
-        public void APlayerBuysALineForGoldAndIsAskedTheirAgeBeforePayingMoney()
+        public void APlayerBuysALineForGoldAndIsRefusedPaidCurrencyByTheUnpaidStore()
         {
             var output = ProgramRun.FromTheHomePage(
                 // Home: the announcements closed, then the shop button.
@@ -22,6 +26,15 @@ namespace Game.Tests.Start
                 // Back on the shop page, the paid currency's lines.
                 "--press", "PopupController/ShopMainCurrencyView/CloseButton",
                 "--press", "PageRouter/ShopMainView/MainCurrencyPurchaseButtonNode/Prefab(Clone)/MainCurrencyPurchaseButton",
+                // The age check: a birth year 30 years back ("-" first, then this year) and April, registered.
+                "--select", "PopupController/AgeVerificationView/YearsScrollRect", "31",
+                "--select", "PopupController/AgeVerificationView/MonthScrollRect", "4",
+                "--press", "PopupController/AgeVerificationView/RegistrationButton",
+                "--press", "PopupController/CommonPopup/Button1",
+                // A paid line, twice: the first press finds the store still being set up for a player
+                // who signed up in this run; the second reaches the store, which refuses it.
+                "--press", PAID_LINE,
+                "--press", PAID_LINE,
                 "--frames", "300");
 
             Assert.Contains("-> MypageTransition -> ShopMainTransition", output);
@@ -30,9 +43,18 @@ namespace Game.Tests.Start
                 "POST /shop/show_cases/3/sales_items/3/check -> 200", "[start] popup: PurchaseConfirmationTransition",
                 "POST /shop/show_cases/3/sales_items/3/buy -> 200", "[start] popup: CommonPopupTransition",
                 "[start] popup: ShopMainCurrencyTransition", "[start] popup: none",
-                "GET /shop/show_cases/4 -> 200", "[start] popup: AgeVerificationTransiton");
-            // No store purchase is begun, so no payment is made.
-            Assert.DoesNotContain("/payments/", output);
+                "GET /shop/show_cases/4 -> 200", "[start] popup: AgeVerificationTransiton",
+                "POST /users/myself/birth -> 200", "[start] popup: CommonPopupTransition",
+                "[start] popup: ShopMainCurrencyPurchaseTransition",
+                "POST /shop/show_cases/4/sales_items/10/check -> 200", "POST /payments/google_play/confirm -> 200",
+                "Purchaserが初期化されていません",
+                "POST /shop/show_cases/4/sales_items/10/check -> 200", "POST /payments/google_play/confirm -> 200",
+                "PurchaseFailureReason: PurchasingUnavailable");
+            // The store refused, so no receipt reached the server and nothing was granted or shown as bought.
+            Assert.DoesNotContain("/receive", output);
+            Assert.DoesNotContain("課金通貨購入終了", output);
+            var afterRefusal = output.Substring(output.IndexOf("PurchasingUnavailable", System.StringComparison.Ordinal));
+            Assert.DoesNotContain("[start] popup:", afterRefusal);
         }
     }
 }
