@@ -47,14 +47,15 @@ namespace Game.Tests.Start
                 "POST /users/myself/birth -> 200", "[start] popup: CommonPopupTransition",
                 "[start] popup: ShopMainCurrencyPurchaseTransition",
                 "POST /shop/show_cases/4/sales_items/10/check -> 200", "POST /payments/google_play/confirm -> 200",
-                "Purchaserが初期化されていません",
+                "[課金] OnInitialized: PASS",
                 "POST /shop/show_cases/4/sales_items/10/check -> 200", "POST /payments/google_play/confirm -> 200",
-                "PurchaseFailureReason: PurchasingUnavailable");
-            // The store refused, so no receipt reached the server and nothing was granted or shown as bought.
+                "商品を購入中");
+            // The store refused (its failure is logged as an exception, on the error stream): no receipt
+            // reached the server, so nothing was granted, and nothing was shown as bought.
             Assert.DoesNotContain("/receive", output);
             Assert.DoesNotContain("課金通貨購入終了", output);
-            var afterRefusal = output.Substring(output.IndexOf("PurchasingUnavailable", System.StringComparison.Ordinal));
-            Assert.DoesNotContain("[start] popup:", afterRefusal);
+            var afterPurchase = output.Substring(output.IndexOf("商品を購入中", System.StringComparison.Ordinal));
+            Assert.DoesNotContain("[start] popup:", afterPurchase);
         }
     }
 }
