@@ -73,6 +73,7 @@ namespace UnityEngine
 
         [SerializeField] private RuntimeAnimatorController _controller;
         [SerializeField] private float _speed = 1f;
+        [SerializeField] private string _defaultState;
         private readonly Dictionary<string, object> _parameters = new Dictionary<string, object>();
         private readonly Dictionary<int, Layer> _layers = new Dictionary<int, Layer>();
         private readonly List<StateMachineBehaviour> _behaviours = new List<StateMachineBehaviour>();
@@ -82,8 +83,13 @@ namespace UnityEngine
             _all.Add(this);
         }
 
-        // Stand-in only: the state a layer starts in and returns to (Unity's default state).
-        public string defaultState { get; set; }
+        // Stand-in only: the state a layer starts in and returns to (Unity's default state). Unity keeps it in
+        // the controller asset, which a copy shares, so a copy keeps it too.
+        public string defaultState
+        {
+            get { return _defaultState; }
+            set { _defaultState = value; }
+        }
 
         public RuntimeAnimatorController runtimeAnimatorController
         {

@@ -1,0 +1,125 @@
+using UnityEngine;
+using UnityEngine.UI;
+using static Start.SceneKit;
+
+namespace Start
+{
+    /// <summary>
+    /// The library and the limited-time event. The library opens from the other menu
+    /// (PageRouter/MyPageView/OtherButton, then PopupController/IndexOther/LibraryButton): its top page,
+    /// the character library's list and a character's detail. The event opens from the home page's
+    /// event button (PageRouter/MyPageView/EventButtonNode/Prefab(Clone)/EventButton/Button) while an
+    /// event is in progress: its page, the limited quests' sub page and the key that opens them.
+    /// </summary>
+    public static partial class Scenes
+    {
+        private const string LIBRARY_EVENT_MAIN_VIEW = "UI.Scripts.Page.EventLimitedQuest.MainPageView";
+
+        // The state MainPageView waits in before the page's entry runs.
+        private const string LIBRARY_EVENT_IDLE_STATE = "LimitedQuestMain_Waiting";
+
+        // LimitedQuestMainPlayPeriodViewModel's popups: the keys given, the limited quests' unlock conditions.
+        private const int LIBRARY_KEYS_GIFTED_POPUP_ID = 2000;
+
+        private const int LIBRARY_UNLOCK_CONDITIONS_POPUP_ID = 2004;
+
+        private const string LIBRARY_LIMITED_QUEST_VIEW = "UI.Scripts.Subpage.LimitedQuest.LimitedQuestSubpageView";
+
+        private const string LIBRARY_UNLOCK_VIEW = "UI.Scripts.Parts.LimitedQuest.LimitedQuestUnlockPopupView";
+
+        private const string LIBRARY_CATEGORY_PLATE = "UI.Scripts.Parts.Common.CategoryPlateView";
+
+        private const string LIBRARY_CHARACTER_VIEW = "UI.Scripts.SubPage.Library.CharacterLibraryView";
+
+        static partial void BuildLibraryPages(GameObject router, GameObject popups)
+        {
+            // The library's top page: character library, equipment library, glossary.
+            var main = Prefab("LibraryMainView", "UI.Scripts.Page.LibraryMainView");
+            LibraryCategoryPlate(Get(main, "UI.Scripts.Page.LibraryMainView"), "_categoryPlateNode");
+            Transition(router, "UI.Scripts.PageTransitions.LibraryMain.LibraryMainTransition", main);
+
+            // The character library: the characters met, as thumbnails in a scroll, with the sort.
+            var characters = Prefab("CharacterLibraryView", LIBRARY_CHARACTER_VIEW);
+            var charactersView = Get(characters, LIBRARY_CHARACTER_VIEW);
+            Wire(charactersView, "_popupAnimation");
+            LibraryThumbnailScroll((Component)Scripts.Get(charactersView, "_slideList"));
+            Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.CharacterLibraryTransition", characters);
+
+            BuildLibraryEvent(router, popups);
+        }
+
+        // The limited-time event's page: its stories, the key and currency held, the buttons to its
+        // quests, limited quests, missions and shop.
+        private static void BuildLibraryEvent(GameObject router, GameObject popups)
+        {
+            var main = Prefab("LimitedQuestMainView", LIBRARY_EVENT_MAIN_VIEW);
+            var mainView = Get(main, LIBRARY_EVENT_MAIN_VIEW);
+            LibraryCategoryPlate(mainView, "_categoryPlateNode");
+            NodeHolds(mainView, "_characterStandingPictureImagePartsNode", "UI.Scripts.Parts.MyPage.MyPageCharacterNodeView");
+            NodeHolds(mainView, "_missionButtonNode", "UI.Scripts.Parts.ButtonWithExclamationView");
+            NodeHolds(mainView, "_shopButtonNode", "UI.Scripts.Parts.ButtonWithExclamationView");
+            Replace(mainView, "_backgroundImage", Add(Child(main, "LimitedQuestBackground"), "UI.Scripts.Page.EventLimitedQuest.LimitedQuestBackgroundView"));
+            var stories = (Component)Scripts.Get(mainView, "_storyList");
+            Add((GameObject)Scripts.Get(stories, "_slideListPrefab"), "UI.Scripts.Parts.SlideListAView");
+            var card = (GameObject)Scripts.Get(stories, "_cardPrefab");
+            Add(card, "UI.Scripts.Parts.LimitedQuestLockableStoryCardView");
+            Add<RectTransform>(card);
+            // The page's first entry waits for its animator to reach the idle state the view names.
+            var enter = (Component)Scripts.Get(mainView, "_pageEnterEvent");
+            Wire(enter, "_animator");
+            ((Animator)Scripts.Get(enter, "_animator")).defaultState = LIBRARY_EVENT_IDLE_STATE;
+            Transition(router, "UI.Scripts.PageTransitions.LimitedQuest.LimitedQuestMainTransition", main);
+            // The keys given on the first visit (their thumbnail), and why the limited quests stay locked.
+            var gifted = Prefab("ItemGetView", "ItemGetView");
+            Add((GameObject)Scripts.Get(Get(gifted, "ItemGetView"), "_itemGameObject"), "UI.Scripts.Parts.CommonItemThumbnail");
+            ShopCommonPopup(popups, LIBRARY_KEYS_GIFTED_POPUP_ID, gifted);
+            ShopCommonPopup(popups, LIBRARY_UNLOCK_CONDITIONS_POPUP_ID, null);
+
+            // The limited quests: a card for each difficulty, the keys held, the button that opens them.
+            var quests = Prefab("LimitedQuestSubpageView", LIBRARY_LIMITED_QUEST_VIEW);
+            var questsView = Get(quests, LIBRARY_LIMITED_QUEST_VIEW);
+            Wire(questsView, "_animator");
+            foreach (var node in new[] { "_limitedQuestEasyCard", "_limitedQuestNormalCard", "_limitedQuestHardCard" })
+            {
+                LibraryQuestCard(NodePart(questsView, node, "UI.Scripts.Parts.LimitedQuest.LimitedQuestCardView"));
+            }
+            LibraryQuestCard(NodePart(questsView, "_limitedQuestExtremeCard", "UI.Scripts.Parts.LimitedQuest.LimitedQuestCardWithChallengeCountView"));
+            Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.LimitedQuestLimitedQuestTransition", quests);
+
+            // The key's use, confirmed by its Yes button.
+            var unlock = Prefab("LimitedQuestUnlockPopupView", LIBRARY_UNLOCK_VIEW);
+            var unlockView = Get(unlock, LIBRARY_UNLOCK_VIEW);
+            Wire(unlockView, "_animator");
+            NodeHolds(unlockView, "_keyItemNodeFactory", "UI.Scripts.Parts.ItemListNodeLargeView");
+            Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.LimitedQuestOpenConfirmTransition", unlock);
+        }
+
+        // A limited quest's card: its overlay while it can be opened.
+        private static void LibraryQuestCard(Component card)
+        {
+            NodeHolds(card, "_unlockableOverlayNodeFactory", "UI.Scripts.Parts.LimitedQuest.LimitedQuestCardUnlockableOverlayView");
+        }
+
+        // A page's header plate; its information button shows once a sub-tutorial binds it.
+        private static void LibraryCategoryPlate(Component page, string nodeField)
+        {
+            var plate = NodePart(page, nodeField, LIBRARY_CATEGORY_PLATE);
+            ((Component)Scripts.Get(plate, "_informationButtonView")).gameObject.SetActive(false);
+        }
+
+        // The library's list of unit thumbnails in an infinite scroll, made by its controller from a
+        // thumbnail prototype.
+        private static void LibraryThumbnailScroll(Component slideList)
+        {
+            var scrollRect = Add<ScrollRect>(Child(slideList.gameObject, "ScrollRect"));
+            var content = Child(scrollRect.gameObject, "Content");
+            Add<RectTransform>(content);
+            var scroll = Add(content, "UI.Scripts.Common.InfiniteScroll.InfiniteScroll");
+            Set(scroll, "_parentScrollRect", scrollRect);
+            var controller = Add(content, "UI.Scripts.Common.InfiniteScroll.Limited.ItemControllerLimited");
+            var prototype = Prefab("UnitThumbnail", "UI.Scripts.Parts.CommonUnitThumbnail");
+            Set(controller, "_itemPrototype", Add<RectTransform>(prototype));
+            Replace(slideList, "_itemControllerLimited", controller);
+        }
+    }
+}
