@@ -31,6 +31,8 @@ namespace Start
 
         private const string LIBRARY_CHARACTER_VIEW = "UI.Scripts.SubPage.Library.CharacterLibraryView";
 
+        private const string LIBRARY_CHARACTER_DETAIL_VIEW = "UI.Scripts.SubPage.Library.LibraryCharacterDetailView";
+
         static partial void BuildLibraryPages(GameObject router, GameObject popups)
         {
             // The library's top page: character library, equipment library, glossary.
@@ -44,6 +46,20 @@ namespace Start
             Wire(charactersView, "_popupAnimation");
             LibraryThumbnailScroll((Component)Scripts.Get(charactersView, "_slideList"));
             Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.CharacterLibraryTransition", characters);
+
+            // A character's entry: its picture, name, and the status, profile and voice tabs.
+            var detail = Prefab("LibraryCharacterDetailView", LIBRARY_CHARACTER_DETAIL_VIEW);
+            var detailView = Get(detail, LIBRARY_CHARACTER_DETAIL_VIEW);
+            Wire(detailView, "_popupAnimation");
+            NodeHolds(detailView, "_statusGroupNode", "UI.Scripts.Parts.StatusDetailSlideListAView");
+            NodeHolds(detailView, "_progileGroupNode", "UI.Scripts.Parts.StatusDetailSlideListBView");
+            NodeHolds(detailView, "_voiceGroupNode", "UI.Scripts.Parts.StatusDetailSlideListCView");
+            if (detailView != null)
+            {
+                // The voice tab's label is outlined once the character is owned.
+                Add<CircleOutline>((GameObject)Scripts.Get(detailView, "_voiceToggleOffText"));
+            }
+            Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.LibraryCharacterDetailTransition", detail);
 
             BuildLibraryEvent(router, popups);
         }
