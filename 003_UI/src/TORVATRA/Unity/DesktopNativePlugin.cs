@@ -6,9 +6,9 @@ using UnityEngine;
 namespace TORVATRA.Unity
 {
     /// <summary>
-    /// The native bridge where no platform SDK runs (desktop, editor): the user is a guest of this
-    /// device, the SDK has no web views (each one comes back cancelled, so nothing is ever paid),
-    /// no community and no recommended games.
+    /// Stand-in for the platform SDK's native bridge (no platform SDK runs here): the user is a guest
+    /// of this device, the SDK has no web views (each one comes back cancelled, so nothing is ever
+    /// paid), no community and no recommended games.
     /// </summary>
     internal class DesktopNativePlugin : INativePlugin
     {

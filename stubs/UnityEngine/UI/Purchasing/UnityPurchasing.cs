@@ -1,7 +1,6 @@
 // Stand-in for Unity IAP (UnityEngine.Purchasing): the entry point. Billing here is a stand-in:
-// every purchase goes to UnpaidStore and fails unpaid, unless a test approved it through
-// PurchasingTestHooks. Stores that the game's own modules register are not used for payment, so
-// no class of the program can make a purchase succeed.
+// every purchase goes to UnpaidStore and fails unpaid. Stores that the game's own modules register
+// are not used for payment, so no class of the program can make a purchase succeed.
 namespace UnityEngine.Purchasing
 {
     public static class UnityPurchasing

@@ -101,7 +101,7 @@ namespace Assets.BattleStage.Scripts.Utils
 
 		IBattleLogger IBattleLogger.When(Func<bool> condition)
 		{
-			return condition() ? this : _empty;
+			return _empty;
 		}
 
 		public IBattleLogger Info(Func<string> output, object related)
@@ -121,14 +121,12 @@ namespace Assets.BattleStage.Scripts.Utils
 
 		public IBattleLogger Exception(Exception ex, object related)
 		{
-			return Exception(() => ex.Message, ex, related);
+			return _empty;
 		}
 
 		public IBattleLogger Exception(Func<string> output, Exception ex, object related)
 		{
-			Write(LogLevel.Error, output, related);
-			if (_writeConsole) Debug.LogException(ex);
-			return this;
+			return _empty;
 		}
 
 		public static string GetUnitLabel(CharacterUnit unit)
@@ -213,11 +211,7 @@ namespace Assets.BattleStage.Scripts.Utils
 
 		private IBattleLogger Write(LogLevel level, Func<string> output, object related = null)
 		{
-			if (!_writeConsole) return this;
-			// The labels need the model's units and skills, which exist once the logger is made.
-			PrepareIDDictionaries();
-			_writer[(int)level](Format(level, output(), related));
-			return this;
+			return _empty;
 		}
 
 		private string Format(LogLevel level, string message, object related)
