@@ -14,8 +14,8 @@ public static class ConfigProvider
     private static readonly PlatformConfig _platform = new PlatformConfig();
 
     /// <summary>
-    /// Loaded from Resources on first use; the start of the program (or a test) may hand in its
-    /// own settings instead, so no address is written in the code.
+    /// Loaded from Resources on first use; settings handed in before that are used instead, so
+    /// no address is written in the code.
     /// </summary>
     public static ApplicationConfigs Configs
     {

@@ -1,10 +1,8 @@
-namespace UI.Scripts.UIEnum
-{
+namespace UI.Scripts.UIEnum {
     /// <summary>
     /// The browser a WebGL build runs in; None outside a browser.
     /// </summary>
-    public enum WebGLBrowserType
-    {
+    public enum WebGLBrowserType {
         None,
     }
 }

@@ -6,30 +6,30 @@ using UnityEngine;
 
 namespace UI.Scripts.Common.InfiniteScroll.Limited
 {
-    /// <summary>
-    /// An equipment list with parameters in an infinite scroll; newly got equipment is marked new.
-    /// </summary>
-    public class EquipmentStatusControllerLimited : ControllerLimitedBase<ICommonThumbnailEquipmentStatusViewModel>
-    {
-        private HashSet<int> _newUserEquipIDs = new HashSet<int>();
+	/// <summary>
+	/// An equipment list with parameters in an infinite scroll; newly got equipment is marked new.
+	/// </summary>
+	public class EquipmentStatusControllerLimited : ControllerLimitedBase<ICommonThumbnailEquipmentStatusViewModel>
+	{
+		private HashSet<int> _newUserEquipIDs = new HashSet<int>();
 
-        public void Bind(List<ICommonThumbnailEquipmentStatusViewModel> equipments,
-            List<Program.Scripts.Domains.Equipment.Equipment> newEquipments = null)
-        {
-            _newUserEquipIDs = newEquipments == null
-                ? new HashSet<int>()
-                : new HashSet<int>(newEquipments.Select(equipment => equipment.UserEquipID));
-            BindItems(equipments);
-        }
+		public void Bind(List<ICommonThumbnailEquipmentStatusViewModel> equipments,
+			List<Program.Scripts.Domains.Equipment.Equipment> newEquipments = null)
+		{
+			_newUserEquipIDs = newEquipments == null
+				? new HashSet<int>()
+				: new HashSet<int>(newEquipments.Select(equipment => equipment.UserEquipID));
+			BindItems(equipments);
+		}
 
-        protected override void BindItem(GameObject obj, ICommonThumbnailEquipmentStatusViewModel viewModel)
-        {
-            obj.GetComponentInChildren<CommonThumbnailEquipmentStatusView>().Bind(viewModel, _newUserEquipIDs.Contains(viewModel.UserEquipID));
-        }
+		protected override void BindItem(GameObject obj, ICommonThumbnailEquipmentStatusViewModel viewModel)
+		{
+			obj.GetComponentInChildren<CommonThumbnailEquipmentStatusView>().Bind(viewModel, _newUserEquipIDs.Contains(viewModel.UserEquipID));
+		}
 
-        protected override void UnbindItem(GameObject obj)
-        {
-            obj.GetComponentInChildren<CommonThumbnailEquipmentStatusView>().Unbind();
-        }
-    }
+		protected override void UnbindItem(GameObject obj)
+		{
+			obj.GetComponentInChildren<CommonThumbnailEquipmentStatusView>().Unbind();
+		}
+	}
 }
