@@ -55,8 +55,7 @@ namespace Start
         }
 
         /// <summary>
-        /// Adds the game's script by class name (nothing when it isn't built) with its object
-        /// fields set, as a scene or prefab sets them.
+        /// Adds the game's script by class name with its object fields set, as a scene or prefab sets them.
         /// </summary>
         public static Component Add(GameObject go, string typeName)
         {
@@ -150,7 +149,7 @@ namespace Start
             foreach (var typeName in typeNames)
             {
                 var type = typeof(Object).Assembly.GetType(typeName) ?? Scripts.Find(typeName);
-                if (type != null && go.GetComponent(type) == null)
+                if (go.GetComponent(type) == null)
                 {
                     var script = go.AddComponent(type);
                     if (type.Assembly == Scripts.Game)
@@ -184,13 +183,8 @@ namespace Start
         /// </summary>
         public static Component Transition(GameObject router, string typeName, GameObject pagePrefab)
         {
-            var type = Scripts.Find(typeName);
-            if (type == null)
-            {
-                return null;
-            }
-            var transition = Add(Child(router, type.Name), typeName);
-            if (transition != null && pagePrefab != null)
+            var transition = Add(Child(router, Scripts.Find(typeName).Name), typeName);
+            if (pagePrefab != null)
             {
                 Scripts.Set(transition, "_pagePrefab", pagePrefab);
             }

@@ -47,11 +47,6 @@ namespace Start
         {
             var router = Scripts.Instance("UI.Scripts.Route.PageRouter");
             var page = Scripts.Find(FIRST_PAGE);
-            if (router == null || page == null)
-            {
-                Console.WriteLine("[start] no first page: the page router or " + FIRST_PAGE + " is not in the build");
-                return;
-            }
             var doTransition = router.GetType().GetMethod("DoTransition", BindingFlags.Instance | BindingFlags.Public);
             doTransition.MakeGenericMethod(page).Invoke(router, new object[] { false });
         }
@@ -292,8 +287,7 @@ namespace Start
 
         private static Component Get(GameObject go, string typeName)
         {
-            var type = Scripts.Find(typeName);
-            return type == null ? null : go.GetComponent(type);
+            return go.GetComponent(Scripts.Find(typeName));
         }
     }
 }

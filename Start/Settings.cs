@@ -16,10 +16,6 @@ namespace Start
         public static void Apply(string serverUrl)
         {
             var configsType = Scripts.Find("ApplicationConfigs");
-            if (configsType == null)
-            {
-                return;
-            }
             Resources.Register(CONFIGS_RESOURCE_PATH, () =>
             {
                 var configs = ScriptableObject.CreateInstance(configsType);
@@ -53,7 +49,7 @@ namespace Start
             }
             // A run before this one (a test's) may have left its settings loaded.
             var provider = Scripts.Find("ConfigProvider");
-            var loaded = provider == null ? null : provider.GetProperty("Configs", BindingFlags.Static | BindingFlags.Public);
+            var loaded = provider.GetProperty("Configs", BindingFlags.Static | BindingFlags.Public);
             if (loaded != null && loaded.CanWrite)
             {
                 loaded.SetValue(null, null, null);
@@ -68,12 +64,7 @@ namespace Start
 
         private static object Config(string typeName, string fieldName, string value)
         {
-            var type = Scripts.Find(typeName);
-            if (type == null)
-            {
-                return null;
-            }
-            var config = Activator.CreateInstance(type);
+            var config = Activator.CreateInstance(Scripts.Find(typeName));
             if (fieldName != null)
             {
                 Scripts.Set(config, fieldName, value);
