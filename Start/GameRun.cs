@@ -136,6 +136,13 @@ namespace Start
         private static bool Deliver(InputStep input)
         {
             var go = GameObject.Find(input.Path);
+            if (input.Show)
+            {
+                // The texts shown under the object, in the order of its children (a list's items in order).
+                var texts = go.GetComponentsInChildren<Text>().Where(text => !string.IsNullOrEmpty(text.text)).Select(text => text.text);
+                Console.WriteLine("[show] " + input.Path + ": " + string.Join(" | ", texts));
+                return true;
+            }
             Console.WriteLine("[input] " + input);
             if (input.IsSelecting)
             {

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace Start
 {
     /// <summary>
-    /// dotnet run --project Start -- [--press PATH]... [--type PATH TEXT]... [--select PATH INDEX]... [--frames N] [--until-page NAME]
+    /// dotnet run --project Start -- [--press PATH]... [--type PATH TEXT]... [--select PATH INDEX]... [--show PATH]... [--frames N] [--until-page NAME]
     /// Does the engine's part (settings, scenes, frames, the player's input) and lets the game run from its title.
     /// </summary>
     public static class Program
@@ -19,7 +19,7 @@ namespace Start
             catch (ArgumentException e)
             {
                 Console.Error.WriteLine(e.Message);
-                Console.Error.WriteLine("usage: Start [--press PATH]... [--type PATH TEXT]... [--select PATH INDEX]... [--frames N] [--until-page NAME]");
+                Console.Error.WriteLine("usage: Start [--press PATH]... [--type PATH TEXT]... [--select PATH INDEX]... [--show PATH]... [--frames N] [--until-page NAME]");
                 return 2;
             }
 
@@ -39,13 +39,14 @@ namespace Start
 
     /// <summary>
     /// One step of the player's input: a press on the object at Path, text typed into its field, or
-    /// the item at Index of its picker or toggle group selected.
+    /// the item at Index of its picker or toggle group selected; or, Show, no input: what the object shows is printed.
     /// </summary>
     public sealed class InputStep
     {
         public string Path;
         public string Text;
         public int Index = -1;
+        public bool Show;
 
         public bool IsTyping
         {
@@ -62,6 +63,10 @@ namespace Start
             if (IsSelecting)
             {
                 return "select item " + Index + " of " + Path;
+            }
+            if (Show)
+            {
+                return "show " + Path;
             }
             return IsTyping ? "type \"" + Text + "\" into " + Path : "press " + Path;
         }
@@ -97,6 +102,9 @@ namespace Start
                     case "--select":
                         var picker = Value(args, ++i);
                         options.Inputs.Add(new InputStep { Path = picker, Index = Index(Value(args, ++i)) });
+                        break;
+                    case "--show":
+                        options.Inputs.Add(new InputStep { Path = Value(args, ++i), Show = true });
                         break;
                     case "--frames":
                         options.Frames = int.Parse(Value(args, ++i));

@@ -30,11 +30,19 @@ namespace Game.Tests.Start
         /// </summary>
         public static string FromTheHomePage(params string[] input)
         {
+            return FromTheHomePageOn(Directory.CreateTempSubdirectory().FullName, input);
+        }
+
+        /// <summary>
+        /// The same, on a device whose data (the preferences the game saves) is kept in the given folder.
+        /// </summary>
+        public static string FromTheHomePageOn(string deviceFolder, params string[] input)
+        {
             var start = new ProcessStartInfo("dotnet")
             {
                 RedirectStandardOutput = true,
                 WorkingDirectory = AppContext.BaseDirectory,
-                Environment = { ["UNITY_STANDIN_DATA"] = Directory.CreateTempSubdirectory().FullName },
+                Environment = { ["UNITY_STANDIN_DATA"] = deviceFolder },
             };
             start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Start.dll"));
             foreach (var arg in TO_THE_HOME_PAGE)

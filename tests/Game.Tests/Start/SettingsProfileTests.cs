@@ -1,3 +1,6 @@
+using System;
+using System.IO;
+using System.Text;
 using Xunit;
 
 namespace Game.Tests.Start
@@ -9,7 +12,8 @@ namespace Game.Tests.Start
         [Fact]
         public void APlayerSwitchesTheBgmOffAndRenamesThemselfFromTheHomePage()
         {
-            var output = ProgramRun.FromTheHomePage(
+            var device = Directory.CreateTempSubdirectory().FullName;
+            var output = ProgramRun.FromTheHomePageOn(device,
                 // Home: the announcements close, then the other menu and its sound settings.
                 "--press", "PopupController/Information/CloseButton",
                 "--press", "PageRouter/MyPageView/OtherButton",
@@ -25,12 +29,20 @@ namespace Game.Tests.Start
                 "--frames", "300");
 
             ProgramRun.InOrder(output, "[start] popup: IndexOtherTransition", "[start] popup: SettingTransition",
-                "[input] press PopupController/SubPageSettingView/BgmView/IsSoundToggle", "[start] popup: IndexOtherTransition",
-                "[start] popup: none", "GET /user_profile/myself -> 200", "[start] popup: UserProfileTransition",
+                "[start] popup: IndexOtherTransition", "[start] popup: none", "GET /user_profile/myself -> 200", "[start] popup: UserProfileTransition",
                 "[start] popup: UserNameChangeTransition", "POST /users/myself/name -> 200",
                 // The success notice, and the profile read again with the new name.
                 "[start] popup: CommonPopupTransition");
             ProgramRun.InOrder(output, "POST /users/myself/name -> 200", "GET /user_profile/myself -> 200");
+            // The BGM saved as off (0) in the preferences the game keeps on the device, a line each:
+            // type, key and value, the last two in Base64.
+            Assert.Contains("i " + Base64("_bgmToggleView") + " " + Base64("0"),
+                File.ReadAllLines(Path.Combine(device, "persistent", "PlayerPrefs.txt")));
+        }
+
+        private static string Base64(string text)
+        {
+            return Convert.ToBase64String(Encoding.UTF8.GetBytes(text));
         }
     }
 }
