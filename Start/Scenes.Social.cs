@@ -130,6 +130,8 @@ namespace Start
             Set(guildTransition, "MyGuildPageTransition", myGuildTransition);
             var homeView = HomeView(router);
             Set(homeView, "_guildTransition", guildTransition);
+
+            BuildChatPages(router, popups);
         }
 
         // A page of a category plate over a slide list, under its transition.

@@ -126,7 +126,7 @@ namespace GameServer
             router.Put("/chat/guild/read", c =>
             {
                 var guild = MyGuild(c);
-                MarkRead(c.User, -guild.Id, c.Require<ChatGuildGetRequestParameter>().offsetID);
+                MarkRead(c.Store, c.User, -guild.Id, c.Require<ChatGuildGetRequestParameter>().offsetID);
                 return null;
             });
             router.Get("/chat/personal", c =>
@@ -141,7 +141,7 @@ namespace GameServer
             {
                 var parameter = c.Require<ChatPersonalGetRequestParameter>();
                 RoomPartner(c, parameter.chatPersonalRoomID);
-                MarkRead(c.User, parameter.chatPersonalRoomID, parameter.offsetID);
+                MarkRead(c.Store, c.User, parameter.chatPersonalRoomID, parameter.offsetID);
                 return null;
             });
             router.Put("/chat/personal/{}/room_ids", c =>
@@ -689,13 +689,14 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Read marks only move forward; the offset is the id of the last line the client shows.
+        /// Read marks only move forward: the room's lines after the offset are read (the client sends 0, all of them).
         /// </summary>
-        private static void MarkRead(UserState user, int room, int offsetId)
+        private static void MarkRead(Store store, UserState user, int room, int offsetId)
         {
             int read;
             user.ChatRead.TryGetValue(room, out read);
-            user.ChatRead[room] = Math.Max(read, offsetId);
+            var last = store.Chat.Where(l => (room < 0 ? l.GuildId == -room : l.RoomId == room) && l.Id > offsetId).Select(l => l.Id).DefaultIfEmpty(offsetId).Max();
+            user.ChatRead[room] = Math.Max(read, last);
         }
 
         public static bool HasUnreadChat(Store store, UserState user)

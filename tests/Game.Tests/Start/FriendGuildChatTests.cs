@@ -133,5 +133,57 @@ namespace Game.Tests.Start
                 Assert.DoesNotContain(store.GuildScouts, e => e.UserId == player.Id);
             }
         }
+        [Fact]
+        public void APlayerSendsALineToTheGuildChatReadsItBackAndTalksToAFriend()
+        {
+            using (var server = GameServerHost.StartNew())
+            {
+                var output = ProgramRun.FromTheHomePage(server,
+                    "--press", "PopupController/Information/CloseButton",
+                    // A friend (Aria's request approved) and a guild of the player's own.
+                    "--press", FRIEND_MENU,
+                    "--press", "PopupController/IndexFriend/FriendApprovalButton",
+                    "--press", "PageRouter/FriendApprovalView/SlideListView/Prefab(Clone)/ViewNode/FriendListCardFriendApprovalView(Clone)/AppriveButton",
+                    "--press", "PopupController/CommonPopup119/Button2",
+                    "--press", "PopupController/CommonPopup120/Button1",
+                    "--press", "PageRouter/FriendApprovalView/CategoryPlateFriendMainPartsNode/Prefab(Clone)/MypageButton",
+                    "--press", "PageRouter/MyPageView/GuildButton",
+                    "--press", "PageRouter/GuildInfoOfficeView/FormedAGuildButton",
+                    "--type", "PopupController/GuildFormationView/GuildNameInputField", "Guild1",
+                    "--press", "PopupController/GuildFormationView/EstablishButton",
+                    "--press", "PopupController/CommonPopup204/Button1",
+                    "--press", "PageRouter/MyGuildView/CategoryPlateNode/Prefab(Clone)/MypageButton",
+                    // Chat: a line to the guild, the room closed and opened again (its lines read back).
+                    "--press", "PageRouter/MyPageView/ChatButtonData/Button(Clone)",
+                    "--press", "PopupController/ChatMainView/GuildChatButton",
+                    "--type", "PopupController/ChatListView/MessagePlateView/InputField", "Hello",
+                    "--press", "PopupController/ChatListView/MessagePlateView/SendingButton",
+                    "--press", "PopupController/ChatListView/CloseButton",
+                    "--press", "PopupController/ChatMainView/GuildChatButton",
+                    "--press", "PopupController/ChatListView/CloseButton",
+                    // Aria chosen to talk to, and a line to her.
+                    "--press", "PopupController/ChatMainView/ChatOpponentSelectionButton",
+                    "--press", "PopupController/ChatSelectView/FriendSlideListChatListPartsNode/Prefab(Clone)/ChatListPartsNode/ChatSelectInfomationView(Clone)/InputActionEventTrigger",
+                    "--type", "PopupController/ChatListView/MessagePlateView/InputField", "Hi",
+                    "--press", "PopupController/ChatListView/MessagePlateView/SendingButton",
+                    "--frames", "100");
+
+                ProgramRun.InOrder(output, "[start] popup: ChatMainTransition", "[start] popup: ChatListTransition",
+                    "[start] popup: ChatMainTransition", "[start] popup: ChatListTransition", "[start] popup: ChatSelectTransition",
+                    "[start] popup: ChatListTransition");
+                var store = server.Store;
+                var player = store.Users.Single(u => !store.MasterPlayers.ContainsKey(u.Id));
+                var aria = store.Users.Single(u => u.Name == "Aria");
+                var guildLine = Assert.Single(store.Chat, l => l.GuildId != 0);
+                Assert.Equal(player.GuildId, guildLine.GuildId);
+                Assert.Equal(player.Id, guildLine.From);
+                Assert.Equal("Hello", guildLine.Message);
+                // Opened again, the room read its lines from the server and marked them read up to this one.
+                Assert.True(player.ChatRead[-player.GuildId] >= guildLine.Id);
+                var personalLine = Assert.Single(store.Chat, l => l.GuildId == 0);
+                Assert.Equal("Hi", personalLine.Message);
+                Assert.Contains(aria.Id, new[] { personalLine.RoomId / 100000, personalLine.RoomId % 100000 });
+            }
+        }
     }
 }

@@ -24,10 +24,13 @@ namespace UI.Scripts.SubPage.View
         [SerializeField] private TabInformationView _tabInformationView;
         [SerializeField] private SlideListChatTextView _personalChatTextView;
         [SerializeField] private SlideListChatTextView _guildChatTextView;
+        [SerializeField] private MessagePlateView _messagePlateView;
 
         public void Bind(IChatListViewModel viewModel)
         {
             _tabInformationView.Bind(viewModel.TabInfomationViewModel);
+            // The message plate under the list sends to the room it shows.
+            _messagePlateView.Bind(new MessagePlateViewModel(viewModel.ChatType));
 
             var isPersonal = viewModel.ChatType == ChatListPartsType.USER;
             _personalChatTextView.gameObject.SetActive(isPersonal);
