@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 using static Start.SceneKit;
 
 namespace Start
@@ -17,8 +18,12 @@ namespace Start
         private const string SOCIAL_SLIDE_LIST = "UI.Scripts.Parts.SlideListJView";
         private const string MY_GUILD_VIEW = "UI.Scripts.Page.MyGuildView";
 
-        // The common popup that tells a guild was founded (GuildFormationView's ID for it).
-        private const int GUILD_ESTABLISH_SUCCESS_POPUP_ID = 204;
+        // The IDs of the friends' and guilds' common popups (FriendPopup's first, GuildFormationView's last).
+        private const int FIRST_SOCIAL_POPUP_ID = 101;
+        private const int LAST_SOCIAL_POPUP_ID = 224;
+        // The greetings' outcomes (FriendPopup's, FriendBulkGreetingPopupFormatter's).
+        private const int FIRST_GREETING_AP_POPUP_ID = 102;
+        private const int LAST_GREETING_AP_POPUP_ID = 111;
 
         static partial void BuildSocialPages(GameObject router, GameObject popups)
         {
@@ -32,6 +37,17 @@ namespace Start
                 "_categoryPlateNode", "_slideListJViewNode");
             var friendApprovalTransition = SocialListPage(router, "UI.Scripts.PageTransitions.Friend.FriendApprovalTransition", "UI.Scripts.Page.View.FriendApprovalView",
                 "_categoryPlateFriendMainPartsNode", "_slideListView");
+
+            // Each friend page's tabs go to the other friend pages, as their prefabs do (the search
+            // page's own search button is its search).
+            SocialTabs(friendMainTransition, FRIEND_MAIN_VIEW, "_friendSearchButton", friendSearchTransition,
+                "_friendApplicationButton", friendRequestTransition, "_friendApprovalButton", friendApprovalTransition);
+            SocialTabs(friendSearchTransition, "UI.Scripts.Page.View.FriendSearchView", "_friendMainButton", friendMainTransition,
+                "_friendRequestButton", friendRequestTransition, "_friendApprovalButton", friendApprovalTransition);
+            SocialTabs(friendRequestTransition, "UI.Scripts.Page.View.FriendRequestView", "_friendMainButton", friendMainTransition,
+                "_friendSearchButton", friendSearchTransition, "_friendApprovalButton", friendApprovalTransition);
+            SocialTabs(friendApprovalTransition, "UI.Scripts.Page.View.FriendApprovalView", "_friendMainButton", friendMainTransition,
+                "_friendSerchButton", friendSearchTransition, "_friendRequestButton", friendRequestTransition);
 
             // The friend menu: a tap on a button goes to its page (the button's controller, as its
             // prefab does) and the menu closes itself; the buttons show a notice icon.
@@ -50,15 +66,49 @@ namespace Start
             var officeTransition = SocialListPage(router, "UI.Scripts.Page.Transition.GuildInformationOfficeTransition", GUILD_INFO_OFFICE_VIEW,
                 "_categoryPlateNode", "_slideList");
 
+            // Another player's profile, opened from a friend's card.
+            SocialPopup(popups, "UI.Scripts.PageTransitions.OtherUserInformationTransition", "UI.Scripts.SubPage.OtherUserInformationView");
+
+            // The friend list's sort: a toggle for each order in one group, each labelled with the
+            // name the view reads from it.
+            var sortView = SocialPopup(popups, "UI.Scripts.PageTransitions.SortFilterFriendTransition", "SortFilterFriendView");
+            var sortGroup = (ToggleGroup)Scripts.Get(sortView, "_filterToggleGroup");
+            SocialSortToggle(sortView, "_DefaultToggle", sortGroup, "フレンド登録順");
+            SocialSortToggle(sortView, "_LastLoginToggle", sortGroup, "最終ログイン");
+            SocialSortToggle(sortView, "_PlayerLankToggle", sortGroup, "プレイヤーランク");
+
+            // Another guild's page: its members, and the join request or the scout's answer.
+            var otherGuildView = SocialPopup(popups, "UI.Scripts.PageTransitions.OtherGuildTransition", "UI.Scripts.SubPage.Guild.OtherGuildView");
+            PrefabPart(NodePart(otherGuildView, "_guildMemberListNode", "UI.Scripts.Parts.Guild.SlideListGuildMemberListView"),
+                "_myGuildMemberCard", "UI.Scripts.Parts.Guild.MyGuildMemberCardView");
+
+            // The scouts received and the player's own join requests, each a list of guild cards.
+            SocialGuildCards(SocialPopup(popups, "UI.Scripts.PageTransitions.ScoutListTransition", "UI.Scripts.SubPage.Guild.ScoutListView"));
+            var applyingView = SocialPopup(popups, "UI.Scripts.PageTransitions.ApplyingListTransition", "UI.Scripts.SubPage.Guild.ApplyingListView");
+            SocialGuildCards(applyingView);
+            var applyingTransition = SocialTransitionOf(popups, "UI.Scripts.PageTransitions.ApplyingListTransition");
+
+            // The detail search: a name and the conditions' toggles.
+            var detailSearchView = SocialPopup(popups, "UI.Scripts.PageTransitions.GuildDetailSearchTransition", "UI.Scripts.SubPage.Guild.GuildDetailSearchView");
+            foreach (var map in new[] { "_autoApprovalMap", "_memberCapacityMap", "_guildPlayStyleMap", "_activityTimeMap" })
+            {
+                SocialToggleMap(detailSearchView, map);
+            }
+
             // Founding a guild, opened by the office's button: its name, then the establish button.
             var formation = Prefab("GuildFormationView", "UI.Scripts.SubPage.Guild.GuildFormationView");
             Wire(Get(formation, "UI.Scripts.SubPage.Guild.GuildFormationView"), "_popupAnimation");
             var formationTransition = Transition(popups, "UI.Scripts.PageTransitions.GuildFormationTransition", formation);
             var officeView = Get((GameObject)Scripts.Get(officeTransition, "_pagePrefab"), GUILD_INFO_OFFICE_VIEW);
             SocialButtonGoes(officeView, "_formedAGuildButton", formationTransition);
+            SocialButtonGoes(officeView, "_applyingButton", applyingTransition);
 
-            // The founding's outcome, a common popup of the scene: its button goes on to the new guild.
-            SocialCommonPopup(popups, GUILD_ESTABLISH_SUCCESS_POPUP_ID);
+            // The friends' and guilds' common popups (confirmations, outcomes; the founding's outcome,
+            // whose button goes on to the new guild), each with its two buttons.
+            for (var id = FIRST_SOCIAL_POPUP_ID; id <= LAST_SOCIAL_POPUP_ID; id++)
+            {
+                SocialCommonPopup(popups, id);
+            }
 
             // The player's guild: its plate, its members and its history.
             var myGuild = Prefab("MyGuildView", MY_GUILD_VIEW);
@@ -80,6 +130,8 @@ namespace Start
             Set(guildTransition, "MyGuildPageTransition", myGuildTransition);
             var homeView = HomeView(router);
             Set(homeView, "_guildTransition", guildTransition);
+
+            BuildChatPages(router, popups);
         }
 
         // A page of a category plate over a slide list, under its transition.
@@ -92,10 +144,15 @@ namespace Start
             return Transition(router, transitionType, page);
         }
 
-        // A common popup the scene holds under the popup controller, by its ID, with one button
-        // (its texts come from the popup's settings, which the scene doesn't hold here).
+        // A common popup the scene holds under the popup controller, by its ID, with its two buttons
+        // (a confirmation's second button goes ahead; its texts come from the popup's settings,
+        // which the scene doesn't hold here). One another area's builder has made stays.
         private static void SocialCommonPopup(GameObject popups, int id)
         {
+            if (popups.transform.Find("CommonPopupTransition" + id) != null)
+            {
+                return;
+            }
             var popup = Prefab("CommonPopup" + id, "UI.Scripts.Parts.CommonPopup.CommonPopup");
             var transition = Transition(popups, "UI.Scripts.PageTransitions.CommonPopupTransition", popup);
             if (transition == null)
@@ -105,9 +162,24 @@ namespace Start
             transition.gameObject.name = "CommonPopupTransition" + id;
             var config = Scripts.Get(transition, "_config");
             Scripts.Set(config, "Id", id);
-            var button = Scripts.Get(config, "Button1") ?? System.Activator.CreateInstance(Scripts.Find("PopupButtonConfig"));
-            Scripts.Set(button, "ButtonPrefab", Resources.CreatePrefab("Button1"));
-            Scripts.Set(config, "Button1", button);
+            // Texts the scene leaves blank: Unity's serialized strings are empty, never null.
+            Scripts.Set(config, "TitleText", string.Empty);
+            Scripts.Set(config, "BodyText", string.Empty);
+            if (id >= FIRST_GREETING_AP_POPUP_ID && id <= LAST_GREETING_AP_POPUP_ID)
+            {
+                // The greetings' outcomes show the AP before and after under their text.
+                Scripts.Set(config, "OtherPrefab", Prefab("BeforeAndAfterRecoveryApView", "UI.Scripts.Parts.Common.BeforeAndAfterRecoveryApView"));
+            }
+            foreach (var name in new[] { "Button1", "Button2" })
+            {
+                var button = Scripts.Get(config, name) ?? System.Activator.CreateInstance(Scripts.Find("PopupButtonConfig"));
+                // A popup's button prefab is a button under its controller, as the popup's settings hold it.
+                var buttonPrefab = Resources.CreatePrefab(name);
+                Add<Button>(buttonPrefab);
+                Add(buttonPrefab, "UI.Scripts.Parts.ButtonController");
+                Scripts.Set(button, "ButtonPrefab", buttonPrefab);
+                Scripts.Set(config, name, button);
+            }
         }
 
         // A page's category plate: its home button goes to the home page through its controller
@@ -123,11 +195,80 @@ namespace Start
         // A list's cards, each made from a card prefab.
         private static void SocialCardList(Component slideList)
         {
-            PrefabPart(slideList, "_friendListCardFriendMain", "UI.Scripts.Parts.FriendListCardFriendMainView");
+            // A friend's card shows the friend's information part, which a tap opens the friend's profile from.
+            var friendCard = PrefabPart(slideList, "_friendListCardFriendMain", "UI.Scripts.Parts.FriendListCardFriendMainView");
+            NodeHolds(friendCard, "_friendInformationNode", "UI.Scripts.Parts.FriendInformationViewModel");
             PrefabPart(slideList, "_friendListCardFriendRequestView", "UI.Scripts.Parts.FriendListCardFriendRequestView");
             PrefabPart(slideList, "_friendListCardFriendApprovalView", "UI.Scripts.Parts.FriendListCardFriendApprovalView");
             PrefabPart(slideList, "_friendListCardFriendSearchView", "UI.Scripts.Parts.FriendListCardFriendSearchView");
-            PrefabPart(slideList, "_guildInformationOfficeCardView", "UI.Scripts.Parts.Guild.GuildInfoOfficeCardView");
+            // A guild's card shows the guild's information part, whose button opens the guild's page.
+            var guildCard = PrefabPart(slideList, "_guildInformationOfficeCardView", "UI.Scripts.Parts.Guild.GuildInfoOfficeCardView");
+            NodeHolds(guildCard, "_guildInformationPartNode", "UI.Scripts.Parts.Guild.GuildInformationView");
+        }
+
+        // A popup of the view under its transition; the view's open and close play its animator.
+        private static Component SocialPopup(GameObject popups, string transitionType, string viewType)
+        {
+            var page = Prefab(viewType.Substring(viewType.LastIndexOf('.') + 1), viewType);
+            var view = Get(page, viewType);
+            Wire(view, "_popupAnimation");
+            Transition(popups, transitionType, page);
+            return view;
+        }
+
+        private static Component SocialTransitionOf(GameObject popups, string transitionType)
+        {
+            return Get(Child(popups, transitionType.Substring(transitionType.LastIndexOf('.') + 1)), transitionType);
+        }
+
+        // A map of a condition's toggles: a toggle for each of its values (the object named after the
+        // value under the map's), in one group, the first value's on, as a scene sets them.
+        private static void SocialToggleMap(Component view, string mapField)
+        {
+            var map = Scripts.Get(view, mapField);
+            var listField = map.GetType().GetFields()[0];
+            var pairType = listField.FieldType.GetGenericArguments()[0];
+            var valueType = pairType.GetField("Type").FieldType;
+            var holder = Child(view.gameObject, char.ToUpperInvariant(mapField[1]) + mapField.Substring(2));
+            var group = Add<ToggleGroup>(holder);
+            var pairs = (System.Collections.IList)System.Activator.CreateInstance(listField.FieldType);
+            foreach (var value in System.Enum.GetValues(valueType))
+            {
+                var pair = System.Activator.CreateInstance(pairType);
+                var toggle = Add<Toggle>(Child(holder, value.ToString()));
+                toggle.group = group;
+                toggle.isOn = pairs.Count == 0;
+                pairType.GetField("Type").SetValue(pair, value);
+                pairType.GetField("Toggle").SetValue(pair, toggle);
+                pairs.Add(pair);
+            }
+            listField.SetValue(map, pairs);
+        }
+
+        // A sort toggle of the group, with its label.
+        private static void SocialSortToggle(Component view, string field, ToggleGroup group, string label)
+        {
+            var toggle = (Toggle)Scripts.Get(view, field);
+            toggle.group = group;
+            Add<Text>(Child(toggle.gameObject, "Label")).text = label;
+        }
+
+        // A list of guild cards (scouts, or join requests), each made from its card prefab.
+        private static void SocialGuildCards(Component view)
+        {
+            var list = NodePart(view, "_slideListNodeFactory", "UI.Scripts.Parts.Guild.SlideListGuildView");
+            PrefabPart(list, "_scoutCardView", "UI.Scripts.Parts.Guild.GuildScoutCardView");
+            PrefabPart(list, "_applyingCardView", "UI.Scripts.Parts.Guild.GuildApplyingCardView");
+        }
+
+        // A page's buttons (field, transition, field, transition...) that go to other pages.
+        private static void SocialTabs(Component transition, string viewType, params object[] buttons)
+        {
+            var view = Get((GameObject)Scripts.Get(transition, "_pagePrefab"), viewType);
+            for (var i = 0; i < buttons.Length; i += 2)
+            {
+                SocialButtonGoes(view, (string)buttons[i], (Component)buttons[i + 1]);
+            }
         }
 
         // A button that goes to a page through its controller, as its prefab does.

@@ -117,6 +117,7 @@ namespace GameServer
             router.Get("/friend_greetings/status", c =>
             {
                 ResetGreetingDay(c.User);
+                GreetingsOfMasterPlayers(c.Store, c.User);
                 return UserHandlers.One(new GreetingStatus { sendGreetingCount = c.User.GreetedToday.Count, receivedGreetingCount = c.User.GreetingsInbox.Count });
             });
 
@@ -125,7 +126,7 @@ namespace GameServer
             router.Put("/chat/guild/read", c =>
             {
                 var guild = MyGuild(c);
-                MarkRead(c.User, -guild.Id, c.Require<ChatGuildGetRequestParameter>().offsetID);
+                MarkRead(c.Store, c.User, -guild.Id, c.Require<ChatGuildGetRequestParameter>().offsetID);
                 return null;
             });
             router.Get("/chat/personal", c =>
@@ -140,7 +141,7 @@ namespace GameServer
             {
                 var parameter = c.Require<ChatPersonalGetRequestParameter>();
                 RoomPartner(c, parameter.chatPersonalRoomID);
-                MarkRead(c.User, parameter.chatPersonalRoomID, parameter.offsetID);
+                MarkRead(c.Store, c.User, parameter.chatPersonalRoomID, parameter.offsetID);
                 return null;
             });
             router.Put("/chat/personal/{}/room_ids", c =>
@@ -458,6 +459,7 @@ namespace GameServer
         private static IEnumerable<object> Friends(ApiContext c)
         {
             ResetGreetingDay(c.User);
+            GreetingsOfMasterPlayers(c.Store, c.User);
             var list = new FriendList { send_greeting_count = (uint) c.User.GreetedToday.Count, receive_greeting_count = (uint) c.User.GreetingsInbox.Count };
             foreach (var friend in c.User.Friends.Select(c.Store.FindUser).Where(f => f != null))
             {
@@ -547,12 +549,26 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A greeting goes once a day to each friend and waits in their inbox.
+        /// The master data's players who greet their friends do so once a day, as a player would.
+        /// </summary>
+        private static void GreetingsOfMasterPlayers(Store store, UserState user)
+        {
+            foreach (var friend in user.Friends.Where(f => store.MasterPlayers.ContainsKey(f) && store.MasterPlayers[f].GreetsFriends).Select(store.FindUser))
+            {
+                ResetGreetingDay(friend);
+                if (friend.GreetedToday.Add(user.Id) && !user.GreetingsInbox.Contains(friend.Id)) user.GreetingsInbox.Add(friend.Id);
+            }
+        }
+
+        /// <summary>
+        /// A greeting goes once a day to each friend and waits in their inbox; each one sent gives
+        /// back AP too (the client sends no more than its AP cap leaves room for).
         /// </summary>
         private static IEnumerable<object> SendGreetings(ApiContext c)
         {
             var ids = c.Require<FriendGreetingParameter>().friend_id;
             ResetGreetingDay(c.User);
+            var before = (uint) c.User.Ap;
             var sent = 0;
             foreach (var id in ids.Distinct())
             {
@@ -560,12 +576,12 @@ namespace GameServer
                 if (friend == null || !c.User.Friends.Contains(id) || c.User.GreetedToday.Contains(id)) continue;
                 c.User.GreetedToday.Add(id);
                 friend.GreetingsInbox.Add(c.User.Id);
+                c.User.Ap += GREETING_AP;
                 sent++;
             }
-            var ap = (uint) c.User.Ap;
             return UserHandlers.One(new GreetingResult
             {
-                beforeRecoverAP = ap, afterRecoverAP = ap, isSuccess = sent == ids.Count, requestCount = (uint) ids.Count, successCount = (uint) sent
+                beforeRecoverAP = before, afterRecoverAP = (uint) c.User.Ap, isSuccess = sent == ids.Count, requestCount = (uint) ids.Count, successCount = (uint) sent
             });
         }
 
@@ -673,13 +689,14 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Read marks only move forward; the offset is the id of the last line the client shows.
+        /// Read marks only move forward: the room's lines after the offset are read (the client sends 0, all of them).
         /// </summary>
-        private static void MarkRead(UserState user, int room, int offsetId)
+        private static void MarkRead(Store store, UserState user, int room, int offsetId)
         {
             int read;
             user.ChatRead.TryGetValue(room, out read);
-            user.ChatRead[room] = Math.Max(read, offsetId);
+            var last = store.Chat.Where(l => (room < 0 ? l.GuildId == -room : l.RoomId == room) && l.Id > offsetId).Select(l => l.Id).DefaultIfEmpty(offsetId).Max();
+            user.ChatRead[room] = Math.Max(read, last);
         }
 
         public static bool HasUnreadChat(Store store, UserState user)
