@@ -17,8 +17,12 @@ namespace Start
         private const string SOCIAL_SLIDE_LIST = "UI.Scripts.Parts.SlideListJView";
         private const string MY_GUILD_VIEW = "UI.Scripts.Page.MyGuildView";
 
-        // The common popup that tells a guild was founded (GuildFormationView's ID for it).
-        private const int GUILD_ESTABLISH_SUCCESS_POPUP_ID = 204;
+        // The IDs of the friends' and guilds' common popups (FriendPopup's first, GuildFormationView's last).
+        private const int FIRST_SOCIAL_POPUP_ID = 101;
+        private const int LAST_SOCIAL_POPUP_ID = 224;
+        // The greetings' outcomes (FriendPopup's, FriendBulkGreetingPopupFormatter's).
+        private const int FIRST_GREETING_AP_POPUP_ID = 102;
+        private const int LAST_GREETING_AP_POPUP_ID = 111;
 
         static partial void BuildSocialPages(GameObject router, GameObject popups)
         {
@@ -32,6 +36,17 @@ namespace Start
                 "_categoryPlateNode", "_slideListJViewNode");
             var friendApprovalTransition = SocialListPage(router, "UI.Scripts.PageTransitions.Friend.FriendApprovalTransition", "UI.Scripts.Page.View.FriendApprovalView",
                 "_categoryPlateFriendMainPartsNode", "_slideListView");
+
+            // Each friend page's tabs go to the other friend pages, as their prefabs do (the search
+            // page's own search button is its search).
+            SocialTabs(friendMainTransition, FRIEND_MAIN_VIEW, "_friendSearchButton", friendSearchTransition,
+                "_friendApplicationButton", friendRequestTransition, "_friendApprovalButton", friendApprovalTransition);
+            SocialTabs(friendSearchTransition, "UI.Scripts.Page.View.FriendSearchView", "_friendMainButton", friendMainTransition,
+                "_friendRequestButton", friendRequestTransition, "_friendApprovalButton", friendApprovalTransition);
+            SocialTabs(friendRequestTransition, "UI.Scripts.Page.View.FriendRequestView", "_friendMainButton", friendMainTransition,
+                "_friendSearchButton", friendSearchTransition, "_friendApprovalButton", friendApprovalTransition);
+            SocialTabs(friendApprovalTransition, "UI.Scripts.Page.View.FriendApprovalView", "_friendMainButton", friendMainTransition,
+                "_friendSerchButton", friendSearchTransition, "_friendRequestButton", friendRequestTransition);
 
             // The friend menu: a tap on a button goes to its page (the button's controller, as its
             // prefab does) and the menu closes itself; the buttons show a notice icon.
@@ -57,8 +72,12 @@ namespace Start
             var officeView = Get((GameObject)Scripts.Get(officeTransition, "_pagePrefab"), GUILD_INFO_OFFICE_VIEW);
             SocialButtonGoes(officeView, "_formedAGuildButton", formationTransition);
 
-            // The founding's outcome, a common popup of the scene: its button goes on to the new guild.
-            SocialCommonPopup(popups, GUILD_ESTABLISH_SUCCESS_POPUP_ID);
+            // The friends' and guilds' common popups (confirmations, outcomes; the founding's outcome,
+            // whose button goes on to the new guild), each with its two buttons.
+            for (var id = FIRST_SOCIAL_POPUP_ID; id <= LAST_SOCIAL_POPUP_ID; id++)
+            {
+                SocialCommonPopup(popups, id);
+            }
 
             // The player's guild: its plate, its members and its history.
             var myGuild = Prefab("MyGuildView", MY_GUILD_VIEW);
@@ -92,10 +111,15 @@ namespace Start
             return Transition(router, transitionType, page);
         }
 
-        // A common popup the scene holds under the popup controller, by its ID, with one button
-        // (its texts come from the popup's settings, which the scene doesn't hold here).
+        // A common popup the scene holds under the popup controller, by its ID, with its two buttons
+        // (a confirmation's second button goes ahead; its texts come from the popup's settings,
+        // which the scene doesn't hold here). One another area's builder has made stays.
         private static void SocialCommonPopup(GameObject popups, int id)
         {
+            if (popups.transform.Find("CommonPopupTransition" + id) != null)
+            {
+                return;
+            }
             var popup = Prefab("CommonPopup" + id, "UI.Scripts.Parts.CommonPopup.CommonPopup");
             var transition = Transition(popups, "UI.Scripts.PageTransitions.CommonPopupTransition", popup);
             if (transition == null)
@@ -105,9 +129,20 @@ namespace Start
             transition.gameObject.name = "CommonPopupTransition" + id;
             var config = Scripts.Get(transition, "_config");
             Scripts.Set(config, "Id", id);
-            var button = Scripts.Get(config, "Button1") ?? System.Activator.CreateInstance(Scripts.Find("PopupButtonConfig"));
-            Scripts.Set(button, "ButtonPrefab", Resources.CreatePrefab("Button1"));
-            Scripts.Set(config, "Button1", button);
+            // Texts the scene leaves blank: Unity's serialized strings are empty, never null.
+            Scripts.Set(config, "TitleText", string.Empty);
+            Scripts.Set(config, "BodyText", string.Empty);
+            if (id >= FIRST_GREETING_AP_POPUP_ID && id <= LAST_GREETING_AP_POPUP_ID)
+            {
+                // The greetings' outcomes show the AP before and after under their text.
+                Scripts.Set(config, "OtherPrefab", Prefab("BeforeAndAfterRecoveryApView", "UI.Scripts.Parts.Common.BeforeAndAfterRecoveryApView"));
+            }
+            foreach (var name in new[] { "Button1", "Button2" })
+            {
+                var button = Scripts.Get(config, name) ?? System.Activator.CreateInstance(Scripts.Find("PopupButtonConfig"));
+                Scripts.Set(button, "ButtonPrefab", Resources.CreatePrefab(name));
+                Scripts.Set(config, name, button);
+            }
         }
 
         // A page's category plate: its home button goes to the home page through its controller
@@ -123,11 +158,23 @@ namespace Start
         // A list's cards, each made from a card prefab.
         private static void SocialCardList(Component slideList)
         {
-            PrefabPart(slideList, "_friendListCardFriendMain", "UI.Scripts.Parts.FriendListCardFriendMainView");
+            // A friend's card shows the friend's information part, which a tap opens the friend's profile from.
+            var friendCard = PrefabPart(slideList, "_friendListCardFriendMain", "UI.Scripts.Parts.FriendListCardFriendMainView");
+            NodeHolds(friendCard, "_friendInformationNode", "UI.Scripts.Parts.FriendInformationViewModel");
             PrefabPart(slideList, "_friendListCardFriendRequestView", "UI.Scripts.Parts.FriendListCardFriendRequestView");
             PrefabPart(slideList, "_friendListCardFriendApprovalView", "UI.Scripts.Parts.FriendListCardFriendApprovalView");
             PrefabPart(slideList, "_friendListCardFriendSearchView", "UI.Scripts.Parts.FriendListCardFriendSearchView");
             PrefabPart(slideList, "_guildInformationOfficeCardView", "UI.Scripts.Parts.Guild.GuildInfoOfficeCardView");
+        }
+
+        // A page's buttons (field, transition, field, transition...) that go to other pages.
+        private static void SocialTabs(Component transition, string viewType, params object[] buttons)
+        {
+            var view = Get((GameObject)Scripts.Get(transition, "_pagePrefab"), viewType);
+            for (var i = 0; i < buttons.Length; i += 2)
+            {
+                SocialButtonGoes(view, (string)buttons[i], (Component)buttons[i + 1]);
+            }
         }
 
         // A button that goes to a page through its controller, as its prefab does.

@@ -26,6 +26,10 @@ namespace GameServer
         public List<UserIconMaster> UserIcons { get; set; }
         public List<GuildIconMaster> GuildIcons { get; set; }
         public List<EventMaster> Events { get; set; }
+        /// <summary>Other players the server holds from the start, signed up as any user is.</summary>
+        public List<PlayerMaster> Players { get; set; }
+        /// <summary>The guilds of those players.</summary>
+        public List<PlayerGuildMaster> Guilds { get; set; }
 
         public static MasterData Load(string path)
         {
@@ -324,5 +328,30 @@ namespace GameServer
         public int Id { get; set; }
         public string ResourceId { get; set; }
         public bool Special { get; set; }
+    }
+
+    public class PlayerMaster
+    {
+        public string Name { get; set; }
+        public int Rank { get; set; }
+        /// <summary>The name of the player's guild (PlayerGuildMaster.Name), or none.</summary>
+        public string Guild { get; set; }
+        /// <summary>Sends a friend request to each player who signs up.</summary>
+        public bool AsksNewPlayers { get; set; }
+        /// <summary>Greets each friend once a day.</summary>
+        public bool GreetsFriends { get; set; }
+    }
+
+    public class PlayerGuildMaster
+    {
+        public string Name { get; set; }
+        /// <summary>The name of the player who runs it (PlayerMaster.Name).</summary>
+        public string Master { get; set; }
+        public string Introduction { get; set; }
+        public string Message { get; set; }
+        public int IconId { get; set; }
+        public bool AutoApprove { get; set; }
+        /// <summary>Scouts each player who signs up.</summary>
+        public bool ScoutsNewPlayers { get; set; }
     }
 }

@@ -117,6 +117,7 @@ namespace GameServer
             router.Get("/friend_greetings/status", c =>
             {
                 ResetGreetingDay(c.User);
+                GreetingsOfMasterPlayers(c.Store, c.User);
                 return UserHandlers.One(new GreetingStatus { sendGreetingCount = c.User.GreetedToday.Count, receivedGreetingCount = c.User.GreetingsInbox.Count });
             });
 
@@ -458,6 +459,7 @@ namespace GameServer
         private static IEnumerable<object> Friends(ApiContext c)
         {
             ResetGreetingDay(c.User);
+            GreetingsOfMasterPlayers(c.Store, c.User);
             var list = new FriendList { send_greeting_count = (uint) c.User.GreetedToday.Count, receive_greeting_count = (uint) c.User.GreetingsInbox.Count };
             foreach (var friend in c.User.Friends.Select(c.Store.FindUser).Where(f => f != null))
             {
@@ -547,12 +549,26 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A greeting goes once a day to each friend and waits in their inbox.
+        /// The master data's players who greet their friends do so once a day, as a player would.
+        /// </summary>
+        private static void GreetingsOfMasterPlayers(Store store, UserState user)
+        {
+            foreach (var friend in user.Friends.Where(f => store.MasterPlayers.ContainsKey(f) && store.MasterPlayers[f].GreetsFriends).Select(store.FindUser))
+            {
+                ResetGreetingDay(friend);
+                if (friend.GreetedToday.Add(user.Id) && !user.GreetingsInbox.Contains(friend.Id)) user.GreetingsInbox.Add(friend.Id);
+            }
+        }
+
+        /// <summary>
+        /// A greeting goes once a day to each friend and waits in their inbox; each one sent gives
+        /// back AP too (the client sends no more than its AP cap leaves room for).
         /// </summary>
         private static IEnumerable<object> SendGreetings(ApiContext c)
         {
             var ids = c.Require<FriendGreetingParameter>().friend_id;
             ResetGreetingDay(c.User);
+            var before = (uint) c.User.Ap;
             var sent = 0;
             foreach (var id in ids.Distinct())
             {
@@ -560,12 +576,12 @@ namespace GameServer
                 if (friend == null || !c.User.Friends.Contains(id) || c.User.GreetedToday.Contains(id)) continue;
                 c.User.GreetedToday.Add(id);
                 friend.GreetingsInbox.Add(c.User.Id);
+                c.User.Ap += GREETING_AP;
                 sent++;
             }
-            var ap = (uint) c.User.Ap;
             return UserHandlers.One(new GreetingResult
             {
-                beforeRecoverAP = ap, afterRecoverAP = ap, isSuccess = sent == ids.Count, requestCount = (uint) ids.Count, successCount = (uint) sent
+                beforeRecoverAP = before, afterRecoverAP = (uint) c.User.Ap, isSuccess = sent == ids.Count, requestCount = (uint) ids.Count, successCount = (uint) sent
             });
         }
 

@@ -35,10 +35,50 @@ namespace GameServer
 
         public List<GuildInvitation> GuildScouts = new List<GuildInvitation>();
 
+        /// <summary>
+        /// The users signed up from the master data's players, by user id; and their guilds, by guild id.
+        /// </summary>
+        public readonly Dictionary<int, PlayerMaster> MasterPlayers = new Dictionary<int, PlayerMaster>();
+
+        public readonly Dictionary<int, PlayerGuildMaster> MasterGuilds = new Dictionary<int, PlayerGuildMaster>();
+
         public Store(MasterData master, int seed)
         {
             Master = master;
             Random = new Random(seed);
+            AddMasterPlayers();
+        }
+
+        /// <summary>
+        /// The other players of the master data: ordinary users (they sign up as anyone does, with a
+        /// password nobody knows) and the guilds they run.
+        /// </summary>
+        private void AddMasterPlayers()
+        {
+            foreach (var player in Master.Players ?? new List<PlayerMaster>())
+            {
+                var user = Register(player.Name, Convert.ToBase64String(RandomNumberGenerator.GetBytes(18)), null);
+                user.Rank = Math.Max(1, player.Rank);
+                user.LastLoginAt = Now;
+                MasterPlayers.Add(user.Id, player);
+            }
+            foreach (var entry in Master.Guilds ?? new List<PlayerGuildMaster>())
+            {
+                var master = MasterPlayers.First(p => p.Value.Name == entry.Master).Key;
+                var guild = new GuildState
+                {
+                    Id = NextId(), Name = entry.Name, IconId = entry.IconId, MasterId = master, CreatedAt = Now, AutoApprove = entry.AutoApprove,
+                    Introduction = entry.Introduction ?? string.Empty, Message = entry.Message ?? string.Empty
+                };
+                foreach (var member in MasterPlayers.Where(p => p.Value.Guild == entry.Name).Select(p => _users[p.Key]))
+                {
+                    guild.Members.Add(member.Id);
+                    member.GuildId = guild.Id;
+                    member.GuildMemberType = (int) (member.Id == master ? App.Models.Post.PostType.Master : App.Models.Post.PostType.NonPost);
+                }
+                Guilds.Add(guild.Id, guild);
+                MasterGuilds.Add(guild.Id, entry);
+            }
         }
 
         public static long Now
@@ -99,6 +139,20 @@ namespace GameServer
                 });
             }
             _users.Add(user.Id, user);
+            // The players who ask each newcomer to be friends, and the guilds that scout each newcomer
+            // (the master data's players are all there from the start: no newcomers to each other).
+            if (MasterPlayers.Count < (Master.Players ?? new List<PlayerMaster>()).Count)
+            {
+                return user;
+            }
+            foreach (var asker in MasterPlayers.Where(p => p.Value.AsksNewPlayers))
+            {
+                FriendRequests.Add(new FriendRequest { Id = NextId(), From = asker.Key, To = user.Id });
+            }
+            foreach (var guild in MasterGuilds.Where(g => g.Value.ScoutsNewPlayers))
+            {
+                GuildScouts.Add(new GuildInvitation { Id = NextId(), GuildId = guild.Key, UserId = user.Id });
+            }
             return user;
         }
 

@@ -42,7 +42,7 @@ namespace Game.Tests.Jobs
             Await(Observable.FromCoroutine(() => signUp.RegisterUser("Tester")));
             Assert.NotNull(signUp.User);
             Assert.Equal(AuthState.Authenticated, Await(AuthComponentFactory.GetInstance().Authenticate()));
-            User = Assert.Single(Store.Users);
+            User = Assert.Single(Store.Users, u => !Store.MasterPlayers.ContainsKey(u.Id));
         }
 
         /// <summary>

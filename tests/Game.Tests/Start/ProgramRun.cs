@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using Start;
 using Xunit;
 
 namespace Game.Tests.Start
@@ -34,9 +35,23 @@ namespace Game.Tests.Start
         }
 
         /// <summary>
+        /// As above, against the test's own server stand-in (its port in GAME_SERVER_PORT), whose
+        /// store the test looks at afterwards.
+        /// </summary>
+        public static string FromTheHomePage(GameServerHost server, params string[] input)
+        {
+            return Run(Directory.CreateTempSubdirectory().FullName, server, input);
+        }
+
+        /// <summary>
         /// The same, on a device whose data (the preferences the game saves) is kept in the given folder.
         /// </summary>
         public static string FromTheHomePageOn(string deviceFolder, params string[] input)
+        {
+            return Run(deviceFolder, null, input);
+        }
+
+        private static string Run(string deviceFolder, GameServerHost server, string[] input)
         {
             var start = new ProcessStartInfo("dotnet")
             {
@@ -44,6 +59,10 @@ namespace Game.Tests.Start
                 WorkingDirectory = AppContext.BaseDirectory,
                 Environment = { ["UNITY_STANDIN_DATA"] = deviceFolder },
             };
+            if (server != null)
+            {
+                start.Environment[GameServerHost.PORT_SETTING] = server.Port.ToString();
+            }
             start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Start.dll"));
             foreach (var arg in TO_THE_HOME_PAGE)
             {
