@@ -30,6 +30,10 @@ namespace GameServer
         public List<PlayerMaster> Players { get; set; }
         /// <summary>The guilds of those players.</summary>
         public List<PlayerGuildMaster> Guilds { get; set; }
+        /// <summary>The arena's classes in order, from the first (from 0 points), each with its reward.</summary>
+        public List<ArenaClassMaster> ArenaClasses { get; set; }
+        /// <summary>The rate a season's reward is multiplied by for the ranks 1 to 6.</summary>
+        public List<float> ArenaRankingBonus { get; set; }
 
         public static MasterData Load(string path)
         {
@@ -106,6 +110,10 @@ namespace GameServer
         public List<int> Equipments { get; set; }
         public List<ItemCount> Items { get; set; }
         public List<PresentMaster> Presents { get; set; }
+        /// <summary>The quests a new player has cleared (none unless a master file gives some).</summary>
+        public List<int> ClearedQuests { get; set; }
+        /// <summary>A new player's arena points.</summary>
+        public int ArenaPoints { get; set; }
     }
 
     public class ItemCount
@@ -340,6 +348,20 @@ namespace GameServer
         public bool AsksNewPlayers { get; set; }
         /// <summary>Greets each friend once a day.</summary>
         public bool GreetsFriends { get; set; }
+        public int ArenaPoints { get; set; }
+        public int ArenaWins { get; set; }
+        public int ArenaLosses { get; set; }
+    }
+
+    public class ArenaClassMaster
+    {
+        public int Id { get; set; }
+        public string Name { get; set; }
+        /// <summary>The arena points from which a player is in the class.</summary>
+        public int Points { get; set; }
+        /// <summary>The reward for reaching the class: free gems and sub currency.</summary>
+        public int Gems { get; set; }
+        public int SubCurrency { get; set; }
     }
 
     public class PlayerGuildMaster

@@ -324,7 +324,7 @@ namespace GameServer
                 id = user.Id * 100 + slot,
                 gameUserId = user.Id,
                 slotNumber = slot,
-                versusType = "quest",
+                versusType = slot > UnitHandlers.PARTY_SLOTS ? "PvP" : "quest",
                 formation = new Formation
                 {
                     partyId = user.Id * 100 + slot,

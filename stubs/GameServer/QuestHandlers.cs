@@ -93,9 +93,28 @@ namespace GameServer
                 if (c.User.GuildId != 0) list.guild.AddRange(Ranked(c, c.Store.Users.Where(u => u.GuildId == c.User.GuildId)));
                 return UserHandlers.One(list);
             });
-            router.Get("/arena_reward", c => null);
-            router.Get("/arena/master/reward", c => UserHandlers.One(new ArenaMasterReward()));
-            router.Post("/arena_reward/{}/receive", c => throw ApiError.NotFound("no arena reward " + c.Arg(0)));
+            router.Get("/arena_reward", c => ArenaRewards(c.Store, c.User).Select(r => (object) r));
+            router.Get("/arena/master/reward", c =>
+            {
+                var rewards = new ArenaMasterReward();
+                rewards.rankingBonusTable.AddRange((c.Store.Master.ArenaRankingBonus ?? new List<float>())
+                    .Select((rate, i) => new ArenaRankingBonus { rankingBonusID = (uint) (i + 1), bonusRate = rate }));
+                rewards.classTable.AddRange(ArenaClasses(c.Store).Select(a => new ArenaClass
+                {
+                    classID = (uint) a.Id, className = a.Name,
+                    reward = new ArenaClass.Reward { virtualCurrencyAmount = (uint) a.Gems, subCurrencyAmount = (uint) a.SubCurrency }
+                }));
+                return UserHandlers.One(rewards);
+            });
+            router.Post("/arena_reward/{}/receive", c =>
+            {
+                var reward = ArenaRewards(c.Store, c.User).FirstOrDefault(r => r.rewardID == c.IntArg(0));
+                if (reward == null) throw ApiError.NotFound("no arena reward " + c.Arg(0));
+                c.User.ArenaClassRewards.Add((int) reward.classID);
+                c.User.FreeGem += (int) reward.content.virtualCurrencyAmount;
+                c.User.SubCurrency += (int) reward.content.subCurrencyAmount;
+                return UserHandlers.One(reward);
+            });
             router.Get("/matches", c => c.User.Battles.Values.Where(b => b.IsMatch && !b.Ended).Select(b => (object) new ListableMatch { matchID = (uint) b.Id }));
             router.Post("/matches", BeginMatch);
             router.Post("/matches/{}", EndMatch);
@@ -407,10 +426,33 @@ namespace GameServer
             return UserHandlers.One(result);
         }
 
+        /// <summary>
+        /// The reward of each class above the first that the user has reached and not yet received
+        /// (one a class: its id is the class's).
+        /// </summary>
+        private static IEnumerable<ArenaReward> ArenaRewards(Store store, UserState user)
+        {
+            return ArenaClasses(store).Skip(1).Where(a => a.Points <= user.ArenaPoints && !user.ArenaClassRewards.Contains(a.Id)).Select(a => new ArenaReward
+            {
+                rewardID = (uint) a.Id, classID = (uint) a.Id, className = a.Name,
+                content = new ArenaReward.Content { virtualCurrencyAmount = (uint) a.Gems, subCurrencyAmount = (uint) a.SubCurrency }
+            }).ToList();
+        }
+
+        /// <summary>
+        /// The master data's classes; without them, a class every 100 points, with no reward.
+        /// </summary>
+        private static List<ArenaClassMaster> ArenaClasses(Store store)
+        {
+            if (store.Master.ArenaClasses != null && store.Master.ArenaClasses.Count > 0) return store.Master.ArenaClasses;
+            return Enumerable.Range(1, 10).Select(id => new ArenaClassMaster { Id = id, Name = id == 1 ? "Beginner" : "Class " + id, Points = (id - 1) * 100 }).ToList();
+        }
+
         public static App.Models.ArenaStatus ArenaStatus(Store store, UserState user)
         {
             var ranking = store.Users.Count(u => u.ArenaPoints > user.ArenaPoints) + 1;
-            var rank = Rank(user.ArenaPoints);
+            var rank = Rank(store, user.ArenaPoints);
+            var next = ArenaClasses(store).FirstOrDefault(a => a.Points > user.ArenaPoints);
             return new App.Models.ArenaStatus
             {
                 isBeginnerClass = rank.classID == 1,
@@ -418,19 +460,20 @@ namespace GameServer
                 className = rank.className,
                 totalRankingNumber = (uint) ranking,
                 rankingPoint = (uint) user.ArenaPoints,
-                needRpForNextArenaClass = rank.classID * 100 - (uint) user.ArenaPoints,
+                needRpForNextArenaClass = next == null ? 0u : (uint) (next.Points - user.ArenaPoints),
                 winningStreakNumber = (uint) user.ArenaStreak,
                 gameStatus = Games(user)
             };
         }
 
         /// <summary>
-        /// A class every 100 points.
+        /// The highest class whose points the user has.
         /// </summary>
-        private static ArenaRank Rank(int points)
+        private static ArenaRank Rank(Store store, int points)
         {
-            var classId = 1 + points / 100;
-            return new ArenaRank { rankingPoint = (uint) points, classID = (uint) classId, className = classId == 1 ? "Beginner" : "Class " + classId };
+            var classes = ArenaClasses(store);
+            var reached = classes.LastOrDefault(a => a.Points <= points) ?? classes[0];
+            return new ArenaRank { rankingPoint = (uint) points, classID = (uint) reached.Id, className = reached.Name };
         }
 
         private static App.Models.ArenaStatus.GameStatus Games(UserState user)
@@ -445,7 +488,7 @@ namespace GameServer
         {
             return users.OrderByDescending(u => u.ArenaPoints).Select((u, i) => new ArenaListItem
             {
-                gameUser = Models.GameUser(c.Store, u), rank = Rank(u.ArenaPoints),
+                gameUser = Models.GameUser(c.Store, u), rank = Rank(c.Store, u.ArenaPoints), guild = SocialHandlers.Guild(GuildOf(c.Store, u)),
                 isSelf = u == c.User, rankingNumber = (uint) (i + 1)
             });
         }
@@ -469,9 +512,9 @@ namespace GameServer
                 if (!parameter.force) return UserHandlers.One(new BeginMatchResult { isSuccess = false, error = Models.Error(409, "a match is still open") });
                 open.Ended = true;
             }
-            var rival = c.Store.Users.Where(u => u != c.User && u.Parties.Values.Any(p => p[0] != 0))
+            var rival = c.Store.Users.Where(u => u != c.User && ArenaParty(u) != null)
                 .OrderBy(u => Math.Abs(u.ArenaPoints - c.User.ArenaPoints)).FirstOrDefault() ?? c.User;
-            var rivalMembers = rival.Parties.Values.First(p => p[0] != 0);
+            var rivalMembers = ArenaParty(rival) ?? rival.Parties.Values.First(p => p[0] != 0);
             var progress = new BattleProgress { Id = c.Store.NextId(), IsMatch = true, RivalId = rival.Id, Slot = parameter.slotNumber };
             c.User.Battles[progress.Id] = progress;
             var result = new BeginMatchResult
@@ -485,6 +528,14 @@ namespace GameServer
             };
             result.waves.Add(new App.Models.Wave { step = 0, isBoss = true, party = Party(c.Store, rival, rivalMembers, null, null), background = "bg_arena", bgmID = "bgm_arena" });
             return UserHandlers.One(result);
+        }
+
+        /// <summary>
+        /// The user's first arena party with a leader.
+        /// </summary>
+        private static int[] ArenaParty(UserState user)
+        {
+            return user.Parties.Where(p => p.Key > UnitHandlers.PARTY_SLOTS && p.Value[0] != 0).OrderBy(p => p.Key).Select(p => p.Value).FirstOrDefault();
         }
 
         /// <summary>
@@ -512,14 +563,19 @@ namespace GameServer
             return UserHandlers.One(result);
         }
 
-        private static MatchPlayer MatchPlayer(Store store, UserState user)
+        private static GuildState GuildOf(Store store, UserState user)
         {
             GuildState guild;
             store.Guilds.TryGetValue(user.GuildId, out guild);
+            return guild;
+        }
+
+        private static MatchPlayer MatchPlayer(Store store, UserState user)
+        {
             return new MatchPlayer
             {
-                name = user.Name, icon = user.Icon, guild = SocialHandlers.Guild(guild),
-                rank = Rank(user.ArenaPoints)
+                name = user.Name, icon = user.Icon, guild = SocialHandlers.Guild(GuildOf(store, user)),
+                rank = Rank(store, user.ArenaPoints)
             };
         }
 
@@ -529,7 +585,7 @@ namespace GameServer
             var parameter = c.Require<EndBattleParameter>();
             Consume(c, progress);
             progress.Ended = true;
-            var before = Rank(c.User.ArenaPoints);
+            var before = Rank(c.Store, c.User.ArenaPoints);
             var won = parameter.battleResult == "complete";
             if (won)
             {
@@ -547,7 +603,7 @@ namespace GameServer
             }
             return UserHandlers.One(new EndMatchResult
             {
-                before = before, after = Rank(c.User.ArenaPoints),
+                before = before, after = Rank(c.Store, c.User.ArenaPoints),
                 pp = won ? (uint) ARENA_WIN_POINTS : 0u, winningStreakNumber = (uint) c.User.ArenaStreak, gameStatus = Games(c.User), isSuccess = true
             });
         }

@@ -60,6 +60,9 @@ namespace GameServer
                 var user = Register(player.Name, Convert.ToBase64String(RandomNumberGenerator.GetBytes(18)), null);
                 user.Rank = Math.Max(1, player.Rank);
                 user.LastLoginAt = Now;
+                user.ArenaPoints = player.ArenaPoints;
+                user.ArenaWins = player.ArenaWins;
+                user.ArenaLosses = player.ArenaLosses;
                 MasterPlayers.Add(user.Id, player);
             }
             foreach (var entry in Master.Guilds ?? new List<PlayerGuildMaster>())
@@ -129,7 +132,11 @@ namespace GameServer
             // The first party holds the starting units in order.
             user.Parties[1] = new int[6];
             for (var i = 0; i < user.Units.Count && i < 5; i++) user.Parties[1][i] = user.Units[i].Id;
+            // The first arena party holds them too.
+            user.Parties[UnitHandlers.PARTY_SLOTS + 1] = (int[]) user.Parties[1].Clone();
             user.PartnerUnitId = user.Units.Count > 0 ? user.Units[0].Id : 0;
+            user.ClearedQuests.UnionWith(start.ClearedQuests ?? new List<int>());
+            user.ArenaPoints = start.ArenaPoints;
             foreach (var present in start.Presents)
             {
                 user.Presents.Add(new PresentEntry

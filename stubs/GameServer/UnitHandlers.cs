@@ -22,7 +22,9 @@ namespace GameServer
         private const int EQUIPMENT_ENHANCE_GOLD = 200;
         public const int EQUIPMENT_SELL_GOLD = 150;
         private const double GREAT_SUCCESS_RATE = 0.1;
-        private const int PARTY_SLOTS = 5;
+        // The quest parties' slots; the arena parties' follow them, as many.
+        public const int PARTY_SLOTS = 5;
+        private const int ALL_PARTY_SLOTS = 2 * PARTY_SLOTS;
         private const int SUPPORT_GOLD = 100;
 
         public static void Add(Router router)
@@ -139,24 +141,24 @@ namespace GameServer
                     .Select(i => (object) Models.HavingItem(c.Store, i.Key, i.Value));
             });
 
-            router.Get("/parties", c => Enumerable.Range(1, PARTY_SLOTS).Select(s => (object) Models.Party(c.Store, c.User, s)));
+            router.Get("/parties", c => Enumerable.Range(1, ALL_PARTY_SLOTS).Select(s => (object) Models.Party(c.Store, c.User, s)));
             router.Post("/parties/initialize", c =>
             {
                 // Empty slots take the strongest units in order of attack.
                 var best = c.User.Units.OrderByDescending(u => Models.Stat(c.Store.Master.Character(u.CharacterId).Attack, u)).Take(5).Select(u => u.Id).ToList();
-                for (var slot = 1; slot <= PARTY_SLOTS; slot++)
+                for (var slot = 1; slot <= ALL_PARTY_SLOTS; slot++)
                 {
                     if (c.User.Parties.ContainsKey(slot) && c.User.Parties[slot].Any(id => id != 0)) continue;
                     var members = new int[6];
                     for (var i = 0; i < best.Count; i++) members[i] = best[i];
                     c.User.Parties[slot] = members;
                 }
-                return Enumerable.Range(1, PARTY_SLOTS).Select(s => (object) Models.Party(c.Store, c.User, s));
+                return Enumerable.Range(1, ALL_PARTY_SLOTS).Select(s => (object) Models.Party(c.Store, c.User, s));
             });
             router.Get("/parties/{}/having", c =>
             {
                 var owner = c.Store.RequireUser(c.IntArg(0));
-                return Enumerable.Range(1, PARTY_SLOTS).Select(s => (object) Models.Party(c.Store, owner, s));
+                return Enumerable.Range(1, ALL_PARTY_SLOTS).Select(s => (object) Models.Party(c.Store, owner, s));
             });
             router.Post("/parties/{}", UpdateParty);
 
@@ -506,7 +508,7 @@ namespace GameServer
         private static IEnumerable<object> UpdateParty(ApiContext c)
         {
             var slot = c.IntArg(0);
-            if (slot < 1 || slot > PARTY_SLOTS) throw ApiError.NotFound("no party slot " + slot);
+            if (slot < 1 || slot > ALL_PARTY_SLOTS) throw ApiError.NotFound("no party slot " + slot);
             var body = c.Require<PartyUpdateParameter>();
             var members = new[]
             {

@@ -40,6 +40,8 @@ namespace GameServer
         public int ArenaStreak;
         public int ArenaWins;
         public int ArenaLosses;
+        /// <summary>The arena classes whose reward the user has received.</summary>
+        public HashSet<int> ArenaClassRewards = new HashSet<int>();
         public int GuildMemberType;
         public bool MypageScenarioSeen;
         /// <summary>Offered as a supporter (SupportUserHttp.Entry at login).</summary>

@@ -1,0 +1,76 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.Json.Nodes;
+using Start;
+using Xunit;
+
+namespace Game.Tests.Start
+{
+    // The arena as the program runs it, for a player who has cleared chapter 1 (the master data's
+    // start state, which the test's server stand-in is given) with 120 arena points and no BP left,
+    // against the master data's other players.
+    public class ArenaTests
+    {
+        private const string ARENA_BUTTON = "PageRouter/MyPageView/BattleButtonData/Button(Clone)";
+
+        [Fact]
+        public void APlayerReceivesAClassRewardSeesTheRankingsRecoversBpAndGoesIntoAMatch()
+        {
+            var master = ArenaMaster();
+            using (var server = GameServerHost.StartNew(master))
+            {
+                var output = ProgramRun.FromTheHomePage(server,
+                    "--press", "PopupController/Information/CloseButton",
+                    "--press", ARENA_BUTTON,
+                    // The arena's guide first, then the Bronze class's reward, claimed on arrival.
+                    "--press", "PopupController/SubTutorialView/CloseButton",
+                    "--show", "PopupController/ArenaRewardObtainView",
+                    "--press", "PopupController/ArenaRewardObtainView/AcceptButton",
+                    "--show", "PageRouter/ArenaMainView",
+                    "--press", "PageRouter/ArenaMainView/RewardListButton",
+                    "--show", "PopupController/RewardListArenaView",
+                    "--press", "PopupController/RewardListArenaView/CloseButton",
+                    "--press", "PageRouter/ArenaMainView/TotalRankingToggle",
+                    "--show", "PageRouter/ArenaMainView/TotalRankingSlideListNode",
+                    // No BP: the shortage, half the BP back for gems, then the arena party and the match.
+                    "--press", "PageRouter/ArenaMainView/ArenaPreparationButton",
+                    "--show", "PopupController/BpShortageView/CurrentBpAmountText",
+                    "--press", "PopupController/BpShortageView/RecoverSmallBpButton",
+                    "--press", "PopupController/CommonPopup149/Button1",
+                    "--show", "PopupController/PartySelectArenaView/CurrentBPText",
+                    "--press", "PopupController/PartySelectArenaView/BattleButton",
+                    "--until-page", "PvpNormalTransition");
+
+                ProgramRun.InOrder(output, "[start] page: ArenaMainTransition",
+                    "[show] PopupController/ArenaRewardObtainView: ×30 | ×200 | Bronze",
+                    // Points, points to the next class, the place among the store's players.
+                    "[show] PageRouter/ArenaMainView: 120<size=32>RP</size> | 80<size=20>RP</size> | 3 |",
+                    "[show] PopupController/RewardListArenaView: 報酬×2.0倍",
+                    "×100 | ×800 | ×50 | ×400 | ×30 | ×200",
+                    "[show] PageRouter/ArenaMainView/TotalRankingSlideListNode: Aria | Silver Wings | 240 | Bram | 130 | Player | 120",
+                    "[start] popup: BPShortageTransition", "[show] PopupController/BpShortageView/CurrentBpAmountText: 0",
+                    "[start] popup: PartySelectArenaTransition", "[show] PopupController/PartySelectArenaView/CurrentBPText: 2",
+                    "[start] page: PvpNormalTransition");
+                // The reward's gems and sub currency in, five gems out for the BP, one BP into the match
+                // the server began.
+                var start = JsonNode.Parse(File.ReadAllText(master))["start"];
+                var player = server.Store.Users.Single(u => u.Name == "Player");
+                Assert.Equal(((int)start["freeGem"] + 30 - 5, (int)start["subCurrency"] + 200, 1), (player.FreeGem, player.SubCurrency, player.Bp));
+                Assert.Single(player.Battles.Values, b => b.IsMatch);
+            }
+        }
+
+        // The master data, with a start state of chapter 1 cleared, 120 arena points and no BP.
+        private static string ArenaMaster()
+        {
+            var master = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "master.json")));
+            master["start"]["clearedQuests"] = new JsonArray(1001, 1002, 1003);
+            master["start"]["arenaPoints"] = 120;
+            master["start"]["bp"] = 0;
+            var path = Path.Combine(Directory.CreateTempSubdirectory().FullName, "master.json");
+            File.WriteAllText(path, master.ToJsonString());
+            return path;
+        }
+    }
+}
