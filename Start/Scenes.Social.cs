@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 using static Start.SceneKit;
 
 namespace Start
@@ -65,12 +66,42 @@ namespace Start
             var officeTransition = SocialListPage(router, "UI.Scripts.Page.Transition.GuildInformationOfficeTransition", GUILD_INFO_OFFICE_VIEW,
                 "_categoryPlateNode", "_slideList");
 
+            // Another player's profile, opened from a friend's card.
+            SocialPopup(popups, "UI.Scripts.PageTransitions.OtherUserInformationTransition", "UI.Scripts.SubPage.OtherUserInformationView");
+
+            // The friend list's sort: a toggle for each order in one group, each labelled with the
+            // name the view reads from it.
+            var sortView = SocialPopup(popups, "UI.Scripts.PageTransitions.SortFilterFriendTransition", "SortFilterFriendView");
+            var sortGroup = (ToggleGroup)Scripts.Get(sortView, "_filterToggleGroup");
+            SocialSortToggle(sortView, "_DefaultToggle", sortGroup, "フレンド登録順");
+            SocialSortToggle(sortView, "_LastLoginToggle", sortGroup, "最終ログイン");
+            SocialSortToggle(sortView, "_PlayerLankToggle", sortGroup, "プレイヤーランク");
+
+            // Another guild's page: its members, and the join request or the scout's answer.
+            var otherGuildView = SocialPopup(popups, "UI.Scripts.PageTransitions.OtherGuildTransition", "UI.Scripts.SubPage.Guild.OtherGuildView");
+            PrefabPart(NodePart(otherGuildView, "_guildMemberListNode", "UI.Scripts.Parts.Guild.SlideListGuildMemberListView"),
+                "_myGuildMemberCard", "UI.Scripts.Parts.Guild.MyGuildMemberCardView");
+
+            // The scouts received and the player's own join requests, each a list of guild cards.
+            SocialGuildCards(SocialPopup(popups, "UI.Scripts.PageTransitions.ScoutListTransition", "UI.Scripts.SubPage.Guild.ScoutListView"));
+            var applyingView = SocialPopup(popups, "UI.Scripts.PageTransitions.ApplyingListTransition", "UI.Scripts.SubPage.Guild.ApplyingListView");
+            SocialGuildCards(applyingView);
+            var applyingTransition = SocialTransitionOf(popups, "UI.Scripts.PageTransitions.ApplyingListTransition");
+
+            // The detail search: a name and the conditions' toggles.
+            var detailSearchView = SocialPopup(popups, "UI.Scripts.PageTransitions.GuildDetailSearchTransition", "UI.Scripts.SubPage.Guild.GuildDetailSearchView");
+            foreach (var map in new[] { "_autoApprovalMap", "_memberCapacityMap", "_guildPlayStyleMap", "_activityTimeMap" })
+            {
+                SocialToggleMap(detailSearchView, map);
+            }
+
             // Founding a guild, opened by the office's button: its name, then the establish button.
             var formation = Prefab("GuildFormationView", "UI.Scripts.SubPage.Guild.GuildFormationView");
             Wire(Get(formation, "UI.Scripts.SubPage.Guild.GuildFormationView"), "_popupAnimation");
             var formationTransition = Transition(popups, "UI.Scripts.PageTransitions.GuildFormationTransition", formation);
             var officeView = Get((GameObject)Scripts.Get(officeTransition, "_pagePrefab"), GUILD_INFO_OFFICE_VIEW);
             SocialButtonGoes(officeView, "_formedAGuildButton", formationTransition);
+            SocialButtonGoes(officeView, "_applyingButton", applyingTransition);
 
             // The friends' and guilds' common popups (confirmations, outcomes; the founding's outcome,
             // whose button goes on to the new guild), each with its two buttons.
@@ -140,7 +171,11 @@ namespace Start
             foreach (var name in new[] { "Button1", "Button2" })
             {
                 var button = Scripts.Get(config, name) ?? System.Activator.CreateInstance(Scripts.Find("PopupButtonConfig"));
-                Scripts.Set(button, "ButtonPrefab", Resources.CreatePrefab(name));
+                // A popup's button prefab is a button under its controller, as the popup's settings hold it.
+                var buttonPrefab = Resources.CreatePrefab(name);
+                Add<Button>(buttonPrefab);
+                Add(buttonPrefab, "UI.Scripts.Parts.ButtonController");
+                Scripts.Set(button, "ButtonPrefab", buttonPrefab);
                 Scripts.Set(config, name, button);
             }
         }
@@ -164,7 +199,64 @@ namespace Start
             PrefabPart(slideList, "_friendListCardFriendRequestView", "UI.Scripts.Parts.FriendListCardFriendRequestView");
             PrefabPart(slideList, "_friendListCardFriendApprovalView", "UI.Scripts.Parts.FriendListCardFriendApprovalView");
             PrefabPart(slideList, "_friendListCardFriendSearchView", "UI.Scripts.Parts.FriendListCardFriendSearchView");
-            PrefabPart(slideList, "_guildInformationOfficeCardView", "UI.Scripts.Parts.Guild.GuildInfoOfficeCardView");
+            // A guild's card shows the guild's information part, whose button opens the guild's page.
+            var guildCard = PrefabPart(slideList, "_guildInformationOfficeCardView", "UI.Scripts.Parts.Guild.GuildInfoOfficeCardView");
+            NodeHolds(guildCard, "_guildInformationPartNode", "UI.Scripts.Parts.Guild.GuildInformationView");
+        }
+
+        // A popup of the view under its transition; the view's open and close play its animator.
+        private static Component SocialPopup(GameObject popups, string transitionType, string viewType)
+        {
+            var page = Prefab(viewType.Substring(viewType.LastIndexOf('.') + 1), viewType);
+            var view = Get(page, viewType);
+            Wire(view, "_popupAnimation");
+            Transition(popups, transitionType, page);
+            return view;
+        }
+
+        private static Component SocialTransitionOf(GameObject popups, string transitionType)
+        {
+            return Get(Child(popups, transitionType.Substring(transitionType.LastIndexOf('.') + 1)), transitionType);
+        }
+
+        // A map of a condition's toggles: a toggle for each of its values (the object named after the
+        // value under the map's), in one group, the first value's on, as a scene sets them.
+        private static void SocialToggleMap(Component view, string mapField)
+        {
+            var map = Scripts.Get(view, mapField);
+            var listField = map.GetType().GetFields()[0];
+            var pairType = listField.FieldType.GetGenericArguments()[0];
+            var valueType = pairType.GetField("Type").FieldType;
+            var holder = Child(view.gameObject, char.ToUpperInvariant(mapField[1]) + mapField.Substring(2));
+            var group = Add<ToggleGroup>(holder);
+            var pairs = (System.Collections.IList)System.Activator.CreateInstance(listField.FieldType);
+            foreach (var value in System.Enum.GetValues(valueType))
+            {
+                var pair = System.Activator.CreateInstance(pairType);
+                var toggle = Add<Toggle>(Child(holder, value.ToString()));
+                toggle.group = group;
+                toggle.isOn = pairs.Count == 0;
+                pairType.GetField("Type").SetValue(pair, value);
+                pairType.GetField("Toggle").SetValue(pair, toggle);
+                pairs.Add(pair);
+            }
+            listField.SetValue(map, pairs);
+        }
+
+        // A sort toggle of the group, with its label.
+        private static void SocialSortToggle(Component view, string field, ToggleGroup group, string label)
+        {
+            var toggle = (Toggle)Scripts.Get(view, field);
+            toggle.group = group;
+            Add<Text>(Child(toggle.gameObject, "Label")).text = label;
+        }
+
+        // A list of guild cards (scouts, or join requests), each made from its card prefab.
+        private static void SocialGuildCards(Component view)
+        {
+            var list = NodePart(view, "_slideListNodeFactory", "UI.Scripts.Parts.Guild.SlideListGuildView");
+            PrefabPart(list, "_scoutCardView", "UI.Scripts.Parts.Guild.GuildScoutCardView");
+            PrefabPart(list, "_applyingCardView", "UI.Scripts.Parts.Guild.GuildApplyingCardView");
         }
 
         // A page's buttons (field, transition, field, transition...) that go to other pages.

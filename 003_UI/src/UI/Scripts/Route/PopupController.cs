@@ -295,11 +295,12 @@ namespace UI.Scripts.Route
         }
 
         /// <summary>
-        /// Closes the given popup; with closeAbove, every popup stacked over it first.
+        /// Closes every popup stacked over the given one, which stays shown; with includeSelected,
+        /// the given one too.
         /// </summary>
-        public void CloseSelectStartAsCoroutine(PopupTransition transition, bool closeAbove = false)
+        public void CloseSelectStartAsCoroutine(PopupTransition transition, bool includeSelected = false)
         {
-            StartCoroutine(CloseSelect(transition, closeAbove));
+            StartCoroutine(CloseSelect(transition, includeSelected));
         }
 
         /// <summary>
@@ -368,20 +369,20 @@ namespace UI.Scripts.Route
             _openGeneration++;
         }
 
-        private IEnumerator CloseSelect(PopupTransition transition, bool closeAbove)
+        private IEnumerator CloseSelect(PopupTransition transition, bool includeSelected)
         {
             if (IndexOf(transition) < 0)
             {
                 yield break;
             }
-            if (closeAbove)
+            while (GetTopTransition() != transition)
             {
-                while (GetTopTransition() != transition)
-                {
-                    yield return ClosePopup(GetTopTransition(), true);
-                }
+                yield return ClosePopup(GetTopTransition(), true);
             }
-            yield return ClosePopup(transition, true);
+            if (includeSelected)
+            {
+                yield return ClosePopup(transition, true);
+            }
         }
 
         private IEnumerator ClosePopup(PopupTransition transition, bool animate)
