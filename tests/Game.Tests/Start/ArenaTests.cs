@@ -61,6 +61,45 @@ namespace Game.Tests.Start
             }
         }
 
+        [Fact]
+        public void APlayerBefriendsAriaAndTakesHerOnInAFriendlyMatchFromTheFriendRanking()
+        {
+            using (var server = GameServerHost.StartNew(ArenaMaster()))
+            {
+                var output = ProgramRun.FromTheHomePage(server,
+                    "--press", "PopupController/Information/CloseButton",
+                    // Aria asked this newcomer to be friends: approved, then home again.
+                    "--press", "PageRouter/MyPageView/FriendButtonData/Button(Clone)",
+                    "--press", "PopupController/IndexFriend/FriendApprovalButton",
+                    "--press", "PageRouter/FriendApprovalView/SlideListView/Prefab(Clone)/ViewNode/FriendListCardFriendApprovalView(Clone)/AppriveButton",
+                    "--press", "PopupController/CommonPopup119/Button2",
+                    "--press", "PopupController/CommonPopup120/Button1",
+                    "--press", "PageRouter/FriendApprovalView/CategoryPlateFriendMainPartsNode/Prefab(Clone)/MypageButton",
+                    "--press", ARENA_BUTTON,
+                    "--press", "PopupController/SubTutorialView/CloseButton",
+                    "--press", "PopupController/ArenaRewardObtainView/AcceptButton",
+                    // The friends' ranking, Aria's card, her arena figures, a friendly match with no BP.
+                    "--press", "PageRouter/ArenaMainView/FriendRankingToggle",
+                    "--show", "PageRouter/ArenaMainView/FriendRankingSlideListNode",
+                    "--press", "PageRouter/ArenaMainView/FriendRankingSlideListNode/Prefab(Clone)/ArenaListCardPartsNode/ArenaListCardGameObject(Clone)/UserInformationButton",
+                    "--show", "PopupController/OtherUserInformationView/OtherUserArenaInformationView",
+                    "--press", "PopupController/OtherUserInformationView/OtherUserArenaInformationView/BoutButton",
+                    "--press", "PopupController/PartySelectBoutView/BattleButton",
+                    "--until-page", "PvpNormalTransition");
+
+                ProgramRun.InOrder(output, "[start] page: ArenaMainTransition",
+                    "[show] PageRouter/ArenaMainView/FriendRankingSlideListNode: Aria | Silver Wings | 240 | Player | 120",
+                    "[start] popup: OtherUserInformationTransition",
+                    // Her class, points and place among the store's players.
+                    "[show] PopupController/OtherUserInformationView/OtherUserArenaInformationView: Silver | 240 | 1",
+                    "[start] popup: PartySelectBoutTransition", "[start] page: PvpNormalTransition");
+                // A friendly match costs no BP and leaves no match to end.
+                var player = server.Store.Users.Single(u => u.Name == "Player");
+                Assert.Equal(0, player.Bp);
+                Assert.Empty(player.Battles);
+            }
+        }
+
         // The master data, with a start state of chapter 1 cleared, 120 arena points and no BP.
         private static string ArenaMaster()
         {
