@@ -29,7 +29,7 @@ public class Script_SpriteStudio_Root : MonoBehaviour
     private float _frame;
     private int _timesPlayed;
 
-    // How many times a play runs; 0 plays forever.
+    // How many times a play runs; 0 or less plays forever (the game sets -1 on a looping effect).
     public int TimesPlay;
 
     public int FrameNo
@@ -37,8 +37,9 @@ public class Script_SpriteStudio_Root : MonoBehaviour
         get { return (int)_frame; }
     }
 
-    // Starts an animation. A negative index keeps the current one, a negative count plays once,
-    // a negative frame starts at 0 and a speed of 0 keeps the current speed.
+    // Starts an animation. A negative index keeps the current one, a count of 0 or less plays
+    // forever (the game passes -1 where it loops, 1 where it plays once), a negative frame starts
+    // at 0 and a speed of 0 keeps the current speed.
     public bool AnimationPlay(int indexAnimation = -1, int timesPlay = -1, int frameInitial = -1, float rateSpeed = 0f)
     {
         var data = DataAnimation != null ? DataAnimation.ListDataAnimation : null;
@@ -50,7 +51,7 @@ public class Script_SpriteStudio_Root : MonoBehaviour
             }
             IndexAnimation = indexAnimation;
         }
-        TimesPlay = timesPlay < 0 ? 1 : timesPlay;
+        TimesPlay = timesPlay;
         _frame = frameInitial < 0 ? 0f : frameInitial;
         if (rateSpeed != 0f)
         {

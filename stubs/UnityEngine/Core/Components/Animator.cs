@@ -1,8 +1,8 @@
 // Stand-in for the Unity engine (UnityEngine): Animator. No curves are played; the Animator keeps its
 // parameters and, per layer, the state it is in and for how long. A state lasts the length of the
 // controller's clip of the same name (0 when there is none); a clip that loops keeps the state, otherwise
-// the state stays one more update at its end (normalizedTime >= 1) and then leaves to the default state,
-// as a state with an exit transition does. Animators update each frame after the coroutines.
+// the state stays at its end (normalizedTime >= 1), or, where a default state is set, stays one more
+// update there and then leaves to the default state, as a state with an exit transition does. Animators update each frame after the coroutines.
 using System;
 using System.Collections.Generic;
 
@@ -319,7 +319,11 @@ namespace UnityEngine
                 }
                 if (l.Finished)
                 {
-                    Enter(pair.Key, string.IsNullOrEmpty(defaultState) || defaultState == l.State ? null : defaultState, 0f);
+                    // With no default state to return to, the state stays at its end, as Unity keeps it.
+                    if (!string.IsNullOrEmpty(defaultState) && defaultState != l.State)
+                    {
+                        Enter(pair.Key, defaultState, 0f);
+                    }
                     continue;
                 }
                 l.Time += deltaTime * _speed;
