@@ -89,10 +89,33 @@ namespace Start
             "UI.Scripts.Parts.Battle.BattleTurnTextView",
         };
 
-        // The battle page of a quest or a match holds the controller its transition hands the battle to;
-        // the router the battle scene finds may be the one the scene before it made.
-        private static void BuildBattlePages(GameObject router)
+        // The popups over a battle and what follows it, each a view whose open and close animations
+        // are played without a check for the animator: the pause menus of a match (A) and of a quest
+        // (B), the warning that a retire loses the drops, the offer to continue after a defeat and
+        // the purchase it leads to when the gems fall short.
+        private static readonly string[][] BattlePopups =
         {
+            new[] { "UI.Scripts.PageTransitions.Battle.BattlePauseATransition", "UI.Scripts.SubPage.Battle.BattlePauseAView" },
+            new[] { "UI.Scripts.PageTransitions.Battle.BattlePauseBTransition", "UI.Scripts.SubPage.Battle.BattlePauseBView" },
+            new[] { "UI.Scripts.PageTransitions.Battle.WarningDropLostTransition", "UI.Scripts.SubPage.Battle.WarningDropLostView" },
+            new[] { "UI.Scripts.PageTransitions.Battle.ContinueConfirmTransition", "UI.Scripts.SubPage.Battle.ContinueConfirmView" },
+            new[] { "UI.Scripts.PageTransitions.Shop.LuminiteShortagePurchaseConfirmationTransition", "UI.Scripts.SubPage.Shop.LuminiteShortagePurchaseConfirmationView" },
+        };
+
+        private const string BATTLE_RESULT_VIEW = "UI.Scripts.Page.BattleResultQuestView";
+
+        // The battle page of a quest or a match holds the controller its transition hands the battle to;
+        // the router the battle scene finds may be the one the scene before it made. The popups over the
+        // battle, and the result page the battle's end opens once it is back in the scene of the pages.
+        private static void BuildBattlePages(GameObject router, GameObject popups)
+        {
+            foreach (var popup in BattlePopups)
+            {
+                BattlePopup(popups, popup[0], popup[1]);
+            }
+            AnimatedScripts.Add(BATTLE_RESULT_VIEW);
+            Transition(router, "UI.Scripts.PageTransitions.Battle.BattleResultTransition", Prefab("BattleResultQuestView", BATTLE_RESULT_VIEW));
+            AnimatedScripts.Clear();
             foreach (var page in new[] { "UI.Scripts.PageTransitions.Battle.PveNormalTransition", "UI.Scripts.PageTransitions.Battle.PvpNormalTransition" })
             {
                 Transition(router, page, BattlePage());
@@ -236,6 +259,18 @@ namespace Start
         }
 
         /// <summary>
+        /// A popup of the battle: its transition under the popup root, with its view's prefab named
+        /// after the view (pressed at PopupController/&lt;view&gt;/...) and its animators set.
+        /// </summary>
+        public static Component BattlePopup(GameObject popups, string transition, string view)
+        {
+            AnimatedScripts.Add(view);
+            var prefab = Prefab(view.Substring(view.LastIndexOf('.') + 1), view);
+            AnimatedScripts.Clear();
+            return Transition(popups, transition, prefab);
+        }
+
+        /// <summary>
         /// A unit's battle avatar prefab, named after its resource id.
         /// </summary>
         public static GameObject Avatar(string resourceId)
@@ -286,6 +321,8 @@ namespace Start
         /// </summary>
         public static void BuildBattleStage()
         {
+            EngineLoop.FrameUpdate -= ReportBattleUnits;
+            EngineLoop.FrameUpdate += ReportBattleUnits;
             var camera = Add<Camera>(Root("stage_cam")).gameObject;
             Child(camera, "effect_retract_camera").AddComponent<Camera>();
             Add(camera, "BattleStage.Scripts.Controller.BattleCamera");
@@ -297,6 +334,41 @@ namespace Start
             foreach (var point in new[] { "A", "B", "C", "D", "E" })
             {
                 Child((GameObject)Scripts.Get(background, "_targetPointGameObject"), point);
+            }
+        }
+    
+        private static string _battleUnits;
+
+        // Prints the units on the battle's stage, as the battle has set them up from the server's
+        // battle (the names their status boxes are named with, and their HP), each time they change.
+        private static void ReportBattleUnits()
+        {
+            var controller = Scripts.Instance(BATTLE_CONTROLLER);
+            if (controller == null)
+            {
+                return;
+            }
+            var sides = new List<string>();
+            foreach (var side in new[] { "PlayerPartyController", "EnemyPartyController" })
+            {
+                var units = new List<string>();
+                foreach (var unit in (IEnumerable)Scripts.Get(Scripts.Get(controller, side), "AllBattleUnits"))
+                {
+                    var character = Scripts.Get(unit, "Character");
+                    if (character == null)
+                    {
+                        continue;
+                    }
+                    var hp = Scripts.Get(Scripts.Get(character, "Status"), "HP");
+                    units.Add(Scripts.Get(Scripts.Get(character, "MasterData"), "Name") + " HP " + Scripts.Get(hp, "Value") + "/" + Scripts.Get(Scripts.Get(hp, "UpperLimit"), "Value"));
+                }
+                sides.Add((side.StartsWith("Player") ? "party " : "enemies ") + string.Join(", ", units));
+            }
+            var report = string.Join("; ", sides);
+            if (report != _battleUnits && !report.EndsWith("enemies "))
+            {
+                _battleUnits = report;
+                Console.WriteLine("[start] battle: " + report);
             }
         }
     }

@@ -149,8 +149,8 @@ namespace Start
 
             var roots = new CommonRoots { PageRouter = Root("PageRouter"), PopupController = Root("PopupController") };
             Add(roots.PageRouter, "UI.Scripts.Route.PageRouter");
-            BuildBattlePages(roots.PageRouter);
             var popups = Add(roots.PopupController, "UI.Scripts.Route.PopupController");
+            BuildBattlePages(roots.PageRouter, roots.PopupController);
             var filter = Add<Image>(Child(roots.PopupController, "Filter"));
             Set(popups, "_filter", filter);
             if (popups != null)

@@ -13,6 +13,8 @@ namespace GameServer
         /// <summary>Gems a BP recovery costs, by the type the client sends ("half", "full").</summary>
         public Dictionary<string, int> BpRecoveryGems { get; set; }
         public int ApRecoverSeconds { get; set; }
+        /// <summary>The three goals of every battle quest, in the order the client shows them.</summary>
+        public List<AchievementMaster> QuestAchievements { get; set; }
         public List<SkillMaster> Skills { get; set; }
         public List<CharacterMaster> Characters { get; set; }
         public List<EquipmentMasterData> Equipments { get; set; }
@@ -184,6 +186,17 @@ namespace GameServer
         public int Number { get; set; }
         public string Name { get; set; }
         public List<QuestMaster> Quests { get; set; }
+    }
+
+    /// <summary>
+    /// A battle quest's goal: its clear, within a number of turns, or with no unit lost.
+    /// </summary>
+    public class AchievementMaster
+    {
+        public string Description { get; set; }
+        /// <summary>The most turns the clear may take (0: any).</summary>
+        public int Turns { get; set; }
+        public bool NoUnitLost { get; set; }
     }
 
     public class QuestMaster

@@ -199,6 +199,11 @@ namespace GameServer
             };
             // The client names an AP cost "stamina" (AdmissionConsumeFactory).
             battle.admissionConsumes.Add(new AdmissionConsume { type = "stamina", count = (uint) quest.Ap });
+            battle.achievements.AddRange(c.Store.Master.QuestAchievements.Select((goal, i) => new App.Models.Achievement
+            {
+                index = i, description = goal.Description, reward = new App.Models.Reward(),
+                status = c.User.QuestAchievements.Contains((quest.Id, i)) ? App.Models.Achievement.Status.Completed : App.Models.Achievement.Status.Locked
+            }));
             return new App.Models.Quest
             {
                 id = quest.Id, type = "battle", name = quest.Name, battle = battle,
@@ -393,6 +398,15 @@ namespace GameServer
                 {
                     var supporterOwner = c.Store.FindUser(progress.SupporterId);
                     if (supporterOwner != null) supporterOwner.SupportUses++;
+                }
+                var statistics = parameter.battleStatistics ?? new BattleStatistics();
+                var goals = c.Store.Master.QuestAchievements;
+                for (var i = 0; i < goals.Count; i++)
+                {
+                    if ((goals[i].Turns == 0 || statistics.clearTurn <= goals[i].Turns) && (!goals[i].NoUnitLost || statistics.userUnitsDeadCount == 0))
+                    {
+                        c.User.QuestAchievements.Add((quest.Id, i));
+                    }
                 }
                 var first = c.User.ClearedQuests.Add(quest.Id);
                 c.User.Count("quest");

@@ -75,6 +75,8 @@ namespace GameServer
         /// <summary>The last chat line read, by personal room id (a guild's chat under minus the guild id).</summary>
         public Dictionary<int, int> ChatRead = new Dictionary<int, int>();
         public HashSet<int> ClearedQuests = new HashSet<int>();
+        /// <summary>The quest goals reached, as (quest id, goal index).</summary>
+        public HashSet<(int, int)> QuestAchievements = new HashSet<(int, int)>();
         public Dictionary<int, int> GachaDraws = new Dictionary<int, int>();
         public Dictionary<int, int> SalesBought = new Dictionary<int, int>();
         public Dictionary<int, BattleProgress> Battles = new Dictionary<int, BattleProgress>();

@@ -19,9 +19,9 @@ namespace Program.Scripts.Domains.Quest.QuestBattle.Achievement
 		{
 			Index = protobuf.index;
 			Name = protobuf.description;
-			// The server status is matched to the enum by name, ignoring case; an unknown name
-			// throws.
-			AchieveType = (MissionAchieveType)Enum.Parse(typeof(MissionAchieveType), protobuf.status.ToString(), true);
+			// The server's status (Locked, Unlocked, Completed) matches the enum by number: not
+			// achieved, achieved now, achieved before.
+			AchieveType = (MissionAchieveType)(int)protobuf.status;
 			Reward = RewardFactory.Make(protobuf.reward);
 		}
 		
