@@ -67,6 +67,12 @@ namespace Start
                 {
                     Step(result);
                 }
+                foreach (var path in options.Shows)
+                {
+                    var shown = GameObject.Find(path);
+                    var texts = shown == null ? new string[0] : shown.GetComponentsInChildren<Text>().Select(text => text.text).ToArray();
+                    Console.WriteLine("[start] shows " + path + ": " + string.Join(" | ", texts));
+                }
             }
             finally
             {

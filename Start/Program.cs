@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace Start
 {
     /// <summary>
-    /// dotnet run --project Start -- [--press PATH]... [--type PATH TEXT]... [--select PATH INDEX]... [--frames N] [--until-page NAME]
+    /// dotnet run --project Start -- [--press PATH]... [--type PATH TEXT]... [--select PATH INDEX]... [--frames N] [--until-page NAME] [--show PATH]...
     /// Does the engine's part (settings, scenes, frames, the player's input) and lets the game run from its title.
     /// </summary>
     public static class Program
@@ -19,7 +19,7 @@ namespace Start
             catch (ArgumentException e)
             {
                 Console.Error.WriteLine(e.Message);
-                Console.Error.WriteLine("usage: Start [--press PATH]... [--type PATH TEXT]... [--select PATH INDEX]... [--frames N] [--until-page NAME]");
+                Console.Error.WriteLine("usage: Start [--press PATH]... [--type PATH TEXT]... [--select PATH INDEX]... [--frames N] [--until-page NAME] [--show PATH]...");
                 return 2;
             }
 
@@ -80,6 +80,9 @@ namespace Start
         // Stops once this page (its transition's class name) is shown.
         public string UntilPage;
 
+        // The objects whose texts are printed at the run's end (what the page shows there).
+        public readonly List<string> Shows = new List<string>();
+
         public static StartOptions Parse(string[] args)
         {
             var options = new StartOptions();
@@ -103,6 +106,9 @@ namespace Start
                         break;
                     case "--until-page":
                         options.UntilPage = Value(args, ++i);
+                        break;
+                    case "--show":
+                        options.Shows.Add(Value(args, ++i));
                         break;
                     default:
                         throw new ArgumentException("unknown argument: " + args[i]);

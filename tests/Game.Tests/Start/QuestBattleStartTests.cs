@@ -4,11 +4,12 @@ namespace Game.Tests.Start
 {
     // Story and quests into battle as the program runs it: from the home page the quest menu, the
     // main quests' first chapter, its first quest, the party select, and the battle begun on the
-    // server, its scene loaded and its first wave begun (its turns wait on art, so the walk ends there).
+    // server, its scene set up with the server's parties (its turns wait on art); then the pause
+    // menu's retire, confirmed over the warning that the drops are lost, back on the quest page.
     public class QuestBattleStartTests
     {
         [Fact]
-        public void APlayerGoesFromTheHomePageThroughAQuestAndItsPartyIntoBattle()
+        public void APlayerTakesAQuestIntoBattleAndRetiresBackToTheQuestPage()
         {
             var output = ProgramRun.FromTheHomePage(
                 "--press", "PageRouter/MyPageView/QuestButtonData/Button(Clone)",
@@ -16,12 +17,23 @@ namespace Game.Tests.Start
                 "--press", "PageRouter/QuestMainView/SlideListPartsNode/SlideListChapterCardPartsPrefab(Clone)/ContentGameObject/ChapterCardPrefab(Clone)/ChapterCardButton",
                 "--press", "PageRouter/QuestMainView/QuestSelectionGroupNode/SlideListPartsNode/SlideListPrefab(Clone)/ContentGameObject/MainQuestBattleCardPrefab(Clone)/Button",
                 "--press", "PopupController/SelectPartyView/GoForwardButon",
-                "--until-page", "PveNormalTransition");
+                "--press", "PageRouter/BattleView/PveUIPrefab(Clone)/PauseButton/Prefab(Clone)/PauseButton",
+                "--press", "PopupController/BattlePauseBView/RetireButton",
+                "--press", "PopupController/WarningDropLostView/AcceptButton",
+                "--frames", "300",
+                "--show", "PageRouter/QuestMainView/HavePointHeaderApPartsNode");
 
+            // The first quest's first wave is one Corin at the quest's level 3, against the new
+            // player's three units.
             ProgramRun.InOrder(output, "[start] popup: IndexQuestTransition", "GET /chapters/1 -> 200",
-                "[start] popup: SelectPartyTransition", "POST /battles -> 200", "WavePrologue::Initialize()");
-            // The battle's page is the first of the InGame scene's own page router.
-            Assert.Contains("-> MypageTransition -> QuestMainTransition -> PveNormalTransition", output);
+                "[start] popup: SelectPartyTransition", "POST /battles -> 200", "/consume -> 200",
+                "[start] battle: party Aster HP 1200/1200, Brina HP 1500/1500, Corin HP 1000/1000; enemies Corin HP 1140/1140",
+                "InWaveScheduler::Initialize()",
+                "[start] popup: BattlePauseBTransition", "[start] popup: WarningDropLostTransition",
+                "POST /battles/10 -> 200", "[start] page: QuestMainTransition");
+            Assert.Contains("-> MypageTransition -> QuestMainTransition -> PveNormalTransition -> QuestMainTransition", output);
+            // The retire gives back none of the quest's 5 AP.
+            Assert.Contains("[start] shows PageRouter/QuestMainView/HavePointHeaderApPartsNode: 45 | 50", output);
         }
     }
 }
