@@ -160,6 +160,7 @@ namespace Start
                 var members = (IList)Scripts.Get(party, "_partyMembers");
                 var formations = (IList)Scripts.Get(party, "_formations");
                 var formationType = Scripts.Find("BattleStage.Scripts.Controller.PartyController+Fomation");
+                // One formation for each spec (normal, big enemy, escort, tutorial), its points one for each slot.
                 foreach (var spec in Enum.GetNames(Scripts.Find("BattleStage.Scripts.Controller.PartyController+FormationSpec")))
                 {
                     var positions = new List<Vector3>();
@@ -336,7 +337,7 @@ namespace Start
                 Child((GameObject)Scripts.Get(background, "_targetPointGameObject"), point);
             }
         }
-    
+
         private static string _battleUnits;
 
         // Prints the units on the battle's stage, as the battle has set them up from the server's
