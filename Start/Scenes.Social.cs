@@ -17,6 +17,7 @@ namespace Start
         private const string GUILD_INFO_OFFICE_VIEW = "UI.Scripts.Page.GuildInfoOfficeView";
         private const string SOCIAL_SLIDE_LIST = "UI.Scripts.Parts.SlideListJView";
         private const string MY_GUILD_VIEW = "UI.Scripts.Page.MyGuildView";
+        private const string GUILD_MEMBER_CARDS = "UI.Scripts.Parts.Guild.SlideListGuildAndGuildMemberView";
 
         // The IDs of the friends' and guilds' common popups (FriendPopup's first, GuildFormationView's last).
         private const int FIRST_SOCIAL_POPUP_ID = 101;
@@ -123,6 +124,8 @@ namespace Start
             var myGuildTransition = Transition(router, "UI.Scripts.PageTransitions.Guild.MyGuildTransition", myGuild);
             // After founding, the page is reached through the transition that fetches the guild first.
             Transition(router, "UI.Scripts.Page.Transition.MyGuildTransitionForUpdate", null);
+
+            BuildGuildAdminPages(popups, myGuildView);
 
             // The guild button's transition picks between the player's guild and the office.
             var guildTransition = Transition(router, "UI.Scripts.Page.Transition.GuildTransition", null);
@@ -243,6 +246,64 @@ namespace Start
                 pairs.Add(pair);
             }
             listField.SetValue(map, pairs);
+        }
+
+        // Running a guild, opened by the guild page's management button: its members, join requests
+        // and scouts (one page of three tabs), sub-masters, the master's hand-over, the profile, the
+        // icon, and the member list's sort.
+        private static void BuildGuildAdminPages(GameObject popups, Component myGuildView)
+        {
+            var adminView = SocialPopup(popups, "UI.Scripts.PageTransitions.GuildAdminTransition", "UI.Scripts.SubPage.Guild.GuildManagementView");
+            SocialButtonGoes(myGuildView, "_guildManagementButton", SocialTransitionOf(popups, "UI.Scripts.PageTransitions.GuildAdminTransition"));
+
+            // The three tabs' lists sit beside the page's view (which requires them), each with a list of its own.
+            var manageView = SocialPopup(popups, "UI.Scripts.PageTransitions.GuildMemberAdminTransition", "UI.Scripts.SubPage.Guild.GuildMemberManageView");
+            foreach (var tab in new[] { "ManageMemberListView", "ManageJoinRequestListView", "ManageScoutListView" })
+            {
+                var list = Get(manageView.gameObject, "UI.Scripts.SubPage.Guild." + tab);
+                WireAll(list, 0);
+                var node = Add(Child(manageView.gameObject, tab.Replace("Manage", string.Empty).Replace("View", string.Empty)), "UI.Scripts.Utils.NodeFactory");
+                Set(node, "Prefab", Prefab("Prefab"));
+                Set(list, "_slideList", node);
+                SocialMemberCards(NodePart(list, "_slideList", GUILD_MEMBER_CARDS));
+            }
+
+            var subMasterView = SocialPopup(popups, "UI.Scripts.PageTransitions.SubMasterChangeTransition", "UI.Scripts.SubPage.Guild.SubMasterChangeView");
+            SocialMemberCards(NodePart(subMasterView, "_slideListNode", GUILD_MEMBER_CARDS));
+            var delegationView = SocialPopup(popups, "UI.Scripts.PageTransitions.GuildMasterTransferTransition", "UI.Scripts.SubPage.Guild.MasterDelegationView");
+            SocialMemberCards(NodePart(delegationView, "_slideListNode", GUILD_MEMBER_CARDS));
+            var profileView = SocialPopup(popups, "UI.Scripts.PageTransitions.GuildProfileEditTransition", "UI.Scripts.SubPage.Guild.GuildProfileEditView");
+            foreach (var map in new[] { "_autoApprovalMap", "_guildPlayStyleMap", "_activityTimeMap" })
+            {
+                SocialToggleMap(profileView, map);
+            }
+            var iconView = SocialPopup(popups, "UI.Scripts.PageTransitions.Guild.GuildIconDetailTransition", "UI.Scripts.SubPage.Guild.GuildIconDetailView");
+            PrefabPart(NodePart(iconView, "_slideListNodeFactory", "UI.Scripts.Parts.Guild.SlideListGuildIconSelectView"),
+                "_guildIconImage", "UI.Scripts.Parts.Guild.SelectedGuildIconView");
+            // The member list's sort: a toggle for each order, in one group.
+            var sortView = SocialPopup(popups, "UI.Scripts.PageTransitions.GuildMemberSortSettingTransition", "UI.Scripts.SubPage.Guild.SortGuildView");
+            var sortGroup = Add<ToggleGroup>(Child(sortView.gameObject, "SortToggleGroup"));
+            foreach (var toggle in new[] { "_defaultToggle", "_lastLoginToggle", "_userRankToggle", "_weklyAchievementPointToggle" })
+            {
+                ((Toggle)Scripts.Get(sortView, toggle)).group = sortGroup;
+            }
+
+            // The management page's buttons that open a page through their controllers, as its prefab does.
+            SocialButtonGoes(adminView, "_profileEditButton", SocialTransitionOf(popups, "UI.Scripts.PageTransitions.GuildProfileEditTransition"));
+            SocialButtonGoes(adminView, "_subMasterChangeButton", SocialTransitionOf(popups, "UI.Scripts.PageTransitions.SubMasterChangeTransition"));
+            SocialButtonGoes(adminView, "_masterDelegationButton", SocialTransitionOf(popups, "UI.Scripts.PageTransitions.GuildMasterTransferTransition"));
+        }
+
+        // A list of guild members' cards, one prefab for each kind of list.
+        private static void SocialMemberCards(Component list)
+        {
+            foreach (var card in new[] { "SubMasterChangeCardView:_subMasterChangeList", "MasterDelegationCardView:_masterDelegationList",
+                "ScoutManagementCardView:_scoutManagementCardList", "MemberManagementCardView:_memberManagementCardList",
+                "JoinRequestManagementCardView:_joinRequestManagementCardList" })
+            {
+                var parts = card.Split(':');
+                PrefabPart(list, parts[1], "UI.Scripts.Parts.Guild." + parts[0]);
+            }
         }
 
         // A sort toggle of the group, with its label.

@@ -340,6 +340,8 @@ namespace GameServer
         public bool AsksNewPlayers { get; set; }
         /// <summary>Greets each friend once a day.</summary>
         public bool GreetsFriends { get; set; }
+        /// <summary>Asks to join each guild founded, while in none.</summary>
+        public bool AsksNewGuilds { get; set; }
     }
 
     public class PlayerGuildMaster

@@ -254,6 +254,11 @@ namespace GameServer
             c.Store.Guilds.Add(guild.Id, guild);
             c.User.GuildId = guild.Id;
             c.User.GuildMemberType = (int) Post.PostType.Master;
+            // The master data's players who ask to join each new guild, while in none.
+            foreach (var asker in c.Store.MasterPlayers.Where(p => p.Value.AsksNewGuilds).Select(p => c.Store.FindUser(p.Key)).Where(u => u.GuildId == 0))
+            {
+                c.Store.GuildEntries.Add(new GuildInvitation { Id = c.Store.NextId(), GuildId = guild.Id, UserId = asker.Id });
+            }
             return UserHandlers.One(new CreateGuildResult { isSuccess = true });
         }
 
@@ -339,10 +344,13 @@ namespace GameServer
             };
         }
 
+        /// <summary>
+        /// A manager removes a member; any member may remove themselves (leaving the guild).
+        /// </summary>
         private static IEnumerable<object> RemoveMember(ApiContext c)
         {
-            var guild = ManagedGuild(c, c.IntArg(0));
             var memberId = c.IntArg(1);
+            var guild = memberId == c.User.Id ? MemberGuild(c, c.IntArg(0)) : ManagedGuild(c, c.IntArg(0));
             var result = new DeleteGuildMemberResult();
             if (memberId == guild.MasterId || !guild.Members.Contains(memberId))
             {
@@ -355,7 +363,7 @@ namespace GameServer
                 var member = c.Store.FindUser(memberId);
                 if (member != null)
                 {
-                    guild.History.Add(member.Name + " was removed by " + c.User.Name + ".");
+                    guild.History.Add(member == c.User ? member.Name + " left." : member.Name + " was removed by " + c.User.Name + ".");
                     member.GuildId = 0;
                     member.GuildMemberType = 0;
                 }

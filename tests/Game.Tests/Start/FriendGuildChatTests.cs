@@ -185,5 +185,72 @@ namespace Game.Tests.Start
                 Assert.Contains(aria.Id, new[] { personalLine.RoomId / 100000, personalLine.RoomId % 100000 });
             }
         }
+        [Fact]
+        public void AGuildsFounderTakesInAMemberMakesHimSubMasterThenMasterAndLeaves()
+        {
+            using (var server = GameServerHost.StartNew())
+            {
+                var output = ProgramRun.FromTheHomePage(server,
+                    "--press", "PopupController/Information/CloseButton",
+                    // A guild founded: Bram asks to join it.
+                    "--press", "PageRouter/MyPageView/GuildButton",
+                    "--press", "PageRouter/GuildInfoOfficeView/FormedAGuildButton",
+                    "--type", "PopupController/GuildFormationView/GuildNameInputField", "Guild1",
+                    "--press", "PopupController/GuildFormationView/EstablishButton",
+                    "--press", "PopupController/CommonPopup204/Button1",
+                    // Its management: Bram's request approved.
+                    "--press", "PageRouter/MyGuildView/GuildManagementButton",
+                    "--press", "PopupController/GuildManagementView/JoinRequestListButton",
+                    "--press", "PopupController/GuildMemberManageView/JoinRequestList/Prefab(Clone)/PartsNode/JoinRequestManagementCardList(Clone)/ApprovalButton",
+                    "--press", "PopupController/CommonPopup167/Button2",
+                    "--press", "PopupController/CommonPopup168/Button1",
+                    "--press", "PopupController/GuildMemberManageView/CloseButton",
+                    // Bram made sub-master (the list turned round: his card first).
+                    "--press", "PopupController/GuildManagementView/SubMasterChangeButton",
+                    "--press", "PopupController/SubMasterChangeView/SortOrderToggle",
+                    "--press", "PopupController/SubMasterChangeView/SlideListNode/Prefab(Clone)/PartsNode/SubMasterChangeList(Clone)/AppointmentButton",
+                    "--press", "PopupController/CommonPopup186/Button2",
+                    "--press", "PopupController/CommonPopup187/Button1",
+                    "--press", "PopupController/SubMasterChangeView/CloseButton",
+                    // The guild's message, and its icon.
+                    "--press", "PopupController/GuildManagementView/ProfileEditButton",
+                    "--type", "PopupController/GuildProfileEditView/GuildMessageInputField", "Welcome",
+                    "--press", "PopupController/GuildProfileEditView/DeterminationButton",
+                    "--press", "PopupController/CommonPopup163/Button1",
+                    "--press", "PopupController/GuildManagementView/IconSettingButton",
+                    "--press", "PopupController/GuildIconDetailView/StandardToggle",
+                    "--press", "PopupController/GuildIconDetailView/SlideListNodeFactory/Prefab(Clone)/PartsNode/GuildIconImage(Clone)/InputActionEventTrigger",
+                    "--press", "PopupController/GuildIconDetailView/DeterminationButton",
+                    "--press", "PopupController/CommonPopup164/Button2",
+                    // The guild handed over to Bram.
+                    "--press", "PopupController/GuildManagementView/MasterDelegationButton",
+                    "--press", "PopupController/MasterDelegationView/SortOrderToggle",
+                    "--press", "PopupController/MasterDelegationView/SlideListNode/Prefab(Clone)/PartsNode/MasterDelegationList(Clone)/MasterDelegationButton",
+                    "--press", "PopupController/CommonPopup189/Button1",
+                    "--press", "PopupController/CommonPopup190/Button1",
+                    // The members sorted by rank, then the player leaves.
+                    "--press", "PageRouter/MyGuildView/SortButton",
+                    "--press", "PopupController/SortGuildView/UserRankToggle",
+                    "--press", "PopupController/SortGuildView/ChangeButton",
+                    "--press", "PageRouter/MyGuildView/GuildLeaveButton",
+                    "--press", "PopupController/CommonPopup161/Button1",
+                    "--press", "PopupController/CommonPopup162/Button1",
+                    "--frames", "100");
+
+                ProgramRun.InOrder(output, "[start] popup: GuildAdminTransition", "[start] popup: GuildMemberAdminTransition",
+                    "[start] popup: SubMasterChangeTransition", "[start] popup: GuildProfileEditTransition",
+                    "[start] popup: GuildIconDetailTransition", "[start] popup: GuildMasterTransferTransition",
+                    "[start] popup: GuildMemberSortSettingTransition", "[start] page: GuildInformationOfficeTransition");
+                var store = server.Store;
+                var player = store.Users.Single(u => !store.MasterPlayers.ContainsKey(u.Id));
+                var bram = store.Users.Single(u => u.Name == "Bram");
+                var guild = store.Guilds.Values.Single(g => g.Name == "Guild1");
+                Assert.Equal(bram.Id, guild.MasterId);
+                Assert.Equal(new[] { bram.Id }, guild.Members.ToArray());
+                Assert.Equal(0, player.GuildId);
+                Assert.Equal("Welcome", guild.Message);
+                Assert.Equal(new[] { "Player left." }, guild.History.Skip(guild.History.Count - 1).ToArray());
+            }
+        }
     }
 }
