@@ -6,9 +6,11 @@ namespace Start
 {
     /// <summary>
     /// Friends and guild, reached from the home page: the friend menu (MyPageView._friendButtonData,
-    /// pressed at PageRouter/MyPageView/FriendButtonData/Button(Clone)) and its friend pages; the
-    /// guild button (MyPageView._guildButton), whose transition shows the player's guild or, for a
-    /// player in none, the guild information office (create or search).
+    /// pressed at PageRouter/MyPageView/FriendButtonData/Button(Clone)) and its friend pages, a
+    /// friend's profile and the friend sort; the guild button (MyPageView._guildButton), whose
+    /// transition shows the player's guild (and its management pages) or, for a player in none, the
+    /// guild information office (found, search, another guild's page, scouts, applications); the
+    /// friends' and guilds' common popups, PopupController/CommonPopup&lt;ID&gt;. Chat is in Scenes.Chat.
     /// </summary>
     public static partial class Scenes
     {
@@ -67,8 +69,9 @@ namespace Start
             var officeTransition = SocialListPage(router, "UI.Scripts.Page.Transition.GuildInformationOfficeTransition", GUILD_INFO_OFFICE_VIEW,
                 "_categoryPlateNode", "_slideList");
 
-            // Another player's profile, opened from a friend's card.
+            // Another player's profile, opened from a friend's card, and the player's parties, opened from it.
             SocialPopup(popups, "UI.Scripts.PageTransitions.OtherUserInformationTransition", "UI.Scripts.SubPage.OtherUserInformationView");
+            BuildPartyInformation(popups);
 
             // The friend list's sort: a toggle for each order in one group, each labelled with the
             // name the view reads from it.
@@ -292,6 +295,37 @@ namespace Start
             SocialButtonGoes(adminView, "_profileEditButton", SocialTransitionOf(popups, "UI.Scripts.PageTransitions.GuildProfileEditTransition"));
             SocialButtonGoes(adminView, "_subMasterChangeButton", SocialTransitionOf(popups, "UI.Scripts.PageTransitions.SubMasterChangeTransition"));
             SocialButtonGoes(adminView, "_masterDelegationButton", SocialTransitionOf(popups, "UI.Scripts.PageTransitions.GuildMasterTransferTransition"));
+        }
+
+        // Another player's parties: a slot of members for each quest party, paged by the picker, and
+        // one slot for the arena party (the party select's parts, as Scenes.Quest builds them).
+        private static void BuildPartyInformation(GameObject popups)
+        {
+            var view = SocialPopup(popups, "UI.Scripts.PageTransitions.Popup.SubPage.PartyInformationTransition", "UI.Scripts.Page.PartyInformationView");
+            var parties = (int)Scripts.Find("UI.Scripts.PageViewModels.UnitPage.Party.PartyChangeOverPartsAViewModel")
+                .GetField("MAX_PARTY", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+            var nodeType = Scripts.Find("UI.Scripts.Utils.NodeFactory");
+            var nodes = System.Array.CreateInstance(nodeType, parties);
+            for (var i = 0; i < parties; i++)
+            {
+                var node = Add(Child(view.gameObject, "PartyNode" + i), "UI.Scripts.Utils.NodeFactory");
+                Add<Picker.PickerItem>(node.gameObject);
+                QuestPartyMembers(Add((GameObject)Scripts.Get(node, "Prefab"), "UI.Scripts.Parts.PartyOrganizationCharacterListView"));
+                nodes.SetValue(node, i);
+            }
+            Set(view, "_listPrtyOrganizationCharacterListNode", nodes);
+            QuestPartyMembers(NodePart(view, "_partyOrganizationCharacterListNode", "UI.Scripts.Parts.PartyOrganizationCharacterListView"));
+            Add(((Component)Scripts.Get(view, "_pickerScrollRect")).gameObject, "UI.Scripts.Common.ScrollRectBehaviour");
+            var picker = NodePart(view, "_partyChangePartsANode", "UI.Scripts.Parts.PartyChangeOverPartsAView");
+            var names = (System.Collections.IList)Scripts.Get(picker, "_partyNameTextList");
+            var pageIcons = (System.Collections.IList)Scripts.Get(picker, "_currentPageIconList");
+            for (var i = 0; i < parties; i++)
+            {
+                var name = Child(picker.gameObject, "PartyNameText" + i);
+                Add<Picker.PickerItem>(name);
+                names.Add(Add<Text>(name));
+                pageIcons.Add(Add<Image>(Child(picker.gameObject, "CurrentPageIcon" + i)));
+            }
         }
 
         // A list of guild members' cards, one prefab for each kind of list.

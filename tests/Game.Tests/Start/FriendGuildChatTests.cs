@@ -58,7 +58,7 @@ namespace Game.Tests.Start
             }
         }
         [Fact]
-        public void APlayerSortsTheFriendListOpensAFriendsProfileAndUnfriends()
+        public void APlayerSortsTheFriendListOpensAFriendsProfileAndPartiesAndUnfriends()
         {
             using (var server = GameServerHost.StartNew())
             {
@@ -74,14 +74,18 @@ namespace Game.Tests.Start
                     "--press", "PageRouter/FriendMainView/SortButton",
                     "--press", "PopupController/SortFilterFriendView/PlayerLankToggle",
                     "--press", "PopupController/SortFilterFriendView/ChangeButton",
-                    // Her card opens her profile, whose button ends the friendship.
+                    // Her card opens her profile: her parties (quest, then arena), then the friendship ended.
                     "--press", "PageRouter/FriendMainView/NodeFactory/Prefab(Clone)/ViewNode/FriendListCardFriendMain(Clone)/FriendInformationNode/Prefab(Clone)/InputActionEventTrigger",
+                    "--press", "PopupController/OtherUserInformationView/PartyInformationButton",
+                    "--press", "PopupController/PartyInformationView/ArenaPartyButton",
+                    "--press", "PopupController/PartyInformationView/CloseButton",
                     "--press", "PopupController/OtherUserInformationView/FriendRemoveButton",
                     "--press", "PopupController/CommonPopup101/Button1",
                     "--frames", "100");
 
                 ProgramRun.InOrder(output, "[start] page: FriendMainTransition", "[start] popup: SortFilterFriendTransition",
-                    "[start] popup: none", "[start] popup: OtherUserInformationTransition", "[start] popup: CommonPopupTransition",
+                    "[start] popup: none", "[start] popup: OtherUserInformationTransition", "[start] popup: PartyInformationTransition",
+                    "[start] popup: OtherUserInformationTransition", "[start] popup: CommonPopupTransition",
                     "[start] popup: OtherUserInformationTransition");
                 var store = server.Store;
                 var player = store.Users.Single(u => !store.MasterPlayers.ContainsKey(u.Id));
