@@ -58,6 +58,21 @@ namespace Game.Tests.Start
             }
         }
         [Fact]
+        public void ABlankNameIsNotSearchedFor()
+        {
+            var output = ProgramRun.RefusingTheLastPress(
+                "--press", "PopupController/Information/CloseButton",
+                "--press", FRIEND_MENU,
+                "--press", "PopupController/IndexFriend/FriendSearchButton",
+                "--type", "PageRouter/FriendSearchView/FriendSearchInputFiledView", "   ",
+                "--press", "PageRouter/FriendSearchView/FriendSearchButton");
+
+            // The search button stays off for a name of blanks: no search reaches the server.
+            Assert.Contains("[start] page: FriendSearchTransition", output);
+            Assert.DoesNotContain("POST /friend/search", output);
+        }
+
+        [Fact]
         public void APlayerSortsTheFriendListOpensAFriendsProfileAndPartiesAndUnfriends()
         {
             using (var server = GameServerHost.StartNew())

@@ -40,6 +40,22 @@ namespace Game.Tests.Start
         /// </summary>
         public static string FromTheHomePage(GameServerHost server, params string[] input)
         {
+            return Run(server, 0, input);
+        }
+
+        /// <summary>
+        /// What a run printed whose last press the game never takes (the code keeps its button off):
+        /// the run gives it up and ends badly.
+        /// </summary>
+        public static string RefusingTheLastPress(params string[] input)
+        {
+            var output = Run(null, 1, input);
+            Assert.Contains("[start] gave up on input: press " + input[input.Length - 1], output);
+            return output;
+        }
+
+        private static string Run(GameServerHost server, int exitCode, string[] input)
+        {
             var start = new ProcessStartInfo("dotnet")
             {
                 RedirectStandardOutput = true,
@@ -63,7 +79,7 @@ namespace Game.Tests.Start
             {
                 var output = run.StandardOutput.ReadToEnd();
                 run.WaitForExit();
-                Assert.True(run.ExitCode == 0, output);
+                Assert.True(run.ExitCode == exitCode, output);
                 return output;
             }
         }
