@@ -361,6 +361,8 @@ namespace GameServer
         public bool AsksNewPlayers { get; set; }
         /// <summary>Greets each friend once a day.</summary>
         public bool GreetsFriends { get; set; }
+        /// <summary>Asks to join each guild founded, while in none.</summary>
+        public bool AsksNewGuilds { get; set; }
         public int ArenaPoints { get; set; }
         public int ArenaWins { get; set; }
         public int ArenaLosses { get; set; }

@@ -40,7 +40,7 @@ namespace Game.Tests.Start
         /// </summary>
         public static string FromTheHomePage(GameServerHost server, params string[] input)
         {
-            return Run(Directory.CreateTempSubdirectory().FullName, server, input);
+            return Run(Directory.CreateTempSubdirectory().FullName, server, 0, input);
         }
 
         /// <summary>
@@ -48,10 +48,21 @@ namespace Game.Tests.Start
         /// </summary>
         public static string FromTheHomePageOn(string deviceFolder, params string[] input)
         {
-            return Run(deviceFolder, null, input);
+            return Run(deviceFolder, null, 0, input);
         }
 
-        private static string Run(string deviceFolder, GameServerHost server, string[] input)
+        /// <summary>
+        /// What a run printed whose last press the game never takes (the code keeps its button off):
+        /// the run gives it up and ends badly.
+        /// </summary>
+        public static string RefusingTheLastPress(params string[] input)
+        {
+            var output = Run(Directory.CreateTempSubdirectory().FullName, null, 1, input);
+            Assert.Contains("[start] gave up on input: press " + input[input.Length - 1], output);
+            return output;
+        }
+
+        private static string Run(string deviceFolder, GameServerHost server, int exitCode, string[] input)
         {
             var start = new ProcessStartInfo("dotnet")
             {
@@ -76,7 +87,7 @@ namespace Game.Tests.Start
             {
                 var output = run.StandardOutput.ReadToEnd();
                 run.WaitForExit();
-                Assert.True(run.ExitCode == 0, output);
+                Assert.True(run.ExitCode == exitCode, output);
                 return output;
             }
         }

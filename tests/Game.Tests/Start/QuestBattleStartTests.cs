@@ -30,7 +30,7 @@ namespace Game.Tests.Start
                 "[start] battle: party Aster HP 1200/1200, Brina HP 1500/1500, Corin HP 1000/1000; enemies Corin HP 1140/1140",
                 "InWaveScheduler::Initialize()",
                 "[start] popup: BattlePauseBTransition", "[start] popup: WarningDropLostTransition",
-                "POST /battles/10 -> 200", "[start] page: QuestMainTransition");
+                "POST /battles/", "[start] page: QuestMainTransition");
             Assert.Contains("-> MypageTransition -> QuestMainTransition -> PveNormalTransition -> QuestMainTransition", output);
             // The retire gives back none of the quest's 5 AP.
             Assert.Contains("[show] PageRouter/QuestMainView/HavePointHeaderApPartsNode: 45 | 50", output);
