@@ -194,6 +194,14 @@ namespace UI.Scripts.Parts
                                 .Where(inputActionType => inputActionType == InputActionType.LongPress);
         }
 
+        /// <summary>
+        /// Hands the card's taps and long presses to its view model, until the next Unbind.
+        /// </summary>
+        public void BindInputAction(ICommonThumbnailEquipmentStatusViewModel viewModel)
+        {
+            OnTouchEvent().Subscribe(_ => viewModel.OnNextClickObservable()).AddTo(_disposables);
+            OnLongPressEvent().Subscribe(_ => viewModel.OnNextLongPressObservable()).AddTo(_disposables);
+        }
 
         /// <summary>
         /// 装備画面と強化画面でBindが異なるため十分にテストができていない

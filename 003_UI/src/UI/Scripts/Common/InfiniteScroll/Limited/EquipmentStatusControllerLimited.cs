@@ -24,7 +24,9 @@ namespace UI.Scripts.Common.InfiniteScroll.Limited
 
         protected override void BindItem(GameObject obj, ICommonThumbnailEquipmentStatusViewModel viewModel)
         {
-            obj.GetComponentInChildren<CommonThumbnailEquipmentStatusView>().Bind(viewModel, _newUserEquipIDs.Contains(viewModel.UserEquipID));
+            var view = obj.GetComponentInChildren<CommonThumbnailEquipmentStatusView>();
+            view.Bind(viewModel, _newUserEquipIDs.Contains(viewModel.UserEquipID));
+            view.BindInputAction(viewModel);
         }
 
         protected override void UnbindItem(GameObject obj)

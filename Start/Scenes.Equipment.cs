@@ -1,0 +1,97 @@
+using System;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+using static Start.SceneKit;
+
+namespace Start
+{
+    /// <summary>
+    /// Equipment, reached from the home page's equipment button (MyPageView._equipButton, pressed at
+    /// PageRouter/MyPageView/EquipButton): the equipment menu, the list with its sort and an item's
+    /// detail and lock.
+    /// </summary>
+    public static partial class Scenes
+    {
+        private const string INDEX_EQUIP = "UI.Scripts.SubPage.IndexEquip";
+        private const string EQUIPMENT_LIST_VIEW = "UI.Scripts.PageViewModels.Equipment.EquipmentListView";
+        private const string EQUIPMENT_SORT_VIEW = "UI.Scripts.PageViewModels.Popup.SubPage.SortFilterEquipmentView";
+        private const string EQUIPMENT_DETAIL_VIEW = "UI.Scripts.PageViewModels.Popup.SubPage.EquipDetailAViewModel";
+
+        static partial void BuildEquipmentPages(GameObject router, GameObject popups)
+        {
+            // The equipment menu: list, enhance, equip, sale.
+            var menu = Prefab("IndexEquip", INDEX_EQUIP);
+            Wire(Get(menu, INDEX_EQUIP), "PopupCanvas", "_openCloseAnimator");
+            Transition(popups, "UI.Scripts.PageTransitions.Mypage.IndexEquipTransition", menu);
+
+            // The list: a card for each piece held, the sort button and the slots' plus button.
+            var list = Prefab("EquipmentListView", EQUIPMENT_LIST_VIEW);
+            var listView = Get(list, EQUIPMENT_LIST_VIEW);
+            UnitCategoryPlate(listView, "_categoryPlateViewNode");
+            NodeHolds(listView, "_plusButtonViewNode", "UI.Scripts.Parts.PlusButtonView");
+            EquipmentSlideList(listView, "_slideListF");
+            EquipmentFooter(listView, "_footerA");
+            Transition(router, "UI.Scripts.PageTransitions.Equipment.EquipmentListTransition", list);
+
+            // The sort and filter.
+            var sort = Prefab("SortFilterEquipmentView", EQUIPMENT_SORT_VIEW);
+            var sortView = Get(sort, EQUIPMENT_SORT_VIEW);
+            Wire(sortView, "PopupCanvas", "_sortFilterOpenCloseAnimattion");
+            if (sortView != null)
+            {
+                // A toggle for each sort key (one of them on) and for each filter's value.
+                EquipmentToggleMap(sortView, "_sortTypeMap", true);
+                EquipmentToggleMap(sortView, "_mainEffectTypeMap", false);
+                EquipmentToggleMap(sortView, "_gradeTypeMap", false);
+                EquipmentToggleMap(sortView, "_subEffectTypeMap", false);
+                EquipmentToggleMap(sortView, "_randomEffectTypeMap", false);
+            }
+            Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.EquipmentSortTransition", sort);
+
+            // A piece's detail, with its lock toggle.
+            var detail = Prefab("EquipDetailView", EQUIPMENT_DETAIL_VIEW);
+            Wire(Get(detail, EQUIPMENT_DETAIL_VIEW), "PopupCanvas", "_equipDetailAOpenCloseAnimation");
+            Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.EquipmentDetailTransition", detail);
+        }
+
+        // A map of a sort popup, a toggle for each value of its type ("_sortTypeMap" -> SortTypeMap/Level).
+        private static void EquipmentToggleMap(Component view, string mapField, bool singleChoice)
+        {
+            var entries = Scripts.Get(view, mapField).GetType().GetFields(BindingFlags.Instance | BindingFlags.Public)[0].FieldType;
+            var values = Enum.GetValues(entries.GetGenericArguments()[0].GetField("Type").FieldType);
+            UnitToggleMap(view, mapField, values, singleChoice);
+        }
+
+        // The footer menu the page makes from its prefab: it starts closed (its animator), the friend
+        // button is made by its node, a tap on the mask behind it closes it.
+        private static void EquipmentFooter(Component page, string field)
+        {
+            var footer = PrefabPart(page, field, "UI.Scripts.Parts.FooterAView");
+            Wire(footer, "_animatorFooterA");
+            var friend = NodePart(footer, "_friendButtonPartsNode", "UI.Scripts.Parts.NoticeIconView");
+            Add<Button>(friend.gameObject);
+            Add(((Component)Scripts.Get(footer, "_transparentMask")).gameObject, "UI.Scripts.Common.InputActionEventTrigger");
+        }
+
+        // A list of equipment cards (a SlideListFView made from its prefab): the scroll's content holds
+        // the scroll and its controller, which makes the cards from a card prototype.
+        private static Component EquipmentSlideList(Component page, string field)
+        {
+            var slideList = PrefabPart(page, field, "UI.Scripts.Parts.SlideListFView");
+            var scrollRect = (ScrollRect)Scripts.Get(slideList, "_scrollRect");
+            var content = Child(scrollRect.gameObject, "Content");
+            Add<RectTransform>(content);
+            var scroll = Add(content, "UI.Scripts.Common.InfiniteScroll.InfiniteScroll");
+            Set(scroll, "_parentScrollRect", scrollRect);
+            var controller = Add(content, "UI.Scripts.Common.InfiniteScroll.Limited.EquipmentStatusControllerLimited");
+            // A card's thumbnail is made from the card's thumbnail part, whose own trigger the card turns off.
+            PrefabScripts["CommonEquipThumbnailParts"] = new[] { "UI.Scripts.Common.InputActionEventTrigger" };
+            var prototype = Prefab("EquipmentCard", "UI.Scripts.Parts.CommonThumbnailEquipmentStatusView");
+            PrefabScripts.Clear();
+            Set(controller, "_itemPrototype", Add<RectTransform>(prototype));
+            Replace(slideList, "_equipmentStatusControllerLimited", controller);
+            return slideList;
+        }
+    }
+}
