@@ -16,10 +16,14 @@ namespace Start
         private const string INDEX_EQUIP = "UI.Scripts.SubPage.IndexEquip";
         private const string EQUIPMENT_LIST_VIEW = "UI.Scripts.PageViewModels.Equipment.EquipmentListView";
         private const string EQUIPMENT_SORT_VIEW = "UI.Scripts.PageViewModels.Popup.SubPage.SortFilterEquipmentView";
+        private const string EQUIP_SET_VIEW = "UI.Scripts.Page.View.EquipSetView";
+        private const string EQUIPMENT_CHANGE_VIEW = "UI.Scripts.SubPage.EquipmentChangeView";
         private const string EQUIPMENT_DETAIL_VIEW = "UI.Scripts.PageViewModels.Popup.SubPage.EquipDetailAViewModel";
 
         static partial void BuildEquipmentPages(GameObject router, GameObject popups)
         {
+            BuildEquipSet(router, popups);
+
             // The equipment menu: list, enhance, equip, sale.
             var menu = Prefab("IndexEquip", INDEX_EQUIP);
             Wire(Get(menu, INDEX_EQUIP), "PopupCanvas", "_openCloseAnimator");
@@ -55,6 +59,34 @@ namespace Start
             Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.EquipmentDetailTransition", detail);
         }
 
+        // Equipping a unit: the units in a list, the chosen unit's four slots, each opening the list of
+        // what it can wear.
+        private static void BuildEquipSet(GameObject router, GameObject popups)
+        {
+            var set = Prefab("EquipSetView", EQUIP_SET_VIEW);
+            var setView = Get(set, EQUIP_SET_VIEW);
+            if (setView == null)
+            {
+                return;
+            }
+            Wire(setView, "_animator");
+            UnitCategoryPlate(setView, "_categoryPlateNode");
+            NodeHolds(setView, "_plusButtonEquipmentNode", "UI.Scripts.Parts.PlusButtonView");
+            // The unit list is made by a node factory on its node.
+            var units = Add((GameObject)Scripts.Get(setView, "_slideListDPartsNode"), "UI.Scripts.Utils.NodeFactory");
+            UnitThumbnailScroll(Add((GameObject)Scripts.Get(units, "Prefab"), "UI.Scripts.Parts.SlideListDView"));
+            EquipmentFooter(setView, "_footerA");
+            Transition(router, "UI.Scripts.PageTransitions.Equipment.EquipSetTransition", set);
+
+            // What a slot can wear: the list's node makes it, the list's scroll sits beside the node it clears.
+            var change = Prefab("EquipmentChangeView", EQUIPMENT_CHANGE_VIEW);
+            var changeView = Get(change, EQUIPMENT_CHANGE_VIEW);
+            Wire(changeView, "PopupCanvas", "_popupAnimation");
+            var changeList = NodePart(changeView, "_slideListViewNode", "UI.Scripts.Parts.SlideListEView");
+            EquipmentCards(changeList, Add<ScrollRect>(Child(changeList.gameObject, "ScrollRect")));
+            Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.EquipChangeTransition", change);
+        }
+
         // A map of a sort popup, a toggle for each value of its type ("_sortTypeMap" -> SortTypeMap/Level).
         private static void EquipmentToggleMap(Component view, string mapField, bool singleChoice)
         {
@@ -74,12 +106,18 @@ namespace Start
             Add(((Component)Scripts.Get(footer, "_transparentMask")).gameObject, "UI.Scripts.Common.InputActionEventTrigger");
         }
 
-        // A list of equipment cards (a SlideListFView made from its prefab): the scroll's content holds
-        // the scroll and its controller, which makes the cards from a card prototype.
+        // A list of equipment cards (a SlideListFView made from its prefab).
         private static Component EquipmentSlideList(Component page, string field)
         {
             var slideList = PrefabPart(page, field, "UI.Scripts.Parts.SlideListFView");
-            var scrollRect = (ScrollRect)Scripts.Get(slideList, "_scrollRect");
+            EquipmentCards(slideList, (ScrollRect)Scripts.Get(slideList, "_scrollRect"));
+            return slideList;
+        }
+
+        // The cards of a list in an infinite scroll: the scroll's content holds the scroll and its
+        // controller, which makes the cards from a card prototype.
+        private static void EquipmentCards(Component slideList, ScrollRect scrollRect)
+        {
             var content = Child(scrollRect.gameObject, "Content");
             Add<RectTransform>(content);
             var scroll = Add(content, "UI.Scripts.Common.InfiniteScroll.InfiniteScroll");
@@ -91,7 +129,6 @@ namespace Start
             PrefabScripts.Clear();
             Set(controller, "_itemPrototype", Add<RectTransform>(prototype));
             Replace(slideList, "_equipmentStatusControllerLimited", controller);
-            return slideList;
         }
     }
 }
