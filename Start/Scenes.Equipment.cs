@@ -18,11 +18,15 @@ namespace Start
         private const string EQUIPMENT_SORT_VIEW = "UI.Scripts.PageViewModels.Popup.SubPage.SortFilterEquipmentView";
         private const string EQUIP_SET_VIEW = "UI.Scripts.Page.View.EquipSetView";
         private const string EQUIPMENT_CHANGE_VIEW = "UI.Scripts.SubPage.EquipmentChangeView";
+        private const string EQUIPMENT_ENHANCE_VIEW = "UI.Scripts.PageViewModels.Equipment.EquipmentEnhanceListView";
+        private const string EQUIPMENT_ENHANCE_VIEW_MODEL = "UI.Scripts.PageViewModels.Equipment.Enhance.EquipmentEnhanceViewModel";
+        private const string EQUIPMENT_ENHANCE_RESULT_VIEW = "UI.Scripts.SubPage.Equipment.EquipmentEnhanceResultView";
         private const string EQUIPMENT_DETAIL_VIEW = "UI.Scripts.PageViewModels.Popup.SubPage.EquipDetailAViewModel";
 
         static partial void BuildEquipmentPages(GameObject router, GameObject popups)
         {
             BuildEquipSet(router, popups);
+            BuildEquipmentEnhance(router, popups);
 
             // The equipment menu: list, enhance, equip, sale.
             var menu = Prefab("IndexEquip", INDEX_EQUIP);
@@ -85,6 +89,44 @@ namespace Start
             var changeList = NodePart(changeView, "_slideListViewNode", "UI.Scripts.Parts.SlideListEView");
             EquipmentCards(changeList, Add<ScrollRect>(Child(changeList.gameObject, "ScrollRect")));
             Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.EquipChangeTransition", change);
+        }
+
+        // Enhancing: the base chosen from the list, then its materials, the decision (a slot for each
+        // material, the gold it costs), the enhance and its result.
+        private static void BuildEquipmentEnhance(GameObject router, GameObject popups)
+        {
+            var enhance = Prefab("EquipmentEnhanceListView", EQUIPMENT_ENHANCE_VIEW);
+            var enhanceView = Get(enhance, EQUIPMENT_ENHANCE_VIEW);
+            if (enhanceView == null)
+            {
+                return;
+            }
+            Wire(enhanceView, "_animator");
+            UnitCategoryPlate(enhanceView, "_categoryPlateViewNode");
+            NodeHolds(enhanceView, "_havePointPartsNode", "UI.Scripts.Parts.HavePointHeaderGoldView");
+            NodeHolds(enhanceView, "_plusButtonEquipPartsNode", "UI.Scripts.Parts.PlusButtonView");
+            var list = NodePart(enhanceView, "_slideListFPartsNode", "UI.Scripts.Parts.SlideListFView");
+            EquipmentCards(list, (ScrollRect)Scripts.Get(list, "_scrollRect"));
+            EquipmentFooter(enhanceView, "_footerA");
+            // The level after the enhance is coloured by a gradient.
+            Add<UiEffect.GradientColor>(((Component)Scripts.Get(enhanceView, "_afterLevelNumberText")).gameObject);
+            var slots = new Component[(int)Scripts.Find(EQUIPMENT_ENHANCE_VIEW_MODEL)
+                .GetField("MAXIMUM_SELECTED_EQUIPMENT", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)];
+            var slotType = Scripts.Find("UI.Scripts.Utils.NodeFactory");
+            var slotArray = Array.CreateInstance(slotType, slots.Length);
+            for (var i = 0; i < slots.Length; i++)
+            {
+                var slot = Add(Child(enhance, "SelectedEquipment" + i), "UI.Scripts.Utils.NodeFactory");
+                Add((GameObject)Scripts.Get(slot, "Prefab"), "UI.Scripts.Parts.CommonEquipmentThumbnail");
+                slotArray.SetValue(slot, i);
+            }
+            Set(enhanceView, "_selectedEquipments", slotArray);
+            Transition(router, "UI.Scripts.PageTransitions.Equipment.EquipmentEnhanceTransition", enhance);
+
+            var result = Prefab("EquipmentEnhanceResultView", EQUIPMENT_ENHANCE_RESULT_VIEW);
+            var resultView = Get(result, EQUIPMENT_ENHANCE_RESULT_VIEW);
+            Wire(resultView, "PopupCanvas", "_animator");
+            Transition(popups, "UI.Scripts.PageTransitions.Equipment.EquipmentEnhanceResultTransition", result);
         }
 
         // A map of a sort popup, a toggle for each value of its type ("_sortTypeMap" -> SortTypeMap/Level).

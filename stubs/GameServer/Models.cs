@@ -265,6 +265,8 @@ namespace GameServer
                     ID = (uint) master.Id,
                     name = master.Name,
                     rarity = (uint) master.Rarity,
+                    // The enhancement tables are keyed by valuation (UnitHandlers.EnhanceEquipment reads the rarity).
+                    valuation = (uint) master.Rarity,
                     maxLevel = MAX_EQUIPMENT_LEVEL,
                     site = Site(master.Main),
                     mainEffect = new MainEffectMaster { type = master.Main, minValue = (uint) master.Value, maxValue = (uint) master.Value * 3 },

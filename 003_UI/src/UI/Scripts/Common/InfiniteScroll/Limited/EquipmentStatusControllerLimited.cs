@@ -24,14 +24,15 @@ namespace UI.Scripts.Common.InfiniteScroll.Limited
 
         protected override void BindItem(GameObject obj, ICommonThumbnailEquipmentStatusViewModel viewModel)
         {
-            var view = obj.GetComponentInChildren<CommonThumbnailEquipmentStatusView>();
+            // The list may be rebuilt while it is hidden (the enhance's confirmation hides it).
+            var view = obj.GetComponentInChildren<CommonThumbnailEquipmentStatusView>(true);
             view.Bind(viewModel, _newUserEquipIDs.Contains(viewModel.UserEquipID));
             view.BindInputAction(viewModel);
         }
 
         protected override void UnbindItem(GameObject obj)
         {
-            obj.GetComponentInChildren<CommonThumbnailEquipmentStatusView>().Unbind();
+            obj.GetComponentInChildren<CommonThumbnailEquipmentStatusView>(true).Unbind();
         }
     }
 }
