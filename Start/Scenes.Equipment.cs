@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -21,12 +22,17 @@ namespace Start
         private const string EQUIPMENT_ENHANCE_VIEW = "UI.Scripts.PageViewModels.Equipment.EquipmentEnhanceListView";
         private const string EQUIPMENT_ENHANCE_VIEW_MODEL = "UI.Scripts.PageViewModels.Equipment.Enhance.EquipmentEnhanceViewModel";
         private const string EQUIPMENT_ENHANCE_RESULT_VIEW = "UI.Scripts.SubPage.Equipment.EquipmentEnhanceResultView";
+        private const string EQUIPMENT_SALE_VIEW = "UI.Scripts.Page.Equipment.EquipmentSaleView";
+        private const string EQUIPMENT_ATTENTION_VIEW = "UI.Scripts.SubPage.EquipmentGradeLockAttentionView";
+        // The slots of the pieces chosen for a sale, and of its confirmation.
+        private const int EQUIPMENT_SELECTED_SLOTS = 10;
         private const string EQUIPMENT_DETAIL_VIEW = "UI.Scripts.PageViewModels.Popup.SubPage.EquipDetailAViewModel";
 
         static partial void BuildEquipmentPages(GameObject router, GameObject popups)
         {
             BuildEquipSet(router, popups);
             BuildEquipmentEnhance(router, popups);
+            BuildEquipmentSale(router, popups);
 
             // The equipment menu: list, enhance, equip, sale.
             var menu = Prefab("IndexEquip", INDEX_EQUIP);
@@ -36,7 +42,7 @@ namespace Start
             // The list: a card for each piece held, the sort button and the slots' plus button.
             var list = Prefab("EquipmentListView", EQUIPMENT_LIST_VIEW);
             var listView = Get(list, EQUIPMENT_LIST_VIEW);
-            UnitCategoryPlate(listView, "_categoryPlateViewNode");
+            EquipmentPlate(router, listView, "_categoryPlateViewNode");
             NodeHolds(listView, "_plusButtonViewNode", "UI.Scripts.Parts.PlusButtonView");
             EquipmentSlideList(listView, "_slideListF");
             EquipmentFooter(listView, "_footerA");
@@ -74,7 +80,7 @@ namespace Start
                 return;
             }
             Wire(setView, "_animator");
-            UnitCategoryPlate(setView, "_categoryPlateNode");
+            EquipmentPlate(router, setView, "_categoryPlateNode");
             NodeHolds(setView, "_plusButtonEquipmentNode", "UI.Scripts.Parts.PlusButtonView");
             // The unit list is made by a node factory on its node.
             var units = Add((GameObject)Scripts.Get(setView, "_slideListDPartsNode"), "UI.Scripts.Utils.NodeFactory");
@@ -102,7 +108,7 @@ namespace Start
                 return;
             }
             Wire(enhanceView, "_animator");
-            UnitCategoryPlate(enhanceView, "_categoryPlateViewNode");
+            EquipmentPlate(router, enhanceView, "_categoryPlateViewNode");
             NodeHolds(enhanceView, "_havePointPartsNode", "UI.Scripts.Parts.HavePointHeaderGoldView");
             NodeHolds(enhanceView, "_plusButtonEquipPartsNode", "UI.Scripts.Parts.PlusButtonView");
             var list = NodePart(enhanceView, "_slideListFPartsNode", "UI.Scripts.Parts.SlideListFView");
@@ -129,6 +135,61 @@ namespace Start
             Transition(popups, "UI.Scripts.PageTransitions.Equipment.EquipmentEnhanceResultTransition", result);
         }
 
+        // Selling: the unworn pieces in a list, those chosen (a slot for each in the confirmation),
+        // the gold they bring; a locked or high-grade piece among them asks first.
+        private static void BuildEquipmentSale(GameObject router, GameObject popups)
+        {
+            var sale = Prefab("EquipmentSaleView", EQUIPMENT_SALE_VIEW);
+            var saleView = Get(sale, EQUIPMENT_SALE_VIEW);
+            if (saleView == null)
+            {
+                return;
+            }
+            Wire(saleView, "_animator");
+            EquipmentPlate(router, saleView, "_categoryPlate");
+            NodeHolds(saleView, "_havePointPartsNode", "UI.Scripts.Parts.HavePointHeaderGoldView");
+            NodeHolds(saleView, "_plusButtonEquipmentNode", "UI.Scripts.Parts.PlusButtonView");
+            EquipmentFooterParts(NodePart(saleView, "_footerAViewNode", "UI.Scripts.Parts.FooterAView"));
+            // The list: cards in an infinite scroll, made from a card prototype.
+            var list = NodePart(saleView, "_slideListPartsNode", "UI.Scripts.Parts.Equipment.SlideListEquipListView");
+            var scrollRect = Add<ScrollRect>(Child(list.gameObject, "ScrollRect"));
+            var content = Child(scrollRect.gameObject, "Content");
+            Add<RectTransform>(content);
+            Set(Add(content, "UI.Scripts.Common.InfiniteScroll.InfiniteScroll"), "_parentScrollRect", scrollRect);
+            var controller = Add(content, "UI.Scripts.Common.InfiniteScroll.Limited.EquipmentStatusControllerLimitedNew");
+            var card = Prefab("EquipmentStatusCard", "UI.Scripts.Parts.Equipment.CommonEquipmentStatusView");
+            NodeHolds(Get(card, "UI.Scripts.Parts.Equipment.CommonEquipmentStatusView"), "_commonEquipThumbnailPartsNode", "UI.Scripts.Parts.CommonEquipmentThumbnail");
+            Set(controller, "_itemPrototype", Add<RectTransform>(card));
+            Replace(list, "_itemControllerLimited", controller);
+            var slots = (IList)Scripts.Get(saleView, "_selectedSellThumbnailNodeList");
+            for (var i = 0; i < EQUIPMENT_SELECTED_SLOTS; i++)
+            {
+                var slot = Add(Child(sale, "SelectedSellThumbnailNode" + i), "UI.Scripts.Utils.NodeFactory");
+                Add((GameObject)Scripts.Get(slot, "Prefab"), "UI.Scripts.Parts.CommonEquipmentThumbnail");
+                slots.Add(slot);
+            }
+            Transition(router, "UI.Scripts.PageTransitions.Equipment.EquipSaleTransition", sale);
+
+            // The confirmation for locked or high-grade pieces, the sale's and the enhance's: a slot for
+            // each piece, the notices it shows one after the other.
+            var attention = Prefab("EquipmentGradeLockAttentionView", EQUIPMENT_ATTENTION_VIEW);
+            var attentionView = Get(attention, EQUIPMENT_ATTENTION_VIEW);
+            Wire(attentionView, "PopupCanvas", "_subPageAnimator");
+            var attentionSlots = (IList)Scripts.Get(attentionView, "_equipmentThumbnailViewNodeList");
+            for (var i = 0; i < EQUIPMENT_SELECTED_SLOTS; i++)
+            {
+                attentionSlots.Add(Child(attention, "EquipmentThumbnailViewNode" + i));
+            }
+            Transition(popups, "UI.Scripts.PageTransitions.Equipment.GradeLockConfirmationEquipmentSaleTransition", attention);
+            Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.SubPageEquipmentEnhanceGradeLockConfirmationTransition", attention);
+        }
+
+        // A page's category plate, whose home button goes home.
+        private static void EquipmentPlate(GameObject router, Component page, string nodeField)
+        {
+            SocialPlate(router, NodePart(page, nodeField, "UI.Scripts.Parts.Common.CategoryPlateView"));
+        }
+
         // A map of a sort popup, a toggle for each value of its type ("_sortTypeMap" -> SortTypeMap/Level).
         private static void EquipmentToggleMap(Component view, string mapField, bool singleChoice)
         {
@@ -141,7 +202,11 @@ namespace Start
         // button is made by its node, a tap on the mask behind it closes it.
         private static void EquipmentFooter(Component page, string field)
         {
-            var footer = PrefabPart(page, field, "UI.Scripts.Parts.FooterAView");
+            EquipmentFooterParts(PrefabPart(page, field, "UI.Scripts.Parts.FooterAView"));
+        }
+
+        private static void EquipmentFooterParts(Component footer)
+        {
             Wire(footer, "_animatorFooterA");
             var friend = NodePart(footer, "_friendButtonPartsNode", "UI.Scripts.Parts.NoticeIconView");
             Add<Button>(friend.gameObject);
