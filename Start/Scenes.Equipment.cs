@@ -26,6 +26,7 @@ namespace Start
         private const string EQUIPMENT_ATTENTION_VIEW = "UI.Scripts.SubPage.EquipmentGradeLockAttentionView";
         // The slots of the pieces chosen for a sale, and of its confirmation.
         private const int EQUIPMENT_SELECTED_SLOTS = 10;
+        private const string EQUIP_FRAME_EXTENSION_VIEW = "UI.Scripts.SubPage.View.EquipFrameExtensionView";
         private const string EQUIPMENT_DETAIL_VIEW = "UI.Scripts.PageViewModels.Popup.SubPage.EquipDetailAViewModel";
 
         static partial void BuildEquipmentPages(GameObject router, GameObject popups)
@@ -67,6 +68,13 @@ namespace Start
             var detail = Prefab("EquipDetailView", EQUIPMENT_DETAIL_VIEW);
             Wire(Get(detail, EQUIPMENT_DETAIL_VIEW), "PopupCanvas", "_equipDetailAOpenCloseAnimation");
             Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.EquipmentDetailTransition", detail);
+
+            // More slots, for the paid currency the popup shows.
+            var extension = Prefab("EquipFrameExtensionView", EQUIP_FRAME_EXTENSION_VIEW);
+            var extensionView = Get(extension, EQUIP_FRAME_EXTENSION_VIEW);
+            Wire(extensionView, "PopupCanvas", "_popupAnimation");
+            NodeHolds(extensionView, "_itemListNodeLargePartsNode", "UI.Scripts.Parts.ItemListNodeLargeView");
+            Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.EquipFrameExtensionTransition", extension);
         }
 
         // Equipping a unit: the units in a list, the chosen unit's four slots, each opening the list of
