@@ -27,6 +27,8 @@ namespace Start
         // The slots of the pieces chosen for a sale, and of its confirmation.
         private const int EQUIPMENT_SELECTED_SLOTS = 10;
         private const string EQUIP_FRAME_EXTENSION_VIEW = "UI.Scripts.SubPage.View.EquipFrameExtensionView";
+        private const string ITEM_MAIN_VIEW = "UI.Scripts.Parts.Item.ItemMainView";
+        private const string MAIN_CURRENCY_DETAIL_VIEW = "UI.Scripts.SubPage.Other.Item.MainCurrency.SubPageMainCurrencyDetailView";
         private const string EQUIPMENT_DETAIL_VIEW = "UI.Scripts.PageViewModels.Popup.SubPage.EquipDetailAViewModel";
 
         static partial void BuildEquipmentPages(GameObject router, GameObject popups)
@@ -34,6 +36,7 @@ namespace Start
             BuildEquipSet(router, popups);
             BuildEquipmentEnhance(router, popups);
             BuildEquipmentSale(router, popups);
+            BuildItemPages(router, popups);
 
             // The equipment menu: list, enhance, equip, sale.
             var menu = Prefab("IndexEquip", INDEX_EQUIP);
@@ -196,6 +199,48 @@ namespace Start
         private static void EquipmentPlate(GameObject router, Component page, string nodeField)
         {
             SocialPlate(router, NodePart(page, nodeField, "UI.Scripts.Parts.Common.CategoryPlateView"));
+        }
+
+        // The items, reached from the other menu's item button: the item page, whose buttons open the
+        // items held, the point currencies held, and the paid currency's detail.
+        private static void BuildItemPages(GameObject router, GameObject popups)
+        {
+            var items = Prefab("ItemMainView", ITEM_MAIN_VIEW);
+            var itemsView = Get(items, ITEM_MAIN_VIEW);
+            if (itemsView == null)
+            {
+                return;
+            }
+            EquipmentPlate(router, itemsView, "_categoryPlateViewNode");
+            Transition(router, "UI.Scripts.PageTransitions.Item.ItemMainTransition", items);
+
+            // The items and the point currencies: a line for each, made from a line prototype.
+            var itemList = ItemList(popups, "UI.Scripts.PageTransitions.ItemListTransition");
+            var pointList = ItemList(popups, "UI.Scripts.PageTransitions.Item.CurrencyPointListTransition");
+            // The page's item buttons open their lists through their controllers, as its prefab does.
+            SocialButtonGoes(itemsView, "_itemButton", itemList);
+            SocialButtonGoes(itemsView, "_materialListButton", pointList);
+
+            // The paid currency: paid and free amounts, the paid purchases' list.
+            var currency = Prefab("SubPageMainCurrencyDetailView", MAIN_CURRENCY_DETAIL_VIEW);
+            var currencyView = Get(currency, MAIN_CURRENCY_DETAIL_VIEW);
+            Wire(currencyView, "PopupCanvas", "_subPageOpenCloseAnimator");
+            NodeHolds(currencyView, "_thumbnail", "UI.Scripts.Parts.CommonItemThumbnail");
+            NodeHolds(currencyView, "_slideListGViewNode", "UI.Scripts.Parts.SlideListGViewModel");
+            Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.MainCurrencyiOSExceptingTransition", currency);
+            Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.MainCurrencyiOSTransition", currency);
+        }
+
+        // A list of items held (SubPageItemListView), its lines made from a line prefab.
+        private static Component ItemList(GameObject popups, string transition)
+        {
+            var list = Prefab("SubPageItemListView", "SubPageItemListView");
+            var listView = Get(list, "SubPageItemListView");
+            Wire(listView, "PopupCanvas", "_subpageOpenCloseanimation");
+            var lines = NodePart(listView, "_nodeFactory", "UI.Scripts.Parts.SlideListItemListView");
+            var line = PrefabPart(lines, "ItemListNodeWhite", "UI.Scripts.Parts.ItemListNodeBGWhiteView");
+            NodeHolds(line, "_thumbnail", "UI.Scripts.Parts.CommonItemThumbnail");
+            return Transition(popups, transition, list);
         }
 
         // A map of a sort popup, a toggle for each value of its type ("_sortTypeMap" -> SortTypeMap/Level).
