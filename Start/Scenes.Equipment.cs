@@ -29,6 +29,7 @@ namespace Start
         private const string EQUIP_FRAME_EXTENSION_VIEW = "UI.Scripts.SubPage.View.EquipFrameExtensionView";
         private const string ITEM_MAIN_VIEW = "UI.Scripts.Parts.Item.ItemMainView";
         private const string MAIN_CURRENCY_DETAIL_VIEW = "UI.Scripts.SubPage.Other.Item.MainCurrency.SubPageMainCurrencyDetailView";
+        private const string AP_SHORTAGE_VIEW = "UI.Scripts.Parts.ApShortageView";
         private const string EQUIPMENT_DETAIL_VIEW = "UI.Scripts.PageViewModels.Popup.SubPage.EquipDetailAViewModel";
 
         static partial void BuildEquipmentPages(GameObject router, GameObject popups)
@@ -37,6 +38,7 @@ namespace Start
             BuildEquipmentEnhance(router, popups);
             BuildEquipmentSale(router, popups);
             BuildItemPages(router, popups);
+            BuildApShortage(popups);
 
             // The equipment menu: list, enhance, equip, sale.
             var menu = Prefab("IndexEquip", INDEX_EQUIP);
@@ -229,6 +231,33 @@ namespace Start
             NodeHolds(currencyView, "_slideListGViewNode", "UI.Scripts.Parts.SlideListGViewModel");
             Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.MainCurrencyiOSExceptingTransition", currency);
             Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.MainCurrencyiOSTransition", currency);
+        }
+
+        // Too little AP for a quest: the AP held and needed, the two recovery items (small, large) with
+        // their use buttons or the shop's, and the use's confirmation (PopupController/CommonPopup/Button1).
+        private static void BuildApShortage(GameObject popups)
+        {
+            var shortage = Prefab("ApShortageView", AP_SHORTAGE_VIEW);
+            var shortageView = Get(shortage, AP_SHORTAGE_VIEW);
+            if (shortageView == null)
+            {
+                return;
+            }
+            Wire(shortageView, "PopupCanvas", "_popupAnimation");
+            var nodeType = Scripts.Find("UI.Scripts.Utils.NodeFactory");
+            var nodes = Array.CreateInstance(nodeType, 2);
+            var buttons = new Button[2];
+            for (var i = 0; i < 2; i++)
+            {
+                var node = Add(Child(shortage, "ItemNode" + i), "UI.Scripts.Utils.NodeFactory");
+                Add((GameObject)Scripts.Get(node, "Prefab"), "UI.Scripts.Parts.ItemListNodeLargeView");
+                nodes.SetValue(node, i);
+                buttons[i] = Add<Button>(Child(shortage, "UseButtonList" + i));
+            }
+            Set(shortageView, "_itemNodeList", nodes);
+            Set(shortageView, "_useButtonList", buttons);
+            Transition(popups, "UI.Scripts.PageTransitions.ApShortageTransition", shortage);
+            ShopCommonPopup(popups, (int)Scripts.Find(AP_SHORTAGE_VIEW).GetField("POPUP_ID", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null), null);
         }
 
         // A list of items held (SubPageItemListView), its lines made from a line prefab.
