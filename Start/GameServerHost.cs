@@ -53,18 +53,18 @@ namespace Start
         }
 
         /// <summary>
-        /// A server of its own in this process, on a free port (a test's).
+        /// A server of its own in this process, on a free port (a test's), from the given master file.
         /// </summary>
-        public static GameServerHost StartNew()
+        public static GameServerHost StartNew(string masterPath = null)
         {
             var host = new GameServerHost { Port = FreePort() };
-            host.StartInProcess();
+            host.StartInProcess(masterPath);
             return host;
         }
 
-        private void StartInProcess()
+        private void StartInProcess(string masterPath = null)
         {
-            var masterPath = Environment.GetEnvironmentVariable("GAME_SERVER_MASTER");
+            masterPath = masterPath ?? Environment.GetEnvironmentVariable("GAME_SERVER_MASTER");
             if (string.IsNullOrEmpty(masterPath))
             {
                 masterPath = Path.Combine(AppContext.BaseDirectory, "master.json");

@@ -80,6 +80,9 @@ namespace Start
             Wire(extensionView, "PopupCanvas", "_popupAnimation");
             NodeHolds(extensionView, "_itemListNodeLargePartsNode", "UI.Scripts.Parts.ItemListNodeLargeView");
             Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.EquipFrameExtensionTransition", extension);
+            // What the extension and a sale answer, each with its OK button at PopupController/CommonPopup/Button1.
+            ShopCommonPopup(popups, EquipmentConst("UI.Scripts.PageViewModels.Common.EquipFrameExtensionViewModel", "EXPANDED_SUCCESS_POPUP_ID"), null);
+            ShopCommonPopup(popups, EquipmentConst("Program.Scripts.Domains.Equipment.Sale.EquipmentSaleStateStore", "SUCCESS_SELL_POPUP_ID"), null);
         }
 
         // Equipping a unit: the units in a list, the chosen unit's four slots, each opening the list of
@@ -197,6 +200,12 @@ namespace Start
             Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.SubPageEquipmentEnhanceGradeLockConfirmationTransition", attention);
         }
 
+        // A popup id the script names.
+        private static int EquipmentConst(string typeName, string name)
+        {
+            return (int)Scripts.Find(typeName).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        }
+
         // A page's category plate, whose home button goes home.
         private static void EquipmentPlate(GameObject router, Component page, string nodeField)
         {
@@ -257,7 +266,7 @@ namespace Start
             Set(shortageView, "_itemNodeList", nodes);
             Set(shortageView, "_useButtonList", buttons);
             Transition(popups, "UI.Scripts.PageTransitions.ApShortageTransition", shortage);
-            ShopCommonPopup(popups, (int)Scripts.Find(AP_SHORTAGE_VIEW).GetField("POPUP_ID", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null), null);
+            ShopCommonPopup(popups, EquipmentConst(AP_SHORTAGE_VIEW, "POPUP_ID"), null);
         }
 
         // A list of items held (SubPageItemListView), its lines made from a line prefab.

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using Xunit;
@@ -30,12 +31,24 @@ namespace Game.Tests.Start
         /// </summary>
         public static string FromTheHomePage(params string[] input)
         {
+            return FromTheHomePage(new Dictionary<string, string>(), input);
+        }
+
+        /// <summary>
+        /// The same, with settings for the run (GAME_SERVER_PORT: a server stand-in the test holds).
+        /// </summary>
+        public static string FromTheHomePage(IDictionary<string, string> settings, params string[] input)
+        {
             var start = new ProcessStartInfo("dotnet")
             {
                 RedirectStandardOutput = true,
                 WorkingDirectory = AppContext.BaseDirectory,
                 Environment = { ["UNITY_STANDIN_DATA"] = Directory.CreateTempSubdirectory().FullName },
             };
+            foreach (var setting in settings)
+            {
+                start.Environment[setting.Key] = setting.Value;
+            }
             start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Start.dll"));
             foreach (var arg in TO_THE_HOME_PAGE)
             {
