@@ -9,8 +9,9 @@ namespace Start
 {
     /// <summary>
     /// Equipment, reached from the home page's equipment button (MyPageView._equipButton, pressed at
-    /// PageRouter/MyPageView/EquipButton): the equipment menu, the list with its sort and an item's
-    /// detail and lock.
+    /// PageRouter/MyPageView/EquipButton): the equipment menu, the list with its sort, a piece's detail
+    /// and lock, more slots, equipping a unit, the enhance and the sale. And the items, reached from the
+    /// other menu's item button, with the AP shortage popup a quest card opens to use an AP potion.
     /// </summary>
     public static partial class Scenes
     {
@@ -34,12 +35,6 @@ namespace Start
 
         static partial void BuildEquipmentPages(GameObject router, GameObject popups)
         {
-            BuildEquipSet(router, popups);
-            BuildEquipmentEnhance(router, popups);
-            BuildEquipmentSale(router, popups);
-            BuildItemPages(router, popups);
-            BuildApShortage(popups);
-
             // The equipment menu: list, enhance, equip, sale.
             var menu = Prefab("IndexEquip", INDEX_EQUIP);
             Wire(Get(menu, INDEX_EQUIP), "PopupCanvas", "_openCloseAnimator");
@@ -83,6 +78,12 @@ namespace Start
             // What the extension and a sale answer, each with its OK button at PopupController/CommonPopup/Button1.
             ShopCommonPopup(popups, EquipmentConst("UI.Scripts.PageViewModels.Common.EquipFrameExtensionViewModel", "EXPANDED_SUCCESS_POPUP_ID"), null);
             ShopCommonPopup(popups, EquipmentConst("Program.Scripts.Domains.Equipment.Sale.EquipmentSaleStateStore", "SUCCESS_SELL_POPUP_ID"), null);
+
+            BuildEquipSet(router, popups);
+            BuildEquipmentEnhance(router, popups);
+            BuildEquipmentSale(router, popups);
+            BuildItemPages(router, popups);
+            BuildApShortage(popups);
         }
 
         // Equipping a unit: the units in a list, the chosen unit's four slots, each opening the list of
@@ -132,11 +133,10 @@ namespace Start
             EquipmentFooter(enhanceView, "_footerA");
             // The level after the enhance is coloured by a gradient.
             Add<UiEffect.GradientColor>(((Component)Scripts.Get(enhanceView, "_afterLevelNumberText")).gameObject);
-            var slots = new Component[(int)Scripts.Find(EQUIPMENT_ENHANCE_VIEW_MODEL)
-                .GetField("MAXIMUM_SELECTED_EQUIPMENT", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)];
-            var slotType = Scripts.Find("UI.Scripts.Utils.NodeFactory");
-            var slotArray = Array.CreateInstance(slotType, slots.Length);
-            for (var i = 0; i < slots.Length; i++)
+            // A slot for each material the enhance takes at most.
+            var slotCount = EquipmentConst(EQUIPMENT_ENHANCE_VIEW_MODEL, "MAXIMUM_SELECTED_EQUIPMENT");
+            var slotArray = Array.CreateInstance(Scripts.Find("UI.Scripts.Utils.NodeFactory"), slotCount);
+            for (var i = 0; i < slotCount; i++)
             {
                 var slot = Add(Child(enhance, "SelectedEquipment" + i), "UI.Scripts.Utils.NodeFactory");
                 Add((GameObject)Scripts.Get(slot, "Prefab"), "UI.Scripts.Parts.CommonEquipmentThumbnail");
@@ -200,7 +200,7 @@ namespace Start
             Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.SubPageEquipmentEnhanceGradeLockConfirmationTransition", attention);
         }
 
-        // A popup id the script names.
+        // A number the script names (a popup's id, a count).
         private static int EquipmentConst(string typeName, string name)
         {
             return (int)Scripts.Find(typeName).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
@@ -305,11 +305,10 @@ namespace Start
         }
 
         // A list of equipment cards (a SlideListFView made from its prefab).
-        private static Component EquipmentSlideList(Component page, string field)
+        private static void EquipmentSlideList(Component page, string field)
         {
             var slideList = PrefabPart(page, field, "UI.Scripts.Parts.SlideListFView");
             EquipmentCards(slideList, (ScrollRect)Scripts.Get(slideList, "_scrollRect"));
-            return slideList;
         }
 
         // The cards of a list in an infinite scroll: the scroll's content holds the scroll and its
