@@ -10,8 +10,8 @@ using Xunit;
 namespace Game.Tests.Start
 {
     // Equipment and items as the program runs them, from the home page, against a server stand-in the
-    // test holds, so that what the server then holds can be read: the list's slots extended and a
-    // piece locked, the locked piece kept out of a sale and another sold; a unit equipped and a piece
+    // test holds, so that what the server then holds can be read: the list's slots extended, the list
+    // sorted and a piece locked, the locked piece kept out of a sale and another sold; a unit equipped and a piece
     // enhanced with another; the items held and an AP potion used when a quest asks more AP than held.
     public class EquipmentItemTests
     {
@@ -31,6 +31,10 @@ namespace Game.Tests.Start
                 "--press", "PageRouter/EquipmentListView/PlusButtonViewNode/Prefab(Clone)/PlusButton",
                 "--press", "PopupController/EquipFrameExtensionView/ExtendButton",
                 "--press", "PopupController/CommonPopup/Button1",
+                // The list sorted by level.
+                "--press", "PageRouter/EquipmentListView/SortButton",
+                "--press", "PopupController/SortFilterEquipmentView/SortTypeMap/Level",
+                "--press", "PopupController/SortFilterEquipmentView/ChangeButton",
                 // The first piece's detail, its lock turned on.
                 "--press", EQUIPMENT_LIST + "/EquipmentCard(Clone) 0/EventTrigger",
                 "--press", "PopupController/EquipDetailView/LockToggle",
@@ -53,7 +57,7 @@ namespace Game.Tests.Start
                 "--frames", "300");
 
             ProgramRun.InOrder(output, "[start] page: EquipmentListTransition", "[start] popup: EquipFrameExtensionTransition",
-                "[start] popup: EquipmentDetailTransition", "[start] page: EquipSaleTransition",
+                "[start] popup: EquipmentSortTransition", "[start] popup: EquipmentDetailTransition", "[start] page: EquipSaleTransition",
                 "[start] popup: GradeLockConfirmationEquipmentSaleTransition", "[start] popup: none", "[start] popup: CommonPopupTransition");
             // Ten slots more for 50 gems; the locked piece still held, the other sold for its gold.
             Assert.Equal(110, user.EquipmentCapacity);
