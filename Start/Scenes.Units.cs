@@ -21,6 +21,10 @@ namespace Start
 
         private const string UNIT_ENHANCE_RESULT_VIEW = "UI.Scripts.SubPage.Enhance.CharacterEnhanceResultView";
 
+        private const string UNIT_PARTY_VIEW = "UI.Scripts.Page.View.CharacterPartyView";
+
+        private const string UNIT_PARTY_SWAP_VIEW = "UI.Scripts.SubPage.PartyCompositionSwapView";
+
         static partial void BuildUnitPages(GameObject router, GameObject popups)
         {
             // The unit menu: party, list, sale, enhance, evolution, break limit.
@@ -93,6 +97,84 @@ namespace Start
                 Add<PickerItem>(((Component)Scripts.Get(tutorialView, image)).gameObject);
             }
             Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.SubTutorialTransition", tutorial);
+
+            BuildUnitParty(router, popups);
+            BuildUnitDetail(popups);
+        }
+
+        // A unit's detail (a thumbnail's tap or long press): its figures on three slide lists, its
+        // battle version and its whole body.
+        private static void BuildUnitDetail(GameObject popups)
+        {
+            var detail = Prefab("CharacterDetailAView", "UI.Scripts.Parts.CharacterDetailAView");
+            var detailView = Get(detail, "UI.Scripts.Parts.CharacterDetailAView");
+            Wire(detailView, "PopupCanvas", "_openCloseAnimator");
+            NodeHolds(detailView, "_statusDetailSlideListANode", "UI.Scripts.Parts.StatusDetailSlideListAView");
+            NodeHolds(detailView, "_statusDetailSlideListBNode", "UI.Scripts.Parts.StatusDetailSlideListBView");
+            NodeHolds(detailView, "_statusDetailSlideListCNode", "UI.Scripts.Parts.StatusDetailSlideListCView");
+            Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.CharacterDetailATransition", detail);
+
+            var battle = Prefab("UnitDetailBattleVersionView", "UI.Scripts.Popup.UnitDetailBattleVersionView");
+            Wire(Get(battle, "UI.Scripts.Popup.UnitDetailBattleVersionView"), "PopupCanvas", "OpenCloseAnimator");
+            Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.SubPageCharacterDetailBattleVersionTransition", battle);
+
+            var wholeBody = Prefab("SubPageUnitDetailWholeBodyVerView", "UI.Scripts.PageViewModels.Popup.SubPage.SubPageUnitDetailWholeBodyVerView");
+            Wire(Get(wholeBody, "UI.Scripts.PageViewModels.Popup.SubPage.SubPageUnitDetailWholeBodyVerView"), "PopupCanvas", "_openCloseAnimator");
+            Transition(popups, "UI.Scripts.PageTransitions.UnitDetail.SubPageUnitDetailWholeBodyVerTransition", wholeBody);
+        }
+
+        // The party page: the quest parties on a picker (a slot of members for each), the arena's
+        // party, the party picker's parts, and the swap of a member from the owned units.
+        private static void BuildUnitParty(GameObject router, GameObject popups)
+        {
+            var party = Prefab("CharacterPartyView", UNIT_PARTY_VIEW);
+            var partyView = Get(party, UNIT_PARTY_VIEW);
+            if (partyView == null)
+            {
+                return;
+            }
+            UnitCategoryPlate(partyView, "_categoryPlateNode");
+            QuestPartyMembers(NodePart(partyView, "_partyOrganizationCharacterListNode", "UI.Scripts.Parts.PartyOrganizationCharacterListView"));
+            var parties = (int)Scripts.Find("UI.Scripts.PageViewModels.UnitPage.Party.PartyChangeOverPartsAViewModel")
+                .GetField("MAX_PARTY", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            var nodeType = Scripts.Find("UI.Scripts.Utils.NodeFactory");
+            var nodes = Array.CreateInstance(nodeType, parties);
+            for (var i = 0; i < parties; i++)
+            {
+                // Quest party i is pressed at PageRouter/CharacterPartyView/QuestParty{i}/Prefab(Clone)/...
+                var node = Add(Child(party, "QuestParty" + i), "UI.Scripts.Utils.NodeFactory");
+                Add<PickerItem>(node.gameObject);
+                QuestPartyMembers(Add((GameObject)Scripts.Get(node, "Prefab"), "UI.Scripts.Parts.PartyOrganizationCharacterListView"));
+                nodes.SetValue(node, i);
+            }
+            Set(partyView, "_listPrtyOrganizationCharacterListNode", nodes);
+            Add(((Component)Scripts.Get(partyView, "_listCharacterPartyScrollRect")).gameObject, "UI.Scripts.Common.ScrollRectBehaviour");
+            var picker = NodePart(partyView, "_partyChangePartsANode", "UI.Scripts.Parts.PartyChangeOverPartsAView");
+            var names = (IList)Scripts.Get(picker, "_partyNameTextList");
+            var pageIcons = (IList)Scripts.Get(picker, "_currentPageIconList");
+            for (var i = 0; i < parties; i++)
+            {
+                var name = Child(picker.gameObject, "PartyNameText" + i);
+                Add<PickerItem>(name);
+                names.Add(Add<Text>(name));
+                pageIcons.Add(Add<Image>(Child(picker.gameObject, "CurrentPageIcon" + i)));
+            }
+            Transition(router, "UI.Scripts.PageTransitions.Unit.UnitPartyTransition", party);
+
+            // The swap: the owned units as thumbnails, the one pressed takes the member's place.
+            var swap = Prefab("PartyCompositionSwapView", UNIT_PARTY_SWAP_VIEW);
+            var swapView = Get(swap, UNIT_PARTY_SWAP_VIEW);
+            Wire(swapView, "PopupCanvas", "_popupAnimation");
+            UnitStatusScroll(NodePart(swapView, "_slideListEViewNode", "UI.Scripts.Parts.SlideListEView"));
+            Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.UnitChangeTransition", swap);
+            // A second unit of a member's kind is refused with a notice, OK at PopupController/CommonPopup/Button1.
+            ShopCommonPopup(popups, UnitConst(Scripts.Find("UI.Scripts.PageViewModels.Popup.SubPage.PartyCompositionSwapViewModel"), "DUPLICATE_CHARACTER_PARTY_POPUP_ID"), null);
+        }
+
+        private static int UnitConst(object scriptOrType, string name)
+        {
+            var type = scriptOrType as Type ?? scriptOrType.GetType();
+            return (int)type.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Static).GetValue(null);
         }
 
         // A map of the sort popup: a toggle for each of its values, under a node named for the map
@@ -141,6 +223,23 @@ namespace Start
             var prototype = Prefab("UnitThumbnail", "UI.Scripts.Parts.CommonUnitThumbnail");
             Set(controller, "_itemPrototype", Add<RectTransform>(prototype));
             Replace(slideList, "_itemControllerLimited", controller);
+        }
+
+        // A list of unit thumbnails with their stats in an infinite scroll: the list holds a scroll
+        // (beside the node the list clears) whose content holds the scroll's controller, which makes
+        // the lines from a prototype.
+        private static void UnitStatusScroll(Component slideList)
+        {
+            var scrollRect = Add<ScrollRect>(Child(slideList.gameObject, "ScrollRect"));
+            var content = Child(scrollRect.gameObject, "Content");
+            Add<RectTransform>(content);
+            var scroll = Add(content, "UI.Scripts.Common.InfiniteScroll.InfiniteScroll");
+            Set(scroll, "_parentScrollRect", scrollRect);
+            var controller = Add(content, "UI.Scripts.Common.InfiniteScroll.Limited.CharacterStatusControllerLimited");
+            var prototype = Prefab("UnitStatus", "UI.Scripts.Parts.CommonThumbnailCharacterStatusView");
+            NodeHolds(Get(prototype, "UI.Scripts.Parts.CommonThumbnailCharacterStatusView"), "_characterThumbnailViewNode", "UI.Scripts.Parts.CommonUnitThumbnail");
+            Set(controller, "_itemPrototype", Add<RectTransform>(prototype));
+            Replace(slideList, "_characterStatusControllerLimited", controller);
         }
     }
 }

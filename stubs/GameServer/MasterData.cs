@@ -99,9 +99,18 @@ namespace GameServer
         public int ItemCapacity { get; set; }
         public string Icon { get; set; }
         public List<int> Units { get; set; }
+        /// <summary>Units the player starts with outside the party, further grown than a new unit (a grade or level of 0 keeps the new unit's).</summary>
+        public List<GrownUnit> GrownUnits { get; set; }
         public List<int> Equipments { get; set; }
         public List<ItemCount> Items { get; set; }
         public List<PresentMaster> Presents { get; set; }
+    }
+
+    public class GrownUnit
+    {
+        public int Id { get; set; }
+        public int Grade { get; set; }
+        public int Level { get; set; }
     }
 
     public class ItemCount

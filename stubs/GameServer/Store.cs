@@ -90,6 +90,16 @@ namespace GameServer
             user.Parties[1] = new int[6];
             for (var i = 0; i < user.Units.Count && i < 5; i++) user.Parties[1][i] = user.Units[i].Id;
             user.PartnerUnitId = user.Units.Count > 0 ? user.Units[0].Id : 0;
+            foreach (var grown in start.GrownUnits ?? new List<GrownUnit>())
+            {
+                var unit = AddUnit(user, grown.Id);
+                if (grown.Grade > 0) unit.Grade = grown.Grade;
+                if (grown.Level > 0)
+                {
+                    unit.Level = grown.Level;
+                    unit.Experience = Models.LevelThreshold(grown.Level);
+                }
+            }
             foreach (var present in start.Presents)
             {
                 user.Presents.Add(new PresentEntry

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using Start;
 using Xunit;
 
 namespace Game.Tests.Start
@@ -30,12 +31,24 @@ namespace Game.Tests.Start
         /// </summary>
         public static string FromTheHomePage(params string[] input)
         {
+            return FromTheHomePage(null, input);
+        }
+
+        /// <summary>
+        /// The same, against the test's own server stand-in, whose store the test then reads.
+        /// </summary>
+        public static string FromTheHomePage(GameServerHost server, params string[] input)
+        {
             var start = new ProcessStartInfo("dotnet")
             {
                 RedirectStandardOutput = true,
                 WorkingDirectory = AppContext.BaseDirectory,
                 Environment = { ["UNITY_STANDIN_DATA"] = Directory.CreateTempSubdirectory().FullName },
             };
+            if (server != null)
+            {
+                start.Environment[GameServerHost.PORT_SETTING] = server.Port.ToString();
+            }
             start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Start.dll"));
             foreach (var arg in TO_THE_HOME_PAGE)
             {

@@ -24,9 +24,13 @@ namespace UI.Scripts.Common
             return _onInputAction;
         }
 
+        /// <summary>
+        /// The actions that the given mask holds, as its callers combine them (Click | LongPress);
+        /// a click, the zero value, is in every mask.
+        /// </summary>
         public IObservable<InputActionType> OnInputActionAsObservable(InputActionType inputActionType)
         {
-            return _onInputAction.Where(action => action == inputActionType);
+            return _onInputAction.Where(action => (action & inputActionType) == action);
         }
 
         /// <summary>
