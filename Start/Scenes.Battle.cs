@@ -93,11 +93,11 @@ namespace Start
         }
 
         /// <summary>
-        /// A unit's battle avatar prefab, named after its resource id.
+        /// A unit's battle avatar prefab, named after its resource id (its billboard faces the camera).
         /// </summary>
         public static GameObject Avatar(string resourceId)
         {
-            return Prefab(resourceId, AVATAR);
+            return Prefab(resourceId, AVATAR, "BattleStage.Scripts.Effect.Character_BillBoard");
         }
 
         /// <summary>

@@ -21,6 +21,12 @@ namespace Start
 
         private const string UNIT_ENHANCE_RESULT_VIEW = "UI.Scripts.SubPage.Enhance.CharacterEnhanceResultView";
 
+        private const string UNIT_SALE_VIEW = "UI.Scripts.Page.Character.CharacterSaleView";
+
+        private const string UNIT_SALE_CONFIRM_VIEW = "UI.Scripts.SubPage.View.CharacterGradeLockConfirmationOrganizationView";
+
+        private const string UNIT_FRAME_EXPANSION_VIEW = "UI.Scripts.SubPage.Common.UnitFrameExpansionView";
+
         private const string UNIT_PARTY_VIEW = "UI.Scripts.Page.View.CharacterPartyView";
 
         private const string UNIT_PARTY_SWAP_VIEW = "UI.Scripts.SubPage.PartyCompositionSwapView";
@@ -100,6 +106,66 @@ namespace Start
 
             BuildUnitParty(router, popups);
             BuildUnitDetail(popups);
+            BuildUnitSale(router, popups);
+            BuildUnitFrameExtension(popups);
+        }
+
+        // More unit slots for paid currency, from a unit page's plus button: the cost, the slots
+        // before and after, the currency held; what the expansion answers opens a common popup.
+        private static void BuildUnitFrameExtension(GameObject popups)
+        {
+            var extension = Prefab("UnitFrameExpansionView", UNIT_FRAME_EXPANSION_VIEW);
+            var extensionView = Get(extension, UNIT_FRAME_EXPANSION_VIEW);
+            if (extensionView == null)
+            {
+                return;
+            }
+            Wire(extensionView, "PopupCanvas", "_popupAnimation");
+            NodeHolds(extensionView, "_itemListPartNode", "UI.Scripts.Parts.ItemListNodeLargeView");
+            Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.UnitFrameExtensionTransition", extension);
+            // Expanded, or too little currency (its second button goes to the shop); OK at PopupController/CommonPopup/Button1.
+            ShopCommonPopup(popups, UnitConst(Scripts.Find("UI.Scripts.PageViewModels.Common.UnitFrameExpansionViewModel"), "EXPANDED_SUCCESS_POPUP_ID"), null);
+            ShopCommonPopup(popups, UnitConst(extensionView, "NOT_ENOUGH_CURRENCIES_POPUP_ID"), null);
+        }
+
+        // The sale: the owned units to choose from, a slot for each chosen one, the gold they bring,
+        // and the confirmation of a locked, high-grade or party unit.
+        private static void BuildUnitSale(GameObject router, GameObject popups)
+        {
+            var sale = Prefab("CharacterSaleView", UNIT_SALE_VIEW);
+            var saleView = Get(sale, UNIT_SALE_VIEW);
+            if (saleView == null)
+            {
+                return;
+            }
+            Wire(saleView, "_animator");
+            UnitCategoryPlate(saleView, "_categoryPlate");
+            NodeHolds(saleView, "_havePointGoldPartsNode", "UI.Scripts.Parts.HavePointHeaderGoldView");
+            NodeHolds(saleView, "_havePointSubCurrencyPartsNode", "UI.Scripts.Parts.HavePointHeaderSubCurrencyView");
+            NodeHolds(saleView, "_plusButtonCharacterNode", "UI.Scripts.Parts.PlusButtonView");
+            UnitThumbnailScroll(NodePart(saleView, "_slideListDNode", "UI.Scripts.Parts.SlideListDView"));
+            var maxSelected = UnitConst(Scripts.Find("UI.Scripts.PageViewModels.Character.Sale.CharacterSaleViewModel"), "MAXIMAM_SELECT_CHARACTER");
+            var selected = (IList)Scripts.Get(saleView, "_selectedSellThumbnailNodeList");
+            for (var i = 0; i < maxSelected; i++)
+            {
+                var node = Add(Child(sale, "SelectedSellThumbnail" + i), "UI.Scripts.Utils.NodeFactory");
+                Add((GameObject)Scripts.Get(node, "Prefab"), "UI.Scripts.Parts.CommonUnitThumbnail");
+                selected.Add(node);
+            }
+            Transition(router, "UI.Scripts.PageTransitions.Unit.UnitSaleTransition", sale);
+
+            // The confirmation asks once for each reason, a text for each, and shows the units concerned.
+            var confirm = Prefab("CharacterGradeLockConfirmationOrganizationView", UNIT_SALE_CONFIRM_VIEW);
+            var confirmView = Get(confirm, UNIT_SALE_CONFIRM_VIEW);
+            Wire(confirmView, "PopupCanvas", "_openCloseAnimation");
+            Add((GameObject)Scripts.Get(confirmView, "_thumbnailPrefab"), "UI.Scripts.Parts.CommonUnitThumbnail");
+            Set(confirmView, "_confirmTexts", new[] { Child(confirm, "LockedText"), Child(confirm, "GradeText"), Child(confirm, "PartyText") });
+            var thumbnails = (IList)Scripts.Get(confirmView, "_characterThumbnailViewNode");
+            for (var i = 0; i < maxSelected; i++)
+            {
+                thumbnails.Add(Child(confirm, "CharacterThumbnail" + i));
+            }
+            Transition(popups, "UI.Scripts.PageTransitions.Unit.GradeLockConfirmationUnitSaleTransition", confirm);
         }
 
         // A unit's detail (a thumbnail's tap or long press): its figures on three slide lists, its
@@ -109,13 +175,20 @@ namespace Start
             var detail = Prefab("CharacterDetailAView", "UI.Scripts.Parts.CharacterDetailAView");
             var detailView = Get(detail, "UI.Scripts.Parts.CharacterDetailAView");
             Wire(detailView, "PopupCanvas", "_openCloseAnimator");
-            NodeHolds(detailView, "_statusDetailSlideListANode", "UI.Scripts.Parts.StatusDetailSlideListAView");
+            var figures = NodePart(detailView, "_statusDetailSlideListANode", "UI.Scripts.Parts.StatusDetailSlideListAView");
+            // The skill list has a place for each skill category and each mana count.
+            var skills = (Component)Scripts.Get(figures, "SkillListPrefab");
+            UnitArrays(skills, UnitConst(skills, "SKILL_MANA_TEXT_MAX_COUNT"));
+            Add<ScrollRect>(Child(figures.gameObject, "ScrollRect"));
             NodeHolds(detailView, "_statusDetailSlideListBNode", "UI.Scripts.Parts.StatusDetailSlideListBView");
             NodeHolds(detailView, "_statusDetailSlideListCNode", "UI.Scripts.Parts.StatusDetailSlideListCView");
             Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.CharacterDetailATransition", detail);
 
             var battle = Prefab("UnitDetailBattleVersionView", "UI.Scripts.Popup.UnitDetailBattleVersionView");
             Wire(Get(battle, "UI.Scripts.Popup.UnitDetailBattleVersionView"), "PopupCanvas", "OpenCloseAnimator");
+            // The view finds its canvas and the avatar's place by path.
+            Add<Canvas>(Child(battle, "Canvas"));
+            Add<MeshRenderer>(Child(battle, "Canvas/SDCharaAnimationNode/SpriteStudioDisplay"));
             Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.SubPageCharacterDetailBattleVersionTransition", battle);
 
             var wholeBody = Prefab("SubPageUnitDetailWholeBodyVerView", "UI.Scripts.PageViewModels.Popup.SubPage.SubPageUnitDetailWholeBodyVerView");
@@ -169,6 +242,27 @@ namespace Start
             Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.UnitChangeTransition", swap);
             // A second unit of a member's kind is refused with a notice, OK at PopupController/CommonPopup/Button1.
             ShopCommonPopup(popups, UnitConst(Scripts.Find("UI.Scripts.PageViewModels.Popup.SubPage.PartyCompositionSwapViewModel"), "DUPLICATE_CHARACTER_PARTY_POPUP_ID"), null);
+        }
+
+        // Each array of objects on the script gets as many as given, children named for the field
+        // and their place ("_skillIcons" -> SkillIcons0).
+        private static void UnitArrays(Component script, int count)
+        {
+            foreach (var field in script.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public))
+            {
+                var elementType = field.FieldType.IsArray ? field.FieldType.GetElementType() : null;
+                if (elementType == null || !typeof(UnityEngine.Object).IsAssignableFrom(elementType))
+                {
+                    continue;
+                }
+                var array = Array.CreateInstance(elementType, count);
+                for (var i = 0; i < count; i++)
+                {
+                    var go = Child(script.gameObject, char.ToUpperInvariant(field.Name[1]) + field.Name.Substring(2) + i);
+                    array.SetValue(elementType == typeof(GameObject) ? (object)go : go.GetComponent(elementType) ?? go.AddComponent(elementType), i);
+                }
+                field.SetValue(script, array);
+            }
         }
 
         private static int UnitConst(object scriptOrType, string name)

@@ -74,7 +74,9 @@ namespace GameServer
             {
                 grade = (uint) g, consumeGold = (uint) (ENHANCE_GOLD_PER_GRADE * g)
             }));
-            router.Get("/characters/master/sell_table", c => Grades().Select(g => (object) SellProfit(g)));
+            // A row for each grade, valuation and level a unit can have, as the client looks its profit up.
+            router.Get("/characters/master/sell_table", c => Grades().SelectMany(g => c.Store.Master.Characters.Select(m => m.Rarity).Distinct()
+                .SelectMany(v => Enumerable.Range(1, Models.MaxLevelOfGrade(g)).Select(l => (object) SellProfit(g, v, l)))));
             router.Get("/characters/master/experience_table", c => Grades().SelectMany(g => new[]
             {
                 (object) new EnhancementExperience { grade = (uint) g, materialType = CharacterGroupMaster.MaterialType.CHARACTER, experience = (uint) MaterialExperience(g, CharacterGroupMaster.MaterialType.CHARACTER) },
@@ -279,11 +281,19 @@ namespace GameServer
             return table;
         }
 
-        private static SellProfit SellProfit(int grade)
+        private static SellProfit SellProfit(int grade, int valuation, int level)
         {
-            var profit = new SellProfit { grade = (uint) grade, valuation = (uint) grade, level = 1 };
-            profit.items.Add(GoldProfit(SELL_GOLD_PER_RARITY * grade));
+            var profit = new SellProfit { grade = (uint) grade, valuation = (uint) valuation, level = (uint) level };
+            profit.items.Add(GoldProfit(SellGold(valuation, level)));
             return profit;
+        }
+
+        /// <summary>
+        /// A sold unit brings gold by its rarity and level.
+        /// </summary>
+        private static int SellGold(int rarity, int level)
+        {
+            return SELL_GOLD_PER_RARITY * rarity * level;
         }
 
         private static SellProfitItem GoldProfit(int gold)
@@ -424,7 +434,7 @@ namespace GameServer
         {
             var ids = c.Require<SellCharacterParameter>().havingCharacterIds.Distinct().ToList();
             var units = ids.Select(id => Material(c, id, 0)).ToList();
-            var gold = units.Sum(u => SELL_GOLD_PER_RARITY * c.Store.Master.Character(u.CharacterId).Rarity * u.Level);
+            var gold = units.Sum(u => SellGold(c.Store.Master.Character(u.CharacterId).Rarity, u.Level));
             foreach (var unit in units)
             {
                 c.User.Units.Remove(unit);

@@ -10,6 +10,7 @@ namespace Game.Tests.Start
     {
         private const string PARTY_MEMBER = "PageRouter/CharacterPartyView/QuestParty0/Prefab(Clone)/PartyMemberThumbnailNode";
         private const string SWAP_LIST = "PopupController/PartyCompositionSwapView/SlideListEViewNode/Prefab(Clone)/ScrollRect/Content/UnitStatus(Clone)";
+        private const string SALE_LIST = "PageRouter/CharacterSaleView/SlideListDNode/Prefab(Clone)/ScrollRect/Content/UnitThumbnail(Clone)";
 
         [Fact]
         public void APlayerSwapsAPartyMemberForAUnitOutsideTheParty()
@@ -39,6 +40,40 @@ namespace Game.Tests.Start
                 var erwin = user.Units.Single(u => u.CharacterId == 105 && u.Grade == 7);
                 Assert.Equal(erwin.Id, party[1]);
                 Assert.Equal(101, user.Units.Single(u => u.Id == party[0]).CharacterId);
+            }
+        }
+    
+        [Fact]
+        public void APlayerSellsTwoUnitsThenBuysMoreUnitSlots()
+        {
+            using (var server = GameServerHost.StartNew())
+            {
+                var output = ProgramRun.FromTheHomePage(server,
+                    "--press", "PopupController/Information/CloseButton",
+                    "--press", "PageRouter/MyPageView/CharaButton",
+                    "--press", "PopupController/IndexChara/CharacterSellButton",
+                    // A level 1 Erwin of a high grade and a level 50 unit; the grade asks for a confirmation.
+                    "--press", SALE_LIST + " 4/InputActionEventTrigger",
+                    "--press", SALE_LIST + " 5/InputActionEventTrigger",
+                    "--press", "PageRouter/CharacterSaleView/DeterminationButton",
+                    "--press", "PageRouter/CharacterSaleView/SellButton",
+                    "--press", "PopupController/CharacterGradeLockConfirmationOrganizationView/YesButton",
+                    "--press", "PopupController/CommonPopup/Button1",
+                    // Then the page's plus button: ten more slots.
+                    "--press", "PageRouter/CharacterSaleView/PlusButtonCharacterNode/Prefab(Clone)/PlusButton",
+                    "--press", "PopupController/UnitFrameExpansionView/ExpendButton",
+                    "--press", "PopupController/CommonPopup/Button1",
+                    "--frames", "100");
+
+                ProgramRun.InOrder(output, "[start] page: UnitSaleTransition", "[start] popup: GradeLockConfirmationUnitSaleTransition",
+                    "[start] popup: UnitFrameExtensionTransition", "[start] popup: CommonPopupTransition");
+                var user = server.Store.Users.Single();
+                // Rarity 5 at level 1 and rarity 3 at level 50, 100 gold a rarity and level.
+                Assert.Equal(5000 + 100 * 5 * 1 + 100 * 3 * 50, user.Gold);
+                Assert.Equal(5, user.Units.Count);
+                Assert.Single(user.Units, u => u.Level == 50);
+                Assert.Equal(110, user.CharacterCapacity);
+                Assert.Equal(300 - 50, user.FreeGem);
             }
         }
     }
