@@ -27,6 +27,13 @@ namespace Start
 
         private const string UNIT_FRAME_EXPANSION_VIEW = "UI.Scripts.SubPage.Common.UnitFrameExpansionView";
 
+        private const string UNIT_EVOLUTION_VIEW = "UI.Scripts.Page.Character.CharacterEvolutionView";
+
+        private const string UNIT_EVOLUTION_RESULT_VIEW = "UI.Scripts.SubPage.View.CharacterEvolutionResultView";
+
+        // The confirmation's and the result's places for materials.
+        private const int UNIT_EVOLUTION_MATERIALS = 4;
+
         private const string UNIT_PARTY_VIEW = "UI.Scripts.Page.View.CharacterPartyView";
 
         private const string UNIT_PARTY_SWAP_VIEW = "UI.Scripts.SubPage.PartyCompositionSwapView";
@@ -108,6 +115,61 @@ namespace Start
             BuildUnitDetail(popups);
             BuildUnitSale(router, popups);
             BuildUnitFrameExtension(popups);
+            BuildUnitEvolution(router, popups);
+        }
+
+        // The evolution: a unit chosen from the list, its confirmation with the materials it takes
+        // and the figures after, then the result with the new grade's star.
+        private static void BuildUnitEvolution(GameObject router, GameObject popups)
+        {
+            // The page's two sides, which the view requires beside it.
+            var evolution = Prefab("CharacterEvolutionView", "UI.Scripts.Page.Character.CharacterEvolutionSelectView",
+                "UI.Scripts.Page.Character.CharacterEvolutionConfirmView", UNIT_EVOLUTION_VIEW);
+            var evolutionView = Get(evolution, UNIT_EVOLUTION_VIEW);
+            if (evolutionView == null)
+            {
+                return;
+            }
+            Wire(evolutionView, "_animator");
+            UnitCategoryPlate(evolutionView, "_categoryPlateNode");
+            NodeHolds(evolutionView, "_havePointPartsNode", "UI.Scripts.Parts.HavePointHeaderGoldView");
+            var select = Get(evolution, "UI.Scripts.Page.Character.CharacterEvolutionSelectView");
+            NodeHolds(select, "_plusButtonCharacterNode", "UI.Scripts.Parts.PlusButtonView");
+            UnitThumbnailScroll(NodePart(select, "_slideListDNode", "UI.Scripts.Parts.SlideListDView"));
+            var confirm = Get(evolution, "UI.Scripts.Page.Character.CharacterEvolutionConfirmView");
+            var after = NodePart(confirm, "_slideListRNode", "UI.Scripts.Parts.SlideListRView");
+            var skills = (Component)Scripts.Get(after, "_skillListView");
+            UnitArrays(skills, UnitConst(skills, "SKILL_MANA_TEXT_MAX_COUNT"));
+            for (var i = 0; i < UNIT_EVOLUTION_MATERIALS; i++)
+            {
+                var node = Add(Child(evolution, "EvolutionItem" + i), "UI.Scripts.Utils.NodeFactory");
+                Add((GameObject)Scripts.Get(node, "Prefab"), "UI.Scripts.Parts.CommonItemThumbnail");
+                ((IList)Scripts.Get(confirm, "_commonItemThumbnailNodeList")).Add(node);
+                ((IList)Scripts.Get(confirm, "_enoughEvolutionItemAmountTextList")).Add(Add<Text>(Child(evolution, "EnoughEvolutionItemAmountText" + i)));
+                ((IList)Scripts.Get(confirm, "_lackEvolutionItemAmountTextList")).Add(Add<Text>(Child(evolution, "LackEvolutionItemAmountText" + i)));
+                ((IList)Scripts.Get(confirm, "_needEvolutionItemAmountTextList")).Add(Add<Text>(Child(evolution, "NeedEvolutionItemAmountText" + i)));
+            }
+            Transition(router, "UI.Scripts.PageTransitions.Unit.UnitEvolutionTransition", evolution);
+            // Too few materials, OK at PopupController/CommonPopup/Button1.
+            UnitCommonPopup(popups, UnitConst(Scripts.Find("UI.Scripts.PageViewModels.Character.Evolution.CharacterEvolutionConfirmViewModel"), "NOT_ENOUGH_EVOLUTION_MATERIAL_POPUP_ID"), null);
+
+            var result = Prefab("CharacterEvolutionResultView", UNIT_EVOLUTION_RESULT_VIEW);
+            var resultView = Get(result, UNIT_EVOLUTION_RESULT_VIEW);
+            Wire(resultView, "PopupCanvas");
+            Add<Animator>(result);
+            // A star for each grade from the second, a thumbnail in a slot for each material.
+            var grades = UnitConst(resultView, "MAXIMUM_GRADE") - UnitConst(resultView, "GRADE_OFFSET") + 1;
+            for (var i = 0; i < grades; i++)
+            {
+                var node = Add(Child(result, "GradeStar" + i), "UI.Scripts.Utils.NodeFactory");
+                Add((GameObject)Scripts.Get(node, "Prefab"), "UI.Scripts.Parts.EvolutionResultStarImage");
+                ((IList)Scripts.Get(resultView, "_gradeStarIconList")).Add(node);
+            }
+            for (var i = 0; i < UNIT_EVOLUTION_MATERIALS; i++)
+            {
+                ((IList)Scripts.Get(resultView, "_materialThumbnailImageList")).Add(Add<Image>(Child(result, "MaterialThumbnail" + i + "/Image")));
+            }
+            Transition(popups, "UI.Scripts.PageTransitions.Unit.CharacterEvolutionResultTransition", result);
         }
 
         // More unit slots for paid currency, from a unit page's plus button: the cost, the slots
@@ -124,8 +186,8 @@ namespace Start
             NodeHolds(extensionView, "_itemListPartNode", "UI.Scripts.Parts.ItemListNodeLargeView");
             Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.UnitFrameExtensionTransition", extension);
             // Expanded, or too little currency (its second button goes to the shop); OK at PopupController/CommonPopup/Button1.
-            ShopCommonPopup(popups, UnitConst(Scripts.Find("UI.Scripts.PageViewModels.Common.UnitFrameExpansionViewModel"), "EXPANDED_SUCCESS_POPUP_ID"), null);
-            ShopCommonPopup(popups, UnitConst(extensionView, "NOT_ENOUGH_CURRENCIES_POPUP_ID"), null);
+            UnitCommonPopup(popups, UnitConst(Scripts.Find("UI.Scripts.PageViewModels.Common.UnitFrameExpansionViewModel"), "EXPANDED_SUCCESS_POPUP_ID"), null);
+            UnitCommonPopup(popups, UnitConst(extensionView, "NOT_ENOUGH_CURRENCIES_POPUP_ID"), null);
         }
 
         // The sale: the owned units to choose from, a slot for each chosen one, the gold they bring,
@@ -166,6 +228,8 @@ namespace Start
                 thumbnails.Add(Child(confirm, "CharacterThumbnail" + i));
             }
             Transition(popups, "UI.Scripts.PageTransitions.Unit.GradeLockConfirmationUnitSaleTransition", confirm);
+            // What was sold, OK at PopupController/CommonPopup/Button1.
+            UnitCommonPopup(popups, UnitConst(Scripts.Find("Program.Scripts.Domains.Character.Sale.CharacterSaleStateStore"), "SUCCESS_SELL_POPUP_ID"), null);
         }
 
         // A unit's detail (a thumbnail's tap or long press): its figures on three slide lists, its
@@ -241,7 +305,7 @@ namespace Start
             UnitStatusScroll(NodePart(swapView, "_slideListEViewNode", "UI.Scripts.Parts.SlideListEView"));
             Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.UnitChangeTransition", swap);
             // A second unit of a member's kind is refused with a notice, OK at PopupController/CommonPopup/Button1.
-            ShopCommonPopup(popups, UnitConst(Scripts.Find("UI.Scripts.PageViewModels.Popup.SubPage.PartyCompositionSwapViewModel"), "DUPLICATE_CHARACTER_PARTY_POPUP_ID"), null);
+            UnitCommonPopup(popups, UnitConst(Scripts.Find("UI.Scripts.PageViewModels.Popup.SubPage.PartyCompositionSwapViewModel"), "DUPLICATE_CHARACTER_PARTY_POPUP_ID"), null);
         }
 
         // Each array of objects on the script gets as many as given, children named for the field
@@ -262,6 +326,15 @@ namespace Start
                     array.SetValue(elementType == typeof(GameObject) ? (object)go : go.GetComponent(elementType) ?? go.AddComponent(elementType), i);
                 }
                 field.SetValue(script, array);
+            }
+        }
+
+        // A common popup of the given id, unless another area built it already.
+        private static void UnitCommonPopup(GameObject popups, int id, GameObject otherPrefab)
+        {
+            if (popups.transform.Find("CommonPopupTransition" + id) == null)
+            {
+                ShopCommonPopup(popups, id, otherPrefab);
             }
         }
 
