@@ -23,7 +23,7 @@ namespace Start
 
         private const string UNIT_SALE_VIEW = "UI.Scripts.Page.Character.CharacterSaleView";
 
-        private const string UNIT_SALE_CONFIRM_VIEW = "UI.Scripts.SubPage.View.CharacterGradeLockConfirmationOrganizationView";
+        private const string UNIT_GRADE_LOCK_CONFIRM_VIEW = "UI.Scripts.SubPage.View.CharacterGradeLockConfirmationOrganizationView";
 
         private const string UNIT_FRAME_EXPANSION_VIEW = "UI.Scripts.SubPage.Common.UnitFrameExpansionView";
 
@@ -33,6 +33,10 @@ namespace Start
 
         // The confirmation's and the result's places for materials.
         private const int UNIT_EVOLUTION_MATERIALS = 4;
+
+        private const string UNIT_BREAK_LIMIT_VIEW = "UI.Scripts.Page.Character.CharacterBreakLimitView";
+
+        private const string UNIT_BREAK_LIMIT_RESULT_VIEW = "UI.Scripts.SubPage.View.CharacterBreakLimitResultView";
 
         private const string UNIT_PARTY_VIEW = "UI.Scripts.Page.View.CharacterPartyView";
 
@@ -116,6 +120,57 @@ namespace Start
             BuildUnitSale(router, popups);
             BuildUnitFrameExtension(popups);
             BuildUnitEvolution(router, popups);
+            BuildUnitBreakLimit(router, popups);
+        }
+
+        // The limit break: a top-grade unit chosen from the list, its detail with the units of its
+        // kind that can be used up and the materials it takes, then the result with the new cap.
+        private static void BuildUnitBreakLimit(GameObject router, GameObject popups)
+        {
+            // The page's two sides, which the view requires beside it.
+            var breakLimit = Prefab("CharacterBreakLimitView", "UI.Scripts.Page.Character.CharacterBreakLimitSelectView",
+                "UI.Scripts.Page.Character.CharacterBreakLimitDetailView", UNIT_BREAK_LIMIT_VIEW);
+            var breakLimitView = Get(breakLimit, UNIT_BREAK_LIMIT_VIEW);
+            if (breakLimitView == null)
+            {
+                return;
+            }
+            Wire(breakLimitView, "_animator");
+            UnitCategoryPlate(breakLimitView, "_categoryPlate");
+            NodeHolds(breakLimitView, "_havePointPartsNode", "UI.Scripts.Parts.HavePointHeaderGoldView");
+            var select = Get(breakLimit, "UI.Scripts.Page.Character.CharacterBreakLimitSelectView");
+            NodeHolds(select, "_plusButtonCharacterNode", "UI.Scripts.Parts.PlusButtonView");
+            UnitThumbnailScroll(NodePart(select, "_slideListDNode", "UI.Scripts.Parts.SlideListDView"));
+            var detail = Get(breakLimit, "UI.Scripts.Page.Character.CharacterBreakLimitDetailView");
+            NodeHolds(detail, "_slideListLNode", "UI.Scripts.Parts.SlideListLView");
+            NodeHolds(detail, "_characterThumbnailNode", "UI.Scripts.Parts.CommonUnitThumbnail");
+            for (var i = 0; i < UNIT_EVOLUTION_MATERIALS; i++)
+            {
+                var node = Add(Child(breakLimit, "BreakLimitItem" + i), "UI.Scripts.Utils.NodeFactory");
+                Add((GameObject)Scripts.Get(node, "Prefab"), "UI.Scripts.Parts.CommonItemThumbnail");
+                ((IList)Scripts.Get(detail, "_commonItemThumbnailNodeList")).Add(node);
+                foreach (var list in new[] { "_enoughEvolutionItemAmountTextList", "_lackEvolutionItemAmountTextList", "_needEvolutionItemAmountTextList", "_slashTextList" })
+                {
+                    ((IList)Scripts.Get(detail, list)).Add(Add<Text>(Child(breakLimit, char.ToUpperInvariant(list[1]) + list.Substring(2, list.Length - 6) + i)));
+                }
+            }
+            Transition(router, "UI.Scripts.PageTransitions.Unit.CharacterBreakLimitTransition", breakLimit);
+            // Too few materials or too little gold, OK at PopupController/CommonPopup/Button1.
+            var detailModel = Scripts.Find("UI.Scripts.PageViewModels.Character.BreakLimit.BreakLimitCharacterDetailViewModel");
+            UnitCommonPopup(popups, UnitConst(detailModel, "NOT_ENOUGH_MATERIAL_POPUP"), null);
+            UnitCommonPopup(popups, UnitConst(detailModel, "NOT_ENOUGH_GOLD_POPUP"), null);
+            // A high-grade material asks first.
+            Transition(popups, "UI.Scripts.PageTransitions.Unit.GradeLockConfirmationCharacterBreakLimitTransition", UnitGradeLockConfirmation(1));
+
+            var result = Prefab("CharacterBreakLimitResultView", UNIT_BREAK_LIMIT_RESULT_VIEW);
+            var resultView = Get(result, UNIT_BREAK_LIMIT_RESULT_VIEW);
+            Wire(resultView, "PopupCanvas", "_popupAnimation");
+            Add<Animator>(result);
+            for (var i = 0; i < UNIT_EVOLUTION_MATERIALS; i++)
+            {
+                ((IList)Scripts.Get(resultView, "_materialThumbnailImageList")).Add(Add<Image>(Child(result, "MaterialThumbnail" + i + "/Image")));
+            }
+            Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.UnitBreakLimitResultTransition", result);
         }
 
         // The evolution: a unit chosen from the list, its confirmation with the materials it takes
@@ -216,18 +271,7 @@ namespace Start
             }
             Transition(router, "UI.Scripts.PageTransitions.Unit.UnitSaleTransition", sale);
 
-            // The confirmation asks once for each reason, a text for each, and shows the units concerned.
-            var confirm = Prefab("CharacterGradeLockConfirmationOrganizationView", UNIT_SALE_CONFIRM_VIEW);
-            var confirmView = Get(confirm, UNIT_SALE_CONFIRM_VIEW);
-            Wire(confirmView, "PopupCanvas", "_openCloseAnimation");
-            Add((GameObject)Scripts.Get(confirmView, "_thumbnailPrefab"), "UI.Scripts.Parts.CommonUnitThumbnail");
-            Set(confirmView, "_confirmTexts", new[] { Child(confirm, "LockedText"), Child(confirm, "GradeText"), Child(confirm, "PartyText") });
-            var thumbnails = (IList)Scripts.Get(confirmView, "_characterThumbnailViewNode");
-            for (var i = 0; i < maxSelected; i++)
-            {
-                thumbnails.Add(Child(confirm, "CharacterThumbnail" + i));
-            }
-            Transition(popups, "UI.Scripts.PageTransitions.Unit.GradeLockConfirmationUnitSaleTransition", confirm);
+            Transition(popups, "UI.Scripts.PageTransitions.Unit.GradeLockConfirmationUnitSaleTransition", UnitGradeLockConfirmation(maxSelected));
             // What was sold, OK at PopupController/CommonPopup/Button1.
             UnitCommonPopup(popups, UnitConst(Scripts.Find("Program.Scripts.Domains.Character.Sale.CharacterSaleStateStore"), "SUCCESS_SELL_POPUP_ID"), null);
         }
@@ -327,6 +371,23 @@ namespace Start
                 }
                 field.SetValue(script, array);
             }
+        }
+
+        // The confirmation of using up locked, high-grade or party units: it asks once for each
+        // reason, a text for each, and shows the units concerned.
+        private static GameObject UnitGradeLockConfirmation(int units)
+        {
+            var confirm = Prefab("CharacterGradeLockConfirmationOrganizationView", UNIT_GRADE_LOCK_CONFIRM_VIEW);
+            var confirmView = Get(confirm, UNIT_GRADE_LOCK_CONFIRM_VIEW);
+            Wire(confirmView, "PopupCanvas", "_openCloseAnimation");
+            Add((GameObject)Scripts.Get(confirmView, "_thumbnailPrefab"), "UI.Scripts.Parts.CommonUnitThumbnail");
+            Set(confirmView, "_confirmTexts", new[] { Child(confirm, "LockedText"), Child(confirm, "GradeText"), Child(confirm, "PartyText") });
+            var thumbnails = (IList)Scripts.Get(confirmView, "_characterThumbnailViewNode");
+            for (var i = 0; i < units; i++)
+            {
+                thumbnails.Add(Child(confirm, "CharacterThumbnail" + i));
+            }
+            return confirm;
         }
 
         // A common popup of the given id, unless another area built it already.

@@ -37,6 +37,7 @@ namespace UI.Scripts.Route
         private Color _defaultFilterColor = new Color(0f, 0f, 0f, 0.6f);
 
         private readonly List<ShowingPopup> _showingPopups = new List<ShowingPopup>();
+        private readonly HashSet<PopupTransition> _closing = new HashSet<PopupTransition>();
         private readonly Dictionary<int, CommonPopupTransition> _commonPopupTransitions = new Dictionary<int, CommonPopupTransition>();
         private readonly Subject<bool> _onOpen = new Subject<bool>();
         private readonly Subject<Unit> _onClickBackFilter = new Subject<Unit>();
@@ -256,9 +257,12 @@ namespace UI.Scripts.Route
 
         public IEnumerator CloseAll()
         {
-            while (IsExistOpen())
+            // A popup already closing (one whose close asks for all to close) is left to that close.
+            var open = _showingPopups.FindLast(showing => !_closing.Contains(showing.PopupTransition));
+            while (open != null)
             {
-                yield return ClosePopup(GetTopTransition(), true);
+                yield return ClosePopup(open.PopupTransition, true);
+                open = _showingPopups.FindLast(showing => !_closing.Contains(showing.PopupTransition));
             }
         }
 
@@ -386,11 +390,17 @@ namespace UI.Scripts.Route
 
         private IEnumerator ClosePopup(PopupTransition transition, bool animate)
         {
+            // A popup's close runs once, even when the popup asks for its own close again.
+            if (!_closing.Add(transition))
+            {
+                yield break;
+            }
             var popup = transition.GetPopupInstance<Parts.Popup>();
             if (animate && popup != null)
             {
                 yield return popup.Close();
             }
+            _closing.Remove(transition);
             CloseWithoutAnimation(transition);
         }
 
