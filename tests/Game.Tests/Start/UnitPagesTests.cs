@@ -10,6 +10,8 @@ namespace Game.Tests.Start
     {
         private const string PARTY_MEMBER = "PageRouter/CharacterPartyView/QuestParty0/Prefab(Clone)/PartyMemberThumbnailNode";
         private const string SWAP_LIST = "PopupController/PartyCompositionSwapView/SlideListEViewNode/Prefab(Clone)/ScrollRect/Content/UnitStatus(Clone)";
+        private const string EVOLUTION_LIST = "PageRouter/CharacterEvolutionView/SlideListDNode/Prefab(Clone)/ScrollRect/Content/UnitThumbnail(Clone)";
+        private const string BREAK_LIMIT_LIST = "PageRouter/CharacterBreakLimitView/SlideListDNode/Prefab(Clone)/ScrollRect/Content/UnitThumbnail(Clone)";
         private const string SALE_LIST = "PageRouter/CharacterSaleView/SlideListDNode/Prefab(Clone)/ScrollRect/Content/UnitThumbnail(Clone)";
 
         [Fact]
@@ -74,6 +76,68 @@ namespace Game.Tests.Start
                 Assert.Single(user.Units, u => u.Level == 50);
                 Assert.Equal(110, user.CharacterCapacity);
                 Assert.Equal(300 - 50, user.FreeGem);
+            }
+        }
+    
+        [Fact]
+        public void APlayerEvolvesAUnitAtItsCapAfterOneWithTooFewStonesIsRefused()
+        {
+            using (var server = GameServerHost.StartNew())
+            {
+                var output = ProgramRun.FromTheHomePage(server,
+                    "--press", "PopupController/Information/CloseButton",
+                    "--press", "PageRouter/MyPageView/CharaButton",
+                    "--press", "PopupController/IndexChara/CharacterEvolutionButton",
+                    "--press", "PopupController/SubTutorialView/CloseButton",
+                    // The grade 3 Brina takes three stones, of the two held: the notice, and back.
+                    "--press", EVOLUTION_LIST + " 0/InputActionEventTrigger",
+                    "--press", "PageRouter/CharacterEvolutionView/DeterminationButton",
+                    "--press", "PopupController/CommonPopup/Button1",
+                    "--press", "PageRouter/CharacterEvolutionView/CancelButton",
+                    // The grade 1 Aster takes one.
+                    "--press", EVOLUTION_LIST + " 1/InputActionEventTrigger",
+                    "--press", "PageRouter/CharacterEvolutionView/DeterminationButton",
+                    "--press", "PopupController/CharacterEvolutionResultView/OkButton",
+                    "--frames", "100");
+
+                ProgramRun.InOrder(output, "[start] page: UnitEvolutionTransition", "[start] popup: CommonPopupTransition",
+                    "[start] popup: CharacterEvolutionResultTransition", "[start] popup: none");
+                var user = server.Store.Users.Single();
+                var aster = user.Units.Single(u => u.CharacterId == 101 && u.Id != user.Parties[1][0]);
+                Assert.Equal(new[] { 2, 1 }, new[] { aster.Grade, aster.Level });
+                Assert.Equal(3, user.Units.Single(u => u.CharacterId == 102 && u.Level == 50).Grade);
+                Assert.Equal(1, user.Items[3]);
+                Assert.Equal(5000 - 1000, user.Gold);
+            }
+        }
+
+        [Fact]
+        public void APlayerBreaksATopGradeUnitsLimitWithAUnitOfItsKind()
+        {
+            using (var server = GameServerHost.StartNew())
+            {
+                var output = ProgramRun.FromTheHomePage(server,
+                    "--press", "PopupController/Information/CloseButton",
+                    "--press", "PageRouter/MyPageView/CharaButton",
+                    "--press", "PopupController/IndexChara/CharacterBreakLimitButton",
+                    "--press", "PopupController/SubTutorialView/CloseButton",
+                    // The grade 7 Erwin, then the grade 6 one as its material, which asks for a confirmation.
+                    "--press", BREAK_LIMIT_LIST + " 0/InputActionEventTrigger",
+                    "--press", "PageRouter/CharacterBreakLimitView/SlideListLNode/Prefab(Clone)/CharacterThumbnailListViewNode/CharacterThumbnail(Clone)/InputActionEventTrigger",
+                    "--press", "PageRouter/CharacterBreakLimitView/DeterminationButton",
+                    "--press", "PageRouter/CharacterBreakLimitView/BreakLimitButton",
+                    "--press", "PopupController/CharacterGradeLockConfirmationOrganizationView/YesButton",
+                    "--press", "PopupController/CharacterBreakLimitResultView/OkButton",
+                    "--frames", "100");
+
+                ProgramRun.InOrder(output, "[start] page: CharacterBreakLimitTransition", "[start] popup: GradeLockConfirmationCharacterBreakLimitTransition",
+                    "[start] popup: UnitBreakLimitResultTransition", "[start] popup: none");
+                var user = server.Store.Users.Single();
+                var erwin = Assert.Single(user.Units, u => u.CharacterId == 105);
+                Assert.Equal(new[] { 7, 1 }, new[] { erwin.Grade, erwin.BreakLimit });
+                // One stone for a grade 6 material, and 500 gold a grade of it.
+                Assert.Equal(1, user.Items[3]);
+                Assert.Equal(5000 - 500 * 6, user.Gold);
             }
         }
     }
