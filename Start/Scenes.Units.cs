@@ -287,7 +287,8 @@ namespace Start
             // The skill list has a place for each skill category and each mana count.
             var skills = (Component)Scripts.Get(figures, "SkillListPrefab");
             UnitArrays(skills, UnitConst(skills, "SKILL_MANA_TEXT_MAX_COUNT"));
-            Add<ScrollRect>(Child(figures.gameObject, "ScrollRect"));
+            // The figures' list scrolls.
+            Add<ScrollRect>(figures.gameObject);
             NodeHolds(detailView, "_statusDetailSlideListBNode", "UI.Scripts.Parts.StatusDetailSlideListBView");
             NodeHolds(detailView, "_statusDetailSlideListCNode", "UI.Scripts.Parts.StatusDetailSlideListCView");
             Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.CharacterDetailATransition", detail);
@@ -348,6 +349,13 @@ namespace Start
             Wire(swapView, "PopupCanvas", "_popupAnimation");
             UnitStatusScroll(NodePart(swapView, "_slideListEViewNode", "UI.Scripts.Parts.SlideListEView"));
             Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.UnitChangeTransition", swap);
+            // The automatic formation: a toggle for each unit type, element and figure to go by; the
+            // party formed is shown in a common popup before the page takes it.
+            var auto = Prefab("AutoCompositionView", "UI.Scripts.SubPage.AutoCompositionView");
+            Wire(Get(auto, "UI.Scripts.SubPage.AutoCompositionView"), "PopupCanvas", "_popupAnimation");
+            Transition(popups, "UI.Scripts.PageTransitions.AutomaticOrganizationTransition", auto);
+            UnitCommonPopup(popups, UnitConst(partyView, "COMPLETE_RANDOM_ORGANIZATION_POPUP_ID"), null);
+
             // A second unit of a member's kind is refused with a notice, OK at PopupController/CommonPopup/Button1.
             UnitCommonPopup(popups, UnitConst(Scripts.Find("UI.Scripts.PageViewModels.Popup.SubPage.PartyCompositionSwapViewModel"), "DUPLICATE_CHARACTER_PARTY_POPUP_ID"), null);
         }

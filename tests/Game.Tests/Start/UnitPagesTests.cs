@@ -46,7 +46,7 @@ namespace Game.Tests.Start
         }
     
         [Fact]
-        public void APlayerSellsTwoUnitsThenBuysMoreUnitSlots()
+        public void APlayerSellsAHighGradeUnitAndOneAtLevel50()
         {
             using (var server = GameServerHost.StartNew())
             {
@@ -61,24 +61,53 @@ namespace Game.Tests.Start
                     "--press", "PageRouter/CharacterSaleView/SellButton",
                     "--press", "PopupController/CharacterGradeLockConfirmationOrganizationView/YesButton",
                     "--press", "PopupController/CommonPopup/Button1",
-                    // Then the page's plus button: ten more slots.
-                    "--press", "PageRouter/CharacterSaleView/PlusButtonCharacterNode/Prefab(Clone)/PlusButton",
-                    "--press", "PopupController/UnitFrameExpansionView/ExpendButton",
-                    "--press", "PopupController/CommonPopup/Button1",
                     "--frames", "100");
 
                 ProgramRun.InOrder(output, "[start] page: UnitSaleTransition", "[start] popup: GradeLockConfirmationUnitSaleTransition",
-                    "[start] popup: UnitFrameExtensionTransition", "[start] popup: CommonPopupTransition");
+                    "[start] popup: CommonPopupTransition", "[start] popup: none");
                 var user = server.Store.Users.Single();
                 // Rarity 5 at level 1 and rarity 3 at level 50, 100 gold a rarity and level.
                 Assert.Equal(5000 + 100 * 5 * 1 + 100 * 3 * 50, user.Gold);
                 Assert.Equal(5, user.Units.Count);
                 Assert.Single(user.Units, u => u.Level == 50);
+                Assert.Single(user.Units, u => u.CharacterId == 105);
+            }
+        }
+
+        [Fact]
+        public void APlayerOpensAUnitsDetailAndLocksItThenBuysMoreUnitSlots()
+        {
+            using (var server = GameServerHost.StartNew())
+            {
+                var output = ProgramRun.FromTheHomePage(server,
+                    "--press", "PopupController/Information/CloseButton",
+                    "--press", "PageRouter/MyPageView/CharaButton",
+                    "--press", "PopupController/IndexChara/CharacterListButton",
+                    // The first unit's detail, its battle version and whole body, and its lock.
+                    "--press", "PageRouter/CharacterListView/SlideListViewNode/Prefab(Clone)/ScrollRect/Content/UnitThumbnail(Clone) 0/InputActionEventTrigger",
+                    "--press", "PopupController/CharacterDetailAView/TransitionBattleVerButton",
+                    "--press", "PopupController/UnitDetailBattleVersionView/CloseButton",
+                    "--press", "PopupController/CharacterDetailAView/TransitionFullVerButton",
+                    "--press", "PopupController/SubPageUnitDetailWholeBodyVerView/CloseButton",
+                    "--press", "PopupController/CharacterDetailAView/LockToggle",
+                    "--press", "PopupController/CharacterDetailAView/CloseButton",
+                    // Then the list's plus button: ten more slots.
+                    "--press", "PageRouter/CharacterListView/PlusButtonViewNode/Prefab(Clone)/PlusButton",
+                    "--press", "PopupController/UnitFrameExpansionView/ExpendButton",
+                    "--press", "PopupController/CommonPopup/Button1",
+                    "--frames", "100");
+
+                ProgramRun.InOrder(output, "[start] popup: CharacterDetailATransition", "[start] popup: SubPageCharacterDetailBattleVersionTransition",
+                    "[start] popup: SubPageUnitDetailWholeBodyVerTransition", "[start] popup: CharacterDetailATransition",
+                    "[start] popup: UnitFrameExtensionTransition", "[start] popup: CommonPopupTransition");
+                var user = server.Store.Users.Single();
+                // The list's first unit (Corin, in the default order) is the one locked.
+                Assert.Equal(103, Assert.Single(user.Units, u => u.Locked).CharacterId);
                 Assert.Equal(110, user.CharacterCapacity);
                 Assert.Equal(300 - 50, user.FreeGem);
             }
         }
-    
+
         [Fact]
         public void APlayerEvolvesAUnitAtItsCapAfterOneWithTooFewStonesIsRefused()
         {
@@ -138,6 +167,33 @@ namespace Game.Tests.Start
                 // One stone for a grade 6 material, and 500 gold a grade of it.
                 Assert.Equal(1, user.Items[3]);
                 Assert.Equal(5000 - 500 * 6, user.Gold);
+            }
+        }
+    
+        [Fact]
+        public void APlayerFormsAPartyAutomaticallyByAttack()
+        {
+            using (var server = GameServerHost.StartNew())
+            {
+                var output = ProgramRun.FromTheHomePage(server,
+                    "--press", "PopupController/Information/CloseButton",
+                    "--press", "PageRouter/MyPageView/CharaButton",
+                    "--press", "PopupController/IndexChara/CharacterPartyButton",
+                    "--press", "PopupController/SubTutorialView/CloseButton",
+                    "--press", "PageRouter/CharacterPartyView/AutoCompositonButton",
+                    "--press", "PopupController/AutoCompositionView/AutoCompositionStatusParameterView/StatusParameterTypeAttackToggle",
+                    "--press", "PopupController/AutoCompositionView/DeterminationButton",
+                    "--press", "PopupController/CommonPopup/Button1",
+                    "--frames", "100");
+
+                ProgramRun.InOrder(output, "[start] popup: AutomaticOrganizationTransition", "[start] popup: CommonPopupTransition",
+                    "[start] popup: none");
+                var user = server.Store.Users.Single();
+                var members = user.Parties[1].Where(id => id != 0).Select(id => user.Units.Single(u => u.Id == id)).ToList();
+                // The strongest unit of each kind the player holds, the strongest of all leading.
+                var attack = new System.Func<GameServer.OwnedUnit, uint>(u => GameServer.Models.Stat(server.Store.Master.Character(u.CharacterId).Attack, u));
+                var best = user.Units.GroupBy(u => u.CharacterId).Select(g => g.OrderByDescending(attack).First()).OrderByDescending(attack).ToList();
+                Assert.Equal(best.Select(u => u.Id), members.Select(u => u.Id));
             }
         }
     }

@@ -291,6 +291,13 @@ namespace UnityEngine
 
         public Component GetComponentInChildren(Type type, bool includeInactive)
         {
+            // The object it is called on is searched whether active or not, as Unity does; its
+            // children only when active, unless asked.
+            var own = IsDestroyed ? null : GetComponent(type);
+            if (own != null)
+            {
+                return own;
+            }
             foreach (var go in Subtree(includeInactive))
             {
                 var c = go.GetComponent(type);
