@@ -11,7 +11,8 @@ namespace Start
     /// <summary>
     /// Units, reached from the home page's unit button (MyPageView._charaButton, pressed at
     /// PageRouter/MyPageView/CharaButton): the unit menu, the unit list with its sort and filter,
-    /// and the enhance page with its sub-tutorial and result.
+    /// the enhance page with its sub-tutorial and result, the party page with a member's swap and the
+    /// automatic formation, a unit's detail, the sale, more unit slots, the evolution and the limit break.
     /// </summary>
     public static partial class Scenes
     {
@@ -31,7 +32,7 @@ namespace Start
 
         private const string UNIT_EVOLUTION_RESULT_VIEW = "UI.Scripts.SubPage.View.CharacterEvolutionResultView";
 
-        // The confirmation's and the result's places for materials.
+        // The places for materials on a growth's confirmation and result.
         private const int UNIT_EVOLUTION_MATERIALS = 4;
 
         private const string UNIT_BREAK_LIMIT_VIEW = "UI.Scripts.Page.Character.CharacterBreakLimitView";
@@ -123,188 +124,6 @@ namespace Start
             BuildUnitBreakLimit(router, popups);
         }
 
-        // The limit break: a top-grade unit chosen from the list, its detail with the units of its
-        // kind that can be used up and the materials it takes, then the result with the new cap.
-        private static void BuildUnitBreakLimit(GameObject router, GameObject popups)
-        {
-            // The page's two sides, which the view requires beside it.
-            var breakLimit = Prefab("CharacterBreakLimitView", "UI.Scripts.Page.Character.CharacterBreakLimitSelectView",
-                "UI.Scripts.Page.Character.CharacterBreakLimitDetailView", UNIT_BREAK_LIMIT_VIEW);
-            var breakLimitView = Get(breakLimit, UNIT_BREAK_LIMIT_VIEW);
-            if (breakLimitView == null)
-            {
-                return;
-            }
-            Wire(breakLimitView, "_animator");
-            UnitCategoryPlate(breakLimitView, "_categoryPlate");
-            NodeHolds(breakLimitView, "_havePointPartsNode", "UI.Scripts.Parts.HavePointHeaderGoldView");
-            var select = Get(breakLimit, "UI.Scripts.Page.Character.CharacterBreakLimitSelectView");
-            NodeHolds(select, "_plusButtonCharacterNode", "UI.Scripts.Parts.PlusButtonView");
-            UnitThumbnailScroll(NodePart(select, "_slideListDNode", "UI.Scripts.Parts.SlideListDView"));
-            var detail = Get(breakLimit, "UI.Scripts.Page.Character.CharacterBreakLimitDetailView");
-            NodeHolds(detail, "_slideListLNode", "UI.Scripts.Parts.SlideListLView");
-            NodeHolds(detail, "_characterThumbnailNode", "UI.Scripts.Parts.CommonUnitThumbnail");
-            for (var i = 0; i < UNIT_EVOLUTION_MATERIALS; i++)
-            {
-                var node = Add(Child(breakLimit, "BreakLimitItem" + i), "UI.Scripts.Utils.NodeFactory");
-                Add((GameObject)Scripts.Get(node, "Prefab"), "UI.Scripts.Parts.CommonItemThumbnail");
-                ((IList)Scripts.Get(detail, "_commonItemThumbnailNodeList")).Add(node);
-                foreach (var list in new[] { "_enoughEvolutionItemAmountTextList", "_lackEvolutionItemAmountTextList", "_needEvolutionItemAmountTextList", "_slashTextList" })
-                {
-                    ((IList)Scripts.Get(detail, list)).Add(Add<Text>(Child(breakLimit, char.ToUpperInvariant(list[1]) + list.Substring(2, list.Length - 6) + i)));
-                }
-            }
-            Transition(router, "UI.Scripts.PageTransitions.Unit.CharacterBreakLimitTransition", breakLimit);
-            // Too few materials or too little gold, OK at PopupController/CommonPopup/Button1.
-            var detailModel = Scripts.Find("UI.Scripts.PageViewModels.Character.BreakLimit.BreakLimitCharacterDetailViewModel");
-            UnitCommonPopup(popups, UnitConst(detailModel, "NOT_ENOUGH_MATERIAL_POPUP"), null);
-            UnitCommonPopup(popups, UnitConst(detailModel, "NOT_ENOUGH_GOLD_POPUP"), null);
-            // A high-grade material asks first.
-            Transition(popups, "UI.Scripts.PageTransitions.Unit.GradeLockConfirmationCharacterBreakLimitTransition", UnitGradeLockConfirmation(1));
-
-            var result = Prefab("CharacterBreakLimitResultView", UNIT_BREAK_LIMIT_RESULT_VIEW);
-            var resultView = Get(result, UNIT_BREAK_LIMIT_RESULT_VIEW);
-            Wire(resultView, "PopupCanvas", "_popupAnimation");
-            Add<Animator>(result);
-            for (var i = 0; i < UNIT_EVOLUTION_MATERIALS; i++)
-            {
-                ((IList)Scripts.Get(resultView, "_materialThumbnailImageList")).Add(Add<Image>(Child(result, "MaterialThumbnail" + i + "/Image")));
-            }
-            Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.UnitBreakLimitResultTransition", result);
-        }
-
-        // The evolution: a unit chosen from the list, its confirmation with the materials it takes
-        // and the figures after, then the result with the new grade's star.
-        private static void BuildUnitEvolution(GameObject router, GameObject popups)
-        {
-            // The page's two sides, which the view requires beside it.
-            var evolution = Prefab("CharacterEvolutionView", "UI.Scripts.Page.Character.CharacterEvolutionSelectView",
-                "UI.Scripts.Page.Character.CharacterEvolutionConfirmView", UNIT_EVOLUTION_VIEW);
-            var evolutionView = Get(evolution, UNIT_EVOLUTION_VIEW);
-            if (evolutionView == null)
-            {
-                return;
-            }
-            Wire(evolutionView, "_animator");
-            UnitCategoryPlate(evolutionView, "_categoryPlateNode");
-            NodeHolds(evolutionView, "_havePointPartsNode", "UI.Scripts.Parts.HavePointHeaderGoldView");
-            var select = Get(evolution, "UI.Scripts.Page.Character.CharacterEvolutionSelectView");
-            NodeHolds(select, "_plusButtonCharacterNode", "UI.Scripts.Parts.PlusButtonView");
-            UnitThumbnailScroll(NodePart(select, "_slideListDNode", "UI.Scripts.Parts.SlideListDView"));
-            var confirm = Get(evolution, "UI.Scripts.Page.Character.CharacterEvolutionConfirmView");
-            var after = NodePart(confirm, "_slideListRNode", "UI.Scripts.Parts.SlideListRView");
-            var skills = (Component)Scripts.Get(after, "_skillListView");
-            UnitArrays(skills, UnitConst(skills, "SKILL_MANA_TEXT_MAX_COUNT"));
-            for (var i = 0; i < UNIT_EVOLUTION_MATERIALS; i++)
-            {
-                var node = Add(Child(evolution, "EvolutionItem" + i), "UI.Scripts.Utils.NodeFactory");
-                Add((GameObject)Scripts.Get(node, "Prefab"), "UI.Scripts.Parts.CommonItemThumbnail");
-                ((IList)Scripts.Get(confirm, "_commonItemThumbnailNodeList")).Add(node);
-                ((IList)Scripts.Get(confirm, "_enoughEvolutionItemAmountTextList")).Add(Add<Text>(Child(evolution, "EnoughEvolutionItemAmountText" + i)));
-                ((IList)Scripts.Get(confirm, "_lackEvolutionItemAmountTextList")).Add(Add<Text>(Child(evolution, "LackEvolutionItemAmountText" + i)));
-                ((IList)Scripts.Get(confirm, "_needEvolutionItemAmountTextList")).Add(Add<Text>(Child(evolution, "NeedEvolutionItemAmountText" + i)));
-            }
-            Transition(router, "UI.Scripts.PageTransitions.Unit.UnitEvolutionTransition", evolution);
-            // Too few materials, OK at PopupController/CommonPopup/Button1.
-            UnitCommonPopup(popups, UnitConst(Scripts.Find("UI.Scripts.PageViewModels.Character.Evolution.CharacterEvolutionConfirmViewModel"), "NOT_ENOUGH_EVOLUTION_MATERIAL_POPUP_ID"), null);
-
-            var result = Prefab("CharacterEvolutionResultView", UNIT_EVOLUTION_RESULT_VIEW);
-            var resultView = Get(result, UNIT_EVOLUTION_RESULT_VIEW);
-            Wire(resultView, "PopupCanvas");
-            Add<Animator>(result);
-            // A star for each grade from the second, a thumbnail in a slot for each material.
-            var grades = UnitConst(resultView, "MAXIMUM_GRADE") - UnitConst(resultView, "GRADE_OFFSET") + 1;
-            for (var i = 0; i < grades; i++)
-            {
-                var node = Add(Child(result, "GradeStar" + i), "UI.Scripts.Utils.NodeFactory");
-                Add((GameObject)Scripts.Get(node, "Prefab"), "UI.Scripts.Parts.EvolutionResultStarImage");
-                ((IList)Scripts.Get(resultView, "_gradeStarIconList")).Add(node);
-            }
-            for (var i = 0; i < UNIT_EVOLUTION_MATERIALS; i++)
-            {
-                ((IList)Scripts.Get(resultView, "_materialThumbnailImageList")).Add(Add<Image>(Child(result, "MaterialThumbnail" + i + "/Image")));
-            }
-            Transition(popups, "UI.Scripts.PageTransitions.Unit.CharacterEvolutionResultTransition", result);
-        }
-
-        // More unit slots for paid currency, from a unit page's plus button: the cost, the slots
-        // before and after, the currency held; what the expansion answers opens a common popup.
-        private static void BuildUnitFrameExtension(GameObject popups)
-        {
-            var extension = Prefab("UnitFrameExpansionView", UNIT_FRAME_EXPANSION_VIEW);
-            var extensionView = Get(extension, UNIT_FRAME_EXPANSION_VIEW);
-            if (extensionView == null)
-            {
-                return;
-            }
-            Wire(extensionView, "PopupCanvas", "_popupAnimation");
-            NodeHolds(extensionView, "_itemListPartNode", "UI.Scripts.Parts.ItemListNodeLargeView");
-            Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.UnitFrameExtensionTransition", extension);
-            // Expanded, or too little currency (its second button goes to the shop); OK at PopupController/CommonPopup/Button1.
-            UnitCommonPopup(popups, UnitConst(Scripts.Find("UI.Scripts.PageViewModels.Common.UnitFrameExpansionViewModel"), "EXPANDED_SUCCESS_POPUP_ID"), null);
-            UnitCommonPopup(popups, UnitConst(extensionView, "NOT_ENOUGH_CURRENCIES_POPUP_ID"), null);
-        }
-
-        // The sale: the owned units to choose from, a slot for each chosen one, the gold they bring,
-        // and the confirmation of a locked, high-grade or party unit.
-        private static void BuildUnitSale(GameObject router, GameObject popups)
-        {
-            var sale = Prefab("CharacterSaleView", UNIT_SALE_VIEW);
-            var saleView = Get(sale, UNIT_SALE_VIEW);
-            if (saleView == null)
-            {
-                return;
-            }
-            Wire(saleView, "_animator");
-            UnitCategoryPlate(saleView, "_categoryPlate");
-            NodeHolds(saleView, "_havePointGoldPartsNode", "UI.Scripts.Parts.HavePointHeaderGoldView");
-            NodeHolds(saleView, "_havePointSubCurrencyPartsNode", "UI.Scripts.Parts.HavePointHeaderSubCurrencyView");
-            NodeHolds(saleView, "_plusButtonCharacterNode", "UI.Scripts.Parts.PlusButtonView");
-            UnitThumbnailScroll(NodePart(saleView, "_slideListDNode", "UI.Scripts.Parts.SlideListDView"));
-            var maxSelected = UnitConst(Scripts.Find("UI.Scripts.PageViewModels.Character.Sale.CharacterSaleViewModel"), "MAXIMAM_SELECT_CHARACTER");
-            var selected = (IList)Scripts.Get(saleView, "_selectedSellThumbnailNodeList");
-            for (var i = 0; i < maxSelected; i++)
-            {
-                var node = Add(Child(sale, "SelectedSellThumbnail" + i), "UI.Scripts.Utils.NodeFactory");
-                Add((GameObject)Scripts.Get(node, "Prefab"), "UI.Scripts.Parts.CommonUnitThumbnail");
-                selected.Add(node);
-            }
-            Transition(router, "UI.Scripts.PageTransitions.Unit.UnitSaleTransition", sale);
-
-            Transition(popups, "UI.Scripts.PageTransitions.Unit.GradeLockConfirmationUnitSaleTransition", UnitGradeLockConfirmation(maxSelected));
-            // What was sold, OK at PopupController/CommonPopup/Button1.
-            UnitCommonPopup(popups, UnitConst(Scripts.Find("Program.Scripts.Domains.Character.Sale.CharacterSaleStateStore"), "SUCCESS_SELL_POPUP_ID"), null);
-        }
-
-        // A unit's detail (a thumbnail's tap or long press): its figures on three slide lists, its
-        // battle version and its whole body.
-        private static void BuildUnitDetail(GameObject popups)
-        {
-            var detail = Prefab("CharacterDetailAView", "UI.Scripts.Parts.CharacterDetailAView");
-            var detailView = Get(detail, "UI.Scripts.Parts.CharacterDetailAView");
-            Wire(detailView, "PopupCanvas", "_openCloseAnimator");
-            var figures = NodePart(detailView, "_statusDetailSlideListANode", "UI.Scripts.Parts.StatusDetailSlideListAView");
-            // The skill list has a place for each skill category and each mana count.
-            var skills = (Component)Scripts.Get(figures, "SkillListPrefab");
-            UnitArrays(skills, UnitConst(skills, "SKILL_MANA_TEXT_MAX_COUNT"));
-            // The figures' list scrolls.
-            Add<ScrollRect>(figures.gameObject);
-            NodeHolds(detailView, "_statusDetailSlideListBNode", "UI.Scripts.Parts.StatusDetailSlideListBView");
-            NodeHolds(detailView, "_statusDetailSlideListCNode", "UI.Scripts.Parts.StatusDetailSlideListCView");
-            Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.CharacterDetailATransition", detail);
-
-            var battle = Prefab("UnitDetailBattleVersionView", "UI.Scripts.Popup.UnitDetailBattleVersionView");
-            Wire(Get(battle, "UI.Scripts.Popup.UnitDetailBattleVersionView"), "PopupCanvas", "OpenCloseAnimator");
-            // The view finds its canvas and the avatar's place by path.
-            Add<Canvas>(Child(battle, "Canvas"));
-            Add<MeshRenderer>(Child(battle, "Canvas/SDCharaAnimationNode/SpriteStudioDisplay"));
-            Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.SubPageCharacterDetailBattleVersionTransition", battle);
-
-            var wholeBody = Prefab("SubPageUnitDetailWholeBodyVerView", "UI.Scripts.PageViewModels.Popup.SubPage.SubPageUnitDetailWholeBodyVerView");
-            Wire(Get(wholeBody, "UI.Scripts.PageViewModels.Popup.SubPage.SubPageUnitDetailWholeBodyVerView"), "PopupCanvas", "_openCloseAnimator");
-            Transition(popups, "UI.Scripts.PageTransitions.UnitDetail.SubPageUnitDetailWholeBodyVerTransition", wholeBody);
-        }
-
         // The party page: the quest parties on a picker (a slot of members for each), the arena's
         // party, the party picker's parts, and the swap of a member from the owned units.
         private static void BuildUnitParty(GameObject router, GameObject popups)
@@ -358,6 +177,189 @@ namespace Start
 
             // A second unit of a member's kind is refused with a notice, OK at PopupController/CommonPopup/Button1.
             UnitCommonPopup(popups, UnitConst(Scripts.Find("UI.Scripts.PageViewModels.Popup.SubPage.PartyCompositionSwapViewModel"), "DUPLICATE_CHARACTER_PARTY_POPUP_ID"), null);
+        }
+
+        // A unit's detail (a thumbnail's tap or long press): its figures on three slide lists, its
+        // battle version and its whole body.
+        private static void BuildUnitDetail(GameObject popups)
+        {
+            var detail = Prefab("CharacterDetailAView", "UI.Scripts.Parts.CharacterDetailAView");
+            var detailView = Get(detail, "UI.Scripts.Parts.CharacterDetailAView");
+            Wire(detailView, "PopupCanvas", "_openCloseAnimator");
+            var figures = NodePart(detailView, "_statusDetailSlideListANode", "UI.Scripts.Parts.StatusDetailSlideListAView");
+            // The skill list has a place for each skill category and each mana count.
+            var skills = (Component)Scripts.Get(figures, "SkillListPrefab");
+            UnitArrays(skills, UnitConst(skills, "SKILL_MANA_TEXT_MAX_COUNT"));
+            // The figures' list scrolls.
+            Add<ScrollRect>(figures.gameObject);
+            NodeHolds(detailView, "_statusDetailSlideListBNode", "UI.Scripts.Parts.StatusDetailSlideListBView");
+            NodeHolds(detailView, "_statusDetailSlideListCNode", "UI.Scripts.Parts.StatusDetailSlideListCView");
+            Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.CharacterDetailATransition", detail);
+
+            var battle = Prefab("UnitDetailBattleVersionView", "UI.Scripts.Popup.UnitDetailBattleVersionView");
+            Wire(Get(battle, "UI.Scripts.Popup.UnitDetailBattleVersionView"), "PopupCanvas", "OpenCloseAnimator");
+            // The view finds its canvas and the avatar's place by path.
+            Add<Canvas>(Child(battle, "Canvas"));
+            Add<MeshRenderer>(Child(battle, "Canvas/SDCharaAnimationNode/SpriteStudioDisplay"));
+            Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.SubPageCharacterDetailBattleVersionTransition", battle);
+
+            var wholeBody = Prefab("SubPageUnitDetailWholeBodyVerView", "UI.Scripts.PageViewModels.Popup.SubPage.SubPageUnitDetailWholeBodyVerView");
+            Wire(Get(wholeBody, "UI.Scripts.PageViewModels.Popup.SubPage.SubPageUnitDetailWholeBodyVerView"), "PopupCanvas", "_openCloseAnimator");
+            Transition(popups, "UI.Scripts.PageTransitions.UnitDetail.SubPageUnitDetailWholeBodyVerTransition", wholeBody);
+        }
+
+        // The sale: the owned units to choose from, a slot for each chosen one, the gold they bring,
+        // and the confirmation of a locked, high-grade or party unit.
+        private static void BuildUnitSale(GameObject router, GameObject popups)
+        {
+            var sale = Prefab("CharacterSaleView", UNIT_SALE_VIEW);
+            var saleView = Get(sale, UNIT_SALE_VIEW);
+            if (saleView == null)
+            {
+                return;
+            }
+            Wire(saleView, "_animator");
+            UnitCategoryPlate(saleView, "_categoryPlate");
+            NodeHolds(saleView, "_havePointGoldPartsNode", "UI.Scripts.Parts.HavePointHeaderGoldView");
+            NodeHolds(saleView, "_havePointSubCurrencyPartsNode", "UI.Scripts.Parts.HavePointHeaderSubCurrencyView");
+            NodeHolds(saleView, "_plusButtonCharacterNode", "UI.Scripts.Parts.PlusButtonView");
+            UnitThumbnailScroll(NodePart(saleView, "_slideListDNode", "UI.Scripts.Parts.SlideListDView"));
+            var maxSelected = UnitConst(Scripts.Find("UI.Scripts.PageViewModels.Character.Sale.CharacterSaleViewModel"), "MAXIMAM_SELECT_CHARACTER");
+            var selected = (IList)Scripts.Get(saleView, "_selectedSellThumbnailNodeList");
+            for (var i = 0; i < maxSelected; i++)
+            {
+                var node = Add(Child(sale, "SelectedSellThumbnail" + i), "UI.Scripts.Utils.NodeFactory");
+                Add((GameObject)Scripts.Get(node, "Prefab"), "UI.Scripts.Parts.CommonUnitThumbnail");
+                selected.Add(node);
+            }
+            Transition(router, "UI.Scripts.PageTransitions.Unit.UnitSaleTransition", sale);
+
+            Transition(popups, "UI.Scripts.PageTransitions.Unit.GradeLockConfirmationUnitSaleTransition", UnitGradeLockConfirmation(maxSelected));
+            // What was sold, OK at PopupController/CommonPopup/Button1.
+            UnitCommonPopup(popups, UnitConst(Scripts.Find("Program.Scripts.Domains.Character.Sale.CharacterSaleStateStore"), "SUCCESS_SELL_POPUP_ID"), null);
+        }
+
+        // More unit slots for paid currency, from a unit page's plus button: the cost, the slots
+        // before and after, the currency held; what the expansion answers opens a common popup.
+        private static void BuildUnitFrameExtension(GameObject popups)
+        {
+            var extension = Prefab("UnitFrameExpansionView", UNIT_FRAME_EXPANSION_VIEW);
+            var extensionView = Get(extension, UNIT_FRAME_EXPANSION_VIEW);
+            if (extensionView == null)
+            {
+                return;
+            }
+            Wire(extensionView, "PopupCanvas", "_popupAnimation");
+            NodeHolds(extensionView, "_itemListPartNode", "UI.Scripts.Parts.ItemListNodeLargeView");
+            Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.UnitFrameExtensionTransition", extension);
+            // Expanded, or too little currency (its second button goes to the shop); OK at PopupController/CommonPopup/Button1.
+            UnitCommonPopup(popups, UnitConst(Scripts.Find("UI.Scripts.PageViewModels.Common.UnitFrameExpansionViewModel"), "EXPANDED_SUCCESS_POPUP_ID"), null);
+            UnitCommonPopup(popups, UnitConst(extensionView, "NOT_ENOUGH_CURRENCIES_POPUP_ID"), null);
+        }
+
+        // The evolution: a unit chosen from the list, its confirmation with the materials it takes
+        // and the figures after, then the result with the new grade's star.
+        private static void BuildUnitEvolution(GameObject router, GameObject popups)
+        {
+            // The page's two sides, which the view requires beside it.
+            var evolution = Prefab("CharacterEvolutionView", "UI.Scripts.Page.Character.CharacterEvolutionSelectView",
+                "UI.Scripts.Page.Character.CharacterEvolutionConfirmView", UNIT_EVOLUTION_VIEW);
+            var evolutionView = Get(evolution, UNIT_EVOLUTION_VIEW);
+            if (evolutionView == null)
+            {
+                return;
+            }
+            Wire(evolutionView, "_animator");
+            UnitCategoryPlate(evolutionView, "_categoryPlateNode");
+            NodeHolds(evolutionView, "_havePointPartsNode", "UI.Scripts.Parts.HavePointHeaderGoldView");
+            var select = Get(evolution, "UI.Scripts.Page.Character.CharacterEvolutionSelectView");
+            NodeHolds(select, "_plusButtonCharacterNode", "UI.Scripts.Parts.PlusButtonView");
+            UnitThumbnailScroll(NodePart(select, "_slideListDNode", "UI.Scripts.Parts.SlideListDView"));
+            var confirm = Get(evolution, "UI.Scripts.Page.Character.CharacterEvolutionConfirmView");
+            var after = NodePart(confirm, "_slideListRNode", "UI.Scripts.Parts.SlideListRView");
+            var skills = (Component)Scripts.Get(after, "_skillListView");
+            UnitArrays(skills, UnitConst(skills, "SKILL_MANA_TEXT_MAX_COUNT"));
+            UnitMaterialPlaces(confirm, "_enoughEvolutionItemAmountTextList", "_lackEvolutionItemAmountTextList", "_needEvolutionItemAmountTextList");
+            Transition(router, "UI.Scripts.PageTransitions.Unit.UnitEvolutionTransition", evolution);
+            // Too few materials, OK at PopupController/CommonPopup/Button1.
+            UnitCommonPopup(popups, UnitConst(Scripts.Find("UI.Scripts.PageViewModels.Character.Evolution.CharacterEvolutionConfirmViewModel"), "NOT_ENOUGH_EVOLUTION_MATERIAL_POPUP_ID"), null);
+
+            var result = Prefab("CharacterEvolutionResultView", UNIT_EVOLUTION_RESULT_VIEW);
+            var resultView = Get(result, UNIT_EVOLUTION_RESULT_VIEW);
+            Wire(resultView, "PopupCanvas");
+            Add<Animator>(result);
+            // A star for each grade from the second, a thumbnail in a slot for each material.
+            var grades = UnitConst(resultView, "MAXIMUM_GRADE") - UnitConst(resultView, "GRADE_OFFSET") + 1;
+            for (var i = 0; i < grades; i++)
+            {
+                var node = Add(Child(result, "GradeStar" + i), "UI.Scripts.Utils.NodeFactory");
+                Add((GameObject)Scripts.Get(node, "Prefab"), "UI.Scripts.Parts.EvolutionResultStarImage");
+                ((IList)Scripts.Get(resultView, "_gradeStarIconList")).Add(node);
+            }
+            for (var i = 0; i < UNIT_EVOLUTION_MATERIALS; i++)
+            {
+                ((IList)Scripts.Get(resultView, "_materialThumbnailImageList")).Add(Add<Image>(Child(result, "MaterialThumbnail" + i + "/Image")));
+            }
+            Transition(popups, "UI.Scripts.PageTransitions.Unit.CharacterEvolutionResultTransition", result);
+        }
+
+        // The limit break: a top-grade unit chosen from the list, its detail with the units of its
+        // kind that can be used up and the materials it takes, then the result with the new cap.
+        private static void BuildUnitBreakLimit(GameObject router, GameObject popups)
+        {
+            // The page's two sides, which the view requires beside it.
+            var breakLimit = Prefab("CharacterBreakLimitView", "UI.Scripts.Page.Character.CharacterBreakLimitSelectView",
+                "UI.Scripts.Page.Character.CharacterBreakLimitDetailView", UNIT_BREAK_LIMIT_VIEW);
+            var breakLimitView = Get(breakLimit, UNIT_BREAK_LIMIT_VIEW);
+            if (breakLimitView == null)
+            {
+                return;
+            }
+            Wire(breakLimitView, "_animator");
+            UnitCategoryPlate(breakLimitView, "_categoryPlate");
+            NodeHolds(breakLimitView, "_havePointPartsNode", "UI.Scripts.Parts.HavePointHeaderGoldView");
+            var select = Get(breakLimit, "UI.Scripts.Page.Character.CharacterBreakLimitSelectView");
+            NodeHolds(select, "_plusButtonCharacterNode", "UI.Scripts.Parts.PlusButtonView");
+            UnitThumbnailScroll(NodePart(select, "_slideListDNode", "UI.Scripts.Parts.SlideListDView"));
+            var detail = Get(breakLimit, "UI.Scripts.Page.Character.CharacterBreakLimitDetailView");
+            NodeHolds(detail, "_slideListLNode", "UI.Scripts.Parts.SlideListLView");
+            NodeHolds(detail, "_characterThumbnailNode", "UI.Scripts.Parts.CommonUnitThumbnail");
+            UnitMaterialPlaces(detail, "_enoughEvolutionItemAmountTextList", "_lackEvolutionItemAmountTextList", "_needEvolutionItemAmountTextList", "_slashTextList");
+            Transition(router, "UI.Scripts.PageTransitions.Unit.CharacterBreakLimitTransition", breakLimit);
+            // Too few materials or too little gold, OK at PopupController/CommonPopup/Button1.
+            var detailModel = Scripts.Find("UI.Scripts.PageViewModels.Character.BreakLimit.BreakLimitCharacterDetailViewModel");
+            UnitCommonPopup(popups, UnitConst(detailModel, "NOT_ENOUGH_MATERIAL_POPUP"), null);
+            UnitCommonPopup(popups, UnitConst(detailModel, "NOT_ENOUGH_GOLD_POPUP"), null);
+            // A high-grade material asks first.
+            Transition(popups, "UI.Scripts.PageTransitions.Unit.GradeLockConfirmationCharacterBreakLimitTransition", UnitGradeLockConfirmation(1));
+
+            var result = Prefab("CharacterBreakLimitResultView", UNIT_BREAK_LIMIT_RESULT_VIEW);
+            var resultView = Get(result, UNIT_BREAK_LIMIT_RESULT_VIEW);
+            Wire(resultView, "PopupCanvas", "_popupAnimation");
+            Add<Animator>(result);
+            for (var i = 0; i < UNIT_EVOLUTION_MATERIALS; i++)
+            {
+                ((IList)Scripts.Get(resultView, "_materialThumbnailImageList")).Add(Add<Image>(Child(result, "MaterialThumbnail" + i + "/Image")));
+            }
+            Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.UnitBreakLimitResultTransition", result);
+        }
+
+        // A place for each material a growth takes: its item's thumbnail and its texts (amount held,
+        // too few, needed), children named for the list and the place ("_needEvolutionItemAmountTextList"
+        // -> NeedEvolutionItemAmountText0).
+        private static void UnitMaterialPlaces(Component view, params string[] textLists)
+        {
+            for (var i = 0; i < UNIT_EVOLUTION_MATERIALS; i++)
+            {
+                var node = Add(Child(view.gameObject, "MaterialItem" + i), "UI.Scripts.Utils.NodeFactory");
+                Add((GameObject)Scripts.Get(node, "Prefab"), "UI.Scripts.Parts.CommonItemThumbnail");
+                ((IList)Scripts.Get(view, "_commonItemThumbnailNodeList")).Add(node);
+                foreach (var list in textLists)
+                {
+                    var name = char.ToUpperInvariant(list[1]) + list.Substring(2, list.Length - 2 - "List".Length) + i;
+                    ((IList)Scripts.Get(view, list)).Add(Add<Text>(Child(view.gameObject, name)));
+                }
+            }
         }
 
         // Each array of objects on the script gets as many as given, children named for the field
