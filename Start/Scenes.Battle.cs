@@ -272,11 +272,11 @@ namespace Start
         }
 
         /// <summary>
-        /// A unit's battle avatar prefab, named after its resource id.
+        /// A unit's battle avatar prefab, named after its resource id (its billboard faces the camera).
         /// </summary>
         public static GameObject Avatar(string resourceId)
         {
-            var avatar = Prefab(resourceId, AVATAR);
+            var avatar = Prefab(resourceId, AVATAR, "BattleStage.Scripts.Effect.Character_BillBoard");
             var script = Get(avatar, AVATAR);
             // One blank SpriteStudio animation for each type the battle plays, named for its type.
             var roots = (IList)Scripts.Get(script, "_animationRootList");

@@ -137,6 +137,16 @@ namespace GameServer
             user.PartnerUnitId = user.Units.Count > 0 ? user.Units[0].Id : 0;
             user.ClearedQuests.UnionWith(start.ClearedQuests ?? new List<int>());
             user.ArenaPoints = start.ArenaPoints;
+            foreach (var grown in start.GrownUnits ?? new List<GrownUnit>())
+            {
+                var unit = AddUnit(user, grown.Id);
+                if (grown.Grade > 0) unit.Grade = grown.Grade;
+                if (grown.Level > 0)
+                {
+                    unit.Level = grown.Level;
+                    unit.Experience = Models.LevelThreshold(grown.Level);
+                }
+            }
             foreach (var present in start.Presents)
             {
                 user.Presents.Add(new PresentEntry
