@@ -58,6 +58,18 @@ namespace Start
             }
             Transition(popups, "UI.Scripts.PageTransitions.Present.SubPageFirstAvailableCharaTransition", firstUnit);
 
+            // What a ticket gave (a unit, equipment or an item), one popup each: a tap on the popup
+            // closes it once its show is over.
+            foreach (var kind in new[] { "Character", "Equipment", "Item" })
+            {
+                var typeName = "UI.Scripts.SubPage.LotteryTicket.LotteryTicketGet" + kind + "View";
+                var got = Prefab("LotteryTicketGet" + kind + "View", typeName);
+                var gotView = Get(got, typeName);
+                Wire(gotView, "_popupAnimation", "_animator");
+                Replace(gotView, "_clickTrigger", Add<ObservablePointerClickTrigger>(got));
+                Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.SubPageLotteryTicketGet" + kind + "Transition", got);
+            }
+
             // The missions: a tab each for daily, weekly and beginner missions, each a list of cards.
             var mission = Prefab("MissionListView", MISSION_LIST_VIEW);
             var missionView = Get(mission, MISSION_LIST_VIEW);

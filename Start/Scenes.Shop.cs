@@ -18,9 +18,13 @@ namespace Start
         private const string SHOP_PURCHASE_CONFIRMATION_VIEW = "UI.Scripts.SubPage.Shop.PurchaseConfirmationView";
         private const string SHOP_MAIN_CURRENCY_PURCHASE_VIEW = "UI.Scripts.SubPage.Shop.ShopMainCurrencyPurchaseView";
         private const string SHOP_AGE_VERIFICATION_VIEW = "UI.Scripts.SubPage.Shop.AgeVerificationView";
+        private const string SHOP_CURRENCY_VIEW = "UI.Scripts.SubPage.Shop.ShopCurrencyView";
 
         // The common popup that tells what was bought (PurchaseConfirmationView.SHOW_SUCCESS_POPUP_ID).
         private const int SHOP_BOUGHT_POPUP_ID = 234;
+
+        // The common popup that tells of too little currency for a line (ShopListViewModel.SHOW_CURRENCY_SHORTAGE_POPUP_ID).
+        private const int SHOP_SHORTAGE_POPUP_ID = 236;
 
         // The height of a picker wheel's line.
         private const float SHOP_WHEEL_ITEM_HEIGHT = 40f;
@@ -104,6 +108,23 @@ namespace Start
                 ShopCommonPopup(popups, ShopConst(ageView, "FAILUTE_POPUP_ID"), null);
             }
             Transition(popups, "UI.Scripts.PageTransitions.Shop.AgeVerificationTransiton", age);
+
+            // The sub-currency and arena-coin shops: one view, a tab each of summon tickets and items (lines at
+            // PopupController/ShopSubCurrencyView/SlideListItemNode/Prefab(Clone)/PartsNode/ShopListView(Clone)),
+            // and the popup that tells of too little currency.
+            ShopCurrencyShop(popups, "ShopSubCurrencyView", "UI.Scripts.PageTransitions.Shop.ShopSubCurrencyTransition");
+            ShopCurrencyShop(popups, "ShopArenaCoinView", "UI.Scripts.PageTransitions.Shop.ShopArenaCoinTransition");
+            ShopCommonPopup(popups, SHOP_SHORTAGE_POPUP_ID, null);
+        }
+
+        private static void ShopCurrencyShop(GameObject popups, string name, string transition)
+        {
+            var shop = Prefab(name, SHOP_CURRENCY_VIEW);
+            var shopView = Get(shop, SHOP_CURRENCY_VIEW);
+            Wire(shopView, "_popupAnimation");
+            ShopLines(NodePart(shopView, "_slideListSummonTicketNode", "UI.Scripts.Parts.Shop.SlideListShopView"));
+            ShopLines(NodePart(shopView, "_slideListItemNode", "UI.Scripts.Parts.Shop.SlideListShopView"));
+            Transition(popups, transition, shop); 
         }
 
         // The shop's guide prefab, by its asset name; the other guides stay blank.
