@@ -25,6 +25,9 @@ namespace Start
             // The plate's sub-tutorial button sleeps until a page binds it (its Start reads what Bind gives).
             var plate = NodePart(mainView, "_categoryPlateNode", "UI.Scripts.Parts.Common.CategoryPlateView");
             ((Component)Scripts.Get(plate, "_informationButtonView")).gameObject.SetActive(false);
+            // Its home button goes to the home page through its controller, as its prefab does (nothing takes the plate's click otherwise).
+            var home = Get(Child(router, "MypageTransition"), "UI.Scripts.PageTransitions.Mypage.MypageTransition");
+            Set(Add(((Component)Scripts.Get(plate, "_mypageButton")).gameObject, "UI.Scripts.Parts.ButtonController"), "_transition", home);
             NodeHolds(mainView, "_havePointHeaderMainCurrencyNode", "UI.Scripts.Parts.HavePointHeaderMainCurrencyView");
             NodeHolds(mainView, "_havePointHeaderGoldNode", "UI.Scripts.Parts.HavePointHeaderGoldView");
             NodeHolds(mainView, "_scrollViewNode", "UI.Scripts.Parts.Gacha.GachaBannerScrollView");
@@ -39,6 +42,11 @@ namespace Start
             // The banner's draw buttons: pressed at PageRouter/GachaMainView/GachaVisualNode/Prefab(Clone)/DrawGachaButton1.
             NodeHolds(mainView, "_gachaVisualNode", "UI.Scripts.Parts.Gacha.GachaVisualView");
             Transition(router, "UI.Scripts.PageTransitions.Gacha.GachaMainTransition", main);
+
+            // The rates of the gacha shown (EmissionRateButton): two images of its category's rates; CloseButton closes it.
+            var rates = Prefab("EmissionRateView", "UI.Scripts.SubPage.Gacha.EmissionRateView");
+            Wire(Get(rates, "UI.Scripts.SubPage.Gacha.EmissionRateView"), "_popupAnimation");
+            Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.EmissionRateTransition", rates);
 
             // The draw's first confirmation: its draw button (a node's Button with its label),
             // pressed at PopupController/GachaConfirmationView/PopupSelectionButtonGacha1PartsNode/Prefab(Clone).

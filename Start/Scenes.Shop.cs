@@ -52,8 +52,9 @@ namespace Start
             NodeHolds(mainView, "_etherButtonNode", "UI.Scripts.Parts.EtherButtonView");
             NodeHolds(mainView, "_eventButtonNode", "UI.Scripts.Parts.EventButtonView");
             Transition(router, "UI.Scripts.PageTransitions.Shop.ShopMainTransition", main);
-            // The shop's guide is a prefab in a bundle (NaviCharaLoader.LoadPrefab), which the page takes its view from.
-            AssetBundles.AssetBundleManager.RegisterBundles("navichara/", ShopNaviChara);
+            // The guides of the shop and the missions are prefabs in a bundle (NaviCharaLoader.LoadPrefab),
+            // which the page takes its view from.
+            AssetBundles.AssetBundleManager.RegisterBundles("navichara/", NaviChara);
 
             // The paid currency shop: its bargain and item lists, a line each with its buy button.
             var mainCurrency = Prefab("ShopMainCurrencyView", SHOP_MAIN_CURRENCY_VIEW);
@@ -127,9 +128,13 @@ namespace Start
             Transition(popups, transition, shop); 
         }
 
-        // The shop's guide prefab, by its asset name; the other guides stay blank.
-        private static UnityEngine.Object ShopNaviChara(string assetName)
+        // A guide's prefab, by its asset name: the shop's or the missions'; the other guides stay blank.
+        private static UnityEngine.Object NaviChara(string assetName)
         {
+            if (assetName.StartsWith("NaviCharacterMission"))
+            {
+                return Prefab(assetName, "UI.Scripts.Parts.Mission.MissionNaviCharaView");
+            }
             return assetName.StartsWith("NaviCharacterShop") ? Prefab(assetName, "UI.Scripts.Parts.Shop.ShopNaviCharaView") : null;
         }
 

@@ -232,6 +232,8 @@ namespace GameServer
         public int Id { get; set; }
         public int Kind { get; set; }
         public string Banner { get; set; }
+        /// <summary>The image of its category's rates (from the lot's weights), which the client's rates popup shows.</summary>
+        public string EmissionRate { get; set; }
         public GachaCostMaster Cost { get; set; }
         public int Times { get; set; }
         public List<LotEntry> Lot { get; set; }

@@ -170,7 +170,7 @@ namespace GameServer
                 var first = group.First();
                 var category = new GachaCategory
                 {
-                    id = (uint) group.Key, imageResouceID = first.Banner, bannerID = first.Banner, startDate = 0,
+                    id = (uint) group.Key, imageResouceID = first.Banner, bannerID = first.Banner, emissionRateID = first.EmissionRate, startDate = 0,
                     gachaKind = GachaCategory.GachaKind.NormalGacha
                 };
                 foreach (var gacha in group)
