@@ -58,6 +58,18 @@ namespace Start
             }
             Transition(popups, "UI.Scripts.PageTransitions.Present.SubPageFirstAvailableCharaTransition", firstUnit);
 
+            // A choice ticket's choices: a list of subjects, each with a thumbnail of its kind, the chosen
+            // one's detail, and DetermineButton to take it.
+            var choice = Prefab("SelectScreenView", "UI.Scripts.SubPage.SelectScreenView");
+            var choiceView = Get(choice, "UI.Scripts.SubPage.SelectScreenView");
+            Wire(choiceView, "_popupAnimation");
+            var subject = PrefabPart(NodePart(choiceView, "_sildeList", "UI.Scripts.Parts.SlideListSelectScreenView"),
+                "_selectSubjectPrefab", "UI.Scripts.Parts.SelectScreen.SelectSubjectView");
+            NodeHolds(subject, "_charaThmbnailNode", "UI.Scripts.Parts.CommonUnitThumbnail");
+            NodeHolds(subject, "_equipThmbnailNode", "UI.Scripts.Parts.CommonEquipmentThumbnail");
+            NodeHolds(subject, "_itemThmbnailNode", "UI.Scripts.Parts.CommonItemThumbnail");
+            Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.SelectScreenTransition", choice);
+
             // What a ticket gave (a unit, equipment or an item), one popup each: a tap on the popup
             // closes it once its show is over.
             foreach (var kind in new[] { "Character", "Equipment", "Item" })

@@ -3,9 +3,12 @@ using Xunit;
 namespace Game.Tests.Start
 {
     // The presents and missions jobs as the program runs them, from the home page: the present box,
-    // receive all, what was received and the new unit; then the missions and one achieved mission's reward.
+    // receive all, what was received and the new unit; the choice ticket left in the box, a unit chosen
+    // with it; then the missions and one achieved mission's reward.
     public class HomePresentsMissionsTests
     {
+        private const string TICKET_CARD = "PopupController/PresentMainView/PresentItemSlideList/Prefab(Clone)/PresentListCardNode/PresentListCardView(Clone)";
+
         [Fact]
         public void APlayerReceivesThePresentsAndAMissionsRewardFromTheHomePage()
         {
@@ -17,6 +20,12 @@ namespace Game.Tests.Start
                 "--press", "PopupController/ReceiptListView/OkButton",
                 // The welcome unit is new: its introduction, one tap.
                 "--press", "PopupController/SubPageFirstAvailableCharaView",
+                // The choice ticket left in the box: its first unit chosen and taken, what it gave tapped away.
+                "--press", TICKET_CARD + "/ReceiveButton",
+                "--press", "PopupController/SelectScreenView/SildeList/Prefab(Clone)/SlideListEViewNode/SelectSubjectPrefab(Clone)/CharaThmbnailNode/Prefab(Clone)/InputActionEventTrigger",
+                "--press", "PopupController/SelectScreenView/DetermineButton",
+                "--press", "PopupController/LotteryTicketGetCharacterView",
+                "--press", "PopupController/SelectScreenView/CloseButton",
                 "--press", "PopupController/PresentMainView/CloseButton",
                 // The missions: today's login mission is achieved.
                 "--press", "PageRouter/MyPageView/MissionButtonData/Button(Clone)",
@@ -25,6 +34,9 @@ namespace Game.Tests.Start
 
             ProgramRun.InOrder(output, "[start] popup: SubPresentMainTransition", "POST /presents/receive -> 200",
                 "[start] popup: SubReceiptListTransition", "[start] popup: SubPageFirstAvailableCharaTransition",
+                // The ticket's choices are the server's, and the unit chosen is what it gives.
+                "GET /selectable_tickets/", "[start] popup: SelectScreenTransition", "POST /selectable_tickets/",
+                "[start] popup: SubPageLotteryTicketGetCharacterTransition", "[start] popup: SelectScreenTransition",
                 "[start] popup: MissionListTransition", "POST /missions/daily/receive -> 200", "[start] popup: SubReceiptListTransition");
         }
     }
