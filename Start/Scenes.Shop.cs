@@ -19,6 +19,11 @@ namespace Start
         private const string SHOP_MAIN_CURRENCY_PURCHASE_VIEW = "UI.Scripts.SubPage.Shop.ShopMainCurrencyPurchaseView";
         private const string SHOP_AGE_VERIFICATION_VIEW = "UI.Scripts.SubPage.Shop.AgeVerificationView";
         private const string SHOP_CURRENCY_VIEW = "UI.Scripts.SubPage.Shop.ShopCurrencyView";
+        private const string SHOP_ETHER_LIST_VIEW = "UI.Scripts.SubPage.Shop.ShopEtherExchangeListView";
+        private const string SHOP_ETHER_CONFIRM_VIEW = "UI.Scripts.SubPage.Shop.EtherExchangeConfirmView";
+
+        // The sizes of an ether (EtherSizeType: small, medium, large).
+        private const int SHOP_ETHER_SIZES = 3;
 
         // The common popup that tells what was bought (PurchaseConfirmationView.SHOW_SUCCESS_POPUP_ID).
         private const int SHOP_BOUGHT_POPUP_ID = 234;
@@ -116,6 +121,71 @@ namespace Start
             ShopCurrencyShop(popups, "ShopSubCurrencyView", "UI.Scripts.PageTransitions.Shop.ShopSubCurrencyTransition");
             ShopCurrencyShop(popups, "ShopArenaCoinView", "UI.Scripts.PageTransitions.Shop.ShopArenaCoinTransition");
             ShopCommonPopup(popups, SHOP_SHORTAGE_POPUP_ID, null);
+
+            // The ether exchange: a thumbnail an ether (tapped at
+            // PopupController/ShopEtherExchangeListView/EtherListNode1/Prefab(Clone)/InputActionEventTrigger), the chosen
+            // ether's exchange below it, a line for each other size with its count buttons, then its confirmation.
+            var ethers = Prefab("ShopEtherExchangeListView", SHOP_ETHER_LIST_VIEW);
+            var ethersView = Get(ethers, SHOP_ETHER_LIST_VIEW);
+            Wire(ethersView, "_popupAnimation", "_subPageBaseAnimator");
+            ShopNodes(ethersView, "_etherListNode", SHOP_ETHER_SIZES, "UI.Scripts.Parts.CommonItemThumbnail");
+            var exchange = (Component)Scripts.Get(ethersView, "_etherExchangeView");
+            Wire(exchange, "_animator");
+            NodeHolds(exchange, "_selectEtherNode", "UI.Scripts.Parts.CommonItemThumbnail");
+            foreach (var line in ShopNodes(exchange, "_etherExchangeNode", SHOP_ETHER_SIZES - 1, "UI.Scripts.Parts.EtherExchangeView"))
+            {
+                NodeHolds(line, "_etherImageNode", "UI.Scripts.Parts.CommonItemThumbnail");
+            }
+            // An icon of each size in each of its two colours, the gold icons, and each figure in its two colours.
+            ShopArray(exchange, "_exchangeRateImage", SHOP_ETHER_SIZES * 2);
+            ShopArray(exchange, "_goldIconImage", 2);
+            ShopArray(exchange, "_afterHaveEtherNumberText", 2);
+            ShopArray(exchange, "_requireGoldText", 2);
+            Transition(popups, "UI.Scripts.PageTransitions.Shop.ShopEtherExchangeTransiton", ethers);
+            ShopCommonPopup(popups, ShopConst(exchange, "SHOW_FAILURE_CHANGE_POPUP_ID"), null);
+
+            // The exchange's confirmation: what is made, the two sizes given for it; ChangeButton exchanges.
+            var etherConfirm = Prefab("EtherExchangeConfirmView", SHOP_ETHER_CONFIRM_VIEW);
+            var etherConfirmView = Get(etherConfirm, SHOP_ETHER_CONFIRM_VIEW);
+            Wire(etherConfirmView, "_popupAnimation");
+            NodeHolds(NodePart(etherConfirmView, "_itemListNode", "UI.Scripts.Parts.Gacha.ItemListNodeGetView"),
+                "_itemThumbnaiNode", "UI.Scripts.Parts.CommonItemThumbnail");
+            ShopArray(etherConfirmView, "_twoEtherIconImage", 2);
+            ShopArray(etherConfirmView, "_twoEtherText", 2);
+            ShopArray(etherConfirmView, "_twoEtherAfterText", 2);
+            Transition(popups, "UI.Scripts.PageTransitions.Shop.EtherExchangeConfirmTransition", etherConfirm);
+            // What the exchange answers, each button with its controller, whose sound the view sets.
+            Add(ShopCommonPopup(popups, ShopConst(etherConfirmView, "SHOW_SUCCESS_CHANGE_POPUP_ID"), null), "UI.Scripts.Parts.ButtonController");
+            Add(ShopCommonPopup(popups, ShopConst(etherConfirmView, "SHOW_FAILURE_CHANGE_POPUP_ID"), null), "UI.Scripts.Parts.ButtonController");
+        }
+
+        // An array field of UI parts (images, texts), one child each: "_goldIconImage" holds GoldIconImage0, GoldIconImage1...
+        private static void ShopArray(Component script, string field, int count)
+        {
+            var array = Array.CreateInstance(Scripts.Get(script, field).GetType().GetElementType(), count);
+            for (var i = 0; i < count; i++)
+            {
+                var child = Child(script.gameObject, field.Substring(1, 1).ToUpperInvariant() + field.Substring(2) + i);
+                Add<RectTransform>(child);
+                array.SetValue(child.GetComponent(array.GetType().GetElementType()) ?? child.AddComponent(array.GetType().GetElementType()), i);
+            }
+            Set(script, field, array);
+        }
+
+        // An array field of node factories, one child each (EtherListNode0...), each making the given part; the parts.
+        private static Component[] ShopNodes(Component script, string field, int count, string typeName)
+        {
+            var nodes = Array.CreateInstance(Scripts.Find("UI.Scripts.Utils.NodeFactory"), count);
+            var parts = new Component[count];
+            for (var i = 0; i < count; i++)
+            {
+                var node = Add(Child(script.gameObject, field.Substring(1, 1).ToUpperInvariant() + field.Substring(2) + i), "UI.Scripts.Utils.NodeFactory");
+                var prefab = (GameObject)Scripts.Get(node, "Prefab");
+                parts[i] = Get(prefab, typeName) ?? Add(prefab, typeName);
+                nodes.SetValue(node, i);
+            }
+            Set(script, field, nodes);
+            return parts;
         }
 
         private static void ShopCurrencyShop(GameObject popups, string name, string transition)
@@ -174,12 +244,12 @@ namespace Start
         /// A common popup of the scene, known to the popup controller by its id: the common popup
         /// prefab with its OK button, showing the other prefab under it.
         /// </summary>
-        private static void ShopCommonPopup(GameObject popups, int id, GameObject otherPrefab)
+        private static GameObject ShopCommonPopup(GameObject popups, int id, GameObject otherPrefab)
         {
             var transition = Add(Child(popups, "CommonPopupTransition" + id), "UI.Scripts.PageTransitions.CommonPopupTransition");
             if (transition == null)
             {
-                return;
+                return null;
             }
             Set(transition, "_pagePrefab", Prefab("CommonPopup", "UI.Scripts.Parts.CommonPopup.CommonPopup"));
             var config = Scripts.Get(transition, "_config");
@@ -190,6 +260,7 @@ namespace Start
             Scripts.Set(ok, "ButtonPrefab", button);
             Scripts.Set(config, "Button1", ok);
             Scripts.Set(config, "OtherPrefab", otherPrefab);
+            return button;
         }
 
         // A shop's list: each line is made from the line view, holding a thumbnail of each kind.

@@ -20,6 +20,8 @@ namespace GameServer
         public List<WorldMaster> Worlds { get; set; }
         public List<GachaMaster> Gachas { get; set; }
         public List<ShowCaseMaster> ShowCases { get; set; }
+        public List<EtherMaster> Ethers { get; set; }
+        public List<EtherRateMaster> EtherRates { get; set; }
         public LoginBonusMaster LoginBonus { get; set; }
         public List<AnnounceMaster> Announces { get; set; }
         public List<MissionMasterData> Missions { get; set; }
@@ -253,6 +255,25 @@ namespace GameServer
         public int Equipment { get; set; }
         public int Item { get; set; }
         public int Weight { get; set; }
+    }
+
+    /// <summary>An ether: the item that counts it, its mana (CharacterGroupMaster.Element) and size (1 small, 2 medium, 3 large).</summary>
+    public class EtherMaster
+    {
+        public int Id { get; set; }
+        public int Item { get; set; }
+        public int Mana { get; set; }
+        public int Rank { get; set; }
+    }
+
+    /// <summary>How many ethers of a size make one of a larger size, and the gold each such exchange costs.</summary>
+    public class EtherRateMaster
+    {
+        public int Id { get; set; }
+        public int From { get; set; }
+        public int To { get; set; }
+        public int Ether { get; set; }
+        public int Gold { get; set; }
     }
 
     public class ShowCaseMaster

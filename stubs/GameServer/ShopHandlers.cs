@@ -74,9 +74,17 @@ namespace GameServer
                 return UserHandlers.One(new CheckSalesItemResult { canBuy = refusal == null, error = refusal });
             });
             router.Post("/shop/show_cases/{}/sales_items/{}/buy", Buy);
-            router.Get("/shop/ether/items", c => null);
-            router.Get("/shop/ether/transfer_rates", c => null);
-            router.Post("/shop/ether/transfer", c => throw ApiError.PreconditionFailed("no ether to transfer"));
+            router.Get("/shop/ether/items", c => c.Store.Master.Ethers.Select(e => (object) new Ether
+            {
+                etherID = (uint) e.Id, item = Models.HavingItem(c.Store, e.Item, Having(c, e.Item)),
+                mana = (CharacterGroupMaster.Element) e.Mana, rank = (uint) e.Rank
+            }));
+            router.Get("/shop/ether/transfer_rates", c => c.Store.Master.EtherRates.Select(r => (object) new TransferRate
+            {
+                transferRateID = (uint) r.Id, fromRank = (uint) r.From, toRank = (uint) r.To,
+                baseConsumeEtherCount = (uint) r.Ether, baseConsumeGoldCount = (uint) r.Gold, baseRewardCount = 1
+            }));
+            router.Post("/shop/ether/transfer", TransferEther);
 
             // Store receipts: the billing stand-in answers unpaid, and so does the server.
             router.Post("/payments/app_store/receive", c => Unpaid(c.Require<ReceiveAppStorePaymentParameter>() != null));
@@ -289,6 +297,57 @@ namespace GameServer
             c.User.GachaDraws[gacha.Id] = draws + 1;
             c.User.Count("gacha");
             return result;
+        }
+
+        private static int Having(ApiContext c, int itemId)
+        {
+            int count;
+            c.User.Items.TryGetValue(itemId, out count);
+            return count;
+        }
+
+        /// <summary>
+        /// Exchanges ethers of one mana into the ether asked for, each source by its rate: a smaller
+        /// source's count is the larger ethers made from it (each taking the rate's ethers), a larger
+        /// source's count is the ethers broken down (each giving the rate's ethers); each exchange costs
+        /// the rate's gold. Nothing changes when anything is short.
+        /// </summary>
+        private static IEnumerable<object> TransferEther(ApiContext c)
+        {
+            var parameter = c.Require<TransferEtherParameter>();
+            var to = FindEther(c, (int) parameter.toEtherID);
+            var taken = new Dictionary<int, int>();
+            var made = 0;
+            var gold = 0;
+            foreach (var from in parameter.fromEthers)
+            {
+                var source = FindEther(c, (int) from.fromEtherID);
+                if (source.Mana != to.Mana || source.Rank == to.Rank) throw ApiError.PreconditionFailed("ether " + source.Id + " can't become ether " + to.Id);
+                var small = Math.Min(source.Rank, to.Rank);
+                var large = Math.Max(source.Rank, to.Rank);
+                var rate = c.Store.Master.EtherRates.FirstOrDefault(r => r.From == small && r.To == large);
+                if (rate == null) throw ApiError.PreconditionFailed("no rate from size " + small + " to " + large);
+                var count = (int) from.count;
+                int before;
+                taken.TryGetValue(source.Item, out before);
+                taken[source.Item] = before + (source.Rank < to.Rank ? count * rate.Ether : count);
+                made += source.Rank < to.Rank ? count : count * rate.Ether;
+                gold += count * rate.Gold;
+            }
+            if (made == 0) throw ApiError.PreconditionFailed("no ether to exchange");
+            if (c.User.Gold < gold) throw ApiError.PreconditionFailed("not enough gold");
+            if (taken.Any(t => Having(c, t.Key) < t.Value)) throw ApiError.PreconditionFailed("not enough ether");
+            foreach (var t in taken) c.Store.UseItem(c.User, t.Key, t.Value);
+            c.Store.SpendGold(c.User, gold);
+            c.Store.AddItem(c.User, to.Item, made);
+            return null;
+        }
+
+        private static EtherMaster FindEther(ApiContext c, int id)
+        {
+            var ether = c.Store.Master.Ethers.FirstOrDefault(e => e.Id == id);
+            if (ether == null) throw ApiError.NotFound("no ether " + id);
+            return ether;
         }
 
         private static ShowCaseMaster FindShowCase(ApiContext c, int id)
