@@ -25,6 +25,7 @@ namespace GameServer
         public LoginBonusMaster LoginBonus { get; set; }
         public List<AnnounceMaster> Announces { get; set; }
         public List<MissionMasterData> Missions { get; set; }
+        public List<DistributionMaster> Distributions { get; set; }
         public List<UserIconMaster> UserIcons { get; set; }
         public List<GuildIconMaster> GuildIcons { get; set; }
         public List<EventMaster> Events { get; set; }
@@ -119,6 +120,14 @@ namespace GameServer
         public string Type { get; set; }
         public int Id { get; set; }
         public int Count { get; set; }
+    }
+
+    /// <summary>An operator's gift, moved into every player's present box from its start time on.</summary>
+    public class DistributionMaster
+    {
+        public int Id { get; set; }
+        public long Start { get; set; }
+        public PresentMaster Gift { get; set; }
     }
 
     public class ExpansionMaster

@@ -25,8 +25,28 @@ namespace GameServer
                 content = Models.PresentContent(c.Store, p.Type, p.MasterId, p.Count),
                 receivedDateTime = (uint) p.ReceivedAt
             }));
-            // Distributions (operator gifts) are not in the master data: nothing to move to the box.
-            router.Post("/distributions/receive", c => null);
+            // Distributions (operator gifts) that have started move into the box, each once.
+            router.Post("/distributions/receive", c =>
+            {
+                foreach (var distribution in NewDistributions(c.Store, c.User).ToList())
+                {
+                    var gift = distribution.Gift;
+                    c.User.Presents.Add(new PresentEntry
+                    {
+                        Id = c.Store.NextId(), Text = gift.Text, Type = gift.Type, MasterId = gift.Id, Count = gift.Count, CreatedAt = Store.Now
+                    });
+                    c.User.DistributionsReceived.Add(distribution.Id);
+                }
+                return null;
+            });
+        }
+
+        /// <summary>
+        /// The operator's gifts that have started and are not in the user's box yet.
+        /// </summary>
+        public static IEnumerable<DistributionMaster> NewDistributions(Store store, UserState user)
+        {
+            return (store.Master.Distributions ?? new List<DistributionMaster>()).Where(d => d.Start <= Store.Now && !user.DistributionsReceived.Contains(d.Id));
         }
 
         /// <summary>

@@ -352,7 +352,7 @@ namespace GameServer
                 gameUser = Models.GameUser(c.Store, c.User),
                 beginnerMissionCanReceiveReward = MissionHandlers.Receivable(c.Store, c.User).Any(m => m.Kind == "beginner"),
                 isBeginnerMissionOpen = c.Store.Master.Missions.Any(m => m.Kind == "beginner" && !c.User.MissionsReceived.Contains(m.Id)),
-                hasNewDistribution = false
+                hasNewDistribution = MissionHandlers.NewDistributions(c.Store, c.User).Any()
             };
         }
 

@@ -58,6 +58,7 @@ namespace GameServer
         public List<PresentEntry> PresentLog = new List<PresentEntry>();
         public Dictionary<string, int> Counters = new Dictionary<string, int>();
         public HashSet<int> MissionsReceived = new HashSet<int>();
+        public HashSet<int> DistributionsReceived = new HashSet<int>();
         public HashSet<int> Friends = new HashSet<int>();
         public HashSet<int> HiddenRecommends = new HashSet<int>();
         public List<int> GreetingsInbox = new List<int>();

@@ -32,7 +32,9 @@ namespace Game.Tests.Start
                 "--press", "PopupController/MissionListView/DailyMissionList/SlideList/Prefab(Clone)/MissionListCardViewNode/MissionListCardView(Clone)/RewardReceiveButton",
                 "--frames", "300");
 
-            ProgramRun.InOrder(output, "[start] popup: SubPresentMainTransition", "POST /presents/receive -> 200",
+            // On arrival, the operator's new gift is moved into the box before it is opened.
+            ProgramRun.InOrder(output, "GET /mypage/open -> 200", "POST /distributions/receive -> 200",
+                "[start] popup: SubPresentMainTransition", "POST /presents/receive -> 200",
                 "[start] popup: SubReceiptListTransition", "[start] popup: SubPageFirstAvailableCharaTransition",
                 // The ticket's choices are the server's, and the unit chosen is what it gives.
                 "GET /selectable_tickets/", "[start] popup: SelectScreenTransition", "POST /selectable_tickets/",
