@@ -34,8 +34,8 @@ namespace GameServer
                 c.User.PresentLog.Add(ticket);
                 return UserHandlers.One(Draw(c, FindGacha(c, ticket.MasterId)));
             });
-            // A selectable ticket is a present that gives one unit of its rarity, of the player's choice;
-            // no item is such a ticket.
+            // A selectable ticket is a present that gives one unit (first grade), equipment or item of its rarity,
+            // of the player's choice; no item is such a ticket.
             router.Get("/selectable_tickets/selection/{}", c => throw ApiError.NotFound("no selectable ticket " + c.Arg(0)));
             router.Get("/selectable_tickets/{}", c =>
             {
@@ -45,20 +45,48 @@ namespace GameServer
                 {
                     master = new ListableCharacter { id = m.Id, grade = (uint) m.Grade, @group = Models.Group(m) }, level = 1, count = 1
                 }));
+                detail.contents.equipments.AddRange(c.Store.Master.Equipments.Where(m => m.Rarity == ticket.MasterId).Select(m => new SelectableEquipment
+                {
+                    master = Models.EquipmentMaster(m), level = 1, count = 1
+                }));
+                detail.contents.items.AddRange(c.Store.Master.Items.Where(m => m.Rarity == ticket.MasterId).Select(m => new SelectableItem
+                {
+                    master = Models.Item(m), count = 1
+                }));
                 return UserHandlers.One(detail);
             });
             router.Post("/selectable_tickets/{}", c =>
             {
                 var ticket = FindSelectableTicket(c);
                 var choice = c.Require<SelectableItemParameter>();
-                var master = TicketChoices(c, ticket).FirstOrDefault(m => choice.type == SelectableItemParameter.Type.Unit && m.Id == choice.id);
-                if (master == null) return UserHandlers.One(new SelectionTicketResult { error = Models.Error(404, "not a choice of ticket " + ticket.Id) });
-                if (c.User.Units.Count >= c.User.CharacterCapacity) return UserHandlers.One(new SelectionTicketResult { error = Models.Error(10001, "unit box full") });
-                var unit = (OwnedUnit) c.Store.Grant(c.User, "character", master.Id, 1);
+                var result = new SelectionTicketResult { isSuccess = true };
+                switch (choice.type)
+                {
+                    case SelectableItemParameter.Type.Unit:
+                        var character = TicketChoices(c, ticket).FirstOrDefault(m => m.Id == choice.id);
+                        if (character == null) return UserHandlers.One(new SelectionTicketResult { error = Models.Error(404, "not a choice of ticket " + ticket.Id) });
+                        if (c.User.Units.Count >= c.User.CharacterCapacity) return UserHandlers.One(new SelectionTicketResult { error = Models.Error(10001, "unit box full") });
+                        // A unit not held before is introduced by the client.
+                        if (c.User.Units.All(u => u.CharacterId != character.Id)) result.newCharacter = NewCharacter(character);
+                        result.havingUnit = Models.ListableUnit(c.Store, c.User, (OwnedUnit) c.Store.Grant(c.User, "character", character.Id, 1));
+                        break;
+                    case SelectableItemParameter.Type.Equipment:
+                        var equipment = c.Store.Master.Equipments.FirstOrDefault(m => m.Rarity == ticket.MasterId && m.Id == choice.id);
+                        if (equipment == null) return UserHandlers.One(new SelectionTicketResult { error = Models.Error(404, "not a choice of ticket " + ticket.Id) });
+                        if (c.User.Equipments.Count >= c.User.EquipmentCapacity) return UserHandlers.One(new SelectionTicketResult { error = Models.Error(10002, "equipment box full") });
+                        result.havingEquipment = Models.Equipment(c.Store, (OwnedEquipment) c.Store.Grant(c.User, "equipment", equipment.Id, 1));
+                        break;
+                    default:
+                        var item = c.Store.Master.Items.FirstOrDefault(m => m.Rarity == ticket.MasterId && m.Id == choice.id);
+                        if (item == null) return UserHandlers.One(new SelectionTicketResult { error = Models.Error(404, "not a choice of ticket " + ticket.Id) });
+                        c.Store.AddItem(c.User, item.Id, 1);
+                        result.havingItem = Models.HavingItem(c.Store, item.Id, c.User.Items[item.Id]);
+                        break;
+                }
                 c.User.Presents.Remove(ticket);
                 ticket.ReceivedAt = Store.Now;
                 c.User.PresentLog.Add(ticket);
-                return UserHandlers.One(new SelectionTicketResult { isSuccess = true, havingUnit = Models.ListableUnit(c.Store, c.User, unit) });
+                return UserHandlers.One(result);
             });
 
             router.Get("/shop/advertising", c => c.Store.Master.ShowCases.Select(s => (object) new Advertising
@@ -157,6 +185,19 @@ namespace GameServer
         private static IEnumerable<CharacterMaster> TicketChoices(ApiContext c, PresentEntry ticket)
         {
             return c.Store.Master.Characters.Where(m => m.Rarity == ticket.MasterId && m.Grade == 1);
+        }
+
+        private static NewCharacter NewCharacter(CharacterMaster master)
+        {
+            var newCharacter = new NewCharacter
+            {
+                id = master.Id, groupID = (uint) master.GroupId, grade = (uint) master.Grade, name = master.Name,
+                unitType = master.UnitType.ToString(), crownName = master.Name, affiliation = string.Empty, worldID = 1,
+                resourceID = master.ResourceId
+            };
+            // The new unit's introduction, which the client's first-acquisition popup plays.
+            newCharacter.messages.AddRange(master.Introduction ?? new List<string>());
+            return newCharacter;
         }
 
         private static GachaMaster FindGacha(ApiContext c, int id)
@@ -268,15 +309,7 @@ namespace GameServer
                     content.havingUnit = Models.ListableUnit(c.Store, c.User, unit);
                     if (content.isNewlyAcquired)
                     {
-                        var master = c.Store.Master.Character(lot.Character);
-                        content.newCharacter = new NewCharacter
-                        {
-                            id = master.Id, groupID = (uint) master.GroupId, grade = (uint) master.Grade, name = master.Name,
-                            unitType = master.UnitType.ToString(), crownName = master.Name, affiliation = string.Empty, worldID = 1,
-                            resourceID = master.ResourceId
-                        };
-                        // The new unit's introduction, which the client's first-acquisition popup plays.
-                        content.newCharacter.messages.AddRange(master.Introduction ?? new List<string>());
+                        content.newCharacter = NewCharacter(c.Store.Master.Character(lot.Character));
                     }
                 }
                 else if (lot.Equipment != 0)

@@ -8,6 +8,8 @@ namespace Game.Tests.Start
     public class HomePresentsMissionsTests
     {
         private const string TICKET_CARD = "PopupController/PresentMainView/PresentItemSlideList/Prefab(Clone)/PresentListCardNode/PresentListCardView(Clone)";
+        private const string FIRST_CHOICE =
+            "PopupController/SelectScreenView/SildeList/Prefab(Clone)/SlideListEViewNode/SelectSubjectPrefab(Clone)/CharaThmbnailNode/Prefab(Clone)/InputActionEventTrigger";
 
         [Fact]
         public void APlayerReceivesThePresentsAndAMissionsRewardFromTheHomePage()
@@ -22,9 +24,10 @@ namespace Game.Tests.Start
                 "--press", "PopupController/SubPageFirstAvailableCharaView",
                 // The choice ticket left in the box: its first unit chosen and taken, what it gave tapped away.
                 "--press", TICKET_CARD + "/ReceiveButton",
-                "--press", "PopupController/SelectScreenView/SildeList/Prefab(Clone)/SlideListEViewNode/SelectSubjectPrefab(Clone)/CharaThmbnailNode/Prefab(Clone)/InputActionEventTrigger",
+                "--press", FIRST_CHOICE,
                 "--press", "PopupController/SelectScreenView/DetermineButton",
                 "--press", "PopupController/LotteryTicketGetCharacterView",
+                "--press", "PopupController/SubPageFirstAvailableCharaView",
                 "--press", "PopupController/SelectScreenView/CloseButton",
                 "--press", "PopupController/PresentMainView/CloseButton",
                 // The missions: today's login mission is achieved.
@@ -36,9 +39,10 @@ namespace Game.Tests.Start
             ProgramRun.InOrder(output, "GET /mypage/open -> 200", "POST /distributions/receive -> 200",
                 "[start] popup: SubPresentMainTransition", "POST /presents/receive -> 200",
                 "[start] popup: SubReceiptListTransition", "[start] popup: SubPageFirstAvailableCharaTransition",
-                // The ticket's choices are the server's, and the unit chosen is what it gives.
+                // The ticket's choices are the server's; the unit chosen is given, and being new to the player, introduced.
                 "GET /selectable_tickets/", "[start] popup: SelectScreenTransition", "POST /selectable_tickets/",
                 "[start] popup: SubPageLotteryTicketGetCharacterTransition", "[start] popup: SelectScreenTransition",
+                "[start] popup: SubPageFirstAvailableCharaTransition", "[start] popup: SelectScreenTransition",
                 "[start] popup: MissionListTransition", "POST /missions/daily/receive -> 200", "[start] popup: SubReceiptListTransition");
         }
     }
