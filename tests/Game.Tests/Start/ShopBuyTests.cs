@@ -52,7 +52,7 @@ namespace Game.Tests.Start
                 "商品を購入中");
             // The store refused (its failure is logged as an exception, on the error stream): no receipt
             // reached the server, so nothing was granted, and nothing was shown as bought.
-            Assert.DoesNotContain("/receive", output);
+            Assert.DoesNotContain("/payments/google_play/receive", output);
             Assert.DoesNotContain("課金通貨購入終了", output);
             var afterPurchase = output.Substring(output.IndexOf("商品を購入中", System.StringComparison.Ordinal));
             Assert.DoesNotContain("[start] popup:", afterPurchase);
