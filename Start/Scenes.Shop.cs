@@ -162,12 +162,13 @@ namespace Start
         // An array field of UI parts (images, texts), one child each: "_goldIconImage" holds GoldIconImage0, GoldIconImage1...
         private static void ShopArray(Component script, string field, int count)
         {
-            var array = Array.CreateInstance(Scripts.Get(script, field).GetType().GetElementType(), count);
+            var type = Scripts.Get(script, field).GetType().GetElementType();
+            var array = Array.CreateInstance(type, count);
             for (var i = 0; i < count; i++)
             {
                 var child = Child(script.gameObject, field.Substring(1, 1).ToUpperInvariant() + field.Substring(2) + i);
                 Add<RectTransform>(child);
-                array.SetValue(child.GetComponent(array.GetType().GetElementType()) ?? child.AddComponent(array.GetType().GetElementType()), i);
+                array.SetValue(child.GetComponent(type) ?? child.AddComponent(type), i);
             }
             Set(script, field, array);
         }
@@ -188,6 +189,7 @@ namespace Start
             return parts;
         }
 
+        // A shop of lines paid in a currency of its own: its summon ticket and item lists.
         private static void ShopCurrencyShop(GameObject popups, string name, string transition)
         {
             var shop = Prefab(name, SHOP_CURRENCY_VIEW);
@@ -195,7 +197,7 @@ namespace Start
             Wire(shopView, "_popupAnimation");
             ShopLines(NodePart(shopView, "_slideListSummonTicketNode", "UI.Scripts.Parts.Shop.SlideListShopView"));
             ShopLines(NodePart(shopView, "_slideListItemNode", "UI.Scripts.Parts.Shop.SlideListShopView"));
-            Transition(popups, transition, shop); 
+            Transition(popups, transition, shop);
         }
 
         // A guide's prefab, by its asset name: the shop's or the missions'; the other guides stay blank.
