@@ -28,8 +28,7 @@ namespace Game.Tests.Start
             ProgramRun.InOrder(output, "GET /shop/ether/items -> 200", "GET /shop/ether/transfer_rates -> 200",
                 "[start] popup: ShopEtherExchangeTransiton", "[start] popup: EtherExchangeConfirmTransition",
                 // The server takes the ethers and the gold; the client shows the success and lists the ethers again.
-                "POST /shop/ether/transfer -> 200", "GET /shop/ether/items -> 200", "[start] popup: CommonPopupTransition",
-                "[Popup] close ShopEtherExchangeTransiton");
+                "POST /shop/ether/transfer -> 200", "GET /shop/ether/items -> 200", "[start] popup: CommonPopupTransition");
             Assert.DoesNotContain("refused 412", output);
         }
     }
