@@ -18,9 +18,18 @@ namespace Start
         private const string SHOP_PURCHASE_CONFIRMATION_VIEW = "UI.Scripts.SubPage.Shop.PurchaseConfirmationView";
         private const string SHOP_MAIN_CURRENCY_PURCHASE_VIEW = "UI.Scripts.SubPage.Shop.ShopMainCurrencyPurchaseView";
         private const string SHOP_AGE_VERIFICATION_VIEW = "UI.Scripts.SubPage.Shop.AgeVerificationView";
+        private const string SHOP_CURRENCY_VIEW = "UI.Scripts.SubPage.Shop.ShopCurrencyView";
+        private const string SHOP_ETHER_LIST_VIEW = "UI.Scripts.SubPage.Shop.ShopEtherExchangeListView";
+        private const string SHOP_ETHER_CONFIRM_VIEW = "UI.Scripts.SubPage.Shop.EtherExchangeConfirmView";
+
+        // The sizes of an ether (EtherSizeType: small, medium, large).
+        private const int SHOP_ETHER_SIZES = 3;
 
         // The common popup that tells what was bought (PurchaseConfirmationView.SHOW_SUCCESS_POPUP_ID).
         private const int SHOP_BOUGHT_POPUP_ID = 234;
+
+        // The common popup that tells of too little currency for a line (ShopListViewModel.SHOW_CURRENCY_SHORTAGE_POPUP_ID).
+        private const int SHOP_SHORTAGE_POPUP_ID = 236;
 
         // The height of a picker wheel's line.
         private const float SHOP_WHEEL_ITEM_HEIGHT = 40f;
@@ -48,8 +57,9 @@ namespace Start
             NodeHolds(mainView, "_etherButtonNode", "UI.Scripts.Parts.EtherButtonView");
             NodeHolds(mainView, "_eventButtonNode", "UI.Scripts.Parts.EventButtonView");
             Transition(router, "UI.Scripts.PageTransitions.Shop.ShopMainTransition", main);
-            // The shop's guide is a prefab in a bundle (NaviCharaLoader.LoadPrefab), which the page takes its view from.
-            AssetBundles.AssetBundleManager.RegisterBundles("navichara/", ShopNaviChara);
+            // The guides of the shop and the missions are prefabs in a bundle (NaviCharaLoader.LoadPrefab),
+            // which the page takes its view from.
+            AssetBundles.AssetBundleManager.RegisterBundles("navichara/", NaviChara);
 
             // The paid currency shop: its bargain and item lists, a line each with its buy button.
             var mainCurrency = Prefab("ShopMainCurrencyView", SHOP_MAIN_CURRENCY_VIEW);
@@ -104,11 +114,99 @@ namespace Start
                 ShopCommonPopup(popups, ShopConst(ageView, "FAILUTE_POPUP_ID"), null);
             }
             Transition(popups, "UI.Scripts.PageTransitions.Shop.AgeVerificationTransiton", age);
+
+            // The sub-currency and arena-coin shops: one view, a tab each of summon tickets and items (lines at
+            // PopupController/ShopSubCurrencyView/SlideListItemNode/Prefab(Clone)/PartsNode/ShopListView(Clone)),
+            // and the popup that tells of too little currency.
+            ShopCurrencyShop(popups, "ShopSubCurrencyView", "UI.Scripts.PageTransitions.Shop.ShopSubCurrencyTransition");
+            ShopCurrencyShop(popups, "ShopArenaCoinView", "UI.Scripts.PageTransitions.Shop.ShopArenaCoinTransition");
+            ShopCommonPopup(popups, SHOP_SHORTAGE_POPUP_ID, null);
+
+            // The ether exchange: a thumbnail an ether (tapped at
+            // PopupController/ShopEtherExchangeListView/EtherListNode1/Prefab(Clone)/InputActionEventTrigger), the chosen
+            // ether's exchange below it, a line for each other size with its count buttons, then its confirmation.
+            var ethers = Prefab("ShopEtherExchangeListView", SHOP_ETHER_LIST_VIEW);
+            var ethersView = Get(ethers, SHOP_ETHER_LIST_VIEW);
+            Wire(ethersView, "_popupAnimation", "_subPageBaseAnimator");
+            ShopNodes(ethersView, "_etherListNode", SHOP_ETHER_SIZES, "UI.Scripts.Parts.CommonItemThumbnail");
+            var exchange = (Component)Scripts.Get(ethersView, "_etherExchangeView");
+            Wire(exchange, "_animator");
+            NodeHolds(exchange, "_selectEtherNode", "UI.Scripts.Parts.CommonItemThumbnail");
+            foreach (var line in ShopNodes(exchange, "_etherExchangeNode", SHOP_ETHER_SIZES - 1, "UI.Scripts.Parts.EtherExchangeView"))
+            {
+                NodeHolds(line, "_etherImageNode", "UI.Scripts.Parts.CommonItemThumbnail");
+            }
+            // An icon of each size in each of its two colours, the gold icons, and each figure in its two colours.
+            ShopArray(exchange, "_exchangeRateImage", SHOP_ETHER_SIZES * 2);
+            ShopArray(exchange, "_goldIconImage", 2);
+            ShopArray(exchange, "_afterHaveEtherNumberText", 2);
+            ShopArray(exchange, "_requireGoldText", 2);
+            Transition(popups, "UI.Scripts.PageTransitions.Shop.ShopEtherExchangeTransiton", ethers);
+            ShopCommonPopup(popups, ShopConst(exchange, "SHOW_FAILURE_CHANGE_POPUP_ID"), null);
+
+            // The exchange's confirmation: what is made, the two sizes given for it; ChangeButton exchanges.
+            var etherConfirm = Prefab("EtherExchangeConfirmView", SHOP_ETHER_CONFIRM_VIEW);
+            var etherConfirmView = Get(etherConfirm, SHOP_ETHER_CONFIRM_VIEW);
+            Wire(etherConfirmView, "_popupAnimation");
+            NodeHolds(NodePart(etherConfirmView, "_itemListNode", "UI.Scripts.Parts.Gacha.ItemListNodeGetView"),
+                "_itemThumbnaiNode", "UI.Scripts.Parts.CommonItemThumbnail");
+            ShopArray(etherConfirmView, "_twoEtherIconImage", 2);
+            ShopArray(etherConfirmView, "_twoEtherText", 2);
+            ShopArray(etherConfirmView, "_twoEtherAfterText", 2);
+            Transition(popups, "UI.Scripts.PageTransitions.Shop.EtherExchangeConfirmTransition", etherConfirm);
+            // What the exchange answers, each button with its controller, whose sound the view sets.
+            Add(ShopCommonPopup(popups, ShopConst(etherConfirmView, "SHOW_SUCCESS_CHANGE_POPUP_ID"), null), "UI.Scripts.Parts.ButtonController");
+            Add(ShopCommonPopup(popups, ShopConst(etherConfirmView, "SHOW_FAILURE_CHANGE_POPUP_ID"), null), "UI.Scripts.Parts.ButtonController");
         }
 
-        // The shop's guide prefab, by its asset name; the other guides stay blank.
-        private static UnityEngine.Object ShopNaviChara(string assetName)
+        // An array field of UI parts (images, texts), one child each: "_goldIconImage" holds GoldIconImage0, GoldIconImage1...
+        private static void ShopArray(Component script, string field, int count)
         {
+            var type = Scripts.Get(script, field).GetType().GetElementType();
+            var array = Array.CreateInstance(type, count);
+            for (var i = 0; i < count; i++)
+            {
+                var child = Child(script.gameObject, field.Substring(1, 1).ToUpperInvariant() + field.Substring(2) + i);
+                Add<RectTransform>(child);
+                array.SetValue(child.GetComponent(type) ?? child.AddComponent(type), i);
+            }
+            Set(script, field, array);
+        }
+
+        // An array field of node factories, one child each (EtherListNode0...), each making the given part; the parts.
+        private static Component[] ShopNodes(Component script, string field, int count, string typeName)
+        {
+            var nodes = Array.CreateInstance(Scripts.Find("UI.Scripts.Utils.NodeFactory"), count);
+            var parts = new Component[count];
+            for (var i = 0; i < count; i++)
+            {
+                var node = Add(Child(script.gameObject, field.Substring(1, 1).ToUpperInvariant() + field.Substring(2) + i), "UI.Scripts.Utils.NodeFactory");
+                var prefab = (GameObject)Scripts.Get(node, "Prefab");
+                parts[i] = Get(prefab, typeName) ?? Add(prefab, typeName);
+                nodes.SetValue(node, i);
+            }
+            Set(script, field, nodes);
+            return parts;
+        }
+
+        // A shop of lines paid in a currency of its own: its summon ticket and item lists.
+        private static void ShopCurrencyShop(GameObject popups, string name, string transition)
+        {
+            var shop = Prefab(name, SHOP_CURRENCY_VIEW);
+            var shopView = Get(shop, SHOP_CURRENCY_VIEW);
+            Wire(shopView, "_popupAnimation");
+            ShopLines(NodePart(shopView, "_slideListSummonTicketNode", "UI.Scripts.Parts.Shop.SlideListShopView"));
+            ShopLines(NodePart(shopView, "_slideListItemNode", "UI.Scripts.Parts.Shop.SlideListShopView"));
+            Transition(popups, transition, shop);
+        }
+
+        // A guide's prefab, by its asset name: the shop's or the missions'; the other guides stay blank.
+        private static UnityEngine.Object NaviChara(string assetName)
+        {
+            if (assetName.StartsWith("NaviCharacterMission"))
+            {
+                return Prefab(assetName, "UI.Scripts.Parts.Mission.MissionNaviCharaView");
+            }
             return assetName.StartsWith("NaviCharacterShop") ? Prefab(assetName, "UI.Scripts.Parts.Shop.ShopNaviCharaView") : null;
         }
 
@@ -148,12 +246,12 @@ namespace Start
         /// A common popup of the scene, known to the popup controller by its id: the common popup
         /// prefab with its OK button, showing the other prefab under it.
         /// </summary>
-        private static void ShopCommonPopup(GameObject popups, int id, GameObject otherPrefab)
+        private static GameObject ShopCommonPopup(GameObject popups, int id, GameObject otherPrefab)
         {
             var transition = Add(Child(popups, "CommonPopupTransition" + id), "UI.Scripts.PageTransitions.CommonPopupTransition");
             if (transition == null)
             {
-                return;
+                return null;
             }
             Set(transition, "_pagePrefab", Prefab("CommonPopup", "UI.Scripts.Parts.CommonPopup.CommonPopup"));
             var config = Scripts.Get(transition, "_config");
@@ -164,6 +262,7 @@ namespace Start
             Scripts.Set(ok, "ButtonPrefab", button);
             Scripts.Set(config, "Button1", ok);
             Scripts.Set(config, "OtherPrefab", otherPrefab);
+            return button;
         }
 
         // A shop's list: each line is made from the line view, holding a thumbnail of each kind.

@@ -22,9 +22,12 @@ namespace GameServer
         public List<WorldMaster> Worlds { get; set; }
         public List<GachaMaster> Gachas { get; set; }
         public List<ShowCaseMaster> ShowCases { get; set; }
+        public List<EtherMaster> Ethers { get; set; }
+        public List<EtherRateMaster> EtherRates { get; set; }
         public LoginBonusMaster LoginBonus { get; set; }
         public List<AnnounceMaster> Announces { get; set; }
         public List<MissionMasterData> Missions { get; set; }
+        public List<DistributionMaster> Distributions { get; set; }
         public List<UserIconMaster> UserIcons { get; set; }
         public List<GuildIconMaster> GuildIcons { get; set; }
         public List<EventMaster> Events { get; set; }
@@ -140,6 +143,14 @@ namespace GameServer
         public string Type { get; set; }
         public int Id { get; set; }
         public int Count { get; set; }
+    }
+
+    /// <summary>An operator's gift, moved into every player's present box from its start time on.</summary>
+    public class DistributionMaster
+    {
+        public int Id { get; set; }
+        public long Start { get; set; }
+        public PresentMaster Gift { get; set; }
     }
 
     public class ExpansionMaster
@@ -266,6 +277,8 @@ namespace GameServer
         public int Id { get; set; }
         public int Kind { get; set; }
         public string Banner { get; set; }
+        /// <summary>The image of its category's rates (from the lot's weights), which the client's rates popup shows.</summary>
+        public string EmissionRate { get; set; }
         public GachaCostMaster Cost { get; set; }
         public int Times { get; set; }
         public List<LotEntry> Lot { get; set; }
@@ -285,6 +298,25 @@ namespace GameServer
         public int Equipment { get; set; }
         public int Item { get; set; }
         public int Weight { get; set; }
+    }
+
+    /// <summary>An ether: the item that counts it, its mana (CharacterGroupMaster.Element) and size (1 small, 2 medium, 3 large).</summary>
+    public class EtherMaster
+    {
+        public int Id { get; set; }
+        public int Item { get; set; }
+        public int Mana { get; set; }
+        public int Rank { get; set; }
+    }
+
+    /// <summary>How many ethers of a size make one of a larger size, and the gold each such exchange costs.</summary>
+    public class EtherRateMaster
+    {
+        public int Id { get; set; }
+        public int From { get; set; }
+        public int To { get; set; }
+        public int Ether { get; set; }
+        public int Gold { get; set; }
     }
 
     public class ShowCaseMaster

@@ -34,8 +34,8 @@ namespace GameServer
                 c.User.PresentLog.Add(ticket);
                 return UserHandlers.One(Draw(c, FindGacha(c, ticket.MasterId)));
             });
-            // A selectable ticket is a present that gives one unit of its rarity, of the player's choice;
-            // no item is such a ticket.
+            // A selectable ticket is a present that gives one unit (first grade), equipment or item of its rarity,
+            // of the player's choice; no item is such a ticket.
             router.Get("/selectable_tickets/selection/{}", c => throw ApiError.NotFound("no selectable ticket " + c.Arg(0)));
             router.Get("/selectable_tickets/{}", c =>
             {
@@ -45,20 +45,48 @@ namespace GameServer
                 {
                     master = new ListableCharacter { id = m.Id, grade = (uint) m.Grade, @group = Models.Group(m) }, level = 1, count = 1
                 }));
+                detail.contents.equipments.AddRange(c.Store.Master.Equipments.Where(m => m.Rarity == ticket.MasterId).Select(m => new SelectableEquipment
+                {
+                    master = Models.EquipmentMaster(m), level = 1, count = 1
+                }));
+                detail.contents.items.AddRange(c.Store.Master.Items.Where(m => m.Rarity == ticket.MasterId).Select(m => new SelectableItem
+                {
+                    master = Models.Item(m), count = 1
+                }));
                 return UserHandlers.One(detail);
             });
             router.Post("/selectable_tickets/{}", c =>
             {
                 var ticket = FindSelectableTicket(c);
                 var choice = c.Require<SelectableItemParameter>();
-                var master = TicketChoices(c, ticket).FirstOrDefault(m => choice.type == SelectableItemParameter.Type.Unit && m.Id == choice.id);
-                if (master == null) return UserHandlers.One(new SelectionTicketResult { error = Models.Error(404, "not a choice of ticket " + ticket.Id) });
-                if (c.User.Units.Count >= c.User.CharacterCapacity) return UserHandlers.One(new SelectionTicketResult { error = Models.Error(10001, "unit box full") });
-                var unit = (OwnedUnit) c.Store.Grant(c.User, "character", master.Id, 1);
+                var result = new SelectionTicketResult { isSuccess = true };
+                switch (choice.type)
+                {
+                    case SelectableItemParameter.Type.Unit:
+                        var character = TicketChoices(c, ticket).FirstOrDefault(m => m.Id == choice.id);
+                        if (character == null) return UserHandlers.One(new SelectionTicketResult { error = Models.Error(404, "not a choice of ticket " + ticket.Id) });
+                        if (c.User.Units.Count >= c.User.CharacterCapacity) return UserHandlers.One(new SelectionTicketResult { error = Models.Error(10001, "unit box full") });
+                        // A unit not held before is introduced by the client.
+                        if (c.User.Units.All(u => u.CharacterId != character.Id)) result.newCharacter = NewCharacter(character);
+                        result.havingUnit = Models.ListableUnit(c.Store, c.User, (OwnedUnit) c.Store.Grant(c.User, "character", character.Id, 1));
+                        break;
+                    case SelectableItemParameter.Type.Equipment:
+                        var equipment = c.Store.Master.Equipments.FirstOrDefault(m => m.Rarity == ticket.MasterId && m.Id == choice.id);
+                        if (equipment == null) return UserHandlers.One(new SelectionTicketResult { error = Models.Error(404, "not a choice of ticket " + ticket.Id) });
+                        if (c.User.Equipments.Count >= c.User.EquipmentCapacity) return UserHandlers.One(new SelectionTicketResult { error = Models.Error(10002, "equipment box full") });
+                        result.havingEquipment = Models.Equipment(c.Store, (OwnedEquipment) c.Store.Grant(c.User, "equipment", equipment.Id, 1));
+                        break;
+                    default:
+                        var item = c.Store.Master.Items.FirstOrDefault(m => m.Rarity == ticket.MasterId && m.Id == choice.id);
+                        if (item == null) return UserHandlers.One(new SelectionTicketResult { error = Models.Error(404, "not a choice of ticket " + ticket.Id) });
+                        c.Store.AddItem(c.User, item.Id, 1);
+                        result.havingItem = Models.HavingItem(c.Store, item.Id, c.User.Items[item.Id]);
+                        break;
+                }
                 c.User.Presents.Remove(ticket);
                 ticket.ReceivedAt = Store.Now;
                 c.User.PresentLog.Add(ticket);
-                return UserHandlers.One(new SelectionTicketResult { isSuccess = true, havingUnit = Models.ListableUnit(c.Store, c.User, unit) });
+                return UserHandlers.One(result);
             });
 
             router.Get("/shop/advertising", c => c.Store.Master.ShowCases.Select(s => (object) new Advertising
@@ -74,9 +102,17 @@ namespace GameServer
                 return UserHandlers.One(new CheckSalesItemResult { canBuy = refusal == null, error = refusal });
             });
             router.Post("/shop/show_cases/{}/sales_items/{}/buy", Buy);
-            router.Get("/shop/ether/items", c => null);
-            router.Get("/shop/ether/transfer_rates", c => null);
-            router.Post("/shop/ether/transfer", c => throw ApiError.PreconditionFailed("no ether to transfer"));
+            router.Get("/shop/ether/items", c => c.Store.Master.Ethers.Select(e => (object) new Ether
+            {
+                etherID = (uint) e.Id, item = Models.HavingItem(c.Store, e.Item, Having(c, e.Item)),
+                mana = (CharacterGroupMaster.Element) e.Mana, rank = (uint) e.Rank
+            }));
+            router.Get("/shop/ether/transfer_rates", c => c.Store.Master.EtherRates.Select(r => (object) new TransferRate
+            {
+                transferRateID = (uint) r.Id, fromRank = (uint) r.From, toRank = (uint) r.To,
+                baseConsumeEtherCount = (uint) r.Ether, baseConsumeGoldCount = (uint) r.Gold, baseRewardCount = 1
+            }));
+            router.Post("/shop/ether/transfer", TransferEther);
 
             // Store receipts: the billing stand-in answers unpaid, and so does the server.
             router.Post("/payments/app_store/receive", c => Unpaid(c.Require<ReceiveAppStorePaymentParameter>() != null));
@@ -151,6 +187,19 @@ namespace GameServer
             return c.Store.Master.Characters.Where(m => m.Rarity == ticket.MasterId && m.Grade == 1);
         }
 
+        private static NewCharacter NewCharacter(CharacterMaster master)
+        {
+            var newCharacter = new NewCharacter
+            {
+                id = master.Id, groupID = (uint) master.GroupId, grade = (uint) master.Grade, name = master.Name,
+                unitType = master.UnitType.ToString(), crownName = master.Name, affiliation = string.Empty, worldID = 1,
+                resourceID = master.ResourceId
+            };
+            // The new unit's introduction, which the client's first-acquisition popup plays.
+            newCharacter.messages.AddRange(master.Introduction ?? new List<string>());
+            return newCharacter;
+        }
+
         private static GachaMaster FindGacha(ApiContext c, int id)
         {
             var gacha = c.Store.Master.Gachas.FirstOrDefault(g => g.Id == id);
@@ -170,7 +219,7 @@ namespace GameServer
                 var first = group.First();
                 var category = new GachaCategory
                 {
-                    id = (uint) group.Key, imageResouceID = first.Banner, bannerID = first.Banner, startDate = 0,
+                    id = (uint) group.Key, imageResouceID = first.Banner, bannerID = first.Banner, emissionRateID = first.EmissionRate, startDate = 0,
                     gachaKind = GachaCategory.GachaKind.NormalGacha
                 };
                 foreach (var gacha in group)
@@ -260,15 +309,7 @@ namespace GameServer
                     content.havingUnit = Models.ListableUnit(c.Store, c.User, unit);
                     if (content.isNewlyAcquired)
                     {
-                        var master = c.Store.Master.Character(lot.Character);
-                        content.newCharacter = new NewCharacter
-                        {
-                            id = master.Id, groupID = (uint) master.GroupId, grade = (uint) master.Grade, name = master.Name,
-                            unitType = master.UnitType.ToString(), crownName = master.Name, affiliation = string.Empty, worldID = 1,
-                            resourceID = master.ResourceId
-                        };
-                        // The new unit's introduction, which the client's first-acquisition popup plays.
-                        content.newCharacter.messages.AddRange(master.Introduction ?? new List<string>());
+                        content.newCharacter = NewCharacter(c.Store.Master.Character(lot.Character));
                     }
                 }
                 else if (lot.Equipment != 0)
@@ -289,6 +330,57 @@ namespace GameServer
             c.User.GachaDraws[gacha.Id] = draws + 1;
             c.User.Count("gacha");
             return result;
+        }
+
+        private static int Having(ApiContext c, int itemId)
+        {
+            int count;
+            c.User.Items.TryGetValue(itemId, out count);
+            return count;
+        }
+
+        /// <summary>
+        /// Exchanges ethers of one mana into the ether asked for, each source by its rate: a smaller
+        /// source's count is the larger ethers made from it (each taking the rate's ethers), a larger
+        /// source's count is the ethers broken down (each giving the rate's ethers); each exchange costs
+        /// the rate's gold. Nothing changes when anything is short.
+        /// </summary>
+        private static IEnumerable<object> TransferEther(ApiContext c)
+        {
+            var parameter = c.Require<TransferEtherParameter>();
+            var to = FindEther(c, (int) parameter.toEtherID);
+            var taken = new Dictionary<int, int>();
+            var made = 0;
+            var gold = 0;
+            foreach (var from in parameter.fromEthers)
+            {
+                var source = FindEther(c, (int) from.fromEtherID);
+                if (source.Mana != to.Mana || source.Rank == to.Rank) throw ApiError.PreconditionFailed("ether " + source.Id + " can't become ether " + to.Id);
+                var small = Math.Min(source.Rank, to.Rank);
+                var large = Math.Max(source.Rank, to.Rank);
+                var rate = c.Store.Master.EtherRates.FirstOrDefault(r => r.From == small && r.To == large);
+                if (rate == null) throw ApiError.PreconditionFailed("no rate from size " + small + " to " + large);
+                var count = (int) from.count;
+                int before;
+                taken.TryGetValue(source.Item, out before);
+                taken[source.Item] = before + (source.Rank < to.Rank ? count * rate.Ether : count);
+                made += source.Rank < to.Rank ? count : count * rate.Ether;
+                gold += count * rate.Gold;
+            }
+            if (made == 0) throw ApiError.PreconditionFailed("no ether to exchange");
+            if (c.User.Gold < gold) throw ApiError.PreconditionFailed("not enough gold");
+            if (taken.Any(t => Having(c, t.Key) < t.Value)) throw ApiError.PreconditionFailed("not enough ether");
+            foreach (var t in taken) c.Store.UseItem(c.User, t.Key, t.Value);
+            c.Store.SpendGold(c.User, gold);
+            c.Store.AddItem(c.User, to.Item, made);
+            return null;
+        }
+
+        private static EtherMaster FindEther(ApiContext c, int id)
+        {
+            var ether = c.Store.Master.Ethers.FirstOrDefault(e => e.Id == id);
+            if (ether == null) throw ApiError.NotFound("no ether " + id);
+            return ether;
         }
 
         private static ShowCaseMaster FindShowCase(ApiContext c, int id)

@@ -3,9 +3,14 @@ using Xunit;
 namespace Game.Tests.Start
 {
     // The presents and missions jobs as the program runs them, from the home page: the present box,
-    // receive all, what was received and the new unit; then the missions and one achieved mission's reward.
+    // receive all, what was received and the new unit; the choice ticket left in the box, a unit chosen
+    // with it; then the missions and one achieved mission's reward.
     public class HomePresentsMissionsTests
     {
+        private const string TICKET_CARD = "PopupController/PresentMainView/PresentItemSlideList/Prefab(Clone)/PresentListCardNode/PresentListCardView(Clone)";
+        private const string FIRST_CHOICE =
+            "PopupController/SelectScreenView/SildeList/Prefab(Clone)/SlideListEViewNode/SelectSubjectPrefab(Clone)/CharaThmbnailNode/Prefab(Clone)/InputActionEventTrigger";
+
         [Fact]
         public void APlayerReceivesThePresentsAndAMissionsRewardFromTheHomePage()
         {
@@ -17,14 +22,27 @@ namespace Game.Tests.Start
                 "--press", "PopupController/ReceiptListView/OkButton",
                 // The welcome unit is new: its introduction, one tap.
                 "--press", "PopupController/SubPageFirstAvailableCharaView",
+                // The choice ticket left in the box: its first unit chosen and taken, what it gave tapped away.
+                "--press", TICKET_CARD + "/ReceiveButton",
+                "--press", FIRST_CHOICE,
+                "--press", "PopupController/SelectScreenView/DetermineButton",
+                "--press", "PopupController/LotteryTicketGetCharacterView",
+                "--press", "PopupController/SubPageFirstAvailableCharaView",
+                "--press", "PopupController/SelectScreenView/CloseButton",
                 "--press", "PopupController/PresentMainView/CloseButton",
                 // The missions: today's login mission is achieved.
                 "--press", "PageRouter/MyPageView/MissionButtonData/Button(Clone)",
                 "--press", "PopupController/MissionListView/DailyMissionList/SlideList/Prefab(Clone)/MissionListCardViewNode/MissionListCardView(Clone)/RewardReceiveButton",
                 "--frames", "300");
 
-            ProgramRun.InOrder(output, "[start] popup: SubPresentMainTransition", "POST /presents/receive -> 200",
+            // On arrival, the operator's new gift is moved into the box before it is opened.
+            ProgramRun.InOrder(output, "GET /mypage/open -> 200", "POST /distributions/receive -> 200",
+                "[start] popup: SubPresentMainTransition", "POST /presents/receive -> 200",
                 "[start] popup: SubReceiptListTransition", "[start] popup: SubPageFirstAvailableCharaTransition",
+                // The ticket's choices are the server's; the unit chosen is given, and being new to the player, introduced.
+                "GET /selectable_tickets/", "[start] popup: SelectScreenTransition", "POST /selectable_tickets/",
+                "[start] popup: SubPageLotteryTicketGetCharacterTransition", "[start] popup: SelectScreenTransition",
+                "[start] popup: SubPageFirstAvailableCharaTransition", "[start] popup: SelectScreenTransition",
                 "[start] popup: MissionListTransition", "POST /missions/daily/receive -> 200", "[start] popup: SubReceiptListTransition");
         }
     }
