@@ -71,6 +71,7 @@ namespace Start
             BuildSettingPages(roots.PageRouter, roots.PopupController);
             BuildArenaPages(roots.PageRouter, roots.PopupController);
             BuildLibraryPages(roots.PageRouter, roots.PopupController);
+            BuildOtherPages(roots.PageRouter, roots.PopupController);
         }
 
         static partial void BuildQuestPages(GameObject router, GameObject popups);
@@ -90,6 +91,8 @@ namespace Start
         static partial void BuildArenaPages(GameObject router, GameObject popups);
 
         static partial void BuildLibraryPages(GameObject router, GameObject popups);
+
+        static partial void BuildOtherPages(GameObject router, GameObject popups);
 
         /// <summary>
         /// The battle: the cameras and the background (its pages, whose controller the battle scripts

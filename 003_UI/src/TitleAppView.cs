@@ -140,9 +140,10 @@ public class TitleAppView : MonoBehaviour
                 case SelectType.Button2:
                     SingletonMonoBehaviour<SoundPlayer>.Instance.PlayCommonSound(CommonSoundType.CommonSE3);
 
+                    // This question closes first: the transfer's popup opens over it at once, and Close takes the top one.
+                    StartCoroutine(PopupController.Instance.Close());
                     var dataFederationTransition = PopupController.Instance.GetTransition<DataFederationTransition>();
                     SingletonMonoBehaviour<TransitionController>.Instance.Transition(dataFederationTransition);
-                    StartCoroutine(PopupController.Instance.Close());
                     break;
                 case SelectType.Button1:
                     SingletonMonoBehaviour<SoundPlayer>.Instance.PlayCommonSound(CommonSoundType.CommonSE2);

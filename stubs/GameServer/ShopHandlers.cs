@@ -114,7 +114,8 @@ namespace GameServer
                 c.User.DataLinkCreatedAt = Store.Now;
                 return UserHandlers.One(Credential(c.User));
             });
-            router.Get("/data_links/confirm", c => UserHandlers.One(Models.GameUser(c.Store, LinkSource(c))));
+            // A new device asks whose account a code names before it has signed up.
+            router.Add("GET", "/data_links/confirm", c => UserHandlers.One(Models.GameUser(c.Store, LinkSource(c))), false);
             router.Post("/data_links/link", c =>
             {
                 UserState source;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using Xunit;
@@ -30,17 +31,37 @@ namespace Game.Tests.Start
         /// </summary>
         public static string FromTheHomePage(params string[] input)
         {
+            return FromTheTitle(null, ToTheHomePage(input));
+        }
+
+        /// <summary>
+        /// A new player's way to the home page, then the given input.
+        /// </summary>
+        public static string[] ToTheHomePage(params string[] input)
+        {
+            var all = new string[TO_THE_HOME_PAGE.Length + input.Length];
+            TO_THE_HOME_PAGE.CopyTo(all, 0);
+            input.CopyTo(all, TO_THE_HOME_PAGE.Length);
+            return all;
+        }
+
+        /// <summary>
+        /// The program from its title with the given input and settings (GAME_SERVER_PORT, or
+        /// UNITY_STANDIN_DATA for a device run before); unless set, a device of its own.
+        /// </summary>
+        public static string FromTheTitle(IDictionary<string, string> environment, params string[] input)
+        {
             var start = new ProcessStartInfo("dotnet")
             {
                 RedirectStandardOutput = true,
                 WorkingDirectory = AppContext.BaseDirectory,
                 Environment = { ["UNITY_STANDIN_DATA"] = Directory.CreateTempSubdirectory().FullName },
             };
-            start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Start.dll"));
-            foreach (var arg in TO_THE_HOME_PAGE)
+            foreach (var setting in environment ?? new Dictionary<string, string>())
             {
-                start.ArgumentList.Add(arg);
+                start.Environment[setting.Key] = setting.Value;
             }
+            start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Start.dll"));
             foreach (var arg in input)
             {
                 start.ArgumentList.Add(arg);
