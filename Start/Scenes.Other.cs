@@ -1,4 +1,5 @@
 using System;
+using Picker;
 using UnityEngine;
 using UnityEngine.UI;
 using static Start.SceneKit;
@@ -8,7 +9,9 @@ namespace Start
     /// <summary>
     /// The rest of the other menu (PageRouter/MyPageView/OtherButton): the data transfer code
     /// (DataLinkageButton), and its use on a new device from the title's federation button
-    /// (PageRouter/TitleAppView/FederationButtonGameObject).
+    /// (PageRouter/TitleAppView/FederationButtonGameObject); the help page (HelpButton) and the contact
+    /// page (InquiryButton) with its kinds and forms; the profile's icon and partner; the game
+    /// options' download of everything and cache clear; an announcement's detail and the past ones.
     /// </summary>
     public static partial class Scenes
     {
@@ -31,6 +34,42 @@ namespace Start
         // DataLinkageViewModel's warning before a code is issued again.
         private const int OTHER_REISSUE_POPUP_ID = 271;
 
+        // The contact forms' question before a form is left unsent.
+        private const int OTHER_CANCEL_CONTACT_POPUP_ID = 321;
+
+        // The icon set, the partner released or set.
+        private const int OTHER_ICON_SET_POPUP_ID = 283;
+
+        private const int OTHER_PARTNER_RELEASED_POPUP_ID = 284;
+
+        private const int OTHER_PARTNER_SET_POPUP_ID = 285;
+
+        // The game options' questions before the download and the cache clear (Button2 goes on), and the clear done.
+        private const int OTHER_BULK_DOWNLOAD_POPUP_ID = 312;
+
+        private const int OTHER_CACHE_CLEAR_POPUP_ID = 314;
+
+        private const int OTHER_CACHE_CLEARED_POPUP_ID = 315;
+
+        private const string OTHER_HELP_VIEW = "UI.Scripts.Page.HelpMainView";
+
+        private const string OTHER_CONTACT_VIEW = "UI.Scripts.Page.ContactMainView";
+
+        private const string OTHER_CONTACT = "UI.Scripts.SubPage.Contact.";
+
+        private const string OTHER_ICON_VIEW = "UI.Scripts.SubPage.UserProfile.UserIconChangeView";
+
+        private const string OTHER_PARTNER_VIEW = "UI.Scripts.SubPage.UserProfile.PartnerCharaConfigurationView";
+
+        private const string OTHER_CACHE_CLEAR_VIEW = "UI.Scripts.SubPage.CacheClear.CacheClearView";
+
+        private const string OTHER_INFORMATION_DETAIL_VIEW = "UI.Scripts.SubPage.View.InformationDetailView";
+
+        private const string OTHER_PAST_INFORMATION_VIEW = "UI.Scripts.SubPage.View.PastInformationListView";
+
+        // An announcement's line: the child that the lists find by name holds the line's view.
+        private const string OTHER_INFORMATION_TITLE_VIEW = "UI.Scripts.Parts.RelicEnhancer.InformationTitleView";
+
         static partial void BuildOtherPages(GameObject router, GameObject popups)
         {
             // The transfer code: the id and password issued, when, until when, and the copy buttons.
@@ -49,6 +88,152 @@ namespace Start
             OtherCommonPopup(popups, OTHER_FEDERATION_SUCCEEDED_POPUP_ID, 1, null);
             OtherCommonPopup(popups, OTHER_FEDERATION_FAILED_POPUP_ID, 1, null);
             OtherCommonPopup(popups, OTHER_FEDERATION_WRONG_CODE_POPUP_ID, 1, null);
+
+            var home = Get(Child(router, "MypageTransition"), "UI.Scripts.PageTransitions.Mypage.MypageTransition");
+            BuildOtherHelpAndContact(router, popups, home);
+            BuildOtherProfile(popups);
+            BuildOtherOptions(router, popups);
+            BuildOtherInformation(popups);
+        }
+
+        // The help page (its entries are prefabs of the help's text, which the scene doesn't hold) and the
+        // contact page: the kinds of contact, each form a mail draft to the support address.
+        private static void BuildOtherHelpAndContact(GameObject router, GameObject popups, Component home)
+        {
+            var help = Prefab("HelpMainView", OTHER_HELP_VIEW, "HelpMainViewModel");
+            var helpView = Get(help, OTHER_HELP_VIEW);
+            LibraryCategoryPlate(helpView, "_categoryPlateNode");
+            // The footer: its animation, the mask a tap on which closes it, its friend button with the notice icon.
+            var footer = NodePart(helpView, "_footerAViewNode", "UI.Scripts.Parts.FooterAView");
+            Wire(footer, "_animatorFooterA");
+            Add(((Component)Scripts.Get(footer, "_transparentMask")).gameObject, "UI.Scripts.Common.InputActionEventTrigger");
+            Add<Button>(NodePart(footer, "_friendButtonPartsNode", NOTICE_ICON).gameObject);
+            Transition(router, "UI.Scripts.PageTransitions.Help.HelpMainTransition", help);
+
+            var contact = Prefab("ContactMainView", OTHER_CONTACT_VIEW, "InquiryInfoViewModel");
+            LibraryCategoryPlate(Get(contact, OTHER_CONTACT_VIEW), "_categoryPlate");
+            Transition(router, "UI.Scripts.PageTransitions.Inquiry.InquiryInfoTransition", contact);
+
+            // The kinds: paid currency, a defect, a question (each its form), an opinion (a mail at once).
+            var kinds = OtherContactPopup("KindSelectView", home);
+            Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.SubPageKindSelectTransition", kinds);
+            // The paid currency's form: the order number typed, the day and time of the purchase on wheels.
+            var billing = OtherContactPopup("BillingCurrencyContactView", home);
+            OtherWheels(Get(billing, OTHER_CONTACT + "BillingCurrencyContactView"), "_monthScrollRect", 12, "_dayScrollRect", 31,
+                "_hourScrollRect", 24, "_minuteScrollRect", 60);
+            Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.SubPageBillingCurrencyContactTransition", billing);
+            // The defect's form: a reply wanted or not, the day and hour it happened.
+            var defect = OtherContactPopup("DefectReportContactView", home);
+            OtherWheels(Get(defect, OTHER_CONTACT + "DefectReportContactView"), "_monthScrollRect", 12, "_dayScrollRect", 31, "_hourScrollRect", 24);
+            OtherReplyToggles(Get(defect, OTHER_CONTACT + "DefectReportContactView"));
+            Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.SubPageDefectReportContactTransition", defect);
+            // The question's form: a reply wanted or not.
+            var question = OtherContactPopup("QuestionContactView", home);
+            OtherReplyToggles(Get(question, OTHER_CONTACT + "QuestionContactView"));
+            Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.SubPageQuestionContactTransition", question);
+            OtherCommonPopup(popups, OTHER_CANCEL_CONTACT_POPUP_ID, 2, null);
+        }
+
+        // A contact popup; a form once sent goes back to the home page.
+        private static GameObject OtherContactPopup(string viewName, Component home)
+        {
+            var popup = Prefab(viewName, OTHER_CONTACT + viewName);
+            var view = Get(popup, OTHER_CONTACT + viewName);
+            Wire(view, "_popupAnimation");
+            Set(view, "_transition", home);
+            return popup;
+        }
+
+        // Picker wheels of the form, each with its count of entries (an item on a Text, one under the other).
+        private static void OtherWheels(Component view, params object[] wheels)
+        {
+            for (var i = 0; i < wheels.Length; i += 2)
+            {
+                var wheel = (ScrollRect)Scripts.Get(view, (string)wheels[i]);
+                var content = Add<RectTransform>(Child(wheel.gameObject, "Content"));
+                Scripts.Set(wheel, "_content", content);
+                for (var entry = 0; entry < (int)wheels[i + 1]; entry++)
+                {
+                    var item = Child(content.gameObject, "Item" + entry);
+                    Add<Text>(item);
+                    Add<PickerItem>(item);
+                    item.transform.localPosition = new Vector3(0f, -entry * SHOP_WHEEL_ITEM_HEIGHT, 0f);
+                }
+            }
+        }
+
+        // The reply choice: two toggles of a group, each with the label the form sends.
+        private static void OtherReplyToggles(Component view)
+        {
+            var group = (ToggleGroup)Scripts.Get(view, "_replyToggleGroup");
+            foreach (var choice in new[] { "ReplyWanted", "NoReply" })
+            {
+                var toggle = Add<Toggle>(Child(group.gameObject, choice));
+                toggle.group = group;
+                Add<Text>(Child(toggle.gameObject, "FixedLabel"));
+            }
+        }
+
+        // The profile's icon (a list of the character icons and one of the special ones) and partner
+        // (the units owned, the one chosen set or released).
+        private static void BuildOtherProfile(GameObject popups)
+        {
+            var icon = Prefab("UserIconChangeView", OTHER_ICON_VIEW);
+            var iconView = Get(icon, OTHER_ICON_VIEW);
+            Wire(iconView, "_popupAnimation");
+            NodeHolds(iconView, "_characterList", "UI.Scripts.Parts.UserProfile.SlideListUserIconView");
+            NodeHolds(iconView, "_specialList", "UI.Scripts.Parts.UserProfile.SlideListUserIconView");
+            Transition(popups, "UI.Scripts.PageTransitions.Profile.UserIconChangeTransition", icon);
+            OtherCommonPopup(popups, OTHER_ICON_SET_POPUP_ID, 1, null);
+
+            var partner = Prefab("PartnerCharaConfigurationView", OTHER_PARTNER_VIEW);
+            var partnerView = Get(partner, OTHER_PARTNER_VIEW);
+            Wire(partnerView, "_popupAnimation", "_animator");
+            NodeHolds(partnerView, "_plusButtonNode", "UI.Scripts.Parts.PlusButtonView");
+            UnitThumbnailScroll(NodePart(partnerView, "_slideList", "UI.Scripts.Parts.SlideListDView"));
+            Transition(popups, "UI.Scripts.PageTransitions.Profile.PartnerCharaConfigurationTransition", partner);
+            OtherCommonPopup(popups, OTHER_PARTNER_RELEASED_POPUP_ID, 1, null);
+            OtherCommonPopup(popups, OTHER_PARTNER_SET_POPUP_ID, 1, null);
+        }
+
+        // The game options: everything downloaded on the title's download page, the cache cleared with its gauge.
+        private static void BuildOtherOptions(GameObject router, GameObject popups)
+        {
+            var download = Get(Child(router, "DownloadTransition"), "UI.Scripts.PageTransitions.Top.DownloadTransition");
+            Transition(router, "UI.Scripts.PageTransitions.BulkDownload.BulkDownloadTransition", (GameObject)Scripts.Get(download, "_pagePrefab"));
+            OtherCommonPopup(popups, OTHER_BULK_DOWNLOAD_POPUP_ID, 2, null);
+
+            var clear = Prefab("CacheClearView", OTHER_CACHE_CLEAR_VIEW);
+            Wire(Get(clear, OTHER_CACHE_CLEAR_VIEW), "_popupAnimator");
+            Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.CacheClearTransition", clear);
+            OtherCommonPopup(popups, OTHER_CACHE_CLEAR_POPUP_ID, 2, null);
+            OtherCommonPopup(popups, OTHER_CACHE_CLEARED_POPUP_ID, 1, null);
+        }
+
+        // An announcement's detail (its page in the web view, over the camera of the UI) and the past ones, a
+        // line each.
+        private static void BuildOtherInformation(GameObject popups)
+        {
+            Add<Camera>(Root("UiCamera"));
+            var detail = Prefab("InformationDetailView", OTHER_INFORMATION_DETAIL_VIEW);
+            var detailView = Get(detail, OTHER_INFORMATION_DETAIL_VIEW);
+            Wire(detailView, "_popupAnimation");
+            OtherInformationLine(detailView);
+            Add<RectTransform>((GameObject)Scripts.Get(detailView, "_detailViewNode"));
+            Transition(popups, "UI.Scripts.PageTransitions.InformationDetailTransition", detail);
+
+            var past = Prefab("PastInformationListView", OTHER_PAST_INFORMATION_VIEW);
+            var pastView = Get(past, OTHER_PAST_INFORMATION_VIEW);
+            Wire(pastView, "_popupAnimation");
+            OtherInformationLine(pastView);
+            Transition(popups, "UI.Scripts.SubPage.PastInformationSubPageTransition", past);
+        }
+
+        private static void OtherInformationLine(Component view)
+        {
+            var line = Child((GameObject)Scripts.Get(view, "_titleListGameObject"), INFORMATION_TITLE);
+            Add<Button>(line);
+            Add(line, OTHER_INFORMATION_TITLE_VIEW);
         }
 
         // A common popup by its ID with its first buttons, named for its ID as two may stand one over the

@@ -48,5 +48,52 @@ namespace Game.Tests.Start
                 Assert.DoesNotContain("popup: NewUserRegistrationTransition", output);
             }
         }
+
+        [Fact]
+        public void APlayerReadsTheHelpAndSendsTheContactForms()
+        {
+            var output = ProgramRun.FromTheHomePage(
+                "--press", "PopupController/Information/CloseButton",
+                "--press", "PageRouter/MyPageView/OtherButton",
+                "--press", "PopupController/IndexOther/HelpButton",
+                "--press", "PageRouter/HelpMainView/PageBackButtonGameObject",
+                // The paid currency's form, sent first without its order number, then with it and April.
+                "--press", "PageRouter/MyPageView/OtherButton",
+                "--press", "PopupController/IndexOther/InquiryButton",
+                "--press", "PageRouter/ContactMainView/TypeSelection",
+                "--press", "PopupController/KindSelectView/AboutMainCurrencyButton",
+                "--press", "PopupController/BillingCurrencyContactView/SendingButton",
+                "--type", "PopupController/BillingCurrencyContactView/OrderNumberInputField", "GPA.1234-5678",
+                "--select", "PopupController/BillingCurrencyContactView/MonthScrollRect", "3",
+                "--press", "PopupController/BillingCurrencyContactView/SendingButton",
+                // A defect on the 5th, no reply wanted; then a question.
+                "--press", "PageRouter/MyPageView/OtherButton",
+                "--press", "PopupController/IndexOther/InquiryButton",
+                "--press", "PageRouter/ContactMainView/TypeSelection",
+                "--press", "PopupController/KindSelectView/BugReportButton",
+                "--select", "PopupController/DefectReportContactView/ReplyToggleGroup", "1",
+                "--select", "PopupController/DefectReportContactView/DayScrollRect", "4",
+                "--press", "PopupController/DefectReportContactView/SendingButton",
+                "--press", "PageRouter/MyPageView/OtherButton",
+                "--press", "PopupController/IndexOther/InquiryButton",
+                "--press", "PageRouter/ContactMainView/TypeSelection",
+                "--press", "PopupController/KindSelectView/QuestionButton",
+                "--select", "PopupController/QuestionContactView/ReplyToggleGroup", "0",
+                "--press", "PopupController/QuestionContactView/SendingButton",
+                "--frames", "100");
+
+            ProgramRun.InOrder(output, "[start] page: HelpMainTransition", "[start] page: MypageTransition",
+                "[start] popup: SubPageBillingCurrencyContactTransition",
+                // The empty order number is caught: no mail until one is typed.
+                "[input] type \"GPA.1234-5678\"", "[Application.OpenURL] mailto:", "[start] page: MypageTransition",
+                "[start] popup: SubPageDefectReportContactTransition", "[Application.OpenURL] mailto:",
+                "[start] popup: SubPageQuestionContactTransition", "[Application.OpenURL] mailto:");
+            var mails = output.Split('\n').Where(line => line.StartsWith("[Application.OpenURL] mailto:")).ToList();
+            Assert.Equal(3, mails.Count);
+            // The order number as typed and the month chosen (4月), the defect's day (5日).
+            Assert.Contains("GPA.1234-5678", mails[0]);
+            Assert.Contains("4%E6%9C%88", mails[0]);
+            Assert.Contains("%E6%9C%885%E6%97%A5", mails[1]);
+        }
     }
 }
