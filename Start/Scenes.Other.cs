@@ -44,8 +44,10 @@ namespace Start
 
         private const int OTHER_PARTNER_SET_POPUP_ID = 285;
 
-        // The game options' questions before the download and the cache clear (Button2 goes on), and the clear done.
+        // The game options' questions before the download and the cache clear (Button2 goes on), and each done.
         private const int OTHER_BULK_DOWNLOAD_POPUP_ID = 312;
+
+        private const int OTHER_BULK_DOWNLOADED_POPUP_ID = 313;
 
         private const int OTHER_CACHE_CLEAR_POPUP_ID = 314;
 
@@ -91,9 +93,9 @@ namespace Start
 
             var home = Get(Child(router, "MypageTransition"), "UI.Scripts.PageTransitions.Mypage.MypageTransition");
             BuildOtherHelpAndContact(router, popups, home);
-            BuildOtherProfile(popups);
+            BuildOtherProfile(router, popups);
             BuildOtherOptions(router, popups);
-            BuildOtherInformation(popups);
+            BuildOtherInformation(router, popups);
         }
 
         // The help page (its entries are prefabs of the help's text, which the scene doesn't hold) and the
@@ -176,8 +178,11 @@ namespace Start
 
         // The profile's icon (a list of the character icons and one of the special ones) and partner
         // (the units owned, the one chosen set or released).
-        private static void BuildOtherProfile(GameObject popups)
+        private static void BuildOtherProfile(GameObject router, GameObject popups)
         {
+            // The home page makes its character anew from the character's prefab when the partner changes.
+            PrefabPart((Component)Scripts.Get(HomeView(router), "_myPageCharacterView"), "_view", "UI.Scripts.Parts.MyPage.MyPageCharacterNodeView");
+
             var icon = Prefab("UserIconChangeView", OTHER_ICON_VIEW);
             var iconView = Get(icon, OTHER_ICON_VIEW);
             Wire(iconView, "_popupAnimation");
@@ -202,6 +207,7 @@ namespace Start
             var download = Get(Child(router, "DownloadTransition"), "UI.Scripts.PageTransitions.Top.DownloadTransition");
             Transition(router, "UI.Scripts.PageTransitions.BulkDownload.BulkDownloadTransition", (GameObject)Scripts.Get(download, "_pagePrefab"));
             OtherCommonPopup(popups, OTHER_BULK_DOWNLOAD_POPUP_ID, 2, null);
+            OtherCommonPopup(popups, OTHER_BULK_DOWNLOADED_POPUP_ID, 1, null);
 
             var clear = Prefab("CacheClearView", OTHER_CACHE_CLEAR_VIEW);
             Wire(Get(clear, OTHER_CACHE_CLEAR_VIEW), "_popupAnimator");
@@ -211,9 +217,14 @@ namespace Start
         }
 
         // An announcement's detail (its page in the web view, over the camera of the UI) and the past ones, a
-        // line each.
-        private static void BuildOtherInformation(GameObject popups)
+        // line each; the home page's button that opens the announcements.
+        private static void BuildOtherInformation(GameObject router, GameObject popups)
         {
+            // The home page's announcements button opens them through its controller, as its prefab does.
+            var informationButton = (GameObject)Scripts.Get(Scripts.Get(HomeView(router), "_informationButtonData"), "ChildPrefab");
+            Set(Add(informationButton, "UI.Scripts.Parts.ButtonController"), "_transition",
+                Get(Child(popups, "InformationTransition"), "UI.Scripts.PageTransitions.InformationTransition"));
+
             Add<Camera>(Root("UiCamera"));
             var detail = Prefab("InformationDetailView", OTHER_INFORMATION_DETAIL_VIEW);
             var detailView = Get(detail, OTHER_INFORMATION_DETAIL_VIEW);

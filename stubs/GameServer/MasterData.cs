@@ -324,5 +324,8 @@ namespace GameServer
         public int Id { get; set; }
         public string ResourceId { get; set; }
         public bool Special { get; set; }
+        /// <summary>A special icon's status bonus: the parameter's label as the client reads it, and the amount.</summary>
+        public string EffectParameter { get; set; }
+        public int EffectAmount { get; set; }
     }
 }

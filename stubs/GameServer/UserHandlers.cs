@@ -185,7 +185,12 @@ namespace GameServer
                 {
                     yield return new HavingSpecialUserIcon
                     {
-                        specialUserIcon = new SpecialUserIcon { id = icon.Id, resourceId = icon.ResourceId }, isNew = isNew, isAvatar = isAvatar
+                        specialUserIcon = new SpecialUserIcon
+                        {
+                            id = icon.Id, resourceId = icon.ResourceId,
+                            effect = new SpecialUserIconEffect { id = icon.Id, parameteryType = icon.EffectParameter, amount = icon.EffectAmount }
+                        },
+                        isNew = isNew, isAvatar = isAvatar
                     };
                 }
                 else

@@ -95,5 +95,78 @@ namespace Game.Tests.Start
             Assert.Contains("4%E6%9C%88", mails[0]);
             Assert.Contains("%E6%9C%885%E6%97%A5", mails[1]);
         }
+
+        [Fact]
+        public void APlayerChangesTheIconAndThePartner()
+        {
+            const string PARTNERS = "PopupController/PartnerCharaConfigurationView/SlideList/Prefab(Clone)/ScrollRect/Content";
+            using (var server = global::Start.GameServerHost.StartNew())
+            {
+                ProgramRun.FromTheTitle(new Dictionary<string, string> { ["GAME_SERVER_PORT"] = server.Port.ToString() }, ProgramRun.ToTheHomePage(
+                    "--press", "PopupController/Information/CloseButton",
+                    // The special icon, from its tab.
+                    "--press", "PageRouter/MyPageView/UserInfoPlateNode/UserThumbnailButton",
+                    "--press", "PopupController/UserProfileView/UserIconChangeButton",
+                    "--press", "PopupController/UserIconChangeView/SpecialListToggle",
+                    "--press", "PopupController/UserIconChangeView/SpecialList/Prefab(Clone)/PartsNode/UserIconListView(Clone)/EventTrigger",
+                    "--press", "PopupController/UserIconChangeView/DecisionButton",
+                    "--press", "PopupController/CommonPopup283/Button1",
+                    // The second unit of the list as the partner.
+                    "--press", "PopupController/UserProfileView/PartnerChangeButton",
+                    "--press", PARTNERS + "/UnitThumbnail(Clone) 1/InputActionEventTrigger",
+                    "--press", "PopupController/PartnerCharaConfigurationView/PartnerPreferenceButton",
+                    "--press", "PopupController/CommonPopup285/Button1",
+                    "--frames", "60"));
+
+                var user = server.Store.Users.Single();
+                Assert.Equal("icon_003", user.Icon);
+                Assert.Contains(user.Units, unit => unit.Id == user.PartnerUnitId);
+            }
+        }
+
+        [Fact]
+        public void APlayerClearsTheCacheAndDownloadsEverything()
+        {
+            var output = ProgramRun.FromTheHomePage(
+                "--press", "PopupController/Information/CloseButton",
+                "--press", "PageRouter/MyPageView/OtherButton",
+                "--press", "PopupController/IndexOther/GameOptionButton",
+                "--press", "PopupController/GameOptionView/CacheClearButton",
+                "--press", "PopupController/CommonPopup314/Button2",
+                // Cleared, the game starts over from its title.
+                "--press", "PopupController/CommonPopup315/Button1",
+                "--press", "PageRouter/TitleAppView/Canvas",
+                "--press", "PopupController/Information/CloseButton",
+                "--press", "PageRouter/MyPageView/OtherButton",
+                "--press", "PopupController/IndexOther/GameOptionButton",
+                "--press", "PopupController/GameOptionView/BulkDownloadButton",
+                "--press", "PopupController/CommonPopup312/Button2",
+                "--press", "PopupController/CommonPopup313/Button1",
+                "--frames", "100");
+
+            ProgramRun.InOrder(output, "[start] popup: GameOptionTransition", "[start] popup: CacheClearTransition", "[Page] restart game",
+                "[start] page: TitleAppTransition", "[start] page: MypageTransition", "[start] page: BulkDownloadTransition",
+                "[input] press PopupController/CommonPopup313/Button1", "[start] page: MypageTransition");
+        }
+
+        [Fact]
+        public void APlayerReadsAnAnnouncementAndThePastOnes()
+        {
+            var output = ProgramRun.FromTheHomePage(
+                // The newest line of the announcements shown on arrival, then the list again from the home page's button.
+                "--press", "PopupController/Information/NoticeViewNode/TitleListGameObject(Clone)/InformationList/InputActionEventTrigger",
+                "--press", "PopupController/InformationDetailView/CloseButton",
+                "--press", "PopupController/Information/CloseButton",
+                "--press", "PageRouter/MyPageView/InformationButtonData/Button(Clone)",
+                "--press", "PopupController/Information/PreviousGameObject",
+                "--press", "PopupController/PastInformationListView/NoticeViewNode/TitleListGameObject(Clone)/InformationList/InputActionEventTrigger",
+                "--frames", "60");
+
+            // The detail is the page the server names for the announcement, which is marked as seen.
+            ProgramRun.InOrder(output, "GET /announce/2 -> 200", "POST /announce/2/see -> 200", "[WebView] http://127.0.0.1/announce/2",
+                "[start] popup: InformationDetailTransition", "GET /announce -> 200", "[start] popup: InformationTransition",
+                "GET /announce/list -> 200", "[start] popup: PastInformationSubPageTransition", "POST /announce/2/see -> 200",
+                "[start] popup: InformationDetailTransition");
+        }
     }
 }
