@@ -62,6 +62,7 @@ namespace Start
             Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.LibraryCharacterDetailTransition", detail);
 
             BuildLibraryEvent(router, popups);
+            BuildLibraryEquipmentAndWords(popups);
         }
 
         // The limited-time event's page: its stories, the key and currency held, the buttons to its
@@ -136,6 +137,69 @@ namespace Start
             var prototype = Prefab("UnitThumbnail", "UI.Scripts.Parts.CommonUnitThumbnail");
             Set(controller, "_itemPrototype", Add<RectTransform>(prototype));
             Replace(slideList, "_itemControllerLimited", controller);
+        }
+
+        // The equipment library: every equipment, as thumbnails in a scroll, each one's entry, and the sort
+        // and filter (a sort key of three, the filters' toggles). Then the glossary.
+        private static void BuildLibraryEquipmentAndWords(GameObject popups)
+        {
+            const string EQUIPMENT_VIEW = "UI.Scripts.SubPage.Library.EquipmentLibraryView";
+            var equipment = Prefab("EquipmentLibraryView", EQUIPMENT_VIEW);
+            var equipmentView = Get(equipment, EQUIPMENT_VIEW);
+            Wire(equipmentView, "_popupAnimation");
+            var slideList = (Component)Scripts.Get(equipmentView, "_slideList");
+            var scrollRect = Add<ScrollRect>(Child(slideList.gameObject, "ScrollRect"));
+            var content = Child(scrollRect.gameObject, "Content");
+            Add<RectTransform>(content);
+            Set(Add(content, "UI.Scripts.Common.InfiniteScroll.InfiniteScroll"), "_parentScrollRect", scrollRect);
+            var controller = Add(content, "UI.Scripts.Common.InfiniteScroll.Limited.EquipmentThumbnailControllerLimited");
+            Set(controller, "_itemPrototype", Add<RectTransform>(Prefab("EquipmentThumbnail", "UI.Scripts.Parts.CommonEquipmentThumbnail")));
+            Replace(slideList, "_equipmentControllerLimited", controller);
+            Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.EquipmentLibraryTransition", equipment);
+
+            const string DETAIL_VIEW = "UI.Scripts.SubPage.Library.LibraryEquipmentDetailView";
+            var detail = Prefab("LibraryEquipmentDetailView", DETAIL_VIEW);
+            Wire(Get(detail, DETAIL_VIEW), "_popupAnimation");
+            Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.LibraryEquipmentDetailTransition", detail);
+
+            const string SORT_VIEW = "UI.Scripts.SubPage.Library.SortFilterEquipmentLibraryView";
+            var sort = Prefab("SortFilterEquipmentLibraryView", SORT_VIEW);
+            var sortView = Get(sort, SORT_VIEW);
+            Wire(sortView, "_popupAnimation");
+            var sortKeys = Add<ToggleGroup>(Child(sort, "SortToggleGroup"));
+            foreach (var key in new[] { "_defaultToggle", "_equipmentNameToggle", "_mainEffectToggle" })
+            {
+                ((Toggle)Scripts.Get(sortView, key)).group = sortKeys;
+            }
+            Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.SortFilterEquipmentLibraryTransition", sort);
+
+            // The glossary: a toggle for each initial's row (AToggle … AbcToggle), the words under a node
+            // of each row in a scroll, each word a button from its prefab; the word chosen is shown beside.
+            const string WORD_VIEW = "UI.Scripts.SubPage.Library.WordLibraryView";
+            var words = Prefab("WordLibraryView", WORD_VIEW);
+            var wordsView = Get(words, WORD_VIEW);
+            Wire(wordsView, "_popupAnimation");
+            var wordList = NodePart(wordsView, "_slideListWordLibraryNode", "UI.Scripts.Parts.Library.SlideListWordLibraryView");
+            PrefabPart(wordList, "_wordButton", "UI.Scripts.Parts.WordButtonView");
+            var wordScroll = (ScrollRect)Scripts.Get(wordList, "_scrollRect");
+            var wordContent = Add<RectTransform>(Child(wordScroll.gameObject, "Content"));
+            Scripts.Set(wordScroll, "_content", wordContent);
+            foreach (var row in System.Enum.GetValues(Scripts.Find("UI.Scripts.UIEnum.LibraryIndexType")))
+            {
+                LibraryPair(Scripts.Get(wordsView, "_toggleMap"), row, "Toggle", Add<Toggle>(Child(words, "ToggleMap/" + row)));
+                LibraryPair(Scripts.Get(wordList, "_toggleMap"), row, "GameObject", Child(wordContent.gameObject, row.ToString()));
+            }
+            Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.WordLibraryTransition", words);
+        }
+
+        // An entry of a map's TogglePairs: the row's type and what stands for it.
+        private static void LibraryPair(object map, object type, string field, object value)
+        {
+            var pairs = (System.Collections.IList)map.GetType().GetField("TogglePairs").GetValue(map);
+            var pair = System.Activator.CreateInstance(pairs.GetType().GetGenericArguments()[0], true);
+            pair.GetType().GetField("Type").SetValue(pair, type);
+            pair.GetType().GetField(field).SetValue(pair, value);
+            pairs.Add(pair);
         }
     }
 }

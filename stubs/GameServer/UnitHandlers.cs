@@ -193,9 +193,11 @@ namespace GameServer
                     }));
                     return (object) content;
                 }));
-            router.Get("/libraries/equipments", c => c.User.Equipments.GroupBy(e => e.MasterId).Select(g => (object) new EquipmentLibraryContent
+            // Every equipment of the master, with when the user first had it (0: never, which the library greys out).
+            router.Get("/libraries/equipments", c => c.Store.Master.Equipments.Select(m => (object) new EquipmentLibraryContent
             {
-                equipmentGroup = Models.EquipmentMaster(c.Store.Master.Equipment(g.Key)).@group, acquiredAt = (uint) g.Min(e => e.AcquiredAt)
+                equipmentGroup = Models.EquipmentMaster(m).@group,
+                acquiredAt = (uint) c.User.Equipments.Where(e => e.MasterId == m.Id).Select(e => e.AcquiredAt).DefaultIfEmpty(0).Min()
             }));
             router.Post("/libraries/see/{}", c =>
             {

@@ -90,8 +90,14 @@ namespace GameServer
                 c.User.MessagesRead.Add(id);
                 return null;
             });
-            router.Get("/words", c => null);
-            router.Put("/words/{}/see", c => throw ApiError.NotFound("no word " + c.Arg(0)));
+            router.Get("/words", c => c.Store.Master.Chapters.Select(chapter => (object) Word(c.User, chapter)));
+            router.Put("/words/{}/see", c =>
+            {
+                var chapter = c.Store.Master.Chapters.FirstOrDefault(ch => ch.Id == c.IntArg(0));
+                if (chapter == null) throw ApiError.NotFound("no word " + c.Arg(0));
+                if (!c.User.WordsSeen.ContainsKey(chapter.Id)) c.User.WordsSeen[chapter.Id] = Store.Now;
+                return One(Word(c.User, chapter));
+            });
             router.Get("/characters/voice_patterns", c => null);
 
             router.Get("/currencies", c => One(Models.Wallet(c.User)));
@@ -226,6 +232,23 @@ namespace GameServer
             if (characters) c.User.CharacterCapacity += step;
             else c.User.EquipmentCapacity += step;
             return One(new ExpansionResult { previousCapacity = (uint) before, capacity = (uint) (before + step), isSuccess = true });
+        }
+
+        /// <summary>
+        /// The glossary holds the places the chapters are named for, open from the start; its
+        /// entries carry no text or voice of their own beyond the name.
+        /// </summary>
+        private static App.Models.Word Word(UserState user, ChapterMaster chapter)
+        {
+            long seenAt;
+            user.WordsSeen.TryGetValue(chapter.Id, out seenAt);
+            return new App.Models.Word
+            {
+                ID = (uint) chapter.Id, name = chapter.Name, yomi = chapter.Name, description = string.Empty, imageResourceID = string.Empty,
+                releasedAt = (uint) user.CreatedAt, seenAt = (uint) seenAt,
+                // A word has four voice slots; an empty one has no voice.
+                voiceResourceIDs = { string.Empty, string.Empty, string.Empty, string.Empty }
+            };
         }
 
         private static AnnounceMaster FindAnnounce(ApiContext c, int id)

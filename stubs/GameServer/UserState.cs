@@ -70,6 +70,8 @@ namespace GameServer
         public HashSet<int> GuildIconsSeen = new HashSet<int>();
         public HashSet<uint> MessagesRead = new HashSet<uint>();
         public HashSet<int> LibrarySeen = new HashSet<int>();
+        // The glossary's words read, by word id, with when.
+        public Dictionary<int, long> WordsSeen = new Dictionary<int, long>();
         /// <summary>When each character was first acquired: the library keeps it after the unit is gone.</summary>
         public Dictionary<int, long> Acquired = new Dictionary<int, long>();
         /// <summary>The last chat line read, by personal room id (a guild's chat under minus the guild id).</summary>

@@ -168,5 +168,37 @@ namespace Game.Tests.Start
                 "GET /announce/list -> 200", "[start] popup: PastInformationSubPageTransition", "POST /announce/2/see -> 200",
                 "[start] popup: InformationDetailTransition");
         }
+
+        [Fact]
+        public void APlayerOpensAnEquipmentAndAWordOfTheLibrary()
+        {
+            const string EQUIPMENT = "PopupController/EquipmentLibraryView/SlideList/ScrollRect/Content/EquipmentThumbnail(Clone) 0/EventTrigger";
+            var output = ProgramRun.FromTheHomePage(
+                "--press", "PopupController/Information/CloseButton",
+                "--press", "PageRouter/MyPageView/OtherButton",
+                "--press", "PopupController/IndexOther/LibraryButton",
+                // The equipment library's first entry, one never had, opens nothing; filtered to the equipment
+                // had, the first entry opens.
+                "--press", "PageRouter/LibraryMainView/EquipmentLibraryButton",
+                "--press", EQUIPMENT,
+                "--press", "PopupController/EquipmentLibraryView/SortButton",
+                "--press", "PopupController/SortFilterEquipmentLibraryView/AcquiredToggle",
+                "--press", "PopupController/SortFilterEquipmentLibraryView/ChangeButton",
+                "--press", EQUIPMENT,
+                "--press", "PopupController/LibraryEquipmentDetailView/CloseButton",
+                "--press", "PopupController/EquipmentLibraryView/CloseButton",
+                // The glossary's first word of the Latin row.
+                "--press", "PageRouter/LibraryMainView/WorldNoteButton",
+                "--press", "PopupController/WordLibraryView/SlideListWordLibraryNode/Prefab(Clone)/ScrollRect/Content/AbcToggle/WordButton(Clone)/WordButton",
+                "--frames", "60");
+
+            ProgramRun.InOrder(output, "GET /libraries/equipments -> 200", "[start] popup: EquipmentLibraryTransition",
+                "[start] popup: SortFilterEquipmentLibraryTransition", "[start] popup: EquipmentLibraryTransition",
+                "[start] popup: LibraryEquipmentDetailTransition",
+                "GET /words -> 200", "[start] popup: WordLibraryTransition",
+                // The word chosen is new, so it is marked as read.
+                "PUT /words/1/see -> 200");
+            Assert.Equal(1, output.Split("[start] popup: LibraryEquipmentDetailTransition").Length - 1);
+        }
     }
 }

@@ -24,9 +24,13 @@ namespace UI.Scripts.Common
             return _onInputAction;
         }
 
+        /// <summary>
+        /// Every action, whichever type is named: the thumbnails pick theirs with a filter of their own
+        /// (CommonItemThumbnail names Click for its long press, CommonEquipmentThumbnail LongPress for its click).
+        /// </summary>
         public IObservable<InputActionType> OnInputActionAsObservable(InputActionType inputActionType)
         {
-            return _onInputAction.Where(action => action == inputActionType);
+            return _onInputAction;
         }
 
         /// <summary>

@@ -234,8 +234,8 @@ namespace UI.Scripts.Parts
         /// <param name="param">装備描画用インターフェース</param>
         private void SetUpDefaultInputHandler(ICommonEquipmentThumbnailViewModel param)
         {
-            // The filters below compare the emitted type with a different type than the one
-            // subscribed to, so these handlers fire only if the trigger emits the other type.
+            // The trigger passes every action on, whichever type is named; the filters pick each
+            // handler's own.
             _eventTrigger.EnableTrigger();
             _eventTrigger.OnInputActionAsObservable(InputActionType.LongPress)
                 .Where(inputActionType => inputActionType == InputActionType.Click)

@@ -48,7 +48,7 @@ namespace UI.Scripts.PageViewModels.Word
 		{
 			if (word.IsNew())
 			{
-				WordComponent.GetInstance().See(word);
+				WordComponent.GetInstance().See(word).Subscribe(_ => { }, Debug.LogException);
 			}
 		}
 	}

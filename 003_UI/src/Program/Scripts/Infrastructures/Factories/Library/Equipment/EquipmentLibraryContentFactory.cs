@@ -12,7 +12,7 @@ namespace Program.Scripts.Infrastructures.Factories.Library.Equipment
         public EquipmentLibraryContent Make(App.Models.EquipmentLibraryContent dto)
         {
             var equipmentGroupMaster = EquipmentGroupMasterFactory.Make(dto.equipmentGroup);
-            var acquiredAt = new AcquiredAt((System.DateTime)new UnixTime(dto.acquiredAt));
+            var acquiredAt = new AcquiredAt((System.DateTime?)new UnixTime(dto.acquiredAt));
             return new EquipmentLibraryContent(equipmentGroupMaster, acquiredAt);
         }
     }
