@@ -164,7 +164,7 @@ namespace Start
             }
         }
 
-        // The reply choice: two toggles of a group, each with the label the form sends.
+        // The reply choice: two toggles of a group, each with the label the form reads (its words are the prefab's, blank here).
         private static void OtherReplyToggles(Component view)
         {
             var group = (ToggleGroup)Scripts.Get(view, "_replyToggleGroup");
