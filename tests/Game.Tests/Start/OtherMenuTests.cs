@@ -39,8 +39,9 @@ namespace Game.Tests.Start
                     "--press", "PageRouter/TitleAppView/Canvas",
                     "--until-page", "MypageTransition");
 
-                ProgramRun.InOrder(output, "[start] popup: DataFederationTransition", "[start] popup: CommonPopupTransition",
-                    "[start] popup: DataFederationTransition", "[start] popup: CommonPopupTransition", "[Page] restart game",
+                // The wrong password is met by its popup (7), back to the fields; the right one names the account (2).
+                ProgramRun.InOrder(output, "[start] popup: DataFederationTransition", "[input] press PopupController/CommonPopup7/Button1",
+                    "[start] popup: DataFederationTransition", "[input] press PopupController/CommonPopup2/Button1", "[Page] restart game",
                     "[start] page: MypageTransition");
                 // The account on the server is the one that issued the code, now this device's; no sign-up was asked for.
                 Assert.Same(issuer, server.Store.Users.Single());
