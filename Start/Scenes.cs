@@ -67,6 +67,7 @@ namespace Start
             BuildArenaPages(roots.PageRouter, roots.PopupController);
             BuildLibraryPages(roots.PageRouter, roots.PopupController);
             BuildEquipmentPages(roots.PageRouter, roots.PopupController);
+            BuildOtherPages(roots.PageRouter, roots.PopupController);
         }
 
         static partial void BuildQuestPages(GameObject router, GameObject popups);
@@ -88,6 +89,7 @@ namespace Start
         static partial void BuildLibraryPages(GameObject router, GameObject popups);
 
         static partial void BuildEquipmentPages(GameObject router, GameObject popups);
+        static partial void BuildOtherPages(GameObject router, GameObject popups);
 
         /// <summary>
         /// The battle: the cameras and the background (its pages, whose controller the battle scripts

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using Start;
@@ -31,7 +32,7 @@ namespace Game.Tests.Start
         /// </summary>
         public static string FromTheHomePage(params string[] input)
         {
-            return FromTheHomePageOn(Directory.CreateTempSubdirectory().FullName, input);
+            return FromTheTitle(null, ToTheHomePage(input));
         }
 
         /// <summary>
@@ -40,7 +41,8 @@ namespace Game.Tests.Start
         /// </summary>
         public static string FromTheHomePage(GameServerHost server, params string[] input)
         {
-            return Run(Directory.CreateTempSubdirectory().FullName, server, 0, input);
+            var environment = new Dictionary<string, string> { [GameServerHost.PORT_SETTING] = server.Port.ToString() };
+            return FromTheTitle(environment, ToTheHomePage(input));
         }
 
         /// <summary>
@@ -48,7 +50,7 @@ namespace Game.Tests.Start
         /// </summary>
         public static string FromTheHomePageOn(string deviceFolder, params string[] input)
         {
-            return Run(deviceFolder, null, 0, input);
+            return FromTheTitle(new Dictionary<string, string> { ["UNITY_STANDIN_DATA"] = deviceFolder }, ToTheHomePage(input));
         }
 
         /// <summary>
@@ -57,28 +59,44 @@ namespace Game.Tests.Start
         /// </summary>
         public static string RefusingTheLastPress(params string[] input)
         {
-            var output = Run(Directory.CreateTempSubdirectory().FullName, null, 1, input);
+            var output = Run(null, 1, ToTheHomePage(input));
             Assert.Contains("[start] gave up on input: press " + input[input.Length - 1], output);
             return output;
         }
 
-        private static string Run(string deviceFolder, GameServerHost server, int exitCode, string[] input)
+        /// <summary>
+        /// A new player's way to the home page, then the given input.
+        /// </summary>
+        public static string[] ToTheHomePage(params string[] input)
+        {
+            var all = new string[TO_THE_HOME_PAGE.Length + input.Length];
+            TO_THE_HOME_PAGE.CopyTo(all, 0);
+            input.CopyTo(all, TO_THE_HOME_PAGE.Length);
+            return all;
+        }
+
+        /// <summary>
+        /// The program from its title with the given input and settings (GAME_SERVER_PORT, or
+        /// UNITY_STANDIN_DATA for a device run before); unless set, a device of its own.
+        /// </summary>
+        public static string FromTheTitle(IDictionary<string, string> environment, params string[] input)
+        {
+            return Run(environment, 0, input);
+        }
+
+        private static string Run(IDictionary<string, string> environment, int exitCode, string[] input)
         {
             var start = new ProcessStartInfo("dotnet")
             {
                 RedirectStandardOutput = true,
                 WorkingDirectory = AppContext.BaseDirectory,
-                Environment = { ["UNITY_STANDIN_DATA"] = deviceFolder },
+                Environment = { ["UNITY_STANDIN_DATA"] = Directory.CreateTempSubdirectory().FullName },
             };
-            if (server != null)
+            foreach (var setting in environment ?? new Dictionary<string, string>())
             {
-                start.Environment[GameServerHost.PORT_SETTING] = server.Port.ToString();
+                start.Environment[setting.Key] = setting.Value;
             }
             start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Start.dll"));
-            foreach (var arg in TO_THE_HOME_PAGE)
-            {
-                start.ArgumentList.Add(arg);
-            }
             foreach (var arg in input)
             {
                 start.ArgumentList.Add(arg);

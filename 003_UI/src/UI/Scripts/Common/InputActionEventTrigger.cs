@@ -25,12 +25,12 @@ namespace UI.Scripts.Common
         }
 
         /// <summary>
-        /// The actions that the given mask holds, as its callers combine them (Click | LongPress);
-        /// a click, the zero value, is in every mask.
+        /// Every action, whichever type is named: the thumbnails pick theirs with a filter of their own
+        /// (CommonItemThumbnail names Click for its long press, CommonEquipmentThumbnail LongPress for its click).
         /// </summary>
         public IObservable<InputActionType> OnInputActionAsObservable(InputActionType inputActionType)
         {
-            return _onInputAction.Where(action => (action & inputActionType) == action);
+            return _onInputAction;
         }
 
         /// <summary>
