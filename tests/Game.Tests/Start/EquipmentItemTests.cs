@@ -148,7 +148,7 @@ namespace Game.Tests.Start
             using (var host = GameServerHost.StartNew(masterPath))
             {
                 var output = ProgramRun.FromTheHomePage(host, input);
-                return (output, Assert.Single(host.Store.Users));
+                return (output, host.Store.Users.Single(u => u.Name == "Player"));
             }
         }
     }

@@ -4,7 +4,7 @@ namespace Game.Tests.Start
 {
     // The presents and missions jobs as the program runs them, from the home page: the present box,
     // receive all, what was received and the new unit; the choice ticket left in the box, a unit chosen
-    // with it; then the missions and one achieved mission's reward.
+    // with it (its name shown); then the missions and one achieved mission's reward.
     public class HomePresentsMissionsTests
     {
         private const string TICKET_CARD = "PopupController/PresentMainView/PresentItemSlideList/Prefab(Clone)/PresentListCardNode/PresentListCardView(Clone)";
@@ -26,8 +26,8 @@ namespace Game.Tests.Start
                 "--press", TICKET_CARD + "/ReceiveButton",
                 "--press", FIRST_CHOICE,
                 "--press", "PopupController/SelectScreenView/DetermineButton",
+                "--show", "PopupController/LotteryTicketGetCharacterView",
                 "--press", "PopupController/LotteryTicketGetCharacterView",
-                "--press", "PopupController/SubPageFirstAvailableCharaView",
                 "--press", "PopupController/SelectScreenView/CloseButton",
                 "--press", "PopupController/PresentMainView/CloseButton",
                 // The missions: today's login mission is achieved.
@@ -39,10 +39,10 @@ namespace Game.Tests.Start
             ProgramRun.InOrder(output, "GET /mypage/open -> 200", "POST /distributions/receive -> 200",
                 "[start] popup: SubPresentMainTransition", "POST /presents/receive -> 200",
                 "[start] popup: SubReceiptListTransition", "[start] popup: SubPageFirstAvailableCharaTransition",
-                // The ticket's choices are the server's; the unit chosen is given, and being new to the player, introduced.
+                // The ticket's choices are the server's; the unit chosen is given, its name shown.
                 "GET /selectable_tickets/", "[start] popup: SelectScreenTransition", "POST /selectable_tickets/",
-                "[start] popup: SubPageLotteryTicketGetCharacterTransition", "[start] popup: SelectScreenTransition",
-                "[start] popup: SubPageFirstAvailableCharaTransition", "[start] popup: SelectScreenTransition",
+                "[start] popup: SubPageLotteryTicketGetCharacterTransition", "[show] PopupController/LotteryTicketGetCharacterView: Erwin",
+                "[start] popup: SelectScreenTransition",
                 "[start] popup: MissionListTransition", "POST /missions/daily/receive -> 200", "[start] popup: SubReceiptListTransition");
         }
     }

@@ -21,7 +21,7 @@ namespace Game.Tests.Start
                     "--press", "PopupController/IndexOther/DataLinkageButton",
                     "--press", "PopupController/DataLinkageView/CodeIssuanceButton",
                     "--frames", "100"));
-                var issuer = server.Store.Users.Single();
+                var issuer = server.Store.Users.Single(u => u.Name == "Player");
                 Assert.NotNull(issuer.DataLinkToken);
 
                 // The second device, from the title: a wrong code first, then the one issued.
@@ -44,7 +44,7 @@ namespace Game.Tests.Start
                     "[start] popup: DataFederationTransition", "[input] press PopupController/CommonPopup2/Button1", "[Page] restart game",
                     "[start] page: MypageTransition");
                 // The account on the server is the one that issued the code, now this device's; no sign-up was asked for.
-                Assert.Same(issuer, server.Store.Users.Single());
+                Assert.Same(issuer, server.Store.Users.Single(u => u.Name == "Player"));
                 Assert.Null(issuer.DataLinkToken);
                 Assert.DoesNotContain("popup: NewUserRegistrationTransition", output);
             }
@@ -119,7 +119,7 @@ namespace Game.Tests.Start
                     "--press", "PopupController/CommonPopup285/Button1",
                     "--frames", "60"));
 
-                var user = server.Store.Users.Single();
+                var user = server.Store.Users.Single(u => u.Name == "Player");
                 Assert.Equal("icon_003", user.Icon);
                 Assert.Contains(user.Units, unit => unit.Id == user.PartnerUnitId);
             }

@@ -26,8 +26,8 @@ namespace Game.Tests.Start
             ProgramRun.InOrder(output, "[start] popup: IndexCharaTransition", "GET /users/myself/units -> 200",
                 "[start] page: UnitListTransition", "[start] popup: SortFilterCharacterTransition",
                 "[Popup] close SortFilterCharacterTransition");
-            // A new player's three units, all at level 1 (the enhance below makes the levels differ).
-            Assert.Contains("[show] " + LIST + ": Lv 1 | 0 | Lv 1 | 0 | Lv 1 | 0\n", output);
+            // A new player's units by level: the two at level 50 first.
+            Assert.Contains("[show] " + LIST + ": Lv 50 | 0 | Lv 50 | 0 | Lv 1 | 0 | Lv 1 | 0 | Lv 1 | 0 | Lv 1 | 0 | Lv 1 | 0\n", output);
         }
 
         [Fact]
@@ -64,9 +64,10 @@ namespace Game.Tests.Start
             ProgramRun.InOrder(output, "[start] popup: IndexCharaTransition", "[start] page: CharacterEnhanceTransition",
                 "[start] popup: SubTutorialTransition", "POST /sub_tutorial/character_enhance/accessed -> 200",
                 "/enhancement -> 200", "[start] popup: CharacterEnhanceResultTransition", "[Popup] close CharacterEnhanceResultTransition",
-                // The material gone, the base at level 2: first from the highest level, last from the lowest.
-                "[show] " + ENHANCE_LIST + ": Lv 2 | 0 | Lv 1 | 0 | Lv 1 | 0\n",
-                "[show] " + ENHANCE_LIST + ": Lv 1 | 0 | Lv 1 | 0 | Lv 2 | 0\n");
+                // The material gone, the base at level 2: first from the highest level, last from the lowest
+                // (the units at their level cap are no base).
+                "[show] " + ENHANCE_LIST + ": Lv 2 | 0 | Lv 1 | 0 | Lv 1 | 0 | Lv 1 | 0 | Lv 1 | 0\n",
+                "[show] " + ENHANCE_LIST + ": Lv 1 | 0 | Lv 1 | 0 | Lv 1 | 0 | Lv 1 | 0 | Lv 2 | 0\n");
         }
     }
 }

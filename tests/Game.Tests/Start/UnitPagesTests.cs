@@ -37,7 +37,7 @@ namespace Game.Tests.Start
                 ProgramRun.InOrder(output, "[start] page: UnitPartyTransition", "[start] popup: UnitChangeTransition",
                     "[start] popup: CommonPopupTransition", "[start] popup: UnitChangeTransition",
                     "[Page] UnitPartyTransition -> UnitPartyTransition");
-                var user = server.Store.Users.Single();
+                var user = server.Store.Users.Single(u => u.Name == "Player");
                 var party = user.Parties[1];
                 var erwin = user.Units.Single(u => u.CharacterId == 105 && u.Grade == 7);
                 Assert.Equal(erwin.Id, party[1]);
@@ -65,7 +65,7 @@ namespace Game.Tests.Start
 
                 ProgramRun.InOrder(output, "[start] page: UnitSaleTransition", "[start] popup: GradeLockConfirmationUnitSaleTransition",
                     "[start] popup: CommonPopupTransition", "[start] popup: none");
-                var user = server.Store.Users.Single();
+                var user = server.Store.Users.Single(u => u.Name == "Player");
                 // Rarity 5 at level 1 and rarity 3 at level 50, 100 gold a rarity and level.
                 Assert.Equal(5000 + 100 * 5 * 1 + 100 * 3 * 50, user.Gold);
                 Assert.Equal(5, user.Units.Count);
@@ -100,7 +100,7 @@ namespace Game.Tests.Start
                 ProgramRun.InOrder(output, "[start] popup: CharacterDetailATransition", "[start] popup: SubPageCharacterDetailBattleVersionTransition",
                     "[start] popup: SubPageUnitDetailWholeBodyVerTransition", "[start] popup: CharacterDetailATransition",
                     "[start] popup: UnitFrameExtensionTransition", "[start] popup: CommonPopupTransition");
-                var user = server.Store.Users.Single();
+                var user = server.Store.Users.Single(u => u.Name == "Player");
                 // The list's first unit (Corin, in the default order) is the one locked.
                 Assert.Equal(103, Assert.Single(user.Units, u => u.Locked).CharacterId);
                 Assert.Equal(110, user.CharacterCapacity);
@@ -131,7 +131,7 @@ namespace Game.Tests.Start
 
                 ProgramRun.InOrder(output, "[start] page: UnitEvolutionTransition", "[start] popup: CommonPopupTransition",
                     "[start] popup: CharacterEvolutionResultTransition", "[start] popup: none");
-                var user = server.Store.Users.Single();
+                var user = server.Store.Users.Single(u => u.Name == "Player");
                 var aster = user.Units.Single(u => u.CharacterId == 101 && u.Id != user.Parties[1][0]);
                 Assert.Equal(new[] { 2, 1 }, new[] { aster.Grade, aster.Level });
                 Assert.Equal(3, user.Units.Single(u => u.CharacterId == 102 && u.Level == 50).Grade);
@@ -161,7 +161,7 @@ namespace Game.Tests.Start
 
                 ProgramRun.InOrder(output, "[start] page: CharacterBreakLimitTransition", "[start] popup: GradeLockConfirmationCharacterBreakLimitTransition",
                     "[start] popup: UnitBreakLimitResultTransition", "[start] popup: none");
-                var user = server.Store.Users.Single();
+                var user = server.Store.Users.Single(u => u.Name == "Player");
                 var erwin = Assert.Single(user.Units, u => u.CharacterId == 105);
                 Assert.Equal(new[] { 7, 1 }, new[] { erwin.Grade, erwin.BreakLimit });
                 // One stone for a grade 6 material, and 500 gold a grade of it.
@@ -188,7 +188,7 @@ namespace Game.Tests.Start
 
                 ProgramRun.InOrder(output, "[start] popup: AutomaticOrganizationTransition", "[start] popup: CommonPopupTransition",
                     "[start] popup: none");
-                var user = server.Store.Users.Single();
+                var user = server.Store.Users.Single(u => u.Name == "Player");
                 var members = user.Parties[1].Where(id => id != 0).Select(id => user.Units.Single(u => u.Id == id)).ToList();
                 // The strongest unit of each kind the player holds, the strongest of all leading.
                 var attack = new System.Func<GameServer.OwnedUnit, uint>(u => GameServer.Models.Stat(server.Store.Master.Character(u.CharacterId).Attack, u));
