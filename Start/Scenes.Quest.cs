@@ -40,6 +40,41 @@ namespace Start
             Transition(router, "UI.Scripts.PageTransitions.Quest.QuestMainTransition", main);
 
             BuildSelectParty(popups);
+            BuildSpecialQuests(router, popups);
+        }
+
+        // The special quests: a card for each kind, the chosen kind's quests, and the popup that
+        // spends a dungeon key to open a locked quest group.
+        private static void BuildSpecialQuests(GameObject router, GameObject popups)
+        {
+            var page = Prefab("QuestSpQuestView", "UI.Scripts.Page.QuestSpQuestView");
+            var pageView = Get(page, "UI.Scripts.Page.QuestSpQuestView");
+            Wire(pageView, "_questPageAnimator");
+            QuestCategoryPlate(pageView, "_categoryPlateNode");
+            Add<Image>((GameObject)Scripts.Get(pageView, "_backgroundNode"));
+            Add<Image>((GameObject)Scripts.Get(pageView, "_typeBackgroundNode"));
+            Add<Image>(Child(((Component)Scripts.Get(pageView, "_userRankGroupView")).gameObject, "UserRankGauge"));
+            NodeHolds(pageView, "_havePointHeaderApPartsNode", "UI.Scripts.Parts.HavePointHeaderAPView");
+            NodeHolds(pageView, "_havePointHeaderBpPartsNode", "UI.Scripts.Parts.HavePointHeaderBPView");
+            NodeHolds(pageView, "_havePointHeaderDungeonKeyPartsNode", "UI.Scripts.Parts.Quest.HavePointHeaderDungeonKeyView");
+            NodeHolds(pageView, "_havePointHeaderEDungeonKeyPartsNode", "UI.Scripts.Parts.Quest.HavePointHeaderEDungeonKeyView");
+            NodeHolds(pageView, "_havePointHeaderGoldPartsNode", "UI.Scripts.Parts.HavePointHeaderGoldView");
+            QuestPrefabHolds(pageView, "_slideListPrefab", "UI.Scripts.Parts.SlideListAView");
+            QuestListElement(QuestPrefabHolds(pageView, "_specialQuestTypeCardPrefab", "UI.Scripts.Parts.Quest.SpecialQuestTypeCardView"));
+            var group = Add((GameObject)Scripts.Get(pageView, "_questSelectionGroupNode"), "UI.Scripts.Parts.Quest.SpecialQuestSelectionGroupNodeView");
+            QuestPrefabHolds(group, "_slideListPrefab", "UI.Scripts.Parts.SlideListAView");
+            Wire(QuestPrefabHolds(group, "_chapterInformationHeaderPrefab", "UI.Scripts.Parts.Quest.SpecialQuestChapterInformationView"), "_animator");
+            var card = QuestPrefabHolds(group, "_specialQuestCardPrefab", "UI.Scripts.Parts.Quest.SpecialQuestCardView");
+            QuestListElement(card);
+            // The AP cost moves up on its card where no element is recommended.
+            Add<RectTransform>((GameObject)Scripts.Get(card, "_consumeApNode"));
+            Transition(router, "UI.Scripts.PageTransitions.Quest.QuestSpQuestTransition", page);
+
+            var locked = Prefab("ChallengeDisableQuestView", "UI.Scripts.SubPage.ChallengeDisableQuestView");
+            var lockedView = Get(locked, "UI.Scripts.SubPage.ChallengeDisableQuestView");
+            Wire(lockedView, "_popupAnimation");
+            NodeHolds(lockedView, "_itemListNode", "UI.Scripts.Parts.ItemListNodeLargeView");
+            Transition(popups, "UI.Scripts.PageTransitions.Quest.NotChallengeQuestTransition", locked);
         }
 
         // The party select before a quest battle: a slot of members for each party, the party

@@ -20,6 +20,8 @@ namespace GameServer
         private const int ARENA_BP_COST = 1;
         private const int ARENA_WIN_GOLD = 500;
         private const int ARENA_WIN_COINS = 5;
+        // How long a key keeps a quest group open (as long as the client counts down).
+        private const int QUEST_GROUP_OPEN_SECONDS = 30 * 60;
 
         public static void Add(Router router)
         {
@@ -54,7 +56,7 @@ namespace GameServer
                 c.Require<QuestEpisodeProgressParameter>();
                 return null;
             });
-            router.Post("/quest_groups/{}/open", c => null);
+            router.Post("/quest_groups/{}/open", OpenQuestGroup);
 
             router.Get("/episode/main/list", c => c.Store.Master.Chapters.Where(ch => IsChapterOpen(c, ch)).Select(ch =>
             {
@@ -117,6 +119,39 @@ namespace GameServer
             return coin;
         }
 
+        /// <summary>
+        /// Spends a key of the group's kind to open the group for as long as a key keeps it open.
+        /// </summary>
+        private static IEnumerable<object> OpenQuestGroup(ApiContext c)
+        {
+            var group = c.IntArg(0);
+            var quest = c.Store.Master.Chapters.SelectMany(ch => ch.Quests).FirstOrDefault(q => q.Group == group);
+            if (quest == null) throw ApiError.NotFound("no quest group " + group);
+            if (IsGroupOpen(c, group)) throw ApiError.PreconditionFailed("quest group " + group + " is open already");
+            c.Store.UseItem(c.User, KeyItem(c, quest.OpenKey).Id, 1);
+            c.User.QuestGroupsOpenUntil[group] = Store.Now + QUEST_GROUP_OPEN_SECONDS;
+            return null;
+        }
+
+        // The key items by OpenTimeLimit.KeyType: 1 the dungeon key, 2 the extra one.
+        private static ItemMaster KeyItem(ApiContext c, int keyType)
+        {
+            var key = c.Store.Master.Items.FirstOrDefault(i => i.Key == (keyType == 2 ? "extra_dungeon_key" : "dungeon_key"));
+            if (key == null) throw ApiError.NotFound("no key item of kind " + keyType);
+            return key;
+        }
+
+        private static int GroupOpenSeconds(ApiContext c, int group)
+        {
+            long until;
+            return c.User.QuestGroupsOpenUntil.TryGetValue(group, out until) ? (int) Math.Max(0, until - Store.Now) : 0;
+        }
+
+        private static bool IsGroupOpen(ApiContext c, int group)
+        {
+            return GroupOpenSeconds(c, group) > 0;
+        }
+
         private static ChapterMaster FindChapter(ApiContext c, int id)
         {
             var chapter = c.Store.Master.Chapters.FirstOrDefault(ch => ch.Id == id);
@@ -129,7 +164,9 @@ namespace GameServer
         /// </summary>
         private static bool IsChapterOpen(ApiContext c, ChapterMaster chapter)
         {
-            var chapters = c.Store.Master.Chapters.ToList();
+            // Chapters open in order inside their world.
+            var world = c.Store.Master.Worlds.FirstOrDefault(w => w.Chapters.Contains(chapter));
+            var chapters = world == null ? new List<ChapterMaster>() : world.Chapters;
             var index = chapters.IndexOf(chapter);
             return index <= 0 || chapters[index - 1].Quests.All(q => c.User.ClearedQuests.Contains(q.Id));
         }
@@ -199,6 +236,13 @@ namespace GameServer
             };
             // The client names an AP cost "stamina" (AdmissionConsumeFactory).
             battle.admissionConsumes.Add(new AdmissionConsume { type = "stamina", count = (uint) quest.Ap });
+            if (quest.Group != 0)
+            {
+                // A group a key opens: closed with no start of its own, or open until the key's time runs out.
+                var open = GroupOpenSeconds(c, quest.Group);
+                battle.questGroupID = quest.Group;
+                battle.openTimeLimit = new OpenTimeLimit { isOpen = open > 0, endRemainSeconds = (uint) open, openKey = (OpenTimeLimit.KeyType) quest.OpenKey };
+            }
             return new App.Models.Quest
             {
                 id = quest.Id, type = "battle", name = quest.Name, battle = battle,
@@ -320,6 +364,7 @@ namespace GameServer
             if (quest == null) throw ApiError.NotFound("no quest " + parameter.questId + " in chapter " + chapter.Id);
             if (ev != null) EventHandlers.RequirePlayable(c, ev, quest);
             else if (!IsQuestOpen(c, chapter, quest)) throw ApiError.PreconditionFailed("quest is not open");
+            else if (quest.Group != 0 && !IsGroupOpen(c, quest.Group)) throw ApiError.PreconditionFailed("quest group " + quest.Group + " is not open");
             // Too little AP is the refusal the client waits for: 412 is in its through codes, and the
             // error's code (QuestBattleErrorCode.ApIsNotEnough) opens its AP popup.
             if (c.User.Ap < quest.Ap) throw ApiError.PreconditionFailed("not enough AP", AP_IS_NOT_ENOUGH);
