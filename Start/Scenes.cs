@@ -71,6 +71,7 @@ namespace Start
             BuildSettingPages(roots.PageRouter, roots.PopupController);
             BuildArenaPages(roots.PageRouter, roots.PopupController);
             BuildLibraryPages(roots.PageRouter, roots.PopupController);
+            BuildStoryPages(roots.PageRouter, roots.PopupController);
         }
 
         static partial void BuildQuestPages(GameObject router, GameObject popups);
@@ -90,6 +91,8 @@ namespace Start
         static partial void BuildArenaPages(GameObject router, GameObject popups);
 
         static partial void BuildLibraryPages(GameObject router, GameObject popups);
+
+        static partial void BuildStoryPages(GameObject router, GameObject popups);
 
         /// <summary>
         /// The battle: the cameras and the background (its pages, whose controller the battle scripts
@@ -132,7 +135,7 @@ namespace Start
             Add(Root("TransitionController"), "UI.Scripts.Parts.TransitionController");
             var touch = Add(Root("TouchEffectController"), "UI.Scripts.Parts.TouchEffectController");
             Wire(touch, "_effect", "_canvas");
-            Add(Root("AdvController"), "Adventure.Scripts.AdvController");
+            BuildAdventure(Add(Root("AdvController"), "Adventure.Scripts.AdvController"));
             Add(Root("CheckInputController"), "UI.Scripts.Common.CheckUserInput");
             // The cameras that render the home page's character and backgrounds into textures.
             var renderNode = Root("RenderTextureNode");

@@ -197,6 +197,8 @@ namespace GameServer
         public int Level { get; set; }
         /// <summary>The character ids of the enemies, wave by wave; the last wave is the boss.</summary>
         public List<List<int>> Waves { get; set; }
+        /// <summary>A story episode's number in its chapter (its scenario); 0 for a battle.</summary>
+        public int Episode { get; set; }
         /// <summary>The quest group a key opens for a while (special quests); 0 for none.</summary>
         public int Group { get; set; }
         /// <summary>The kind of key that opens the group (OpenTimeLimit.KeyType: 1 the dungeon key).</summary>

@@ -50,12 +50,7 @@ namespace GameServer
                 Consume(c, Battle(c, c.IntArg(0), false));
                 return null;
             });
-            router.Put("/quest_episodes/myself/{}/progress", c =>
-            {
-                c.Store.Master.Quest(c.IntArg(0));
-                c.Require<QuestEpisodeProgressParameter>();
-                return null;
-            });
+            router.Put("/quest_episodes/myself/{}/progress", EpisodeProgress);
             router.Post("/quest_groups/{}/open", OpenQuestGroup);
 
             router.Get("/episode/main/list", c => c.Store.Master.Chapters.Where(ch => IsChapterOpen(c, ch)).Select(ch =>
@@ -120,6 +115,26 @@ namespace GameServer
         }
 
         /// <summary>
+        /// A story episode begun, then read to its end: the end clears it, as a won battle clears its quest.
+        /// </summary>
+        private static IEnumerable<object> EpisodeProgress(ApiContext c)
+        {
+            var parameter = c.Require<QuestEpisodeProgressParameter>();
+            var chapter = FindChapter(c, parameter.chapterId);
+            var quest = chapter.Quests.FirstOrDefault(q => q.Id == c.IntArg(0) && q.Episode != 0);
+            if (quest == null) throw ApiError.NotFound("no episode " + c.Arg(0) + " in chapter " + chapter.Id);
+            if (!IsQuestOpen(c, chapter, quest)) throw ApiError.PreconditionFailed("episode " + quest.Id + " is not open");
+            if (parameter.episodeProgress == QuestEpisodeProgressParameter.EpisodeProgressType.Start)
+            {
+                c.User.EpisodesStarted.Add(quest.Id);
+                return null;
+            }
+            if (!c.User.EpisodesStarted.Remove(quest.Id)) throw ApiError.PreconditionFailed("episode " + quest.Id + " was not begun");
+            c.User.ClearedQuests.Add(quest.Id);
+            return null;
+        }
+
+        /// <summary>
         /// Spends a key of the group's kind to open the group for as long as a key keeps it open.
         /// </summary>
         private static IEnumerable<object> OpenQuestGroup(ApiContext c)
@@ -172,13 +187,15 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Inside an open chapter, a quest opens when the one before it is cleared.
+        /// Inside an open chapter, a story episode is open to read; a battle opens when the battle
+        /// before it is cleared.
         /// </summary>
         private static bool IsQuestOpen(ApiContext c, ChapterMaster chapter, QuestMaster quest)
         {
             if (!IsChapterOpen(c, chapter)) return false;
-            var index = chapter.Quests.IndexOf(quest);
-            return index <= 0 || c.User.ClearedQuests.Contains(chapter.Quests[index - 1].Id);
+            if (quest.Episode != 0) return true;
+            var before = chapter.Quests.TakeWhile(q => q != quest).LastOrDefault(q => q.Episode == 0);
+            return before == null || c.User.ClearedQuests.Contains(before.Id);
         }
 
         public static int ClearedRate(ApiContext c, ChapterMaster chapter)
@@ -227,6 +244,16 @@ namespace GameServer
         /// </summary>
         public static App.Models.Quest Quest(ApiContext c, QuestMaster quest)
         {
+            if (quest.Episode != 0)
+            {
+                // A story episode: its scenario is numbered in its chapter and costs nothing.
+                return new App.Models.Quest
+                {
+                    id = quest.Id, type = "episode", name = quest.Name,
+                    episode = new QuestEpisode { scenarioId = quest.Id, number = quest.Episode, name = quest.Name },
+                    isNew = !c.User.ClearedQuests.Contains(quest.Id), isCleared = c.User.ClearedQuests.Contains(quest.Id)
+                };
+            }
             // The master data gives quests no mana of their own: neutral, which the client reads by name.
             var battle = new QuestBattle
             {
@@ -361,7 +388,7 @@ namespace GameServer
             var ev = EventHandlers.OfChapter(c.Store, parameter.chapterId);
             var chapter = ev == null ? FindChapter(c, parameter.chapterId) : ev.Chapter.Id == parameter.chapterId ? ev.Chapter : ev.LimitedChapter;
             var quest = chapter.Quests.FirstOrDefault(q => q.Id == parameter.questId);
-            if (quest == null) throw ApiError.NotFound("no quest " + parameter.questId + " in chapter " + chapter.Id);
+            if (quest == null || quest.Episode != 0) throw ApiError.NotFound("no battle quest " + parameter.questId + " in chapter " + chapter.Id);
             if (ev != null) EventHandlers.RequirePlayable(c, ev, quest);
             else if (!IsQuestOpen(c, chapter, quest)) throw ApiError.PreconditionFailed("quest is not open");
             else if (quest.Group != 0 && !IsGroupOpen(c, quest.Group)) throw ApiError.PreconditionFailed("quest group " + quest.Group + " is not open");

@@ -84,6 +84,8 @@ namespace GameServer
         public Dictionary<int, long> EventQuestsOpenUntil = new Dictionary<int, long>();
         /// <summary>When each limited quest's battles ended, by quest id: its tries are counted by the day.</summary>
         public Dictionary<int, List<long>> LimitedQuestPlays = new Dictionary<int, List<long>>();
+        /// <summary>The story episodes begun and not yet read to their end, by quest id.</summary>
+        public HashSet<int> EpisodesStarted = new HashSet<int>();
         /// <summary>Until when a key keeps each quest group open, by group id.</summary>
         public Dictionary<int, long> QuestGroupsOpenUntil = new Dictionary<int, long>();
 

@@ -3,9 +3,11 @@
 // of every scenario sheet; rows whose command starts with '*' are labels. Only the game's own
 // commands are built (Utage's built-in commands and text lines are not part of this stand-in and are
 // counted as skipped). Starting at a label runs its commands in order, one a frame, until the next
-// label or the end of the sheet.
+// label or the end of the sheet. A scenario run to its end raises OnEndScenario (Utage's scenario
+// player's event, whose listeners the adventure prefab wires).
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.Events;
 
 namespace Utage
 {
@@ -50,6 +52,8 @@ namespace Utage
         }
 
         public bool IsEndScenario { get; private set; }
+
+        public UnityEvent OnEndScenario = new UnityEvent();
 
         public string CurrentLabel { get; private set; }
 
@@ -172,6 +176,7 @@ namespace Utage
             {
                 _running = null;
                 IsEndScenario = true;
+                OnEndScenario.Invoke();
                 return;
             }
             var command = _running[_runningIndex++];

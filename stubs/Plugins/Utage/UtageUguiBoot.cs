@@ -20,6 +20,8 @@ namespace Utage
             {
                 yield return null;
             }
+            // The scenario starts the frame after the load, once the engine's loader has handed over.
+            yield return null;
             engine.StartGame(startLabel);
         }
     }

@@ -7,6 +7,31 @@ namespace Game.Tests.Start
     {
         private const string SP_QUEST_CARD = "PageRouter/QuestSpQuestView/QuestSelectionGroupNode/SlideListPartsNode/SlideListPrefab(Clone)/ContentGameObject/SpecialQuestCardPrefab(Clone)";
 
+        private const string MAIN_QUEST_STORY_CARD = "PageRouter/QuestMainView/QuestSelectionGroupNode/SlideListPartsNode/SlideListPrefab(Clone)/ContentGameObject/MainQuestStoryCardPrefab(Clone)/Button";
+
+        [Fact]
+        public void APlayerReadsTheFirstChaptersEpisodeThenReadsItAgain()
+        {
+            var output = ProgramRun.FromTheHomePage(
+                "--press", "PopupController/Information/CloseButton",
+                "--press", "PageRouter/MyPageView/QuestButtonData/Button(Clone)",
+                "--press", "PopupController/IndexQuest/MainQuestButton",
+                "--press", "PageRouter/QuestMainView/SlideListPartsNode/SlideListChapterCardPartsPrefab(Clone)/ContentGameObject/ChapterCardPrefab(Clone)/ChapterCardButton",
+                "--press", MAIN_QUEST_STORY_CARD,
+                "--press", "PopupController/CommonPopup/Button2",
+                // Read once more, once the page is back.
+                "--press", MAIN_QUEST_STORY_CARD,
+                "--press", "PopupController/CommonPopup/Button2",
+                "--frames", "300");
+
+            // The episode's scenario plays to its end, which reports the episode read and reloads the chapter.
+            ProgramRun.InOrder(output, "PUT /quest_episodes/myself/1000/progress -> 200", "Start scenario!!",
+                "[QuestMainView][EndQuestStroy] Enter", "PUT /quest_episodes/myself/1000/progress -> 200",
+                "GET /chapters/1 -> 200", "Start scenario!!", "[QuestMainView][EndQuestStroy] Enter");
+            // The server kept it read: the second reading reports nothing.
+            Assert.Equal(2, output.Split("PUT /quest_episodes/myself/1000/progress -> ").Length - 1);
+        }
+
         [Fact]
         public void APlayerOpensASpecialQuestWithAKeyAndTakesItIntoBattle()
         {

@@ -18,6 +18,7 @@ namespace UnityEngine.Events
 
         public void Invoke()
         {
+            InvokePersistentCalls();
             foreach (var listener in Snapshot())
             {
                 ((UnityAction)listener)();

@@ -7,8 +7,38 @@ namespace UnityEngine.Events
     [Serializable]
     public abstract class UnityEventBase
     {
-        // Runtime listeners only; nothing is wired in an inspector here.
         private readonly List<Delegate> _listeners = new List<Delegate>();
+
+        // The calls an inspector wires in a scene or prefab (a target and its method's name): the
+        // serializer keeps them, so an instantiated copy calls them too, before the runtime listeners.
+        [SerializeField]
+        private List<PersistentCall> _persistentCalls = new List<PersistentCall>();
+
+        [Serializable]
+        private class PersistentCall
+        {
+            public Object Target;
+            public string MethodName;
+        }
+
+        /// <summary>
+        /// Stand-in only: wires a call to the target's method without arguments, as the inspector does.
+        /// </summary>
+        public void AddPersistentListener(Object target, string methodName)
+        {
+            _persistentCalls.Add(new PersistentCall { Target = target, MethodName = methodName });
+        }
+
+        protected void InvokePersistentCalls()
+        {
+            foreach (var call in _persistentCalls.ToArray())
+            {
+                if (call.Target != null)
+                {
+                    call.Target.GetType().GetMethod(call.MethodName, Type.EmptyTypes).Invoke(call.Target, null);
+                }
+            }
+        }
 
         protected void AddDelegate(Delegate listener)
         {

@@ -1,0 +1,114 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+using Utage;
+using static Start.SceneKit;
+
+namespace Start
+{
+    /// <summary>
+    /// Story: the adventure player that plays an episode's scenario (AdvController's prefab: Utage's
+    /// engine, its starter and its boot, the engine's end wired to the controller), the blank scenarios
+    /// it loads, and the story confirmation of the main quest page.
+    /// </summary>
+    public static partial class Scenes
+    {
+        // Where AdvController finds the boot in its prefab.
+        private const string STORY_BOOT_PATH = "Canvas-AdvUI/Boot";
+
+        // The bundles of the episodes' scenarios (AdvController's MAIN/CHARA/EVENT_SCENARIO_ASSETBUNDLE_NAME).
+        private const string STORY_SCENARIO_BUNDLES = "adventure/scenario/";
+
+        // The pages' BGM (BgmSoundLoader's PAGE_BGM_ASSETBUNDLE_NAME).
+        private const string STORY_PAGE_BGM_BUNDLES = "bgm/bgm_page/";
+
+        // QuestMainViewModel's confirmation before an episode: its card, and Button2 to read it.
+        private const int STORY_EPISODE_POPUP_ID = 22;
+
+        /// <summary>
+        /// The adventure prefab the controller instantiates for each scenario; the engine's end of a
+        /// scenario calls the controller's EndEpisode, as the prefab's event is wired.
+        /// </summary>
+        private static void BuildAdventure(Component controller)
+        {
+            if (controller == null)
+            {
+                return;
+            }
+            var prefab = Resources.CreatePrefab("AdvPrefab");
+            var engine = prefab.AddComponent<AdvEngine>();
+            prefab.AddComponent<AdvEngineStarter>();
+            Child(prefab, STORY_BOOT_PATH).AddComponent<UtageUguiBoot>();
+            engine.OnEndScenario.AddPersistentListener(controller, "EndEpisode");
+            Set(controller, "_prefab", prefab);
+            AssetBundles.AssetBundleManager.RegisterBundles(STORY_SCENARIO_BUNDLES, StoryScenario);
+            AssetBundles.AssetBundleManager.RegisterBundles(STORY_PAGE_BGM_BUNDLES, StoryPageBgm);
+        }
+
+        /// <summary>
+        /// A page's BGM setting holds its clip (a blank one): the page's BGM is what the end of an
+        /// episode resumes (SoundPlayer.ResumeGameBgmFromADV).
+        /// </summary>
+        private static UnityEngine.Object StoryPageBgm(string assetName)
+        {
+            var setting = ScriptableObject.CreateInstance(Scripts.Find("UI.Scripts.Bgm.BgmLoopSetting"));
+            setting.name = assetName;
+            Scripts.Set(setting, "_audioClip", AudioClip.Create(assetName, 1, 1, 44100, false));
+            return setting;
+        }
+
+        /// <summary>
+        /// A scenario asset ("EpisodeMain_Cpt0001_1.scenarios") is a blank placeholder: the label it
+        /// starts at ("Cpt0001_S1") and nothing to show, so it ends as soon as it starts.
+        /// </summary>
+        private static UnityEngine.Object StoryScenario(string assetName)
+        {
+            var scenarios = ScriptableObject.CreateInstance<AdvImportScenarios>();
+            scenarios.name = assetName;
+            var name = assetName.Substring(0, assetName.Length - ".scenarios".Length);
+            var first = name.IndexOf('_');
+            var last = name.LastIndexOf('_');
+            if (first < 0 || last <= first)
+            {
+                return scenarios;
+            }
+            var label = name.Substring(first + 1, last - first - 1) + "_S" + name.Substring(last + 1);
+            var book = new AdvImportBook();
+            book.ImportGridList.Add(new StringGrid(name, new[] { new[] { AdvColumnName.Command.ToString() }, new[] { "*" + label } }));
+            var chapter = new AdvChapterData { ChapterName = name };
+            chapter.DataList.Add(book);
+            scenarios.Chapters.Add(chapter);
+            return scenarios;
+        }
+
+        static partial void BuildStoryPages(GameObject router, GameObject popups)
+        {
+            // The main quest page's episode confirmation shows the episode's card.
+            var card = Resources.CreatePrefab("MainQuestStoryCard");
+            Add(card, "UI.Scripts.Parts.Quest.MainQuestStoryCardView");
+            StoryCommonPopup(popups, STORY_EPISODE_POPUP_ID, card);
+        }
+
+        // A common popup by id with two buttons (Button1, Button2) and the prefab it shows.
+        private static void StoryCommonPopup(GameObject popups, int id, GameObject otherPrefab)
+        {
+            var transition = Add(Child(popups, "CommonPopupTransition" + id), "UI.Scripts.PageTransitions.CommonPopupTransition");
+            if (transition == null)
+            {
+                return;
+            }
+            Set(transition, "_pagePrefab", Prefab("CommonPopup", "UI.Scripts.Parts.CommonPopup.CommonPopup"));
+            var config = Scripts.Get(transition, "_config");
+            Scripts.Set(config, "Id", id);
+            foreach (var field in new[] { "Button1", "Button2" })
+            {
+                var button = Resources.CreatePrefab("Button");
+                Add<Button>(button);
+                var buttonConfig = Activator.CreateInstance(Scripts.Find("PopupButtonConfig"));
+                Scripts.Set(buttonConfig, "ButtonPrefab", button);
+                Scripts.Set(config, field, buttonConfig);
+            }
+            Scripts.Set(config, "OtherPrefab", otherPrefab);
+        }
+    }
+}
