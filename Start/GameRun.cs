@@ -101,9 +101,37 @@ namespace Start
             return false;
         }
 
+        // The object at a path; "Name[1]/Button" takes the second of the active children so named.
+        private static GameObject Find(string path)
+        {
+            var open = path.LastIndexOf('[');
+            var close = open < 0 ? -1 : path.IndexOf(']', open);
+            var slash = open < 0 ? -1 : path.LastIndexOf('/', open);
+            if (close < 0 || slash < 0)
+            {
+                return GameObject.Find(path);
+            }
+            var parent = Find(path.Substring(0, slash));
+            int index;
+            if (parent == null || !int.TryParse(path.Substring(open + 1, close - open - 1), out index))
+            {
+                return null;
+            }
+            var name = path.Substring(slash + 1, open - slash - 1);
+            var found = Enumerable.Range(0, parent.transform.childCount).Select(i => parent.transform.GetChild(i).gameObject)
+                .Where(child => child.name == name && child.activeInHierarchy).Skip(index).FirstOrDefault();
+            var rest = path.Substring(close + 1).TrimStart('/');
+            if (found == null || rest.Length == 0)
+            {
+                return found;
+            }
+            var target = found.transform.Find(rest);
+            return target != null && target.gameObject.activeInHierarchy ? target.gameObject : null;
+        }
+
         private static bool IsReady(InputStep input)
         {
-            var go = GameObject.Find(input.Path);
+            var go = Find(input.Path);
             if (go == null)
             {
                 return false;
@@ -135,7 +163,7 @@ namespace Start
 
         private static bool Deliver(InputStep input)
         {
-            var go = GameObject.Find(input.Path);
+            var go = Find(input.Path);
             Console.WriteLine("[input] " + input);
             if (input.IsSelecting)
             {

@@ -19,6 +19,8 @@ namespace Start
         // The bundles of the episodes' scenarios (AdvController's MAIN/CHARA/EVENT_SCENARIO_ASSETBUNDLE_NAME).
         private const string STORY_SCENARIO_BUNDLES = "adventure/scenario/";
 
+        private const string STORY_READING_VIEW = "UI.Scripts.Page.EpisodeReadingView";
+
         // The pages' BGM (BgmSoundLoader's PAGE_BGM_ASSETBUNDLE_NAME).
         private const string STORY_PAGE_BGM_BUNDLES = "bgm/bgm_page/";
 
@@ -87,6 +89,61 @@ namespace Start
             var card = Resources.CreatePrefab("MainQuestStoryCard");
             Add(card, "UI.Scripts.Parts.Quest.MainQuestStoryCardView");
             StoryCommonPopup(popups, STORY_EPISODE_POPUP_ID, card);
+
+            BuildEpisodeReading(router, popups);
+            // The main quest page's header goes home, as its prefab's button controller does.
+            StoryHomeButton(router, "QuestMainTransition", "UI.Scripts.Page.QuestMainView", "_categoryPlateNode");
+        }
+
+        // The home button of a page's header plate holds a button controller with the home page's transition.
+        private static void StoryHomeButton(GameObject router, string transitionName, string viewName, string plateField)
+        {
+            var transition = (Component)Child(router, transitionName).GetComponents<Component>()[1];
+            var view = Get((GameObject)Scripts.Get(transition, "_pagePrefab"), viewName);
+            var plate = NodePart(view, plateField, "UI.Scripts.Parts.Common.CategoryPlateView");
+            var home = Child(router, "MypageTransition").GetComponents<Component>()[1];
+            Set(Add(((Component)Scripts.Get(plate, "_mypageButton")).gameObject, "UI.Scripts.Parts.ButtonController"), "_transition", home);
+        }
+
+        // The episodes to read again: the character, main, side and event tabs, each a list of
+        // episode cards and their scene cards, and the sort of the characters.
+        private static void BuildEpisodeReading(GameObject router, GameObject popups)
+        {
+            var page = Prefab("EpisodeReadingView", STORY_READING_VIEW);
+            var view = Get(page, STORY_READING_VIEW);
+            LibraryCategoryPlate(view, "_categoryPlateNodeFactory");
+            NodeHolds(view, "_havePointHeaderMainCurrencyNodeFactory", "UI.Scripts.Parts.HavePointHeaderMainCurrencyView");
+            NodeHolds(view, "_slideCharacterEpisodeNodeFactory", "UI.Scripts.Parts.SlideListCharaEpisodeView");
+            foreach (var node in new[] { "_characterInfomationNodeFactory1", "_characterInfomationNodeFactory2", "_characterInfomationNodeFactory3" })
+            {
+                Wire(NodePart(view, node, "UI.Scripts.Parts.CharacterEpisodeInfomationView"), "_animator");
+            }
+            foreach (var node in new[] { "_slideMainEpisodeNodeFactory", "_slideSideEpisodeNodeFactory", "_slideEventEpisodeNodeFactory" })
+            {
+                NodeHolds(view, node, "UI.Scripts.Parts.SlideListEpisodeCardView");
+            }
+            foreach (var node in new[] { "_mainSceneNodeFactory", "_sideSceneNodeFactory", "_eventSceneNodeFactory" })
+            {
+                NodeHolds(view, node, "UI.Scripts.Parts.SlideListSceneCardView");
+            }
+            // The footer menu: its friend button lights a notice, its animator opens and closes it.
+            var footer = NodePart(view, "_footerA", "UI.Scripts.Parts.FooterAView");
+            Wire(footer, "_animatorFooterA");
+            var friendButton = NodePart(footer, "_friendButtonPartsNode", "UI.Scripts.Parts.NoticeIconView");
+            Add<Button>(friendButton.gameObject);
+            // A tap on the mask behind the open footer closes it.
+            Add(((Component)Scripts.Get(footer, "_transparentMask")).gameObject, "UI.Scripts.Common.InputActionEventTrigger");
+            Transition(router, "UI.Scripts.PageTransitions.Episode.EpisodeReadingTransition", page);
+
+            // A scene card's confirmation before it is read again: main, event and side episodes.
+            foreach (var id in new[] { 304, 305, 307 })
+            {
+                StoryCommonPopup(popups, id, null);
+            }
+
+            var sort = Prefab("SortEpisodeReadingView", "SortEpisodeReadingView");
+            Wire(Get(sort, "SortEpisodeReadingView"), "_popupAnimation");
+            Transition(popups, "UI.Scripts.PageTransitions.SortEpisodeReadingTransition", sort);
         }
 
         // A common popup by id with two buttons (Button1, Button2) and the prefab it shows.

@@ -20,6 +20,8 @@ namespace GameServer
         private const int ARENA_BP_COST = 1;
         private const int ARENA_WIN_GOLD = 500;
         private const int ARENA_WIN_COINS = 5;
+        // The world of the main quests (QuestMainTransition's MAIN_QUEST_WORLD_ID).
+        private const int MAIN_WORLD_ID = 1;
         // How long a key keeps a quest group open (as long as the client counts down).
         private const int QUEST_GROUP_OPEN_SECONDS = 30 * 60;
 
@@ -53,12 +55,14 @@ namespace GameServer
             router.Put("/quest_episodes/myself/{}/progress", EpisodeProgress);
             router.Post("/quest_groups/{}/open", OpenQuestGroup);
 
-            router.Get("/episode/main/list", c => c.Store.Master.Chapters.Where(ch => IsChapterOpen(c, ch)).Select(ch =>
+            // The main story's chapters (the main quests' world) with the episodes read; a chapter's
+            // scenarios are named as the main quest page names them ("Cpt0001").
+            router.Get("/episode/main/list", c => c.Store.Master.Worlds.Where(w => w.Id == MAIN_WORLD_ID).SelectMany(w => w.Chapters).Where(ch => IsChapterOpen(c, ch)).Select(ch =>
             {
-                var scenario = new MainScenario { chapterId = ch.Id, chapterIndex = ch.Number, chapterTitle = ch.Name, resourceID = "chapter_" + ch.Id };
-                scenario.episodes.AddRange(ch.Quests.Where(q => c.User.ClearedQuests.Contains(q.Id)).Select((q, i) => new MainEpisode
+                var scenario = new MainScenario { chapterId = ch.Id, chapterIndex = ch.Number, chapterTitle = ch.Name, resourceID = string.Format("Cpt{0:D4}", ch.Id) };
+                scenario.episodes.AddRange(ch.Quests.Where(q => q.Episode != 0 && c.User.ClearedQuests.Contains(q.Id)).Select(q => new MainEpisode
                 {
-                    id = q.Id, index = i + 1, title = q.Name, sectionTitle = ch.Name
+                    id = q.Id, index = q.Episode, title = q.Name, sectionTitle = ch.Name
                 }));
                 return (object) scenario;
             }));

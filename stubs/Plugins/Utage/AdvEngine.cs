@@ -109,6 +109,7 @@ namespace Utage
                 return;
             }
             CurrentLabel = label.TrimStart('*');
+            Debug.Log("[Utage] scenario " + CurrentLabel);
             IsEndScenario = false;
             _running = commands;
             _runningIndex = 0;

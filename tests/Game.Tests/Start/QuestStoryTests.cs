@@ -19,7 +19,11 @@ namespace Game.Tests.Start
                 "--press", "PageRouter/QuestMainView/SlideListPartsNode/SlideListChapterCardPartsPrefab(Clone)/ContentGameObject/ChapterCardPrefab(Clone)/ChapterCardButton",
                 "--press", MAIN_QUEST_STORY_CARD,
                 "--press", "PopupController/CommonPopup/Button2",
-                // Read once more, once the page is back.
+                // Home, and the chapter opened anew, then read once more.
+                "--press", "PageRouter/QuestMainView/CategoryPlateNode/Prefab(Clone)/MypageButton",
+                "--press", "PageRouter/MyPageView/QuestButtonData/Button(Clone)",
+                "--press", "PopupController/IndexQuest/MainQuestButton",
+                "--press", "PageRouter/QuestMainView/SlideListPartsNode/SlideListChapterCardPartsPrefab(Clone)/ContentGameObject/ChapterCardPrefab(Clone)/ChapterCardButton",
                 "--press", MAIN_QUEST_STORY_CARD,
                 "--press", "PopupController/CommonPopup/Button2",
                 "--frames", "300");
@@ -27,9 +31,43 @@ namespace Game.Tests.Start
             // The episode's scenario plays to its end, which reports the episode read and reloads the chapter.
             ProgramRun.InOrder(output, "PUT /quest_episodes/myself/1000/progress -> 200", "Start scenario!!",
                 "[QuestMainView][EndQuestStroy] Enter", "PUT /quest_episodes/myself/1000/progress -> 200",
-                "GET /chapters/1 -> 200", "Start scenario!!", "[QuestMainView][EndQuestStroy] Enter");
+                "GET /chapters/1 -> 200", "[start] page: MypageTransition", "GET /chapters/1 -> 200", "[Utage] scenario Cpt0001_S1",
+                "[QuestMainView][EndQuestStroy] Enter");
             // The server kept it read: the second reading reports nothing.
             Assert.Equal(2, output.Split("PUT /quest_episodes/myself/1000/progress -> ").Length - 1);
+        }
+
+        [Fact]
+        public void APlayerReadsTheFirstEpisodeAgainFromTheHomePagesStoryButton()
+        {
+            const string READING = "PageRouter/EpisodeReadingView";
+            var output = ProgramRun.FromTheHomePage(
+                "--press", "PopupController/Information/CloseButton",
+                "--press", "PageRouter/MyPageView/QuestButtonData/Button(Clone)",
+                "--press", "PopupController/IndexQuest/MainQuestButton",
+                "--press", "PageRouter/QuestMainView/SlideListPartsNode/SlideListChapterCardPartsPrefab(Clone)/ContentGameObject/ChapterCardPrefab(Clone)/ChapterCardButton",
+                "--press", MAIN_QUEST_STORY_CARD,
+                "--press", "PopupController/CommonPopup/Button2",
+                "--press", "PageRouter/QuestMainView/CategoryPlateNode/Prefab(Clone)/MypageButton",
+                // The story button: the main tab's second card (the first is the tutorial's), its scene.
+                "--press", "PageRouter/MyPageView/StoryReadingButtonData/Button(Clone)",
+                "--press", READING + "/MainEpisodeToggle",
+                "--press", READING + "/SlideMainEpisodeNodeFactory/Prefab(Clone)/EpisodeCardPartsNode/EpisodeCardNode(Clone)[1]/InputActionEventTrigger",
+                "--press", READING + "/MainSceneNodeFactory/Prefab(Clone)/SceneCardPartsNode/SceneCardNode(Clone)/InputActionEventTrigger",
+                "--press", "PopupController/CommonPopup/Button2",
+                // The other tabs, and the characters sorted by name.
+                "--press", READING + "/CharacterEpisodeToggle",
+                "--press", READING + "/SortButton",
+                "--press", "PopupController/SortEpisodeReadingView/CharacterNameToggle",
+                "--press", "PopupController/SortEpisodeReadingView/ChangeButton",
+                "--press", READING + "/SideEpisodeToggle",
+                "--press", READING + "/EventEpisodeToggle",
+                "--frames", "200");
+
+            // The episode read is listed by the server and played again in the same player.
+            ProgramRun.InOrder(output, "[Utage] scenario Cpt0001_S1", "PUT /quest_episodes/myself/1000/progress -> 200",
+                "GET /episode/main/list -> 200", "[start] page: EpisodeReadingTransition", "[Utage] scenario Cpt0001_S1",
+                "[start] popup: SortEpisodeReadingTransition", "[start] popup: none");
         }
 
         [Fact]
