@@ -41,6 +41,42 @@ namespace Start
 
             BuildSelectParty(popups);
             BuildSpecialQuests(router, popups);
+            BuildEventQuests(router, popups);
+        }
+
+        // The event's quests: its chapter's story and quest cards over the event's background, with
+        // the event's key and currency held.
+        private static void BuildEventQuests(GameObject router, GameObject popups)
+        {
+            const string view = "UI.Scripts.Page.EventLimitedQuest.QuestPageView";
+            var page = Prefab("QuestPageView", view);
+            var pageView = Get(page, view);
+            QuestCategoryPlate(pageView, "_categoryPlateNode");
+            Add<Image>(Child(((Component)Scripts.Get(pageView, "_userRankGroupView")).gameObject, "UserRankGauge"));
+            NodeHolds(pageView, "_havePointHeaderApPartsNode", "UI.Scripts.Parts.HavePointHeaderAPView");
+            NodeHolds(pageView, "_havePointHeaderBpPartsNode", "UI.Scripts.Parts.HavePointHeaderBPView");
+            NodeHolds(pageView, "_havePointHeaderGoldPartsNode", "UI.Scripts.Parts.HavePointHeaderGoldView");
+            NodeHolds(pageView, "_havePointHeaderKeyItemPartsNode", "UI.Scripts.Parts.ItemView");
+            NodeHolds(pageView, "_havePointHeaderCurrencyItemPartsNode", "UI.Scripts.Parts.ItemView");
+            NodeHolds(pageView, "_chapterInformationHeaderPartsNode", "UI.Scripts.Parts.LimitedQuest.EventLimitedQuestChapterTitleView");
+            Replace(pageView, "_background", Add(Child(page, "LimitedQuestBackground"), "UI.Scripts.Page.EventLimitedQuest.LimitedQuestBackgroundView"));
+            // The cards by CardType: a story, a quest.
+            var cards = (Component)Scripts.Get(pageView, "_questListView");
+            QuestPrefabHolds(cards, "_slideListPrefab", "UI.Scripts.Parts.SlideListAView");
+            var cardPrefabs = (IList)Scripts.Get(cards, "_cardPrefabs");
+            foreach (var card in new[] { "UI.Scripts.Parts.StoryCardView", "UI.Scripts.Parts.QuestCardView" })
+            {
+                var prefab = Prefab(card.Substring(card.LastIndexOf('.') + 1) + "Prefab", card);
+                Add<RectTransform>(prefab);
+                cardPrefabs.Add(prefab);
+            }
+            // The page's first entry waits for its animator to reach the idle state the view names.
+            var enter = (Component)Scripts.Get(pageView, "_pageEnterEvent");
+            Wire(enter, "_animator");
+            ((Animator)Scripts.Get(enter, "_animator")).defaultState = "QuestLimitedQuest_Waiting";
+            Transition(router, "UI.Scripts.PageTransitions.LimitedQuest.QuestLimitedQuestTransition", page);
+            // The limited quests opened by the keys given: close (Button1), or go to them (Button2).
+            StoryCommonPopup(popups, 2001, null);
         }
 
         // The special quests: a card for each kind, the chosen kind's quests, and the popup that

@@ -182,6 +182,11 @@ namespace GameServer
         {
             var rate = QuestHandlers.ClearedRate(c, chapter);
             var list = new App.Models.Chapter.QuestList { achievementRate = rate, clearedRate = rate };
+            if (chapter.CompleteReward != null)
+            {
+                var reward = chapter.CompleteReward;
+                list.completeReward = Models.PresentContent(c.Store, reward.Type, reward.Id, reward.Count);
+            }
             foreach (var quest in chapter.Quests)
             {
                 var message = QuestHandlers.Quest(c, quest);

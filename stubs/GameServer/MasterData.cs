@@ -184,6 +184,8 @@ namespace GameServer
         public int Number { get; set; }
         public string Name { get; set; }
         public List<QuestMaster> Quests { get; set; }
+        /// <summary>Sent to the present box once every quest of the chapter is cleared; none when absent.</summary>
+        public PresentMaster CompleteReward { get; set; }
     }
 
     public class QuestMaster

@@ -473,6 +473,15 @@ namespace GameServer
                 var first = c.User.ClearedQuests.Add(quest.Id);
                 c.User.Count("quest");
                 var chapter = c.Store.Master.AllChapters.First(ch => ch.Quests.Contains(quest));
+                if (first && chapter.CompleteReward != null && chapter.Quests.All(q => c.User.ClearedQuests.Contains(q.Id)))
+                {
+                    // The chapter's reward for clearing all of it goes to the present box.
+                    var reward = chapter.CompleteReward;
+                    c.User.Presents.Add(new PresentEntry
+                    {
+                        Id = c.Store.NextId(), Text = reward.Text, Type = reward.Type, MasterId = reward.Id, Count = reward.Count, CreatedAt = Store.Now
+                    });
+                }
                 var next = chapter.Quests.SkipWhile(q => q != quest).Skip(1).FirstOrDefault();
                 result.showNextEpisode = first && next != null;
                 result.nextStoryQuestID = next == null ? 0u : (uint) next.Id;

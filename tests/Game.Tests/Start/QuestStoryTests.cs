@@ -71,6 +71,26 @@ namespace Game.Tests.Start
         }
 
         [Fact]
+        public void APlayerTakesAnEventQuestIntoBattle()
+        {
+            var output = ProgramRun.FromTheHomePage(
+                "--press", "PopupController/Information/CloseButton",
+                "--press", "PageRouter/MyPageView/EventButtonNode/Prefab(Clone)/EventButton/Button",
+                "--press", "PopupController/CommonPopup/Button1",
+                "--press", "PageRouter/LimitedQuestMainView/EventQuestButton/Button",
+                // The limited quests the gifted key can open are told of; the player stays.
+                "--press", "PopupController/CommonPopup/Button1",
+                "--press", "PageRouter/QuestPageView/QuestListView/SlideListPrefab(Clone)/ContentGameObject/QuestCardViewPrefab(Clone)/Card/Button",
+                "--press", "PopupController/SelectPartyView/GoForwardButon",
+                "--until-page", "PveNormalTransition");
+
+            ProgramRun.InOrder(output, "[start] page: QuestLimitedQuestTransition", "[start] popup: none",
+                // The event's own quest, then its battle begun on the server.
+                "GET /support_users/9001 -> 200", "[start] popup: SelectPartyTransition", "POST /battles -> 200");
+            Assert.Contains("-> LimitedQuestMainTransition -> QuestLimitedQuestTransition -> PveNormalTransition", output);
+        }
+
+        [Fact]
         public void APlayerOpensASpecialQuestWithAKeyAndTakesItIntoBattle()
         {
             var output = ProgramRun.FromTheHomePage(

@@ -16,8 +16,8 @@ namespace UI.Scripts.PageTransitions.LimitedQuest
         {
             _loading.Value = true;
             // CombineLatest emits only after both the event info and the gold refresh have
-            // produced a value, and that first value clears the loading flag. The yield
-            // instruction finishes only when both sources complete.
+            // produced a value, and that first value clears the loading flag. The event info is
+            // watched without end, so the load ends with that first value (the page watches on).
             return EventLimitedQuestComponent.Instance
                 .WatchEventLimitedQuestInfo(_eventID)
                 .CombineLatest(
@@ -25,6 +25,7 @@ namespace UI.Scripts.PageTransitions.LimitedQuest
                         .RefleshGold(),
                     (_val1,_val2) => UniRx.Unit.Default
                 )
+                .First()
                 .Do(_ =>
                     {
                         _loading.Value = false;
