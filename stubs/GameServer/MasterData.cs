@@ -26,6 +26,7 @@ namespace GameServer
         public List<UserIconMaster> UserIcons { get; set; }
         public List<GuildIconMaster> GuildIcons { get; set; }
         public List<EventMaster> Events { get; set; }
+        public List<MypageScenarioMaster> MypageScenarios { get; set; }
 
         public static MasterData Load(string path)
         {
@@ -316,6 +317,18 @@ namespace GameServer
         public int Required { get; set; }
         /// <summary>Sent to the present box when received.</summary>
         public PresentMaster Reward { get; set; }
+    }
+
+    /// <summary>
+    /// A scenario the home page plays once its quest is cleared (an event scenario: its resource and chapter).
+    /// </summary>
+    public class MypageScenarioMaster
+    {
+        public int Id { get; set; }
+        public string ResourceId { get; set; }
+        public int Chapter { get; set; }
+        /// <summary>The quest whose clearing makes it due.</summary>
+        public int After { get; set; }
     }
 
     public class GuildIconMaster

@@ -76,9 +76,12 @@ namespace GameServer
             router.Get("/mypage/open", c => One(MyPage(c)));
             router.Put("/mypage_scenario/open", c =>
             {
-                // No home page scenario is in the master data, so there is never one to show.
-                c.User.MypageScenarioSeen = true;
-                return One(new HavingMypageScenarioResult { isExist = false });
+                // The first home page scenario due (its quest cleared) and not yet opened; opening it
+                // here shows it once.
+                var due = c.Store.Master.MypageScenarios.FirstOrDefault(m => c.User.ClearedQuests.Contains(m.After) && !c.User.MypageScenariosSeen.Contains(m.Id));
+                if (due == null) return One(new HavingMypageScenarioResult { isExist = false });
+                c.User.MypageScenariosSeen.Add(due.Id);
+                return One(new HavingMypageScenarioResult { isExist = true, mypageScenario = new MypageScenario { resourceId = due.ResourceId, chapterId = due.Chapter } });
             });
             router.Get("/notification_summary", c => One(Summary(c.Store, c.User)));
             router.Get("/users/myself/messages", Messages);

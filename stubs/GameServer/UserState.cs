@@ -41,7 +41,8 @@ namespace GameServer
         public int ArenaWins;
         public int ArenaLosses;
         public int GuildMemberType;
-        public bool MypageScenarioSeen;
+        /// <summary>The home page scenarios opened, by id.</summary>
+        public HashSet<int> MypageScenariosSeen = new HashSet<int>();
         /// <summary>Offered as a supporter (SupportUserHttp.Entry at login).</summary>
         public bool SupportEntry;
         /// <summary>Won battles that used this user's partner as supporter since the last flush.</summary>

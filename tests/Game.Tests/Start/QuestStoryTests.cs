@@ -10,7 +10,7 @@ namespace Game.Tests.Start
         private const string MAIN_QUEST_STORY_CARD = "PageRouter/QuestMainView/QuestSelectionGroupNode/SlideListPartsNode/SlideListPrefab(Clone)/ContentGameObject/MainQuestStoryCardPrefab(Clone)/Button";
 
         [Fact]
-        public void APlayerReadsTheFirstChaptersEpisodeThenReadsItAgain()
+        public void APlayerReadsTheFirstChaptersEpisodeThenTheHomePagesScenarioThenTheEpisodeAgain()
         {
             var output = ProgramRun.FromTheHomePage(
                 "--press", "PopupController/Information/CloseButton",
@@ -19,20 +19,24 @@ namespace Game.Tests.Start
                 "--press", "PageRouter/QuestMainView/SlideListPartsNode/SlideListChapterCardPartsPrefab(Clone)/ContentGameObject/ChapterCardPrefab(Clone)/ChapterCardButton",
                 "--press", MAIN_QUEST_STORY_CARD,
                 "--press", "PopupController/CommonPopup/Button2",
-                // Home, and the chapter opened anew, then read once more.
+                // Home, where the scenario the reading made due plays, and the chapter opened anew, then read once more.
                 "--press", "PageRouter/QuestMainView/CategoryPlateNode/Prefab(Clone)/MypageButton",
                 "--press", "PageRouter/MyPageView/QuestButtonData/Button(Clone)",
                 "--press", "PopupController/IndexQuest/MainQuestButton",
                 "--press", "PageRouter/QuestMainView/SlideListPartsNode/SlideListChapterCardPartsPrefab(Clone)/ContentGameObject/ChapterCardPrefab(Clone)/ChapterCardButton",
                 "--press", MAIN_QUEST_STORY_CARD,
                 "--press", "PopupController/CommonPopup/Button2",
+                "--press", "PageRouter/QuestMainView/CategoryPlateNode/Prefab(Clone)/MypageButton",
                 "--frames", "300");
 
             // The episode's scenario plays to its end, which reports the episode read and reloads the chapter.
             ProgramRun.InOrder(output, "PUT /quest_episodes/myself/1000/progress -> 200", "Start scenario!!",
                 "[QuestMainView][EndQuestStroy] Enter", "PUT /quest_episodes/myself/1000/progress -> 200",
-                "GET /chapters/1 -> 200", "[start] page: MypageTransition", "GET /chapters/1 -> 200", "[Utage] scenario Cpt0001_S1",
-                "[QuestMainView][EndQuestStroy] Enter");
+                "GET /chapters/1 -> 200", "PUT /mypage_scenario/open -> 200", "[start] page: MypageTransition", "[Utage] scenario Home01_S1",
+                "GET /chapters/1 -> 200", "[Utage] scenario Cpt0001_S1", "[QuestMainView][EndQuestStroy] Enter",
+                "PUT /mypage_scenario/open -> 200", "[start] page: MypageTransition");
+            // The home page's scenario is shown once.
+            Assert.Equal(1, output.Split("[Utage] scenario Home01_S1").Length - 1);
             // The server kept it read: the second reading reports nothing.
             Assert.Equal(2, output.Split("PUT /quest_episodes/myself/1000/progress -> ").Length - 1);
         }
