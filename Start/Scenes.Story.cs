@@ -21,6 +21,9 @@ namespace Start
 
         private const string STORY_READING_VIEW = "UI.Scripts.Page.EpisodeReadingView";
 
+        // EventQuestStoryCardClickHandlerViewModel's confirmation before an event episode.
+        private const int STORY_EVENT_EPISODE_POPUP_ID = 2002;
+
         // The pages' BGM (BgmSoundLoader's PAGE_BGM_ASSETBUNDLE_NAME).
         private const string STORY_PAGE_BGM_BUNDLES = "bgm/bgm_page/";
 
@@ -89,6 +92,10 @@ namespace Start
             var card = Resources.CreatePrefab("MainQuestStoryCard");
             Add(card, "UI.Scripts.Parts.Quest.MainQuestStoryCardView");
             StoryCommonPopup(popups, STORY_EPISODE_POPUP_ID, card);
+            // The event's episode confirmation shows the event chapter's card.
+            var eventCard = Resources.CreatePrefab("LimitedQuestStoryImageCard");
+            Add(eventCard, "UI.Scripts.Parts.LimitedQuestStoryImageCardView");
+            StoryCommonPopup(popups, STORY_EVENT_EPISODE_POPUP_ID, eventCard);
 
             BuildEpisodeReading(router, popups);
             // The main quest page's header goes home, as its prefab's button controller does.

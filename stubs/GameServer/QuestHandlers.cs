@@ -124,7 +124,9 @@ namespace GameServer
         private static IEnumerable<object> EpisodeProgress(ApiContext c)
         {
             var parameter = c.Require<QuestEpisodeProgressParameter>();
-            var chapter = FindChapter(c, parameter.chapterId);
+            // A main chapter's episode, or an event chapter's.
+            var chapter = c.Store.Master.AllChapters.FirstOrDefault(ch => ch.Id == parameter.chapterId);
+            if (chapter == null) throw ApiError.NotFound("no chapter " + parameter.chapterId);
             var quest = chapter.Quests.FirstOrDefault(q => q.Id == c.IntArg(0) && q.Episode != 0);
             if (quest == null) throw ApiError.NotFound("no episode " + c.Arg(0) + " in chapter " + chapter.Id);
             if (!IsQuestOpen(c, chapter, quest)) throw ApiError.PreconditionFailed("episode " + quest.Id + " is not open");

@@ -75,8 +75,9 @@ namespace Game.Tests.Start
         }
 
         [Fact]
-        public void APlayerTakesAnEventQuestIntoBattle()
+        public void APlayerReadsTheEventsStoryThenTakesItsQuestIntoBattle()
         {
+            const string CARDS = "PageRouter/QuestPageView/QuestListView/SlideListPrefab(Clone)/ContentGameObject";
             var output = ProgramRun.FromTheHomePage(
                 "--press", "PopupController/Information/CloseButton",
                 "--press", "PageRouter/MyPageView/EventButtonNode/Prefab(Clone)/EventButton/Button",
@@ -84,11 +85,16 @@ namespace Game.Tests.Start
                 "--press", "PageRouter/LimitedQuestMainView/EventQuestButton/Button",
                 // The limited quests the gifted key can open are told of; the player stays.
                 "--press", "PopupController/CommonPopup/Button1",
-                "--press", "PageRouter/QuestPageView/QuestListView/SlideListPrefab(Clone)/ContentGameObject/QuestCardViewPrefab(Clone)/Card/Button",
+                "--press", CARDS + "/StoryCardViewPrefab(Clone)/Card/Button",
+                "--press", "PopupController/CommonPopup/Button2",
+                "--press", CARDS + "/QuestCardViewPrefab(Clone)/Card/Button",
                 "--press", "PopupController/SelectPartyView/GoForwardButon",
                 "--until-page", "PveNormalTransition");
 
             ProgramRun.InOrder(output, "[start] page: QuestLimitedQuestTransition", "[start] popup: none",
+                // The event's episode played in the adventure player and reported read, the event reloaded.
+                "PUT /quest_episodes/myself/9000/progress -> 200", "[Utage] scenario event_001_S1",
+                "PUT /quest_episodes/myself/9000/progress -> 200", "POST /event/limited_quest/1/info -> 200",
                 // The event's own quest, then its battle begun on the server.
                 "GET /support_users/9001 -> 200", "[start] popup: SelectPartyTransition", "POST /battles -> 200");
             Assert.Contains("-> LimitedQuestMainTransition -> QuestLimitedQuestTransition -> PveNormalTransition", output);
