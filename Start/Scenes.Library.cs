@@ -23,6 +23,8 @@ namespace Start
 
         private const int LIBRARY_UNLOCK_CONDITIONS_POPUP_ID = 2004;
 
+        private const int LIBRARY_CURRENCY_SHORTAGE_POPUP_ID = 236;
+
         private const string LIBRARY_LIMITED_QUEST_VIEW = "UI.Scripts.Subpage.LimitedQuest.LimitedQuestSubpageView";
 
         private const string LIBRARY_UNLOCK_VIEW = "UI.Scripts.Parts.LimitedQuest.LimitedQuestUnlockPopupView";
@@ -108,6 +110,42 @@ namespace Start
             Wire(unlockView, "_animator");
             NodeHolds(unlockView, "_keyItemNodeFactory", "UI.Scripts.Parts.ItemListNodeLargeView");
             Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.LimitedQuestOpenConfirmTransition", unlock);
+
+            BuildLibraryEventShopMission(popups);
+        }
+
+        // The event's missions and exchange shop, a tab each, and the confirmation of a line bought
+        // for the event's currency.
+        private static void BuildLibraryEventShopMission(GameObject popups)
+        {
+            const string view = "UI.Scripts.SubPage.LimitedQuest.LimitedQuestShopMissionView";
+            var page = Prefab("LimitedQuestShopMissionView", view);
+            var pageView = Get(page, view);
+            Wire(pageView, "_animator");
+            var missions = (Component)Scripts.Get(pageView, "_missionTab");
+            var card = PrefabPart(NodePart((Component)Scripts.Get(missions, "_missionList"), "_slideList", "UI.Scripts.Parts.SlideListHView"),
+                "_missionListCardView", "UI.Scripts.Parts.MissionListCardView");
+            NodeHolds(card, "_rewardUnitThumbnailPartNode", "UI.Scripts.Parts.CommonUnitThumbnail");
+            NodeHolds(card, "_rewardEquipThumbnailPartNode", "UI.Scripts.Parts.CommonEquipmentThumbnail");
+            NodeHolds(card, "_rewardItemThumbnailPartNode", "UI.Scripts.Parts.CommonItemThumbnail");
+            var shop = (Component)Scripts.Get(pageView, "_shopTab");
+            ShopLines(NodePart(shop, "_slideListShopPartsNode", "UI.Scripts.Parts.Shop.SlideListShopView"));
+            Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.LimitedQuestShopMissionTransition", page);
+
+            // What a line bought for the event's currency gave: the item, shown as a ticket's result;
+            // a tap on it closes it once its animations are over.
+            const string got = "UI.Scripts.SubPage.LotteryTicket.LotteryTicketGetItemView";
+            var gotItem = Prefab("LotteryTicketGetItemView", got);
+            Wire(Get(gotItem, got), "_popupAnimation", "_animator", "_backgroundAnimator");
+            Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.SubPageLotteryTicketGetItemTransition", gotItem);
+
+            // Too little of the event's currency for a line (ShopListViewModel's shortage popup).
+            ShopCommonPopup(popups, LIBRARY_CURRENCY_SHORTAGE_POPUP_ID, null);
+
+            // The confirmation is the shop's own, bound to the event's line.
+            var confirmation = Get(Child(popups, "PurchaseConfirmationTransition"), "UI.Scripts.PageTransitions.Shop.PurchaseConfirmationTransition");
+            Transition(popups, "UI.Scripts.PageTransitions.EventLimitedQuest.LimitedQuestPurchaseConfirmationTransition",
+                confirmation == null ? null : (GameObject)Scripts.Get(confirmation, "_pagePrefab"));
         }
 
         // A limited quest's card: its overlay while it can be opened.

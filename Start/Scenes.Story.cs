@@ -98,8 +98,9 @@ namespace Start
             StoryCommonPopup(popups, STORY_EVENT_EPISODE_POPUP_ID, eventCard);
 
             BuildEpisodeReading(router, popups);
-            // The main quest page's header goes home, as its prefab's button controller does.
+            // The main and event quest pages' headers go home, as their prefabs' button controllers do.
             StoryHomeButton(router, "QuestMainTransition", "UI.Scripts.Page.QuestMainView", "_categoryPlateNode");
+            StoryHomeButton(router, "QuestLimitedQuestTransition", "UI.Scripts.Page.EventLimitedQuest.QuestPageView", "_categoryPlateNode");
         }
 
         // The home button of a page's header plate holds a button controller with the home page's transition.

@@ -99,10 +99,10 @@ namespace GameServer
             {
                 eventId = ev.Id,
                 period = playing ? App.Models.EventLimitedQuest.EventPeriod.PlayPeriod : App.Models.EventLimitedQuest.EventPeriod.LootPeriod,
-                // The master data gives events no missions and no show case: nothing to claim, no show case id.
-                claimableMissionRewardsNum = 0,
+                // The event's missions whose rewards wait; its exchange shop's show case.
+                claimableMissionRewardsNum = MissionHandlers.ReceivableOfEvent(c.Store, c.User, ev.Id),
                 claimableShopRewardsNum = 0,
-                eventShowCaseId = 0,
+                eventShowCaseId = ev.ShowCase,
                 resourceId = ev.ResourceId,
                 bgmId = ev.BgmId,
                 limitedQuestLockedRemainSecond = OpenSeconds(c, ev),

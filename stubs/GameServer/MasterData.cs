@@ -231,6 +231,8 @@ namespace GameServer
         /// <summary>Tries each limited quest allows.</summary>
         public int Challenges { get; set; }
         public int HowToPlayPages { get; set; }
+        /// <summary>The show case of the event's exchange shop.</summary>
+        public int ShowCase { get; set; }
         public ChapterMaster Chapter { get; set; }
         public ChapterMaster LimitedChapter { get; set; }
     }
@@ -280,7 +282,7 @@ namespace GameServer
         public int Price { get; set; }
         /// <summary>Pricing.PaidType: 0 real money, 1 paid currency only, 2 gems, 3 sub currency, 4 gold, 6 PVP points.</summary>
         public int Paid { get; set; }
-        /// <summary>For PVP points: the key of the item that counts them (e.g. "arena_coin").</summary>
+        /// <summary>For PVP points and items (5): the key of the item paid (e.g. "arena_coin", "event_coin").</summary>
         public string Currency { get; set; }
         public int Limit { get; set; }
         public string PaymentItemId { get; set; }
@@ -317,6 +319,8 @@ namespace GameServer
         public int Required { get; set; }
         /// <summary>Sent to the present box when received.</summary>
         public PresentMaster Reward { get; set; }
+        /// <summary>The event whose mission this is (its own list); 0 for the daily, weekly and beginner ones.</summary>
+        public int Event { get; set; }
     }
 
     /// <summary>

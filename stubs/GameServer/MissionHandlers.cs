@@ -12,10 +12,15 @@ namespace GameServer
         public static void Add(Router router)
         {
             router.Get("/missions", c => UserHandlers.One(List(c.Store, c.User)));
-            router.Post("/missions/{}/receive", ReceiveMissions);
-            // The master data gives events no missions, so event missions are empty lists.
-            router.Get("/missions/event/{}/{}", c => UserHandlers.One(new EventMissionList()));
-            router.Post("/missions/event/{}/{}/receive", c => throw ApiError.NotFound("no event " + c.Arg(1)));
+            router.Post("/missions/{}/receive", c => ReceiveMissions(c, m => m.Event == 0 && m.Kind == c.Arg(0)));
+            // An event's missions, by the event's type and id.
+            router.Get("/missions/event/{}/{}", c =>
+            {
+                var list = new EventMissionList();
+                list.accumulation.AddRange(c.Store.Master.Missions.Where(m => m.Event == c.IntArg(1)).Select(m => Mission(c.Store, c.User, m)));
+                return UserHandlers.One(list);
+            });
+            router.Post("/missions/event/{}/{}/receive", c => ReceiveMissions(c, m => m.Event == c.IntArg(1)));
 
             router.Get("/presents", Presents);
             router.Post("/presents/receive", ReceivePresents);
@@ -34,13 +39,13 @@ namespace GameServer
         /// </summary>
         public static IEnumerable<MissionMasterData> Receivable(Store store, UserState user)
         {
-            return store.Master.Missions.Where(m => !user.MissionsReceived.Contains(m.Id) && user.Counter(m.Counter) >= m.Required);
+            return store.Master.Missions.Where(m => m.Event == 0 && !user.MissionsReceived.Contains(m.Id) && user.Counter(m.Counter) >= m.Required);
         }
 
         private static MissionList List(Store store, UserState user)
         {
             var list = new MissionList();
-            foreach (var master in store.Master.Missions)
+            foreach (var master in store.Master.Missions.Where(m => m.Event == 0))
             {
                 var mission = Mission(store, user, master);
                 if (master.Kind == "daily") list.daily.Add(mission);
@@ -84,13 +89,13 @@ namespace GameServer
         /// Rewards are granted at once and listed as received (the client shows them and reloads its
         /// currencies); a mission not reached or already taken, or whose reward finds its box full, is refused.
         /// </summary>
-        private static IEnumerable<object> ReceiveMissions(ApiContext c)
+        private static IEnumerable<object> ReceiveMissions(ApiContext c, Func<MissionMasterData, bool> onPath)
         {
             var parameter = c.Require<MissionReceiveRewardParameter>();
             var result = new ReceivePresentResult { isSuccess = true };
             foreach (var id in parameter.missionIds)
             {
-                var master = c.Store.Master.Missions.FirstOrDefault(m => m.Id == id && (m.Kind == c.Arg(0) || c.Arg(0) == "daily" && m.Kind == "daily"));
+                var master = c.Store.Master.Missions.FirstOrDefault(m => m.Id == id && onPath(m));
                 if (master == null || c.User.MissionsReceived.Contains(id) || c.User.Counter(master.Counter) < master.Required)
                 {
                     result.isSuccess = false;
@@ -104,6 +109,14 @@ namespace GameServer
             result.isSuccess = result.error.Count == 0;
             result.unreceivedCount = result.error.Count;
             return UserHandlers.One(result);
+        }
+
+        /// <summary>
+        /// An event's missions whose counter is reached and whose reward is not taken yet.
+        /// </summary>
+        public static int ReceivableOfEvent(Store store, UserState user, int eventId)
+        {
+            return store.Master.Missions.Count(m => m.Event == eventId && !user.MissionsReceived.Contains(m.Id) && user.Counter(m.Counter) >= m.Required);
         }
 
         private static IEnumerable<object> Presents(ApiContext c)

@@ -136,7 +136,8 @@ namespace GameServer
                 return null;
             }
             if (!c.User.EpisodesStarted.Remove(quest.Id)) throw ApiError.PreconditionFailed("episode " + quest.Id + " was not begun");
-            c.User.ClearedQuests.Add(quest.Id);
+            // An event's episode read counts for the event's missions.
+            if (c.User.ClearedQuests.Add(quest.Id) && EventHandlers.OfChapter(c.Store, chapter.Id) != null) c.User.Count("event_story");
             return null;
         }
 

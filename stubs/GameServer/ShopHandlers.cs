@@ -385,8 +385,17 @@ namespace GameServer
                 case Pricing.PaidType.SUB_CURRENCY: return "sub_currency";
                 case Pricing.PaidType.GOLD: return "gold";
                 case Pricing.PaidType.PVP_POINT: return QuestHandlers.ArenaCoin(c.Store).ResourceId;
+                case Pricing.PaidType.ITEM: return PaidItem(c, line).ResourceId;
                 default: return "gem";
             }
+        }
+
+        // The item a line priced in items is paid with (an event's currency), by its key.
+        private static ItemMaster PaidItem(ApiContext c, SalesItemMaster line)
+        {
+            var item = c.Store.Master.Items.FirstOrDefault(i => i.Key == line.Currency);
+            if (item == null) throw new InvalidOperationException("sales item " + line.Id + " is paid in no item");
+            return item;
         }
 
         private static int Having(ApiContext c, SalesItemMaster line)
@@ -400,6 +409,10 @@ namespace GameServer
                     int coins;
                     c.User.Items.TryGetValue(QuestHandlers.ArenaCoin(c.Store).Id, out coins);
                     return coins;
+                case Pricing.PaidType.ITEM:
+                    int held;
+                    c.User.Items.TryGetValue(PaidItem(c, line).Id, out held);
+                    return held;
                 default:
                     throw new InvalidOperationException("sales item " + line.Id + " has no in-game price");
             }
@@ -421,6 +434,9 @@ namespace GameServer
                     break;
                 case Pricing.PaidType.PVP_POINT:
                     c.Store.UseItem(c.User, QuestHandlers.ArenaCoin(c.Store).Id, line.Price);
+                    break;
+                case Pricing.PaidType.ITEM:
+                    c.Store.UseItem(c.User, PaidItem(c, line).Id, line.Price);
                     break;
                 default:
                     throw new InvalidOperationException("sales item " + line.Id + " has no in-game price");

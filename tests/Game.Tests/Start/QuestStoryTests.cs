@@ -101,6 +101,43 @@ namespace Game.Tests.Start
         }
 
         [Fact]
+        public void APlayerEarnsEventCoinsFromAnEventMissionAndSpendsThemInTheEventShop()
+        {
+            const string SHOP_MISSION = "PopupController/LimitedQuestShopMissionView";
+            const string LINE = SHOP_MISSION + "/ShopTab/SlideListShopPartsNode/Prefab(Clone)/PartsNode/ShopListView(Clone)/PurchaseButton";
+            var output = ProgramRun.FromTheHomePage(
+                "--press", "PopupController/Information/CloseButton",
+                "--press", "PageRouter/MyPageView/EventButtonNode/Prefab(Clone)/EventButton/Button",
+                "--press", "PopupController/CommonPopup/Button1",
+                // The event's story read (its mission's goal), then back to the event's page.
+                "--press", "PageRouter/LimitedQuestMainView/EventQuestButton/Button",
+                "--press", "PopupController/CommonPopup/Button1",
+                "--press", "PageRouter/QuestPageView/QuestListView/SlideListPrefab(Clone)/ContentGameObject/StoryCardViewPrefab(Clone)/Card/Button",
+                "--press", "PopupController/CommonPopup/Button2",
+                "--press", "PageRouter/QuestPageView/CategoryPlateNode/Prefab(Clone)/MypageButton",
+                "--press", "PageRouter/MyPageView/EventButtonNode/Prefab(Clone)/EventButton/Button",
+                // The mission's reward (30 event coins), then a line of 20 coins bought, then once more.
+                "--press", "PageRouter/LimitedQuestMainView/MissionButtonNode/Prefab(Clone)/Button",
+                "--press", SHOP_MISSION + "/MissionTab/MissionList/SlideList/Prefab(Clone)/MissionListCardViewNode/MissionListCardView(Clone)/RewardReceiveButton",
+                "--press", "PopupController/ReceiptListView/OkButton",
+                "--press", SHOP_MISSION + "/ShopToggle",
+                "--press", LINE,
+                "--press", "PopupController/PurchaseConfirmationView/PurchaseButton",
+                "--press", "PopupController/LotteryTicketGetItemView/ClickTrigger",
+                "--press", LINE,
+                "--press", "PopupController/CommonPopup/Button1",
+                "--frames", "100");
+
+            ProgramRun.InOrder(output, "[Utage] scenario event_001_S1", "PUT /quest_episodes/myself/9000/progress -> 200",
+                "[start] popup: LimitedQuestShopMissionTransition", "POST /missions/event/limited_quest/1/receive -> 200",
+                "[start] popup: LimitedQuestPurchaseConfirmationTransition", "POST /shop/show_cases/9/sales_items/40/buy -> 200",
+                "[start] popup: SubPageLotteryTicketGetItemTransition",
+                // The 10 coins left are too few for the line: the shortage is told and nothing more is bought.
+                "POST /shop/show_cases/9/sales_items/40/check -> 200", "[start] popup: CommonPopupTransition");
+            Assert.Equal(1, output.Split("POST /shop/show_cases/9/sales_items/40/buy -> ").Length - 1);
+        }
+
+        [Fact]
         public void APlayerOpensASpecialQuestWithAKeyAndTakesItIntoBattle()
         {
             var output = ProgramRun.FromTheHomePage(
