@@ -9,7 +9,8 @@ namespace Start
     /// <summary>
     /// Story: the adventure player that plays an episode's scenario (AdvController's prefab: Utage's
     /// engine, its starter and its boot, the engine's end wired to the controller), the blank scenarios
-    /// it loads, and the story confirmation of the main quest page.
+    /// it loads, the confirmations before a main or event episode, and the episodes read again from the
+    /// home page's story button (EpisodeReadingView and its sort).
     /// </summary>
     public static partial class Scenes
     {
@@ -99,17 +100,17 @@ namespace Start
 
             BuildEpisodeReading(router, popups);
             // The main and event quest pages' headers go home, as their prefabs' button controllers do.
-            StoryHomeButton(router, "QuestMainTransition", "UI.Scripts.Page.QuestMainView", "_categoryPlateNode");
-            StoryHomeButton(router, "QuestLimitedQuestTransition", "UI.Scripts.Page.EventLimitedQuest.QuestPageView", "_categoryPlateNode");
+            StoryHomeButton(router, "UI.Scripts.PageTransitions.Quest.QuestMainTransition", "UI.Scripts.Page.QuestMainView");
+            StoryHomeButton(router, "UI.Scripts.PageTransitions.LimitedQuest.QuestLimitedQuestTransition", "UI.Scripts.Page.EventLimitedQuest.QuestPageView");
         }
 
         // The home button of a page's header plate holds a button controller with the home page's transition.
-        private static void StoryHomeButton(GameObject router, string transitionName, string viewName, string plateField)
+        private static void StoryHomeButton(GameObject router, string transitionName, string viewName)
         {
-            var transition = (Component)Child(router, transitionName).GetComponents<Component>()[1];
+            var transition = Get(Child(router, transitionName.Substring(transitionName.LastIndexOf('.') + 1)), transitionName);
             var view = Get((GameObject)Scripts.Get(transition, "_pagePrefab"), viewName);
-            var plate = NodePart(view, plateField, "UI.Scripts.Parts.Common.CategoryPlateView");
-            var home = Child(router, "MypageTransition").GetComponents<Component>()[1];
+            var plate = NodePart(view, "_categoryPlateNode", "UI.Scripts.Parts.Common.CategoryPlateView");
+            var home = Get(Child(router, "MypageTransition"), "UI.Scripts.PageTransitions.Mypage.MypageTransition");
             Set(Add(((Component)Scripts.Get(plate, "_mypageButton")).gameObject, "UI.Scripts.Parts.ButtonController"), "_transition", home);
         }
 
