@@ -101,6 +101,25 @@ namespace Game.Tests.Start
         }
 
         [Fact]
+        public void APlayerOpensTheLimitedQuestsAndTakesOneIntoBattle()
+        {
+            var output = ProgramRun.FromTheHomePage(
+                "--press", "PopupController/Information/CloseButton",
+                "--press", "PageRouter/MyPageView/EventButtonNode/Prefab(Clone)/EventButton/Button",
+                "--press", "PopupController/CommonPopup/Button1",
+                "--press", "PageRouter/LimitedQuestMainView/LimitedQuestButton/Button",
+                "--press", "PopupController/LimitedQuestSubpageView/UnlockButton/Button",
+                "--press", "PopupController/LimitedQuestUnlockPopupView/YesButton/Button",
+                "--press", "PopupController/LimitedQuestSubpageView/LimitedQuestEasyCard/Prefab(Clone)/Card/Button",
+                "--press", "PopupController/SelectPartyView/GoForwardButon",
+                "--until-page", "PveNormalTransition");
+
+            // The server lets the battle begin once the key has opened the limited quests.
+            ProgramRun.InOrder(output, "PUT /event/limited_quest/1/open_quest -> 200", "[start] popup: SelectPartyTransition",
+                "POST /battles -> 200", "[start] page: PveNormalTransition");
+        }
+
+        [Fact]
         public void APlayerEarnsEventCoinsFromAnEventMissionAndSpendsThemInTheEventShop()
         {
             const string SHOP_MISSION = "PopupController/LimitedQuestShopMissionView";
