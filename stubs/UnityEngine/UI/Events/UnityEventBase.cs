@@ -1,4 +1,5 @@
-// Stand-in for Unity's UI (UnityEngine.Events): the listener list shared by every UnityEvent.
+// Stand-in for Unity's UI (UnityEngine.Events): the listener list shared by every UnityEvent, and the
+// calls a scene or prefab wires (persistent calls, kept when the object is instantiated).
 using System;
 using System.Collections.Generic;
 
