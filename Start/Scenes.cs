@@ -68,6 +68,7 @@ namespace Start
             BuildLibraryPages(roots.PageRouter, roots.PopupController);
             BuildEquipmentPages(roots.PageRouter, roots.PopupController);
             BuildOtherPages(roots.PageRouter, roots.PopupController);
+            BuildStoryPages(roots.PageRouter, roots.PopupController);
         }
 
         static partial void BuildQuestPages(GameObject router, GameObject popups);
@@ -90,6 +91,7 @@ namespace Start
 
         static partial void BuildEquipmentPages(GameObject router, GameObject popups);
         static partial void BuildOtherPages(GameObject router, GameObject popups);
+        static partial void BuildStoryPages(GameObject router, GameObject popups);
 
         /// <summary>
         /// The battle: the cameras and the background (its pages, whose controller the battle scripts
@@ -132,7 +134,7 @@ namespace Start
             Add(Root("TransitionController"), "UI.Scripts.Parts.TransitionController");
             var touch = Add(Root("TouchEffectController"), "UI.Scripts.Parts.TouchEffectController");
             Wire(touch, "_effect", "_canvas");
-            Add(Root("AdvController"), "Adventure.Scripts.AdvController");
+            BuildAdventure(Add(Root("AdvController"), "Adventure.Scripts.AdvController"));
             Add(Root("CheckInputController"), "UI.Scripts.Common.CheckUserInput");
             // The cameras that render the home page's character and backgrounds into textures.
             var renderNode = Root("RenderTextureNode");

@@ -39,6 +39,7 @@ namespace GameServer
         public List<ArenaClassMaster> ArenaClasses { get; set; }
         /// <summary>The rate a season's reward is multiplied by for the ranks 1 to 6.</summary>
         public List<float> ArenaRankingBonus { get; set; }
+        public List<MypageScenarioMaster> MypageScenarios { get; set; }
 
         public static MasterData Load(string path)
         {
@@ -218,6 +219,8 @@ namespace GameServer
         public int Number { get; set; }
         public string Name { get; set; }
         public List<QuestMaster> Quests { get; set; }
+        /// <summary>Sent to the present box once every quest of the chapter is cleared; none when absent.</summary>
+        public PresentMaster CompleteReward { get; set; }
     }
 
     /// <summary>
@@ -242,6 +245,12 @@ namespace GameServer
         public int Level { get; set; }
         /// <summary>The character ids of the enemies, wave by wave; the last wave is the boss.</summary>
         public List<List<int>> Waves { get; set; }
+        /// <summary>A story episode's number in its chapter (its scenario); 0 for a battle.</summary>
+        public int Episode { get; set; }
+        /// <summary>The quest group a key opens for a while (special quests); 0 for none.</summary>
+        public int Group { get; set; }
+        /// <summary>The kind of key that opens the group (OpenTimeLimit.KeyType: 1 the dungeon key).</summary>
+        public int OpenKey { get; set; }
     }
 
     /// <summary>
@@ -267,6 +276,8 @@ namespace GameServer
         /// <summary>Tries each limited quest allows.</summary>
         public int Challenges { get; set; }
         public int HowToPlayPages { get; set; }
+        /// <summary>The show case of the event's exchange shop.</summary>
+        public int ShowCase { get; set; }
         public ChapterMaster Chapter { get; set; }
         public ChapterMaster LimitedChapter { get; set; }
     }
@@ -337,7 +348,7 @@ namespace GameServer
         public int Price { get; set; }
         /// <summary>Pricing.PaidType: 0 real money, 1 paid currency only, 2 gems, 3 sub currency, 4 gold, 6 PVP points.</summary>
         public int Paid { get; set; }
-        /// <summary>For PVP points: the key of the item that counts them (e.g. "arena_coin").</summary>
+        /// <summary>For PVP points and items (5): the key of the item paid (e.g. "arena_coin", "event_coin").</summary>
         public string Currency { get; set; }
         public int Limit { get; set; }
         public string PaymentItemId { get; set; }
@@ -374,6 +385,20 @@ namespace GameServer
         public int Required { get; set; }
         /// <summary>Sent to the present box when received.</summary>
         public PresentMaster Reward { get; set; }
+        /// <summary>The event whose mission this is (its own list); 0 for the daily, weekly and beginner ones.</summary>
+        public int Event { get; set; }
+    }
+
+    /// <summary>
+    /// A scenario the home page plays once its quest is cleared (an event scenario: its resource and chapter).
+    /// </summary>
+    public class MypageScenarioMaster
+    {
+        public int Id { get; set; }
+        public string ResourceId { get; set; }
+        public int Chapter { get; set; }
+        /// <summary>The quest whose clearing makes it due.</summary>
+        public int After { get; set; }
     }
 
     public class GuildIconMaster

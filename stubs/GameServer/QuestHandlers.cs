@@ -20,6 +20,10 @@ namespace GameServer
         private const int ARENA_BP_COST = 1;
         private const int ARENA_WIN_GOLD = 500;
         private const int ARENA_WIN_COINS = 5;
+        // The world of the main quests (QuestMainTransition's MAIN_QUEST_WORLD_ID).
+        private const int MAIN_WORLD_ID = 1;
+        // How long a key keeps a quest group open (as long as the client counts down).
+        private const int QUEST_GROUP_OPEN_SECONDS = 30 * 60;
 
         public static void Add(Router router)
         {
@@ -48,20 +52,17 @@ namespace GameServer
                 Consume(c, Battle(c, c.IntArg(0), false));
                 return null;
             });
-            router.Put("/quest_episodes/myself/{}/progress", c =>
-            {
-                c.Store.Master.Quest(c.IntArg(0));
-                c.Require<QuestEpisodeProgressParameter>();
-                return null;
-            });
-            router.Post("/quest_groups/{}/open", c => null);
+            router.Put("/quest_episodes/myself/{}/progress", EpisodeProgress);
+            router.Post("/quest_groups/{}/open", OpenQuestGroup);
 
-            router.Get("/episode/main/list", c => c.Store.Master.Chapters.Where(ch => IsChapterOpen(c, ch)).Select(ch =>
+            // The main story's chapters (the main quests' world) with the episodes read; a chapter's
+            // scenarios are named as the main quest page names them ("Cpt0001").
+            router.Get("/episode/main/list", c => c.Store.Master.Worlds.Where(w => w.Id == MAIN_WORLD_ID).SelectMany(w => w.Chapters).Where(ch => IsChapterOpen(c, ch)).Select(ch =>
             {
-                var scenario = new MainScenario { chapterId = ch.Id, chapterIndex = ch.Number, chapterTitle = ch.Name, resourceID = "chapter_" + ch.Id };
-                scenario.episodes.AddRange(ch.Quests.Where(q => c.User.ClearedQuests.Contains(q.Id)).Select((q, i) => new MainEpisode
+                var scenario = new MainScenario { chapterId = ch.Id, chapterIndex = ch.Number, chapterTitle = ch.Name, resourceID = string.Format("Cpt{0:D4}", ch.Id) };
+                scenario.episodes.AddRange(ch.Quests.Where(q => q.Episode != 0 && c.User.ClearedQuests.Contains(q.Id)).Select(q => new MainEpisode
                 {
-                    id = q.Id, index = i + 1, title = q.Name, sectionTitle = ch.Name
+                    id = q.Id, index = q.Episode, title = q.Name, sectionTitle = ch.Name
                 }));
                 return (object) scenario;
             }));
@@ -136,6 +137,62 @@ namespace GameServer
             return coin;
         }
 
+        /// <summary>
+        /// A story episode begun, then read to its end: the end clears it, as a won battle clears its quest.
+        /// </summary>
+        private static IEnumerable<object> EpisodeProgress(ApiContext c)
+        {
+            var parameter = c.Require<QuestEpisodeProgressParameter>();
+            // A main chapter's episode, or an event chapter's.
+            var chapter = c.Store.Master.AllChapters.FirstOrDefault(ch => ch.Id == parameter.chapterId);
+            if (chapter == null) throw ApiError.NotFound("no chapter " + parameter.chapterId);
+            var quest = chapter.Quests.FirstOrDefault(q => q.Id == c.IntArg(0) && q.Episode != 0);
+            if (quest == null) throw ApiError.NotFound("no episode " + c.Arg(0) + " in chapter " + chapter.Id);
+            if (!IsQuestOpen(c, chapter, quest)) throw ApiError.PreconditionFailed("episode " + quest.Id + " is not open");
+            if (parameter.episodeProgress == QuestEpisodeProgressParameter.EpisodeProgressType.Start)
+            {
+                c.User.EpisodesStarted.Add(quest.Id);
+                return null;
+            }
+            if (!c.User.EpisodesStarted.Remove(quest.Id)) throw ApiError.PreconditionFailed("episode " + quest.Id + " was not begun");
+            // An event's episode read counts for the event's missions.
+            if (c.User.ClearedQuests.Add(quest.Id) && EventHandlers.OfChapter(c.Store, chapter.Id) != null) c.User.Count("event_story");
+            return null;
+        }
+
+        /// <summary>
+        /// Spends a key of the group's kind to open the group for as long as a key keeps it open.
+        /// </summary>
+        private static IEnumerable<object> OpenQuestGroup(ApiContext c)
+        {
+            var group = c.IntArg(0);
+            var quest = c.Store.Master.Chapters.SelectMany(ch => ch.Quests).FirstOrDefault(q => q.Group == group);
+            if (quest == null) throw ApiError.NotFound("no quest group " + group);
+            if (IsGroupOpen(c, group)) throw ApiError.PreconditionFailed("quest group " + group + " is open already");
+            c.Store.UseItem(c.User, KeyItem(c, quest.OpenKey).Id, 1);
+            c.User.QuestGroupsOpenUntil[group] = Store.Now + QUEST_GROUP_OPEN_SECONDS;
+            return null;
+        }
+
+        // The key items by OpenTimeLimit.KeyType: 1 the dungeon key, 2 the extra one.
+        private static ItemMaster KeyItem(ApiContext c, int keyType)
+        {
+            var key = c.Store.Master.Items.FirstOrDefault(i => i.Key == (keyType == 2 ? "extra_dungeon_key" : "dungeon_key"));
+            if (key == null) throw ApiError.NotFound("no key item of kind " + keyType);
+            return key;
+        }
+
+        private static int GroupOpenSeconds(ApiContext c, int group)
+        {
+            long until;
+            return c.User.QuestGroupsOpenUntil.TryGetValue(group, out until) ? (int) Math.Max(0, until - Store.Now) : 0;
+        }
+
+        private static bool IsGroupOpen(ApiContext c, int group)
+        {
+            return GroupOpenSeconds(c, group) > 0;
+        }
+
         private static ChapterMaster FindChapter(ApiContext c, int id)
         {
             var chapter = c.Store.Master.Chapters.FirstOrDefault(ch => ch.Id == id);
@@ -148,19 +205,23 @@ namespace GameServer
         /// </summary>
         private static bool IsChapterOpen(ApiContext c, ChapterMaster chapter)
         {
-            var chapters = c.Store.Master.Chapters.ToList();
+            // Chapters open in order inside their world.
+            var world = c.Store.Master.Worlds.FirstOrDefault(w => w.Chapters.Contains(chapter));
+            var chapters = world == null ? new List<ChapterMaster>() : world.Chapters;
             var index = chapters.IndexOf(chapter);
             return index <= 0 || chapters[index - 1].Quests.All(q => c.User.ClearedQuests.Contains(q.Id));
         }
 
         /// <summary>
-        /// Inside an open chapter, a quest opens when the one before it is cleared.
+        /// Inside an open chapter, a story episode is open to read; a battle opens when the battle
+        /// before it is cleared.
         /// </summary>
         private static bool IsQuestOpen(ApiContext c, ChapterMaster chapter, QuestMaster quest)
         {
             if (!IsChapterOpen(c, chapter)) return false;
-            var index = chapter.Quests.IndexOf(quest);
-            return index <= 0 || c.User.ClearedQuests.Contains(chapter.Quests[index - 1].Id);
+            if (quest.Episode != 0) return true;
+            var before = chapter.Quests.TakeWhile(q => q != quest).LastOrDefault(q => q.Episode == 0);
+            return before == null || c.User.ClearedQuests.Contains(before.Id);
         }
 
         public static int ClearedRate(ApiContext c, ChapterMaster chapter)
@@ -209,6 +270,16 @@ namespace GameServer
         /// </summary>
         public static App.Models.Quest Quest(ApiContext c, QuestMaster quest)
         {
+            if (quest.Episode != 0)
+            {
+                // A story episode: its scenario is numbered in its chapter and costs nothing.
+                return new App.Models.Quest
+                {
+                    id = quest.Id, type = "episode", name = quest.Name,
+                    episode = new QuestEpisode { scenarioId = quest.Id, number = quest.Episode, name = quest.Name },
+                    isNew = !c.User.ClearedQuests.Contains(quest.Id), isCleared = c.User.ClearedQuests.Contains(quest.Id)
+                };
+            }
             // The master data gives quests no mana of their own: neutral, which the client reads by name.
             var battle = new QuestBattle
             {
@@ -223,6 +294,13 @@ namespace GameServer
                 index = i, description = goal.Description, reward = new App.Models.Reward(),
                 status = c.User.QuestAchievements.Contains((quest.Id, i)) ? App.Models.Achievement.Status.Completed : App.Models.Achievement.Status.Locked
             }));
+            if (quest.Group != 0)
+            {
+                // A group a key opens: closed with no start of its own, or open until the key's time runs out.
+                var open = GroupOpenSeconds(c, quest.Group);
+                battle.questGroupID = quest.Group;
+                battle.openTimeLimit = new OpenTimeLimit { isOpen = open > 0, endRemainSeconds = (uint) open, openKey = (OpenTimeLimit.KeyType) quest.OpenKey };
+            }
             return new App.Models.Quest
             {
                 id = quest.Id, type = "battle", name = quest.Name, battle = battle,
@@ -341,9 +419,10 @@ namespace GameServer
             var ev = EventHandlers.OfChapter(c.Store, parameter.chapterId);
             var chapter = ev == null ? FindChapter(c, parameter.chapterId) : ev.Chapter.Id == parameter.chapterId ? ev.Chapter : ev.LimitedChapter;
             var quest = chapter.Quests.FirstOrDefault(q => q.Id == parameter.questId);
-            if (quest == null) throw ApiError.NotFound("no quest " + parameter.questId + " in chapter " + chapter.Id);
+            if (quest == null || quest.Episode != 0) throw ApiError.NotFound("no battle quest " + parameter.questId + " in chapter " + chapter.Id);
             if (ev != null) EventHandlers.RequirePlayable(c, ev, quest);
             else if (!IsQuestOpen(c, chapter, quest)) throw ApiError.PreconditionFailed("quest is not open");
+            else if (quest.Group != 0 && !IsGroupOpen(c, quest.Group)) throw ApiError.PreconditionFailed("quest group " + quest.Group + " is not open");
             // Too little AP is the refusal the client waits for: 412 is in its through codes, and the
             // error's code (QuestBattleErrorCode.ApIsNotEnough) opens its AP popup.
             if (c.User.Ap < quest.Ap) throw ApiError.PreconditionFailed("not enough AP", AP_IS_NOT_ENOUGH);
@@ -430,6 +509,15 @@ namespace GameServer
                 var first = c.User.ClearedQuests.Add(quest.Id);
                 c.User.Count("quest");
                 var chapter = c.Store.Master.AllChapters.First(ch => ch.Quests.Contains(quest));
+                if (first && chapter.CompleteReward != null && chapter.Quests.All(q => c.User.ClearedQuests.Contains(q.Id)))
+                {
+                    // The chapter's reward for clearing all of it goes to the present box.
+                    var reward = chapter.CompleteReward;
+                    c.User.Presents.Add(new PresentEntry
+                    {
+                        Id = c.Store.NextId(), Text = reward.Text, Type = reward.Type, MasterId = reward.Id, Count = reward.Count, CreatedAt = Store.Now
+                    });
+                }
                 var next = chapter.Quests.SkipWhile(q => q != quest).Skip(1).FirstOrDefault();
                 result.showNextEpisode = first && next != null;
                 result.nextStoryQuestID = next == null ? 0u : (uint) next.Id;

@@ -43,7 +43,8 @@ namespace GameServer
         /// <summary>The arena classes whose reward the user has received.</summary>
         public HashSet<int> ArenaClassRewards = new HashSet<int>();
         public int GuildMemberType;
-        public bool MypageScenarioSeen;
+        /// <summary>The home page scenarios opened, by id.</summary>
+        public HashSet<int> MypageScenariosSeen = new HashSet<int>();
         /// <summary>Offered as a supporter (SupportUserHttp.Entry at login).</summary>
         public bool SupportEntry;
         /// <summary>Won battles that used this user's partner as supporter since the last flush.</summary>
@@ -91,6 +92,10 @@ namespace GameServer
         public Dictionary<int, long> EventQuestsOpenUntil = new Dictionary<int, long>();
         /// <summary>When each limited quest's battles ended, by quest id: its tries are counted by the day.</summary>
         public Dictionary<int, List<long>> LimitedQuestPlays = new Dictionary<int, List<long>>();
+        /// <summary>The story episodes begun and not yet read to their end, by quest id.</summary>
+        public HashSet<int> EpisodesStarted = new HashSet<int>();
+        /// <summary>Until when a key keeps each quest group open, by group id.</summary>
+        public Dictionary<int, long> QuestGroupsOpenUntil = new Dictionary<int, long>();
 
         public void Count(string counter, int by = 1)
         {
