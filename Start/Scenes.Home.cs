@@ -45,18 +45,7 @@ namespace Start
             ResultList(NodePart(Get(receipt, "UI.Scripts.SubPage.Present.ReceiptListView"), "_nodeFactory", "UI.Scripts.Parts.SlideListResultItemView"));
             Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.SubReceiptListTransition", receipt);
 
-            // A unit received for the first time is introduced, a tap on the popup going through its lines.
-            var firstUnit = Prefab("SubPageFirstAvailableCharaView", FIRST_UNIT_VIEW);
-            var firstUnitView = Get(firstUnit, FIRST_UNIT_VIEW);
-            Wire(firstUnitView, "_animator");
-            if (firstUnitView != null)
-            {
-                // The typing runs on the message's Text; the tap is taken on the popup itself.
-                var message = (Text)Scripts.Get(firstUnitView, "_messageText");
-                Replace(firstUnitView, "_textTyping", Add(message.gameObject, "UI.Scripts.PageViewModels.Popup.SubPage.TextTyping"));
-                Replace(firstUnitView, "_clickTrigger", Add<ObservablePointerClickTrigger>(firstUnit));
-            }
-            Transition(popups, "UI.Scripts.PageTransitions.Present.SubPageFirstAvailableCharaTransition", firstUnit);
+            FirstUnitPopup(popups);
 
             // The missions: a tab each for daily, weekly and beginner missions, each a list of cards.
             var mission = Prefab("MissionListView", MISSION_LIST_VIEW);
@@ -76,6 +65,22 @@ namespace Start
             var homeView = HomeView(router);
             var presentButton = (GameObject)Scripts.Get(Scripts.Get(homeView, "_presentButtonData"), "ChildPrefab");
             Set(Add(presentButton, "UI.Scripts.Parts.ButtonController"), "_transition", presentTransition);
+        }
+
+        // A unit received for the first time is introduced, a tap on the popup going through its lines.
+        private static void FirstUnitPopup(GameObject popups)
+        {
+            var firstUnit = Prefab("SubPageFirstAvailableCharaView", FIRST_UNIT_VIEW);
+            var firstUnitView = Get(firstUnit, FIRST_UNIT_VIEW);
+            Wire(firstUnitView, "_animator");
+            if (firstUnitView != null)
+            {
+                // The typing runs on the message's Text; the tap is taken on the popup itself.
+                var message = (Text)Scripts.Get(firstUnitView, "_messageText");
+                Replace(firstUnitView, "_textTyping", Add(message.gameObject, "UI.Scripts.PageViewModels.Popup.SubPage.TextTyping"));
+                Replace(firstUnitView, "_clickTrigger", Add<ObservablePointerClickTrigger>(firstUnit));
+            }
+            Transition(popups, "UI.Scripts.PageTransitions.Present.SubPageFirstAvailableCharaTransition", firstUnit);
         }
 
         // A list of what was received: each kind's node shows its thumbnail.

@@ -34,9 +34,9 @@ namespace Start
             SceneManager.RegisterScene(FIRST_SCENE, BuildOutGame);
             SceneManager.RegisterScene("InGame", BuildInGame);
             SceneManager.RegisterScene("PlayMovie", BuildPlayMovie);
-            // The tutorial's own pages and battle (Tutorial.Navigate) run in scenes like the game's.
-            SceneManager.RegisterScene("TutorialOutGame", () => BuildCommon());
-            SceneManager.RegisterScene("TutorialInGame", BuildInGame);
+            // The tutorial's own pages and battle (Tutorial.Navigate), in Scenes.Tutorial.cs.
+            SceneManager.RegisterScene("TutorialOutGame", BuildTutorialOutGame);
+            SceneManager.RegisterScene("TutorialInGame", BuildTutorialInGame);
         }
 
         /// <summary>
@@ -56,6 +56,7 @@ namespace Start
             var roots = BuildCommon();
             BuildTitlePages(roots.PageRouter);
             BuildTitlePopups(roots.PopupController);
+            BuildTutorialPopups(roots.PopupController);
             // The pages the home page leads to, each area in a file of its own (Scenes.<Area>.cs).
             BuildQuestPages(roots.PageRouter, roots.PopupController);
             BuildGachaPages(roots.PageRouter, roots.PopupController);
@@ -105,6 +106,7 @@ namespace Start
             var video = Root("VideoManager");
             Add(video, "CRIPlayer");
             Wire(Add(video, "UI.Scripts.Video.VideoManager"), "_skipButton");
+            OpeningMovieFile();
         }
 
         private sealed class CommonRoots
@@ -175,7 +177,8 @@ namespace Start
             var title = Prefab("TitleAppView", "TitleAppView");
             Child(title, "Canvas/TitleLogoImagePartsNode");
             var titleView = Get(title, "TitleAppView");
-            Wire(titleView, "_logoPrefab", "_gameStartButton", "_backgroundNode", "_federationButtonGameObject", "_tutorialScenario");
+            Wire(titleView, "_logoPrefab", "_gameStartButton", "_backgroundNode", "_federationButtonGameObject");
+            Set(titleView, "_tutorialScenario", TutorialScenario());
             Set(titleView, "_animator", Add<Animator>(title));
             if (titleView != null)
             {

@@ -33,9 +33,10 @@ namespace Tutorial
         private List<GameObject> _arrowIcons;
 
         /// <summary>
-        /// Bind uses _greyFilterView and both lists, so Start must have run before Bind is called.
+        /// Bind uses _greyFilterView and both lists; a page's transition binds the view in the frame
+        /// the page is made, before its Start, so they are set on Awake.
         /// </summary>
-        private void Start()
+        private void Awake()
         {
             _greyFilterView = gameObject.GetComponent<GreyFilterView>();
             _highlightViews = new List<HighlightView>();

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using Start;
 using Xunit;
 
@@ -12,19 +13,35 @@ namespace Game.Tests.Start
     /// </summary>
     public static class ProgramRun
     {
-        // The terms, the sign-up, and the first login's bonus: today's reward, its stamp, the next reward, then home.
-        private static readonly string[] TO_THE_HOME_PAGE =
+        // The terms and the sign-up.
+        public static readonly string[] SIGN_UP =
         {
             "--press", "PageRouter/TitleAppView/Canvas",
             "--press", "PopupController/TermsOfService/AgreeToggle",
             "--press", "PopupController/TermsOfService/AgreeButton",
             "--type", "PopupController/NewUserRegistration/NameInputField", "Player",
             "--press", "PopupController/NewUserRegistration/OkButton",
+        };
+
+        // The tutorial's input after its battles: the gacha's show skipped, the unit's introduction, back from the result.
+        public static readonly string[] THROUGH_THE_TUTORIAL =
+        {
+            "--press", "PopupController/GachaAnimationDesignatedView/SkipButton",
+            "--press", "PopupController/SubPageFirstAvailableCharaView",
+            "--press", "PopupController/GachaResultView/PageBackButton",
+        };
+
+        // The first login's bonus: today's reward, its stamp, the next reward, then home.
+        public static readonly string[] LOGIN_BONUS =
+        {
             "--press", "PageRouter/LoginBonusView/NextButton",
             "--press", "PageRouter/LoginBonusView/NextButton",
             "--press", "PageRouter/LoginBonusView/NextButton",
             "--press", "PageRouter/LoginBonusView/NextButton",
         };
+
+        // The sign-up, the tutorial (the movie, the battles and the pages), and the first login's bonus.
+        private static readonly string[] TO_THE_HOME_PAGE = SIGN_UP.Concat(THROUGH_THE_TUTORIAL).Concat(LOGIN_BONUS).ToArray();
 
         /// <summary>
         /// What the run printed; it must have ended well, every input delivered.
@@ -40,7 +57,7 @@ namespace Game.Tests.Start
         /// </summary>
         public static string FromTheHomePage(GameServerHost server, params string[] input)
         {
-            return Run(Directory.CreateTempSubdirectory().FullName, server, input);
+            return Run(Directory.CreateTempSubdirectory().FullName, server, TO_THE_HOME_PAGE, input);
         }
 
         /// <summary>
@@ -48,10 +65,19 @@ namespace Game.Tests.Start
         /// </summary>
         public static string FromTheHomePageOn(string deviceFolder, params string[] input)
         {
-            return Run(deviceFolder, null, input);
+            return Run(deviceFolder, null, TO_THE_HOME_PAGE, input);
         }
 
-        private static string Run(string deviceFolder, GameServerHost server, string[] input)
+        /// <summary>
+        /// From the title with only the given input, on the given device against the given server: a
+        /// player who comes back runs on from where the last run left them.
+        /// </summary>
+        public static string FromTheTitleOn(string deviceFolder, GameServerHost server, params string[] input)
+        {
+            return Run(deviceFolder, server, new string[0], input);
+        }
+
+        private static string Run(string deviceFolder, GameServerHost server, string[] path, string[] input)
         {
             var start = new ProcessStartInfo("dotnet")
             {
@@ -64,7 +90,7 @@ namespace Game.Tests.Start
                 start.Environment[GameServerHost.PORT_SETTING] = server.Port.ToString();
             }
             start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Start.dll"));
-            foreach (var arg in TO_THE_HOME_PAGE)
+            foreach (var arg in path)
             {
                 start.ArgumentList.Add(arg);
             }
