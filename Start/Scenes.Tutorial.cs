@@ -69,7 +69,7 @@ namespace Start
 
         private static TutorialAction Movie(int priority)
         {
-            return new PlayMovie { ResourceNameGeneral = OPENING_MOVIE, ResourceNameR18 = OPENING_MOVIE, ExecutionPriority = priority };
+            return new PlayMovie { ResourceNameGeneral = OPENING_MOVIE, ExecutionPriority = priority };
         }
 
         private static TutorialAction Save(string id)
