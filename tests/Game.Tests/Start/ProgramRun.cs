@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using Start;
 using Xunit;
 
@@ -13,19 +14,35 @@ namespace Game.Tests.Start
     /// </summary>
     public static class ProgramRun
     {
-        // The terms, the sign-up, and the first login's bonus: today's reward, its stamp, the next reward, then home.
-        private static readonly string[] TO_THE_HOME_PAGE =
+        // The terms and the sign-up.
+        public static readonly string[] SIGN_UP =
         {
             "--press", "PageRouter/TitleAppView/Canvas",
             "--press", "PopupController/TermsOfService/AgreeToggle",
             "--press", "PopupController/TermsOfService/AgreeButton",
             "--type", "PopupController/NewUserRegistration/NameInputField", "Player",
             "--press", "PopupController/NewUserRegistration/OkButton",
+        };
+
+        // The tutorial's input after its battles: the gacha's show skipped, the unit's introduction, back from the result.
+        public static readonly string[] THROUGH_THE_TUTORIAL =
+        {
+            "--press", "PopupController/GachaAnimationDesignatedView/SkipButton",
+            "--press", "PopupController/SubPageFirstAvailableCharaView",
+            "--press", "PopupController/GachaResultView/PageBackButton",
+        };
+
+        // The first login's bonus: today's reward, its stamp, the next reward, then home.
+        public static readonly string[] LOGIN_BONUS =
+        {
             "--press", "PageRouter/LoginBonusView/NextButton",
             "--press", "PageRouter/LoginBonusView/NextButton",
             "--press", "PageRouter/LoginBonusView/NextButton",
             "--press", "PageRouter/LoginBonusView/NextButton",
         };
+
+        // The sign-up, the tutorial (the movie, the battles and the pages), and the first login's bonus.
+        private static readonly string[] TO_THE_HOME_PAGE = SIGN_UP.Concat(THROUGH_THE_TUTORIAL).Concat(LOGIN_BONUS).ToArray();
 
         /// <summary>
         /// What the run printed; it must have ended well, every input delivered.
@@ -51,6 +68,19 @@ namespace Game.Tests.Start
         public static string FromTheHomePageOn(string deviceFolder, params string[] input)
         {
             return FromTheTitle(new Dictionary<string, string> { ["UNITY_STANDIN_DATA"] = deviceFolder }, ToTheHomePage(input));
+        }
+
+        /// <summary>
+        /// From the title with only the given input, on the given device against the given server: a
+        /// player who comes back runs on from where the last run left them.
+        /// </summary>
+        public static string FromTheTitleOn(string deviceFolder, GameServerHost server, params string[] input)
+        {
+            var environment = new Dictionary<string, string>
+            {
+                ["UNITY_STANDIN_DATA"] = deviceFolder, [GameServerHost.PORT_SETTING] = server.Port.ToString(),
+            };
+            return FromTheTitle(environment, input);
         }
 
         /// <summary>
