@@ -44,17 +44,20 @@ namespace Start
             EngineLoop.FrameUpdate += check;
             try
             {
-                SceneManager.LoadScene(Scenes.FIRST_SCENE);
+                SceneManager.LoadScene(options.Scene);
                 Step(result);
                 // The game turns the log off for players (AuthController.Initialize); the start prints it.
                 Debug.unityLogger.logEnabled = true;
-                Scenes.OpenFirstPage();
+                if (options.Scene == Scenes.FIRST_SCENE)
+                {
+                    Scenes.OpenFirstPage();
+                }
 
                 var left = new Queue<InputStep>(options.Inputs);
                 while (left.Count > 0)
                 {
                     var input = left.Peek();
-                    if (!WaitUntilReady(input, options.FramesPerInput, result) || !Deliver(input))
+                    if (!WaitUntilReady(input, options.FramesPerInput, result) || !Deliver(input, result))
                     {
                         Console.WriteLine("[start] gave up on input: " + input);
                         break;
@@ -103,6 +106,10 @@ namespace Start
 
         private static bool IsReady(InputStep input)
         {
+            if (input.Key != null)
+            {
+                return true;
+            }
             var go = GameObject.Find(input.Path);
             if (go == null)
             {
@@ -133,9 +140,22 @@ namespace Start
             return new List<Component>();
         }
 
-        private static bool Deliver(InputStep input)
+        private static bool Deliver(InputStep input, RunResult result)
         {
+            if (input.Key != null)
+            {
+                // Down for one frame, then up, as the engine's Input reports a key.
+                Console.WriteLine("[input] " + input);
+                Input.PressKey(input.Key.Value);
+                Step(result);
+                Input.ReleaseKey(input.Key.Value);
+                return true;
+            }
             var go = GameObject.Find(input.Path);
+            if (input.Method != null)
+            {
+                return Call(go, input);
+            }
             if (input.Show)
             {
                 // The texts shown under the object, in the order of its children (a list's items in order).
@@ -180,6 +200,30 @@ namespace Start
             var up = ExecuteEvents.ExecuteHierarchy(go, pointer, ExecuteEvents.pointerUpHandler);
             var click = ExecuteEvents.ExecuteHierarchy(go, pointer, ExecuteEvents.pointerClickHandler);
             return down != null || up != null || click != null;
+        }
+
+        // The inspector's button for a method of one of the object's scripts, its fields typed in.
+        private static bool Call(GameObject go, InputStep input)
+        {
+            foreach (var script in go.GetComponents<MonoBehaviour>())
+            {
+                var method = script.GetType().GetMethod(input.Method,
+                    System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+                if (method == null || method.GetParameters().Length != input.Arguments.Length)
+                {
+                    continue;
+                }
+                Console.WriteLine("[input] " + input);
+                var parameters = method.GetParameters();
+                var values = new object[parameters.Length];
+                for (var i = 0; i < values.Length; i++)
+                {
+                    values[i] = Convert.ChangeType(input.Arguments[i], parameters[i].ParameterType, System.Globalization.CultureInfo.InvariantCulture);
+                }
+                method.Invoke(script, values);
+                return true;
+            }
+            return false;
         }
     }
 }

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace Start
 {
     /// <summary>
-    /// dotnet run --project Start -- [--press PATH]... [--type PATH TEXT]... [--select PATH INDEX]... [--show PATH]... [--frames N] [--until-page NAME]
+    /// dotnet run --project Start -- [--scene NAME] [--press PATH]... [--type PATH TEXT]... [--select PATH INDEX]... [--show PATH]... [--key KEY]... [--call PATH METHOD ARG...]... [--frames N] [--until-page NAME]
     /// Does the engine's part (settings, scenes, frames, the player's input) and lets the game run from its title.
     /// </summary>
     public static class Program
@@ -19,7 +19,7 @@ namespace Start
             catch (ArgumentException e)
             {
                 Console.Error.WriteLine(e.Message);
-                Console.Error.WriteLine("usage: Start [--press PATH]... [--type PATH TEXT]... [--select PATH INDEX]... [--show PATH]... [--frames N] [--until-page NAME]");
+                Console.Error.WriteLine("usage: Start [--scene NAME] [--press PATH]... [--type PATH TEXT]... [--select PATH INDEX]... [--show PATH]... [--key KEY]... [--call PATH METHOD ARG...]... [--frames N] [--until-page NAME]");
                 return 2;
             }
 
@@ -40,6 +40,8 @@ namespace Start
     /// <summary>
     /// One step of the player's input: a press on the object at Path, text typed into its field, or
     /// the item at Index of its picker or toggle group selected; or, Show, no input: what the object shows is printed.
+    /// A Key pressed on the keyboard (no object); or, as the editor's inspector does, the Method of the
+    /// object's script called with its Arguments.
     /// </summary>
     public sealed class InputStep
     {
@@ -47,6 +49,9 @@ namespace Start
         public string Text;
         public int Index = -1;
         public bool Show;
+        public UnityEngine.KeyCode? Key;
+        public string Method;
+        public string[] Arguments;
 
         public bool IsTyping
         {
@@ -68,6 +73,14 @@ namespace Start
             {
                 return "show " + Path;
             }
+            if (Key != null)
+            {
+                return "key " + Key;
+            }
+            if (Method != null)
+            {
+                return "call " + Path + " " + Method + "(" + string.Join(", ", Arguments) + ")";
+            }
             return IsTyping ? "type \"" + Text + "\" into " + Path : "press " + Path;
         }
     }
@@ -84,6 +97,9 @@ namespace Start
 
         // Stops once this page (its transition's class name) is shown.
         public string UntilPage;
+
+        // The scene opened first (Scenes.FIRST_SCENE unless a debug scene is named).
+        public string Scene = Scenes.FIRST_SCENE;
 
         public static StartOptions Parse(string[] args)
         {
@@ -105,6 +121,29 @@ namespace Start
                         break;
                     case "--show":
                         options.Inputs.Add(new InputStep { Path = Value(args, ++i), Show = true });
+                        break;
+                    case "--key":
+                        var key = Value(args, ++i);
+                        if (!Enum.IsDefined(typeof(UnityEngine.KeyCode), key))
+                        {
+                            throw new ArgumentException("--key needs a key name (e.g. Space): " + key);
+                        }
+                        options.Inputs.Add(new InputStep { Key = (UnityEngine.KeyCode)Enum.Parse(typeof(UnityEngine.KeyCode), key) });
+                        break;
+                    case "--call":
+                        var target = Value(args, ++i);
+                        var call = new InputStep { Path = target, Method = Value(args, ++i) };
+                        // The method's arguments: the values up to the next option.
+                        var arguments = new List<string>();
+                        while (i + 1 < args.Length && !args[i + 1].StartsWith("--"))
+                        {
+                            arguments.Add(args[++i]);
+                        }
+                        call.Arguments = arguments.ToArray();
+                        options.Inputs.Add(call);
+                        break;
+                    case "--scene":
+                        options.Scene = Value(args, ++i);
                         break;
                     case "--frames":
                         options.Frames = int.Parse(Value(args, ++i));

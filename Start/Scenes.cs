@@ -37,6 +37,7 @@ namespace Start
             // The tutorial's own pages and battle (Tutorial.Navigate) run in scenes like the game's.
             SceneManager.RegisterScene("TutorialOutGame", () => BuildCommon());
             SceneManager.RegisterScene("TutorialInGame", BuildInGame);
+            RegisterDebugScenes();
         }
 
         /// <summary>
@@ -66,7 +67,12 @@ namespace Start
             BuildSettingPages(roots.PageRouter, roots.PopupController);
             BuildArenaPages(roots.PageRouter, roots.PopupController);
             BuildLibraryPages(roots.PageRouter, roots.PopupController);
+            BuildDebugRoom();
         }
+
+        static partial void RegisterDebugScenes();
+
+        static partial void BuildDebugRoom();
 
         static partial void BuildQuestPages(GameObject router, GameObject popups);
 

@@ -13,8 +13,12 @@ namespace Start
     {
         private const string CONFIGS_RESOURCE_PATH = "ApplicationConfigs";
 
+        // The game server stand-in's address (on 127.0.0.1), which the debug scenes' fields are set to.
+        public static string ServerUrl { get; private set; }
+
         public static void Apply(string serverUrl)
         {
+            ServerUrl = serverUrl;
             var configsType = Scripts.Find("ApplicationConfigs");
             Resources.Register(CONFIGS_RESOURCE_PATH, () =>
             {

@@ -48,6 +48,10 @@ namespace GameServer
                 Consume(c, Battle(c, c.IntArg(0), false));
                 return null;
             });
+            // The admin's drop tables (JSON, Basic auth), as the battles above roll them.
+            router.Add("GET", "/admin/drop/all", c => AdminDrop(c, DropGroups(c.Store)), false);
+            router.Add("GET", "/admin/drop/battle/{}", c => AdminDrop(c,
+                c.Store.Master.Chapters.SelectMany(ch => ch.Quests).Where(q => q.Id == c.IntArg(0)).Select(q => DropBattle(c.Store, q))), false);
             router.Put("/quest_episodes/myself/{}/progress", c =>
             {
                 c.Store.Master.Quest(c.IntArg(0));
@@ -332,6 +336,58 @@ namespace GameServer
             formation.member1 = members[0]; formation.member2 = members[1]; formation.member3 = members[2];
             formation.member4 = members[3]; formation.member5 = members[4]; formation.member6 = members[5];
             return new App.Models.Wave { step = step, isBoss = boss, party = new BattleParty { gameUserID = 0, formation = formation }, background = "bg_" + progress.ChapterId, bgmID = boss ? "bgm_boss" : "bgm_battle" };
+        }
+
+        private static IEnumerable<object> AdminDrop(ApiContext c, IEnumerable<object> entries)
+        {
+            string authorization;
+            if (!c.Headers.TryGetValue("Authorization", out authorization) || !authorization.StartsWith("Basic ")) throw new ApiError(401, "no Basic credentials");
+            return new object[] { new RawReply("application/json", System.Text.Json.JsonSerializer.Serialize(entries.ToList())) };
+        }
+
+        // Each item's chance from one enemy: an enemy drops at ENEMY_DROP_RATE one of the items, each as likely.
+        private static float ItemDropRate(Store store)
+        {
+            return (float) (ENEMY_DROP_RATE / store.Master.Items.Count);
+        }
+
+        /// <summary>
+        /// A drop group for each enemy of the quests: the items it may drop, at their rates.
+        /// </summary>
+        private static IEnumerable<object> DropGroups(Store store)
+        {
+            var enemies = store.Master.Chapters.SelectMany(ch => ch.Quests).SelectMany(q => q.Waves).SelectMany(w => w).Distinct().OrderBy(id => id);
+            return enemies.Select(id => (object) new Dictionary<string, object>
+            {
+                { "id", id },
+                { "comment", store.Master.Character(id).Name },
+                { "items", store.Master.Items.Select(item => new Dictionary<string, object>
+                    { { "type", "item" }, { "item_id", item.Id }, { "count", 1 }, { "drop_rate", ItemDropRate(store) } }).ToList() }
+            });
+        }
+
+        /// <summary>
+        /// A quest's battle as BeginBattle makes it: its waves' enemies, their level, gold and the items they may drop.
+        /// </summary>
+        private static object DropBattle(Store store, QuestMaster quest)
+        {
+            var waves = quest.Waves.Select((enemies, step) =>
+            {
+                var boss = step == quest.Waves.Count - 1;
+                var level = Math.Max(1, quest.Level + (boss ? 2 : 0));
+                var formation = new Dictionary<string, object>();
+                for (var i = 0; i < enemies.Count && i < 6; i++)
+                {
+                    formation["member" + (i + 1)] = new Dictionary<string, object>
+                    {
+                        { "name", store.Master.Character(enemies[i]).Name }, { "level", level }, { "dropGold", ENEMY_GOLD_PER_LEVEL * level },
+                        { "dropItems", store.Master.Items.Select(item => new Dictionary<string, object>
+                            { { "type", "item" }, { "id", item.Id }, { "count", 1 }, { "dropRate", ItemDropRate(store) } }).ToList() }
+                    };
+                }
+                return new Dictionary<string, object> { { "step", step }, { "party", new Dictionary<string, object> { { "formation", formation } } } };
+            }).ToList();
+            return new Dictionary<string, object> { { "id", quest.Id }, { "waves", waves } };
         }
 
         private static IEnumerable<object> BeginBattle(ApiContext c)

@@ -52,6 +52,15 @@ namespace Game.Tests.Start
         }
 
         /// <summary>
+        /// What a run of the given arguments alone printed (no walk to the home page: a debug scene's
+        /// run), against the given server stand-in or, with none, the one the program finds or starts.
+        /// </summary>
+        public static string Run(GameServerHost server, params string[] args)
+        {
+            return Run(Directory.CreateTempSubdirectory().FullName, server, 0, new string[0], args);
+        }
+
+        /// <summary>
         /// What a run printed whose last press the game never takes (the code keeps its button off):
         /// the run gives it up and ends badly.
         /// </summary>
@@ -64,6 +73,11 @@ namespace Game.Tests.Start
 
         private static string Run(string deviceFolder, GameServerHost server, int exitCode, string[] input)
         {
+            return Run(deviceFolder, server, exitCode, TO_THE_HOME_PAGE, input);
+        }
+
+        private static string Run(string deviceFolder, GameServerHost server, int exitCode, string[] walk, string[] input)
+        {
             var start = new ProcessStartInfo("dotnet")
             {
                 RedirectStandardOutput = true,
@@ -75,7 +89,7 @@ namespace Game.Tests.Start
                 start.Environment[GameServerHost.PORT_SETTING] = server.Port.ToString();
             }
             start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Start.dll"));
-            foreach (var arg in TO_THE_HOME_PAGE)
+            foreach (var arg in walk)
             {
                 start.ArgumentList.Add(arg);
             }

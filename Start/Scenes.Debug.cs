@@ -1,0 +1,111 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using static Start.SceneKit;
+
+namespace Start
+{
+    /// <summary>
+    /// The debug entry points: the debug room inside OutGame (DebugRoomController opens it on the
+    /// Space key, `--key Space`), and the debug scenes of their own, opened with `--scene NAME`, each
+    /// named after its folder or class as its scene file would be, holding its scripts.
+    /// </summary>
+    public static partial class Scenes
+    {
+        static partial void RegisterDebugScenes()
+        {
+            SceneManager.RegisterScene("DropSimulator", BuildDropSimulator);
+            SceneManager.RegisterScene("TellMeDomainTest", BuildTellMeDomainTest);
+            SceneManager.RegisterScene("AssetBundleTestScene", BuildAssetBundleTestScene);
+            SceneManager.RegisterScene("CRIPlayerTest", BuildCriPlayerTest);
+            SceneManager.RegisterScene("AdvCallTest", BuildAdvCallTest);
+            SceneManager.RegisterScene("LogMenu", BuildLogMenu);
+        }
+
+        /// <summary>
+        /// The debug room's panel (its buttons at DebugRoomController/DebugRoom/&lt;Field&gt;), hidden
+        /// until its controller shows it.
+        /// </summary>
+        static partial void BuildDebugRoom()
+        {
+            var controller = Add(Root("DebugRoomController"), "DebugRoomController");
+            var panel = (GameObject)Scripts.Get(controller, "_debugRoom");
+            var room = Add(panel, "DebugRoom");
+            Set(room, "Controller", controller);
+            // The credential button shows its question and answer in its label.
+            var deleteButton = ((Component)Scripts.Get(room, "_deleteCredentialButton")).gameObject;
+            Add<Image>(deleteButton);
+            Add<Text>(Child(deleteButton, "Text"));
+            panel.SetActive(false);
+        }
+
+        /// <summary>
+        /// The drop simulator: the admin server's address is the setting's (the server stand-in).
+        /// Its checks are the inspector's buttons (`--call DropSimulator BattleDropCheck ID COUNT`).
+        /// </summary>
+        private static void BuildDropSimulator()
+        {
+            var simulator = Add(Root("DropSimulator"), "DebugScenes.DropSimulator.DropSimulator");
+            Add<Text>(((Component)Scripts.Get(simulator, "_dropResultText")).gameObject);
+            Set(simulator, "_baseURL", Settings.ServerUrl.TrimEnd('/') + "/");
+        }
+
+        /// <summary>
+        /// The domain lookup check (its platform as the scene leaves it) and the API check, pointed
+        /// at the server stand-in's worlds.
+        /// </summary>
+        private static void BuildTellMeDomainTest()
+        {
+            var domain = Add(Root("TestTellMeDomain"), "DebugScenes.TellMeDomainTest.TestTellMeDomain");
+            Set(domain, "_version", Application.version);
+            Set(domain, "_tellMeDomainUrl", Settings.ServerUrl);
+            var api = Add(Root("TestApiCliant"), "DebugScenes.TellMeDomainTest.TestApiCliant");
+            Set(api, "URL", Settings.ServerUrl.TrimEnd('/') + "/worlds");
+        }
+
+        /// <summary>
+        /// The bundle check: one bundle from the asset bundle address of the settings.
+        /// </summary>
+        private static void BuildAssetBundleTestScene()
+        {
+            var test = Add(Root("TestAssetBundle"), "DebugScenes.AssetBundleTestScene.TestAssetBundle");
+            Add<Image>(((Component)Scripts.Get(test, "_previewImage")).gameObject);
+            Set(test, "AssetBundleUrl", Settings.ServerUrl.TrimEnd('/') + "/assetbundles/" + ASSET_BUNDLE_TEST);
+            Set(test, "AssetName", ASSET_BUNDLE_TEST);
+        }
+
+        private const string ASSET_BUNDLE_TEST = "test";
+
+        /// <summary>
+        /// The movie player check: its Play is the inspector's button (`--call CRIPlayerTest Play`).
+        /// </summary>
+        private static void BuildCriPlayerTest()
+        {
+            var go = Root("CRIPlayerTest");
+            var player = Add(go, "CRIPlayer");
+            Set(Add(go, "CRIPlayerTest"), "_test", player);
+        }
+
+        /// <summary>
+        /// The adventure call: the common objects (AdvController), its prefab holding Utage's engine.
+        /// </summary>
+        private static void BuildAdvCallTest()
+        {
+            BuildCommon();
+            var prefab = (GameObject)Scripts.Get(Scripts.Instance("Adventure.Scripts.AdvController"), "_prefab");
+            Add<Utage.AdvEngine>(prefab);
+            Add<Utage.AdvEngineStarter>(prefab);
+            Add<Utage.UtageUguiBoot>(Child(prefab, "Canvas-AdvUI/Boot"));
+            Add(Root("AdvCallTest"), "AdvCallTest");
+        }
+
+        /// <summary>
+        /// The log menu, its logging flag as the scene leaves it (off).
+        /// </summary>
+        private static void BuildLogMenu()
+        {
+            var menu = Add(Root("LogMenu"), "LogMenu");
+            Add<Text>(((Component)Scripts.Get(menu, "_logText")).gameObject);
+        }
+    }
+}
