@@ -220,7 +220,15 @@ namespace Start
                 {
                     values[i] = Convert.ChangeType(input.Arguments[i], parameters[i].ParameterType, System.Globalization.CultureInfo.InvariantCulture);
                 }
-                method.Invoke(script, values);
+                try
+                {
+                    method.Invoke(script, values);
+                }
+                catch (System.Reflection.TargetInvocationException e)
+                {
+                    // The editor logs what the method throws.
+                    Debug.LogException(e.InnerException);
+                }
                 return true;
             }
             return false;

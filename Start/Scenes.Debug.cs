@@ -14,12 +14,31 @@ namespace Start
     {
         static partial void RegisterDebugScenes()
         {
-            SceneManager.RegisterScene("DropSimulator", BuildDropSimulator);
-            SceneManager.RegisterScene("TellMeDomainTest", BuildTellMeDomainTest);
-            SceneManager.RegisterScene("AssetBundleTestScene", BuildAssetBundleTestScene);
-            SceneManager.RegisterScene("CRIPlayerTest", BuildCriPlayerTest);
-            SceneManager.RegisterScene("AdvCallTest", BuildAdvCallTest);
-            SceneManager.RegisterScene("LogMenu", BuildLogMenu);
+            RegisterDebugScene("DropSimulator", BuildDropSimulator);
+            RegisterDebugScene("TellMeDomainTest", BuildTellMeDomainTest);
+            RegisterDebugScene("AssetBundleTestScene", BuildAssetBundleTestScene);
+            RegisterDebugScene("CRIPlayerTest", BuildCriPlayerTest);
+            RegisterDebugScene("AdvCallTest", BuildAdvCallTest);
+            RegisterDebugScene("LogMenu", BuildLogMenu);
+        }
+
+        // The game turns the log off before any scene starts (AuthController.Initialize); the start
+        // prints it from the scene's first Start on, its own object's, made first.
+        private static void RegisterDebugScene(string name, System.Action build)
+        {
+            SceneManager.RegisterScene(name, () =>
+            {
+                Root("ShownLog").AddComponent<ShownLog>();
+                build();
+            });
+        }
+
+        private sealed class ShownLog : MonoBehaviour
+        {
+            private void Start()
+            {
+                Debug.unityLogger.logEnabled = true;
+            }
         }
 
         /// <summary>
@@ -52,7 +71,7 @@ namespace Start
 
         /// <summary>
         /// The domain lookup check (its platform as the scene leaves it) and the API check, pointed
-        /// at the server stand-in's worlds.
+        /// at the server stand-in's service check (no sign-in needed).
         /// </summary>
         private static void BuildTellMeDomainTest()
         {
@@ -60,7 +79,7 @@ namespace Start
             Set(domain, "_version", Application.version);
             Set(domain, "_tellMeDomainUrl", Settings.ServerUrl);
             var api = Add(Root("TestApiCliant"), "DebugScenes.TellMeDomainTest.TestApiCliant");
-            Set(api, "URL", Settings.ServerUrl.TrimEnd('/') + "/worlds");
+            Set(api, "URL", Settings.ServerUrl.TrimEnd('/') + "/service");
         }
 
         /// <summary>
@@ -87,11 +106,22 @@ namespace Start
         }
 
         /// <summary>
-        /// The adventure call: the common objects (AdvController), its prefab holding Utage's engine.
+        /// The adventure call: the common objects (AdvController), its prefab holding Utage's engine,
+        /// and the scenarios it loads: a blank scenario at the label it starts ("Start").
         /// </summary>
         private static void BuildAdvCallTest()
         {
             BuildCommon();
+            AssetBundles.AssetBundleManager.RegisterBundles("adventure/scenarios", name =>
+            {
+                var scenarios = ScriptableObject.CreateInstance<Utage.AdvImportScenarios>();
+                var book = new Utage.AdvImportBook();
+                book.ImportGridList.Add(new Utage.StringGrid(name, new[] { new[] { "Command" }, new[] { "*Start" } }));
+                var chapter = new Utage.AdvChapterData();
+                chapter.DataList.Add(book);
+                scenarios.Chapters.Add(chapter);
+                return scenarios;
+            });
             var prefab = (GameObject)Scripts.Get(Scripts.Instance("Adventure.Scripts.AdvController"), "_prefab");
             Add<Utage.AdvEngine>(prefab);
             Add<Utage.AdvEngineStarter>(prefab);

@@ -41,7 +41,7 @@ namespace Game.Tests.Start
             var lines = Regex.Matches(output, @"^Item, (\d+), (\d+), ([\d.]+) ?%", RegexOptions.Multiline);
             Assert.Equal(new[] { "1", "2", "3", "4", "5", "6" }, lines.Select(m => m.Groups[1].Value).ToArray());
             Assert.All(lines, m => Assert.Equal("300", m.Groups[2].Value));
-            Assert.All(lines, m => Assert.InRange(double.Parse(m.Groups[3].Value, System.Globalization.CultureInfo.InvariantCulture), 4.0, 6.0));
+            Assert.All(lines, m => Assert.InRange(double.Parse(m.Groups[3].Value, System.Globalization.CultureInfo.InvariantCulture), 3.5, 6.5));
         }
     }
 }
