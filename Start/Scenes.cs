@@ -33,11 +33,11 @@ namespace Start
         {
             SceneManager.RegisterScene(FIRST_SCENE, BuildOutGame);
             SceneManager.RegisterScene("InGame", BuildInGame);
+            RegisterDebugScenes();
             SceneManager.RegisterScene("PlayMovie", BuildPlayMovie);
             // The tutorial's own pages and battle (Tutorial.Navigate) run in scenes like the game's.
             SceneManager.RegisterScene("TutorialOutGame", () => BuildCommon());
             SceneManager.RegisterScene("TutorialInGame", BuildInGame);
-            RegisterDebugScenes();
         }
 
         /// <summary>
@@ -57,6 +57,7 @@ namespace Start
             var roots = BuildCommon();
             BuildTitlePages(roots.PageRouter);
             BuildTitlePopups(roots.PopupController);
+            BuildDebugRoom();
             // The pages the home page leads to, each area in a file of its own (Scenes.<Area>.cs).
             BuildQuestPages(roots.PageRouter, roots.PopupController);
             BuildGachaPages(roots.PageRouter, roots.PopupController);
@@ -67,7 +68,6 @@ namespace Start
             BuildSettingPages(roots.PageRouter, roots.PopupController);
             BuildArenaPages(roots.PageRouter, roots.PopupController);
             BuildLibraryPages(roots.PageRouter, roots.PopupController);
-            BuildDebugRoom();
         }
 
         static partial void RegisterDebugScenes();
