@@ -33,6 +33,7 @@ namespace Start
         {
             SceneManager.RegisterScene(FIRST_SCENE, BuildOutGame);
             SceneManager.RegisterScene("InGame", BuildInGame);
+            RegisterDebugScenes();
             SceneManager.RegisterScene("PlayMovie", BuildPlayMovie);
             // The tutorial's own pages and battle (Tutorial.Navigate), in Scenes.Tutorial.cs.
             SceneManager.RegisterScene("TutorialOutGame", BuildTutorialOutGame);
@@ -57,6 +58,7 @@ namespace Start
             BuildTitlePages(roots.PageRouter);
             BuildTitlePopups(roots.PopupController);
             BuildTutorialPopups(roots.PopupController);
+            BuildDebugRoom();
             // The pages the home page leads to, each area in a file of its own (Scenes.<Area>.cs).
             BuildQuestPages(roots.PageRouter, roots.PopupController);
             BuildGachaPages(roots.PageRouter, roots.PopupController);
@@ -71,6 +73,10 @@ namespace Start
             BuildOtherPages(roots.PageRouter, roots.PopupController);
             BuildStoryPages(roots.PageRouter, roots.PopupController);
         }
+
+        static partial void RegisterDebugScenes();
+
+        static partial void BuildDebugRoom();
 
         static partial void BuildQuestPages(GameObject router, GameObject popups);
 
