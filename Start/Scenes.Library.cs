@@ -133,12 +133,7 @@ namespace Start
             ShopLines(NodePart(shop, "_slideListShopPartsNode", "UI.Scripts.Parts.Shop.SlideListShopView"));
             Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.LimitedQuestShopMissionTransition", page);
 
-            // What a line bought for the event's currency gave: the item, shown as a ticket's result;
-            // a tap on it closes it once its animations are over.
-            const string got = "UI.Scripts.SubPage.LotteryTicket.LotteryTicketGetItemView";
-            var gotItem = Prefab("LotteryTicketGetItemView", got);
-            Wire(Get(gotItem, got), "_popupAnimation", "_animator", "_backgroundAnimator");
-            Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.SubPageLotteryTicketGetItemTransition", gotItem);
+            // What a line bought for the event's currency gave is shown as a ticket's result (Scenes.Home).
 
             // Too little of the event's currency for a line (ShopListViewModel's shortage popup).
             ShopCommonPopup(popups, LIBRARY_CURRENCY_SHORTAGE_POPUP_ID, null);

@@ -6,6 +6,7 @@ using Xunit;
 
 namespace Game.Tests.Battle
 {
+    [Collection("engine loop")]
     public class AnimationRequestDataTests
     {
         private static AnimationRequestData Request(SkillSlotIndex slot, PhaseTask.PhaseTaskType phase)

@@ -4,6 +4,7 @@ using Xunit;
 
 namespace Game.Tests.Battle
 {
+    [Collection("engine loop")]
     public class IndentedStringBuilderTests
     {
         [Fact]

@@ -15,6 +15,7 @@ namespace Game.Tests.Jobs
     /// the episode's scenario loaded, the adventure prefab booted at the episode's label and the
     /// start signalled once the engine has loaded.
     /// </summary>
+    [Collection("engine loop")]
     public class AdventureJobTests
     {
         [Fact]

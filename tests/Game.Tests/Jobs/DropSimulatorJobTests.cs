@@ -9,6 +9,7 @@ namespace Game.Tests.Jobs
     /// The drop simulator debug scene's check of one battle (DropSimulator.BattleDropCheck) without
     /// its scene: the battle as the admin server describes it, cloned and rolled many times.
     /// </summary>
+    [Collection("engine loop")]
     public class DropSimulatorJobTests
     {
         private const string BATTLE = "{\"id\": 1, \"waves\": [{\"step\": 1, \"party\": {\"formation\": {"

@@ -9,6 +9,7 @@ namespace Game.Tests.Jobs
     /// The sound settings as the settings popup (SettingView) changes them through the shared
     /// SettingViewModel: the sound follows at once, and the next start reads the saved values.
     /// </summary>
+    [Collection("engine loop")]
     public class SettingsJobTests
     {
         [Fact]

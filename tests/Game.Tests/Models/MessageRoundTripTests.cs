@@ -6,6 +6,7 @@ using Xunit;
 namespace Game.Tests.Models
 {
     // The messages exchanged with the game's server, written and read through the precompiled ProtoSerializer.
+    [Collection("engine loop")]
     public class MessageRoundTripTests
     {
         private static readonly ProtoSerializer Serializer = new ProtoSerializer();

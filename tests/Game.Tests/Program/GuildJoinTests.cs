@@ -12,6 +12,7 @@ using Xunit;
 
 namespace Game.Tests.Program
 {
+    [Collection("engine loop")]
     public class GuildJoinTests
     {
         [Fact]

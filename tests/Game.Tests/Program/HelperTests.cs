@@ -6,6 +6,7 @@ using Xunit;
 namespace Game.Tests.Program
 {
     // The signed-up user's credential is kept in a file between launches.
+    [Collection("engine loop")]
     public class HelperTests
     {
         [Fact]

@@ -4,6 +4,7 @@ using Xunit;
 
 namespace Game.Tests.Program
 {
+    [Collection("engine loop")]
     public class PeriodDateTimeTests
     {
         [Fact]

@@ -8,6 +8,7 @@ using Xunit;
 namespace Game.Tests.Program
 {
     // The body framing ApiClient sends and reads: a list of typed protobuf messages.
+    [Collection("engine loop")]
     public class ProtobufConverterTests
     {
         [Fact]

@@ -36,12 +36,12 @@ namespace Game.Tests.Start
             var output = ProgramRun.FromTheTitle(null, "--scene", "DropSimulator",
                 "--call", "DropSimulator", "BattleDropCheck", "1001", "2000", "--frames", "60");
 
-            // Each of the six items: 5 % (30 % an enemy, one item of six) for each of the quest's three
-            // enemies, 300 expected in 2000 battles, and about that seen.
+            // Each of the master data's ten items: 3 % (30 % an enemy, one item of ten) for each of the quest's
+            // three enemies, 180 expected in 2000 battles, and about that seen.
             var lines = Regex.Matches(output, @"^Item, (\d+), (\d+), ([\d.]+) ?%", RegexOptions.Multiline);
-            Assert.Equal(new[] { "1", "2", "3", "4", "5", "6" }, lines.Select(m => m.Groups[1].Value).ToArray());
-            Assert.All(lines, m => Assert.Equal("300", m.Groups[2].Value));
-            Assert.All(lines, m => Assert.InRange(double.Parse(m.Groups[3].Value, System.Globalization.CultureInfo.InvariantCulture), 3.5, 6.5));
+            Assert.Equal(new[] { "50", "51", "3", "4", "5", "6", "21", "22", "23", "60" }, lines.Select(m => m.Groups[1].Value).ToArray());
+            Assert.All(lines, m => Assert.Equal("180", m.Groups[2].Value));
+            Assert.All(lines, m => Assert.InRange(double.Parse(m.Groups[3].Value, System.Globalization.CultureInfo.InvariantCulture), 2.0, 4.0));
         }
     }
 }

@@ -142,7 +142,7 @@ namespace Game.Tests.Start
                 "--press", SHOP_MISSION + "/ShopToggle",
                 "--press", LINE,
                 "--press", "PopupController/PurchaseConfirmationView/PurchaseButton",
-                "--press", "PopupController/LotteryTicketGetItemView/ClickTrigger",
+                "--press", "PopupController/LotteryTicketGetItemView",
                 "--press", LINE,
                 "--press", "PopupController/CommonPopup/Button1",
                 "--frames", "100");

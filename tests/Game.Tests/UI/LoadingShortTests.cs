@@ -3,6 +3,7 @@ using Xunit;
 
 namespace Game.Tests.UI
 {
+    [Collection("engine loop")]
     public class LoadingShortTests
     {
         [Fact]

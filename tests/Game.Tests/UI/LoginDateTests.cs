@@ -4,6 +4,7 @@ using Xunit;
 
 namespace Game.Tests.UI
 {
+    [Collection("engine loop")]
     public class LoginDateTests
     {
         [Fact]

@@ -7,6 +7,7 @@ using Xunit;
 
 namespace Game.Tests.UI
 {
+    [Collection("engine loop")]
     public class NavigationTests
     {
         [Fact]

@@ -5,6 +5,7 @@ using Xunit;
 
 namespace Game.Tests.UI
 {
+    [Collection("engine loop")]
     public class TextTypingTests
     {
         [Fact]
