@@ -104,7 +104,7 @@ namespace Game.Tests.Start
         private static string ArenaMaster()
         {
             var master = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "master.json")));
-            master["start"]["clearedQuests"] = new JsonArray(1001, 1002, 1003);
+            master["start"]["clearedQuests"] = new JsonArray(1000, 1001, 1002, 1003);
             master["start"]["arenaPoints"] = 120;
             master["start"]["bp"] = 0;
             var path = Path.Combine(Directory.CreateTempSubdirectory().FullName, "master.json");
