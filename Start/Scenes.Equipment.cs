@@ -278,6 +278,8 @@ namespace Start
             var lines = NodePart(listView, "_nodeFactory", "UI.Scripts.Parts.SlideListItemListView");
             var line = PrefabPart(lines, "ItemListNodeWhite", "UI.Scripts.Parts.ItemListNodeBGWhiteView");
             NodeHolds(line, "_thumbnail", "UI.Scripts.Parts.CommonItemThumbnail");
+            // The expiry sits in a row of its own, which the line hides for an item without one.
+            Replace(line, "_expirationDate", Add<Text>(Child(line.gameObject, "ExpirationDateRow/ExpirationDate")));
             return Transition(popups, transition, list);
         }
 

@@ -19,6 +19,7 @@ namespace Game.Tests.Start
         private const string SALE_LIST = "PageRouter/EquipmentSaleView/SlideListPartsNode/Prefab(Clone)/ScrollRect/Content";
         private const string ENHANCE_LIST = "PageRouter/EquipmentEnhanceListView/SlideListFPartsNode/Prefab(Clone)/ScrollRect/Content";
         private const string QUEST_PAGE = "PageRouter/QuestMainView";
+        private const string ITEM_LIST = "PopupController/SubPageItemListView";
 
         [Fact]
         public void APlayerExtendsTheSlotsLocksAPieceAndSellsAnotherButNotTheLockedOne()
@@ -118,10 +119,13 @@ namespace Game.Tests.Start
                 "--press", "PageRouter/MyPageView/OtherButton",
                 "--press", "PopupController/IndexOther/ItemButton",
                 "--press", "PageRouter/ItemMainView/ItemButton",
+                "--show", ITEM_LIST,
                 "--press", "PopupController/SubPageItemListView/CloseButton",
                 "--press", "PageRouter/ItemMainView/MaterialListButton",
+                "--show", ITEM_LIST,
                 "--press", "PopupController/SubPageItemListView/CloseButton",
                 "--press", "PageRouter/ItemMainView/MainCurrencyButton",
+                "--show", "PopupController/SubPageMainCurrencyDetailView",
                 "--press", "PopupController/SubPageMainCurrencyDetailView/CloseButton",
                 // The first quest, the AP potion (full) used on the shortage popup and confirmed.
                 "--press", "PageRouter/ItemMainView/CategoryPlateViewNode/Prefab(Clone)/MypageButton",
@@ -133,8 +137,14 @@ namespace Game.Tests.Start
                 "--press", "PopupController/CommonPopup/Button1",
                 "--frames", "300");
 
+            // The items held as the server holds them (the potion before its use), by id, the evolution
+            // materials (the ethers, the stone) left out; the point currencies; the gems: total, paid, free.
             ProgramRun.InOrder(output, "[start] page: ItemMainTransition", "[start] popup: ItemListTransition",
-                "[start] popup: CurrencyPointListTransition", "[start] popup: MainCurrencyiOSExceptingTransition",
+                "[show] " + ITEM_LIST + ": Arena Coin | " + user.Items[4] + " | AP Potion | " + (user.Items[50] + 1)
+                    + " | Dungeon Key | " + user.Items[60] + "\n",
+                "[start] popup: CurrencyPointListTransition", "[show] " + ITEM_LIST + ": Arena Coin | " + user.Items[4] + "\n",
+                "[start] popup: MainCurrencyiOSExceptingTransition",
+                "[show] PopupController/SubPageMainCurrencyDetailView: " + user.FreeGem + " | 0 | " + user.FreeGem,
                 "[start] page: QuestMainTransition", "[start] popup: ApShortageTransition", "[start] popup: CommonPopupTransition",
                 "[start] popup: none");
             // One of the two potions spent, the AP up by its maximum (50).
