@@ -48,6 +48,12 @@ namespace GameServer
                 {
                     break;
                 }
+                // The chat's Socket.IO connections are served beside the requests (ChatSockets).
+                if (http.Request.IsWebSocketRequest && http.Request.Url.AbsolutePath == "/socket.io/")
+                {
+                    _store.ChatSockets.Accept(http);
+                    continue;
+                }
                 // One at a time: the store needs no locks and a request sees the last one's changes.
                 try
                 {

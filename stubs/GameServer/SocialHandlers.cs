@@ -151,8 +151,7 @@ namespace GameServer
                 return UserHandlers.One(new ChatPersonalRoomID { id = RoomId(c.User.Id, other.Id) });
             });
             router.Get("/chat/personal/{}/friends", c => UserHandlers.One(Models.GameUser(c.Store, RoomPartner(c, c.IntArg(0)))));
-            // The chat's Socket.IO host: the same host the request came to (no Socket.IO server runs
-            // here; the client's socket stand-in opens no connection).
+            // The chat's Socket.IO host: the same host and port the request came to (ChatSockets).
             router.Get("/pubsub/{}/hosts", c =>
             {
                 string host;
@@ -668,7 +667,9 @@ namespace GameServer
             {
                 return UserHandlers.One(new ChatPostResult { isSuccess = false, error = Models.Error(400, "empty message") });
             }
-            c.Store.Chat.Add(new ChatLine { Id = c.Store.NextId(), GuildId = guild.Id, From = c.User.Id, Message = parameter.message, Stamp = parameter.stamp, At = Store.Now });
+            var line = new ChatLine { Id = c.Store.NextId(), GuildId = guild.Id, From = c.User.Id, Message = parameter.message, Stamp = parameter.stamp, At = Store.Now };
+            c.Store.Chat.Add(line);
+            c.Store.ChatSockets.Push("/guild", guild.Id, GuildMessage(c.Store, line));
             return UserHandlers.One(new ChatPostResult { isSuccess = true });
         }
 
@@ -680,7 +681,9 @@ namespace GameServer
             {
                 return UserHandlers.One(new ChatPostResult { isSuccess = false, error = Models.Error(400, "empty message") });
             }
-            c.Store.Chat.Add(new ChatLine { Id = c.Store.NextId(), RoomId = parameter.chatPersonalRoomID, From = c.User.Id, Message = parameter.message, Stamp = parameter.stamp, At = Store.Now });
+            var line = new ChatLine { Id = c.Store.NextId(), RoomId = parameter.chatPersonalRoomID, From = c.User.Id, Message = parameter.message, Stamp = parameter.stamp, At = Store.Now };
+            c.Store.Chat.Add(line);
+            c.Store.ChatSockets.Push("/personal", line.RoomId, PersonalMessage(c.Store, line, c.User));
             return UserHandlers.One(new ChatPostResult { isSuccess = true });
         }
 

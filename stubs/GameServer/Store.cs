@@ -26,6 +26,9 @@ namespace GameServer
 
         public List<ChatLine> Chat = new List<ChatLine>();
 
+        // The chat rooms' open connections, to which a new line is pushed.
+        public readonly ChatSockets ChatSockets = new ChatSockets();
+
         public List<FriendRequest> FriendRequests = new List<FriendRequest>();
 
         /// <summary>

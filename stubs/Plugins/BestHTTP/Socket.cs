@@ -1,7 +1,11 @@
 // Stand-in for BestHTTP's Socket.IO client (namespace BestHTTP.SocketIO): one namespace of a
-// connection. Handlers are kept by event name; what the game emits is recorded (Emitted) since no
-// server is reached here; events reach the handlers through the manager, on a later frame.
+// connection. Handlers are kept by event name; what the game emits goes to the server through the
+// manager as a Socket.IO event (its arguments as a JSON array); events reach the handlers through the
+// manager, on the main thread.
+using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.Text;
 using BestHTTP.SocketIO.Events;
 
 namespace BestHTTP.SocketIO
@@ -9,7 +13,6 @@ namespace BestHTTP.SocketIO
     public sealed class Socket
     {
         private readonly Dictionary<string, List<SocketIOCallback>> _handlers = new Dictionary<string, List<SocketIOCallback>>();
-        private readonly List<Packet> _emitted = new List<Packet>();
 
         internal Socket(string nsp, SocketManager manager)
         {
@@ -20,11 +23,6 @@ namespace BestHTTP.SocketIO
         public string Namespace { get; private set; }
         public SocketManager Manager { get; private set; }
         public bool IsOpen { get; private set; }
-
-        public IList<Packet> Emitted
-        {
-            get { return _emitted.AsReadOnly(); }
-        }
 
         public void On(SocketIOEventTypes type, SocketIOCallback callback)
         {
@@ -49,7 +47,12 @@ namespace BestHTTP.SocketIO
 
         public Socket Emit(string eventName, params object[] args)
         {
-            _emitted.Add(new Packet(Namespace, eventName, args));
+            var json = new StringBuilder("[").Append(Json(eventName));
+            foreach (var arg in args ?? new object[0])
+            {
+                json.Append(',').Append(Json(arg));
+            }
+            Manager.Send(this, "2", json.Append(']').ToString());
             return this;
         }
 
@@ -74,6 +77,40 @@ namespace BestHTTP.SocketIO
             {
                 callback(this, packet, packet.Args);
             }
+        }
+
+        // The game emits numbers and strings.
+        private static string Json(object value)
+        {
+            if (value == null)
+            {
+                return "null";
+            }
+            if (value is bool)
+            {
+                return (bool)value ? "true" : "false";
+            }
+            if (value is IConvertible && !(value is string) && !(value is char))
+            {
+                return Convert.ToString(value, CultureInfo.InvariantCulture);
+            }
+            var text = new StringBuilder("\"");
+            foreach (var c in value.ToString())
+            {
+                if (c == '"' || c == '\\')
+                {
+                    text.Append('\\');
+                }
+                if (c < ' ')
+                {
+                    text.AppendFormat("\\u{0:x4}", (int)c);
+                }
+                else
+                {
+                    text.Append(c);
+                }
+            }
+            return text.Append('"').ToString();
         }
 
         private static string EventName(SocketIOEventTypes type)
