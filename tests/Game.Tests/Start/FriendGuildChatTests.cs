@@ -1,4 +1,10 @@
 using System.Linq;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Threading.Tasks;
+using App.Models;
+using Program.Scripts.Components.Communication;
+using ProtoBuf;
 using Start;
 using Xunit;
 
@@ -153,13 +159,25 @@ namespace Game.Tests.Start
             }
         }
         [Fact]
-        public void APlayerSendsALineToTheGuildChatReadsItBackAndTalksToAFriend()
+        public void APlayerTalksInTheGuildsRoomWhileAMemberAnswersAndTalksToAFriend()
         {
             using (var server = GameServerHost.StartNew())
             {
+                // Dain, of Silver Wings, answers the player's first line in the guild's room once it has
+                // gone out, through the server as his own client would.
+                var store = server.Store;
+                var dainToken = store.IssueToken(store.Users.Single(u => u.Name == "Dain"));
+                Task answer = null;
+                store.ChatSockets.Pushed += (room, message) =>
+                {
+                    if (answer == null && (message as ChatGuildMessage)?.message == "Hello")
+                    {
+                        answer = PostToTheGuild(server, dainToken, "Welcome");
+                    }
+                };
                 var output = ProgramRun.FromTheHomePage(server,
                     "--press", "PopupController/Information/CloseButton",
-                    // A friend (Aria's request approved) and a guild of the player's own.
+                    // A friend (Aria's request approved), and Silver Wings' scout taken: her guild.
                     "--press", FRIEND_MENU,
                     "--press", "PopupController/IndexFriend/FriendApprovalButton",
                     "--press", "PageRouter/FriendApprovalView/SlideListView/Prefab(Clone)/ViewNode/FriendListCardFriendApprovalView(Clone)/AppriveButton",
@@ -167,20 +185,22 @@ namespace Game.Tests.Start
                     "--press", "PopupController/CommonPopup120/Button1",
                     "--press", "PageRouter/FriendApprovalView/CategoryPlateFriendMainPartsNode/Prefab(Clone)/MypageButton",
                     "--press", "PageRouter/MyPageView/GuildButton",
-                    "--press", "PageRouter/GuildInfoOfficeView/FormedAGuildButton",
-                    "--type", "PopupController/GuildFormationView/GuildNameInputField", "Guild1",
-                    "--press", "PopupController/GuildFormationView/EstablishButton",
-                    "--press", "PopupController/CommonPopup204/Button1",
+                    "--press", "PageRouter/GuildInfoOfficeView/ScoutListButton",
+                    "--press", "PopupController/ScoutListView/SlideListNodeFactory/Prefab(Clone)/PartsNode/ScoutCardView(Clone)/AcceptButton",
+                    "--press", "PopupController/CommonPopup195/Button2",
+                    "--press", "PopupController/CommonPopup197/Button1",
                     "--press", "PageRouter/MyGuildView/CategoryPlateNode/Prefab(Clone)/MypageButton",
-                    // Chat: a line to the guild, the room closed and opened again (its lines read back).
+                    // Chat: a line to the guild; Dain's answer shows up in the open room.
                     "--press", "PageRouter/MyPageView/ChatButtonData/Button(Clone)",
                     "--press", "PopupController/ChatMainView/GuildChatButton",
                     "--type", "PopupController/ChatListView/MessagePlateView/InputField", "Hello",
                     "--press", "PopupController/ChatListView/MessagePlateView/SendingButton",
+                    "--show", GUILD_LINES + "/ChatInformationOpponentView(Clone)",
+                    "--show", GUILD_LINES,
+                    // The room closed and opened again (its lines read back), then Aria chosen and a line to her.
                     "--press", "PopupController/ChatListView/CloseButton",
                     "--press", "PopupController/ChatMainView/GuildChatButton",
                     "--press", "PopupController/ChatListView/CloseButton",
-                    // Aria chosen to talk to, and a line to her.
                     "--press", "PopupController/ChatMainView/ChatOpponentSelectionButton",
                     "--press", "PopupController/ChatSelectView/FriendSlideListChatListPartsNode/Prefab(Clone)/ChatListPartsNode/ChatSelectInfomationView(Clone)/InputActionEventTrigger",
                     "--type", "PopupController/ChatListView/MessagePlateView/InputField", "Hi",
@@ -188,22 +208,41 @@ namespace Game.Tests.Start
                     "--frames", "100");
 
                 ProgramRun.InOrder(output, "[start] popup: ChatMainTransition", "[start] popup: ChatListTransition",
-                    "[start] popup: ChatMainTransition", "[start] popup: ChatListTransition", "[start] popup: ChatSelectTransition",
-                    "[start] popup: ChatListTransition");
-                var store = server.Store;
+                    "[show] " + GUILD_LINES + ": ", "[start] popup: ChatMainTransition", "[start] popup: ChatListTransition",
+                    "[start] popup: ChatSelectTransition", "[start] popup: ChatListTransition");
+                // Both lines were pushed to the open room: the player's own and Dain's answer.
+                var shown = output.Split('\n').Single(l => l.StartsWith("[show] " + GUILD_LINES + ": "));
+                Assert.Contains("Hello", shown);
+                Assert.Contains("Welcome", shown);
                 var player = store.Users.Single(u => !store.MasterPlayers.ContainsKey(u.Id));
                 var aria = store.Users.Single(u => u.Name == "Aria");
-                var guildLine = Assert.Single(store.Chat, l => l.GuildId != 0);
-                Assert.Equal(player.GuildId, guildLine.GuildId);
-                Assert.Equal(player.Id, guildLine.From);
-                Assert.Equal("Hello", guildLine.Message);
-                // Opened again, the room read its lines from the server and marked them read up to this one.
-                Assert.True(player.ChatRead[-player.GuildId] >= guildLine.Id);
+                var silverWings = store.Guilds.Values.Single(g => g.Name == "Silver Wings");
+                Assert.Equal(silverWings.Id, player.GuildId);
+                var guildLines = store.Chat.Where(l => l.GuildId == silverWings.Id).ToList();
+                Assert.Equal(new[] { "Hello", "Welcome" }, guildLines.Select(l => l.Message).ToArray());
+                Assert.Equal(player.Id, guildLines[0].From);
+                // Opened again, the room read its lines from the server and marked them read up to the last.
+                Assert.True(player.ChatRead[-player.GuildId] >= guildLines[1].Id);
                 var personalLine = Assert.Single(store.Chat, l => l.GuildId == 0);
                 Assert.Equal("Hi", personalLine.Message);
                 Assert.Contains(aria.Id, new[] { personalLine.RoomId / 100000, personalLine.RoomId % 100000 });
             }
         }
+
+        private const string GUILD_LINES = "PopupController/ChatListView/GuildChatTextView/ChatInformationPartsNode";
+
+        // A line to the guild's room as the given user's client posts it.
+        private static async Task PostToTheGuild(GameServerHost server, string token, string line)
+        {
+            using (var http = new HttpClient())
+            {
+                http.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
+                var body = ProtobufConverter.SerializeRequestData(new IExtensible[] { new ChatGuildPostRequestParameter { message = line } });
+                var reply = await http.PostAsync(server.BaseUrl + "/chat/guild", new ByteArrayContent(body));
+                reply.EnsureSuccessStatusCode();
+            }
+        }
+
         [Fact]
         public void AGuildsFounderTakesInAMemberMakesHimSubMasterThenMasterAndLeaves()
         {
