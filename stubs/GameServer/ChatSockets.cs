@@ -12,7 +12,6 @@ using System.Net.WebSockets;
 using System.Text;
 using System.Text.Json;
 using System.Threading;
-using System.Threading.Tasks;
 using ProtoBuf;
 using Program.Scripts.Components.Communication;
 
@@ -26,10 +25,10 @@ namespace GameServer
         private int _nextSid;
 
         /// <summary>
-        /// Raised on the server's thread after each push (the room, the message): a test's other
+        /// Raised on the server's thread after each push (the room, the messages): a test's other
         /// player can answer a line once it has gone out.
         /// </summary>
-        public event Action<string, IExtensible> Pushed;
+        public event Action<string, IExtensible[]> Pushed;
 
         private class Connection
         {
@@ -51,13 +50,13 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Takes the WebSocket request and serves the connection on a task of its own.
+        /// Takes the WebSocket request and serves the connection on a thread of its own.
         /// </summary>
         public void Accept(HttpListenerContext http)
         {
             var connection = new Connection { Socket = http.AcceptWebSocketAsync(null).GetAwaiter().GetResult().WebSocket };
             Console.WriteLine("GET /socket.io/ -> 101");
-            Task.Run(() => Serve(connection));
+            new Thread(() => Serve(connection)) { IsBackground = true, Name = "socket.io connection" }.Start();
         }
 
         private void Serve(Connection connection)
@@ -171,10 +170,10 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The message to the room's connections: a binary "message" event, the message framed as the
+        /// The messages to the room's connections: a binary "message" event, the messages framed as the
         /// HTTP side's bodies are.
         /// </summary>
-        public void Push(string nsp, int roomId, IExtensible message)
+        public void Push(string nsp, int roomId, params IExtensible[] messages)
         {
             var room = nsp + "/" + roomId;
             List<Connection> members;
@@ -183,7 +182,7 @@ namespace GameServer
                 HashSet<Connection> found;
                 members = _rooms.TryGetValue(room, out found) ? found.ToList() : new List<Connection>();
             }
-            var body = ProtobufConverter.SerializeRequestData(new[] { message });
+            var body = ProtobufConverter.SerializeRequestData(messages);
             // Engine.IO's message type leads a binary frame.
             var binary = new byte[body.Length + 1];
             binary[0] = 4;
@@ -200,7 +199,7 @@ namespace GameServer
                 }
             }
             Console.WriteLine("SOCKET message {0} -> {1} connection(s)", room, members.Count);
-            Pushed?.Invoke(room, message);
+            Pushed?.Invoke(room, messages);
         }
     }
 }

@@ -670,13 +670,17 @@ namespace GameServer
             var line = new ChatLine { Id = c.Store.NextId(), GuildId = guild.Id, From = c.User.Id, Message = parameter.message, Stamp = parameter.stamp, At = Store.Now };
             c.Store.Chat.Add(line);
             c.Store.ChatSockets.Push("/guild", guild.Id, GuildMessage(c.Store, line));
+            foreach (var member in guild.Members.Where(id => id != c.User.Id).Select(c.Store.FindUser).Where(u => u != null))
+            {
+                PushChatIndex(c.Store, member);
+            }
             return UserHandlers.One(new ChatPostResult { isSuccess = true });
         }
 
         private static IEnumerable<object> PostPersonalChat(ApiContext c)
         {
             var parameter = c.Require<ChatPersonalPostRequestParameter>();
-            RoomPartner(c, parameter.chatPersonalRoomID);
+            var partner = RoomPartner(c, parameter.chatPersonalRoomID);
             if (string.IsNullOrEmpty(parameter.message) && parameter.stamp == 0)
             {
                 return UserHandlers.One(new ChatPostResult { isSuccess = false, error = Models.Error(400, "empty message") });
@@ -684,6 +688,7 @@ namespace GameServer
             var line = new ChatLine { Id = c.Store.NextId(), RoomId = parameter.chatPersonalRoomID, From = c.User.Id, Message = parameter.message, Stamp = parameter.stamp, At = Store.Now };
             c.Store.Chat.Add(line);
             c.Store.ChatSockets.Push("/personal", line.RoomId, PersonalMessage(c.Store, line, c.User));
+            PushChatIndex(c.Store, partner);
             return UserHandlers.One(new ChatPostResult { isSuccess = true });
         }
 
@@ -719,6 +724,14 @@ namespace GameServer
             }
             return user.Friends.Select(f => store.Chat.LastOrDefault(l => l.RoomId == RoomId(user.Id, f)))
                 .Any(last => last != null && !IsRead(user, last.RoomId, last));
+        }
+
+        /// <summary>
+        /// A new line for the user: the user's rooms with their last lines go to the user's index room.
+        /// </summary>
+        private static void PushChatIndex(Store store, UserState user)
+        {
+            store.ChatSockets.Push("/index", user.Id, ChatIndex(new ApiContext { Store = store, User = user }, false).Cast<ProtoBuf.IExtensible>().ToArray());
         }
 
         private static IEnumerable<object> ChatIndex(ApiContext c, bool unreadOnly)

@@ -168,9 +168,9 @@ namespace Game.Tests.Start
                 var store = server.Store;
                 var dainToken = store.IssueToken(store.Users.Single(u => u.Name == "Dain"));
                 Task answer = null;
-                store.ChatSockets.Pushed += (room, message) =>
+                store.ChatSockets.Pushed += (room, messages) =>
                 {
-                    if (answer == null && (message as ChatGuildMessage)?.message == "Hello")
+                    if (answer == null && (messages[0] as ChatGuildMessage)?.message == "Hello")
                     {
                         answer = PostToTheGuild(server, dainToken, "Welcome");
                     }
@@ -205,15 +205,17 @@ namespace Game.Tests.Start
                     "--press", "PopupController/ChatSelectView/FriendSlideListChatListPartsNode/Prefab(Clone)/ChatListPartsNode/ChatSelectInfomationView(Clone)/InputActionEventTrigger",
                     "--type", "PopupController/ChatListView/MessagePlateView/InputField", "Hi",
                     "--press", "PopupController/ChatListView/MessagePlateView/SendingButton",
+                    "--show", PERSONAL_LINE,
                     "--frames", "100");
 
                 ProgramRun.InOrder(output, "[start] popup: ChatMainTransition", "[start] popup: ChatListTransition",
                     "[show] " + GUILD_LINES + ": ", "[start] popup: ChatMainTransition", "[start] popup: ChatListTransition",
                     "[start] popup: ChatSelectTransition", "[start] popup: ChatListTransition");
-                // Both lines were pushed to the open room: the player's own and Dain's answer.
+                // The lines were pushed to the open rooms: the player's own and Dain's answer, and the line to Aria.
                 var shown = output.Split('\n').Single(l => l.StartsWith("[show] " + GUILD_LINES + ": "));
-                Assert.Contains("Hello", shown);
-                Assert.Contains("Welcome", shown);
+                Assert.Contains("Player | Hello", shown);
+                Assert.Contains("Dain | Welcome", shown);
+                Assert.Contains("[show] " + PERSONAL_LINE + ": Player | Hi", output);
                 var player = store.Users.Single(u => !store.MasterPlayers.ContainsKey(u.Id));
                 var aria = store.Users.Single(u => u.Name == "Aria");
                 var silverWings = store.Guilds.Values.Single(g => g.Name == "Silver Wings");
@@ -230,6 +232,7 @@ namespace Game.Tests.Start
         }
 
         private const string GUILD_LINES = "PopupController/ChatListView/GuildChatTextView/ChatInformationPartsNode";
+        private const string PERSONAL_LINE = "PopupController/ChatListView/PersonalChatTextView/ChatInformationPartsNode/ChatInformationPlayerView(Clone)";
 
         // A line to the guild's room as the given user's client posts it.
         private static async Task PostToTheGuild(GameServerHost server, string token, string line)
