@@ -32,13 +32,15 @@ namespace GameServer
 
         private class Connection
         {
+            private readonly object _sendGate = new object();
+
             public WebSocket Socket;
 
             public void Send(string text, byte[] binary = null)
             {
                 // One send at a time on a WebSocket: the server's thread pushes, the connection's own
-                // task answers.
-                lock (this)
+                // thread answers.
+                lock (_sendGate)
                 {
                     Socket.SendAsync(Encoding.UTF8.GetBytes(text), WebSocketMessageType.Text, true, CancellationToken.None).GetAwaiter().GetResult();
                     if (binary != null)

@@ -1,6 +1,6 @@
 // Stand-in for BestHTTP's Socket.IO client (namespace BestHTTP.SocketIO): the connection manager. Open
-// connects to the server at Uri over WebSocket (WebSocketTransport) and speaks Socket.IO 2 over Engine.IO
-// 3: the manager is Open once the server's open packet came, each namespace's socket once the server
+// connects to the server at Uri over WebSocket (WebSocketTransport; the transport the game asks for, the
+// only one here) and speaks Socket.IO 2 over Engine.IO 3: the manager is Open once the server's open packet came, each namespace's socket once the server
 // answered its connect, and events (binary ones with their attachments) reach the sockets' handlers on
 // the main thread, from the driver's Update.
 using System;
@@ -86,14 +86,22 @@ namespace BestHTTP.SocketIO
             }
             State = States.Opening;
             SocketManagerDriver.Register(this);
-            var transport = new WebSocketTransport(Uri, message =>
+            WebSocketTransport transport = null;
+            transport = new WebSocketTransport(Uri, message =>
             {
                 lock (_received)
                 {
-                    _received.Enqueue(message);
+                    // What a connection closed before brings in is not for this one.
+                    if (_transport == transport)
+                    {
+                        _received.Enqueue(message);
+                    }
                 }
             });
-            _transport = transport;
+            lock (_received)
+            {
+                _transport = transport;
+            }
             transport.Start();
         }
 
@@ -107,7 +115,10 @@ namespace BestHTTP.SocketIO
             if (_transport != null)
             {
                 _transport.Close();
-                _transport = null;
+                lock (_received)
+                {
+                    _transport = null;
+                }
             }
         }
 
