@@ -151,8 +151,7 @@ namespace GameServer
                 return UserHandlers.One(new ChatPersonalRoomID { id = RoomId(c.User.Id, other.Id) });
             });
             router.Get("/chat/personal/{}/friends", c => UserHandlers.One(Models.GameUser(c.Store, RoomPartner(c, c.IntArg(0)))));
-            // The chat's Socket.IO host: the same host the request came to (no Socket.IO server runs
-            // here; the client's socket stand-in opens no connection).
+            // The chat's Socket.IO host: the same host and port the request came to (ChatSockets).
             router.Get("/pubsub/{}/hosts", c =>
             {
                 string host;
@@ -668,19 +667,28 @@ namespace GameServer
             {
                 return UserHandlers.One(new ChatPostResult { isSuccess = false, error = Models.Error(400, "empty message") });
             }
-            c.Store.Chat.Add(new ChatLine { Id = c.Store.NextId(), GuildId = guild.Id, From = c.User.Id, Message = parameter.message, Stamp = parameter.stamp, At = Store.Now });
+            var line = new ChatLine { Id = c.Store.NextId(), GuildId = guild.Id, From = c.User.Id, Message = parameter.message, Stamp = parameter.stamp, At = Store.Now };
+            c.Store.Chat.Add(line);
+            c.Store.ChatSockets.Push("/guild", guild.Id, GuildMessage(c.Store, line));
+            foreach (var member in guild.Members.Where(id => id != c.User.Id).Select(c.Store.FindUser).Where(u => u != null))
+            {
+                PushChatIndex(c.Store, member);
+            }
             return UserHandlers.One(new ChatPostResult { isSuccess = true });
         }
 
         private static IEnumerable<object> PostPersonalChat(ApiContext c)
         {
             var parameter = c.Require<ChatPersonalPostRequestParameter>();
-            RoomPartner(c, parameter.chatPersonalRoomID);
+            var partner = RoomPartner(c, parameter.chatPersonalRoomID);
             if (string.IsNullOrEmpty(parameter.message) && parameter.stamp == 0)
             {
                 return UserHandlers.One(new ChatPostResult { isSuccess = false, error = Models.Error(400, "empty message") });
             }
-            c.Store.Chat.Add(new ChatLine { Id = c.Store.NextId(), RoomId = parameter.chatPersonalRoomID, From = c.User.Id, Message = parameter.message, Stamp = parameter.stamp, At = Store.Now });
+            var line = new ChatLine { Id = c.Store.NextId(), RoomId = parameter.chatPersonalRoomID, From = c.User.Id, Message = parameter.message, Stamp = parameter.stamp, At = Store.Now };
+            c.Store.Chat.Add(line);
+            c.Store.ChatSockets.Push("/personal", line.RoomId, PersonalMessage(c.Store, line, c.User));
+            PushChatIndex(c.Store, partner);
             return UserHandlers.One(new ChatPostResult { isSuccess = true });
         }
 
@@ -716,6 +724,14 @@ namespace GameServer
             }
             return user.Friends.Select(f => store.Chat.LastOrDefault(l => l.RoomId == RoomId(user.Id, f)))
                 .Any(last => last != null && !IsRead(user, last.RoomId, last));
+        }
+
+        /// <summary>
+        /// A new line for the user: the user's rooms with their last lines go to the user's index room.
+        /// </summary>
+        private static void PushChatIndex(Store store, UserState user)
+        {
+            store.ChatSockets.Push("/index", user.Id, ChatIndex(new ApiContext { Store = store, User = user }, false).Cast<ProtoBuf.IExtensible>().ToArray());
         }
 
         private static IEnumerable<object> ChatIndex(ApiContext c, bool unreadOnly)
