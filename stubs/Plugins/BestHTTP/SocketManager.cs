@@ -1,8 +1,8 @@
 // Stand-in for BestHTTP's Socket.IO client (namespace BestHTTP.SocketIO): the connection manager. Open
 // connects to the server at Uri over WebSocket (WebSocketTransport; the transport the game asks for, the
-// only one here) and speaks Socket.IO 2 over Engine.IO 3: the manager is Open once the server's open packet came, each namespace's socket once the server
-// answered its connect, and events (binary ones with their attachments) reach the sockets' handlers on
-// the main thread, from the driver's Update.
+// only one here) and speaks Socket.IO 2 over Engine.IO 3: the manager is Open once the server's open
+// packet came, each namespace's socket once the server answered its connect, and events (binary ones
+// with their attachments) reach the sockets' handlers on the main thread, from the driver's Update.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
