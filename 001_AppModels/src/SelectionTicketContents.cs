@@ -23,7 +23,7 @@ namespace App.Models
         }
 
         /// <summary>
-        /// Getter-only lists. Deserialization appends into them rather than replacing them.
+        /// Deserialization appends into these lists rather than replacing them.
         /// </summary>
         private List<App.Models.SelectableUnit> _units = new List<App.Models.SelectableUnit>();
         [ProtoMember(2, Name=@"units", DataFormat = DataFormat.Default)]

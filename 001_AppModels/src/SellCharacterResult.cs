@@ -12,7 +12,7 @@ namespace App.Models
     public class SellCharacterResult : IExtensible
     {
         /// <summary>
-        /// Getter-only list. protobuf-net appends decoded entries into it.
+        /// protobuf-net appends decoded entries into this list.
         /// </summary>
         private List<App.Models.SellProfitItem> _profits = new List<App.Models.SellProfitItem>();
         [ProtoMember(1, Name=@"profits", DataFormat = DataFormat.Default)]

@@ -37,7 +37,7 @@ namespace App.Models
             set { _level = value; }
         }
         /// <summary>
-        /// Getter-only list that is filled in place during deserialization.
+        /// A list that is filled in place during deserialization.
         /// </summary>
         private List<App.Models.SellProfitItem> _items = new List<App.Models.SellProfitItem>();
         [ProtoMember(3, Name=@"items", DataFormat = DataFormat.Default)]

@@ -62,7 +62,7 @@ namespace App.Models {
     /// </summary>
     private ListableChapter.Location _location = null;
     /// <summary>
-    /// The list is created once and never replaced. On deserialization protobuf-net adds entries to
+    /// The list is created with the object. On deserialization protobuf-net adds entries to
     /// this existing instance, so merging into a populated object appends rather than overwrites.
     /// </summary>
     private global::System.Collections.Generic.List<ListableChapter.ClearStatus> _ChapterStatus = new global::System.Collections.Generic.List<ListableChapter.ClearStatus>();

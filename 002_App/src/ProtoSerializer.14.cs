@@ -426,7 +426,7 @@ public sealed partial class ProtoSerializer : TypeModel {
         ProtoWriter.WriteUInt32(u0, writer);
         global::App.Models.CharacterGroupMaster.MaterialType val0 = obj.materialType;
         ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
-        // MaterialType maps by explicit number starting at 0, so MATERIAL is the enum default and
+        // MaterialType maps by explicit number starting at 0, so CHARACTER is the enum default and
         // a zero on the wire round-trips to it.
         switch (val0) {
             case global::App.Models.CharacterGroupMaster.MaterialType.CHARACTER: {ProtoWriter.WriteInt32(0, writer); break;}

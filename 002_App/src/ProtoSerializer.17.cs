@@ -230,8 +230,8 @@ public sealed partial class ProtoSerializer : TypeModel
         global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
         global::ProtoBuf.ProtoWriter.WriteInt32(num, dest);
         global::App.Models.EventLimitedQuest.EventPeriod period = obj.period;
-        // Field 2 is always written, even for Open, which goes out as 0. Readers therefore always
-        // see an explicit period.
+        // Field 2 is always written, even for Inactive, which goes out as 0. Readers therefore
+        // always see an explicit period.
         global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
         // Maps each enum member to its wire integer explicitly, so reordering or renumbering the
         // enum members does not change the data. A value outside the three named members goes to

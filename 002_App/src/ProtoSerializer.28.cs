@@ -252,7 +252,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
     }
 
     /// <summary>
-    /// Writes Mana as a single enum field plus extension data. Field 1 is always written, so NONE
+    /// Writes Mana as a single enum field plus extension data. Field 1 is always written, so None
     /// still produces the header and the value 0.
     /// </summary>
     private static void Write(App.Models.Mana obj, ProtoBuf.ProtoWriter writer)
@@ -297,7 +297,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
 
     private static App.Models.Mana Read(App.Models.Mana obj, ProtoBuf.ProtoReader reader)
     {
-        // This local starts at NONE and is only set inside field 1, so type is assigned only when
+        // This local starts at None and is only set inside field 1, so type is assigned only when
         // field 1 is present.
         App.Models.Mana.ManaType type = App.Models.Mana.ManaType.None;
         int fieldNumber;

@@ -34,8 +34,8 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
 						}
 						global::App.Models.CharacterGroupMaster.Element value;
 						int elementValue = source.ReadInt32();
-						// Wire values map one-to-one onto Element: 0 is _UNKNOWN_, and 1 to 6 are
-						// Red, Blue, Yellow, Green, White and Black. Any other number, such as 7
+						// Wire values map one-to-one onto Element: 0 is NONE, and 1 to 6 are
+						// RED, BLUE, GREEN, WHITE, BLACK and NORMAL. Any other number, such as 7
 						// or -1, throws instead of being kept as extension data.
 						switch (elementValue)
 						{
@@ -80,7 +80,7 @@ public sealed partial class ProtoSerializer : global::ProtoBuf.Meta.TypeModel
 						}
 						global::App.Models.CharacterGroupMaster.UnitType value;
 						int unitTypeValue = source.ReadInt32();
-						// UnitType takes wire values 0 to 4, with 0 as _UNKNOWN_. Anything else,
+						// UnitType takes wire values 0 to 4, with 0 as ATTACKER. Anything else,
 						// for example 5, makes the whole read fail.
 						switch (unitTypeValue)
 						{

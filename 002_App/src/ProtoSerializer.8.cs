@@ -204,8 +204,8 @@ sealed public partial class ProtoSerializer : TypeModel
             }
         }
         {
-            // materialType is likewise always written, and only time and space have wire numbers
-            // (0 and 1).
+            // materialType is likewise always written, and only CHARACTER and MATERIAL have wire
+            // numbers (0 and 1).
             var value = obj.materialType;
             ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
             switch (value)
@@ -321,8 +321,8 @@ sealed public partial class ProtoSerializer : TypeModel
         }
     }
     /// <summary>
-    /// MaterialType uses time=0 and space=1, the same as field 5 of CharacterGroupMaster and the
-    /// Read overload below.
+    /// MaterialType uses CHARACTER=0 and MATERIAL=1, the same as field 5 of CharacterGroupMaster
+    /// and the Read overload below.
     /// </summary>
     private static void Write(App.Models.CharacterGroupMaster.MaterialType obj, ProtoWriter dest)
     {

@@ -345,7 +345,7 @@
         private static void Write(global::App.Models.SalesItem.ItemType value, global::ProtoBuf.ProtoWriter dest)
         {
             // This writer wraps a bare enum as field 1, so the enum can be serialized as a message
-            // of its own. Example: Bundle becomes bytes 0x08 0x03. The mapping goes by member
+            // of its own. Example: ITEM becomes bytes 0x08 0x03. The mapping goes by member
             // name, so reordering the C# members does not change the wire numbers, but changing a
             // case here does.
             global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
@@ -402,7 +402,7 @@
 
         private static void Write(global::App.Models.SalesItem.TransferType value, global::ProtoBuf.ProtoWriter dest)
         {
-            // Wraps the value as field 1 in the same way as the ItemType writer. Example: Mail
+            // Wraps the value as field 1 in the same way as the ItemType writer. Example: DIRECT
             // becomes 0x08 0x02.
             global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
             switch (value)
@@ -469,7 +469,7 @@
             case global::App.Models.SalesLimit.ResetType.MONTHLY:
                 global::ProtoBuf.ProtoWriter.WriteInt32(2, dest);
                 break;
-            // None is sent as 3, not 0. A reset type of 0 on the wire means Daily. Example: None
+            // NEVER is sent as 3, not 0. A reset type of 0 on the wire means DAILY. Example: NEVER
             // is written as header byte 0x08 followed by 0x03.
             case global::App.Models.SalesLimit.ResetType.NEVER:
                 global::ProtoBuf.ProtoWriter.WriteInt32(3, dest);
@@ -575,7 +575,7 @@
         }
 
         /// <summary>
-        /// Same mapping as the type field in the SalesLimit writer, so None is 3 here too.
+        /// Same mapping as the type field in the SalesLimit writer, so NEVER is 3 here too.
         /// </summary>
         private static void Write(global::App.Models.SalesLimit.ResetType value, global::ProtoBuf.ProtoWriter dest)
         {

@@ -175,8 +175,8 @@ using ProtoBuf.Meta;
 
         /// <summary>
         /// Writes a ParameterType as a stand-alone value under field number 1. The numbers here are
-        /// the reverse of the read tables and must stay in step with them, for example DAMAGE_UP
-        /// goes out as 13 and reads back as DAMAGE_UP.
+        /// the reverse of the read tables and must stay in step with them, for example
+        /// COUNTER_ATTACK_RATE goes out as 13 and reads back as COUNTER_ATTACK_RATE.
         /// </summary>
         private static void Write(global::App.Models.Effect.ParameterType tmpEnum, ProtoWriter writer)
         {
