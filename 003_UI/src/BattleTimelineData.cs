@@ -37,7 +37,7 @@ public class BattleTimelineData
             }
 
             // Outside PvP, or for a unit on the player side, only IsEnemy decides between the
-            // Enemy and Avater images.
+            // Enemy and Player images.
             return (Unit.IsEnemy) ? UI.Scripts.Parts.BattleTimeline.ImageType.Enemy : UI.Scripts.Parts.BattleTimeline.ImageType.Player;
         }
     }

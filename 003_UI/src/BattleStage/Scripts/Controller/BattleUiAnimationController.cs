@@ -241,7 +241,7 @@ namespace BattleStage.Scripts.Controller
 
 		public IObservable<Unit> PlayFightAnimation()
 		{
-			// Story and Tutorial battles use the PvE wave view, and every other battle type uses
+			// PvE and Tutorial battles use the PvE wave view, and every other battle type uses
 			// the PvP view on the same node.
 			if (SingletonMonoBehaviour<BattleController>.Instance.Type == BattleType.PvE ||
 			    SingletonMonoBehaviour<BattleController>.Instance.Type == BattleType.Tutorial)

@@ -496,15 +496,15 @@ namespace BattleStage.Scripts.Debug
         private void SetSkillTarget(IEnumerable<CharacterUnit> targets)
         {
             TurnSituation situation = TurnSituation.Current;
-            // A missing turn, or one already past ActionSelected, is replaced by starting the next
-            // turn. Main targets are only set on a turn at exactly ActionSelected.
+            // A missing turn, or one already past MainTurnAction, is replaced by starting the next
+            // turn. Main targets are only set on a turn at exactly MainTurnAction.
             if (situation == null || situation.Phase > BattlePhase.MainTurnAction)
             {
                 ModelRoot.Director.NextTurn();
                 situation = TurnSituation.Current;
             }
 
-            // Steps the phase forward one at a time until it reaches ActionSelected, so no phase
+            // Steps the phase forward one at a time until it reaches MainTurnAction, so no phase
             // is skipped.
             while (situation.Phase < BattlePhase.MainTurnAction)
             {

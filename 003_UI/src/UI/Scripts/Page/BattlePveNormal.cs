@@ -228,7 +228,7 @@ namespace UI.Scripts.Page
                         _uiAnimationController.StopTapWaitAnimation();
                     });
             
-            // A retired battle exits as Retired. Every other loss exits as Defeat.
+            // A retired battle exits as Retired. Every other loss exits as Lose.
             var exitReason = data.Retired ? BattleExitReason.Retired : BattleExitReason.Lose;
             
             data.TransitObject.LoadSceneForExit(exitReason, data, battleLoseObservable);

@@ -232,7 +232,7 @@ namespace UI.Scripts.Page
                 return;
             }
             
-            // A PvP loss that is not a retirement exits with None, whereas PvE uses Defeat.
+            // A PvP loss that is not a retirement exits with Unknown, whereas PvE uses Lose.
             var exitReason = data.Retired ? BattleExitReason.Retired : BattleExitReason.Unknown;
 
             var battleLoseObservable =

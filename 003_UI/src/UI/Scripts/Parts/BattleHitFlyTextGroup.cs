@@ -324,7 +324,7 @@ namespace UI.Scripts.Parts
 				effectAnimator.Play(effectParam.GetAnimationName());
 				animatorList.Add(effectAnimator);
 
-				// Weak is sent as Aff_Disadv and Regist as Aff_Adv.
+				// Weak is sent as Weak and Regist as Resist.
 				Event_FlytextVisible.FlytextType flytextType = (effectParam.EffectType == EffectType.Weak ? Event_FlytextVisible.FlytextType.Weak : Event_FlytextVisible.FlytextType.Resist);
 				CreateFlytextVisibleEventDispatcher(effectAnimator, effectParam.GetAnimationName(), flytextType);
 			} else {

@@ -122,7 +122,7 @@ namespace UI.Scripts.Parts
         }
 
         /// <summary>
-        /// Each release-state value hides or shows the black cover, then waits for tap-ups and
+        /// Each release-state value hides or shows the black cover, then waits for taps and
         /// passes along the release state at the time of the tap.
         /// </summary>
         private void UpdateWithReleaseStatus(ICharacterEpisodeViewModel viewModel)

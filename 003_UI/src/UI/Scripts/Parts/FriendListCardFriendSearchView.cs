@@ -93,8 +93,8 @@ namespace UI.Scripts.Parts
         }
         
         /// <summary>
-        /// Each state shows one set of buttons. None shows Request; SentRequest shows the cancel
-        /// view; ReceiveRequest shows Approve and Block.
+        /// Each state shows one set of buttons. SendRequest shows Request; SentRequest shows the
+        /// cancel view; ReceiveRequest shows Approve and Block.
         /// </summary>
         private void SetNodeState(FriendListCardFriendSearchState state)
         {

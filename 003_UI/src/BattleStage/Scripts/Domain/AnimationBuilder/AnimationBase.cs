@@ -503,7 +503,7 @@ namespace BattleStage.Scripts.Domain.AnimationBuilder
 
         /// <summary>
         /// Only persistent-state results are handled. Expiry uses the Expire view setting, and
-        /// everything else uses Init. A result with no setting matching this timing is skipped
+        /// everything else uses Add. A result with no setting matching this timing is skipped
         /// completely, including its floating numbers.
         /// </summary>
         protected IObservable<Unit> GetExtraStatusAnimations(AttackAnimationTiming timing)

@@ -115,7 +115,7 @@ namespace BattleStage.Scripts.Domain.AnimationBuilder
             var shockFieldPos = avatar.BattleUnitAttackEffect.GetShockFieldPositionType(slotIndex);
 
             Vector3 targetPos;
-            // THIS places the impact at a point on the target avatar; any other field position
+            // Target places the impact at a point on the target avatar; any other field position
             // uses one fixed field point, so every target gets an impact at the same spot.
             if (shockFieldPos == RelativeFieldPosition.Target)
             {

@@ -141,7 +141,7 @@ namespace Program.Scripts.Domains.Battle
         }
 
         /// <summary>
-        /// HP maps to MaxHP and defense to Defence; any other type must match a status parameter
+        /// HP maps to MaxHP and DEF to Defence; any other type must match a status parameter
         /// name, ignoring case, or an exception is thrown.
         /// </summary>
         private static UnitStatusParameterType GetTargetParameter(Effect effect)

@@ -126,7 +126,7 @@ namespace Program.Scripts.Domains.Shop
         public bool HasReleaseEpisodeEvent => _releaseNewEpisode != null;
         
         /// <summary>
-        /// Only ITEM goods can count. Other sales types return false before the item is read.
+        /// Only Item goods can count. Other sales types return false before the item is read.
         /// </summary>
         public bool IsSummonTicket()
         {

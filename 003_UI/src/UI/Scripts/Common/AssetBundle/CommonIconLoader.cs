@@ -393,7 +393,7 @@ namespace UI.Scripts.Common.AssetBundle
 
         public static IObservable<UnityEngine.Sprite> LoadGuildPostIconImage(GuildPost post)
         {
-            // NONE has no rank icon; other posts map to "Guem" plus the zero-padded enum value.
+            // None has no rank icon; other posts map to "Guem" plus the zero-padded enum value.
             if(post == GuildPost.None)
             {
                 return Observable.Empty<UnityEngine.Sprite>();

@@ -14,7 +14,7 @@ namespace UI.Scripts.Common.AssetBundle
         private const string RESOURCE_NAME_FORMAT = "SpecialQuestQuestCardBase_Spcard{0:D4}";
 
         /// <summary>
-        /// An undefined enum value gives an empty stream. NONE is replaced with NORMAL before the
+        /// An undefined enum value gives an empty stream. None is replaced with NORMAL before the
         /// element's int value is padded to four digits.
         /// </summary>
         public static IObservable<Sprite> LoadQuestCardBase(QuestMana element)
@@ -24,7 +24,7 @@ namespace UI.Scripts.Common.AssetBundle
                 return Observable.Empty<Sprite>();
             }
 
-            // 属性がNONEの場合はNORMALに差し替える
+            // 属性がNoneの場合はNORMALに差し替える
             if (element == QuestMana.None)
             {
                 element = QuestMana.NORMAL;

@@ -70,7 +70,7 @@ namespace UI.Scripts.PageTransitions.LoginBonus
 		}
 
 		/// <summary>
-		/// Picks the view model from the reward type. Chara and Equipment entries must be
+		/// Picks the view model from the reward type. Character and Equipment entries must be
 		/// CharaBonusData and EquipBonusData. Any other type falls through and must be
 		/// ItemBonusData, or the cast throws InvalidCastException.
 		/// </summary>

@@ -18,8 +18,8 @@ namespace UI.Scripts.PageViewModels.Equipment
         {
             MaterialEquipmentThumbnail = mataterialIDs.AsReadOnly();
             ResourceID = enhanceResult.Equipment.EquipmentResourceId;
-            // Only the exact string "great_success" maps to Success; any other value, including
-            // null, maps to Fail.
+            // Only the exact string "great_success" maps to GreatSuccess; any other value,
+            // including null, maps to Success.
             EnhanceResult = enhanceResult.EnhanceResult == "great_success" ? EnhanceResultState.GreatSuccess : EnhanceResultState.Success;
             EquipmentEnhanceResultParametersViewModel = new EquipmentEnhanceResultParametersViewModel(baseEquipment, enhanceResult, havingCharacters, expTable);
             EXPTable = expTable;

@@ -162,7 +162,7 @@ namespace UI.Scripts.PageViewModels.Friend
             // disposes it.
             PopupController.Instance.ObservableCommonPopupSelectButton(FRIEND_REQUEST_POPUP_ID).Subscribe((select) =>
             {
-                // Cancel and Close both abort the flow; any other selection goes ahead with the
+                // Button1 and Close both abort the flow; any other selection goes ahead with the
                 // request.
                 if (ClosePopupByCancel(select))
                 {
@@ -214,9 +214,9 @@ namespace UI.Scripts.PageViewModels.Friend
             transition.Config.BodyText = string.Format(FRIEND_REMOVE_POPUP_TEXT, OtherUserBasicDataViewModel.Name);
             PopupController.Instance.ObservableCommonPopupSelectButton(FRIEND_REMOVE_POPUP_ID).Subscribe((select) =>
             {
-                // The popup is closed for every selection. Only SelectType.Cancel goes on to
+                // The popup is closed for every selection. Only SelectType.Button1 goes on to
                 // delete the friend, so the delete action is bound to the button that reports
-                // Cancel in popup 101.
+                // Button1 in popup 101.
                 PopupController.Instance.CloseStartAsCoroutine();
                 if (select == SelectType.Button1)
                 {
@@ -396,7 +396,7 @@ namespace UI.Scripts.PageViewModels.Friend
 
         private bool ClosePopupByCancel(SelectType select)
         {
-            // Closes the popup for Cancel or Close. Returns true when the caller should stop.
+            // Closes the popup for Button1 or Close. Returns true when the caller should stop.
             if (select == SelectType.Button1 || select == SelectType.Close)
             {
                 PopupController.Instance.CloseStartAsCoroutine();

@@ -47,8 +47,8 @@ namespace UI.Scripts.PageViewModels.GameOption
                                PopupController.Instance.CloseStartAsCoroutine();
                                if (selectType == SelectType.Button2)
                                {
-                                   // On Yes all popups close at once, so the page transition to
-                                   // bulk download is not covered by popups still open.
+                                   // On Button2 all popups close at once, so the page transition
+                                   // to bulk download is not covered by popups still open.
                                    PopupController.Instance.CloseAllImmediately();
                                    PageRouter.Instance.DoTransition<BulkDownloadTransition>();
                                }
@@ -60,8 +60,8 @@ namespace UI.Scripts.PageViewModels.GameOption
 
         public void OnClickCacheClearButton()
         {
-            // Same flow as bulk download, but Yes opens the cache clear popup transition instead
-            // of a page change, so other popups stay.
+            // Same flow as bulk download, but Button2 opens the cache clear popup transition
+            // instead of a page change, so other popups stay.
             var disposable = PopupController.Instance.ObservableCommonPopupSelectButton(CACHE_CLEAR_CONFIRM_POPUP_ID)
                 .Subscribe(selectType =>
                            {

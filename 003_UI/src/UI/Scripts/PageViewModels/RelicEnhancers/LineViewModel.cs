@@ -26,8 +26,8 @@ namespace UI.Scripts.PageViewModels.RelicEnhancers
                 EnhancerConditionCellType cond = FromCellViewModel.Condition;
                 EnhancerConditionCellType cond2 = ToCellViewModel.Condition;
 
-                // The line counts as open only when both ends are at CurrentLevel; any other pair
-                // of conditions, including just one end at CurrentLevel, reads as closed.
+                // The line counts as open only when both ends are at Opend; any other pair
+                // of conditions, including just one end at Opend, reads as closed.
                 if (cond == EnhancerConditionCellType.Opend && cond2 == EnhancerConditionCellType.Opend)
                 {
                     return true;

@@ -200,11 +200,11 @@ namespace UI.Scripts.Parts.Guild
                     // ポップアップのcloseは、非同期処理を挟む関係で先に実行
                     PopupController.Instance.CloseStartAsCoroutine();
 
-                    // ポップアップのBigボタンが押されたかで処理を分岐
+                    // ポップアップのButton1が押されたかで処理を分岐
                     switch (selectType)
                     {
                         case CommonPopup.SelectType.Button1:
-                            // Only the Big button withdraws the request; other select types fall
+                            // Only Button1 withdraws the request; other select types fall
                             // through with no action.
                             viewModel.OnClickCancelPopupButton();
                             break;

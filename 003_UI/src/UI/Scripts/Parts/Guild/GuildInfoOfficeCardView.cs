@@ -368,7 +368,7 @@ namespace UI.Scripts.Parts.Guild
                 //選択処理
                 if (selectType != SelectType.Button2)
                 {
-                    // Both choices close the popup, but only EXECUTION passes the acceptance on to
+                    // Both choices close the popup, but only Button2 passes the acceptance on to
                     // the view model.
                     PopupController.Instance.CloseStartAsCoroutine();
                 }
@@ -413,7 +413,7 @@ namespace UI.Scripts.Parts.Guild
                 //選択処理
                 if (selectType != SelectType.Button2)
                 {
-                    // Both choices close the popup, but only EXECUTION sends the join request.
+                    // Both choices close the popup, but only Button2 sends the join request.
                     PopupController.Instance.CloseStartAsCoroutine();
                 }
                 else
@@ -444,7 +444,7 @@ namespace UI.Scripts.Parts.Guild
                 //選択処理
                 if (selectType != SelectType.Button2)
                 {
-                    // Both choices close the popup, but only EXECUTION sends the cancel.
+                    // Both choices close the popup, but only Button2 sends the cancel.
                     PopupController.Instance.CloseStartAsCoroutine();
                 }
                 else

@@ -187,12 +187,12 @@ namespace UI.Scripts.Parts.Guild
         /// <param name="viewModel">bind時の表示情報</param>
         private void SubscribeButton(IGuildScoutCardViewModel viewModel)
         {
-            // TOUCH ON CALLBACKのサブスクライブ
+            // CLICK CALLBACKのサブスクライブ
             _inputActionEventTrigger.OnInputActionAsObservable(InputActionType.Click)
                 .Where(inputActionType => inputActionType == InputActionType.Click)
                 .Subscribe(_ =>
                 {
-                    // The stream is requested for TouchOn, and only events that then compare equal
+                    // The stream is requested for Click, and only events that then compare equal
                     // to Click get through. This subscription is not tied to the card with AddTo.
                     viewModel.OnClickPlate();
                 });
@@ -385,7 +385,7 @@ namespace UI.Scripts.Parts.Guild
         #region ギルドスカウト共通ポップアップ表示 
         #region   SetShowConfirmAcceptPopupButton
         /// <summary>
-        /// Any choice other than SELECT closes only the top popup and sends nothing.
+        /// Any choice other than Button2 closes only the top popup and sends nothing.
         /// </summary>
         private void SetShowConfirmAcceptPopupButton(int popupID, IGuildScoutCardViewModel viewModel)
         {
@@ -393,7 +393,7 @@ namespace UI.Scripts.Parts.Guild
             SubscribePopUpSelectButton(popupID)
                 .Subscribe(selectType =>
                 {
-                    // セレクトボタン以外は無視する
+                    // Button2以外は無視する
                     if (selectType != CommonPopup.SelectType.Button2) 
                     {
                         // This coroutine runs on the card, so it stops if the card is disabled or
@@ -454,7 +454,7 @@ namespace UI.Scripts.Parts.Guild
 
         #region   SetShowConfirmRejectPopupButton
         /// <summary>
-        /// The reject request goes out only on SELECT; any other choice closes just the top popup.
+        /// Only Button2 sends the reject request; any other choice closes just the top popup.
         /// </summary>
         private void SetShowConfirmRejectPopupButton(IGuildScoutCardViewModel viewModel)
         {
@@ -462,7 +462,7 @@ namespace UI.Scripts.Parts.Guild
             SubscribePopUpSelectButton(POPUP_CONFIRM_REJECT)
                 .Subscribe(selectType =>
                 {
-                    // セレクトボタン以外は無視する
+                    // Button2以外は無視する
                     if (selectType != CommonPopup.SelectType.Button2) 
                     {
                         StartCoroutine(PopupController.Instance.Close());

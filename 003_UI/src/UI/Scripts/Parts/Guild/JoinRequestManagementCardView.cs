@@ -249,7 +249,7 @@ namespace UI.Scripts.Parts.Guild
             SubscribePopUpSelectButton(POPUP_CONFIRM_APPROVAL)
                 .Subscribe(selectType =>
                 {
-                    // The popup is closed for every choice; only OK goes on to trigger the
+                    // The popup is closed for every choice; only Button2 goes on to trigger the
                     // approval request.
                     PopupController.Instance.CloseStartAsCoroutine();  // ポップアップを閉じる
                     if (selectType != SelectType.Button2) return;
@@ -268,7 +268,7 @@ namespace UI.Scripts.Parts.Guild
             SubscribePopUpSelectButton(POPUP_CONFIRM_REJECT)
                 .Subscribe(selectType =>
                 {
-                    // Same pattern as approval: close on any choice, act only on OK.
+                    // Same pattern as approval: close on any choice, act only on Button2.
                     PopupController.Instance.CloseStartAsCoroutine();  // ポップアップを閉じる
                     if (selectType != SelectType.Button2) return;
                     

@@ -190,8 +190,8 @@ namespace UI.Scripts.Parts.Guild
             popupController.ObservableCommonPopupSelectButton(CONFIRM_MASTER_DELEGATION_POPUP_ID)
                 .Subscribe(selectType =>
                 {
-                    // Cancel closes only this popup. On OK the confirm popup is left open and the
-                    // success or failure popup opens above it.
+                    // Any choice but Button1 closes only this popup. On Button1 the confirm popup
+                    // is left open and the success or failure popup opens above it.
                     if (selectType != SelectType.Button1)
                     {
                         StartCoroutine(popupController.Close());

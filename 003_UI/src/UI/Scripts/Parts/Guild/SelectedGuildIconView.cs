@@ -52,8 +52,8 @@ namespace UI.Scripts.Parts.Guild
                 _guildIconImage.sprite = sprite;
                 _guildIconImage.gameObject.SetActive(true);
             }).AddTo(this);
-            // Reacts on pointer down, so the icon is selected as soon as the touch starts, not on
-            // release.
+            // Reacts on a click, so the icon is selected when the touch is released, not as soon
+            // as it starts.
             _inputActionEventTrigger.OnInputActionAsObservable(Scripts.Common.InputActionType.Click)
                 .Subscribe(_ => viewModel.OnClick());
         }

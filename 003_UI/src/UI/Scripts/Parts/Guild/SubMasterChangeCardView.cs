@@ -217,7 +217,7 @@ namespace UI.Scripts.Parts.Guild
             PopupController.Instance.ObservableCommonPopupSelectButton(POPUP_CHECK_RELEASE)
                            .Subscribe(selectType =>
                            {
-                               // Any answer except Positive just closes the popup and sends no
+                               // Any answer except Button2 just closes the popup and sends no
                                // release request.
                                if (selectType != CommonPopup.SelectType.Button2)
                                {

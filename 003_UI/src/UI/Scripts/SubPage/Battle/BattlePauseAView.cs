@@ -103,7 +103,7 @@ namespace UI.Scripts.SubPage.Battle
 
         /// <summary>
         /// Each retire click adds a new subscription to the confirm popup. The confirm popup is
-        /// closed whichever button was pressed, and only the right button retires.
+        /// closed whichever button was pressed, and only Button2 retires.
         /// </summary>
         private void SubscribePopupConfirmRetire(IBattlePauseAViewModel battlePauseAViewModel)
         {

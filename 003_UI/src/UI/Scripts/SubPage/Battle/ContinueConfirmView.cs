@@ -189,7 +189,7 @@ namespace UI.Scripts.SubPage.Battle
             PopupController.Instance.ObservableCommonPopupSelectButton(CONFIRM_CONSUME_STONE_POPUP_ID)
             .Subscribe(select =>
             {
-                // On the right button, every popup is closed before continuing. Any other choice
+                // On Button2, every popup is closed before continuing. Any other choice
                 // closes only the confirm popup and leaves this screen open.
                 if (select == SelectType.Button2)
                 {

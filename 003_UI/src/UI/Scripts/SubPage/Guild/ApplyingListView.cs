@@ -145,8 +145,8 @@ namespace UI.Scripts.SubPage.Guild
 
         private void SetShowConfirmBulkCancelButton(IApplyingListViewModel viewModel)
         {
-            // The confirmation popup is closed whatever the choice; only YES goes on to the bulk
-            // cancel request.
+            // The confirmation popup is closed whatever the choice; only Button2 goes on to the
+            // bulk cancel request.
             SubscribePopUpSelectButton(CONFIRM_BULK_CANCEL_POPUP_ID)
                 .Subscribe(selectType =>
                 {

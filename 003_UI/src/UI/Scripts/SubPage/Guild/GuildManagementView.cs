@@ -231,8 +231,8 @@ namespace UI.Scripts.SubPage.Guild
 		}
 
 		/// <summary>
-		/// Shows the disband confirmation popup; only Yes disbands, and any other choice closes the
-		/// popup.
+		/// Shows the disband confirmation popup; only Button2 disbands, and any other choice
+		/// closes the popup.
 		/// </summary>
 		private void SetShowConfirmDisolutionPopupButton(IGuildManagementViewModel viewModel)
 		{

@@ -193,7 +193,7 @@ namespace UI.Scripts.SubPage.Guild
             SubscribePopUpSelectButton(SHOW_CONFIRM_BULK_REJECT_ID)
                 .Subscribe(selectType => {
                     // The popup is closed before the choice is checked, so both answers dismiss
-                    // it, and only Positive starts the reject.
+                    // it, and only Button2 starts the reject.
                     StartCoroutine(PopupController.Instance.Close());
                     if(selectType != SelectType.Button2) return;
                     viewModel.OnClickPopupBulkRejectButton();

@@ -174,7 +174,7 @@ namespace UI.Scripts.SubPage.Guild
         private void SetShowConfirmBulkCancelButton(IManageScoutListViewModel viewModel) {
             SubscribePopUpSelectButton(SHOW_CONFIRM_BULK_CANCEL_ID)
                 .Subscribe(selectType => {
-                    // Only Positive triggers the cancel, and the popup is closed afterwards
+                    // Only Button2 triggers the cancel, and the popup is closed afterwards
                     // whatever was chosen, the reverse of the reject view's order.
                     if(selectType == SelectType.Button2) viewModel.OnClickPopupBulkCancelButton();
                     PopupController.Instance.CloseStartAsCoroutine();

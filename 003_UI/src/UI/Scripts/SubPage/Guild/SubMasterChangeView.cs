@@ -95,8 +95,8 @@ namespace UI.Scripts.SubPage.Guild {
                 viewModel.OnClickSortButton();
             }).AddTo(_disposable);
 
-            // Toggle on maps to Order and off to Desc; the toggle's current value is emitted on
-            // subscribe, so the view model receives the initial order immediately.
+            // Toggle on maps to Ascending and off to Descending; the toggle's current value is
+            // emitted on subscribe, so the view model receives the initial order immediately.
             _sortOrderToggle.OnValueChangedAsObservable()
                 .Select(isOn => isOn ? UI.Scripts.UIEnum.SortOrder.Ascending : UI.Scripts.UIEnum.SortOrder.Descending)
                 .Subscribe(viewModel.OnClickSortOrderToggle)

@@ -197,9 +197,9 @@ namespace UI.Scripts.SubPage.LotteryTicket
         private IObservable<Unit> PlayResultAnimation( GachaResult result )
         {
             var isRate = IsRare( result );
-            // Rare results always use the SS jingle; other results use _gachaResultRareJingle,
-            // which this class never assigns, so subclasses are expected to set it, for example
-            // from _resultRare.
+            // Rare results always use the GachaOpenRare5 jingle; other results use
+            // _gachaResultRareJingle, which this class never assigns, so subclasses are expected
+            // to set it, for example from _resultRare.
             var jingle = isRate ? JingleType.GachaOpenRare5 : _gachaResultRareJingle;
             var resultAnimationString = isRate ? GetResultRateAnimationString() : GetResultNormalAnimationString();
 

@@ -299,8 +299,8 @@ namespace UI.Scripts.SubPage.MessageWindow
         }
         
         /// <summary>
-        /// A layer counts as done when its sampled state matches its Visible parameter: Visibled
-        /// for true, Hidden for false. An Idle or Wait state counts as not done.
+        /// A layer counts as done when its sampled state matches its Visible parameter: Wait
+        /// for true, Idle for false. An Open or Close state counts as not done.
         /// </summary>
         private bool IsAnimationChangeCompleted(MessageWindowAnimationLayer layer)
         {

@@ -40,7 +40,7 @@ namespace Program.Scripts.Domains.Character.Skill {
         }
 
         /// <summary>
-        /// None and AutoSkill have no recast turn to show.
+        /// BasicSkill and AutoSkill have no recast turn to show.
         /// </summary>
         public static bool HasNoRecustTurn(this SkillCategory category) {
 			return category == SkillCategory.BasicSkill || category == SkillCategory.AutoSkill;

@@ -42,8 +42,8 @@ namespace Program.Scripts.Domains.Friend.SearchUser
                 {
                     new SortCondition
                     {
-                        // Recommend order is last login newest first, then rank highest first,
-                        // then user id ascending.
+                        // RecommendSearch order is last login newest first, then rank highest
+                        // first, then user id ascending.
                         Comparer = new LastLoginComparer()
                     },
                     new SortCondition

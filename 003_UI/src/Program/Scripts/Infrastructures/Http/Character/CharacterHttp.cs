@@ -225,7 +225,7 @@ namespace Program.Scripts.Infrastructures.Http.Character
 
         /// <summary>
         /// The ListableUnit overload uses the factory default for the having flag, while the Unit
-        /// overload below forces isHaving to true.
+        /// overload below forces isOwn to true.
         /// </summary>
         private List<Domains.Character.Character> MakeCharacterByProtobufs(IEnumerable<ListableUnit> protobufs) =>
             protobufs.Select(x => CharacterFactory.Make(x)).ToList();

@@ -406,7 +406,7 @@ namespace UI.Scripts.PageViewModels.Character.Enhance
         public void OnClickEnhance()
         {
             // Equipment on materials is warned about first. The lock and grade checks run only
-            // after the player accepts with OK.
+            // after the player accepts with Button2.
             if (_stateStore.IsSelectCharaHasEquipment())
             {
                 //ポップアップを開く
@@ -421,8 +421,8 @@ namespace UI.Scripts.PageViewModels.Character.Enhance
                     {
                         PopupController.Instance.CloseStartAsCoroutine();
 
-                        // Any answer other than OK only closes the popup, and the selection is
-                        // left unchanged.
+                        // Any answer other than Button2 only closes the popup, and the selection
+                        // is left unchanged.
                         if (x == SelectType.Button2)
                         {
                             CheckAndDoEnhance();

@@ -65,7 +65,7 @@ namespace UI.Scripts.PageViewModels.Guild.ProfileEdit
 
         /// <summary>
         /// Checks the toggle that matches the guild's current auto-approval setting. First throws
-        /// if the map has no pair for that value, so the map must cover both On and Off.
+        /// if the map has no pair for that value, so the map must cover both ON and OFF.
         /// </summary>
         public void InitializeAutoApprovalType(AutoApprovalMap guildPlayStyleMap)
         {

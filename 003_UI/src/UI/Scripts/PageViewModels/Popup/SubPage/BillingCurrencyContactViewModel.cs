@@ -65,8 +65,8 @@ namespace UI.Scripts.PageViewModels.Popup.SubPage
                 _parent,
                 select =>
                 {
-                    // Left or Close only dismisses the confirmation and keeps the form; any other
-                    // choice closes every popup.
+                    // Button1 or Close only dismisses the confirmation and keeps the form; any
+                    // other choice closes every popup.
                     switch (select)
                     {
                         case SelectType.Button1:

@@ -76,7 +76,7 @@ namespace UI.Scripts.PageViewModels.Popup.SubPage
                                 {
                                     if (select == SelectType.Button1)
                                     {
-                                        // Linking only happens on Decide1; any other button just
+                                        // Linking only happens on Button1; any other button just
                                         // closes the popup.
                                         FederationData(federationText, password);
                                     }

@@ -73,7 +73,7 @@ namespace UI.Scripts.PageViewModels.Popup.SubPage
             CommonPopupUtil.Open(cancelContactPopupId, _parent,
                 select =>
                 {
-                    // Decide1 or Close closes only this confirmation and returns to the form. Any
+                    // Button1 or Close closes only this confirmation and returns to the form. Any
                     // other choice closes the current popup, then all popups, which abandons the
                     // report.
                     if (select == SelectType.Button1 || select == SelectType.Close)

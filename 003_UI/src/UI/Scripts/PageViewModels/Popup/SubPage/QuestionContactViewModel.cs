@@ -36,8 +36,8 @@ namespace UI.Scripts.PageViewModels.Popup.SubPage
         {
             CommonPopupUtil.Open(CANCEL_CONTACT_POPUP_ID, _parent, (select) =>
             {
-                // No or Close dismisses only the confirmation and keeps the contact form open; any
-                // other choice closes every popup.
+                // Button1 or Close dismisses only the confirmation and keeps the contact form
+                // open; any other choice closes every popup.
                 if (select == SelectType.Button1 || select == SelectType.Close)
                 {
                     CommonPopupUtil.Close(_parent);
