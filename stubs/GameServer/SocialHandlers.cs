@@ -133,8 +133,8 @@ namespace GameServer
             {
                 var parameter = c.Require<ChatPersonalGetRequestParameter>();
                 RoomPartner(c, parameter.chatPersonalRoomID);
-                return c.Store.Chat.Where(l => l.RoomId == parameter.chatPersonalRoomID && l.Id > parameter.offsetID)
-                    .Take(CHAT_PAGE).Select(l => (object) PersonalMessage(c.Store, l, c.User));
+                return Page(c.Store.Chat.Where(l => l.RoomId == parameter.chatPersonalRoomID), parameter.offsetID)
+                    .Select(l => (object) PersonalMessage(c.Store, l, c.User));
             });
             router.Post("/chat/personal", PostPersonalChat);
             router.Put("/chat/personal/read", c =>
@@ -631,7 +631,16 @@ namespace GameServer
         private static IEnumerable<object> GuildChat(ApiContext c, int offset)
         {
             var guild = MyGuild(c);
-            return c.Store.Chat.Where(l => l.GuildId == guild.Id && l.Id > offset).Take(CHAT_PAGE).Select(l => (object) GuildMessage(c.Store, l));
+            return Page(c.Store.Chat.Where(l => l.GuildId == guild.Id), offset).Select(l => (object) GuildMessage(c.Store, l));
+        }
+
+        /// <summary>
+        /// A room's lines as the client keeps them: newest first, from the latest (offset 0) or from the line
+        /// before the offset's, one page of them.
+        /// </summary>
+        private static IEnumerable<ChatLine> Page(IEnumerable<ChatLine> room, int offsetId)
+        {
+            return room.Where(l => offsetId == 0 || l.Id < offsetId).OrderByDescending(l => l.Id).Take(CHAT_PAGE);
         }
 
         private static ChatGuildMessage GuildMessage(Store store, ChatLine line)
@@ -705,13 +714,13 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Read marks only move forward: the room's lines after the offset are read (the client sends 0, all of them).
+        /// Read marks only move forward: the room's page at the offset is read (the client sends 0, up to the latest).
         /// </summary>
         private static void MarkRead(Store store, UserState user, int room, int offsetId)
         {
             int read;
             user.ChatRead.TryGetValue(room, out read);
-            var last = store.Chat.Where(l => (room < 0 ? l.GuildId == -room : l.RoomId == room) && l.Id > offsetId).Select(l => l.Id).DefaultIfEmpty(offsetId).Max();
+            var last = Page(store.Chat.Where(l => room < 0 ? l.GuildId == -room : l.RoomId == room), offsetId).Select(l => l.Id).DefaultIfEmpty(0).Max();
             user.ChatRead[room] = Math.Max(read, last);
         }
 

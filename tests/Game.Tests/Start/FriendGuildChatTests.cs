@@ -200,6 +200,7 @@ namespace Game.Tests.Start
                     // The room closed and opened again (its lines read back), then Aria chosen and a line to her.
                     "--press", "PopupController/ChatListView/CloseButton",
                     "--press", "PopupController/ChatMainView/GuildChatButton",
+                    "--show", GUILD_LINES,
                     "--press", "PopupController/ChatListView/CloseButton",
                     "--press", "PopupController/ChatMainView/ChatOpponentSelectionButton",
                     "--press", "PopupController/ChatSelectView/FriendSlideListChatListPartsNode/Prefab(Clone)/ChatListPartsNode/ChatSelectInfomationView(Clone)/InputActionEventTrigger",
@@ -212,9 +213,11 @@ namespace Game.Tests.Start
                     "[show] " + GUILD_LINES + ": ", "[start] popup: ChatMainTransition", "[start] popup: ChatListTransition",
                     "[start] popup: ChatSelectTransition", "[start] popup: ChatListTransition");
                 // The lines were pushed to the open rooms: the player's own and Dain's answer, and the line to Aria.
-                var shown = output.Split('\n').Single(l => l.StartsWith("[show] " + GUILD_LINES + ": "));
-                Assert.Contains("Player | Hello", shown);
-                Assert.Contains("Dain | Welcome", shown);
+                // Opened again, the room lists its lines from the server as they came live: the latest at the bottom.
+                var shown = output.Split('\n').Where(l => l.StartsWith("[show] " + GUILD_LINES + ": ")).ToList();
+                Assert.Equal(2, shown.Count);
+                Assert.Equal(shown[0], shown[1]);
+                Assert.Matches(@"Player \| Hello.*Dain \| Welcome", shown[1]);
                 Assert.Contains("[show] " + PERSONAL_LINE + ": Player | Hi", output);
                 var player = store.Users.Single(u => !store.MasterPlayers.ContainsKey(u.Id));
                 var aria = store.Users.Single(u => u.Name == "Aria");
