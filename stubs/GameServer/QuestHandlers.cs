@@ -55,7 +55,7 @@ namespace GameServer
             // The admin's drop tables (JSON, Basic auth), as the battles above roll them.
             router.Add("GET", "/admin/drop/all", c => AdminDrop(c, DropGroups(c.Store)), false);
             router.Add("GET", "/admin/drop/battle/{}", c => AdminDrop(c,
-                c.Store.Master.Chapters.SelectMany(ch => ch.Quests).Where(q => q.Id == c.IntArg(0)).Select(q => DropBattle(c.Store, q))), false);
+                c.Store.Master.Chapters.SelectMany(ch => ch.Quests).Where(q => q.Id == c.IntArg(0) && q.Waves != null).Select(q => DropBattle(c.Store, q))), false);
             router.Put("/quest_episodes/myself/{}/progress", EpisodeProgress);
             router.Post("/quest_groups/{}/open", OpenQuestGroup);
 
@@ -430,11 +430,11 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A drop group for each enemy of the quests: the items it may drop, at their rates.
+        /// A drop group for each enemy of the quests (a story quest has no waves): the items it may drop, at their rates.
         /// </summary>
         private static IEnumerable<object> DropGroups(Store store)
         {
-            var enemies = store.Master.Chapters.SelectMany(ch => ch.Quests).SelectMany(q => q.Waves).SelectMany(w => w).Distinct().OrderBy(id => id);
+            var enemies = store.Master.Chapters.SelectMany(ch => ch.Quests).Where(q => q.Waves != null).SelectMany(q => q.Waves).SelectMany(w => w).Distinct().OrderBy(id => id);
             return enemies.Select(id => (object) new Dictionary<string, object>
             {
                 { "id", id },

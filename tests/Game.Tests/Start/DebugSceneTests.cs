@@ -36,6 +36,8 @@ namespace Game.Tests.Start
             var output = ProgramRun.FromTheTitle(null, "--scene", "DropSimulator",
                 "--call", "DropSimulator", "BattleDropCheck", "1001", "2000", "--frames", "60");
 
+            // The drop groups load at the scene's start (a story quest, without waves, among the quests).
+            Assert.Contains("GET /admin/drop/all -> 200", output);
             // Each of the master data's ten items: 3 % (30 % an enemy, one item of ten) for each of the quest's
             // three enemies, 180 expected in 2000 battles, and about that seen.
             var lines = Regex.Matches(output, @"^Item, (\d+), (\d+), ([\d.]+) ?%", RegexOptions.Multiline);
