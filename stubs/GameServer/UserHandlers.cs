@@ -395,16 +395,15 @@ namespace GameServer
             var partner = c.User.Units.FirstOrDefault(u => u.Id == c.User.PartnerUnitId);
             if (partner == null || c.User.MessagesRead.Contains(MessageGroupId(c.User))) return null;
             var character = c.Store.Master.Character(partner.CharacterId);
-            var text = c.User.Presents.Count > 0
-                ? string.Format("{0}, {1} presents are waiting for you.", c.User.Name, c.User.Presents.Count)
-                : string.Format("Welcome back, {0}. Rank {1} suits you.", c.User.Name, c.User.Rank);
+            // No story text: the count of presents waiting, or the user's name.
+            var text = c.User.Presents.Count > 0 ? c.User.Presents.Count.ToString() : c.User.Name;
             var messages = new Messages { id = 1 };
             messages.messages.Add(new CharacterMessage { content = text, characterName = character.Name, characterResourceIDCenter = character.ResourceId });
             return One(new MyPageMessages { id = MessageGroupId(c.User), from = 0, to = 0, messages = messages });
         }
 
         /// <summary>
-        /// The partner's line depends on the rank and the presents waiting, so a change in either is a new group.
+        /// A new rank or a change in the presents waiting is a new group, shown again.
         /// </summary>
         private static uint MessageGroupId(UserState user)
         {
