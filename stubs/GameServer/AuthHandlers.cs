@@ -22,7 +22,7 @@ namespace GameServer
             router.Add("POST", "/auth/token", context =>
             {
                 var parameter = context.Require<AuthParameter>();
-                var user = context.Store.FindUser(parameter.id);
+                var user = context.Store.SignInUser(parameter.id);
                 if (user == null)
                 {
                     return new object[] { new Token { expire_in = 0 } };

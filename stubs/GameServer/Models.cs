@@ -175,7 +175,7 @@ namespace GameServer
                 isLocked = equipment.Locked,
                 isNew = equipment.IsNew,
                 master = EquipmentMaster(master),
-                main = new Effect { name = master.Main, currentvalue = value, minValue = master.Value, maxValue = master.Value * 3 },
+                main = new Effect { name = master.Main, type = EffectType(master.Main), currentvalue = value, minValue = master.Value, maxValue = master.Value * 3 },
                 sub = new Effect { name = string.Empty },
                 random = new Effect { name = string.Empty },
                 level = new Level
@@ -241,6 +241,21 @@ namespace GameServer
                 case "attack": return "arm";
                 case "defence": return "body";
                 default: return "leg";
+            }
+        }
+
+        /// <summary>
+        /// The stat an equipment's main effect raises, by its main stat (the client adds the value
+        /// to the stat of this type).
+        /// </summary>
+        private static Effect.ParameterType EffectType(string main)
+        {
+            switch (main)
+            {
+                case "hp": return Effect.ParameterType.HP;
+                case "attack": return Effect.ParameterType.ATTACK;
+                case "defence": return Effect.ParameterType.DEF;
+                default: return Effect.ParameterType.SPD;
             }
         }
 

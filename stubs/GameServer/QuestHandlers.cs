@@ -400,7 +400,8 @@ namespace GameServer
             {
                 var master = c.Store.Master.Character(enemies[i]);
                 var unit = new OwnedUnit { CharacterId = master.Id, Grade = master.Grade, Level = Math.Max(1, level + (boss ? 2 : 0)) };
-                var enemy = BattleCharacter(c.Store, c.User, unit);
+                // An enemy is no player's unit: it wears none of the player's pieces.
+                var enemy = BattleCharacter(c.Store, new UserState(), unit);
                 enemy.dropGold = (uint) (ENEMY_GOLD_PER_LEVEL * unit.Level);
                 progress.DropGold += (int) enemy.dropGold;
                 if (c.Store.Random.NextDouble() < ENEMY_DROP_RATE)

@@ -11,6 +11,8 @@ namespace GameServer
         private readonly Dictionary<int, UserState> _users = new Dictionary<int, UserState>();
         private readonly Dictionary<string, int> _tokens = new Dictionary<string, int>();
         private readonly HashSet<string> _retiredTokens = new HashSet<string>();
+        // The account a sign-in id leads to where a transfer moved it (0: none).
+        private readonly Dictionary<int, int> _signIns = new Dictionary<int, int>();
         private const int NONCES_KEPT = 1000;
         private int _nextUserId = 1000;
         private int _nextObjectId = 1;
@@ -195,38 +197,36 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Data transfer: the account behind a link credential moves to the device's user id and
-        /// password, so the device signs in to it next time; the device's own account is dropped.
+        /// Data transfer: the account behind a link credential keeps its id and moves to the device,
+        /// which signs in to it with its own id and password next time (its former devices to none);
+        /// the device's own account is dropped.
         /// </summary>
         public void Transfer(UserState source, UserState device)
         {
             if (source.Token != null) _tokens.Remove(source.Token);
-            _users.Remove(source.Id);
-            foreach (var guild in Guilds.Values)
-            {
-                guild.Members.Remove(device.Id);
-                var index = guild.Members.IndexOf(source.Id);
-                if (index >= 0) guild.Members[index] = device.Id;
-                if (guild.MasterId == source.Id) guild.MasterId = device.Id;
-            }
-            foreach (var other in _users.Values)
-            {
-                if (other.Friends.Remove(source.Id)) other.Friends.Add(device.Id);
-            }
+            _users.Remove(device.Id);
+            foreach (var guild in Guilds.Values) guild.Members.Remove(device.Id);
+            foreach (var other in _users.Values) other.Friends.Remove(device.Id);
             FriendRequests.RemoveAll(r => r.From == device.Id || r.To == device.Id);
-            foreach (var request in FriendRequests)
-            {
-                if (request.From == source.Id) request.From = device.Id;
-                if (request.To == source.Id) request.To = device.Id;
-            }
             GuildEntries.RemoveAll(e => e.UserId == device.Id);
             GuildScouts.RemoveAll(e => e.UserId == device.Id);
-            foreach (var invitation in GuildEntries.Concat(GuildScouts).Where(e => e.UserId == source.Id)) invitation.UserId = device.Id;
-            source.Id = device.Id;
+            foreach (var signIn in _signIns.Where(s => s.Value == source.Id).ToList()) _signIns[signIn.Key] = 0;
+            _signIns[source.Id] = 0;
+            _signIns[device.Id] = source.Id;
             source.Password = device.Password;
             source.Token = device.Token;
+            _tokens[device.Token] = source.Id;
             source.DataLinkToken = null;
-            _users[device.Id] = source;
+        }
+
+        /// <summary>
+        /// The account a device signs in to with the id it holds: the account of that id, unless a
+        /// transfer moved it (Transfer).
+        /// </summary>
+        public UserState SignInUser(int id)
+        {
+            int account;
+            return _signIns.TryGetValue(id, out account) ? FindUser(account) : FindUser(id);
         }
 
         public UserState FindUser(int id)

@@ -60,9 +60,9 @@ namespace Game.Tests.Start
             ProgramRun.InOrder(output, "[start] page: EquipmentListTransition", "[start] popup: EquipFrameExtensionTransition",
                 "[start] popup: EquipmentSortTransition", "[start] popup: EquipmentDetailTransition", "[start] page: EquipSaleTransition",
                 "[start] popup: GradeLockConfirmationEquipmentSaleTransition", "[start] popup: none", "[start] popup: CommonPopupTransition");
-            // Ten slots more for 50 gems; the locked piece still held, the other sold for its gold.
+            // Ten slots more for 5 gems; the locked piece still held, the other sold for its gold.
             Assert.Equal(110, user.EquipmentCapacity);
-            Assert.Equal(250, user.FreeGem);
+            Assert.Equal(295, user.FreeGem);
             var kept = Assert.Single(user.Equipments);
             Assert.True(kept.Locked);
             Assert.Equal(5000 + UnitHandlers.EQUIPMENT_SELL_GOLD * 2, user.Gold);
@@ -80,6 +80,8 @@ namespace Game.Tests.Start
                 "--press", "PageRouter/EquipSetView/SlideListDPartsNode/Prefab(Clone)/ScrollRect/Content/UnitThumbnail(Clone) 0/InputActionEventTrigger",
                 "--press", "PageRouter/EquipSetView/CurrentEquipmentNodeArm/CurrentEquipmentViewArm(Clone)/EventTrigger",
                 "--press", "PopupController/EquipmentChangeView/SlideListViewNode/Prefab(Clone)/ScrollRect/Content/EquipmentCard(Clone) 0/EventTrigger",
+                "--show", "PageRouter/EquipSetView/HpValueText",
+                "--show", "PageRouter/EquipSetView/AttackValueText",
                 // The enhance: the first piece as the base, the other as its material.
                 "--press", "PageRouter/EquipSetView/CategoryPlateNode/Prefab(Clone)/MypageButton",
                 "--press", "PageRouter/MyPageView/EquipButton",
@@ -92,7 +94,9 @@ namespace Game.Tests.Start
                 "--press", "PopupController/EquipmentEnhanceResultView/OkButton",
                 "--frames", "300");
 
+            // The sword's 40 goes to Corin's attack (200), not to its HP (1000).
             ProgramRun.InOrder(output, "[start] page: EquipSetTransition", "[start] popup: EquipChangeTransition",
+                "[show] PageRouter/EquipSetView/HpValueText: 1000\n", "[show] PageRouter/EquipSetView/AttackValueText: 240\n",
                 "[start] page: EquipmentEnhanceTransition", "[start] popup: EquipmentEnhanceResultTransition");
             // The sword worn by the unit, enhanced by the shield: 80 experience (40 a rarity), level 2
             // past its 50, for 400 gold (200 a rarity of the base).
@@ -140,9 +144,9 @@ namespace Game.Tests.Start
             // The items held as the server holds them (the potion before its use), by id, the evolution
             // materials (the ethers, the stone) left out; the point currencies; the gems: total, paid, free.
             ProgramRun.InOrder(output, "[start] page: ItemMainTransition", "[start] popup: ItemListTransition",
-                "[show] " + ITEM_LIST + ": Arena Coin | " + user.Items[4] + " | AP Potion | " + (user.Items[50] + 1)
-                    + " | Dungeon Key | " + user.Items[60] + "\n",
-                "[start] popup: CurrencyPointListTransition", "[show] " + ITEM_LIST + ": Arena Coin | " + user.Items[4] + "\n",
+                "[show] " + ITEM_LIST + ": AP Potion | " + (user.Items[50] + 1) + " | Dungeon Key | " + user.Items[60]
+                    + " | Arena Coin | " + user.Items[110] + "\n",
+                "[start] popup: CurrencyPointListTransition", "[show] " + ITEM_LIST + ": Arena Coin | " + user.Items[110] + "\n",
                 "[start] popup: MainCurrencyiOSExceptingTransition",
                 "[show] PopupController/SubPageMainCurrencyDetailView: " + user.FreeGem + " | 0 | " + user.FreeGem,
                 "[start] page: QuestMainTransition", "[start] popup: ApShortageTransition", "[start] popup: CommonPopupTransition",

@@ -22,6 +22,7 @@ namespace Game.Tests.Start
                     "--press", "PopupController/DataLinkageView/CodeIssuanceButton",
                     "--frames", "100"));
                 var issuer = server.Store.Users.Single(u => u.Name == "Player");
+                var id = issuer.Id;
                 Assert.NotNull(issuer.DataLinkToken);
 
                 // The second device, from the title: a wrong code first, then the one issued.
@@ -43,8 +44,10 @@ namespace Game.Tests.Start
                 ProgramRun.InOrder(output, "[start] popup: DataFederationTransition", "[input] press PopupController/CommonPopup7/Button1",
                     "[start] popup: DataFederationTransition", "[input] press PopupController/CommonPopup2/Button1", "[Page] restart game",
                     "[start] page: MypageTransition");
-                // The account on the server is the one that issued the code, now this device's; no sign-up was asked for.
+                // The account on the server is the one that issued the code, its player id kept, now this
+                // device's; no sign-up was asked for.
                 Assert.Same(issuer, server.Store.Users.Single(u => u.Name == "Player"));
+                Assert.Equal(id, issuer.Id);
                 Assert.Null(issuer.DataLinkToken);
                 Assert.DoesNotContain("popup: NewUserRegistrationTransition", output);
             }

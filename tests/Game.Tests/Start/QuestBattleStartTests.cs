@@ -1,4 +1,3 @@
-using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Game.Tests.Start
@@ -24,18 +23,15 @@ namespace Game.Tests.Start
                 "--frames", "300",
                 "--show", "PageRouter/QuestMainView/HavePointHeaderApPartsNode");
 
-            // The first quest's first wave is one Corin at the quest's level 3, against the new
-            // player's three units.
+            // The first quest's first wave is one Corin at the quest's level 3 (HP 10 % above the
+            // party's level 1 Corin, and none of the player's pieces worn), against the new player's
+            // three units.
             ProgramRun.InOrder(output, "[start] popup: IndexQuestTransition", "GET /chapters/1 -> 200",
                 "[start] popup: SelectPartyTransition", "POST /battles -> 200", "/consume -> 200",
-                "[start] battle: party Aster HP 1200/1200, Brina HP 1500/1500, Corin HP 1000/1000; enemies Corin HP ",
+                "[start] battle: party Aster HP 1200/1200, Brina HP 1500/1500, Corin HP 1000/1000; enemies Corin HP 1100/1100\n",
                 "InWaveScheduler::Initialize()",
                 "[start] popup: BattlePauseBTransition", "[start] popup: WarningDropLostTransition",
                 "POST /battles/", "[start] page: QuestMainTransition");
-            // The enemy at full HP, above the level 1 Corin of the party's.
-            var enemyHp = Regex.Match(output, @"enemies Corin HP (\d+)/(\d+)\n");
-            Assert.Equal(enemyHp.Groups[2].Value, enemyHp.Groups[1].Value);
-            Assert.True(int.Parse(enemyHp.Groups[1].Value) > 1000, enemyHp.Value);
             Assert.Contains("-> MypageTransition -> QuestMainTransition -> PveNormalTransition -> QuestMainTransition", output);
             // The retire gives back none of the quest's 5 AP.
             Assert.Contains("[show] PageRouter/QuestMainView/HavePointHeaderApPartsNode: 45 | 50", output);

@@ -33,6 +33,7 @@ namespace Game.Tests.Start
                 "--press", "PopupController/PurchaseConfirmationView/PurchaseButton",
                 "--press", "PopupController/LotteryTicketGetItemView",
                 "--press", "PopupController/PurchaseConfirmationView/CloseButton",
+                "--show", "PopupController/ShopArenaCoinView/HaveCurrencyNumberText",
                 "--press", ARENA_COIN_LINE,
                 "--press", "PopupController/CommonPopup/Button1",
                 "--frames", "300");
@@ -45,7 +46,8 @@ namespace Game.Tests.Start
                 "[start] popup: ShopSubCurrencyTransition",
                 "GET /shop/show_cases/7 -> 200", "[start] popup: ShopArenaCoinTransition",
                 "POST /shop/show_cases/7/sales_items/30/buy -> 200", "[start] popup: SubPageLotteryTicketGetItemTransition",
-                // 1 coin left of 6.
+                // 1 coin left of 6, as the shop shows it.
+                "[show] PopupController/ShopArenaCoinView/HaveCurrencyNumberText: 1\n",
                 "POST /shop/show_cases/7/sales_items/30/check -> 200", "[start] popup: CommonPopupTransition",
                 "[start] popup: ShopArenaCoinTransition");
             // Only the two lines asked for with enough left were bought.

@@ -104,7 +104,7 @@ namespace Game.Tests.Start
                 // The list's first unit (Corin, in the default order) is the one locked.
                 Assert.Equal(103, Assert.Single(user.Units, u => u.Locked).CharacterId);
                 Assert.Equal(110, user.CharacterCapacity);
-                Assert.Equal(300 - 50, user.FreeGem);
+                Assert.Equal(300 - 5, user.FreeGem);
             }
         }
 
