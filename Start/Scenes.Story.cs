@@ -144,11 +144,14 @@ namespace Start
             Add(((Component)Scripts.Get(footer, "_transparentMask")).gameObject, "UI.Scripts.Common.InputActionEventTrigger");
             Transition(router, "UI.Scripts.PageTransitions.Episode.EpisodeReadingTransition", page);
 
-            // A scene card's confirmation before it is read again: main, event and side episodes.
-            foreach (var id in new[] { 304, 305, 307 })
+            // A scene card's confirmation before it is read again: main, event and side episodes; a character
+            // episode's confirmation, its notice while locked, and the notice of the next one opened.
+            foreach (var id in new[] { 304, 305, 307, 301, 302, 308 })
             {
                 StoryCommonPopup(popups, id, null);
             }
+            // A character episode's first reading: its reward, shown under the popup.
+            StoryCommonPopup(popups, 303, Prefab("RewardObtainView", "UI.Scripts.Parts.RewardObtainView"));
 
             var sort = Prefab("SortEpisodeReadingView", "SortEpisodeReadingView");
             Wire(Get(sort, "SortEpisodeReadingView"), "_popupAnimation");

@@ -10,7 +10,7 @@ namespace GameServer
     public static class EventHandlers
     {
         // EventType.LimitedQuest, the one kind of event the client knows.
-        private const int LIMITED_QUEST_EVENT_TYPE = 1;
+        public const int LIMITED_QUEST_EVENT_TYPE = 1;
         // QuestBattleErrorCode.TimeLimited: SelectPartyView tells the player the quest can't be played now.
         private const uint TIME_LIMITED = 13002;
 

@@ -40,6 +40,7 @@ namespace GameServer
         /// <summary>The rate a season's reward is multiplied by for the ranks 1 to 6.</summary>
         public List<float> ArenaRankingBonus { get; set; }
         public List<MypageScenarioMaster> MypageScenarios { get; set; }
+        public CharacterEpisodeMaster CharacterEpisodes { get; set; }
 
         public static MasterData Load(string path)
         {
@@ -374,6 +375,8 @@ namespace GameServer
         public string Title { get; set; }
         public string Url { get; set; }
         public uint Start { get; set; }
+        /// <summary>When it ended and became one of the past announcements; 0 for one that runs on.</summary>
+        public uint End { get; set; }
     }
 
     public class MissionMasterData
@@ -448,6 +451,17 @@ namespace GameServer
         public int SubCurrency { get; set; }
     }
 
+    /// <summary>
+    /// Each character's episodes: as many as the gems their first reading gives, in order of their kind; the
+    /// reward is shown as the item of this name and resource.
+    /// </summary>
+    public class CharacterEpisodeMaster
+    {
+        public List<int> Gems { get; set; }
+        public string RewardName { get; set; }
+        public string RewardResourceId { get; set; }
+    }
+
     public class PlayerGuildMaster
     {
         public string Name { get; set; }
@@ -457,6 +471,9 @@ namespace GameServer
         public string Message { get; set; }
         public int IconId { get; set; }
         public bool AutoApprove { get; set; }
+        /// <summary>Guild.PlayStyle and Guild.ActivityTime (0 for none).</summary>
+        public int PlayStyle { get; set; }
+        public int ActivityTime { get; set; }
         /// <summary>Scouts each player who signs up.</summary>
         public bool ScoutsNewPlayers { get; set; }
     }

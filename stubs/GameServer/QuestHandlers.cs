@@ -73,10 +73,21 @@ namespace GameServer
             router.Get("/episode/character/list", c => c.User.Units.Select(u => u.CharacterId).Distinct().Select(id =>
             {
                 var master = c.Store.Master.Character(id);
-                return (object) new CharacterScenario { character = new ListableCharacter { id = master.Id, grade = (uint) master.Grade, @group = Models.Group(master) } };
+                var scenario = new CharacterScenario { character = new ListableCharacter { id = master.Id, grade = (uint) master.Grade, @group = Models.Group(master) } };
+                scenario.normalEpisodes.AddRange(Enumerable.Range(1, c.Store.Master.CharacterEpisodes.Gems.Count).Select(kind => CharacterEpisode(c, master, kind)));
+                return (object) scenario;
             }));
-            router.Get("/episode/event/list", c => null);
-            router.Post("/episode/character/{}/read", c => throw ApiError.NotFound("no character episode " + c.Arg(0)));
+            // The events' chapters whose episodes the user has read, with those episodes.
+            router.Get("/episode/event/list", c => c.Store.Master.Events.Where(e => e.Chapter.Quests.Any(q => q.Episode != 0 && c.User.ClearedQuests.Contains(q.Id))).Select(e =>
+            {
+                var scenario = new EventScenario { chapterId = e.Chapter.Id, chapterIndex = e.Chapter.Number, chapterTitle = e.Chapter.Name, resourceID = e.ResourceId };
+                scenario.episodes.AddRange(e.Chapter.Quests.Where(q => q.Episode != 0 && c.User.ClearedQuests.Contains(q.Id)).Select(q => new EventEpisode
+                {
+                    id = q.Id, index = q.Episode, title = q.Name, sectionTitle = e.Chapter.Name, eventTypeId = EventHandlers.LIMITED_QUEST_EVENT_TYPE, eventId = e.Id
+                }));
+                return (object) scenario;
+            }));
+            router.Post("/episode/character/{}/read", ReadCharacterEpisode);
 
             router.Get("/arena", c =>
             {
@@ -162,6 +173,47 @@ namespace GameServer
             // An event's episode read counts for the event's missions.
             if (c.User.ClearedQuests.Add(quest.Id) && EventHandlers.OfChapter(c.Store, chapter.Id) != null) c.User.Count("event_story");
             return null;
+        }
+
+        /// <summary>
+        /// A character's episode of each kind (the master's count of them): the first is open to whoever holds the
+        /// character, each other once the one before it is read. Its id is the character's id and its kind.
+        /// </summary>
+        private static App.Models.CharacterEpisode CharacterEpisode(ApiContext c, CharacterMaster character, int kind)
+        {
+            var id = character.Id * 10 + kind;
+            return new App.Models.CharacterEpisode
+            {
+                id = id, kind = (App.Models.CharacterEpisode.Kind) kind, title = character.Name,
+                isOpen = kind == 1 || c.User.CharacterEpisodesRead.Contains(id - 1), hasViewed = c.User.CharacterEpisodesRead.Contains(id)
+            };
+        }
+
+        /// <summary>
+        /// A held character's open episode read to its end: the first reading gives its gems and opens the next one.
+        /// </summary>
+        private static IEnumerable<object> ReadCharacterEpisode(ApiContext c)
+        {
+            var id = c.IntArg(0);
+            var kind = id % 10;
+            var rewards = c.Store.Master.CharacterEpisodes;
+            var character = c.User.Units.Any(u => u.CharacterId == id / 10) ? c.Store.Master.Character(id / 10) : null;
+            if (character == null || kind < 1 || kind > rewards.Gems.Count) throw ApiError.NotFound("no character episode " + id);
+            if (!CharacterEpisode(c, character, kind).isOpen) throw ApiError.PreconditionFailed("character episode " + id + " is not open");
+            var result = new CharacterEpisodeReadResult();
+            if (!c.User.CharacterEpisodesRead.Add(id)) return UserHandlers.One(result);
+            c.User.FreeGem += rewards.Gems[kind - 1];
+            result.episodeReward = new EpisodeReward
+            {
+                id = (uint) id, count = (uint) rewards.Gems[kind - 1],
+                item = new ListableItem
+                {
+                    name = rewards.RewardName, category = ListableItem.ItemCategory.FREE_PAYMENT_CURRENCY, description = rewards.RewardName,
+                    iconId = rewards.RewardResourceId, resourceID = rewards.RewardResourceId
+                }
+            };
+            if (kind < rewards.Gems.Count) result.newOpenEpisode = CharacterEpisode(c, character, kind + 1);
+            return UserHandlers.One(result);
         }
 
         /// <summary>

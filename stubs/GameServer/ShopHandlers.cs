@@ -35,25 +35,18 @@ namespace GameServer
                 return UserHandlers.One(Draw(c, FindGacha(c, ticket.MasterId)));
             });
             // A selectable ticket is a present that gives one unit (first grade), equipment or item of its rarity,
-            // of the player's choice; no item is such a ticket.
-            router.Get("/selectable_tickets/selection/{}", c => throw ApiError.NotFound("no selectable ticket " + c.Arg(0)));
+            // of the player's choice; an item of the selectable category (a shop's line) shows the same choices
+            // of its own rarity.
+            router.Get("/selectable_tickets/selection/{}", c =>
+            {
+                var item = c.Store.Master.Items.FirstOrDefault(m => m.Id == c.IntArg(0) && m.Category == (int) ListableItem.ItemCategory.SELECTABLE_ITEM);
+                if (item == null) throw ApiError.NotFound("no selectable ticket item " + c.Arg(0));
+                return UserHandlers.One(TicketDetail(c, 0, item.Rarity));
+            });
             router.Get("/selectable_tickets/{}", c =>
             {
                 var ticket = FindSelectableTicket(c);
-                var detail = new SelectionTicketDetail { presentID = (uint) ticket.Id, contents = new SelectionTicketContents() };
-                detail.contents.units.AddRange(TicketChoices(c, ticket).Select(m => new SelectableUnit
-                {
-                    master = new ListableCharacter { id = m.Id, grade = (uint) m.Grade, @group = Models.Group(m) }, level = 1, count = 1
-                }));
-                detail.contents.equipments.AddRange(c.Store.Master.Equipments.Where(m => m.Rarity == ticket.MasterId).Select(m => new SelectableEquipment
-                {
-                    master = Models.EquipmentMaster(m), level = 1, count = 1
-                }));
-                detail.contents.items.AddRange(c.Store.Master.Items.Where(m => m.Rarity == ticket.MasterId).Select(m => new SelectableItem
-                {
-                    master = Models.Item(m), count = 1
-                }));
-                return UserHandlers.One(detail);
+                return UserHandlers.One(TicketDetail(c, ticket.Id, ticket.MasterId));
             });
             router.Post("/selectable_tickets/{}", c =>
             {
@@ -63,7 +56,7 @@ namespace GameServer
                 switch (choice.type)
                 {
                     case SelectableItemParameter.Type.Unit:
-                        var character = TicketChoices(c, ticket).FirstOrDefault(m => m.Id == choice.id);
+                        var character = TicketChoices(c, ticket.MasterId).FirstOrDefault(m => m.Id == choice.id);
                         if (character == null) return UserHandlers.One(new SelectionTicketResult { error = Models.Error(404, "not a choice of ticket " + ticket.Id) });
                         if (c.User.Units.Count >= c.User.CharacterCapacity) return UserHandlers.One(new SelectionTicketResult { error = Models.Error(10001, "unit box full") });
                         // A unit not held before is introduced by the client.
@@ -77,7 +70,7 @@ namespace GameServer
                         result.havingEquipment = Models.Equipment(c.Store, (OwnedEquipment) c.Store.Grant(c.User, "equipment", equipment.Id, 1));
                         break;
                     default:
-                        var item = c.Store.Master.Items.FirstOrDefault(m => m.Rarity == ticket.MasterId && m.Id == choice.id);
+                        var item = TicketItems(c, ticket.MasterId).FirstOrDefault(m => m.Id == choice.id);
                         if (item == null) return UserHandlers.One(new SelectionTicketResult { error = Models.Error(404, "not a choice of ticket " + ticket.Id) });
                         c.Store.AddItem(c.User, item.Id, 1);
                         result.havingItem = Models.HavingItem(c.Store, item.Id, c.User.Items[item.Id]);
@@ -180,12 +173,34 @@ namespace GameServer
             return ticket;
         }
 
-        /// <summary>
-        /// The first-grade units of the ticket's rarity (its master id).
-        /// </summary>
-        private static IEnumerable<CharacterMaster> TicketChoices(ApiContext c, PresentEntry ticket)
+        // What a ticket of the rarity offers (presentId 0 for one not in the present box).
+        private static SelectionTicketDetail TicketDetail(ApiContext c, int presentId, int rarity)
         {
-            return c.Store.Master.Characters.Where(m => m.Rarity == ticket.MasterId && m.Grade == 1);
+            var detail = new SelectionTicketDetail { presentID = (uint) presentId, contents = new SelectionTicketContents() };
+            detail.contents.units.AddRange(TicketChoices(c, rarity).Select(m => new SelectableUnit
+            {
+                master = new ListableCharacter { id = m.Id, grade = (uint) m.Grade, @group = Models.Group(m) }, level = 1, count = 1
+            }));
+            detail.contents.equipments.AddRange(c.Store.Master.Equipments.Where(m => m.Rarity == rarity).Select(m => new SelectableEquipment
+            {
+                master = Models.EquipmentMaster(m), level = 1, count = 1
+            }));
+            detail.contents.items.AddRange(TicketItems(c, rarity).Select(m => new SelectableItem { master = Models.Item(m), count = 1 }));
+            return detail;
+        }
+
+        // The items of a rarity, other than tickets of the kind.
+        private static IEnumerable<ItemMaster> TicketItems(ApiContext c, int rarity)
+        {
+            return c.Store.Master.Items.Where(m => m.Rarity == rarity && m.Category != (int) ListableItem.ItemCategory.SELECTABLE_ITEM);
+        }
+
+        /// <summary>
+        /// The first-grade units of a ticket's rarity (a present ticket's master id).
+        /// </summary>
+        private static IEnumerable<CharacterMaster> TicketChoices(ApiContext c, int rarity)
+        {
+            return c.Store.Master.Characters.Where(m => m.Rarity == rarity && m.Grade == 1);
         }
 
         private static NewCharacter NewCharacter(CharacterMaster master)

@@ -174,7 +174,9 @@ namespace GameServer
                 resourceId = "guild_icon_" + guild.IconId,
                 introduction = guild.Introduction,
                 message = guild.Message,
-                autoApprove = guild.AutoApprove
+                autoApprove = guild.AutoApprove,
+                playStyle = (App.Models.Guild.PlayStyle) guild.PlayStyle,
+                activityTime = (App.Models.Guild.ActivityTime) guild.ActivityTime
             };
         }
 
@@ -278,6 +280,8 @@ namespace GameServer
             guild.Introduction = body.introduction ?? string.Empty;
             guild.Message = body.message ?? string.Empty;
             guild.AutoApprove = body.autoApprove;
+            guild.PlayStyle = (int) body.playStyle;
+            guild.ActivityTime = (int) body.activityTime;
             return UserHandlers.One(new UpdateGuildResult { guild = Guild(guild), isSuccess = true });
         }
 
@@ -296,16 +300,33 @@ namespace GameServer
             return UserHandlers.One(new DeleteGuildResult { isSuccess = true });
         }
 
+        /// <summary>
+        /// The guilds by a part of their name and, where the request gives them, their play style, activity time
+        /// and auto-approval (AutoApproveType: 1 on, 2 off, 0 either).
+        /// </summary>
         private static IEnumerable<object> SearchGuilds(ApiContext c)
         {
             string name;
             c.Query.TryGetValue("guild_name", out name);
             string includeFull;
             c.Query.TryGetValue("include_max_capacity", out includeFull);
+            var playStyle = QueryInt(c, "play_style");
+            var activityTime = QueryInt(c, "activity_time");
+            var autoApprove = QueryInt(c, "auto_approve");
             var found = c.Store.Guilds.Values.Where(g =>
                 (string.IsNullOrEmpty(name) || g.Name.IndexOf(name, StringComparison.OrdinalIgnoreCase) >= 0)
-                && (string.Equals(includeFull, "true", StringComparison.OrdinalIgnoreCase) || g.Members.Count < GUILD_MAX_MEMBERS));
+                && (string.Equals(includeFull, "true", StringComparison.OrdinalIgnoreCase) || g.Members.Count < GUILD_MAX_MEMBERS)
+                && (playStyle == null || g.PlayStyle == playStyle) && (activityTime == null || g.ActivityTime == activityTime)
+                && (autoApprove == null || autoApprove == 0 || g.AutoApprove == (autoApprove == 1)));
             return UserHandlers.One(SearchList(c, found));
+        }
+
+        // A number the query gives, or null.
+        private static int? QueryInt(ApiContext c, string key)
+        {
+            string value;
+            int number;
+            return c.Query.TryGetValue(key, out value) && int.TryParse(value, out number) ? number : (int?) null;
         }
 
         private static SearchGuildList SearchList(ApiContext c, IEnumerable<GuildState> guilds)

@@ -74,6 +74,7 @@ namespace GameServer
                 var guild = new GuildState
                 {
                     Id = NextId(), Name = entry.Name, IconId = entry.IconId, MasterId = master, CreatedAt = Now, AutoApprove = entry.AutoApprove,
+                    PlayStyle = entry.PlayStyle, ActivityTime = entry.ActivityTime,
                     Introduction = entry.Introduction ?? string.Empty, Message = entry.Message ?? string.Empty
                 };
                 foreach (var member in MasterPlayers.Where(p => p.Value.Guild == entry.Name).Select(p => _users[p.Key]))
@@ -423,6 +424,9 @@ namespace GameServer
         public string Message;
         public int IconId;
         public bool AutoApprove;
+        /// <summary>Guild.PlayStyle and Guild.ActivityTime as the guild's profile sets them (0 for none).</summary>
+        public int PlayStyle;
+        public int ActivityTime;
         public int MasterId;
         public List<int> Members = new List<int>();
         public List<string> History = new List<string>();

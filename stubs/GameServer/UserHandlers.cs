@@ -261,10 +261,13 @@ namespace GameServer
             return announce;
         }
 
-        private static IEnumerable<AnnounceInfo> AnnounceInfos(ApiContext c)
+        /// <summary>
+        /// The announcements begun and running (or, past, those ended), the newest first.
+        /// </summary>
+        private static IEnumerable<AnnounceInfo> AnnounceInfos(ApiContext c, bool past)
         {
             var now = Store.Now;
-            return c.Store.Master.Announces.Where(a => a.Start <= now).OrderByDescending(a => a.Start).Select(a => new AnnounceInfo
+            return c.Store.Master.Announces.Where(a => a.Start <= now && (a.End != 0 && a.End <= now) == past).OrderByDescending(a => a.Start).Select(a => new AnnounceInfo
             {
                 announceID = (uint) a.Id, startDate = a.Start, announceTitle = a.Title, isNew = !c.User.SeenAnnounces.Contains(a.Id)
             });
@@ -273,14 +276,14 @@ namespace GameServer
         private static App.Models.Announce AnnounceIndex(ApiContext c)
         {
             var announce = new App.Models.Announce();
-            announce.announceInfo.AddRange(AnnounceInfos(c));
+            announce.announceInfo.AddRange(AnnounceInfos(c, false));
             return announce;
         }
 
         private static AnnounceList AnnounceList(ApiContext c)
         {
             var list = new AnnounceList();
-            list.announceInfo.AddRange(AnnounceInfos(c));
+            list.announceInfo.AddRange(AnnounceInfos(c, true));
             return list;
         }
 

@@ -94,6 +94,8 @@ namespace GameServer
         public Dictionary<int, List<long>> LimitedQuestPlays = new Dictionary<int, List<long>>();
         /// <summary>The story episodes begun and not yet read to their end, by quest id.</summary>
         public HashSet<int> EpisodesStarted = new HashSet<int>();
+        /// <summary>The character episodes read, by episode id.</summary>
+        public HashSet<int> CharacterEpisodesRead = new HashSet<int>();
         /// <summary>Until when a key keeps each quest group open, by group id.</summary>
         public Dictionary<int, long> QuestGroupsOpenUntil = new Dictionary<int, long>();
 

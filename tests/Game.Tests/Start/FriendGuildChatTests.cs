@@ -132,12 +132,15 @@ namespace Game.Tests.Start
                     "--press", "PopupController/CommonPopup206/Button1",
                     "--press", "PopupController/CommonPopup207/Button1",
                     "--press", "PopupController/OtherGuildView/CloseButton",
-                    // The request among the player's applications; the detail search by name.
+                    // The request among the player's applications; the detail search by auto-approval, play style and time.
                     "--press", "PageRouter/GuildInfoOfficeView/ApplyingButton",
                     "--press", "PopupController/ApplyingListView/CloseButton",
                     "--press", "PageRouter/GuildInfoOfficeView/DetailSearchButton",
-                    "--type", "PopupController/GuildDetailSearchView/SearchNameInputField", "Silver",
+                    "--press", "PopupController/GuildDetailSearchView/AutoApprovalMap/ON",
+                    "--press", "PopupController/GuildDetailSearchView/GuildPlayStyleMap/Biginner",
+                    "--press", "PopupController/GuildDetailSearchView/ActivityTimeMap/Night",
                     "--press", "PopupController/GuildDetailSearchView/SearchButton",
+                    "--show", "PageRouter/GuildInfoOfficeView/SlideList",
                     // Silver Wings' scout accepted: the player joins it.
                     "--press", "PageRouter/GuildInfoOfficeView/ScoutListButton",
                     "--press", "PopupController/ScoutListView/SlideListNodeFactory/Prefab(Clone)/PartsNode/ScoutCardView(Clone)/AcceptButton",
@@ -147,6 +150,8 @@ namespace Game.Tests.Start
 
                 ProgramRun.InOrder(output, "[start] page: GuildTransition", "[start] popup: OtherGuildTransition",
                     "[start] popup: ApplyingListTransition", "[start] popup: GuildDetailSearchTransition",
+                    // Silver Wings alone takes members at once, plays with beginners and at night.
+                    "[show] PageRouter/GuildInfoOfficeView/SlideList: Silver Wings | Aria | 2" + System.Environment.NewLine,
                     "[start] popup: ScoutListTransition", "[start] page: MyGuildTransitionForUpdate");
                 var store = server.Store;
                 var player = store.Users.Single(u => !store.MasterPlayers.ContainsKey(u.Id));

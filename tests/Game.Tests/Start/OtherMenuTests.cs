@@ -160,14 +160,17 @@ namespace Game.Tests.Start
                 "--press", "PopupController/Information/CloseButton",
                 "--press", "PageRouter/MyPageView/InformationButtonData/Button(Clone)",
                 "--press", "PopupController/Information/PreviousGameObject",
+                "--show", "PopupController/PastInformationListView/NoticeViewNode",
                 "--press", "PopupController/PastInformationListView/NoticeViewNode/TitleListGameObject(Clone)/InformationList/InputActionEventTrigger",
                 "--frames", "60");
 
             // The detail is the page the server names for the announcement, which is marked as seen.
             ProgramRun.InOrder(output, "GET /announce/2 -> 200", "POST /announce/2/see -> 200", "[WebView] http://127.0.0.1/announce/2",
                 "[start] popup: InformationDetailTransition", "GET /announce -> 200", "[start] popup: InformationTransition",
-                "GET /announce/list -> 200", "[start] popup: PastInformationSubPageTransition", "POST /announce/2/see -> 200",
-                "[start] popup: InformationDetailTransition");
+                "GET /announce/list -> 200", "[start] popup: PastInformationSubPageTransition",
+                // The past ones are those ended: one, not the two running.
+                "[show] PopupController/PastInformationListView/NoticeViewNode: 2025/12/06 | Opening campaign" + System.Environment.NewLine,
+                "POST /announce/3/see -> 200", "[start] popup: InformationDetailTransition");
         }
 
         [Fact]

@@ -47,6 +47,14 @@ namespace Game.Tests.Start
             const string READING = "PageRouter/EpisodeReadingView";
             var output = ProgramRun.FromTheHomePage(
                 "--press", "PopupController/Information/CloseButton",
+                // The event's story read, then home.
+                "--press", "PageRouter/MyPageView/EventButtonNode/Prefab(Clone)/EventButton/Button",
+                "--press", "PopupController/CommonPopup/Button1",
+                "--press", "PageRouter/LimitedQuestMainView/EventQuestButton/Button",
+                "--press", "PopupController/CommonPopup/Button1",
+                "--press", "PageRouter/QuestPageView/QuestListView/SlideListPrefab(Clone)/ContentGameObject/StoryCardViewPrefab(Clone)/Card/Button",
+                "--press", "PopupController/CommonPopup/Button2",
+                "--press", "PageRouter/QuestPageView/CategoryPlateNode/Prefab(Clone)/MypageButton",
                 "--press", "PageRouter/MyPageView/QuestButtonData/Button(Clone)",
                 "--press", "PopupController/IndexQuest/MainQuestButton",
                 "--press", "PageRouter/QuestMainView/SlideListPartsNode/SlideListChapterCardPartsPrefab(Clone)/ContentGameObject/ChapterCardPrefab(Clone)/ChapterCardButton",
@@ -64,14 +72,32 @@ namespace Game.Tests.Start
                 "--press", READING + "/SortButton",
                 "--press", "PopupController/SortEpisodeReadingView/CharacterNameToggle",
                 "--press", "PopupController/SortEpisodeReadingView/ChangeButton",
+                // The first character's first episode read: its reward, then the next episode opened.
+                "--press", READING + "/SlideCharacterEpisodeNodeFactory/Prefab(Clone)/CommonThumbnailPartsNode/CommonUnitThumbnail(Clone)/InputActionEventTrigger",
+                "--press", READING + "/CharacterInfomationNodeFactory1/Prefab(Clone)/InputActionEventTrigger",
+                "--press", "PopupController/CommonPopup/Button2",
+                "--show", "PopupController/CommonPopup",
+                "--press", "PopupController/CommonPopup/Button1",
+                "--press", "PopupController/CommonPopup/Button1",
+                "--show", READING + "/HavePointHeaderMainCurrencyNodeFactory",
                 "--press", READING + "/SideEpisodeToggle",
+                // The event's story read again.
                 "--press", READING + "/EventEpisodeToggle",
+                "--press", READING + "/SlideEventEpisodeNodeFactory/Prefab(Clone)/EpisodeCardPartsNode/EventEpisodeCardNode(Clone)/InputActionEventTrigger",
+                "--press", READING + "/EventSceneNodeFactory/Prefab(Clone)/SceneCardPartsNode/LimitedQuestSceneCardNode(Clone)/InputActionEventTrigger",
+                "--press", "PopupController/CommonPopup/Button2",
                 "--frames", "200");
 
             // The episode read is listed by the server and played again in the same player.
             ProgramRun.InOrder(output, "[Utage] scenario Cpt0001_S1", "PUT /quest_episodes/myself/1000/progress -> 200",
                 "GET /episode/main/list -> 200", "[start] page: EpisodeReadingTransition", "[Utage] scenario Cpt0001_S1",
-                "[start] popup: SortEpisodeReadingTransition", "[start] popup: none");
+                "[start] popup: SortEpisodeReadingTransition", "[start] popup: none",
+                // Aster, first by name: her first episode gives its 5 gems (300 before) and opens the second.
+                "[Utage] scenario chara_101_S1", "POST /episode/character/1011/read -> 200",
+                "[show] PopupController/CommonPopup: ストーリー報酬としてGemを獲得しました。 | Gem | 5",
+                "[show] PageRouter/EpisodeReadingView/HavePointHeaderMainCurrencyNodeFactory: 305",
+                // The event's chapter is listed with the episode read (the page names its scenario by the chapter's id).
+                "[Utage] scenario event_001_S901");
         }
 
         [Fact]

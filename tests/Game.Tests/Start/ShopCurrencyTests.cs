@@ -26,6 +26,11 @@ namespace Game.Tests.Start
                 "--press", "PopupController/PurchaseConfirmationView/CloseButton",
                 "--press", SUB_CURRENCY_LINE,
                 "--press", "PopupController/CommonPopup/Button1",
+                // The choice ticket's line: what it offers, the first choice's detail.
+                "--press", "PopupController/ShopSubCurrencyView/SlideListSummonTicketNode/Prefab(Clone)/PartsNode/ShopListView(Clone)[1]/ItemNode/ItemThumbnail(Clone)/InputActionEventTrigger",
+                "--press", "PopupController/SelectScreenView/SildeList/Prefab(Clone)/SlideListEViewNode/SelectSubjectPrefab(Clone)/CharaThmbnailNode/Prefab(Clone)/InputActionEventTrigger",
+                "--show", "PopupController/SelectScreenView/CharacterDetailView",
+                "--press", "PopupController/SelectScreenView/CloseButton",
                 "--press", "PopupController/ShopSubCurrencyView/CloseButton",
                 // The arena-coin shop, the same way.
                 "--press", "PageRouter/ShopMainView/ArenaCoinButtonNode/Prefab(Clone)/ArenaCoinButton",
@@ -43,6 +48,9 @@ namespace Game.Tests.Start
                 // 5 left of 15: the check refuses, and the shop tells of too little currency.
                 "POST /shop/show_cases/5/sales_items/20/check -> 200", "[start] popup: CommonPopupTransition",
                 "[start] popup: ShopSubCurrencyTransition",
+                // The ticket (of rarity 4) offers the units of its rarity, first Dalia.
+                "GET /selectable_tickets/selection/7 -> 200", "[start] popup: SelectScreenTransition",
+                "[show] PopupController/SelectScreenView/CharacterDetailView: Dalia", "[start] popup: ShopSubCurrencyTransition",
                 "GET /shop/show_cases/7 -> 200", "[start] popup: ShopArenaCoinTransition",
                 "POST /shop/show_cases/7/sales_items/30/buy -> 200", "[start] popup: SubPageLotteryTicketGetItemTransition",
                 // 1 coin left of 6.
