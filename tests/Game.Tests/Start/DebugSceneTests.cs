@@ -38,12 +38,12 @@ namespace Game.Tests.Start
 
             // The drop groups load at the scene's start (a story quest, without waves, among the quests).
             Assert.Contains("GET /admin/drop/all -> 200", output);
-            // Each of the master data's ten items: 3 % (30 % an enemy, one item of ten) for each of the quest's
-            // three enemies, 180 expected in 2000 battles, and about that seen.
-            var lines = Regex.Matches(output, @"^Item, (\d+), (\d+), ([\d.]+) ?%", RegexOptions.Multiline);
-            Assert.Equal(new[] { "50", "51", "3", "110", "5", "6", "21", "22", "23", "60" }, lines.Select(m => m.Groups[1].Value).ToArray());
-            Assert.All(lines, m => Assert.Equal("180", m.Groups[2].Value));
-            Assert.All(lines, m => Assert.InRange(double.Parse(m.Groups[3].Value, System.Globalization.CultureInfo.InvariantCulture), 2.0, 4.0));
+            // Each of the master data's eleven items: 2.7 % (30 % an enemy, one item of eleven) for each of the quest's
+            // three enemies, 163.6 expected in 2000 battles, and about that seen.
+            var lines = Regex.Matches(output, @"^Item, (\d+), ([\d.]+), ([\d.]+) ?%", RegexOptions.Multiline);
+            Assert.Equal(new[] { "50", "51", "3", "110", "5", "6", "7", "21", "22", "23", "60" }, lines.Select(m => m.Groups[1].Value).ToArray());
+            Assert.All(lines, m => Assert.Equal("163.63637", m.Groups[2].Value));
+            Assert.All(lines, m => Assert.InRange(double.Parse(m.Groups[3].Value, System.Globalization.CultureInfo.InvariantCulture), 1.9, 3.6));
         }
     }
 }
