@@ -1,3 +1,5 @@
+using System.Linq;
+using Start;
 using Xunit;
 
 namespace Game.Tests.Start
@@ -10,34 +12,33 @@ namespace Game.Tests.Start
         [Fact]
         public void APlayerSeesTheRatesDrawsOnceAndReceivesTheBeginnerMissionForIt()
         {
-            var output = ProgramRun.FromTheHomePage(
-                // Home: the announcements closed, then the gacha button.
-                "--press", "PopupController/Information/CloseButton",
-                "--press", "PageRouter/MyPageView/GachaButton",
-                // The rates of the gacha shown.
-                "--press", "PageRouter/GachaMainView/EmissionRateButton",
-                "--press", "PopupController/EmissionRateView/CloseButton",
-                // The first banner's single draw, its confirmation, what it takes, the show skipped.
-                "--press", "PageRouter/GachaMainView/GachaVisualNode/Prefab(Clone)/DrawGachaButton1",
-                "--press", "PopupController/GachaConfirmationView/PopupSelectionButtonGacha1PartsNode/Prefab(Clone)",
-                "--press", "PopupController/ConsumptionConfirmGachaView/OkButton",
-                "--press", "PopupController/GachaAnimationDesignatedView/SkipButton",
-                // Back home, the beginner missions: the draw's mission is achieved.
-                "--press", "PopupController/GachaResultView/PageBackButton",
-                "--press", "PageRouter/GachaMainView/CategoryPlateNode/Prefab(Clone)/MypageButton",
-                "--press", "PageRouter/MyPageView/BeginnerMissionButtonData/Button(Clone)",
-                "--press", "PopupController/MissionListView/BeginnerMissionList/SlideList/Prefab(Clone)/MissionListCardViewNode/MissionListCardView(Clone)/RewardReceiveButton",
-                "--frames", "300");
+            using (var server = GameServerHost.StartNew())
+            {
+                var output = ProgramRun.FromTheHomePage(server,
+                    // Home: the announcements closed, then the gacha button.
+                    "--press", "PopupController/Information/CloseButton",
+                    "--press", "PageRouter/MyPageView/GachaButton",
+                    // The rates of the gacha shown.
+                    "--press", "PageRouter/GachaMainView/EmissionRateButton",
+                    "--press", "PopupController/EmissionRateView/CloseButton",
+                    // The first banner's single draw, its confirmation, what it takes, the show skipped.
+                    "--press", "PageRouter/GachaMainView/GachaVisualNode/Prefab(Clone)/DrawGachaButton1",
+                    "--press", "PopupController/GachaConfirmationView/PopupSelectionButtonGacha1PartsNode/Prefab(Clone)",
+                    "--press", "PopupController/ConsumptionConfirmGachaView/OkButton",
+                    "--press", "PopupController/GachaAnimationDesignatedView/SkipButton",
+                    // Back home, the beginner missions: the draw's mission is achieved.
+                    "--press", "PopupController/GachaResultView/PageBackButton",
+                    "--press", "PageRouter/GachaMainView/CategoryPlateNode/Prefab(Clone)/MypageButton",
+                    "--press", "PageRouter/MyPageView/BeginnerMissionButtonData/Button(Clone)",
+                    "--press", "PopupController/MissionListView/BeginnerMissionList/SlideList/Prefab(Clone)/MissionListCardViewNode/MissionListCardView(Clone)/RewardReceiveButton",
+                    "--frames", "300");
 
-            Assert.Contains("-> MypageTransition -> GachaMainTransition", output);
-            Assert.Contains("GET /gacha/ -> 200", output);
-            // The popups in their order, the draw made between the confirmation and the show.
-            ProgramRun.InOrder(output, "[start] popup: EmissionRateTransition", "[start] popup: none",
-                "[start] popup: GachaConfirmationTransition", "[start] popup: ConsumptionConfirmGachaTransition",
-                "POST /gacha/draw/11 -> 200", "[start] popup: GachaAnimationDesignatedTransition", "[start] popup: GachaResultTransition",
-                "GachaMainTransition -> MypageTransition", "[start] popup: MissionListTransition",
-                // The server counted the draw: the mission's reward is granted and listed.
-                "POST /missions/beginner/receive -> 200", "[start] popup: SubReceiptListTransition");
+                Assert.Contains("[start] popup: EmissionRateTransition", output);
+                // The drawn unit held beside the seven the player had, its 50 of the 300 gems spent; the mission's
+                // evolution stone beside the two held.
+                var player = server.Store.Users.Single(u => u.Name == "Player");
+                Assert.Equal((8, 300 - 50, 2 + 1), (player.Units.Count, player.FreeGem, player.Items[3]));
+            }
         }
     }
 }

@@ -1,3 +1,5 @@
+using System.Linq;
+using Start;
 using Xunit;
 
 namespace Game.Tests.Start
@@ -15,33 +17,34 @@ namespace Game.Tests.Start
                 "--press", "PopupController/IndexOther/LibraryButton",
                 "--press", "PageRouter/LibraryMainView/CharacterLibraryButton",
                 "--press", "PopupController/CharacterLibraryView/SlideList/ScrollRect/Content/UnitThumbnail(Clone) 0/InputActionEventTrigger",
+                "--show", "PopupController/LibraryCharacterDetailView",
                 "--frames", "300");
 
-            ProgramRun.InOrder(output, "[start] popup: IndexOtherTransition", "[start] page: LibraryMainTransition",
-                "GET /libraries/characters -> 200", "[start] popup: CharacterLibraryTransition",
-                // The character opened is marked as seen.
-                "POST /libraries/see/", "[start] popup: LibraryCharacterDetailTransition");
+            // The first character, Aster, is marked as seen and its detail shows its name.
+            ProgramRun.InOrder(output, "POST /libraries/see/1 -> 200", "[show] PopupController/LibraryCharacterDetailView: Aster |");
         }
 
         [Fact]
         public void APlayerOpensTheEventsLimitedQuestsWithItsKey()
         {
-            var output = ProgramRun.FromTheHomePage(
-                // Home: the announcements close, then the event button; the first visit gives a key.
-                "--press", "PopupController/Information/CloseButton",
-                "--press", "PageRouter/MyPageView/EventButtonNode/Prefab(Clone)/EventButton/Button",
-                "--press", "PopupController/CommonPopup/Button1",
-                // The limited quests, then the key used to open them.
-                "--press", "PageRouter/LimitedQuestMainView/LimitedQuestButton/Button",
-                "--press", "PopupController/LimitedQuestSubpageView/UnlockButton/Button",
-                "--press", "PopupController/LimitedQuestUnlockPopupView/YesButton/Button",
-                "--frames", "300");
+            using (var server = GameServerHost.StartNew())
+            {
+                ProgramRun.FromTheHomePage(server,
+                    // Home: the announcements close, then the event button; the first visit gives a key.
+                    "--press", "PopupController/Information/CloseButton",
+                    "--press", "PageRouter/MyPageView/EventButtonNode/Prefab(Clone)/EventButton/Button",
+                    "--press", "PopupController/CommonPopup/Button1",
+                    // The limited quests, then the key used to open them.
+                    "--press", "PageRouter/LimitedQuestMainView/LimitedQuestButton/Button",
+                    "--press", "PopupController/LimitedQuestSubpageView/UnlockButton/Button",
+                    "--press", "PopupController/LimitedQuestUnlockPopupView/YesButton/Button",
+                    "--frames", "300");
 
-            ProgramRun.InOrder(output, "POST /event/limited_quest/1/info -> 200", "[start] page: LimitedQuestMainTransition",
-                "[start] popup: CommonPopupTransition", "[start] popup: none", "[start] popup: LimitedQuestLimitedQuestTransition",
-                "[start] popup: LimitedQuestOpenConfirmTransition", "PUT /event/limited_quest/1/open_quest -> 200",
-                // The confirmation closes back to the limited quests.
-                "[start] popup: LimitedQuestLimitedQuestTransition");
+                // The gifted key is spent and the event's limited quests are open for a while.
+                var player = server.Store.Users.Single(u => u.Name == "Player");
+                Assert.False(player.Items.ContainsKey(5));
+                Assert.True(player.EventQuestsOpenUntil[1] > GameServer.Store.Now);
+            }
         }
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Xunit;
 
@@ -128,7 +129,12 @@ namespace Game.Tests.Start
         [Fact]
         public void APlayerClearsTheCacheAndDownloadsEverything()
         {
-            var output = ProgramRun.FromTheHomePage(
+            // A device with an asset bundle in its cache, as an earlier download leaves it.
+            var device = Directory.CreateTempSubdirectory().FullName;
+            var bundle = Path.Combine(device, "cache", "UnityCache", "chara_101");
+            Directory.CreateDirectory(bundle);
+            File.WriteAllText(Path.Combine(bundle, "0123456789abcdef0123456789abcdef"), "bundle");
+            var output = ProgramRun.FromTheHomePageOn(device,
                 "--press", "PopupController/Information/CloseButton",
                 "--press", "PageRouter/MyPageView/OtherButton",
                 "--press", "PopupController/IndexOther/GameOptionButton",
@@ -148,6 +154,8 @@ namespace Game.Tests.Start
             ProgramRun.InOrder(output, "[start] popup: GameOptionTransition", "[start] popup: CacheClearTransition", "[Page] restart game",
                 "[start] page: TitleAppTransition", "[start] page: MypageTransition", "[start] page: BulkDownloadTransition",
                 "[input] press PopupController/CommonPopup313/Button1", "[start] page: MypageTransition");
+            // The cache is empty.
+            Assert.False(Directory.Exists(bundle));
         }
 
         [Fact]

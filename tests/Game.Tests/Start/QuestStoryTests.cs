@@ -1,3 +1,5 @@
+using System.Linq;
+using Start;
 using Xunit;
 
 namespace Game.Tests.Start
@@ -103,7 +105,8 @@ namespace Game.Tests.Start
         [Fact]
         public void APlayerOpensTheLimitedQuestsAndTakesOneIntoBattle()
         {
-            var output = ProgramRun.FromTheHomePage(
+            using var server = GameServerHost.StartNew();
+            var output = ProgramRun.FromTheHomePage(server,
                 "--press", "PopupController/Information/CloseButton",
                 "--press", "PageRouter/MyPageView/EventButtonNode/Prefab(Clone)/EventButton/Button",
                 "--press", "PopupController/CommonPopup/Button1",
@@ -114,9 +117,9 @@ namespace Game.Tests.Start
                 "--press", "PopupController/SelectPartyView/GoForwardButon",
                 "--until-page", "PveNormalTransition");
 
-            // The server lets the battle begin once the key has opened the limited quests.
-            ProgramRun.InOrder(output, "PUT /event/limited_quest/1/open_quest -> 200", "[start] popup: SelectPartyTransition",
-                "POST /battles -> 200", "[start] page: PveNormalTransition");
+            ProgramRun.InOrder(output, "[start] popup: SelectPartyTransition", "[start] page: PveNormalTransition");
+            // The server lets the battle of the first limited quest (Vault Door) begin once the key has opened them.
+            Assert.Single(server.Store.Users.Single(u => u.Name == "Player").Battles.Values, b => b.QuestId == 9101);
         }
 
         [Fact]

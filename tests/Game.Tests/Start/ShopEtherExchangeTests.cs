@@ -3,8 +3,8 @@ using Xunit;
 namespace Game.Tests.Start
 {
     // The ether exchange as the program runs it: a new player holds 12 small red ethers; the medium
-    // one is chosen, two of it made from ten small ones (100 gold each), the exchange confirmed, and
-    // the list asked for again from the server's store.
+    // one is chosen, two of it made from ten small ones (100 gold each), the exchange confirmed; the
+    // list, asked for again from the server's store, shows them.
     public class ShopEtherExchangeTests
     {
         private const string EXCHANGE = "PopupController/ShopEtherExchangeListView/EtherExchangeView";
@@ -23,13 +23,13 @@ namespace Game.Tests.Start
                 "--press", EXCHANGE + "/ExchangeButton",
                 "--press", "PopupController/EtherExchangeConfirmView/ChangeButton",
                 "--press", "PopupController/CommonPopup/Button1",
-                "--frames", "300");
+                // The medium ether again, from the list asked for anew.
+                "--press", "PopupController/ShopEtherExchangeListView/EtherListNode1/Prefab(Clone)/InputActionEventTrigger",
+                "--show", EXCHANGE,
+                "--frames", "100");
 
-            ProgramRun.InOrder(output, "GET /shop/ether/items -> 200", "GET /shop/ether/transfer_rates -> 200",
-                "[start] popup: ShopEtherExchangeTransiton", "[start] popup: EtherExchangeConfirmTransition",
-                // The server takes the ethers and the gold; the client shows the success and lists the ethers again.
-                "POST /shop/ether/transfer -> 200", "GET /shop/ether/items -> 200", "[start] popup: CommonPopupTransition");
-            Assert.DoesNotContain("refused 412", output);
+            // The gold left (200 spent), none to make, two medium ethers held; two small ones left.
+            ProgramRun.InOrder(output, "[show] " + EXCHANGE + ": 4800 | 0 | 2 | Red Ether M |", "| Red Ether S | 2 |");
         }
     }
 }

@@ -14,6 +14,7 @@ namespace Game.Tests.Start
                 // Friends: the menu, then the friend list (none yet), then home again.
                 "--press", "PageRouter/MyPageView/FriendButtonData/Button(Clone)",
                 "--press", "PopupController/IndexFriend/FriendMainButton",
+                "--show", "PageRouter/FriendMainView",
                 "--press", "PageRouter/FriendMainView/CategoryPlateFriendMainPartsNode/Prefab(Clone)/MypageButton",
                 // Guild: in none, the office; a guild founded by its name, then its own page.
                 "--press", "PageRouter/MyPageView/GuildButton",
@@ -21,13 +22,13 @@ namespace Game.Tests.Start
                 "--type", "PopupController/GuildFormationView/GuildNameInputField", "Guild1",
                 "--press", "PopupController/GuildFormationView/EstablishButton",
                 "--press", "PopupController/CommonPopup204/Button1",
+                "--show", "PageRouter/MyGuildView",
                 "--frames", "300");
 
-            ProgramRun.InOrder(output, "[start] popup: IndexFriendTransition", "GET /friends -> 200",
-                "GET /friend_greetings/status -> 200", "[start] page: FriendMainTransition", "[start] page: MypageTransition",
-                "GET /guilds/recommend -> 200", "[start] page: GuildTransition", "[start] popup: GuildFormationTransition",
-                "POST /guilds -> 200", "[start] popup: CommonPopupTransition", "GET /users/myself/guild -> 200",
-                "/members -> 200", "[start] page: MyGuildTransitionForUpdate");
+            // The friend list: no greetings sent or received today, no friends yet.
+            Assert.Contains("[show] PageRouter/FriendMainView: フレンド管理 | 0 | 0 | 0 |", output);
+            // The guild's page: its name as typed, its master the player, one member.
+            Assert.Contains("[show] PageRouter/MyGuildView: マイギルド | Guild1 | Player | 1 |", output);
         }
     }
 }
