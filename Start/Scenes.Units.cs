@@ -92,6 +92,8 @@ namespace Start
                 ((IList)Scripts.Get(enhanceView, "CharacterEnchantMaterialiListGameObject")).Add(Child(enhance, "CharacterEnchantMaterial" + i));
             }
             Transition(router, "UI.Scripts.PageTransitions.Unit.CharacterEnhanceTransition", enhance);
+            // A locked, high-grade or party material asks first.
+            Transition(popups, "UI.Scripts.PageTransitions.Unit.GradeLockConfirmationCharacterEnhanceTransition", UnitGradeLockConfirmation(maxMaterials));
 
             // The enhance's result: the base, a slot for each material used, the parameters before and after.
             var result = Prefab("CharacterEnhanceResultView", UNIT_ENHANCE_RESULT_VIEW);
