@@ -68,6 +68,7 @@ namespace Start
             { "PauseButton", new[] { "UI.Scripts.Parts.Battle.BattlePauseButtonView" } },
             { "BattleHeaderUiBase", new[] { "UI.Scripts.Parts.Battle.BattleHeaderUiBasePveView" } },
             { "BattleHeaderGoldUiBase", new[] { "UI.Scripts.Parts.Battle.BattleHeaderUiBasePveView" } },
+            { "BattleUiHeader", new[] { "UI.Scripts.Parts.Battle.BattleHeaderUiBasePvpView" } },
             { "BattleTurnText", new[] { "UI.Scripts.Parts.Battle.BattleTurnTextView" } },
             { "StatusDetailWindowPlayer", new[] { "UI.Scripts.Parts.BattleStatusDetail.BattleStatusDetail" } },
             { "StatusDetailWindowOpponent", new[] { "UI.Scripts.Parts.BattleStatusDetail.BattleStatusDetail" } },
@@ -86,6 +87,7 @@ namespace Start
             "UI.Scripts.Parts.Battle.ActiveSkillButtonGroupView",
             "UI.Scripts.Parts.Battle.OracleAssistButtonGroupView",
             "UI.Scripts.Parts.Battle.BattleUiAnimationWavePveView",
+            "UI.Scripts.Parts.Battle.BattleUiAnimationWavePvpView",
             "UI.Scripts.Parts.Battle.BattleTurnTextView",
         };
 
@@ -118,7 +120,7 @@ namespace Start
             AnimatedScripts.Clear();
             foreach (var page in new[] { "UI.Scripts.PageTransitions.Battle.PveNormalTransition", "UI.Scripts.PageTransitions.Battle.PvpNormalTransition" })
             {
-                Transition(router, page, BattlePage());
+                Transition(router, page, BattlePage(page.EndsWith("PvpNormalTransition")));
             }
             // A unit's avatar is art (SpriteStudio animations) in a bundle; the battle takes its Avatar from it.
             AssetBundles.AssetBundleManager.RegisterBundles(AVATAR_BUNDLES, Avatar);
@@ -135,12 +137,17 @@ namespace Start
         /// The battle page's prefab: the BattleController with its parties, input, timeline, the UI of
         /// a quest and of a match, and the parts these make.
         /// </summary>
-        public static GameObject BattlePage()
+        public static GameObject BattlePage(bool match = false)
         {
             // Only the battle's parts are named so: other pages' objects of these names stay as they are.
             foreach (var held in BattlePrefabs)
             {
                 PrefabScripts[held.Key] = held.Value;
+            }
+            if (match)
+            {
+                // A match's page plays a match's start (BattleUiAnimationController takes the view of the battle's type).
+                PrefabScripts["BattleAnimationWaveNode"] = new[] { "UI.Scripts.Parts.Battle.BattleUiAnimationWavePvpView" };
             }
             AnimatedScripts.UnionWith(BattleAnimatedScripts);
             var page = Prefab("BattleView", BATTLE_CONTROLLER);

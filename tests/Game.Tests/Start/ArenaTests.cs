@@ -40,7 +40,10 @@ namespace Game.Tests.Start
                     "--press", "PopupController/CommonPopup149/Button1",
                     "--show", "PopupController/PartySelectArenaView/CurrentBPText",
                     "--press", "PopupController/PartySelectArenaView/BattleButton",
-                    "--until-page", "PvpNormalTransition");
+                    // The match's pause menu, and back to the match.
+                    "--press", "PageRouter/BattleView/PvpUIPrefab(Clone)/PauseButton/Prefab(Clone)/PauseButton",
+                    "--press", "PopupController/BattlePauseAView/ContinueButton",
+                    "--frames", "100");
 
                 ProgramRun.InOrder(output, "[start] page: ArenaMainTransition",
                     "[show] PopupController/ArenaRewardObtainView: ×30 | ×200 | Bronze",
@@ -51,7 +54,9 @@ namespace Game.Tests.Start
                     "[show] PageRouter/ArenaMainView/TotalRankingSlideListNode: Aria | Silver Wings | 240 | Bram | 130 | Player | 120",
                     "[start] popup: BPShortageTransition", "[show] PopupController/BpShortageView/CurrentBpAmountText: 0",
                     "[start] popup: PartySelectArenaTransition", "[show] PopupController/PartySelectArenaView/CurrentBPText: 2",
-                    "[start] page: PvpNormalTransition");
+                    "[start] page: PvpNormalTransition", "[start] battle: party Aster HP 1200/1200, Brina HP 1500/1500, Corin HP 1000/1000; enemies ",
+                    "[start] popup: BattlePauseATransition", "[start] popup: none");
+                Assert.DoesNotContain("NullReferenceException", output);
                 // The reward's gems and sub currency in, five gems out for the BP, one BP into the match
                 // the server began.
                 var start = JsonNode.Parse(File.ReadAllText(master))["start"];
@@ -93,6 +98,7 @@ namespace Game.Tests.Start
                     // Her class, points and place among the store's players.
                     "[show] PopupController/OtherUserInformationView/OtherUserArenaInformationView: Silver | 240 | 1",
                     "[start] popup: PartySelectBoutTransition", "[start] page: PvpNormalTransition");
+                Assert.DoesNotContain("NullReferenceException", output);
                 // A friendly match costs no BP and leaves no match to end.
                 var player = server.Store.Users.Single(u => u.Name == "Player");
                 Assert.Equal(0, player.Bp);
