@@ -63,13 +63,18 @@ namespace Start
             return host;
         }
 
-        private void StartInProcess(string masterPath = null)
+        /// <summary>
+        /// The master data file: the one given, or the one GAME_SERVER_MASTER names, or the one beside the program.
+        /// </summary>
+        public static string MasterPath(string masterPath = null)
         {
             masterPath = masterPath ?? Environment.GetEnvironmentVariable("GAME_SERVER_MASTER");
-            if (string.IsNullOrEmpty(masterPath))
-            {
-                masterPath = Path.Combine(AppContext.BaseDirectory, "master.json");
-            }
+            return string.IsNullOrEmpty(masterPath) ? Path.Combine(AppContext.BaseDirectory, "master.json") : masterPath;
+        }
+
+        private void StartInProcess(string masterPath = null)
+        {
+            masterPath = MasterPath(masterPath);
             int seed;
             if (!int.TryParse(Environment.GetEnvironmentVariable("GAME_SERVER_SEED"), out seed))
             {

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using BattleStage.Scripts.Domain.BattleUnit;
 using Program.Scripts.Domains.Character;
 using Tutorial;
@@ -84,7 +85,7 @@ namespace Start
 
         /// <summary>
         /// A battle of one wave: two of the player's units against one, with blank names (the units'
-        /// avatars are blank placeholders) and no skills of their own (the battle gives each its plain attack).
+        /// avatars are blank placeholders) and their characters' skills.
         /// </summary>
         private static TutorialAction Battle()
         {
@@ -93,18 +94,23 @@ namespace Start
             Scripts.Set(battle, "_wave1BackgroundId", "bg_001");
             Scripts.Set(battle, "_wave2BackgroundId", string.Empty);
             Scripts.Set(battle, "_oracleAssist", new OracleAssistData { Element = Element.NORMAL, CharacterType = CharacterType.Attacker, Level = 1 });
-            Scripts.Set(battle, "_characters", new List<UnitData> { BattleUnit("chara_101", CharacterType.Attacker), BattleUnit("chara_102", CharacterType.Defender) });
-            Scripts.Set(battle, "_wave1enemies", new List<UnitData> { BattleUnit("chara_103", CharacterType.Balance) });
+            var master = GameServer.MasterData.Load(GameServerHost.MasterPath());
+            Scripts.Set(battle, "_characters", new List<UnitData> { BattleUnit(master, 101, CharacterType.Attacker), BattleUnit(master, 102, CharacterType.Defender) });
+            Scripts.Set(battle, "_wave1enemies", new List<UnitData> { BattleUnit(master, 103, CharacterType.Balance) });
             Scripts.Set(battle, "_wave2enemies", new List<UnitData>());
             return battle;
         }
 
-        private static UnitData BattleUnit(string resourceId, CharacterType type)
+        // A unit holds its skills' JSON as pasted from the skill master: its basic skill, then its two
+        // active skills (a battle unit has a button for each), as the quest battle gets them.
+        private static UnitData BattleUnit(GameServer.MasterData master, int characterId, CharacterType type)
         {
+            var character = master.Character(characterId);
             return new UnitData
             {
-                ResourceId = resourceId, Name = string.Empty, Eponym = string.Empty, Element = Element.NORMAL, CharacterType = type,
-                Level = 1, Hp = 1000, Attack = 100, Defence = 50, Hate = 10, Agility = 100, Skills = new List<string>(),
+                ResourceId = character.ResourceId, Name = string.Empty, Eponym = string.Empty, Element = Element.NORMAL, CharacterType = type,
+                Level = 1, Hp = 1000, Attack = 100, Defence = 50, Hate = 10, Agility = 100,
+                Skills = new[] { character.Skill }.Concat(character.ActiveSkills).Select(id => master.Skill(id).body).ToList(),
             };
         }
 

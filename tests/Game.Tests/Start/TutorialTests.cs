@@ -20,6 +20,7 @@ namespace Game.Tests.Start
                 ProgramRun.InOrder(output,
                     "[start] page: TitleAppTransition",
                     "[Page] none -> TutorialBattleTransition",
+                    "[start] battle: party  HP 1000/1000,  HP 1000/1000; enemies  HP 1000/1000",
                     "-> TutorialPageTransition",
                     "-> TutorialBattleTransition",
                     "-> TutorialPageGachaTransition",
@@ -29,6 +30,8 @@ namespace Game.Tests.Start
                     "-> LoginBonusTransition",
                     "-> MypageTransition");
                 Assert.Equal("end", server.Store.Users.Single(u => u.Name == "Player").Tutorial);
+                // Each battle's units set up whole: their skills' buttons, then the wave's header, pause and turn.
+                Assert.DoesNotContain("NullReferenceException", output);
             }
         }
 
