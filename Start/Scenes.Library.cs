@@ -131,6 +131,11 @@ namespace Start
             NodeHolds(card, "_rewardItemThumbnailPartNode", "UI.Scripts.Parts.CommonItemThumbnail");
             var shop = (Component)Scripts.Get(pageView, "_shopTab");
             ShopLines(NodePart(shop, "_slideListShopPartsNode", "UI.Scripts.Parts.Shop.SlideListShopView"));
+            // The missions' guide character is its standing image, hidden until its Bind has loaded
+            // the image and shows it: the character wakes bound.
+            var navi = (Component)Scripts.Get(missions, "_naviCharacter");
+            Set(navi, "_naviCharacterStandingImage", Add<Image>(navi.gameObject));
+            navi.gameObject.SetActive(false);
             Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.LimitedQuestShopMissionTransition", page);
 
             // What a line bought for the event's currency gave is shown as a ticket's result (Scenes.Home).

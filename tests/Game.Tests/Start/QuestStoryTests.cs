@@ -154,6 +154,8 @@ namespace Game.Tests.Start
                 // The 10 coins left are too few for the line: the shortage is told and nothing more is bought.
                 "POST /shop/show_cases/9/sales_items/40/check -> 200", "[start] popup: CommonPopupTransition");
             Assert.Equal(1, output.Split("POST /shop/show_cases/9/sales_items/40/buy -> ").Length - 1);
+            // The missions' guide character wakes bound.
+            Assert.DoesNotContain("NullReferenceException", output);
         }
 
         [Fact]
