@@ -98,6 +98,8 @@ namespace Game.Tests.Start
                 // The event's own quest, then its battle begun on the server.
                 "GET /support_users/9001 -> 200", "[start] popup: SelectPartyTransition", "POST /battles -> 200");
             Assert.Contains("-> LimitedQuestMainTransition -> QuestLimitedQuestTransition -> PveNormalTransition", output);
+            // One press, one party popup.
+            Assert.Equal(1, output.Split("[Popup] open SelectPartyTransition").Length - 1);
         }
 
         [Fact]
@@ -117,6 +119,7 @@ namespace Game.Tests.Start
             // The server lets the battle begin once the key has opened the limited quests.
             ProgramRun.InOrder(output, "PUT /event/limited_quest/1/open_quest -> 200", "[start] popup: SelectPartyTransition",
                 "POST /battles -> 200", "[start] page: PveNormalTransition");
+            Assert.Equal(1, output.Split("[Popup] open SelectPartyTransition").Length - 1);
         }
 
         [Fact]

@@ -38,6 +38,7 @@ namespace UI.Scripts.Route
 
         private readonly List<ShowingPopup> _showingPopups = new List<ShowingPopup>();
         private readonly HashSet<PopupTransition> _closing = new HashSet<PopupTransition>();
+        private readonly HashSet<PopupTransition> _opening = new HashSet<PopupTransition>();
         private readonly Dictionary<int, CommonPopupTransition> _commonPopupTransitions = new Dictionary<int, CommonPopupTransition>();
         private readonly Subject<bool> _onOpen = new Subject<bool>();
         private readonly Subject<Unit> _onClickBackFilter = new Subject<Unit>();
@@ -161,13 +162,23 @@ namespace UI.Scripts.Route
         }
 
         /// <summary>
-        /// A cancel requested while the popup loads leaves it unopened.
+        /// A cancel requested while the popup loads leaves it unopened. A popup already shown, or
+        /// still opening, is not opened over itself: that open ends once it is shown.
         /// </summary>
         public IEnumerator OpenPopup(PopupTransition transition, CancellationToken cancel)
         {
+            if (IndexOf(transition) >= 0 || !_opening.Add(transition))
+            {
+                while (_opening.Contains(transition))
+                {
+                    yield return null;
+                }
+                yield break;
+            }
             var generation = _openGeneration;
             OpenPreprocessing(transition);
             yield return transition.LoadAsync();
+            _opening.Remove(transition);
             if (generation != _openGeneration || cancel.IsCancellationRequested)
             {
                 yield break;
