@@ -64,6 +64,8 @@ namespace UnityEngine.Networking
             var request = (HttpWebRequest)WebRequest.Create(Url);
             _request = request;
             request.Method = Method;
+            // A connection of its own: a pooled one that the server has closed meanwhile fails the request.
+            request.KeepAlive = false;
             request.AllowAutoRedirect = RedirectLimit > 0;
             if (RedirectLimit > 0)
             {
