@@ -195,10 +195,11 @@ namespace Game.Tests.Start
 
             ProgramRun.InOrder(output, "GET /libraries/equipments -> 200", "[start] popup: EquipmentLibraryTransition",
                 "[start] popup: SortFilterEquipmentLibraryTransition", "[start] popup: EquipmentLibraryTransition",
-                "[start] popup: LibraryEquipmentDetailTransition",
-                "GET /words -> 200", "[start] popup: WordLibraryTransition",
+                "[start] popup: LibraryEquipmentDetailTransition", "[start] popup: WordLibraryTransition",
                 // The word chosen is new, so it is marked as read.
                 "PUT /words/1/see -> 200");
+            // The words are the server's: they are asked for once the popup is bound, and shown before the press.
+            ProgramRun.InOrder(output, "[start] popup: LibraryEquipmentDetailTransition", "GET /words -> 200", "PUT /words/1/see -> 200");
             Assert.Equal(1, output.Split("[start] popup: LibraryEquipmentDetailTransition").Length - 1);
         }
     }
