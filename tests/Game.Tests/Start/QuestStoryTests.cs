@@ -126,6 +126,8 @@ namespace Game.Tests.Start
                 // The event's own quest, then its battle begun on the server.
                 "GET /support_users/9001 -> 200", "[start] popup: SelectPartyTransition", "POST /battles -> 200");
             Assert.Contains("-> LimitedQuestMainTransition -> QuestLimitedQuestTransition -> PveNormalTransition", output);
+            // One press, one party popup.
+            Assert.Equal(1, output.Split("[Popup] open SelectPartyTransition").Length - 1);
         }
 
         [Fact]
@@ -146,6 +148,7 @@ namespace Game.Tests.Start
             ProgramRun.InOrder(output, "[start] popup: SelectPartyTransition", "[start] page: PveNormalTransition");
             // The server lets the battle of the first limited quest (Vault Door) begin once the key has opened them.
             Assert.Single(server.Store.Users.Single(u => u.Name == "Player").Battles.Values, b => b.QuestId == 9101);
+            Assert.Equal(1, output.Split("[Popup] open SelectPartyTransition").Length - 1);
         }
 
         [Fact]
