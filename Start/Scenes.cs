@@ -135,9 +135,14 @@ namespace Start
         private static CommonRoots BuildCommon()
         {
             Add<EventSystem>(Root("EventSystem"));
-            var sound = Root("SoundPlayer");
-            Add(sound, "UI.Scripts.Sound.SoundPlayer");
-            Add(sound, "UI.Scripts.Sound.JingleList");
+            // The sound player keeps itself across scenes (DontDestroyOnLoad): the first scene holds it, the
+            // later ones find it there (a second one would destroy itself with its jingle list's wait).
+            if (Scripts.Instance("UI.Scripts.Sound.SoundPlayer") == null)
+            {
+                var sound = Root("SoundPlayer");
+                Add(sound, "UI.Scripts.Sound.SoundPlayer");
+                Add(sound, "UI.Scripts.Sound.JingleList");
+            }
             Add(Root("AuthController"), "Program.Scripts.Controllers.AuthController");
             Add(Root("TransitionController"), "UI.Scripts.Parts.TransitionController");
             var touch = Add(Root("TouchEffectController"), "UI.Scripts.Parts.TouchEffectController");

@@ -32,6 +32,8 @@ namespace Game.Tests.Start
                 Assert.Equal("end", server.Store.Users.Single(u => u.Name == "Player").Tutorial);
                 // Each battle's units set up whole: their skills' buttons, then the wave's header, pause and turn.
                 Assert.DoesNotContain("NullReferenceException", output);
+                // The sound player made once, carried over each scene change: no second one destroyed mid-wait.
+                Assert.DoesNotContain("sequence is empty", output);
             }
         }
 
