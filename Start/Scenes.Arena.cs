@@ -27,7 +27,7 @@ namespace Start
             WireAll(ranking, 0);
             // The class's information plays its animator's states without checking for one.
             Wire(mainView, "_arenaMyDataInformationBaseAnimator");
-            ((Component)Scripts.Get(NodePart(mainView, "_categoryPlateNode", "UI.Scripts.Parts.Common.CategoryPlateView"), "_informationButtonView")).gameObject.SetActive(false);
+            SocialPlate(router, NodePart(mainView, "_categoryPlateNode", "UI.Scripts.Parts.Common.CategoryPlateView"));
             NodeHolds(mainView, "_arenaWinningStreakPartsNode", "UI.Scripts.Parts.ArenaWinningStreakNumberView");
             NodeHolds(mainView, "_havePointHeaderBPartNode", "UI.Scripts.Parts.HavePointHeaderBPView");
             NodeHolds(mainView, "_havePointHeaderArenaCoinPartNode", "UI.Scripts.Parts.HavePointHeaderArenaCoinView");
@@ -76,13 +76,6 @@ namespace Start
             // A match's result, won or lost, back in this scene once the battle's is left.
             ArenaResultPage(router, "UI.Scripts.PageTransitions.Battle.PvpWinTransition", true);
             ArenaResultPage(router, "UI.Scripts.PageTransitions.Battle.PvpLoseTransition", false);
-
-            // The arena's common popups: an invalid match, a class up or down, holdings full, the
-            // arena not held, BP recovered already or its confirmation, no leader, the party organized.
-            foreach (var id in new[] { 27, 36, 142, 143, 144, 145, 146, 147, 148, 149 })
-            {
-                SocialCommonPopup(popups, id);
-            }
         }
 
         // The class rewards (one node a class, lowest first) and the rates of the top six ranks.

@@ -75,9 +75,6 @@ namespace Start
             Wire(extensionView, "PopupCanvas", "_popupAnimation");
             NodeHolds(extensionView, "_itemListNodeLargePartsNode", "UI.Scripts.Parts.ItemListNodeLargeView");
             Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.EquipFrameExtensionTransition", extension);
-            // What the extension and a sale answer, each with its OK button at PopupController/CommonPopup/Button1.
-            ShopCommonPopup(popups, EquipmentConst("UI.Scripts.PageViewModels.Common.EquipFrameExtensionViewModel", "EXPANDED_SUCCESS_POPUP_ID"), null);
-            ShopCommonPopup(popups, EquipmentConst("Program.Scripts.Domains.Equipment.Sale.EquipmentSaleStateStore", "SUCCESS_SELL_POPUP_ID"), null);
 
             BuildEquipSet(router, popups);
             BuildEquipmentEnhance(router, popups);
@@ -243,7 +240,7 @@ namespace Start
         }
 
         // Too little AP for a quest: the AP held and needed, the two recovery items (small, large) with
-        // their use buttons or the shop's, and the use's confirmation (PopupController/CommonPopup/Button1).
+        // their use buttons or the shop's, and the use's confirmation (PopupController/CommonPopup31/Button1).
         private static void BuildApShortage(GameObject popups)
         {
             var shortage = Prefab("ApShortageView", AP_SHORTAGE_VIEW);
@@ -266,7 +263,6 @@ namespace Start
             Set(shortageView, "_itemNodeList", nodes);
             Set(shortageView, "_useButtonList", buttons);
             Transition(popups, "UI.Scripts.PageTransitions.ApShortageTransition", shortage);
-            ShopCommonPopup(popups, EquipmentConst(AP_SHORTAGE_VIEW, "POPUP_ID"), null);
         }
 
         // A list of items held (SubPageItemListView), its lines made from a line prefab.

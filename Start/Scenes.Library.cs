@@ -18,13 +18,6 @@ namespace Start
         // The state MainPageView waits in before the page's entry runs.
         private const string LIBRARY_EVENT_IDLE_STATE = "LimitedQuestMain_Waiting";
 
-        // LimitedQuestMainPlayPeriodViewModel's popups: the keys given, the limited quests' unlock conditions.
-        private const int LIBRARY_KEYS_GIFTED_POPUP_ID = 2000;
-
-        private const int LIBRARY_UNLOCK_CONDITIONS_POPUP_ID = 2004;
-
-        private const int LIBRARY_CURRENCY_SHORTAGE_POPUP_ID = 236;
-
         private const string LIBRARY_LIMITED_QUEST_VIEW = "UI.Scripts.Subpage.LimitedQuest.LimitedQuestSubpageView";
 
         private const string LIBRARY_UNLOCK_VIEW = "UI.Scripts.Parts.LimitedQuest.LimitedQuestUnlockPopupView";
@@ -39,7 +32,7 @@ namespace Start
         {
             // The library's top page: character library, equipment library, glossary.
             var main = Prefab("LibraryMainView", "UI.Scripts.Page.LibraryMainView");
-            LibraryCategoryPlate(Get(main, "UI.Scripts.Page.LibraryMainView"), "_categoryPlateNode");
+            LibraryCategoryPlate(router, Get(main, "UI.Scripts.Page.LibraryMainView"), "_categoryPlateNode");
             Transition(router, "UI.Scripts.PageTransitions.LibraryMain.LibraryMainTransition", main);
 
             // The character library: the characters met, as thumbnails in a scroll, with the sort.
@@ -73,7 +66,7 @@ namespace Start
         {
             var main = Prefab("LimitedQuestMainView", LIBRARY_EVENT_MAIN_VIEW);
             var mainView = Get(main, LIBRARY_EVENT_MAIN_VIEW);
-            LibraryCategoryPlate(mainView, "_categoryPlateNode");
+            LibraryCategoryPlate(router, mainView, "_categoryPlateNode");
             NodeHolds(mainView, "_characterStandingPictureImagePartsNode", "UI.Scripts.Parts.MyPage.MyPageCharacterNodeView");
             NodeHolds(mainView, "_missionButtonNode", "UI.Scripts.Parts.ButtonWithExclamationView");
             NodeHolds(mainView, "_shopButtonNode", "UI.Scripts.Parts.ButtonWithExclamationView");
@@ -88,12 +81,6 @@ namespace Start
             Wire(enter, "_animator");
             ((Animator)Scripts.Get(enter, "_animator")).defaultState = LIBRARY_EVENT_IDLE_STATE;
             Transition(router, "UI.Scripts.PageTransitions.LimitedQuest.LimitedQuestMainTransition", main);
-            // The keys given on the first visit (their thumbnail), and why the limited quests stay locked.
-            var gifted = Prefab("ItemGetView", "ItemGetView");
-            Add((GameObject)Scripts.Get(Get(gifted, "ItemGetView"), "_itemGameObject"), "UI.Scripts.Parts.CommonItemThumbnail");
-            ShopCommonPopup(popups, LIBRARY_KEYS_GIFTED_POPUP_ID, gifted);
-            ShopCommonPopup(popups, LIBRARY_UNLOCK_CONDITIONS_POPUP_ID, null);
-
             // The limited quests: a card for each difficulty, the keys held, the button that opens them.
             var quests = Prefab("LimitedQuestSubpageView", LIBRARY_LIMITED_QUEST_VIEW);
             var questsView = Get(quests, LIBRARY_LIMITED_QUEST_VIEW);
@@ -135,9 +122,6 @@ namespace Start
 
             // What a line bought for the event's currency gave is shown as a ticket's result (Scenes.Home).
 
-            // Too little of the event's currency for a line (ShopListViewModel's shortage popup).
-            ShopCommonPopup(popups, LIBRARY_CURRENCY_SHORTAGE_POPUP_ID, null);
-
             // The confirmation is the shop's own, bound to the event's line.
             var confirmation = Get(Child(popups, "PurchaseConfirmationTransition"), "UI.Scripts.PageTransitions.Shop.PurchaseConfirmationTransition");
             Transition(popups, "UI.Scripts.PageTransitions.EventLimitedQuest.LimitedQuestPurchaseConfirmationTransition",
@@ -150,11 +134,10 @@ namespace Start
             NodeHolds(card, "_unlockableOverlayNodeFactory", "UI.Scripts.Parts.LimitedQuest.LimitedQuestCardUnlockableOverlayView");
         }
 
-        // A page's header plate; its information button shows once a sub-tutorial binds it.
-        private static void LibraryCategoryPlate(Component page, string nodeField)
+        // A page's header plate: its home button goes home; its information button shows once a sub-tutorial binds it.
+        private static void LibraryCategoryPlate(GameObject router, Component page, string nodeField)
         {
-            var plate = NodePart(page, nodeField, LIBRARY_CATEGORY_PLATE);
-            ((Component)Scripts.Get(plate, "_informationButtonView")).gameObject.SetActive(false);
+            SocialPlate(router, NodePart(page, nodeField, LIBRARY_CATEGORY_PLATE));
         }
 
         // The library's list of unit thumbnails in an infinite scroll, made by its controller from a

@@ -1,4 +1,3 @@
-using System;
 using Picker;
 using UnityEngine;
 using UnityEngine.UI;
@@ -18,40 +17,6 @@ namespace Start
         private const string OTHER_DATA_LINKAGE_VIEW = "UI.Scripts.SubPage.DataLinkageView";
 
         private const string OTHER_DATA_FEDERATION_VIEW = "UI.Scripts.SubPage.DataFederationView";
-
-        // TitleAppView's question before the transfer (Button2 goes on), and DataFederationViewModel's
-        // popups: the account the code names (Button1 takes it over), a wrong code, the link done or not.
-        private const int OTHER_FEDERATION_CONFIRM_POPUP_ID = 1;
-
-        private const int OTHER_FEDERATION_ACCOUNT_POPUP_ID = 2;
-
-        private const int OTHER_FEDERATION_SUCCEEDED_POPUP_ID = 3;
-
-        private const int OTHER_FEDERATION_FAILED_POPUP_ID = 4;
-
-        private const int OTHER_FEDERATION_WRONG_CODE_POPUP_ID = 7;
-
-        // DataLinkageViewModel's warning before a code is issued again.
-        private const int OTHER_REISSUE_POPUP_ID = 271;
-
-        // The contact forms' question before a form is left unsent.
-        private const int OTHER_CANCEL_CONTACT_POPUP_ID = 321;
-
-        // The icon set, the partner released or set.
-        private const int OTHER_ICON_SET_POPUP_ID = 283;
-
-        private const int OTHER_PARTNER_RELEASED_POPUP_ID = 284;
-
-        private const int OTHER_PARTNER_SET_POPUP_ID = 285;
-
-        // The game options' questions before the download and the cache clear (Button2 goes on), and each done.
-        private const int OTHER_BULK_DOWNLOAD_POPUP_ID = 312;
-
-        private const int OTHER_BULK_DOWNLOADED_POPUP_ID = 313;
-
-        private const int OTHER_CACHE_CLEAR_POPUP_ID = 314;
-
-        private const int OTHER_CACHE_CLEARED_POPUP_ID = 315;
 
         private const string OTHER_HELP_VIEW = "UI.Scripts.Page.HelpMainView";
 
@@ -78,18 +43,11 @@ namespace Start
             var linkage = Prefab("DataLinkageView", OTHER_DATA_LINKAGE_VIEW);
             Wire(Get(linkage, OTHER_DATA_LINKAGE_VIEW), "_popupAnimation");
             Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.DataLinkageTransition", linkage);
-            OtherCommonPopup(popups, OTHER_REISSUE_POPUP_ID, 2, null);
 
             // The transfer on the new device: the code and password typed, then FederationButton.
             var federation = Prefab("DataFederationView", OTHER_DATA_FEDERATION_VIEW);
             Wire(Get(federation, OTHER_DATA_FEDERATION_VIEW), "_popupAnimation");
             Transition(popups, "UI.Scripts.PageTransitions.DataFederationTransition", federation);
-            OtherCommonPopup(popups, OTHER_FEDERATION_CONFIRM_POPUP_ID, 2, null);
-            // The account found shows its icon, name and rank.
-            OtherCommonPopup(popups, OTHER_FEDERATION_ACCOUNT_POPUP_ID, 2, Prefab("UserBasicInformation", "UI.Scripts.Parts.Common.UserBasicInformationView"));
-            OtherCommonPopup(popups, OTHER_FEDERATION_SUCCEEDED_POPUP_ID, 1, null);
-            OtherCommonPopup(popups, OTHER_FEDERATION_FAILED_POPUP_ID, 1, null);
-            OtherCommonPopup(popups, OTHER_FEDERATION_WRONG_CODE_POPUP_ID, 1, null);
 
             var home = Get(Child(router, "MypageTransition"), "UI.Scripts.PageTransitions.Mypage.MypageTransition");
             BuildOtherHelpAndContact(router, popups, home);
@@ -104,7 +62,7 @@ namespace Start
         {
             var help = Prefab("HelpMainView", OTHER_HELP_VIEW, "HelpMainViewModel");
             var helpView = Get(help, OTHER_HELP_VIEW);
-            LibraryCategoryPlate(helpView, "_categoryPlateNode");
+            LibraryCategoryPlate(router, helpView, "_categoryPlateNode");
             // The footer: its animation, the mask a tap on which closes it, its friend button with the notice icon.
             var footer = NodePart(helpView, "_footerAViewNode", "UI.Scripts.Parts.FooterAView");
             Wire(footer, "_animatorFooterA");
@@ -113,7 +71,7 @@ namespace Start
             Transition(router, "UI.Scripts.PageTransitions.Help.HelpMainTransition", help);
 
             var contact = Prefab("ContactMainView", OTHER_CONTACT_VIEW, "InquiryInfoViewModel");
-            LibraryCategoryPlate(Get(contact, OTHER_CONTACT_VIEW), "_categoryPlate");
+            LibraryCategoryPlate(router, Get(contact, OTHER_CONTACT_VIEW), "_categoryPlate");
             Transition(router, "UI.Scripts.PageTransitions.Inquiry.InquiryInfoTransition", contact);
 
             // The kinds: paid currency, a defect, a question (each its form), an opinion (a mail at once).
@@ -133,7 +91,6 @@ namespace Start
             var question = OtherContactPopup("QuestionContactView", home);
             OtherReplyToggles(Get(question, OTHER_CONTACT + "QuestionContactView"));
             Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.SubPageQuestionContactTransition", question);
-            OtherCommonPopup(popups, OTHER_CANCEL_CONTACT_POPUP_ID, 2, null);
         }
 
         // A contact popup; a form once sent goes back to the home page.
@@ -189,7 +146,6 @@ namespace Start
             NodeHolds(iconView, "_characterList", "UI.Scripts.Parts.UserProfile.SlideListUserIconView");
             NodeHolds(iconView, "_specialList", "UI.Scripts.Parts.UserProfile.SlideListUserIconView");
             Transition(popups, "UI.Scripts.PageTransitions.Profile.UserIconChangeTransition", icon);
-            OtherCommonPopup(popups, OTHER_ICON_SET_POPUP_ID, 1, null);
 
             var partner = Prefab("PartnerCharaConfigurationView", OTHER_PARTNER_VIEW);
             var partnerView = Get(partner, OTHER_PARTNER_VIEW);
@@ -197,8 +153,6 @@ namespace Start
             NodeHolds(partnerView, "_plusButtonNode", "UI.Scripts.Parts.PlusButtonView");
             UnitThumbnailScroll(NodePart(partnerView, "_slideList", "UI.Scripts.Parts.SlideListDView"));
             Transition(popups, "UI.Scripts.PageTransitions.Profile.PartnerCharaConfigurationTransition", partner);
-            OtherCommonPopup(popups, OTHER_PARTNER_RELEASED_POPUP_ID, 1, null);
-            OtherCommonPopup(popups, OTHER_PARTNER_SET_POPUP_ID, 1, null);
         }
 
         // The game options: everything downloaded on the title's download page, the cache cleared with its gauge.
@@ -206,14 +160,10 @@ namespace Start
         {
             var download = Get(Child(router, "DownloadTransition"), "UI.Scripts.PageTransitions.Top.DownloadTransition");
             Transition(router, "UI.Scripts.PageTransitions.BulkDownload.BulkDownloadTransition", (GameObject)Scripts.Get(download, "_pagePrefab"));
-            OtherCommonPopup(popups, OTHER_BULK_DOWNLOAD_POPUP_ID, 2, null);
-            OtherCommonPopup(popups, OTHER_BULK_DOWNLOADED_POPUP_ID, 1, null);
 
             var clear = Prefab("CacheClearView", OTHER_CACHE_CLEAR_VIEW);
             Wire(Get(clear, OTHER_CACHE_CLEAR_VIEW), "_popupAnimator");
             Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.CacheClearTransition", clear);
-            OtherCommonPopup(popups, OTHER_CACHE_CLEAR_POPUP_ID, 2, null);
-            OtherCommonPopup(popups, OTHER_CACHE_CLEARED_POPUP_ID, 1, null);
         }
 
         // An announcement's detail (its page in the web view, over the camera of the UI) and the past ones, a
@@ -245,29 +195,6 @@ namespace Start
             var line = Child((GameObject)Scripts.Get(view, "_titleListGameObject"), INFORMATION_TITLE);
             Add<Button>(line);
             Add(line, OTHER_INFORMATION_TITLE_VIEW);
-        }
-
-        // A common popup by its ID with its first buttons, named for its ID as two may stand one over the
-        // other (PopupController/CommonPopup2/Button1), and the part it shows under its text.
-        private static void OtherCommonPopup(GameObject popups, int id, int buttons, GameObject otherPrefab)
-        {
-            var transition = Add(Child(popups, "CommonPopupTransition" + id), "UI.Scripts.PageTransitions.CommonPopupTransition");
-            if (transition == null)
-            {
-                return;
-            }
-            Set(transition, "_pagePrefab", Prefab("CommonPopup" + id, "UI.Scripts.Parts.CommonPopup.CommonPopup"));
-            var config = Scripts.Get(transition, "_config");
-            Scripts.Set(config, "Id", id);
-            for (var i = 1; i <= buttons; i++)
-            {
-                var button = Resources.CreatePrefab("Button");
-                Add<Button>(button);
-                var buttonConfig = Activator.CreateInstance(Scripts.Find("PopupButtonConfig"));
-                Scripts.Set(buttonConfig, "ButtonPrefab", button);
-                Scripts.Set(config, "Button" + i, buttonConfig);
-            }
-            Scripts.Set(config, "OtherPrefab", otherPrefab);
         }
     }
 }

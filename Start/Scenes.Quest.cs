@@ -25,7 +25,7 @@ namespace Start
             var main = Prefab("QuestMainView", "UI.Scripts.Page.QuestMainView");
             var mainView = Get(main, "UI.Scripts.Page.QuestMainView");
             Wire(mainView, "_questPageAnimator");
-            QuestCategoryPlate(mainView, "_categoryPlateNode");
+            QuestCategoryPlate(router, mainView, "_categoryPlateNode");
             Add<Image>(Child(((Component)Scripts.Get(mainView, "_userRankGroupView")).gameObject, "UserRankGauge"));
             NodeHolds(mainView, "_havePointHeaderApPartsNode", "UI.Scripts.Parts.HavePointHeaderAPView");
             NodeHolds(mainView, "_havePointHeaderBpPartsNode", "UI.Scripts.Parts.HavePointHeaderBPView");
@@ -51,7 +51,7 @@ namespace Start
             const string view = "UI.Scripts.Page.EventLimitedQuest.QuestPageView";
             var page = Prefab("QuestPageView", view);
             var pageView = Get(page, view);
-            QuestCategoryPlate(pageView, "_categoryPlateNode");
+            QuestCategoryPlate(router, pageView, "_categoryPlateNode");
             Add<Image>(Child(((Component)Scripts.Get(pageView, "_userRankGroupView")).gameObject, "UserRankGauge"));
             NodeHolds(pageView, "_havePointHeaderApPartsNode", "UI.Scripts.Parts.HavePointHeaderAPView");
             NodeHolds(pageView, "_havePointHeaderBpPartsNode", "UI.Scripts.Parts.HavePointHeaderBPView");
@@ -75,8 +75,6 @@ namespace Start
             Wire(enter, "_animator");
             ((Animator)Scripts.Get(enter, "_animator")).defaultState = "QuestLimitedQuest_Waiting";
             Transition(router, "UI.Scripts.PageTransitions.LimitedQuest.QuestLimitedQuestTransition", page);
-            // The limited quests opened by the keys given: close (Button1), or go to them (Button2).
-            StoryCommonPopup(popups, 2001, null);
         }
 
         // The special quests: a card for each kind, the chosen kind's quests, and the popup that
@@ -86,7 +84,7 @@ namespace Start
             var page = Prefab("QuestSpQuestView", "UI.Scripts.Page.QuestSpQuestView");
             var pageView = Get(page, "UI.Scripts.Page.QuestSpQuestView");
             Wire(pageView, "_questPageAnimator");
-            QuestCategoryPlate(pageView, "_categoryPlateNode");
+            QuestCategoryPlate(router, pageView, "_categoryPlateNode");
             Add<Image>((GameObject)Scripts.Get(pageView, "_backgroundNode"));
             Add<Image>((GameObject)Scripts.Get(pageView, "_typeBackgroundNode"));
             Add<Image>(Child(((Component)Scripts.Get(pageView, "_userRankGroupView")).gameObject, "UserRankGauge"));
@@ -167,11 +165,10 @@ namespace Start
             }
         }
 
-        // A page's header plate; its information button shows once a sub-tutorial binds it.
-        private static void QuestCategoryPlate(Component page, string nodeField)
+        // A page's header plate: its home button goes home; its information button shows once a sub-tutorial binds it.
+        private static void QuestCategoryPlate(GameObject router, Component page, string nodeField)
         {
-            var plate = Add((GameObject)Scripts.Get(Scripts.Get(page, nodeField), "Prefab"), "UI.Scripts.Parts.Common.CategoryPlateView");
-            ((Component)Scripts.Get(plate, "_informationButtonView")).gameObject.SetActive(false);
+            SocialPlate(router, Add((GameObject)Scripts.Get(Scripts.Get(page, nodeField), "Prefab"), "UI.Scripts.Parts.Common.CategoryPlateView"));
         }
 
         // The prefab in the script's field holds the given part.

@@ -25,12 +25,6 @@ namespace Start
         // The sizes of an ether (EtherSizeType: small, medium, large).
         private const int SHOP_ETHER_SIZES = 3;
 
-        // The common popup that tells what was bought (PurchaseConfirmationView.SHOW_SUCCESS_POPUP_ID).
-        private const int SHOP_BOUGHT_POPUP_ID = 234;
-
-        // The common popup that tells of too little currency for a line (ShopListViewModel.SHOW_CURRENCY_SHORTAGE_POPUP_ID).
-        private const int SHOP_SHORTAGE_POPUP_ID = 236;
-
         // The height of a picker wheel's line.
         private const float SHOP_WHEEL_ITEM_HEIGHT = 40f;
 
@@ -39,9 +33,8 @@ namespace Start
             // The shop page: each part made by a node factory holds the view the page binds on it.
             var main = Prefab("ShopMainView", SHOP_MAIN_VIEW);
             var mainView = Get(main, SHOP_MAIN_VIEW);
-            // The plate's sub-tutorial button sleeps until a page binds it (its Start reads what Bind gives).
-            var plate = NodePart(mainView, "_categoryPlateNode", "UI.Scripts.Parts.Common.CategoryPlateView");
-            ((Component)Scripts.Get(plate, "_informationButtonView")).gameObject.SetActive(false);
+            // The plate: its home button goes home, its sub-tutorial button sleeps until a page binds it.
+            SocialPlate(router, NodePart(mainView, "_categoryPlateNode", "UI.Scripts.Parts.Common.CategoryPlateView"));
             NodeHolds(mainView, "_havePointHeaderCurrencyNode", "UI.Scripts.Parts.HavePointHeaderMainCurrencyView");
             NodeHolds(mainView, "_havePointHeaderSubCurrencyNode", "UI.Scripts.Parts.HavePointHeaderSubCurrencyView");
             NodeHolds(mainView, "_havePointHeaderArenaNode", "UI.Scripts.Parts.HavePointHeaderArenaCoinView");
@@ -82,15 +75,6 @@ namespace Start
                 "_itemThumbnaiNode", "UI.Scripts.Parts.CommonItemThumbnail");
             Transition(popups, "UI.Scripts.PageTransitions.Shop.PurchaseConfirmationTransition", confirmation);
 
-            // What was bought (the common popup the confirmation opens): its thumbnail, and OK at
-            // PopupController/CommonPopup/Button1.
-            var bought = Prefab("ItemGetView", "ItemGetView");
-            var boughtView = Get(bought, "ItemGetView");
-            ShopHolds(boughtView, "_characterGameObject", "UI.Scripts.Parts.CommonUnitThumbnail");
-            ShopHolds(boughtView, "_equipmentGameObject", "UI.Scripts.Parts.CommonEquipmentThumbnail");
-            ShopHolds(boughtView, "_itemGameObject", "UI.Scripts.Parts.CommonItemThumbnail");
-            ShopCommonPopup(popups, SHOP_BOUGHT_POPUP_ID, bought);
-
             // The paid currency's lines, bought through the store (the billing stand-in).
             var purchase = Prefab("ShopMainCurrencyPurchaseView", SHOP_MAIN_CURRENCY_PURCHASE_VIEW);
             var purchaseView = Get(purchase, SHOP_MAIN_CURRENCY_PURCHASE_VIEW);
@@ -109,18 +93,13 @@ namespace Start
                 var years = DateTime.Today.Year - ShopConst(ageView, "OLD_YEAR") + ShopConst(ageView, "SET_OLD_YEAR_NUM") + ShopConst(ageView, "SET_LIST_NUM");
                 ShopWheel(ageView, "_monthScrollRect", "MonthSelectPicker", months);
                 ShopWheel(ageView, "_yearsScrollRect", "YearSelectPicker", years);
-                // What the registration answers, each with its OK button at PopupController/CommonPopup/Button1.
-                ShopCommonPopup(popups, ShopConst(ageView, "SUCCESS_POPUP_ID"), null);
-                ShopCommonPopup(popups, ShopConst(ageView, "FAILUTE_POPUP_ID"), null);
             }
             Transition(popups, "UI.Scripts.PageTransitions.Shop.AgeVerificationTransiton", age);
 
             // The sub-currency and arena-coin shops: one view, a tab each of summon tickets and items (lines at
-            // PopupController/ShopSubCurrencyView/SlideListItemNode/Prefab(Clone)/PartsNode/ShopListView(Clone)),
-            // and the popup that tells of too little currency.
+            // PopupController/ShopSubCurrencyView/SlideListItemNode/Prefab(Clone)/PartsNode/ShopListView(Clone)).
             ShopCurrencyShop(popups, "ShopSubCurrencyView", "UI.Scripts.PageTransitions.Shop.ShopSubCurrencyTransition");
             ShopCurrencyShop(popups, "ShopArenaCoinView", "UI.Scripts.PageTransitions.Shop.ShopArenaCoinTransition");
-            ShopCommonPopup(popups, SHOP_SHORTAGE_POPUP_ID, null);
 
             // The ether exchange: a thumbnail an ether (tapped at
             // PopupController/ShopEtherExchangeListView/EtherListNode1/Prefab(Clone)/InputActionEventTrigger), the chosen
@@ -142,7 +121,6 @@ namespace Start
             ShopArray(exchange, "_afterHaveEtherNumberText", 2);
             ShopArray(exchange, "_requireGoldText", 2);
             Transition(popups, "UI.Scripts.PageTransitions.Shop.ShopEtherExchangeTransiton", ethers);
-            ShopCommonPopup(popups, ShopConst(exchange, "SHOW_FAILURE_CHANGE_POPUP_ID"), null);
 
             // The exchange's confirmation: what is made, the two sizes given for it; ChangeButton exchanges.
             var etherConfirm = Prefab("EtherExchangeConfirmView", SHOP_ETHER_CONFIRM_VIEW);
@@ -154,9 +132,6 @@ namespace Start
             ShopArray(etherConfirmView, "_twoEtherText", 2);
             ShopArray(etherConfirmView, "_twoEtherAfterText", 2);
             Transition(popups, "UI.Scripts.PageTransitions.Shop.EtherExchangeConfirmTransition", etherConfirm);
-            // What the exchange answers, each button with its controller, whose sound the view sets.
-            Add(ShopCommonPopup(popups, ShopConst(etherConfirmView, "SHOW_SUCCESS_CHANGE_POPUP_ID"), null), "UI.Scripts.Parts.ButtonController");
-            Add(ShopCommonPopup(popups, ShopConst(etherConfirmView, "SHOW_FAILURE_CHANGE_POPUP_ID"), null), "UI.Scripts.Parts.ButtonController");
         }
 
         // An array field of UI parts (images, texts), one child each: "_goldIconImage" holds GoldIconImage0, GoldIconImage1...
@@ -234,35 +209,6 @@ namespace Start
                 Add(item, itemTypeName);
                 item.transform.localPosition = new Vector3(0f, -i * SHOP_WHEEL_ITEM_HEIGHT, 0f);
             }
-        }
-
-        // An object of the script that holds the given part.
-        private static void ShopHolds(Component script, string field, string typeName)
-        {
-            Add((GameObject)Scripts.Get(script, field), typeName);
-        }
-
-        /// <summary>
-        /// A common popup of the scene, known to the popup controller by its id: the common popup
-        /// prefab with its OK button, showing the other prefab under it.
-        /// </summary>
-        private static GameObject ShopCommonPopup(GameObject popups, int id, GameObject otherPrefab)
-        {
-            var transition = Add(Child(popups, "CommonPopupTransition" + id), "UI.Scripts.PageTransitions.CommonPopupTransition");
-            if (transition == null)
-            {
-                return null;
-            }
-            Set(transition, "_pagePrefab", Prefab("CommonPopup", "UI.Scripts.Parts.CommonPopup.CommonPopup"));
-            var config = Scripts.Get(transition, "_config");
-            Scripts.Set(config, "Id", id);
-            var button = Resources.CreatePrefab("Button");
-            Add<Button>(button);
-            var ok = Activator.CreateInstance(Scripts.Find("PopupButtonConfig"));
-            Scripts.Set(ok, "ButtonPrefab", button);
-            Scripts.Set(config, "Button1", ok);
-            Scripts.Set(config, "OtherPrefab", otherPrefab);
-            return button;
         }
 
         // A shop's list: each line is made from the line view, holding a thumbnail of each kind.

@@ -9,8 +9,8 @@ namespace Start
     /// pressed at PageRouter/MyPageView/FriendButtonData/Button(Clone)) and its friend pages, a
     /// friend's profile and the friend sort; the guild button (MyPageView._guildButton), whose
     /// transition shows the player's guild (and its management pages) or, for a player in none, the
-    /// guild information office (found, search, another guild's page, scouts, applications); the
-    /// friends' and guilds' common popups, PopupController/CommonPopup&lt;ID&gt;. Chat is in Scenes.Chat.
+    /// guild information office (found, search, another guild's page, scouts, applications). Chat is
+    /// in Scenes.Chat.
     /// </summary>
     public static partial class Scenes
     {
@@ -20,13 +20,6 @@ namespace Start
         private const string SOCIAL_SLIDE_LIST = "UI.Scripts.Parts.SlideListJView";
         private const string MY_GUILD_VIEW = "UI.Scripts.Page.MyGuildView";
         private const string GUILD_MEMBER_CARDS = "UI.Scripts.Parts.Guild.SlideListGuildAndGuildMemberView";
-
-        // The IDs of the friends' and guilds' common popups (FriendPopup's first, GuildFormationView's last).
-        private const int FIRST_SOCIAL_POPUP_ID = 101;
-        private const int LAST_SOCIAL_POPUP_ID = 224;
-        // The greetings' outcomes (FriendPopup's, FriendBulkGreetingPopupFormatter's).
-        private const int FIRST_GREETING_AP_POPUP_ID = 102;
-        private const int LAST_GREETING_AP_POPUP_ID = 111;
 
         static partial void BuildSocialPages(GameObject router, GameObject popups)
         {
@@ -107,13 +100,6 @@ namespace Start
             SocialButtonGoes(officeView, "_formedAGuildButton", formationTransition);
             SocialButtonGoes(officeView, "_applyingButton", applyingTransition);
 
-            // The friends' and guilds' common popups (confirmations, outcomes; the founding's outcome,
-            // whose button goes on to the new guild), each with its two buttons.
-            for (var id = FIRST_SOCIAL_POPUP_ID; id <= LAST_SOCIAL_POPUP_ID; id++)
-            {
-                SocialCommonPopup(popups, id);
-            }
-
             // The player's guild: its plate, its members and its history.
             var myGuild = Prefab("MyGuildView", MY_GUILD_VIEW);
             var myGuildView = Get(myGuild, MY_GUILD_VIEW);
@@ -148,44 +134,6 @@ namespace Start
             SocialPlate(router, NodePart(view, plateNode, "UI.Scripts.Parts.Common.CategoryPlateView"));
             SocialCardList(NodePart(view, listNode, SOCIAL_SLIDE_LIST));
             return Transition(router, transitionType, page);
-        }
-
-        // A common popup the scene holds under the popup controller, by its ID, with its two buttons
-        // (a confirmation's second button goes ahead; its texts come from the popup's settings,
-        // which the scene doesn't hold here). One another area's builder has made stays.
-        private static void SocialCommonPopup(GameObject popups, int id)
-        {
-            if (popups.transform.Find("CommonPopupTransition" + id) != null)
-            {
-                return;
-            }
-            var popup = Prefab("CommonPopup" + id, "UI.Scripts.Parts.CommonPopup.CommonPopup");
-            var transition = Transition(popups, "UI.Scripts.PageTransitions.CommonPopupTransition", popup);
-            if (transition == null)
-            {
-                return;
-            }
-            transition.gameObject.name = "CommonPopupTransition" + id;
-            var config = Scripts.Get(transition, "_config");
-            Scripts.Set(config, "Id", id);
-            // Texts the scene leaves blank: Unity's serialized strings are empty, never null.
-            Scripts.Set(config, "TitleText", string.Empty);
-            Scripts.Set(config, "BodyText", string.Empty);
-            if (id >= FIRST_GREETING_AP_POPUP_ID && id <= LAST_GREETING_AP_POPUP_ID)
-            {
-                // The greetings' outcomes show the AP before and after under their text.
-                Scripts.Set(config, "OtherPrefab", Prefab("BeforeAndAfterRecoveryApView", "UI.Scripts.Parts.Common.BeforeAndAfterRecoveryApView"));
-            }
-            foreach (var name in new[] { "Button1", "Button2" })
-            {
-                var button = Scripts.Get(config, name) ?? System.Activator.CreateInstance(Scripts.Find("PopupButtonConfig"));
-                // A popup's button prefab is a button under its controller, as the popup's settings hold it.
-                var buttonPrefab = Resources.CreatePrefab(name);
-                Add<Button>(buttonPrefab);
-                Add(buttonPrefab, "UI.Scripts.Parts.ButtonController");
-                Scripts.Set(button, "ButtonPrefab", buttonPrefab);
-                Scripts.Set(config, name, button);
-            }
         }
 
         // A page's category plate: its home button goes to the home page through its controller

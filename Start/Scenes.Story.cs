@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using UnityEngine.UI;
 using Utage;
@@ -22,14 +21,8 @@ namespace Start
 
         private const string STORY_READING_VIEW = "UI.Scripts.Page.EpisodeReadingView";
 
-        // EventQuestStoryCardClickHandlerViewModel's confirmation before an event episode.
-        private const int STORY_EVENT_EPISODE_POPUP_ID = 2002;
-
         // The pages' BGM (BgmSoundLoader's PAGE_BGM_ASSETBUNDLE_NAME).
         private const string STORY_PAGE_BGM_BUNDLES = "bgm/bgm_page/";
-
-        // QuestMainViewModel's confirmation before an episode: its card, and Button2 to read it.
-        private const int STORY_EPISODE_POPUP_ID = 22;
 
         /// <summary>
         /// The adventure prefab the controller instantiates for each scenario; the engine's end of a
@@ -89,29 +82,7 @@ namespace Start
 
         static partial void BuildStoryPages(GameObject router, GameObject popups)
         {
-            // The main quest page's episode confirmation shows the episode's card.
-            var card = Resources.CreatePrefab("MainQuestStoryCard");
-            Add(card, "UI.Scripts.Parts.Quest.MainQuestStoryCardView");
-            StoryCommonPopup(popups, STORY_EPISODE_POPUP_ID, card);
-            // The event's episode confirmation shows the event chapter's card.
-            var eventCard = Resources.CreatePrefab("LimitedQuestStoryImageCard");
-            Add(eventCard, "UI.Scripts.Parts.LimitedQuestStoryImageCardView");
-            StoryCommonPopup(popups, STORY_EVENT_EPISODE_POPUP_ID, eventCard);
-
             BuildEpisodeReading(router, popups);
-            // The main and event quest pages' headers go home, as their prefabs' button controllers do.
-            StoryHomeButton(router, "UI.Scripts.PageTransitions.Quest.QuestMainTransition", "UI.Scripts.Page.QuestMainView");
-            StoryHomeButton(router, "UI.Scripts.PageTransitions.LimitedQuest.QuestLimitedQuestTransition", "UI.Scripts.Page.EventLimitedQuest.QuestPageView");
-        }
-
-        // The home button of a page's header plate holds a button controller with the home page's transition.
-        private static void StoryHomeButton(GameObject router, string transitionName, string viewName)
-        {
-            var transition = Get(Child(router, transitionName.Substring(transitionName.LastIndexOf('.') + 1)), transitionName);
-            var view = Get((GameObject)Scripts.Get(transition, "_pagePrefab"), viewName);
-            var plate = NodePart(view, "_categoryPlateNode", "UI.Scripts.Parts.Common.CategoryPlateView");
-            var home = Get(Child(router, "MypageTransition"), "UI.Scripts.PageTransitions.Mypage.MypageTransition");
-            Set(Add(((Component)Scripts.Get(plate, "_mypageButton")).gameObject, "UI.Scripts.Parts.ButtonController"), "_transition", home);
         }
 
         // The episodes to read again: the character, main, side and event tabs, each a list of
@@ -120,7 +91,7 @@ namespace Start
         {
             var page = Prefab("EpisodeReadingView", STORY_READING_VIEW);
             var view = Get(page, STORY_READING_VIEW);
-            LibraryCategoryPlate(view, "_categoryPlateNodeFactory");
+            LibraryCategoryPlate(router, view, "_categoryPlateNodeFactory");
             NodeHolds(view, "_havePointHeaderMainCurrencyNodeFactory", "UI.Scripts.Parts.HavePointHeaderMainCurrencyView");
             NodeHolds(view, "_slideCharacterEpisodeNodeFactory", "UI.Scripts.Parts.SlideListCharaEpisodeView");
             foreach (var node in new[] { "_characterInfomationNodeFactory1", "_characterInfomationNodeFactory2", "_characterInfomationNodeFactory3" })
@@ -144,37 +115,9 @@ namespace Start
             Add(((Component)Scripts.Get(footer, "_transparentMask")).gameObject, "UI.Scripts.Common.InputActionEventTrigger");
             Transition(router, "UI.Scripts.PageTransitions.Episode.EpisodeReadingTransition", page);
 
-            // A scene card's confirmation before it is read again: main, event and side episodes.
-            foreach (var id in new[] { 304, 305, 307 })
-            {
-                StoryCommonPopup(popups, id, null);
-            }
-
             var sort = Prefab("SortEpisodeReadingView", "SortEpisodeReadingView");
             Wire(Get(sort, "SortEpisodeReadingView"), "_popupAnimation");
             Transition(popups, "UI.Scripts.PageTransitions.SortEpisodeReadingTransition", sort);
-        }
-
-        // A common popup by id with two buttons (Button1, Button2) and the prefab it shows.
-        private static void StoryCommonPopup(GameObject popups, int id, GameObject otherPrefab)
-        {
-            var transition = Add(Child(popups, "CommonPopupTransition" + id), "UI.Scripts.PageTransitions.CommonPopupTransition");
-            if (transition == null)
-            {
-                return;
-            }
-            Set(transition, "_pagePrefab", Prefab("CommonPopup", "UI.Scripts.Parts.CommonPopup.CommonPopup"));
-            var config = Scripts.Get(transition, "_config");
-            Scripts.Set(config, "Id", id);
-            foreach (var field in new[] { "Button1", "Button2" })
-            {
-                var button = Resources.CreatePrefab("Button");
-                Add<Button>(button);
-                var buttonConfig = Activator.CreateInstance(Scripts.Find("PopupButtonConfig"));
-                Scripts.Set(buttonConfig, "ButtonPrefab", button);
-                Scripts.Set(config, field, buttonConfig);
-            }
-            Scripts.Set(config, "OtherPrefab", otherPrefab);
         }
     }
 }

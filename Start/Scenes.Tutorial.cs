@@ -25,9 +25,6 @@ namespace Start
         private const string SAVE_POINT_BATTLE_2 = "battle_2";
         private const string SAVE_POINT_END = "end";
 
-        // TutorialViewModel.RESUME_TUTORIAL_POPUP_ID.
-        private const int RESUME_TUTORIAL_POPUP_ID = 9001;
-
         /// <summary>
         /// The scenario in its plainest working form, with the game's own actions: the opening movie,
         /// the two battles (each from its save point, a message window over it), the tutorial's pages
@@ -132,27 +129,6 @@ namespace Start
             if (!File.Exists(path))
             {
                 File.WriteAllBytes(path, new byte[0]);
-            }
-        }
-
-        /// <summary>
-        /// What the title shows a player who left the tutorial mid-way (TutorialViewModel's resume
-        /// popup): a common popup whose third button resumes from the last save point and whose first
-        /// gives up for now. Its texts are the scene's, blank here.
-        /// </summary>
-        private static void BuildTutorialPopups(GameObject popups)
-        {
-            var transition = Add(Child(popups, "CommonPopupTransition" + RESUME_TUTORIAL_POPUP_ID), "UI.Scripts.PageTransitions.CommonPopupTransition");
-            Set(transition, "_pagePrefab", Prefab("CommonPopup", "UI.Scripts.Parts.CommonPopup.CommonPopup"));
-            var config = Scripts.Get(transition, "_config");
-            Scripts.Set(config, "Id", RESUME_TUTORIAL_POPUP_ID);
-            foreach (var choice in new[] { "Button1", "Button3" })
-            {
-                var button = Resources.CreatePrefab("Button");
-                Add<Button>(button);
-                var buttonConfig = System.Activator.CreateInstance(Scripts.Find("PopupButtonConfig"));
-                Scripts.Set(buttonConfig, "ButtonPrefab", button);
-                Scripts.Set(config, choice, buttonConfig);
             }
         }
 

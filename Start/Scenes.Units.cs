@@ -53,7 +53,7 @@ namespace Start
             // The unit list: the owned units' thumbnails, the sort button and the order toggle.
             var list = Prefab("CharacterListView", "UI.Scripts.Page.Character.CharacterListView");
             var listView = Get(list, "UI.Scripts.Page.Character.CharacterListView");
-            UnitCategoryPlate(listView, "_categoryPlate");
+            UnitCategoryPlate(router, listView, "_categoryPlate");
             UnitThumbnailScroll(NodePart(listView, "_slideListViewNode", "UI.Scripts.Parts.SlideListDView"));
             NodeHolds(listView, "_plusButtonViewNode", "UI.Scripts.Parts.PlusButtonView");
             Transition(router, "UI.Scripts.PageTransitions.Unit.UnitListTransition", list);
@@ -81,7 +81,7 @@ namespace Start
             var enhance = Prefab("CharacterEnhanceView", UNIT_ENHANCE_VIEW);
             var enhanceView = Get(enhance, UNIT_ENHANCE_VIEW);
             Wire(enhanceView, "_popupAnimation");
-            UnitCategoryPlate(enhanceView, "_categoryPlate");
+            UnitCategoryPlate(router, enhanceView, "_categoryPlate");
             NodeHolds(enhanceView, "_havePointHeaderAParts", "UI.Scripts.Parts.HavePointHeaderGoldView");
             NodeHolds(enhanceView, "_plusButtonViewNode", "UI.Scripts.Parts.PlusButtonView");
             UnitThumbnailScroll(NodePart(enhanceView, "_slideListDNode", "UI.Scripts.Parts.SlideListDView"));
@@ -134,7 +134,7 @@ namespace Start
             {
                 return;
             }
-            UnitCategoryPlate(partyView, "_categoryPlateNode");
+            UnitCategoryPlate(router, partyView, "_categoryPlateNode");
             QuestPartyMembers(NodePart(partyView, "_partyOrganizationCharacterListNode", "UI.Scripts.Parts.PartyOrganizationCharacterListView"));
             var parties = (int)Scripts.Find("UI.Scripts.PageViewModels.UnitPage.Party.PartyChangeOverPartsAViewModel")
                 .GetField("MAX_PARTY", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
@@ -168,15 +168,10 @@ namespace Start
             Wire(swapView, "PopupCanvas", "_popupAnimation");
             UnitStatusScroll(NodePart(swapView, "_slideListEViewNode", "UI.Scripts.Parts.SlideListEView"));
             Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.UnitChangeTransition", swap);
-            // The automatic formation: a toggle for each unit type, element and figure to go by; the
-            // party formed is shown in a common popup before the page takes it.
+            // The automatic formation: a toggle for each unit type, element and figure to go by.
             var auto = Prefab("AutoCompositionView", "UI.Scripts.SubPage.AutoCompositionView");
             Wire(Get(auto, "UI.Scripts.SubPage.AutoCompositionView"), "PopupCanvas", "_popupAnimation");
             Transition(popups, "UI.Scripts.PageTransitions.AutomaticOrganizationTransition", auto);
-            UnitCommonPopup(popups, UnitConst(partyView, "COMPLETE_RANDOM_ORGANIZATION_POPUP_ID"), null);
-
-            // A second unit of a member's kind is refused with a notice, OK at PopupController/CommonPopup/Button1.
-            UnitCommonPopup(popups, UnitConst(Scripts.Find("UI.Scripts.PageViewModels.Popup.SubPage.PartyCompositionSwapViewModel"), "DUPLICATE_CHARACTER_PARTY_POPUP_ID"), null);
         }
 
         // A unit's detail (a thumbnail's tap or long press): its figures on three slide lists, its
@@ -219,7 +214,7 @@ namespace Start
                 return;
             }
             Wire(saleView, "_animator");
-            UnitCategoryPlate(saleView, "_categoryPlate");
+            UnitCategoryPlate(router, saleView, "_categoryPlate");
             NodeHolds(saleView, "_havePointGoldPartsNode", "UI.Scripts.Parts.HavePointHeaderGoldView");
             NodeHolds(saleView, "_havePointSubCurrencyPartsNode", "UI.Scripts.Parts.HavePointHeaderSubCurrencyView");
             NodeHolds(saleView, "_plusButtonCharacterNode", "UI.Scripts.Parts.PlusButtonView");
@@ -235,12 +230,10 @@ namespace Start
             Transition(router, "UI.Scripts.PageTransitions.Unit.UnitSaleTransition", sale);
 
             Transition(popups, "UI.Scripts.PageTransitions.Unit.GradeLockConfirmationUnitSaleTransition", UnitGradeLockConfirmation(maxSelected));
-            // What was sold, OK at PopupController/CommonPopup/Button1.
-            UnitCommonPopup(popups, UnitConst(Scripts.Find("Program.Scripts.Domains.Character.Sale.CharacterSaleStateStore"), "SUCCESS_SELL_POPUP_ID"), null);
         }
 
         // More unit slots for paid currency, from a unit page's plus button: the cost, the slots
-        // before and after, the currency held; what the expansion answers opens a common popup.
+        // before and after, the currency held.
         private static void BuildUnitFrameExtension(GameObject popups)
         {
             var extension = Prefab("UnitFrameExpansionView", UNIT_FRAME_EXPANSION_VIEW);
@@ -252,9 +245,6 @@ namespace Start
             Wire(extensionView, "PopupCanvas", "_popupAnimation");
             NodeHolds(extensionView, "_itemListPartNode", "UI.Scripts.Parts.ItemListNodeLargeView");
             Transition(popups, "UI.Scripts.PageTransitions.Popup.SubPage.UnitFrameExtensionTransition", extension);
-            // Expanded, or too little currency (its second button goes to the shop); OK at PopupController/CommonPopup/Button1.
-            UnitCommonPopup(popups, UnitConst(Scripts.Find("UI.Scripts.PageViewModels.Common.UnitFrameExpansionViewModel"), "EXPANDED_SUCCESS_POPUP_ID"), null);
-            UnitCommonPopup(popups, UnitConst(extensionView, "NOT_ENOUGH_CURRENCIES_POPUP_ID"), null);
         }
 
         // The evolution: a unit chosen from the list, its confirmation with the materials it takes
@@ -270,7 +260,7 @@ namespace Start
                 return;
             }
             Wire(evolutionView, "_animator");
-            UnitCategoryPlate(evolutionView, "_categoryPlateNode");
+            UnitCategoryPlate(router, evolutionView, "_categoryPlateNode");
             NodeHolds(evolutionView, "_havePointPartsNode", "UI.Scripts.Parts.HavePointHeaderGoldView");
             var select = Get(evolution, "UI.Scripts.Page.Character.CharacterEvolutionSelectView");
             NodeHolds(select, "_plusButtonCharacterNode", "UI.Scripts.Parts.PlusButtonView");
@@ -281,8 +271,6 @@ namespace Start
             UnitArrays(skills, UnitConst(skills, "SKILL_MANA_TEXT_MAX_COUNT"));
             UnitMaterialPlaces(confirm, "_enoughEvolutionItemAmountTextList", "_lackEvolutionItemAmountTextList", "_needEvolutionItemAmountTextList");
             Transition(router, "UI.Scripts.PageTransitions.Unit.UnitEvolutionTransition", evolution);
-            // Too few materials, OK at PopupController/CommonPopup/Button1.
-            UnitCommonPopup(popups, UnitConst(Scripts.Find("UI.Scripts.PageViewModels.Character.Evolution.CharacterEvolutionConfirmViewModel"), "NOT_ENOUGH_EVOLUTION_MATERIAL_POPUP_ID"), null);
 
             var result = Prefab("CharacterEvolutionResultView", UNIT_EVOLUTION_RESULT_VIEW);
             var resultView = Get(result, UNIT_EVOLUTION_RESULT_VIEW);
@@ -316,7 +304,7 @@ namespace Start
                 return;
             }
             Wire(breakLimitView, "_animator");
-            UnitCategoryPlate(breakLimitView, "_categoryPlate");
+            UnitCategoryPlate(router, breakLimitView, "_categoryPlate");
             NodeHolds(breakLimitView, "_havePointPartsNode", "UI.Scripts.Parts.HavePointHeaderGoldView");
             var select = Get(breakLimit, "UI.Scripts.Page.Character.CharacterBreakLimitSelectView");
             NodeHolds(select, "_plusButtonCharacterNode", "UI.Scripts.Parts.PlusButtonView");
@@ -326,10 +314,6 @@ namespace Start
             NodeHolds(detail, "_characterThumbnailNode", "UI.Scripts.Parts.CommonUnitThumbnail");
             UnitMaterialPlaces(detail, "_enoughEvolutionItemAmountTextList", "_lackEvolutionItemAmountTextList", "_needEvolutionItemAmountTextList", "_slashTextList");
             Transition(router, "UI.Scripts.PageTransitions.Unit.CharacterBreakLimitTransition", breakLimit);
-            // Too few materials or too little gold, OK at PopupController/CommonPopup/Button1.
-            var detailModel = Scripts.Find("UI.Scripts.PageViewModels.Character.BreakLimit.BreakLimitCharacterDetailViewModel");
-            UnitCommonPopup(popups, UnitConst(detailModel, "NOT_ENOUGH_MATERIAL_POPUP"), null);
-            UnitCommonPopup(popups, UnitConst(detailModel, "NOT_ENOUGH_GOLD_POPUP"), null);
             // A high-grade material asks first.
             Transition(popups, "UI.Scripts.PageTransitions.Unit.GradeLockConfirmationCharacterBreakLimitTransition", UnitGradeLockConfirmation(1));
 
@@ -400,15 +384,6 @@ namespace Start
             return confirm;
         }
 
-        // A common popup of the given id, unless another area built it already.
-        private static void UnitCommonPopup(GameObject popups, int id, GameObject otherPrefab)
-        {
-            if (popups.transform.Find("CommonPopupTransition" + id) == null)
-            {
-                ShopCommonPopup(popups, id, otherPrefab);
-            }
-        }
-
         private static int UnitConst(object scriptOrType, string name)
         {
             var type = scriptOrType as Type ?? scriptOrType.GetType();
@@ -441,11 +416,10 @@ namespace Start
             return ((IDictionary)filterType.GetProperty(selection).GetValue(filter, null)).Keys;
         }
 
-        // A page's category plate; its sub-tutorial button sleeps until a page binds it (its Start reads what Bind gives).
-        private static void UnitCategoryPlate(Component page, string nodeField)
+        // A page's category plate: its home button goes home, its sub-tutorial button sleeps until a page binds it.
+        private static void UnitCategoryPlate(GameObject router, Component page, string nodeField)
         {
-            var plate = NodePart(page, nodeField, "UI.Scripts.Parts.Common.CategoryPlateView");
-            ((Component)Scripts.Get(plate, "_informationButtonView")).gameObject.SetActive(false);
+            SocialPlate(router, NodePart(page, nodeField, "UI.Scripts.Parts.Common.CategoryPlateView"));
         }
 
         // A list of unit thumbnails in an infinite scroll: the scroll's content holds the scroll and its

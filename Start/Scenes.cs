@@ -57,7 +57,6 @@ namespace Start
             var roots = BuildCommon();
             BuildTitlePages(roots.PageRouter);
             BuildTitlePopups(roots.PopupController);
-            BuildTutorialPopups(roots.PopupController);
             BuildDebugRoom();
             // The pages the home page leads to, each area in a file of its own (Scenes.<Area>.cs).
             BuildQuestPages(roots.PageRouter, roots.PopupController);
@@ -161,6 +160,7 @@ namespace Start
             Add(roots.PageRouter, "UI.Scripts.Route.PageRouter");
             var popups = Add(roots.PopupController, "UI.Scripts.Route.PopupController");
             BuildBattlePages(roots.PageRouter, roots.PopupController);
+            BuildCommonPopups(roots.PopupController);
             var filter = Add<Image>(Child(roots.PopupController, "Filter"));
             Set(popups, "_filter", filter);
             if (popups != null)

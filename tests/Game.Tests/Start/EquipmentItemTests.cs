@@ -31,7 +31,7 @@ namespace Game.Tests.Start
                 // More slots for gems.
                 "--press", "PageRouter/EquipmentListView/PlusButtonViewNode/Prefab(Clone)/PlusButton",
                 "--press", "PopupController/EquipFrameExtensionView/ExtendButton",
-                "--press", "PopupController/CommonPopup/Button1",
+                "--press", "PopupController/CommonPopup51/Button1",
                 // The list sorted by level.
                 "--press", "PageRouter/EquipmentListView/SortButton",
                 "--press", "PopupController/SortFilterEquipmentView/SortTypeMap/Level",
@@ -54,7 +54,7 @@ namespace Game.Tests.Start
                 "--press", SALE_LIST + "/EquipmentStatusCard(Clone) 0/EventTrigger",
                 "--press", "PageRouter/EquipmentSaleView/DeterminationButton",
                 "--press", "PageRouter/EquipmentSaleView/SellButton",
-                "--press", "PopupController/CommonPopup/Button1",
+                "--press", "PopupController/CommonPopup66/Button1",
                 "--frames", "300");
 
             ProgramRun.InOrder(output, "[start] page: EquipmentListTransition", "[start] popup: EquipFrameExtensionTransition",
@@ -134,7 +134,7 @@ namespace Game.Tests.Start
                 "--press", QUEST_PAGE + "/SlideListPartsNode/SlideListChapterCardPartsPrefab(Clone)/ContentGameObject/ChapterCardPrefab(Clone)/ChapterCardButton",
                 "--press", QUEST_PAGE + "/QuestSelectionGroupNode/SlideListPartsNode/SlideListPrefab(Clone)/ContentGameObject/MainQuestBattleCardPrefab(Clone)/Button",
                 "--press", "PopupController/ApShortageView/UseButtonList1",
-                "--press", "PopupController/CommonPopup/Button1",
+                "--press", "PopupController/CommonPopup31/Button1",
                 "--frames", "300");
 
             // The items held as the server holds them (the potion before its use), by id, the evolution

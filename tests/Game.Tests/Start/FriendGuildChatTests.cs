@@ -282,7 +282,7 @@ namespace Game.Tests.Start
                     "--press", "PopupController/GuildIconDetailView/StandardToggle",
                     "--press", "PopupController/GuildIconDetailView/SlideListNodeFactory/Prefab(Clone)/PartsNode/GuildIconImage(Clone)/InputActionEventTrigger",
                     "--press", "PopupController/GuildIconDetailView/DeterminationButton",
-                    "--press", "PopupController/CommonPopup164/Button2",
+                    "--press", "PopupController/CommonPopup164/Button1",
                     // The guild handed over to Bram.
                     "--press", "PopupController/GuildManagementView/MasterDelegationButton",
                     "--press", "PopupController/MasterDelegationView/SortOrderToggle",

@@ -2,7 +2,8 @@ using Xunit;
 
 namespace Game.Tests.Start
 {
-    // The presents and missions jobs as the program runs them, from the home page: the present box,
+    // The presents and missions jobs as the program runs them, from the home page (whose arena button,
+    // locked for a new player, tells its opening condition and closes again): the present box,
     // receive all, what was received and the new unit; the choice ticket left in the box, a unit chosen
     // with it (its name shown); then the missions and one achieved mission's reward.
     public class HomePresentsMissionsTests
@@ -15,8 +16,10 @@ namespace Game.Tests.Start
         public void APlayerReceivesThePresentsAndAMissionsRewardFromTheHomePage()
         {
             var output = ProgramRun.FromTheHomePage(
-                // Home: the announcements close, then the present box.
+                // Home: the announcements close, the locked arena button's popup closes, then the present box.
                 "--press", "PopupController/Information/CloseButton",
+                "--press", "PageRouter/MyPageView/BattleButtonLockData/Button(Clone)",
+                "--press", "PopupController/CommonPopup82/Button1",
                 "--press", "PageRouter/MyPageView/PresentButtonData/Button(Clone)",
                 "--press", "PopupController/PresentMainView/AllReceiveButton",
                 "--press", "PopupController/ReceiptListView/OkButton",
@@ -37,7 +40,7 @@ namespace Game.Tests.Start
 
             // On arrival, the operator's new gift is moved into the box before it is opened.
             ProgramRun.InOrder(output, "GET /mypage/open -> 200", "POST /distributions/receive -> 200",
-                "[start] popup: SubPresentMainTransition", "POST /presents/receive -> 200",
+                "[start] popup: CommonPopupTransition", "[start] popup: none", "[start] popup: SubPresentMainTransition", "POST /presents/receive -> 200",
                 "[start] popup: SubReceiptListTransition", "[start] popup: SubPageFirstAvailableCharaTransition",
                 // The ticket's choices are the server's; the unit chosen is given, its name shown.
                 "GET /selectable_tickets/", "[start] popup: SelectScreenTransition", "POST /selectable_tickets/",

@@ -30,15 +30,18 @@ namespace Game.Tests.Start
                 // Home: the announcements close, then the event button; the first visit gives a key.
                 "--press", "PopupController/Information/CloseButton",
                 "--press", "PageRouter/MyPageView/EventButtonNode/Prefab(Clone)/EventButton/Button",
-                "--press", "PopupController/CommonPopup/Button1",
-                // The limited quests, then the key used to open them.
+                "--press", "PopupController/CommonPopup2000/Button1",
+                // The limited quests: a locked one tells how to open it; then the key used to open them.
                 "--press", "PageRouter/LimitedQuestMainView/LimitedQuestButton/Button",
+                "--press", "PopupController/LimitedQuestSubpageView/LimitedQuestEasyCard/Prefab(Clone)/Card/Button",
+                "--press", "PopupController/CommonPopup2005/Button1",
                 "--press", "PopupController/LimitedQuestSubpageView/UnlockButton/Button",
                 "--press", "PopupController/LimitedQuestUnlockPopupView/YesButton/Button",
                 "--frames", "300");
 
             ProgramRun.InOrder(output, "POST /event/limited_quest/1/info -> 200", "[start] page: LimitedQuestMainTransition",
                 "[start] popup: CommonPopupTransition", "[start] popup: none", "[start] popup: LimitedQuestLimitedQuestTransition",
+                "[start] popup: CommonPopupTransition", "[start] popup: LimitedQuestLimitedQuestTransition",
                 "[start] popup: LimitedQuestOpenConfirmTransition", "PUT /event/limited_quest/1/open_quest -> 200",
                 // The confirmation closes back to the limited quests.
                 "[start] popup: LimitedQuestLimitedQuestTransition");

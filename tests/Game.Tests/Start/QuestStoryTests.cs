@@ -18,14 +18,14 @@ namespace Game.Tests.Start
                 "--press", "PopupController/IndexQuest/MainQuestButton",
                 "--press", "PageRouter/QuestMainView/SlideListPartsNode/SlideListChapterCardPartsPrefab(Clone)/ContentGameObject/ChapterCardPrefab(Clone)/ChapterCardButton",
                 "--press", MAIN_QUEST_STORY_CARD,
-                "--press", "PopupController/CommonPopup/Button2",
+                "--press", "PopupController/CommonPopup22/Button2",
                 // Home, where the scenario the reading made due plays, and the chapter opened anew, then read once more.
                 "--press", "PageRouter/QuestMainView/CategoryPlateNode/Prefab(Clone)/MypageButton",
                 "--press", "PageRouter/MyPageView/QuestButtonData/Button(Clone)",
                 "--press", "PopupController/IndexQuest/MainQuestButton",
                 "--press", "PageRouter/QuestMainView/SlideListPartsNode/SlideListChapterCardPartsPrefab(Clone)/ContentGameObject/ChapterCardPrefab(Clone)/ChapterCardButton",
                 "--press", MAIN_QUEST_STORY_CARD,
-                "--press", "PopupController/CommonPopup/Button2",
+                "--press", "PopupController/CommonPopup22/Button2",
                 "--press", "PageRouter/QuestMainView/CategoryPlateNode/Prefab(Clone)/MypageButton",
                 "--frames", "300");
 
@@ -51,14 +51,14 @@ namespace Game.Tests.Start
                 "--press", "PopupController/IndexQuest/MainQuestButton",
                 "--press", "PageRouter/QuestMainView/SlideListPartsNode/SlideListChapterCardPartsPrefab(Clone)/ContentGameObject/ChapterCardPrefab(Clone)/ChapterCardButton",
                 "--press", MAIN_QUEST_STORY_CARD,
-                "--press", "PopupController/CommonPopup/Button2",
+                "--press", "PopupController/CommonPopup22/Button2",
                 "--press", "PageRouter/QuestMainView/CategoryPlateNode/Prefab(Clone)/MypageButton",
                 // The story button: the main tab's second card (the first is the tutorial's), its scene.
                 "--press", "PageRouter/MyPageView/StoryReadingButtonData/Button(Clone)",
                 "--press", READING + "/MainEpisodeToggle",
                 "--press", READING + "/SlideMainEpisodeNodeFactory/Prefab(Clone)/EpisodeCardPartsNode/EpisodeCardNode(Clone)[1]/InputActionEventTrigger",
                 "--press", READING + "/MainSceneNodeFactory/Prefab(Clone)/SceneCardPartsNode/SceneCardNode(Clone)/InputActionEventTrigger",
-                "--press", "PopupController/CommonPopup/Button2",
+                "--press", "PopupController/CommonPopup304/Button2",
                 // The other tabs, and the characters sorted by name.
                 "--press", READING + "/CharacterEpisodeToggle",
                 "--press", READING + "/SortButton",
@@ -81,12 +81,12 @@ namespace Game.Tests.Start
             var output = ProgramRun.FromTheHomePage(
                 "--press", "PopupController/Information/CloseButton",
                 "--press", "PageRouter/MyPageView/EventButtonNode/Prefab(Clone)/EventButton/Button",
-                "--press", "PopupController/CommonPopup/Button1",
+                "--press", "PopupController/CommonPopup2000/Button1",
                 "--press", "PageRouter/LimitedQuestMainView/EventQuestButton/Button",
                 // The limited quests the gifted key can open are told of; the player stays.
-                "--press", "PopupController/CommonPopup/Button1",
+                "--press", "PopupController/CommonPopup2001/Button1",
                 "--press", CARDS + "/StoryCardViewPrefab(Clone)/Card/Button",
-                "--press", "PopupController/CommonPopup/Button2",
+                "--press", "PopupController/CommonPopup2002/Button2",
                 "--press", CARDS + "/QuestCardViewPrefab(Clone)/Card/Button",
                 "--press", "PopupController/SelectPartyView/GoForwardButon",
                 "--until-page", "PveNormalTransition");
@@ -106,7 +106,7 @@ namespace Game.Tests.Start
             var output = ProgramRun.FromTheHomePage(
                 "--press", "PopupController/Information/CloseButton",
                 "--press", "PageRouter/MyPageView/EventButtonNode/Prefab(Clone)/EventButton/Button",
-                "--press", "PopupController/CommonPopup/Button1",
+                "--press", "PopupController/CommonPopup2000/Button1",
                 "--press", "PageRouter/LimitedQuestMainView/LimitedQuestButton/Button",
                 "--press", "PopupController/LimitedQuestSubpageView/UnlockButton/Button",
                 "--press", "PopupController/LimitedQuestUnlockPopupView/YesButton/Button",
@@ -127,12 +127,12 @@ namespace Game.Tests.Start
             var output = ProgramRun.FromTheHomePage(
                 "--press", "PopupController/Information/CloseButton",
                 "--press", "PageRouter/MyPageView/EventButtonNode/Prefab(Clone)/EventButton/Button",
-                "--press", "PopupController/CommonPopup/Button1",
+                "--press", "PopupController/CommonPopup2000/Button1",
                 // The event's story read (its mission's goal), then back to the event's page.
                 "--press", "PageRouter/LimitedQuestMainView/EventQuestButton/Button",
-                "--press", "PopupController/CommonPopup/Button1",
+                "--press", "PopupController/CommonPopup2001/Button1",
                 "--press", "PageRouter/QuestPageView/QuestListView/SlideListPrefab(Clone)/ContentGameObject/StoryCardViewPrefab(Clone)/Card/Button",
-                "--press", "PopupController/CommonPopup/Button2",
+                "--press", "PopupController/CommonPopup2002/Button2",
                 "--press", "PageRouter/QuestPageView/CategoryPlateNode/Prefab(Clone)/MypageButton",
                 "--press", "PageRouter/MyPageView/EventButtonNode/Prefab(Clone)/EventButton/Button",
                 // The mission's reward (30 event coins), then a line of 20 coins bought, then once more.
@@ -144,7 +144,7 @@ namespace Game.Tests.Start
                 "--press", "PopupController/PurchaseConfirmationView/PurchaseButton",
                 "--press", "PopupController/LotteryTicketGetItemView",
                 "--press", LINE,
-                "--press", "PopupController/CommonPopup/Button1",
+                "--press", "PopupController/CommonPopup236/Button1",
                 "--frames", "100");
 
             ProgramRun.InOrder(output, "[Utage] scenario event_001_S1", "PUT /quest_episodes/myself/9000/progress -> 200",

@@ -22,7 +22,7 @@ namespace Game.Tests.Start
                 "--press", "PageRouter/ShopMainView/MainCurrencyButtonNode/Prefab(Clone)/MainCurrencyButton",
                 "--press", "PopupController/ShopMainCurrencyView/SlideListItem/Prefab(Clone)/PartsNode/ShopListView(Clone)/PurchaseButton",
                 "--press", "PopupController/PurchaseConfirmationView/PurchaseButton",
-                "--press", "PopupController/CommonPopup/Button1",
+                "--press", "PopupController/CommonPopup234/Button1",
                 // Back on the shop page, the paid currency's lines.
                 "--press", "PopupController/ShopMainCurrencyView/CloseButton",
                 "--press", "PageRouter/ShopMainView/MainCurrencyPurchaseButtonNode/Prefab(Clone)/MainCurrencyPurchaseButton",
@@ -30,7 +30,7 @@ namespace Game.Tests.Start
                 "--select", "PopupController/AgeVerificationView/YearsScrollRect", "31",
                 "--select", "PopupController/AgeVerificationView/MonthScrollRect", "4",
                 "--press", "PopupController/AgeVerificationView/RegistrationButton",
-                "--press", "PopupController/CommonPopup/Button1",
+                "--press", "PopupController/CommonPopup231/Button1",
                 // A paid line, twice: the first press finds the store still being set up for a player
                 // who signed up in this run; the second reaches the store, which refuses it.
                 "--press", PAID_LINE,

@@ -25,7 +25,7 @@ namespace Game.Tests.Start
                 "--press", "PopupController/LotteryTicketGetItemView",
                 "--press", "PopupController/PurchaseConfirmationView/CloseButton",
                 "--press", SUB_CURRENCY_LINE,
-                "--press", "PopupController/CommonPopup/Button1",
+                "--press", "PopupController/CommonPopup236/Button1",
                 "--press", "PopupController/ShopSubCurrencyView/CloseButton",
                 // The arena-coin shop, the same way.
                 "--press", "PageRouter/ShopMainView/ArenaCoinButtonNode/Prefab(Clone)/ArenaCoinButton",
@@ -34,7 +34,7 @@ namespace Game.Tests.Start
                 "--press", "PopupController/LotteryTicketGetItemView",
                 "--press", "PopupController/PurchaseConfirmationView/CloseButton",
                 "--press", ARENA_COIN_LINE,
-                "--press", "PopupController/CommonPopup/Button1",
+                "--press", "PopupController/CommonPopup236/Button1",
                 "--frames", "300");
 
             ProgramRun.InOrder(output, "GET /shop/show_cases/5 -> 200", "[start] popup: ShopSubCurrencyTransition",

@@ -22,7 +22,7 @@ namespace Game.Tests.Start
                 "--press", EXCHANGE + "/EtherExchangeNode0/Prefab(Clone)/NextButton",
                 "--press", EXCHANGE + "/ExchangeButton",
                 "--press", "PopupController/EtherExchangeConfirmView/ChangeButton",
-                "--press", "PopupController/CommonPopup/Button1",
+                "--press", "PopupController/CommonPopup241/Button1",
                 "--frames", "300");
 
             ProgramRun.InOrder(output, "GET /shop/ether/items -> 200", "GET /shop/ether/transfer_rates -> 200",

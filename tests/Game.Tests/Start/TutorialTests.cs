@@ -44,7 +44,7 @@ namespace Game.Tests.Start
                 Assert.Equal("battle_1", player.Tutorial);
 
                 // The next start: the title asks, the third button resumes at the first battle.
-                var input = new[] { "--press", "PageRouter/TitleAppView/Canvas", "--press", "PopupController/CommonPopup/Button3" }
+                var input = new[] { "--press", "PageRouter/TitleAppView/Canvas", "--press", "PopupController/CommonPopup9001/Button3" }
                     .Concat(ProgramRun.THROUGH_THE_TUTORIAL).Concat(ProgramRun.LOGIN_BONUS).Concat(new[] { "--until-page", "MypageTransition" });
                 var output = ProgramRun.FromTheTitleOn(device, server, input.ToArray());
 

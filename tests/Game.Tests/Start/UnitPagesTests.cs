@@ -30,7 +30,7 @@ namespace Game.Tests.Start
                     // then the top-grade Erwin.
                     "--press", PARTY_MEMBER + "1/Prefab(Clone)/EventTrigger",
                     "--press", SWAP_LIST + " 4/InputActionEventTrigger",
-                    "--press", "PopupController/CommonPopup/Button1",
+                    "--press", "PopupController/CommonPopup56/Button1",
                     "--press", SWAP_LIST + " 1/InputActionEventTrigger",
                     "--frames", "100");
 
@@ -60,7 +60,7 @@ namespace Game.Tests.Start
                     "--press", "PageRouter/CharacterSaleView/DeterminationButton",
                     "--press", "PageRouter/CharacterSaleView/SellButton",
                     "--press", "PopupController/CharacterGradeLockConfirmationOrganizationView/YesButton",
-                    "--press", "PopupController/CommonPopup/Button1",
+                    "--press", "PopupController/CommonPopup66/Button1",
                     "--frames", "100");
 
                 ProgramRun.InOrder(output, "[start] page: UnitSaleTransition", "[start] popup: GradeLockConfirmationUnitSaleTransition",
@@ -94,7 +94,7 @@ namespace Game.Tests.Start
                     // Then the list's plus button: ten more slots.
                     "--press", "PageRouter/CharacterListView/PlusButtonViewNode/Prefab(Clone)/PlusButton",
                     "--press", "PopupController/UnitFrameExpansionView/ExpendButton",
-                    "--press", "PopupController/CommonPopup/Button1",
+                    "--press", "PopupController/CommonPopup51/Button1",
                     "--frames", "100");
 
                 ProgramRun.InOrder(output, "[start] popup: CharacterDetailATransition", "[start] popup: SubPageCharacterDetailBattleVersionTransition",
@@ -121,7 +121,7 @@ namespace Game.Tests.Start
                     // The grade 3 Brina takes three stones, of the two held: the notice, and back.
                     "--press", EVOLUTION_LIST + " 0/InputActionEventTrigger",
                     "--press", "PageRouter/CharacterEvolutionView/DeterminationButton",
-                    "--press", "PopupController/CommonPopup/Button1",
+                    "--press", "PopupController/CommonPopup55/Button1",
                     "--press", "PageRouter/CharacterEvolutionView/CancelButton",
                     // The grade 1 Aster takes one.
                     "--press", EVOLUTION_LIST + " 1/InputActionEventTrigger",
@@ -183,7 +183,7 @@ namespace Game.Tests.Start
                     "--press", "PageRouter/CharacterPartyView/AutoCompositonButton",
                     "--press", "PopupController/AutoCompositionView/AutoCompositionStatusParameterView/StatusParameterTypeAttackToggle",
                     "--press", "PopupController/AutoCompositionView/DeterminationButton",
-                    "--press", "PopupController/CommonPopup/Button1",
+                    "--press", "PopupController/CommonPopup36/Button1",
                     "--frames", "100");
 
                 ProgramRun.InOrder(output, "[start] popup: AutomaticOrganizationTransition", "[start] popup: CommonPopupTransition",
