@@ -29,17 +29,21 @@ namespace Game.Tests.Start
         {
             using (var server = GameServerHost.StartNew())
             {
-                ProgramRun.FromTheHomePage(server,
+                var output = ProgramRun.FromTheHomePage(server,
                     // Home: the announcements close, then the event button; the first visit gives a key.
                     "--press", "PopupController/Information/CloseButton",
                     "--press", "PageRouter/MyPageView/EventButtonNode/Prefab(Clone)/EventButton/Button",
-                    "--press", "PopupController/CommonPopup/Button1",
-                    // The limited quests, then the key used to open them.
+                    "--press", "PopupController/CommonPopup2000/Button1",
+                    // The limited quests: a locked one tells how to open it; then the key used to open them.
                     "--press", "PageRouter/LimitedQuestMainView/LimitedQuestButton/Button",
+                    "--press", "PopupController/LimitedQuestSubpageView/LimitedQuestEasyCard/Prefab(Clone)/Card/Button",
+                    "--press", "PopupController/CommonPopup2005/Button1",
                     "--press", "PopupController/LimitedQuestSubpageView/UnlockButton/Button",
                     "--press", "PopupController/LimitedQuestUnlockPopupView/YesButton/Button",
                     "--frames", "300");
 
+                ProgramRun.InOrder(output, "[start] popup: LimitedQuestLimitedQuestTransition", "[start] popup: CommonPopupTransition",
+                    "[start] popup: LimitedQuestLimitedQuestTransition", "[start] popup: LimitedQuestOpenConfirmTransition");
                 // The gifted key is spent and the event's limited quests are open for a while.
                 var player = server.Store.Users.Single(u => u.Name == "Player");
                 Assert.False(player.Items.ContainsKey(5));

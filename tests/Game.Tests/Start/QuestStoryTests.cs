@@ -20,14 +20,14 @@ namespace Game.Tests.Start
                 "--press", "PopupController/IndexQuest/MainQuestButton",
                 "--press", "PageRouter/QuestMainView/SlideListPartsNode/SlideListChapterCardPartsPrefab(Clone)/ContentGameObject/ChapterCardPrefab(Clone)/ChapterCardButton",
                 "--press", MAIN_QUEST_STORY_CARD,
-                "--press", "PopupController/CommonPopup/Button2",
+                "--press", "PopupController/CommonPopup22/Button2",
                 // Home, where the scenario the reading made due plays, and the chapter opened anew, then read once more.
                 "--press", "PageRouter/QuestMainView/CategoryPlateNode/Prefab(Clone)/MypageButton",
                 "--press", "PageRouter/MyPageView/QuestButtonData/Button(Clone)",
                 "--press", "PopupController/IndexQuest/MainQuestButton",
                 "--press", "PageRouter/QuestMainView/SlideListPartsNode/SlideListChapterCardPartsPrefab(Clone)/ContentGameObject/ChapterCardPrefab(Clone)/ChapterCardButton",
                 "--press", MAIN_QUEST_STORY_CARD,
-                "--press", "PopupController/CommonPopup/Button2",
+                "--press", "PopupController/CommonPopup22/Button2",
                 "--press", "PageRouter/QuestMainView/CategoryPlateNode/Prefab(Clone)/MypageButton",
                 "--frames", "300");
 
@@ -51,24 +51,24 @@ namespace Game.Tests.Start
                 "--press", "PopupController/Information/CloseButton",
                 // The event's story read, then home.
                 "--press", "PageRouter/MyPageView/EventButtonNode/Prefab(Clone)/EventButton/Button",
-                "--press", "PopupController/CommonPopup/Button1",
+                "--press", "PopupController/CommonPopup2000/Button1",
                 "--press", "PageRouter/LimitedQuestMainView/EventQuestButton/Button",
-                "--press", "PopupController/CommonPopup/Button1",
+                "--press", "PopupController/CommonPopup2001/Button1",
                 "--press", "PageRouter/QuestPageView/QuestListView/SlideListPrefab(Clone)/ContentGameObject/StoryCardViewPrefab(Clone)/Card/Button",
-                "--press", "PopupController/CommonPopup/Button2",
+                "--press", "PopupController/CommonPopup2002/Button2",
                 "--press", "PageRouter/QuestPageView/CategoryPlateNode/Prefab(Clone)/MypageButton",
                 "--press", "PageRouter/MyPageView/QuestButtonData/Button(Clone)",
                 "--press", "PopupController/IndexQuest/MainQuestButton",
                 "--press", "PageRouter/QuestMainView/SlideListPartsNode/SlideListChapterCardPartsPrefab(Clone)/ContentGameObject/ChapterCardPrefab(Clone)/ChapterCardButton",
                 "--press", MAIN_QUEST_STORY_CARD,
-                "--press", "PopupController/CommonPopup/Button2",
+                "--press", "PopupController/CommonPopup22/Button2",
                 "--press", "PageRouter/QuestMainView/CategoryPlateNode/Prefab(Clone)/MypageButton",
                 // The story button: the main tab's second card (the first is the tutorial's), its scene.
                 "--press", "PageRouter/MyPageView/StoryReadingButtonData/Button(Clone)",
                 "--press", READING + "/MainEpisodeToggle",
                 "--press", READING + "/SlideMainEpisodeNodeFactory/Prefab(Clone)/EpisodeCardPartsNode/EpisodeCardNode(Clone)[1]/InputActionEventTrigger",
                 "--press", READING + "/MainSceneNodeFactory/Prefab(Clone)/SceneCardPartsNode/SceneCardNode(Clone)/InputActionEventTrigger",
-                "--press", "PopupController/CommonPopup/Button2",
+                "--press", "PopupController/CommonPopup304/Button2",
                 // The other tabs, and the characters sorted by name.
                 "--press", READING + "/CharacterEpisodeToggle",
                 "--press", READING + "/SortButton",
@@ -77,17 +77,17 @@ namespace Game.Tests.Start
                 // The first character's first episode read: its reward, then the next episode opened.
                 "--press", READING + "/SlideCharacterEpisodeNodeFactory/Prefab(Clone)/CommonThumbnailPartsNode/CommonUnitThumbnail(Clone)/InputActionEventTrigger",
                 "--press", READING + "/CharacterInfomationNodeFactory1/Prefab(Clone)/InputActionEventTrigger",
-                "--press", "PopupController/CommonPopup/Button2",
-                "--show", "PopupController/CommonPopup",
-                "--press", "PopupController/CommonPopup/Button1",
-                "--press", "PopupController/CommonPopup/Button1",
+                "--press", "PopupController/CommonPopup301/Button2",
+                "--show", "PopupController/CommonPopup303",
+                "--press", "PopupController/CommonPopup303/Button1",
+                "--press", "PopupController/CommonPopup308/Button1",
                 "--show", READING + "/HavePointHeaderMainCurrencyNodeFactory",
                 "--press", READING + "/SideEpisodeToggle",
                 // The event's story read again.
                 "--press", READING + "/EventEpisodeToggle",
                 "--press", READING + "/SlideEventEpisodeNodeFactory/Prefab(Clone)/EpisodeCardPartsNode/EventEpisodeCardNode(Clone)/InputActionEventTrigger",
                 "--press", READING + "/EventSceneNodeFactory/Prefab(Clone)/SceneCardPartsNode/LimitedQuestSceneCardNode(Clone)/InputActionEventTrigger",
-                "--press", "PopupController/CommonPopup/Button2",
+                "--press", "PopupController/CommonPopup305/Button2",
                 "--frames", "200");
 
             // The episode read is listed by the server and played again in the same player.
@@ -96,7 +96,7 @@ namespace Game.Tests.Start
                 "[start] popup: SortEpisodeReadingTransition", "[start] popup: none",
                 // Aster, first by name: her first episode gives its 5 gems (300 before) and opens the second.
                 "[Utage] scenario chara_101_S1", "POST /episode/character/1011/read -> 200",
-                "[show] PopupController/CommonPopup: ストーリー報酬としてGemを獲得しました。 | Gem | 5",
+                "[show] PopupController/CommonPopup303: ストーリー報酬としてGemを獲得しました。 | Gem | 5",
                 "[show] PageRouter/EpisodeReadingView/HavePointHeaderMainCurrencyNodeFactory: 305",
                 // The event's chapter is listed with the episode read (the page names its scenario by the chapter's id).
                 "[Utage] scenario event_001_S901");
@@ -109,12 +109,12 @@ namespace Game.Tests.Start
             var output = ProgramRun.FromTheHomePage(
                 "--press", "PopupController/Information/CloseButton",
                 "--press", "PageRouter/MyPageView/EventButtonNode/Prefab(Clone)/EventButton/Button",
-                "--press", "PopupController/CommonPopup/Button1",
+                "--press", "PopupController/CommonPopup2000/Button1",
                 "--press", "PageRouter/LimitedQuestMainView/EventQuestButton/Button",
                 // The limited quests the gifted key can open are told of; the player stays.
-                "--press", "PopupController/CommonPopup/Button1",
+                "--press", "PopupController/CommonPopup2001/Button1",
                 "--press", CARDS + "/StoryCardViewPrefab(Clone)/Card/Button",
-                "--press", "PopupController/CommonPopup/Button2",
+                "--press", "PopupController/CommonPopup2002/Button2",
                 "--press", CARDS + "/QuestCardViewPrefab(Clone)/Card/Button",
                 "--press", "PopupController/SelectPartyView/GoForwardButon",
                 "--until-page", "PveNormalTransition");
@@ -137,7 +137,7 @@ namespace Game.Tests.Start
             var output = ProgramRun.FromTheHomePage(server,
                 "--press", "PopupController/Information/CloseButton",
                 "--press", "PageRouter/MyPageView/EventButtonNode/Prefab(Clone)/EventButton/Button",
-                "--press", "PopupController/CommonPopup/Button1",
+                "--press", "PopupController/CommonPopup2000/Button1",
                 "--press", "PageRouter/LimitedQuestMainView/LimitedQuestButton/Button",
                 "--press", "PopupController/LimitedQuestSubpageView/UnlockButton/Button",
                 "--press", "PopupController/LimitedQuestUnlockPopupView/YesButton/Button",
@@ -159,12 +159,12 @@ namespace Game.Tests.Start
             var output = ProgramRun.FromTheHomePage(
                 "--press", "PopupController/Information/CloseButton",
                 "--press", "PageRouter/MyPageView/EventButtonNode/Prefab(Clone)/EventButton/Button",
-                "--press", "PopupController/CommonPopup/Button1",
+                "--press", "PopupController/CommonPopup2000/Button1",
                 // The event's story read (its mission's goal), then back to the event's page.
                 "--press", "PageRouter/LimitedQuestMainView/EventQuestButton/Button",
-                "--press", "PopupController/CommonPopup/Button1",
+                "--press", "PopupController/CommonPopup2001/Button1",
                 "--press", "PageRouter/QuestPageView/QuestListView/SlideListPrefab(Clone)/ContentGameObject/StoryCardViewPrefab(Clone)/Card/Button",
-                "--press", "PopupController/CommonPopup/Button2",
+                "--press", "PopupController/CommonPopup2002/Button2",
                 "--press", "PageRouter/QuestPageView/CategoryPlateNode/Prefab(Clone)/MypageButton",
                 "--press", "PageRouter/MyPageView/EventButtonNode/Prefab(Clone)/EventButton/Button",
                 // The mission's reward (30 event coins), then a line of 20 coins bought, then once more.
@@ -176,7 +176,7 @@ namespace Game.Tests.Start
                 "--press", "PopupController/PurchaseConfirmationView/PurchaseButton",
                 "--press", "PopupController/LotteryTicketGetItemView",
                 "--press", LINE,
-                "--press", "PopupController/CommonPopup/Button1",
+                "--press", "PopupController/CommonPopup236/Button1",
                 "--frames", "100");
 
             ProgramRun.InOrder(output, "[Utage] scenario event_001_S1", "PUT /quest_episodes/myself/9000/progress -> 200",

@@ -25,7 +25,7 @@ namespace Game.Tests.Start
                 "--press", "PopupController/LotteryTicketGetItemView",
                 "--press", "PopupController/PurchaseConfirmationView/CloseButton",
                 "--press", SUB_CURRENCY_LINE,
-                "--press", "PopupController/CommonPopup/Button1",
+                "--press", "PopupController/CommonPopup236/Button1",
                 // The choice ticket's line: what it offers, the first choice's detail.
                 "--press", "PopupController/ShopSubCurrencyView/SlideListSummonTicketNode/Prefab(Clone)/PartsNode/ShopListView(Clone)[1]/ItemNode/ItemThumbnail(Clone)/InputActionEventTrigger",
                 "--press", "PopupController/SelectScreenView/SildeList/Prefab(Clone)/SlideListEViewNode/SelectSubjectPrefab(Clone)/CharaThmbnailNode/Prefab(Clone)/InputActionEventTrigger",
@@ -40,7 +40,7 @@ namespace Game.Tests.Start
                 "--press", "PopupController/PurchaseConfirmationView/CloseButton",
                 "--show", "PopupController/ShopArenaCoinView/HaveCurrencyNumberText",
                 "--press", ARENA_COIN_LINE,
-                "--press", "PopupController/CommonPopup/Button1",
+                "--press", "PopupController/CommonPopup236/Button1",
                 "--frames", "300");
 
             ProgramRun.InOrder(output, "GET /shop/show_cases/5 -> 200", "[start] popup: ShopSubCurrencyTransition",

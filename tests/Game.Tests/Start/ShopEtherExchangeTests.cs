@@ -22,7 +22,7 @@ namespace Game.Tests.Start
                 "--press", EXCHANGE + "/EtherExchangeNode0/Prefab(Clone)/NextButton",
                 "--press", EXCHANGE + "/ExchangeButton",
                 "--press", "PopupController/EtherExchangeConfirmView/ChangeButton",
-                "--press", "PopupController/CommonPopup/Button1",
+                "--press", "PopupController/CommonPopup241/Button1",
                 // The medium ether again, from the list asked for anew.
                 "--press", "PopupController/ShopEtherExchangeListView/EtherListNode1/Prefab(Clone)/InputActionEventTrigger",
                 "--show", EXCHANGE,
