@@ -11,6 +11,19 @@ namespace Game.Tests.Start
 
         private const string MAIN_QUEST_STORY_CARD = "PageRouter/QuestMainView/QuestSelectionGroupNode/SlideListPartsNode/SlideListPrefab(Clone)/ContentGameObject/MainQuestStoryCardPrefab(Clone)/Button";
 
+        // Home: the event's page (its key given on the first visit), its story read, then home again.
+        private static readonly string[] EVENT_STORY_READ =
+        {
+            "--press", "PopupController/Information/CloseButton",
+            "--press", "PageRouter/MyPageView/EventButtonNode/Prefab(Clone)/EventButton/Button",
+            "--press", "PopupController/CommonPopup2000/Button1",
+            "--press", "PageRouter/LimitedQuestMainView/EventQuestButton/Button",
+            "--press", "PopupController/CommonPopup2001/Button1",
+            "--press", "PageRouter/QuestPageView/QuestListView/SlideListPrefab(Clone)/ContentGameObject/StoryCardViewPrefab(Clone)/Card/Button",
+            "--press", "PopupController/CommonPopup2002/Button2",
+            "--press", "PageRouter/QuestPageView/CategoryPlateNode/Prefab(Clone)/MypageButton",
+        };
+
         [Fact]
         public void APlayerReadsTheFirstChaptersEpisodeThenTheHomePagesScenarioThenTheEpisodeAgain()
         {
@@ -47,16 +60,8 @@ namespace Game.Tests.Start
         public void APlayerReadsTheFirstEpisodeAgainFromTheHomePagesStoryButton()
         {
             const string READING = "PageRouter/EpisodeReadingView";
-            var output = ProgramRun.FromTheHomePage(
-                "--press", "PopupController/Information/CloseButton",
-                // The event's story read, then home.
-                "--press", "PageRouter/MyPageView/EventButtonNode/Prefab(Clone)/EventButton/Button",
-                "--press", "PopupController/CommonPopup2000/Button1",
-                "--press", "PageRouter/LimitedQuestMainView/EventQuestButton/Button",
-                "--press", "PopupController/CommonPopup2001/Button1",
-                "--press", "PageRouter/QuestPageView/QuestListView/SlideListPrefab(Clone)/ContentGameObject/StoryCardViewPrefab(Clone)/Card/Button",
-                "--press", "PopupController/CommonPopup2002/Button2",
-                "--press", "PageRouter/QuestPageView/CategoryPlateNode/Prefab(Clone)/MypageButton",
+            var output = ProgramRun.FromTheHomePage(EVENT_STORY_READ.Concat(new[]
+            {
                 "--press", "PageRouter/MyPageView/QuestButtonData/Button(Clone)",
                 "--press", "PopupController/IndexQuest/MainQuestButton",
                 "--press", "PageRouter/QuestMainView/SlideListPartsNode/SlideListChapterCardPartsPrefab(Clone)/ContentGameObject/ChapterCardPrefab(Clone)/ChapterCardButton",
@@ -88,7 +93,8 @@ namespace Game.Tests.Start
                 "--press", READING + "/SlideEventEpisodeNodeFactory/Prefab(Clone)/EpisodeCardPartsNode/EventEpisodeCardNode(Clone)/InputActionEventTrigger",
                 "--press", READING + "/EventSceneNodeFactory/Prefab(Clone)/SceneCardPartsNode/LimitedQuestSceneCardNode(Clone)/InputActionEventTrigger",
                 "--press", "PopupController/CommonPopup305/Button2",
-                "--frames", "200");
+                "--frames", "200",
+            }).ToArray());
 
             // The episode read is listed by the server and played again in the same player.
             ProgramRun.InOrder(output, "[Utage] scenario Cpt0001_S1", "PUT /quest_episodes/myself/1000/progress -> 200",
@@ -156,16 +162,9 @@ namespace Game.Tests.Start
         {
             const string SHOP_MISSION = "PopupController/LimitedQuestShopMissionView";
             const string LINE = SHOP_MISSION + "/ShopTab/SlideListShopPartsNode/Prefab(Clone)/PartsNode/ShopListView(Clone)/PurchaseButton";
-            var output = ProgramRun.FromTheHomePage(
-                "--press", "PopupController/Information/CloseButton",
-                "--press", "PageRouter/MyPageView/EventButtonNode/Prefab(Clone)/EventButton/Button",
-                "--press", "PopupController/CommonPopup2000/Button1",
-                // The event's story read (its mission's goal), then back to the event's page.
-                "--press", "PageRouter/LimitedQuestMainView/EventQuestButton/Button",
-                "--press", "PopupController/CommonPopup2001/Button1",
-                "--press", "PageRouter/QuestPageView/QuestListView/SlideListPrefab(Clone)/ContentGameObject/StoryCardViewPrefab(Clone)/Card/Button",
-                "--press", "PopupController/CommonPopup2002/Button2",
-                "--press", "PageRouter/QuestPageView/CategoryPlateNode/Prefab(Clone)/MypageButton",
+            var output = ProgramRun.FromTheHomePage(EVENT_STORY_READ.Concat(new[]
+            {
+                // The event's story read (its mission's goal), then the event's page again.
                 "--press", "PageRouter/MyPageView/EventButtonNode/Prefab(Clone)/EventButton/Button",
                 // The mission's reward (30 event coins), then a line of 20 coins bought, then once more.
                 "--press", "PageRouter/LimitedQuestMainView/MissionButtonNode/Prefab(Clone)/Button",
@@ -177,7 +176,8 @@ namespace Game.Tests.Start
                 "--press", "PopupController/LotteryTicketGetItemView",
                 "--press", LINE,
                 "--press", "PopupController/CommonPopup236/Button1",
-                "--frames", "100");
+                "--frames", "100",
+            }).ToArray());
 
             ProgramRun.InOrder(output, "[Utage] scenario event_001_S1", "PUT /quest_episodes/myself/9000/progress -> 200",
                 "[start] popup: LimitedQuestShopMissionTransition", "POST /missions/event/limited_quest/1/receive -> 200",
