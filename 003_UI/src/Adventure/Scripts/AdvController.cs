@@ -212,9 +212,15 @@ namespace Adventure.Scripts
 		{
 			var downloaded = false;
 			// Yielding the subscription object only waits one frame. The while loop below does the
-			// real waiting. Only an emitted value ends that wait, so an error or a completion
-			// without a value leaves the coroutine waiting.
+			// real waiting. An emitted value, an error or a completion ends that wait.
 			yield return AssetBundleSplitDownloader.DownloadADV(needAssetBundleNames).Subscribe(unit =>
+			{
+				downloaded = true;
+			}, error =>
+			{
+				Debug.LogException(error);
+				downloaded = true;
+			}, () =>
 			{
 				downloaded = true;
 			});
