@@ -155,7 +155,7 @@ public class DebugAnimationChecker
 		var t = new List<string>() { "damage_voice" };
 		flag = NodeCheckCore(InstanceRoot, "Damage", t);
 		Assert(flag,ERROR_MESSAGE_DAMAGE_NODE);
-		t = new List<string>(){"damage_voice"};
+		t = new List<string>(){"effect_pos_head","effect_pos_bottom","effect_pos_top","effect_pos_center","move_stopper"};
 	    flag = NodeCheckCore(InstanceRoot, "Wait", t);
 	    Assert(flag,ERROR_MESSAGE_WAIT_NODE);
 		flag = NodeCheckCore(InstanceRoot, "Debuff", t);
