@@ -137,6 +137,7 @@ namespace Assets.BattleStage.Scripts.Utils
 		public static string GetUnitLabel(UnitID unit)
 		{
 			// Returns null for a unit that is not in the map.
+			_instance.PrepareIDDictionaries();
 			return _instance.SafeGet(_instance._mapUnitIndex, unit);
 		}
 
