@@ -52,9 +52,13 @@ namespace BattleStage.Scripts.Avatar
         void Play(VoiceType voiceType, int index)
         {
             // 対象のVoiceTypeの中身からランダムでSEを決める
-            var voices = _voices[voiceType];
+            List<AudioClip[]> voices;
+            if (!_voices.TryGetValue(voiceType, out voices))
+            {
+                return;
+            }
             // Random.Range with int bounds excludes the upper bound, so any group is eligible. A
-            // type with no entries throws KeyNotFoundException on the lookup above.
+            // type with no entries is skipped by the lookup above.
             var clips = voices[Random.Range(0, voices.Count)];
             
             // Index counts from zero but the log reports it from one, so index 2 on a two-clip
