@@ -27,9 +27,9 @@ namespace BattleStage.Scripts.Components.Camera.Effect {
                 }
 
                 // Lerping from the current Power toward the goal with a growing t gives an eased
-                // curve that reaches the goal exactly at time == frameCount. frameCount 0 divides
-                // 0 by 0, which gives NaN on the first step.
-                Power = Mathf.Lerp(Power, power, (float)time / frameCount);
+                // curve that reaches the goal exactly at time == frameCount. frameCount 0 jumps
+                // straight to the goal on the first step.
+                Power = Mathf.Lerp(Power, power, frameCount > 0 ? (float)time / frameCount : 1f);
                 _effectMaterial.SetFloat("_Power", Power);
                 yield return null;
                 ++time;

@@ -98,7 +98,7 @@ namespace BattleStage.Scripts.Components.Camera.Effect {
 
                 // The opacity ramp follows the same eased lerp as the chroma effect and also
                 // resets to 0 on cancel.
-                Opacity = Mathf.Lerp(Opacity, opacity, (float)time / frameCount);
+                Opacity = Mathf.Lerp(Opacity, opacity, frameCount > 0 ? (float)time / frameCount : 1f);
                 _effectMaterial.SetFloat("_Opacity", Opacity);
                 yield return null;
                 ++time;

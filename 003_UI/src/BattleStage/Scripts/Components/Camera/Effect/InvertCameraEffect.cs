@@ -26,7 +26,7 @@ namespace BattleStage.Scripts.Components.Camera.Effect {
 
                 // Amount approaches blendValue on the eased lerp curve and reaches it exactly on
                 // the final frame. Cancelling resets it to 0.
-                Amount = Mathf.Lerp(Amount, blendValue, (float)time / frameCount);
+                Amount = Mathf.Lerp(Amount, blendValue, frameCount > 0 ? (float)time / frameCount : 1f);
                 _effectMaterial.SetFloat("_Amount", Amount);
                 yield return null;
                 ++time;
