@@ -82,7 +82,7 @@ namespace BattleStage.Scripts.Controller
             _avatarVanishConditions = new Dictionary<AvatarActionTargetType, Func<BattleUnit, bool>>();
             _avatarVanishConditions.Add(AvatarActionTargetType.All, unit => true);
             _avatarVanishConditions.Add(AvatarActionTargetType.Operator,
-                unit => unit.BattleActionTargetType != BattleActionTargetType.Operator);
+                unit => unit.BattleActionTargetType == BattleActionTargetType.Operator);
             _avatarVanishConditions.Add(AvatarActionTargetType.OperatorAndTarget,
                 unit => unit.BattleActionTargetType != BattleActionTargetType.None);
 
@@ -103,7 +103,7 @@ namespace BattleStage.Scripts.Controller
             _colorFilterConditions.Add(AvatarActionTargetType.Operator,
                 (actor, unit) => unit.BattleActionTargetType == BattleActionTargetType.Operator);
             _colorFilterConditions.Add(AvatarActionTargetType.OperatorAndTarget,
-                (actor, unit) => unit.BattleActionTargetType == BattleActionTargetType.Target);
+                (actor, unit) => unit.BattleActionTargetType != BattleActionTargetType.None);
             _colorFilterConditions.Add(AvatarActionTargetType.PlayerParty,
                 (actor, unit) => actor.MyPartyController.IsMember(unit));
             _colorFilterConditions.Add(AvatarActionTargetType.EnemyParty,
