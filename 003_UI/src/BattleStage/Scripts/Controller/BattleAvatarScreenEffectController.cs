@@ -43,6 +43,7 @@ namespace BattleStage.Scripts.Controller
                 {
                     var parentObject = GameObject.Find(DRAWER_PARENT_NODE_NAME);
                     var animationNode = parentObject.transform.Find(DRAWER_NODE_NAME);
+                    if (animationNode == null) return null;
                     _backGroundDrawer = animationNode.gameObject.GetComponent<BackGroundDrawer>();
                 }
 
