@@ -63,8 +63,6 @@ namespace BattleStage.Scripts.Controller
 
         public void FadeUp()
         {
-            if (_faderForEventKey.Value.Value < VOLUME_DEFAULT) return;
-
             _faderForSubPage.Fade(VOLUME_DEFAULT, true, (t, fromVolume) =>
             {
                 return Mathf.Lerp(fromVolume, VOLUME_DEFAULT, t);
