@@ -67,8 +67,8 @@ namespace BattleStage.Scripts.Controller
                 yield return null;
             }
 
-            // The movie stops once the fade finishes.
-            _videoPlayer.Stop();
+            // The movie keeps looping at the target opacity once the fade finishes.
+            _videoPlayer.targetCameraAlpha = opacity;
         }
     }
 }
