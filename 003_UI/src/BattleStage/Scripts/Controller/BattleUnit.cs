@@ -202,7 +202,10 @@ namespace BattleStage.Scripts.Controller
 
 		void OnDestroy()
 		{
-			_repository.Remove(_unitID);
+			if (_repository.TryGetValue(_unitID, out var current) && ReferenceEquals(current, this))
+			{
+				_repository.Remove(_unitID);
+			}
 		}
 
 		private ReactiveProperty<bool> _exist;
