@@ -448,7 +448,7 @@ namespace BattleStage.Scripts.Debug
 
             var actionData = new AnimationActionData(false);
             IEnumerable<CharacterUnit> targetCharas =
-                _targetCount == 1
+                _targetCount == 1 && battleTargetUnit != null
                     ? new List<CharacterUnit> { battleTargetUnit.Character }
                     : targetUnits.Select(x => x.Character);
             SetSkillTarget(targetCharas);
@@ -561,9 +561,11 @@ namespace BattleStage.Scripts.Debug
             // GetSkillSlotToArray order.
             _selectSkill = actionUnit.Character.CharacterSkills.GetSkillSlotToArray()[(int)skillIndex].Skill;
             List<SkillEffectResultData> skillResults = new List<SkillEffectResultData>();
-            // With one target the given object must carry a BattleUnit. Otherwise the null target
-            // fails later in MakeAllSkillEffect.
-            var targets = _targetCount == 1
+            // A field position carries no BattleUnit. Its effects are built once in
+            // AllTargetRequestData, so no per-target results are made here.
+            var targets = unit.GetComponent<BattleUnit>() == null
+                ? new List<BattleUnit>()
+                : _targetCount == 1
                 ? new List<BattleUnit> { unit.GetComponent<BattleUnit>() }
                 : TargetableUnits;
             foreach (var target in targets)
