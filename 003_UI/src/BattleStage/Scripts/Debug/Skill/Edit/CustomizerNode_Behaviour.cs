@@ -76,7 +76,9 @@ namespace BattleStage.Scripts.Debug.Skill.Edit
                 return;
             }
 
-            behavior._situationFilters.Foreach(UpdateSituationFilter);
+            behavior._situationFilters
+                .Where(x => x != null)
+                .Foreach(UpdateSituationFilter);
         }
 
         private void UpdateSituationFilter(PrototypeSituationFilter filter)
