@@ -17,7 +17,7 @@ namespace BattleStage.Scripts.Debug.Skill.EffectSet.DuplicateCondition
 		/// <summary>
 		/// On keeps the effect already applied; Off always lets the new one overwrite it.
 		/// </summary>
-		[Show, Comment("常に先行維持ならOn/常に上書きならOff")]
+		[Show, Serialize, Comment("常に先行維持ならOn/常に上書きならOff")]
 		bool _keepPrevious = false;
 
 		[Show, Serialize]
