@@ -10,9 +10,14 @@ namespace BattleStage.Scripts.Debug.Skill
     public class SkillCategoryTagRepository : BetterScriptableObject
     {
         /// <summary>
-        /// Never assigned here, so Instance returns null until something else sets this field.
+        /// Assigned when the asset is enabled, so Instance returns null until the asset is loaded.
         /// </summary>
         private static SkillCategoryTagRepository _repository = null;
+
+        private void OnEnable()
+        {
+            _repository = this;
+        }
 
         /// <summary>
         /// Keys are tag names and values are descriptions; keys stay sorted.
