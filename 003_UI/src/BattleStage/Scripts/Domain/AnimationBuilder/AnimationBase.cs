@@ -593,7 +593,7 @@ namespace BattleStage.Scripts.Domain.AnimationBuilder
                 {
                     var observables = new List<IObservable<Unit>>();
 
-                    var allRequestDataMap = RequestData.SkillData.SkillResultDataList.Where(x => x.ValuesMap.Count > 0);
+                    var allRequestDataMap = RequestData.SkillData.SkillResultDataList.Where(x => x.ValuesMap != null && x.ValuesMap.Count > 0);
                     if (all == false)
                         allRequestDataMap = allRequestDataMap.Where(v => v.IsPersistentState).Where(
                             v =>
