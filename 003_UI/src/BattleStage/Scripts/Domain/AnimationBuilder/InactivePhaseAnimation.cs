@@ -28,6 +28,7 @@ namespace BattleStage.Scripts.Domain.AnimationBuilder
                 GetResetLayerForAllAvatarsAnimation(),
                 GetApplySnapshotTask(AttackAnimationTiming.AfterAction),
                 GetExtraStatusAnimations(AttackAnimationTiming.AfterAction),
+                GetApplySnapshotTask(AttackAnimationTiming.BeforeEndTurn),
                 GetExtraStatusAnimations(AttackAnimationTiming.BeforeEndTurn),
                 Create<DieMotion, System.Func<AttackAnimationTiming, bool>>(x => true),
                 Create<RemoveStateEffects, System.Func<AttackAnimationTiming, bool>>(x => true),
