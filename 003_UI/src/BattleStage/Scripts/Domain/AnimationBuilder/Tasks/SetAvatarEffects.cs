@@ -21,6 +21,7 @@ namespace BattleStage.Scripts.Domain.AnimationBuilder.Tasks
 
         private BattleUnit OperatorUnit => RequestData.EffectTarget.OperatorUnit;
         private AnimationRequestData RequestData;
+        private bool AllAttackEffectAdded;
 
         /// <summary>
         /// The request is kept in a field because the helper methods read it during subscription.
@@ -34,6 +35,7 @@ namespace BattleStage.Scripts.Domain.AnimationBuilder.Tasks
                 {
                    // Every result's targets get the operator's attack and receive view effects
                    // first. All-target skills also add one effect to the operator.
+                   AllAttackEffectAdded = false;
                    RequestData.SkillData.SkillResultDataList.ForEach(SetEffectTargetList);
                     // The operator is marked before the targets so that an operator who is also a
                     // target keeps the Operator type.
@@ -78,6 +80,10 @@ namespace BattleStage.Scripts.Domain.AnimationBuilder.Tasks
             if (!resultData.OperatorUnit.Avater.BattleUnitAttackEffect.IsAllEffect(RequestData.SkillData.SlotIndex))
                 return;
 
+            if (AllAttackEffectAdded)
+                return;
+
+            AllAttackEffectAdded = true;
             SetAllAtackEffect();
         }
 
