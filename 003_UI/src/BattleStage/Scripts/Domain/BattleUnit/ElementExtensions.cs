@@ -80,10 +80,11 @@ namespace BattleStage.Scripts.Domain.BattleUnit
         public static DamageAdvantageType GetAdvantageTypeAgainst(this Element skillElement, Element targetElement)
         {
             // スキルが対象者より相対性なら Advantageous
-            if (_advantageMap[skillElement] == targetElement) { return DamageAdvantageType.Advantageous; }
+            Element inferior;
+            if (_advantageMap.TryGetValue(skillElement, out inferior) && inferior == targetElement) { return DamageAdvantageType.Advantageous; }
 
             // スキルが対象者より非相対性なら Disadvantagions
-            if (_advantageMap[targetElement] == skillElement) { return DamageAdvantageType.Disadvantagions; }
+            if (skillElement != Element.None && _advantageMap.TryGetValue(targetElement, out inferior) && inferior == skillElement) { return DamageAdvantageType.Disadvantagions; }
 
             return DamageAdvantageType.Normal;
         }
