@@ -257,9 +257,8 @@ namespace BattleStage.Scripts.Domain.Models.Core
 					_counterAttack = ActiveSkillSituation.SkippedByOracleAssist;
 				}
 
-				// This tests Skipped rather than Unsettled, so only a slot that is already skipped
-				// is replaced.
-				if (AdditionalAttackSkipped)
+				// Only a slot that is still unsettled is marked as skipped.
+				if (AdditionalAttackUnsettled)
 				{
 					_additionalAttack = ActiveSkillSituation.SkippedByOracleAssist;
 				}
@@ -322,7 +321,7 @@ namespace BattleStage.Scripts.Domain.Models.Core
 				_counterAttack = ActiveSkillSituation.SkippedByLottery;
 			}
 
-			if (AdditionalAttackSkipped)
+			if (AdditionalAttackUnsettled)
 			{
 				_additionalAttack = ActiveSkillSituation.SkippedByLottery;
 			}
