@@ -44,13 +44,13 @@ namespace BattleStage.Scripts.Domain.Models.Selector
 
         /// <summary>
         /// Keeps a unit when any one of its persistent effects carries any one of the configured
-        /// tags. With no tags configured, or with null input, this returns null rather than an
-        /// empty sequence, so later filters receive null.
+        /// tags. With no tags configured, or with null input, this returns an empty sequence,
+        /// so later filters receive no targets.
         /// </summary>
         public IEnumerable<CharacterUnit> Filter(IEnumerable<CharacterUnit> input)
         {
-            if (_categories.IsEmpty) return null;
-            if (input == null) return null;
+            if (_categories.IsEmpty) return Enumerable.Empty<CharacterUnit>();
+            if (input == null) return Enumerable.Empty<CharacterUnit>();
             IEnumerable<CharacterUnit> matched =
                 input.Where(x => x.Status.PersistentStateCollection.GetEffectList().Any(
                                      state =>
