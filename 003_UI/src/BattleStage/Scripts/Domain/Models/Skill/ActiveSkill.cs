@@ -89,7 +89,7 @@ namespace BattleStage.Scripts.Domain.Models.Skill
                     // Clamped at zero so a recast that had already elapsed when frozen stays
                     // ready.
                     int remainRecastTurn = UnityEngine.Mathf.Max(0, this._nextAvailableTurn - this._recastTurnFreezedAt);
-                    _nextAvailableTurn = TurnSituation.Current.Turn + remainRecastTurn;
+                    if (RecastTurnIsFreezed) _nextAvailableTurn = TurnSituation.Current.Turn + remainRecastTurn;
                     _recastTurnFreezedAt = NOT_FREEZED_TURN;
                 }
             }
