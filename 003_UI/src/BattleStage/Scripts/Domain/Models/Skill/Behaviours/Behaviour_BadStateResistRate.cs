@@ -67,7 +67,10 @@ namespace BattleStage.Scripts.Domain.Models.Skill.Behaviours
             var disposable = ProcessForUnit(processData, targetUnit, state);
             // Only a state-backed trigger can store the handle for later disposal.
             if (state != null)
+            {
+                state.GetValue<IDisposable>(ID)?.Dispose();
                 state.SetValue(ID, disposable);
+            }
         }
 
         public void OnBeforeStateEnd(ISkillBehaviour behaviour, CharacterUnit target, IPersistentState state, StateEndReason reason,
