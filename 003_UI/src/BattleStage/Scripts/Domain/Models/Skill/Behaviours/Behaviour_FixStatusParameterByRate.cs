@@ -81,8 +81,9 @@ namespace BattleStage.Scripts.Domain.Models.Skill.Behaviours
 		void ProcessForUnitTemporal (ISkillBehaviour behaviour, CharacterUnit target) {
 			var param = _parameterPicker(target);
 			var initial = param.Value;
-			// The variation is added on top of the current value, so rate 0.5 on 100 gives 150.
-			var variationValue = initial * _rate;
+			// The variation is added on top of the current value, so it is the difference that
+			// brings the value to current times rate: rate 0.5 on 100 gives 50.
+			var variationValue = initial * _rate - initial;
 
 			param.AddTemporalVariation (behaviour, variationValue);
 		}
