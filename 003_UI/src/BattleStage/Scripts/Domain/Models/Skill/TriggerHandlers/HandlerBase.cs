@@ -37,12 +37,15 @@ namespace BattleStage.Scripts.Domain.Models.Skill.TriggerHandlers
 
         /// <summary>
         /// Static and keyed by event type, so it is shared by every handler; ClearHandlers empties
-        /// it but leaves the dispatchers subscribed.
+        /// it and unsubscribes the dispatchers.
         /// </summary>
         static readonly Dictionary<Type, HandlerList> _handlerStore = new Dictionary<Type, HandlerList>();
 
+        static readonly CompositeDisposable _dispatchers = new CompositeDisposable();
+
         public static void ClearHandlers()
         {
+            _dispatchers.Clear();
             _handlerStore.Clear();
         }
 
@@ -55,7 +58,7 @@ namespace BattleStage.Scripts.Domain.Models.Skill.TriggerHandlers
                 _handlerStore.Add(typeof(T), handlerList);
 
                 // Create a handler dispatcher
-                EventCenter.Observable<T>().Subscribe(InvokeHandlers);
+                _dispatchers.Add(EventCenter.Observable<T>().Subscribe(InvokeHandlers));
             }
 
             return handlerList;
@@ -158,10 +161,12 @@ namespace BattleStage.Scripts.Domain.Models.Skill.TriggerHandlers
         {
             if (IsDisposed) { return; }
 
-            // Dispose throws if no event was observed or the store was cleared first, because the
-            // key lookup finds nothing.
-            var list = _handlerStore[_observingEventType];
-            list.Remove(_subject);
+            // If no event was observed or the store was cleared first, there is no list to remove from.
+            HandlerList list;
+            if (_observingEventType != null && _handlerStore.TryGetValue(_observingEventType, out list))
+            {
+                list.Remove(_subject);
+            }
             _disposable.Dispose();
         }
     }
