@@ -108,7 +108,7 @@ namespace BattleStage.Scripts.Domain.Models.Status
 
                 // States tied to the owner stop acting once the owner no longer exists, even
                 // before expiry.
-                if (EffectSet.PersistentState.SyncToOwnerExistence && !OriginUnit.Exists)
+                if (EffectSet.PersistentState.SyncToOwnerExistence && OriginUnit?.Exists != true)
                 {
                     return false;
                 }
