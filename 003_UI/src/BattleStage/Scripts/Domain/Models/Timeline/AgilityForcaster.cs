@@ -174,7 +174,7 @@ namespace BattleStage.Scripts.Domain.Models.Timeline
                     // 変更が合った場合には、前回のターン予告を引き継ぐ。
                     // このときのターンはシフトしていない
                     var previousForcast = currentTurn - 1;
-                    _forcastList.Add(previousForcast, new UniRx.Tuple<int, float>(previousForcast, entry.Item2));
+                    _forcastList[previousForcast] = new UniRx.Tuple<int, float>(previousForcast, entry.Item2);
                     break;
                 }
 
