@@ -46,8 +46,8 @@ namespace BattleStage.Scripts.Domain.Models.Timeline
             _actOrderVar_RandomMultiplierTerm = param.GetRandomRangeOfActOrderVariableIncrement();
             _actOrderVar_AgilityMulitplier = param.GetAgilityMultiplierOfActOrderVariableIncrement();
 
-            // Half the agility multiplier is used as the average random term for forecasts.
-            _actOrderVar_AveRandomRangeTerm = _actOrderVar_AgilityMulitplier * 0.5f;
+            // Half the random range is used as the average random term for forecasts.
+            _actOrderVar_AveRandomRangeTerm = _actOrderVar_RandomMultiplierTerm * 0.5f;
         }
 
         internal static float CalcForcastTicks(float agility, float numerator)
