@@ -427,9 +427,11 @@ namespace BattleStage.Scripts.Domain.Models.Timeline
             // 通常だと → 現状ターン消費Tがあるので+1ターンで取得
             var newItem =  lane.NextItemToReserve(TurnForNextReserveItem);
             // The deployed unit's first item is placed by ordering among the reservations. Its
-            // second item becomes its candidate.
+            // second item becomes its candidate unless the unit already holds one.
             InsertWithProperOrder(newItem,TimelineEventType.InWaveDeploy);
-            var nextItem = lane.NextItemToReserve(TurnForNextReserveItem);
+            var nextItem = _nextCanditates.Any(x => x.UnitID == unit.UnitID)
+                ? null
+                : lane.NextItemToReserve(TurnForNextReserveItem);
             if (nextItem != null)
             {
                 _nextCanditates.Add(nextItem);
