@@ -317,9 +317,10 @@ namespace BattleStage.Scripts.Effect
             if (effect == null) return;
             if (target == null) return;
             effect.transform.position = target.transform.position;
-            // Looking at its own position leaves only the up vector in play. Taking that from the
-            // camera's rotation keeps sprites upright relative to the camera.
-            effect.transform.LookAt(effect.transform.position, _battleCameraObject.transform.rotation * Vector3.up);
+            // Looking along the camera's forward direction, with the camera's up vector, keeps
+            // sprites facing the camera and upright relative to it.
+            effect.transform.LookAt(effect.transform.position + _battleCameraObject.transform.rotation * Vector3.forward,
+                _battleCameraObject.transform.rotation * Vector3.up);
         }
 
         /// <summary>
