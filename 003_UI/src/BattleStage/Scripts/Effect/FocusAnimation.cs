@@ -38,8 +38,8 @@ namespace BattleStage.Scripts.Effect {
         public static bool IsInstanciated => _focusAnimation != null;
 
         /// <summary>
-        /// OnLoadedResources only fires after both animations load; if one fails it never fires,
-        /// since only an error is logged.
+        /// OnLoadedResources fires once both loads finish; if one fails, an error is logged and it
+        /// still fires, leaving the animations not loaded.
         /// </summary>
         public IObservable<Unit> OnLoadedResources => _onLoadedResources.AsUnitObservable();
 
@@ -74,7 +74,11 @@ namespace BattleStage.Scripts.Effect {
 
                     observer.OnNext(Unit.Default);
                     observer.OnCompleted();
-                }, ex => { Debug.LogError("Load Error Forcus Animation"); });
+                }, ex => {
+                    Debug.LogError("Load Error Forcus Animation");
+                    observer.OnNext(Unit.Default);
+                    observer.OnCompleted();
+                });
                 return Disposable.Empty;
             });
 
@@ -89,7 +93,11 @@ namespace BattleStage.Scripts.Effect {
 
                     observer.OnNext(Unit.Default);
                     observer.OnCompleted();
-                }, ex => { Debug.LogError("Load Error Forcus Animation"); });
+                }, ex => {
+                    Debug.LogError("Load Error Forcus Animation");
+                    observer.OnNext(Unit.Default);
+                    observer.OnCompleted();
+                });
                 return Disposable.Empty;
             });
             return Observable.WhenAll(one, two);
