@@ -28,7 +28,7 @@ namespace BattleStage.Scripts.JsonParser
 
             var skillSelectionPriority =
                 node["priority"].ValueAsEnum<SkillSelectionPriority>(SkillSelectionPriority.Normal);
-            var weight = node["weight"].AsFloat(1.0f);
+            var weight = JSONNodeExtensions.AsFloat(node["weight"], 1.0f);
 
             var skillEvaluator =
                 new SkillEvaluator(skillSelectionPriority, weight, situationTester, advancedEvaluators);
