@@ -51,7 +51,9 @@ namespace BattleStage.Scripts.Sound
 
             if (isMaster)
             {
-                SoundPlayer.Instance.PlayBattleNoticeVoice(_voiceSetting.GetVoiceRandom(voicetype)[0]);
+                var burstSounds = _voiceSetting.GetVoiceRandom(voicetype);
+                if (burstSounds != null && burstSounds.Length > 0)
+                    SoundPlayer.Instance.PlayBattleNoticeVoice(burstSounds[0]);
                 return;
             }
 
