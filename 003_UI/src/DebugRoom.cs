@@ -108,7 +108,7 @@ public class DebugRoom : MonoBehaviour
 
     private IObservable<Unit> UpdateTutorialProgress(string progress)
     {
-        // Loading overlay stays up until Persist emits; on error EndLoading is never reached.
+        // Loading overlay stays up until Persist emits or fails; errors are logged and swallowed.
         var loadObject = LoadingShortTransition.StartLoading(true);
         // The model is built with an empty string and only Progress is set before persisting.
         var model = new Tutorial.TutorialModel(String.Empty);
@@ -116,6 +116,13 @@ public class DebugRoom : MonoBehaviour
         return model.Persist().AsUnitObservable().Do(_ =>
         {
             LoadingShortTransition.EndLoading(loadObject);
+        }, ex =>
+        {
+            LoadingShortTransition.EndLoading(loadObject);
+        }).Catch<Unit, Exception>(ex =>
+        {
+            Debug.LogError(ex);
+            return Observable.Empty<Unit>();
         });
     }
 
