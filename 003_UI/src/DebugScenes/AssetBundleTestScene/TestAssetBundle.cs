@@ -28,6 +28,7 @@ namespace DebugScenes.AssetBundleTestScene
             {
                 _previewImage.gameObject.SetActive(true);
                 var obj = asset.LoadAsset<Sprite>(AssetName);
+                asset.Unload(false);
                 _previewImage.sprite = obj;
             }).AddTo(this);
         }
