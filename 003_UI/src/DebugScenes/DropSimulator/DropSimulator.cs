@@ -42,8 +42,7 @@ namespace DebugScenes.DropSimulator
         private CompositeDisposable _disposable;
 
         //doropSimulatorLogic
-        private readonly ulong _seed = ((ulong) (UnityEngine.Random.value * uint.MaxValue) << 32) +
-                                       (ulong) (UnityEngine.Random.value * uint.MaxValue);
+        private ulong _seed;
 
         //以下UI周り
         [SerializeField] private GameObject _dropGroupParent;
@@ -169,6 +168,8 @@ namespace DebugScenes.DropSimulator
 
         private void Start()
         {
+            _seed = ((ulong) (UnityEngine.Random.value * uint.MaxValue) << 32) +
+                    (ulong) (UnityEngine.Random.value * uint.MaxValue);
             BattleStage.Scripts.Domain.Random.SetMainSeed(_seed);
             InitializeDropGroup();
         }
