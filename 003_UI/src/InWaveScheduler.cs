@@ -135,10 +135,10 @@ public class InWaveScheduler : IWave
         // 制限時間オーバー時はHP判定　引き分けは負け判定とする
         if (SingletonMonoBehaviour<BattleController>.Instance.IsTimeUp)
         {
-            // Time-up ratio comparison: the player wins ties, e.g. 300/600 against 500/1000 is 0.5
-            // against 0.5, a win. A party with TotalMaxHP of zero gives NaN or infinity, and any
+            // Time-up ratio comparison: the player loses ties, e.g. 300/600 against 500/1000 is 0.5
+            // against 0.5, a loss. A party with TotalMaxHP of zero gives NaN or infinity, and any
             // comparison with NaN is false.
-            return ((float)PlayerParty.TotalHP / (float)PlayerParty.TotalMaxHP) >= ((float)EnemyParty.TotalHP / (float)EnemyParty.TotalMaxHP);
+            return ((float)PlayerParty.TotalHP / (float)PlayerParty.TotalMaxHP) > ((float)EnemyParty.TotalHP / (float)EnemyParty.TotalMaxHP);
         }
         return false;
     }
@@ -266,9 +266,9 @@ public class InWaveScheduler : IWave
 
         ModelRoot.Director.BattleStart(_scheduler);
 
-        // Fires the deployed event for units their party doesn't report as deployed. It runs after
+        // Fires the deployed event for units their party reports as deployed. It runs after
         // BattleStart so that listeners see a started battle.
-        totalUnits.Where(u => !u.FellowParty.IsDeployied(u))
+        totalUnits.Where(u => u.FellowParty.IsDeployied(u))
             .Foreach(u => EventCenter.Fire(new Event_UnitDeployed(u, false)));
     }
 
@@ -551,8 +551,8 @@ public class InWaveScheduler : IWave
     /// <returns></returns>
     private bool CheckSuddenAttackEvent()
     {
-        // Sudden attacks are never checked on the first turn.
-        if (TurnSituation.Current.Turn > 1)
+        // Sudden attacks are checked only on the first turn.
+        if (TurnSituation.Current.Turn == 1)
         {
             var unit = SuddenAttackUnitSelector.Select();
             if (unit != null)
