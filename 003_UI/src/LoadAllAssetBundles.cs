@@ -41,7 +41,10 @@ public class LoadAllAssetBundles : MonoBehaviour
     private void CheckAllAssetBundles()
     {
         //すべてのアセットバンドルを読み込みにかかる時間
-        _loadButtonForAllAB.OnClickAsObservable(30).Subscribe(x =>
+        _loadButtonForAllAB.OnClickAsObservable(30).Subscribe(x => StartCoroutine(LoadAllAssetBundlesRoutine())).AddTo(this);
+    }
+
+    private IEnumerator LoadAllAssetBundlesRoutine()
         {
             // The cache is cleared first so every bundle is really downloaded rather than served
             // from a previous run.
@@ -59,6 +62,7 @@ public class LoadAllAssetBundles : MonoBehaviour
                 //ロード終了まで待つ
                 while (!www.isDone)
                 {
+                    yield return null;
                 }
 
                 //ダウンロードしてきたAssetBundleを取得
@@ -93,8 +97,7 @@ public class LoadAllAssetBundles : MonoBehaviour
                 // the first one finishes, not only at the end.
                 _endImage.gameObject.SetActive(true);
             }
-        }).AddTo(this);
-    }
+        }
 
     /// <summary>
     /// AssetBundleの挙動を確認する
