@@ -80,15 +80,24 @@ public class NewUserRegistrationViewModel : MonoBehaviour
 
 
         // 再度認証処理 ローカルのIDが変わるので新しいセーブ情報を取りに行く
+        bool authFinished = false;
         SingletonMonoBehaviour<AuthController>.Instance.Authenticate()
-            .Subscribe()
+            .Subscribe(_ => { }, ex => authFinished = true, () => authFinished = true)
             .AddTo(this);
 
         // Registration changes the local ID, so the coroutine polls each frame until
         // re-authentication completes before closing the popup.
-        while(!SingletonMonoBehaviour<AuthController>.Instance.IsAuthenticated())
+        while(!SingletonMonoBehaviour<AuthController>.Instance.IsAuthenticated() && !authFinished)
         {
             yield return null;
+        }
+
+        if (!SingletonMonoBehaviour<AuthController>.Instance.IsAuthenticated())
+        {
+            LoadingShortTransition.EndLoading(null);
+            _popup.SetOkButtonActive(true);
+            Debug.LogError("再認証失敗");
+            yield break;
         }
 
         // ローディング終了
