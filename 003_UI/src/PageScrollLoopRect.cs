@@ -66,10 +66,12 @@ public class PageScrollLoopRect : PageScrollRect
 
 	protected override void Replace(int pageIndex)
 	{
-		// Differs from the base only in the child picked when moving to a lower page: -2 here
-		// instead of +1.
+		// Differs from the base in the child picked when moving to a lower page: -2 here
+		// instead of +1. It also keeps the display index in step with the page: page -1
+		// shows index 0 (see Start) and each lower page the next one.
 		if (pageIndex < prevPageIndex)
 		{
+			_prevViewIndex = Helper.AbsoluteValueMinimumSurplus(-1 - pageIndex, contentLength);
 			//プラスでずらす
 			int index = Helper.AbsoluteValueMinimumSurplus(contentLength - pageIndex - 2, contentLength);
 			Transform pos = content.transform.GetChild(index);
@@ -78,6 +80,7 @@ public class PageScrollLoopRect : PageScrollRect
 		}
 		if (pageIndex > prevPageIndex)
 		{
+			_prevViewIndex = Helper.AbsoluteValueMinimumSurplus(-1 - pageIndex, contentLength);
 			//マイナスでずらす
 			int index = Helper.AbsoluteValueMinimumSurplus(contentLength - pageIndex - 1, contentLength);
 			Transform pos = content.transform.GetChild(index);
