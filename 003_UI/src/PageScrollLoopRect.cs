@@ -66,9 +66,8 @@ public class PageScrollLoopRect : PageScrollRect
 
 	protected override void Replace(int pageIndex)
 	{
-		// Differs from the base in the child picked when moving to a lower page: -2 here
-		// instead of +1. It also keeps the display index in step with the page: page -1
-		// shows index 0 (see Start) and each lower page the next one.
+		// Picks the same child as the base. It also keeps the display index in step with the
+		// page: page -1 shows index 0 (see Start) and each lower page the next one.
 		if (pageIndex < prevPageIndex)
 		{
 			_prevViewIndex = Helper.AbsoluteValueMinimumSurplus(-1 - pageIndex, contentLength);

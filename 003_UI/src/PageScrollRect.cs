@@ -91,7 +91,7 @@ public class PageScrollRect : ScrollRect
 	{
 		if (pageIndex < prevPageIndex)
 		{
-			int index = Helper.AbsoluteValueMinimumSurplus(contentLength - pageIndex + 1,contentLength);
+			int index = Helper.AbsoluteValueMinimumSurplus(contentLength - pageIndex - 2,contentLength);
 			Transform pos = content.transform.GetChild(index);
 			var rectTransform = pos.transform as RectTransform;
 			rectTransform.anchoredPosition = new Vector2(rectTransform.anchoredPosition.x + pageWidth * contentLength, rectTransform.anchoredPosition.y);
