@@ -139,7 +139,7 @@ namespace Program.Scripts.Components.Guild.JoinRequest
                         entry.GuildID == guildID);
                     subject.OnNext(entryInfoOfGuild);
                     subject.OnCompleted();
-                });
+                }, subject.OnError);
             return subject;
         }
     }

@@ -59,17 +59,17 @@ namespace Program.Scripts.Components.Guild.Scout
                 .Subscribe(souctList =>
                 {
                     var searchResult = souctList.Exists(scoutInfoOfGuild => scoutInfoOfGuild.GuildID == guildID);
-                    // An empty list gives false. If the fetch errors, the subject never completes
-                    // and no error reaches subscribers.
+                    // An empty list gives false. If the fetch errors, the error is passed on
+                    // to subscribers.
                     subject.OnNext(searchResult);
                     subject.OnCompleted();
-                });
+                }, subject.OnError);
             return subject;                
         }
         
         /// <summary>
         /// Emits the scout from the given guild, or null when there is none. Like AmIscouted, the
-        /// fetch starts at once and errors are not passed on.
+        /// fetch starts at once and errors are passed on.
         /// </summary>
         public IObservable<ScoutInfoOfGuild> GetScountFromGuild(uint guildID)
         {        
@@ -80,7 +80,7 @@ namespace Program.Scripts.Components.Guild.Scout
                     var searchResult = souctList.FirstOrDefault(scoutInfoOfGuild => scoutInfoOfGuild.GuildID == guildID);
                     subject.OnNext(searchResult);
                     subject.OnCompleted();
-                });
+                }, subject.OnError);
             return subject;                
         }
     }
