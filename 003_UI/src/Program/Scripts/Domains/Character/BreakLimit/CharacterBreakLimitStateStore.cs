@@ -256,6 +256,15 @@ namespace Program.Scripts.Domains.Character.BreakLimit
                     BaseSelectCharacter.OnNext( null );
                     MaterialSelectCharacter.OnNext( null );
                     ReturnToSelectPage.OnNext(Unit.Default);
+                },
+                error =>
+                {
+                    LoadingShortTransition.EndLoading(null);
+
+                    Stage.OnNext( CharacterBreakLimitState.BaseSelect );
+                    BaseSelectCharacter.OnNext( null );
+                    MaterialSelectCharacter.OnNext( null );
+                    ReturnToSelectPage.OnNext(Unit.Default);
                 } );
         }
 
