@@ -76,9 +76,9 @@ namespace Program.Scripts.Domains.Character.Enhance
                 .GetAcquisitionExperienceTable()
                 .Select(table =>
                 {
-                    // Dictionary.Add throws if two fetches started before either finished both try
-                    // to store the table, because the key is fixed.
-                    _tableCache.Add(tableKey, table);
+                    // Two fetches started before either finished may both store the table; the key
+                    // is fixed, so the later one overwrites the earlier.
+                    _tableCache[tableKey] = table;
                     return (long)(SearchAcquisitionExperienceTable(table, grade, materialType) * expMultiplier);
                 }).First();
         }
@@ -91,9 +91,9 @@ namespace Program.Scripts.Domains.Character.Enhance
             {
                 if (grade == expTable.Grade && materialType == expTable.MaterialType)
                 {
-                    // Add would throw on a duplicate key; callers reach this only after the
-                    // element cache missed for this key.
-                    _elementCache.Add(elementKey, expTable.Experience);
+                    // Overwrites, since a fetch started before another finished may reach here
+                    // for a key that is already cached.
+                    _elementCache[elementKey] = expTable.Experience;
                     return expTable.Experience;
                 }
             }
