@@ -41,8 +41,8 @@ namespace Program.Scripts.Domains.Character.Evolution
         /// Materials with an amount of zero or less are left out, so this list can be shorter than
         /// the view models built below.
         /// </summary>
-        public List<string> RequireMaterialResourceIds => _before
-            .EvolutionMaterials
+        public List<string> RequireMaterialResourceIds => (_before
+            .EvolutionMaterials ?? new List<EvolutionMaterial>())
             .Where(item => item.Amount > 0)
             .Select(x => x.IconId)
             .ToList();
@@ -65,8 +65,8 @@ namespace Program.Scripts.Domains.Character.Evolution
         /// </summary>
         public List<ICharacterEvolutionRequierdMaterialViewModel> CreateRequireMaterialViewModels()
         {
-            return _before
-                .EvolutionMaterials
+            return (_before
+                .EvolutionMaterials ?? new List<EvolutionMaterial>())
                 .Select(x =>
                         {
                             Item.Item himasya = _havingMaterials.FirstOrDefault(y => x.ItemMasterId == y.ID);
