@@ -5,16 +5,16 @@ namespace Program.Scripts.Domains.Chat
 		public ChatIndexMessageFactory() { }
 
 		/// <summary>
-		/// Both nested messages are always built, whatever is_guild says, so each nested model has
-		/// to be present for the factories.
+		/// Each nested message is built only when its nested model is present, whatever is_guild says;
+		/// a missing nested model leaves that message null.
 		/// </summary>
 		public ChatIndexMessage Make(App.Models.ChatIndexMessage model)
 		{
 			return new ChatIndexMessage(
 				model.id,
 				model.is_guild,
-				ChatPersonalMessageFactory.Make(model.chat_personal_message),
-				ChatGuildMessageFactory.Make(model.chat_guild_message),
+				model.chat_personal_message != null ? ChatPersonalMessageFactory.Make(model.chat_personal_message) : null,
+				model.chat_guild_message != null ? ChatGuildMessageFactory.Make(model.chat_guild_message) : null,
 				model.guild_id,
 				model.is_read
 				);
