@@ -78,8 +78,8 @@ namespace Program.Scripts.Domains.Equipment.Sale
 
 
         /// <summary>
-        /// The loading screen starts before the request. EndLoading is only reached on success, and
-        /// an error leaves it showing.
+        /// The loading screen starts before the request. EndLoading is reached on success and on
+        /// error.
         /// </summary>
         public void DoSell()
         {
@@ -101,7 +101,7 @@ namespace Program.Scripts.Domains.Equipment.Sale
                     LoadingShortTransition.EndLoading();
                     PopupController.Instance.ObservableCommonPopupSelectButton(SUCCESS_SELL_POPUP_ID)
                         .Subscribe(_ => PopupController.Instance.CloseStartAsCoroutine());
-                });
+                }, _ => LoadingShortTransition.EndLoading());
         }
 
         /// <summary>
