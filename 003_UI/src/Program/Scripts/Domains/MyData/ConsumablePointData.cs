@@ -171,12 +171,14 @@ namespace Program.Scripts.Domains.MyData
                                     _ => {},
                                     ex => {
                                         // If the refresh fails, the cached BP is kept with zero
-                                        // recovery seconds and the countdown shows 0.
+                                        // recovery seconds, the countdown shows 0 and the timer
+                                        // starts again.
                                         _bpModel.Value = new BPModel(
                                             _bpModel.Value.BP,
                                             _bpModel.Value.MaxBP,
                                             0
                                         );
+                                        _bpModelUpdateObservable.SetValueAndForceNotify(_bpModel.Value);
                                         _bpCountDownObservable.OnNext(0);
                                     }
                                 );
