@@ -112,10 +112,10 @@ namespace Program.Scripts.Domains.Party
         /// </summary>
         public bool IsDupulication(Character.Character otherCharacter)
         {
-            // A slot that is non-null but has a null Character throws here, unlike
-            // CalculateComprehensivePower which skips it.
+            // A slot that is non-null but has a null Character is skipped here, as in
+            // CalculateComprehensivePower.
             return PartyMap.Any(x =>
-                x.Value != null &&
+                x.Value != null && x.Value.Character != null &&
                 x.Key != PartyPosition.SubMember &&
                 x.Value.Character.Group.PersonGroup.ID ==
                 otherCharacter.Group.PersonGroup.ID);
@@ -131,10 +131,10 @@ namespace Program.Scripts.Domains.Party
             {
                 foreach (var member in PartyMap)
                 {
-                    if (member.Value == null)
+                    if (member.Value == null || member.Value.Character == null)
                         continue;
                     var duplicationCharacter = PartyMap.Where(x =>
-                        x.Value != null &&
+                        x.Value != null && x.Value.Character != null &&
                         x.Value.Character.Group.PersonGroup.ID ==
                         member.Value.Character.Group.PersonGroup.ID);
 
