@@ -49,8 +49,8 @@ namespace Program.Scripts.Domains.Present.PresentContent
                     break;
             }
             
-            // Unknown unit types leave the static field as it was, so a previous call's value can
-            // carry over into this gift.
+            // Unknown unit types leave the static field as None for this gift.
+            _unitType = CharacterType.None;
             switch (protobuf.unitType)
             {
                 case "attacker":
@@ -71,7 +71,8 @@ namespace Program.Scripts.Domains.Present.PresentContent
             }
             
             // Slot names map to stats: head to Hp, arm to Attack, body to Defense, leg to Speed;
-            // unknown names keep the last value.
+            // unknown names give None.
+            _equipType = EquipType.None;
             switch (protobuf.equipmentSiteType)
             {
                 case "head":
