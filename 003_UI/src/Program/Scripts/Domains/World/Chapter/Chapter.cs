@@ -63,7 +63,7 @@ namespace Program.Scripts.Domains.World.Chapter
             // is chosen, so Easy wins over Normal.
             var difficulityList = new List<QuestCollection>(){EasyCollection, NormalCollection, HardCollection};
 
-            var clearableCollection = difficulityList.FirstOrDefault(questCollection => questCollection.HasUnclearQuest());
+            var clearableCollection = difficulityList.FirstOrDefault(questCollection => questCollection != null && questCollection.HasUnclearQuest());
 
             // When every collection is fully cleared, Easy is returned.
             return clearableCollection == null ? Difficulity.Easy : clearableCollection.Difficulity;
@@ -78,10 +78,10 @@ namespace Program.Scripts.Domains.World.Chapter
             var quest = EasyCollection.QuestList.FirstOrDefault(quest => quest.Id == id);
             if(quest != null) return quest;
 
-            quest = NormalCollection.QuestList.FirstOrDefault(quest => quest.Id == id);
+            quest = NormalCollection?.QuestList.FirstOrDefault(quest => quest.Id == id);
              if(quest != null) return quest;
 
-            return HardCollection.QuestList.FirstOrDefault(quest => quest.Id == id);
+            return HardCollection?.QuestList.FirstOrDefault(quest => quest.Id == id);
         }
 
     }
