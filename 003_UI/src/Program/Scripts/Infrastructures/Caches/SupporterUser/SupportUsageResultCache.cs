@@ -13,7 +13,7 @@ namespace Program.Scripts.Infrastructures.Caches.SupporterUser
         {
             Result = result;
 
-            // With a null result the timestamp stays DateTime.MinValue, and Add never sets it.
+            // With a null result the timestamp stays DateTime.MinValue until Add stores a result.
             if (result != null)
             {
                 _cachedDatetime = DateTime.Now;
@@ -41,6 +41,10 @@ namespace Program.Scripts.Infrastructures.Caches.SupporterUser
         {
             Clear();
             Result = result;
+            if (result != null)
+            {
+                _cachedDatetime = DateTime.Now;
+            }
         }
 
         public IObservable<SupportUsage.Result> Get()
