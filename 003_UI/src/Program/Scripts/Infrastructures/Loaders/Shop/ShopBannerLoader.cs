@@ -22,11 +22,12 @@ namespace Program.Scripts.Infrastructures.Loaders.Shop
         public IObservable<List<Banner>> GetList()
         {
             // Starts a new request on every call, even when the caller never subscribes.
-            _http.GetList().Subscribe(_shopCollection.OnNext, _shopCollection.OnError);
+            var requestError = new AsyncSubject<List<Banner>>();
+            _http.GetList().Subscribe(_shopCollection.OnNext, requestError.OnError);
 
             // Skip(1) hides the stored value, so subscribers wait for the next fetch; an error
-            // ends the subject for all later calls.
-            return _shopCollection.Skip(1);
+            // reaches only the callers of this request.
+            return _shopCollection.Skip(1).Merge(requestError);
         }
     }
 }
