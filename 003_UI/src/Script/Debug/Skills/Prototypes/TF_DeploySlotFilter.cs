@@ -16,9 +16,10 @@ namespace Script.Debug.Skills.Prototypes
             new TypeDescription("出撃中かどうかでフィルタリング");
 
         /// <summary>
-        /// No Serialize attribute, unlike most option fields in these blocks.
+        /// Serialized like most option fields in these blocks.
         /// </summary>
         [Show]
+        [Serialize]
         [Comment("出撃中のみを選択するならOn/サブ枠のみならOff")]
         private bool _deployed = true;
 
