@@ -77,10 +77,10 @@ public class SubPageUnitDetailWholeBodyVerGesture : MonoBehaviour
         }
         set
         {
-            // The limits grow with the current scale and the parent's scale, so at 0.25 the range
-            // is ±426 by ±240 times the outside scale; at 0.25 the image can still move.
-            value.x = Mathf.Clamp(value.x, MOVE_AREA.min.x * _currentScale * _outsideScale.x, MOVE_AREA.max.x * _currentScale * _outsideScale.x);
-            value.y = Mathf.Clamp(value.y, MOVE_AREA.min.y * _currentScale * _outsideScale.y, MOVE_AREA.max.y * _currentScale * _outsideScale.y);
+            // The limits are half the overflow of the scaled image past the screen, times the
+            // parent's scale, so at 0.25 the range is zero and the image cannot move.
+            value.x = Mathf.Clamp(value.x, -(IMAGE_WIDTH * _currentScale - SCREEN_WIDTH) / 2 * _outsideScale.x, (IMAGE_WIDTH * _currentScale - SCREEN_WIDTH) / 2 * _outsideScale.x);
+            value.y = Mathf.Clamp(value.y, -(IMAGE_HEIGHT * _currentScale - SCREEN_HEIGHT) / 2 * _outsideScale.y, (IMAGE_HEIGHT * _currentScale - SCREEN_HEIGHT) / 2 * _outsideScale.y);
             _currentMove = value;
         }
     }
