@@ -34,7 +34,7 @@ namespace TORVATRA.Unity.Api
             // empty string.
             if (value is DateTime)
             {
-                return ((DateTime)value).ToString(FormatString);
+                return ((DateTime)value).ToString(FormatString, CultureInfo.InvariantCulture);
             }
             else if (value is DateTime?)
             {
@@ -42,7 +42,7 @@ namespace TORVATRA.Unity.Api
 
                 if (dt.HasValue)
                 {
-                    return ((DateTime)dt).ToString(FormatString);
+                    return ((DateTime)dt).ToString(FormatString, CultureInfo.InvariantCulture);
                 }
                 else
                 {
@@ -77,8 +77,8 @@ namespace TORVATRA.Unity.Api
                 else
                 {
                     // Throws FormatException when the text does not match. AssumeUniversal reads
-                    // zone-less text as UTC and returns local time.
-                    return DateTime.ParseExact((string)value, FormatString, CultureInfo.InvariantCulture, DateTimeStyles.AssumeUniversal); ;
+                    // zone-less text as UTC, and AdjustToUniversal keeps the result in UTC.
+                    return DateTime.ParseExact((string)value, FormatString, CultureInfo.InvariantCulture, DateTimeStyles.AssumeUniversal | DateTimeStyles.AdjustToUniversal); ;
                 }
             }
             else
