@@ -58,14 +58,14 @@ namespace TORVATRA.Unity.Api
         /// <returns></returns>
         public Message Compat()
         {
-            // Urls must be non-null, or Select throws ArgumentNullException. Recipients is shared,
+            // A null Urls stays null. Recipients is shared,
             // not copied.
             return new Message
             {
                 title = this.Title,
                 body = this.Body,
                 recipients = this.Recipients,
-                urls = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(Urls, x => x.Compat())),
+                urls = Urls == null ? null : System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(Urls, x => x.Compat())),
             };
         }
     }
