@@ -71,7 +71,7 @@ namespace TORVATRA.Unity.Api
                 displayName = DisplayName,
                 aboutMe = AboutMe,
                 birthday = Birthday != null ? DateTime.Parse(Birthday) : (DateTime?)null,
-                addresses = Addresses.Select(x => x.Compat()).ToList().FirstOrDefault(),
+                addresses = Addresses?.Select(x => x?.Compat()).ToList().FirstOrDefault(),
                 profileUrl = ProfileUrl,
                 thumbnailUrl = ThumbnailUrl,
                 thumbnailUrlSmall = ThumbnailUrlSmall,
