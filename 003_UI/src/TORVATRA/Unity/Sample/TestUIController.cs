@@ -214,6 +214,9 @@ namespace TORVATRA.Unity.Sample
                     // Enumerating a Transform yields its direct children, here every log line
                     // under the content.
                     foreach (RectTransform item in logViewScrollRect.content) {
+                        if (!item.gameObject.activeSelf) {
+                            continue;
+                        }
                         item.gameObject.SetActive(false);
                         _textObjectCache.Push(item.gameObject.GetComponent<Text>());
                     }
