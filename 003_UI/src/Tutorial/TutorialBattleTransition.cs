@@ -130,14 +130,14 @@ namespace Tutorial
 
             var waves = new List<IWave>();
 
-            // The first wave always uses Enemies[0], even if that group is empty and was skipped
-            // in the count above; Enemies must hold at least one group.
+            // The first wave uses the first non-empty enemy group, or an empty party when none exist.
+            var firstEnemies = partitionedEnemies.FirstOrDefault() ?? new List<UnitData>();
             waves.Add(new TutorialWavePrologue(
                     CreatePlayerParty(data.Characters, data.OracleAssist),
-                    CreateEnemyParty(data.Enemies[0]),
+                    CreateEnemyParty(firstEnemies),
                     cameraSequence,
                     waveCount, 
-                    data.Enemies[0].Any(enemy => enemy.IsBoss),
+                    firstEnemies.Any(enemy => enemy.IsBoss),
                     WaveProgressType.Start,
                     data.BgmFile));
 
@@ -145,13 +145,13 @@ namespace Tutorial
             waves.Add(new TutorialBattleWaveEpilogue());
 
             // At most two waves are built; any counted wave past the second gets no wave objects.
-            if (waveCount == 1)
+            if (waveCount <= 1)
             {
                 return waves;
             }
 
-            // Reached only when two or more non-empty groups exist, so Enemies has an index 1.
-            var enemyData = data.Enemies[1];
+            // Reached only when two or more non-empty groups exist, so the filtered list has an index 1.
+            var enemyData = partitionedEnemies[1];
 
             waves = waves.
                 Concat(new IWave[]
