@@ -51,11 +51,12 @@ namespace UI.Scripts.Common.AssetBundle
             AssetBundleManager.OnDownloadAssets(targetAssetBundleNames)
                 .Subscribe(
                     _ => { },
+                    ex => observer.OnError(ex),
                     () =>
                     {
                         // Unload and remove happen only in the completion handler; an error from
-                        // the download ends the chain without advancing, and the observer never
-                        // completes.
+                        // the download ends the chain without advancing and is passed on to the
+                        // observer.
                         AssetBundleManager.UnloadAssetBundle(assetBundleNames[0]);
                         assetBundleNames.RemoveAt(0);
 

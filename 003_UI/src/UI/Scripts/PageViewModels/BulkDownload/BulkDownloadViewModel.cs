@@ -97,6 +97,10 @@ namespace UI.Scripts.PageViewModels.BulkDownload
                     // Only the latest count reported by the downloader is kept; it is reset to 0
                     // when the download completes.
                     _progressCount = count;
+                }, ex =>
+                {
+                    Debug.LogException(ex);
+                    ErrorDownload();
                 }, () =>
                 {
                     _progressCount = 0;
