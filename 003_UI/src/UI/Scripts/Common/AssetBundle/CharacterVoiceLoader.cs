@@ -41,7 +41,7 @@ namespace UI.Scripts.Common.AssetBundle
             var assetList = new List<string>();
             // Indices are probed upward from 1 until a bundle name is missing from the manifest,
             // so any gap stops the scan. For the fixed mob identifier every index gives the same
-            // name, so the scan never reaches a missing name and runs without end.
+            // name, so the scan stops after its first probe.
             resourceIDs.Foreach(x =>
             {
                 var idx = 1;
@@ -55,6 +55,10 @@ namespace UI.Scripts.Common.AssetBundle
                     }
                     
                     assetList.Add(assetBundle);
+                    if (x == TERRA_RESOURCE_ID)
+                    {
+                        break;
+                    }
                     idx = idx + 1;
                 }
             }
