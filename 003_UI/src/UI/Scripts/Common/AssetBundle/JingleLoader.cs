@@ -17,13 +17,13 @@ namespace UI.Scripts.Common.AssetBundle
         const string JINGLE_FILENAME_FORMAT = "Se_Jingle_{0:D4}";
 
         /// <summary>
-        /// The bundle name is passed with its {0:D4} placeholder unformatted, and the name is used
+        /// The bundle number is taken from the text after the last '_' of the name, and the name is used
         /// as the asset name as given.
         /// </summary>
         public static IObservable<AudioClip> Load(string AudioClipName)
         {
             return AssetBundleManager.OnLoadAsset<AudioClip>(
-                    SE_COMMON_ASSETBUNDLE_NAME,
+                    string.Format(SE_COMMON_ASSETBUNDLE_NAME, AudioClipName.Substring(AudioClipName.LastIndexOf('_') + 1)),
                     AudioClipName);
         }
 
