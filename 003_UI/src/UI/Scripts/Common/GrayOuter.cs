@@ -38,7 +38,8 @@ namespace UI.Scripts.Common
 				// In this mode, graphics whose Image has no sprite keep their current color.
 				if (_isValidSettedImageOnly)
 				{
-					if (graphic.gameObject.GetComponent<Image>().sprite == null)
+					var image = graphic.gameObject.GetComponent<Image>();
+					if (image == null || image.sprite == null)
 					{
 						continue;
 					}
