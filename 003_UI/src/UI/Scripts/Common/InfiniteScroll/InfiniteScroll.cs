@@ -133,6 +133,7 @@ namespace UI.Scripts.Common.InfiniteScroll
 			_parentScrollRect.vertical = _direction == Direction.Vertical;
 			_parentScrollRect.content = RectTransform;
 
+			_itemList.Foreach(x => x.gameObject.Destroy());
 			_itemList.Clear();
 
 			InitializeItemList();
