@@ -75,7 +75,7 @@ namespace UI.Scripts.Common
             // number of pages.
             InstantiateContentIfNeeded(count);
             _contentsCount = count;
-            _lastChildIndex = _contentsCount - 1;
+            _lastChildIndex = content.childCount - 1;
 
             var movementCount = _canLoopContent ? _contentsCount / 2 : 0;
 
@@ -172,6 +172,8 @@ namespace UI.Scripts.Common
             }
             _isMoving = true;
             var currentPosition = CaluculateCurrentPosition(targetIndex);    
+            var dragOffsetX = _dragAmount.x;
+            _dragAmount = Vector2.zero;
 
             // With force set, the move takes one step and never yields, so the snap finishes in
             // this same frame.
@@ -185,7 +187,7 @@ namespace UI.Scripts.Common
             {
                 // The motion starts from the position the drag left, so the snap continues from
                 // under the finger. It ends targetIndex pages away.
-                var destX = Mathf.Lerp(currentPosition + _dragAmount.x, currentPosition + targetIndex * _pageWidth, (float)i /scrollFrameCount);
+                var destX = Mathf.Lerp(currentPosition + dragOffsetX, currentPosition + targetIndex * _pageWidth, (float)i /scrollFrameCount);
                 content.anchoredPosition = new Vector2(destX,content.anchoredPosition.y);
                 _isMoving = false;
                 if (scrollFrameCount == 1)
