@@ -20,7 +20,7 @@ namespace UI.Scripts.Common
         /// <summary>
         /// This runs once at startup, so Instance is set before any scene code uses it.
         /// </summary>
-        [RuntimeInitializeOnLoadMethod]
+        [RuntimeInitializeOnLoadMethod(RuntimeInitializeLoadType.BeforeSceneLoad)]
         private static void Initialize()
         {
             _instance = new MultiTouchController();
