@@ -58,7 +58,7 @@ namespace UI.Scripts.Common
         {
             // isOn has already flipped when the click arrives, so the off sound plays only when it
             // is set and differs from the tap sound.
-            if (_toggle.isOn && _offSoundType != CommonSoundType.None && _offSoundType != _soundType && _offSoundType != CommonSoundType.None)
+            if (!_toggle.isOn && _offSoundType != CommonSoundType.None && _offSoundType != _soundType && _offSoundType != CommonSoundType.None)
             {
                 SingletonMonoBehaviour<SoundPlayer>.Instance.PlayCommonSound(_offSoundType);
                 return;
