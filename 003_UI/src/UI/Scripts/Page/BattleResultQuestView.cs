@@ -141,7 +141,7 @@ namespace UI.Scripts.Page
 
             // The Next handler is wired at once and does not wait for the slide-in, so the press
             // can come before the button has finished appearing.
-            _nextButton.OnClickAsObservable().Subscribe(_ =>
+            _nextButton.OnClickAsObservable().First().Subscribe(_ =>
             {
                 _viewModel.Value.OnNextButton();
                 // The migration animation starts first and the reward list is filled in the same
