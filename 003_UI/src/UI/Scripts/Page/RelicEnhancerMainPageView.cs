@@ -87,12 +87,14 @@ namespace UI.Scripts.Page
         private Transform _serchStartTransform;
         private IRelicEnhancerMainViewModel _relicEnhancerstMainViewModel;
         private GameObject _openEffectConfirmationGameObject;
+        private readonly SerialDisposable _effectConfirmationDisposable = new SerialDisposable();
 
         public void Bind(IRelicEnhancerMainViewModel relicEnhancerstMainViewModel)
         {
             // Cached so that FindGroupCellPostion searches from the group node.
             _serchStartTransform = GetGroupDataNode();
             _relicEnhancerstMainViewModel = relicEnhancerstMainViewModel;
+            _effectConfirmationDisposable.AddTo(this);
 
             // 標準効果開放グループ配置
             InitViewGroup(relicEnhancerstMainViewModel);
@@ -106,19 +108,18 @@ namespace UI.Scripts.Page
             categoryPlateView.BindInformationButton(viewModel);
 
             // 選択されているボタンGROUPの情報を取得する
-            var selectType = _relicEnhancerstMainViewModel.SelectType;
-            // The category list is indexed by the enum's integer value, so the list order must
-            // follow EnhancerType.
-            var viewSelcetRelicEnhancerGroup =
-                _relicEnhancerstMainViewModel.RelicEnhancerViewModelList[(int) selectType];
-
-            //　選択したCell情報を取得
-            viewSelcetRelicEnhancerGroup.RelicEnhancerCellObservable()
-                .Subscribe(selectCellViewModel =>
-                {
-                    Debug.Log("CELL Opend START [ " + selectCellViewModel.CellPositionNumber + " ]");
-                    _relicEnhancerstMainViewModel.SelectEnhancer(selectCellViewModel);
-                }).AddTo(this);
+            // Every category's cells are subscribed, since the toggle buttons show another
+            // category without binding again.
+            foreach (var viewSelcetRelicEnhancerGroup in _relicEnhancerstMainViewModel.RelicEnhancerViewModelList)
+            {
+                //　選択したCell情報を取得
+                viewSelcetRelicEnhancerGroup.RelicEnhancerCellObservable()
+                    .Subscribe(selectCellViewModel =>
+                    {
+                        Debug.Log("CELL Opend START [ " + selectCellViewModel.CellPositionNumber + " ]");
+                        _relicEnhancerstMainViewModel.SelectEnhancer(selectCellViewModel);
+                    }).AddTo(this);
+            }
 
             // 開放確認画面を表示する
             relicEnhancerstMainViewModel.EffectConfirmationObservable
@@ -163,16 +164,14 @@ namespace UI.Scripts.Page
         private void OpenEffectConfirmation(ICellViewModel selectEnhancer)
         {
             var effectModel = selectEnhancer.EffectConfirmationViewModel;
-            // A new subscription is added on every selection and lasts for the life of this view,
-            // so a cell selected more than once gets several handlers; the Selected filter keeps
-            // unselected cells from changing.
-            effectModel.EffectConfirmationOpenObservable
+            // Each selection replaces the previous subscription, so only the latest selected cell
+            // has a handler; the Selected filter keeps unselected cells from changing.
+            _effectConfirmationDisposable.Disposable = effectModel.EffectConfirmationOpenObservable
                 .Where(_ => selectEnhancer.Selected)
                 .Subscribe(openEffect =>
                 {
                     selectEnhancer.ChangeOpendCondition();
-                })
-                .AddTo(this);
+                });
         }
 
         // セルタイプのボタン初期化
