@@ -139,7 +139,7 @@ namespace UI.Scripts.Page.Transition
         private GuildMember GetGuildMemberMyself()
         {
             // Users with no guild have no member entry, so null is returned.
-            if (!_guild.IsJoinedGuild)
+            if (_guild == null || !_guild.IsJoinedGuild)
             {
                 return null;
             }
