@@ -167,7 +167,11 @@ namespace UI.Scripts.Page.View
 					{
 						AutomaticOrganizationTransition transition = PopupController.Instance.GetTransition<AutomaticOrganizationTransition>();
 						// Arena always uses the first party in the list, while quest uses the
-						// selected index. Either list being empty makes First() throw.
+						// selected index. With no arena party the button does nothing.
+						if (_currentPartsAViewModel.Type.Value == PartyType.Arena && _currentSelectedPartyList.Count == 0)
+						{
+							return;
+						}
 						IPartyMemberThumbnailViewModel partyMember = _currentPartsAViewModel.Type.Value == PartyType.Arena ? _currentSelectedPartyList.First().PartyMemberThumbnailViewModels.First() : _currentSelectedPartyList[_currentPartsAViewModel.SelectedPartyIndex.Value].PartyMemberThumbnailViewModels.First();
 						characterPartyViewModel.AutoCompositionViewModel.Bind(partyMember.Party.PartySlot, partyMember.Party.ID, _currentPartsAViewModel.Type.Value == UI.Scripts.Interfaces.Character.PartyType.Arena ? Program.Scripts.Domains.Party.PartyType.PVP : Program.Scripts.Domains.Party.PartyType.PVE);
                         transition.Bind(characterPartyViewModel.AutoCompositionViewModel);
