@@ -43,7 +43,8 @@ namespace UI.Scripts.PageTransitions.Arena
 
         public override IEnumerator LoadAsync()
         {
-            // Stays true until the model is built; an exception thrown earlier leaves it set.
+            // Stays true until the model is built; an exception thrown earlier, other than a failed
+            // arena information request, leaves it set.
             _loading.Value = true;
 
             yield return ConsumablePointData.Instance.RefleshBPModel().StartAsCoroutine();
@@ -72,11 +73,11 @@ namespace UI.Scripts.PageTransitions.Arena
                 );
             }
 
-            // On failure _loadedArena stays as it was, and GetArenaReward and the model build
-            // below dereference it.
+            // On failure loading is cleared and the error is rethrown, because GetArenaReward and
+            // the model build below dereference _loadedArena.
             yield return ArenaComponent.Instance.GetInformation().StartAsCoroutine(
                 model => _loadedArena = model,
-                ex => { Debug.LogError("Failed to get arena information:" + ex); }
+                ex => { Debug.LogError("Failed to get arena information:" + ex); _loading.Value = false; throw ex; }
             );
 
             yield return ArenaComponent.Instance.GetArenaStatus().StartAsCoroutine(
