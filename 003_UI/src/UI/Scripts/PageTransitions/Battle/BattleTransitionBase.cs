@@ -65,6 +65,7 @@ namespace UI.Scripts.PageTransitions.Battle
             CharacterUnitFactory.UnitID = 1;
 
             yield return LoadBattleInitializeDataWithYieldFrames();
+            var avatarLoadFailed = false;
             // リソースIDリストからアバター読み込みを始める
             yield return LoadAvatars(BattleInitializeData.ResourceIdList)
                 .StartAsCoroutine(
@@ -78,7 +79,10 @@ namespace UI.Scripts.PageTransitions.Battle
                         // Despite the name, this only shows an error popup; nothing is thrown, so
                         // _avatars stays as it was.
                         ThrowBattleInitializationException(ex);
+                        avatarLoadFailed = true;
                     });
+            // Like the initialize data load, a failure leaves loading waiting after the popup.
+            while (avatarLoadFailed) yield return new WaitForEndOfFrame();
             
             yield return ConsumeRequired(BattleInitializeData.ProgressId)
                 .StartAsCoroutine();
