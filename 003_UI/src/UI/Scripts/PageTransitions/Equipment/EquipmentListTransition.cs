@@ -47,6 +47,8 @@ namespace UI.Scripts.PageTransitions.Equipment
             _loading.Value = true;
             SetSubInformationPlateAData();
             
+            // WaitingWorksWithLoadingLayer rethrows a failure and ends this coroutine, so the
+            // loading flag is cleared on the error first.
             yield return AsyncWork.WaitingWorksWithLoadingLayer(
                 Observable.WhenAll(
                         LoadHavingEquipmentList(),
@@ -54,6 +56,7 @@ namespace UI.Scripts.PageTransitions.Equipment
                         LoadHavingCharacterList(),
                         HavingData.Instance.RefreshMaxPossession()
                     )
+                    .DoOnError(_ => _loading.Value = false)
                     .ToYieldInstruction(false)
             );
 
