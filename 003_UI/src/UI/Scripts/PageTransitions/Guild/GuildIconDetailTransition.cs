@@ -38,6 +38,11 @@ namespace UI.Scripts.PageTransitions.Guild
                         ErrorPopupController.ShowErrorPopup(new GuildNotFoundException(ex));
                     });
 
+            if (_guild == null)
+            {
+                yield break;
+            }
+
             // Stops before the icon request when the guild is gone; BindLoadedModels then still
             // runs with a null icon list.
             if (_guild.IsDeleted || !_guild.IsJoinedGuild)
