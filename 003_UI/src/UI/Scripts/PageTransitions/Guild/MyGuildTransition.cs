@@ -109,7 +109,7 @@ namespace UI.Scripts.PageTransitions.Guild
         {
             // Each history gets its position in the fetched list, so the first history gets index
             // 0 and the third gets index 2.
-            var guildHistoryViewModelList = _guildHistoryList
+            var guildHistoryViewModelList = (_guildHistoryList ?? new List<GuildHistory>())
                 .Select((history, index) => (IGuildHistoryViewModel) new GuildHistoryViewModel(index, history))
                 .ToList();
             return new SlideListGuildHistoryViewModel(guildHistoryViewModelList);
