@@ -43,8 +43,14 @@ namespace UI.Scripts.PageTransitions
                     ex => { ErrorPopupController.ShowErrorPopup(new GuildNotFoundException(ex)); });
 
 
-            // Assumes the current guild request succeeded; its error handler only shows a popup
-            // and leaves _guild unset.
+            // If the current guild request failed, its error handler has already shown a popup
+            // and left _guild unset.
+            if (_guild == null)
+            {
+                _loading.Value = false;
+                yield break;
+            }
+
             if (_guild.IsDeleted || !_guild.IsJoinedGuild)
             {
                 _loading.Value = false;
@@ -77,8 +83,8 @@ namespace UI.Scripts.PageTransitions
 
         public override void BindLoadedModels()
         {
-            // The same check as in LoadAsync, so nothing is bound after the dissolution popup.
-            if (_guild.IsDeleted || !_guild.IsJoinedGuild)
+            // The same checks as in LoadAsync, so nothing is bound after an error popup.
+            if (_guild == null || _guild.IsDeleted || !_guild.IsJoinedGuild)
             {
                 return;
             }
