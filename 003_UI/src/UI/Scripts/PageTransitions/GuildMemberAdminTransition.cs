@@ -68,7 +68,11 @@ namespace UI.Scripts.PageTransitions
                     });
 
             // If the guild fetch failed, _guild keeps its earlier value and may be null here, so
-            // this check dereferences it without a guard.
+            // the load stops when it is null.
+            if (_guild == null)
+            {
+                yield break;
+            }
             if (_guild.IsDeleted || !_guild.IsJoinedGuild)
             {
                 // A dissolved guild or a player outside the guild stops the load, so the member
