@@ -39,8 +39,12 @@ namespace UI.Scripts.PageTransitions
                         ErrorPopupController.ShowErrorPopup(new GuildNotFoundException(ex));
                     });
 
-            // _guild stays null if the fetch failed and nothing set it before, so this check can
-            // dereference null.
+            // _guild stays null if the fetch failed and nothing set it before, so stop here in that case.
+            if (_guild == null)
+            {
+                yield break;
+            }
+
             if (_guild.IsDeleted || !_guild.IsJoinedGuild)
             {
                 ErrorPopupController.ShowErrorPopup(new GuildNotFoundException(), ERROR_CODE_ALREADY_DISSOLUTION);
