@@ -37,12 +37,19 @@ namespace UI.Scripts.PageTransitions
         public override IEnumerator LoadAsync()
         {
             var loadingGameObject = LoadingShortTransition.StartLoading(true);
+            System.Exception error = null;
             yield return GuildComponent.Instance.GetCurrentGuild().StartAsCoroutine(
                 myGuild =>
                 {
                     _myGuild = myGuild;
-                }
+                },
+                e => error = e
             );
+            if (error != null)
+            {
+                LoadingShortTransition.EndLoading(loadingGameObject);
+                throw error;
+            }
 
             // When the player is not in a guild, the member record is not fetched, so
             // _guildMemberOfMyself keeps its earlier value (null on a first load).
@@ -55,8 +62,14 @@ namespace UI.Scripts.PageTransitions
                         guildMemberOfMyself =>
                         {
                             _guildMemberOfMyself = guildMemberOfMyself;
-                        }
+                        },
+                        e => error = e
                     );
+                if (error != null)
+                {
+                    LoadingShortTransition.EndLoading(loadingGameObject);
+                    throw error;
+                }
             }
             
             // The other guild must be loaded before the three fetches below, because each of them
@@ -68,8 +81,14 @@ namespace UI.Scripts.PageTransitions
                     otherGuild =>
                     {
                         _otherGuild = otherGuild;
-                    }
+                    },
+                    e => error = e
                 );
+            if (error != null)
+            {
+                LoadingShortTransition.EndLoading(loadingGameObject);
+                throw error;
+            }
             
             yield return GuildMemberComponent
                 .Instance
@@ -78,8 +97,14 @@ namespace UI.Scripts.PageTransitions
                     guildMembers =>
                     {
                         _otherGuildMembers = guildMembers;
-                    }
+                    },
+                    e => error = e
                 );
+            if (error != null)
+            {
+                LoadingShortTransition.EndLoading(loadingGameObject);
+                throw error;
+            }
             
             yield return GuildScoutForGameUserComponent
                 .Instance
@@ -88,8 +113,14 @@ namespace UI.Scripts.PageTransitions
                     scoutInfoOfGuild =>
                     {
                         _scoutInfoOfGuild = scoutInfoOfGuild;
-                    }
+                    },
+                    e => error = e
                 );
+            if (error != null)
+            {
+                LoadingShortTransition.EndLoading(loadingGameObject);
+                throw error;
+            }
             
             yield return GuildJoinRequestForGameUserComponent
                 .Instance
@@ -98,8 +129,14 @@ namespace UI.Scripts.PageTransitions
                     entryInfoOfGuild =>
                     {
                         _entryInfoOfGuild = entryInfoOfGuild;
-                    }
+                    },
+                    e => error = e
                 );
+            if (error != null)
+            {
+                LoadingShortTransition.EndLoading(loadingGameObject);
+                throw error;
+            }
             // Ends the short loading overlay started at the top of this method.
             LoadingShortTransition.EndLoading(loadingGameObject);
         }
