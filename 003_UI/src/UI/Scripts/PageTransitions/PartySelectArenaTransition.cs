@@ -87,11 +87,14 @@ namespace UI.Scripts.PageTransitions
                 );
 
             // If the party or equipment request failed, its error handler only logs, so
-            // _loadedParties or _equipments stays null and this line throws.
-            _loadedParties.ForEach(party =>
+            // _loadedParties or _equipments stays null and power calculation is skipped.
+            if (_loadedParties != null && _equipments != null)
             {
-                party.CalculateComprehensivePower(_equipments.EnumurateWithSortFilter(EquipmentPageType.EquipmentList));
-            });
+                _loadedParties.ForEach(party =>
+                {
+                    party.CalculateComprehensivePower(_equipments.EnumurateWithSortFilter(EquipmentPageType.EquipmentList));
+                });
+            }
 
             yield return ArenaComponent.Instance.GetArenaStatus()
                 .StartAsCoroutine(arenaStatus => { _loadedArenaStatus = arenaStatus; },
@@ -112,7 +115,9 @@ namespace UI.Scripts.PageTransitions
                     {
                         Debug.LogError("Failed to Get:" + ex.Message);
                         // Unlike the other steps, this failure is rethrown, so loading stops here
-                        // and the loading indicator is not ended.
+                        // after the loading indicator is ended.
+                        LoadingShortTransition.EndLoading(loadingGameObject);
+                        _loading.Value = false;
                         throw ex;
                     }
 
