@@ -26,13 +26,25 @@ namespace UI.Scripts.PageTransitions.Popup.SubPage
             var loadObject = LoadingShortTransition.StartLoading();
             
             // ギルドメンバー
-            var guildMemberOperation = GuildMemberComponent.Instance.GetMyGuildMembers().ToYieldInstruction();
+            // A failed request ends the loading before its error is rethrown, so the page is not
+            // bound without its lists.
+            var guildMemberOperation = GuildMemberComponent.Instance.GetMyGuildMembers().ToYieldInstruction(false);
             yield return guildMemberOperation;
+            if (guildMemberOperation.HasError)
+            {
+                LoadingShortTransition.EndLoading(loadObject);
+                throw guildMemberOperation.Error;
+            }
             _guildMembers = guildMemberOperation.Result;
 
             // フレンドリスト
-            var friendOperation = FriendComponent.GetInstance().GetList().ToYieldInstruction();
+            var friendOperation = FriendComponent.GetInstance().GetList().ToYieldInstruction(false);
             yield return friendOperation;
+            if (friendOperation.HasError)
+            {
+                LoadingShortTransition.EndLoading(loadObject);
+                throw friendOperation.Error;
+            }
             
             // The friend result is copied into a new list for the view model.
             _friendList = new List<Friend>(friendOperation.Result.ToArray());
