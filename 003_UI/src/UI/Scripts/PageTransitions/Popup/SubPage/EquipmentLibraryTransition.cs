@@ -32,6 +32,7 @@ namespace UI.Scripts.PageTransitions.Popup.SubPage
                 }, ex =>
                 {
                     Debug.LogError("Failed to Get:" + ex.Message);
+                    _loading.Value = false;
                     // Thrown again so that the thumbnail step below never runs on a null list.
                     throw ex;
                 });
