@@ -36,7 +36,8 @@ namespace UI.Scripts.PageTransitions.Popup.SubPage
                     ex =>
                     {
                         Debug.LogError("Failed to Get:" + ex.Message);
-                        // The error is logged and then rethrown from the error callback.
+                        LoadingShortTransition.EndLoading(loading);
+                        // The error is logged, the loading overlay is closed, and the error is then rethrown from the error callback.
                         throw ex;
                     });
             // Waits one extra frame before the loading overlay is closed.
