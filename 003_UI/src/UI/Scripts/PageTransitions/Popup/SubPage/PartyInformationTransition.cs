@@ -36,10 +36,11 @@ namespace UI.Scripts.PageTransitions.Popup.SubPage
                 ex =>
                 {
                     UnityEngine.Debug.LogError("Failed to get opponent parties:" + ex.Message);
+                    _parties = new List<Party>();
                 });
 
             // Every filled slot across all parties, deduplicated, so each character image loads
-            // once. A failed party request leaves the party list null and this query then throws.
+            // once. A failed party request leaves the party list empty.
             var organizationCharaImageResourceIDs = _parties
                 .Select(party => party.PartyMap.Values)
                 .SelectMany(slot => slot)
