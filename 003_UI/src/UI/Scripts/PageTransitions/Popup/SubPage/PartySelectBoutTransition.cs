@@ -62,11 +62,14 @@ namespace UI.Scripts.PageTransitions.Popup.SubPage
                 );
 
             // Runs after the equipment and party requests; a failure in either leaves a null field
-            // and this throws.
-            _loadedParties.ForEach(party =>
+            // and the calculation is skipped.
+            if (_loadedParties != null && _equipments != null)
             {
-                party.CalculateComprehensivePower(_equipments.EnumurateWithSortFilter(EquipmentPageType.EquipmentList));
-            });
+                _loadedParties.ForEach(party =>
+                {
+                    party.CalculateComprehensivePower(_equipments.EnumurateWithSortFilter(EquipmentPageType.EquipmentList));
+                });
+            }
 
             // Rival parties come back without a power calculation here, unlike the player's own.
             yield return PartyComponent.Instance.GetListByGameUserID(_boutTransitObject.RivalGameUserID)
