@@ -34,6 +34,8 @@ namespace UI.Scripts.PageTransitions.Popup.SubPage
 			// The loading flag stays true until all images have arrived.
 			_loading.Value = true;
 
+			try
+			{
 			PresentComponent component = PresentComponent.Instance;
 			
 			// The gift list skips the cache so newly arrived gifts show up.
@@ -91,10 +93,13 @@ namespace UI.Scripts.PageTransitions.Popup.SubPage
 					 ).ToYieldInstruction()
 				);
 
-			// Cleared only on success; if a request errors first, neither the flag nor the loading
-			// object is reset here.
-			_loading.Value = false;
-			LoadingShortTransition.EndLoading(loadingGameObject);
+			}
+			finally
+			{
+				// Cleared whether the requests succeed or end with an error.
+				_loading.Value = false;
+				LoadingShortTransition.EndLoading(loadingGameObject);
+			}
 		}
 
 		public override void BindLoadedModels()
