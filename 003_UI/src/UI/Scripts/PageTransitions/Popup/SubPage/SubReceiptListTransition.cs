@@ -102,11 +102,15 @@ namespace UI.Scripts.PageTransitions.Popup.SubPage
 
 			_failedCount = result.FailedCount;
 			
-			// A null list keeps the earlier value; if this transition is reused, a previous
-			// result's characters can still trigger the follow-up popup.
+			// A null list clears the earlier value, so a reused transition never shows a
+			// previous result's characters in the follow-up popup.
 			if (result.NewCharacters != null)
 			{
 				_newCharacters = result.NewCharacters;
+			}
+			else
+			{
+				_newCharacters = null;
 			}
 		}
 	}
