@@ -63,6 +63,9 @@ namespace UI.Scripts.PageTransitions.Popup.SubPage
                 LoadHavingEquipment()
             ).ToYieldInstruction());
 
+            // Built after all three fetches finish, so _partys and _equipments are available.
+            CreateListCommonThumbnailCharacterStatusViewModel(_characters);
+
             // Distinct keeps one load per resource, so two owned copies of the same character
             // fetch their thumbnail once.
             var characterThumbnailResourceIDs = _characters
@@ -94,11 +97,6 @@ namespace UI.Scripts.PageTransitions.Popup.SubPage
                 .Do(characters =>
                     {
                         _characters = characters;
-
-                        // Runs inside the Do callback, so it sees _partys and _equipments only if
-                        // those fetches have already emitted; WhenAll does not order the three
-                        // loaders.
-                        CreateListCommonThumbnailCharacterStatusViewModel(characters);
 
                         // Marking characters as seen is started here and not awaited; loading
                         // continues without waiting for it, and its error handler only logs and
