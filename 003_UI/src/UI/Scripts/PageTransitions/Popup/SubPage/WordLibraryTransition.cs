@@ -37,7 +37,7 @@ namespace UI.Scripts.PageTransitions.Popup.SubPage
             view.Bind(viewmodel);
             
             // サーバから最新データを取得。完了時にローディングを終了する
-            wordComponent.RefresList().Subscribe(_ => { EndLoading(); },UnityEngine.Debug.LogException);
+            wordComponent.RefresList().Subscribe(_ => { EndLoading(); }, ex => { UnityEngine.Debug.LogException(ex); EndLoading(); });
         }
     }
 }
