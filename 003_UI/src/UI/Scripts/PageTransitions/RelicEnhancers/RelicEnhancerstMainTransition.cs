@@ -256,7 +256,7 @@ namespace UI.Scripts.PageTransitions.RelicEnhancers
                     this._cellConnectViewModelList2[1],
                     EnhancerGroupType.TypeEins,
                     EnhancerGroupType.TypeConnect,
-                    new Domains.RelicEnhancer.GroupID(0),
+                    new Domains.RelicEnhancer.GroupID(5),
                     new Domains.RelicEnhancer.GroupID(2)
                 ),
                 new LineGroupViewModel(
