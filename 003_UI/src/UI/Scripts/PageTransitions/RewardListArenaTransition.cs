@@ -71,8 +71,8 @@ namespace UI.Scripts.PageTransitions
                     reward.ClassID.Value, reward.VirtualCurrencyAmount, reward.SubCurrencyAmount
                     )).ToArray();
 
-            // The null check above does not cover RankingBonusRates: a failed load leaves
-            // _loadedModel null and this throws, and each key 1 to 6 must exist in the map.
+            // A failed load leaves _loadedModel null and the rates fall back to their default
+            // values; otherwise each key 1 to 6 must exist in the map.
             var viewModel = new RewardListArenaViewModel(
                 REWARD_RANKING_ICON_ID_1,
                 REWARD_RANKING_ICON_ID_2,
@@ -80,12 +80,12 @@ namespace UI.Scripts.PageTransitions
                 REWARD_RANKING_ICON_ID_4,
                 REWARD_RANKING_ICON_ID_5,
                 REWARD_RANKING_ICON_ID_6,
-                _loadedModel.RankingBonusRates[REWARD_MAGNIFICATION_1],
-                _loadedModel.RankingBonusRates[REWARD_MAGNIFICATION_2],
-                _loadedModel.RankingBonusRates[REWARD_MAGNIFICATION_3],
-                _loadedModel.RankingBonusRates[REWARD_MAGNIFICATION_4],
-                _loadedModel.RankingBonusRates[REWARD_MAGNIFICATION_5],
-                _loadedModel.RankingBonusRates[REWARD_MAGNIFICATION_6],
+                _loadedModel != null ? _loadedModel.RankingBonusRates[REWARD_MAGNIFICATION_1] : default,
+                _loadedModel != null ? _loadedModel.RankingBonusRates[REWARD_MAGNIFICATION_2] : default,
+                _loadedModel != null ? _loadedModel.RankingBonusRates[REWARD_MAGNIFICATION_3] : default,
+                _loadedModel != null ? _loadedModel.RankingBonusRates[REWARD_MAGNIFICATION_4] : default,
+                _loadedModel != null ? _loadedModel.RankingBonusRates[REWARD_MAGNIFICATION_5] : default,
+                _loadedModel != null ? _loadedModel.RankingBonusRates[REWARD_MAGNIFICATION_6] : default,
                 commongRewardList
                 );
 
