@@ -52,7 +52,7 @@ namespace UI.Scripts.PageTransitions
         {
             // Makes one card per scout, in fetched order. Every card and the list view model share
             // the same refresh observer. An empty list gives an empty slide list.
-            List<IGuildScoutCardViewModel> guildScoutCardViewModelList =  _scoutInfoOfGuildList
+            List<IGuildScoutCardViewModel> guildScoutCardViewModelList =  (_scoutInfoOfGuildList ?? new List<ScoutInfoOfGuild>())
                 .Select(
                      scoutInfoOfGuild =>
                      {
