@@ -47,9 +47,12 @@ namespace UI.Scripts.PageTransitions
                 .ToYieldInstruction(throwOnError: false));
 
             //データロード後の加工処理ここから
-            _parties.ForEach(party =>
-                party.CalculateComprehensivePower(_equipments.EnumurateWithSortFilter(EquipmentPageType
-                    .EquipmentList)));
+            // Parties stay null when their request failed, so an empty list stands in for them here.
+            _parties = _parties ?? new System.Collections.Generic.List<Party>();
+            if (_equipments != null)
+                _parties.ForEach(party =>
+                    party.CalculateComprehensivePower(_equipments.EnumurateWithSortFilter(EquipmentPageType
+                        .EquipmentList)));
             // A character placed in several parties is requested only once, because Distinct runs
             // on the slots before the resource IDs are read. Empty slots are null and are skipped.
             var organizationCharaImageResourceIDs = _parties
