@@ -26,8 +26,8 @@ namespace UI.Scripts.PageTransitions.Shop {
 		public ShopEtherExchangeTransiton() { }
 
 		/// <summary>
-		/// These requests run one after another rather than in parallel; only the list request logs
-		/// failures, and on failure the list stays empty.
+		/// These requests run one after another rather than in parallel; each request logs
+		/// failures, and if the list request fails the list stays empty.
 		/// </summary>
 		public override IEnumerator LoadAsync() {
 			_loading.Value = true;
@@ -41,10 +41,10 @@ namespace UI.Scripts.PageTransitions.Shop {
 			yield return EtherComponent.Instance()
 				.SetTransformRate()
 				.AsUnitObservable()
-				.StartAsCoroutine();
+				.StartAsCoroutine(_ => { }, ex => Debug.LogException(ex));
 			yield return MyDataProvider.ConsumableCurrencyData.Instance.RefleshGold()
 				.AsUnitObservable()
-				.StartAsCoroutine();
+				.StartAsCoroutine(_ => { }, ex => Debug.LogException(ex));
 			
 			// Ends only the overlay this method started, using the handle returned by
 			// StartLoading.
