@@ -41,6 +41,8 @@ namespace UI.Scripts.PageTransitions
                 }
             );
 
+            if (_guild == null) yield break;
+
             // Stops here before the members are fetched, so _guildMembers keeps its earlier value.
             if (_guild.IsDeleted || !_guild.IsJoinedGuild)
             {
@@ -106,6 +108,10 @@ namespace UI.Scripts.PageTransitions
                     guildMembers =>
                     {
                         _guildMembers = guildMembers;
+                    },
+                    ex =>
+                    {
+                        Debug.LogException(ex);
                     }
                 );
             LoadingShortTransition.EndLoading(shortLoadingObject);
