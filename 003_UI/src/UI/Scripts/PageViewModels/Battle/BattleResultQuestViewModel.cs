@@ -255,9 +255,14 @@ namespace UI.Scripts.PageViewModels.Battle
                             break;
                         case BattleResultNextType.Battle:
                         default:
+                            LoadingShortTransition.EndLoading();
                             break;
                     }
-                }, Debug.LogException);
+                }, e =>
+                {
+                    LoadingShortTransition.EndLoading();
+                    Debug.LogException(e);
+                });
         }
 
         /// <summary>
