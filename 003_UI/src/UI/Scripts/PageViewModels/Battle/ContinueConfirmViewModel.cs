@@ -110,8 +110,7 @@ namespace UI.Scripts.PageViewModels.Battle
         {
             //ローディング
             LoadingShortTransition.StartLoading();
-            // On failure only a log is written, so the short loading screen started above is never
-            // ended on that path.
+            // On failure a log is written and the short loading screen started above is ended.
             BattleCompornent.Instance.ContinueQuestBattle(_questBattleData.ProgressId)
                 .Subscribe(_ =>
                 {
@@ -128,6 +127,7 @@ namespace UI.Scripts.PageViewModels.Battle
                     ex =>
                     {
                         Debug.Log("コンティニュー通信が失敗しました");
+                        LoadingShortTransition.EndLoading();
                     });
         }
 
