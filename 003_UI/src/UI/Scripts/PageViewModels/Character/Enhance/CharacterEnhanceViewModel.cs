@@ -61,6 +61,7 @@ namespace UI.Scripts.PageViewModels.Character.Enhance
         {
             _stateStore = stateStore;
             _materialSelectSubject = new Subject<Program.Scripts.Domains.Character.Character>();
+            ((IDisposable)_isLevelMax).AddTo(parent);
 
             #region Rxメゾット
 
@@ -300,8 +301,10 @@ namespace UI.Scripts.PageViewModels.Character.Enhance
         /// <summary>
         /// キャラ強化後でレベルがマックスかどうか
         /// </summary>
+        private ReactiveProperty<bool> _isLevelMaxCache;
+
         private IReadOnlyReactiveProperty<bool> _isLevelMax =>
-            _afterInfo
+            _isLevelMaxCache ?? (_isLevelMaxCache = _afterInfo
                 .Select(x =>
                 {
                     if (_stateStore.BaseSelectCharacter.Value == null)
@@ -311,7 +314,7 @@ namespace UI.Scripts.PageViewModels.Character.Enhance
 
                     return x.Item1 >= _stateStore.BaseSelectCharacter.Value.Strength.MaxLevel;
                 })
-                .ToReactiveProperty();
+                .ToReactiveProperty());
 
         /// <summary>
         /// キャラ強化後でレベルがマックスかどうか
