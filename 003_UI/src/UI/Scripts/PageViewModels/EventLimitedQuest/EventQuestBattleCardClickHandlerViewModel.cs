@@ -42,6 +42,7 @@ namespace UI.Scripts.PageViewModels.EventLimitedQuest
             var eventClickStreamState = (EventClickStreamState)state;
             return EventLimitedQuestComponent.Instance
                 .WatchEventLimitedQuestInfo(eventClickStreamState.EventID)
+                .Take(1)
                 .SelectMany(WarnOnEventPlayPeriodOver)
                 .Select(_ => state);
         }
