@@ -80,12 +80,11 @@ namespace UI.Scripts.PageViewModels.EventLimitedQuest
             Title = new ImageViewModel(eventInfo.ResourceID, true);
             Character = new ImageViewModel(eventInfo.ResourceID, true);
 
-            // Unlocked cards come first, then locked, and the whole list is reversed, so locked
-            // stories end up shown first, in reverse order. With unlocked A,B and locked C this
-            // gives C,B,A.
+            // Unlocked cards come first, then locked, each kept in its given order. With unlocked
+            // A,B and locked C this gives A,B,C.
             Stories = eventInfo.UnlockedStories
                           .Select(story => MakeCard(story, eventInfo, true))
-                          .Concat(eventInfo.LockedStories.Select(story => MakeCard(story, eventInfo, false))).Reverse()
+                          .Concat(eventInfo.LockedStories.Select(story => MakeCard(story, eventInfo, false)))
                           .ToList<ILockableStoryCardViewModel>();
 
             KeyItem = new ItemViewModel(eventInfo.EventQuestKey, true);
