@@ -230,9 +230,6 @@ namespace UI.Scripts.PageViewModels.Friend
             LoadingShortTransition.StartLoading(true);
             FriendComponent.GetInstance().DeleteFriend(OtherUserBasicDataViewModel.FriendID.Value).Subscribe(isSuccess =>
             {
-                // The button state is recomputed before the removal below, so on success it still
-                // sees the user in _friendList and keeps showing FriendRemove.
-                UpdateFriendButtonState();
                 LoadingShortTransition.EndLoading();
                 if (isSuccess)
                 {
@@ -247,6 +244,12 @@ namespace UI.Scripts.PageViewModels.Friend
                         _friendListCardFriendViewModel.FriendListCardFriendMainViewModel.UpdateViewAfterDeleteFriend(OtherUserBasicDataViewModel.FriendID);
                     }
                 }
+                // The button state is recomputed after the removal above, so it reflects the
+                // updated _friendList.
+                UpdateFriendButtonState();
+            }, ex =>
+            {
+                LoadingShortTransition.EndLoading();
             });
         }
 
