@@ -78,11 +78,11 @@ namespace UI.Scripts.PageViewModels.Gacha
         public IObservable<PickupSlideStatus> PickupSlideStatus { get; }
 
         /// <summary>
-        /// Only the visual view models are cleaned up here; the auto-slide interval keeps running
-        /// until it is replaced.
+        /// The visual view models are cleaned up and the auto-slide interval is stopped here.
         /// </summary>
         public void CleanUp()
         {
+            StopPickUpAutoSliding();
             if( GachaVisual != null )
             {
                 GachaVisual.ForEach( gachaVisual => gachaVisual.CleanUp() );
@@ -210,7 +210,7 @@ namespace UI.Scripts.PageViewModels.Gacha
 
             // Direction is set before publishing so subscribers see the new IsSlideNext when the
             // value changes.
-            var characterViewModel = _pickUpCharacterInformationViewModelList.ElementAt((int) index);
+            var characterViewModel = _pickUpCharacterInformationViewModelList.Where(viewModel => viewModel != null).ElementAt((int) index);
             characterViewModel.IsSlideNext = isSlideNext;
             _selectedPickupCharacterViewModel.Value = characterViewModel;
         }
