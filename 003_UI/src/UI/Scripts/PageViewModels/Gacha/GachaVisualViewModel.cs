@@ -245,7 +245,7 @@ namespace UI.Scripts.PageViewModels.Gacha
                 .Select(gachaResult => gachaResult.ResultType).Publish().RefCount();
 
             // This subscription starts the purchase even when the caller never subscribes.
-            result.Subscribe();
+            result.Subscribe(_ => { }, ex => { });
 
             return result;
         }

@@ -528,7 +528,7 @@ namespace UI.Scripts.Parts.Gacha
                                 // which stay tied to this component until it is destroyed.
                                 Initialize(gachaVisualViewModel);
                             }
-                        });
+                        }, ex => { });
 
                     var transition = PopupController.Instance.GetTransition<ConsumptionConfirmGachaTransition>();
                     transition.Bind(viewModel);
