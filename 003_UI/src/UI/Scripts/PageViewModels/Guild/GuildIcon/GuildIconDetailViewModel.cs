@@ -71,10 +71,12 @@ namespace UI.Scripts.PageViewModels.Guild.GuildIcon
 
         private void Initialize()
         {
-            // The current emblem is looked up among the normal icons; if none matches, it is null
-            // and the view models built from it will fail.
+            // The current emblem is looked up among the normal icons, then among all icons; if
+            // none matches, the first normal icon is used.
             GuildIcon guildIcon =
-                _guildIconList.GetNormalList().Find(_guildIcon => _guild.IconID == _guildIcon.ID);
+                _guildIconList.GetNormalList().Find(_guildIcon => _guild.IconID == _guildIcon.ID)
+                ?? _guildIconList.GetAllIconList().FirstOrDefault(_guildIcon => _guild.IconID == _guildIcon.ID)
+                ?? _guildIconList.GetNormalList().FirstOrDefault();
             _slideListView = new SlideListGuildIconSelectViewModel(_guildIconList, guildIcon);
             
             var selectedGuildIconViewModel = new SelectedGuildIconViewModel(guildIcon);
