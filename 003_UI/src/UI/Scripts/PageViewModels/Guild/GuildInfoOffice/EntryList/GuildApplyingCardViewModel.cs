@@ -61,8 +61,7 @@ namespace UI.Scripts.PageViewModels.Guild.GuildInfoOffice.EntryList
             // overlay is the one ended.
             var shortLoadingObject = PageTransitions.LoadingShortTransition.StartLoading(true);
 
-            // Only a result handler is given, so an error from the cancel request neither ends the
-            // loading nor shows a popup.
+            // An error from the cancel request ends the loading and shows the failure popup.
             GuildJoinRequestForGameUserComponent.Instance.CancelEntry(_entryInfoOfGuild.ID).Subscribe(
                 (cacnelGuildEntryResult) =>
                 {
@@ -88,6 +87,11 @@ namespace UI.Scripts.PageViewModels.Guild.GuildInfoOffice.EntryList
                                 break;
                             }
                     }
+                },
+                (error) =>
+                {
+                    PageTransitions.LoadingShortTransition.EndLoading(shortLoadingObject);
+                    _showFailurePopup.OnNext(Unit.Default);
                 });
         }
 
