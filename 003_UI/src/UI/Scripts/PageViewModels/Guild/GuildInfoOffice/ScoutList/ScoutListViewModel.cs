@@ -45,6 +45,8 @@ namespace UI.Scripts.PageViewModels.Guild.GuildInfoOffice.ScoutList
             var shortLoadingObject = PageTransitions.LoadingShortTransition.StartLoading();
             // One request refuses every pending offer; the result type decides which popup fires.
             GuildScoutForGameUserComponent.Instance.RefuseAllScout()
+                // Closes the indicator once the request finishes, whether it succeeds or fails.
+                .Finally(() => PageTransitions.LoadingShortTransition.EndLoading(shortLoadingObject))
                 .Subscribe(refusedScoutResult =>
                 {
                     switch (refusedScoutResult.Type)
@@ -65,9 +67,6 @@ namespace UI.Scripts.PageViewModels.Guild.GuildInfoOffice.ScoutList
                             break;
                     }
                 });
-            // Runs right after Subscribe, not when the result comes back, so the indicator can
-            // close before the response arrives.
-            PageTransitions.LoadingShortTransition.EndLoading(shortLoadingObject);
         }        
 
         public IObservable<Unit> ShowBulkReject =>
