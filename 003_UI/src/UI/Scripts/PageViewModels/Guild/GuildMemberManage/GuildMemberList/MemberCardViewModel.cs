@@ -67,6 +67,7 @@ namespace UI.Scripts.PageViewModels.Guild.GuildMemberManage.GuildMemberList
                 }
             }, ex =>
             {
+                LoadingShortTransition.EndLoading(shortLoading);
                 // A stream error carries no server error code, so 0 is shown.
                 ErrorPopupController.ShowErrorPopup(new GuildOperationException(ex), 0);
             });
