@@ -36,8 +36,7 @@ namespace UI.Scripts.PageViewModels.Guild.MasterDelegation
         public IObservable<Unit> ShowFailureDelegationPopup => _showFailureDelegationPopup;
 
         /// <summary>
-        /// Unlike the scout cancel calls, no error callback is passed here, so if the stream errors
-        /// the loading overlay is not closed.
+        /// If the stream errors, the loading overlay is closed and the error popup is shown.
         /// </summary>
         public void OnClickMasterDelegation()
         {
@@ -65,6 +64,11 @@ namespace UI.Scripts.PageViewModels.Guild.MasterDelegation
                                 (int)changeGuildResult.Error.Code);
                             break;
                     }
+                },
+                ex =>
+                {
+                    LoadingShortTransition.EndLoading(shortLoadingObject);
+                    ErrorPopupController.ShowErrorPopup(new GuildOperationException(ex), 0);
                 }
             );
         }
