@@ -380,6 +380,10 @@ namespace UI.Scripts.PageViewModels.Guild.OtherGuild
                             LoadingShortTransition.EndLoading(shortLoading);
                             GotoOtherGuild();
                         });
+                }, ex =>
+                {
+                    LoadingShortTransition.EndLoading(shortLoading);
+                    ErrorPopupController.ShowErrorPopup(new GuildOperationException(ex), 0);
                 });
         }
 
