@@ -111,6 +111,24 @@ namespace UI.Scripts.PageViewModels.Guild.ProfileEdit
         {
             SoundPlayer soundPlayer = SingletonMonoBehaviour<SoundPlayer>.Instance;
 
+            // Values as stored before this edit, put back when the update does not succeed.
+            var previousName = _guild.Name;
+            var previousMessage = _guild.Message;
+            var previousIntroduction = _guild.Introduction;
+            var previousAutoApprove = _guild.IsAutoApprove;
+            var previousPlayStyle = _guild.PlayStyleType;
+            var previousActivityTime = _guild.ActivityTimeType;
+            var editedGuild = _guild;
+            Action restoreEdits = () =>
+            {
+                editedGuild.ChangeName(previousName);
+                editedGuild.ChangeMessage(previousMessage);
+                editedGuild.ChangeIntroduction(previousIntroduction);
+                editedGuild.ChangeAutoApprovalSetting(previousAutoApprove);
+                editedGuild.ChangePlayStyle(previousPlayStyle);
+                editedGuild.ChangeActivityTime(previousActivityTime);
+            };
+
             // A name equal to the current one is refused before anything changes. No request is
             // sent, and none of the later edits are applied.
             if (newGuildName.Length > 0)
@@ -158,6 +176,7 @@ namespace UI.Scripts.PageViewModels.Guild.ProfileEdit
                         switch (result.Type)
                         {
                             case UpdateGuildResultType.ExistsName:
+                                restoreEdits();
                                 _showUpdateFailurePopup.OnNext(GuildFailureUpdatePopupType.AlreadyName);
                                 break;
                             case UpdateGuildResultType.Success:
@@ -169,6 +188,7 @@ namespace UI.Scripts.PageViewModels.Guild.ProfileEdit
                                 _showUpdateSuccessPopup.OnNext(Unit.Default);
                                 break;
                             default:
+                                restoreEdits();
                                 ErrorPopupController.ShowErrorPopup(new GuildOperationException("ギルド情報の更新が失敗しました"), (int)result.Error.Code);
                                 break;
                         }
@@ -179,6 +199,8 @@ namespace UI.Scripts.PageViewModels.Guild.ProfileEdit
                     {
                         soundPlayer.PlayCommonSound(seType);
                         LoadingShortTransition.EndLoading(shortLoadingObject);
+
+                        restoreEdits();
 
                         // An inspection denial means the server rejected the chosen name, so it
                         // gets the name warning popup instead of the generic error.
