@@ -120,10 +120,12 @@ namespace UI.Scripts.PageViewModels.Item
             var itemTransition = PopupController.Instance.GetCommonPopupTransition(POPUP_ID);
             var viewModelData = new ItemListNodeLargeViewModel(_item, false);
             
-            // Unlike OnClick, this binds the view directly on the config's OtherPrefab, which must
-            // have an ItemListNodeLargeView component.
-            var itemListNodeView = itemTransition.Config.OtherPrefab.GetComponent<ItemListNodeLargeView>();
-            itemListNodeView.Bind(viewModelData, false);
+            // As in OnClick, the node view is bound when the prefab is created; the created object
+            // must have an ItemListNodeLargeView component.
+            itemTransition.Config.BindForOtherPrefab = o =>
+            {
+                o.GetComponent<ItemListNodeLargeView>().Bind(viewModelData, false);
+            };
             
             itemTransition.Config.BodyText = _item.Description;
             
