@@ -80,7 +80,7 @@ namespace UI.Scripts.PageViewModels
 
         /// <summary>
         /// Sends only missions whose condition is Completed; an empty result still goes out, and
-        /// OnRequestReceive then fails on First().
+        /// OnRequestReceive then ignores it.
         /// </summary>
         public void OnClickAllReceive(ISlideListHViewModel viewModel)
         {
@@ -135,10 +135,11 @@ namespace UI.Scripts.PageViewModels
         
         /// <summary>
         /// One request per batch, with the mission type taken from the first mission, so a batch is
-        /// assumed to hold one type; the request fails on an empty array.
+        /// assumed to hold one type; an empty array sends no request.
         /// </summary>
         private void OnRequestReceive(Program.Scripts.Domains.Missions.Mission[] requestMissions)
         {
+            if (requestMissions.Length == 0) return;
             var missionType = requestMissions.First().MissionDetail.MissionType;
             MissionComponent.Instance
                 .ReceivingReward(missionType, requestMissions.Select(x => x.ID).ToList())
