@@ -91,7 +91,7 @@ namespace UI.Scripts.PageViewModels.Mypage
             _isNotAchievedBeginnerMission = isNotAchievedBeginnerMission;
             _isTitleOfter = isTitleOfter;
             // Runs asynchronously; FunctionBlockadeInfo stays null until the result arrives, so
-            // shop and gacha clicks before then would dereference null.
+            // shop and gacha clicks before then are taken as not blocked, as ButtonController does.
             LoadFunctionBlockade();
             EventButton = new EventButtonViewModel();
         }
@@ -165,7 +165,7 @@ namespace UI.Scripts.PageViewModels.Mypage
 
         public void OnClickShopButton()
         {
-            if (FunctionBlockadeInfo.IsBlockShop())
+            if (FunctionBlockadeInfo != null && FunctionBlockadeInfo.IsBlockShop())
             {
                 _onBlockedShop.OnNext(Unit.Default);
             }
@@ -177,7 +177,7 @@ namespace UI.Scripts.PageViewModels.Mypage
 
         public void OnClickGachaButton()
         {
-            if (FunctionBlockadeInfo.IsBlockGacha())
+            if (FunctionBlockadeInfo != null && FunctionBlockadeInfo.IsBlockGacha())
             {
                 _onBlockedGacha.OnNext(Unit.Default);
             }
