@@ -206,8 +206,13 @@ namespace UI.Scripts.PageViewModels.Popup.SubPage
             }
 
             // Get chat room partner user ID
-            var roomIdOperation = ChatComponent.Instance.GetPersonalRoomID(_personalChatStartID).ToYieldInstruction();
+            var roomIdOperation = ChatComponent.Instance.GetPersonalRoomID(_personalChatStartID).ToYieldInstruction(false);
             yield return roomIdOperation;
+            if (roomIdOperation.HasError)
+            {
+                PageTransitions.LoadingShortTransition.EndLoading(loadObject);
+                throw roomIdOperation.Error;
+            }
 
             var joinRoomId = roomIdOperation.Result;
             // Stored before joining so GetPersonalRoomID and ReadPersonalChat use the new room.
@@ -221,8 +226,13 @@ namespace UI.Scripts.PageViewModels.Popup.SubPage
             }
 
             // Load chatLog
-            var personalMessageLogOperation = ChatComponent.Instance.GetPersonalChatLog(roomID, 0).ToYieldInstruction();
+            var personalMessageLogOperation = ChatComponent.Instance.GetPersonalChatLog(roomID, 0).ToYieldInstruction(false);
             yield return personalMessageLogOperation;
+            if (personalMessageLogOperation.HasError)
+            {
+                PageTransitions.LoadingShortTransition.EndLoading(loadObject);
+                throw personalMessageLogOperation.Error;
+            }
             var chatLog = new List<ChatMessage>(personalMessageLogOperation.Result.ToArray());
 
             chatLog = chatLog ?? new List<ChatMessage>();
