@@ -48,11 +48,11 @@ namespace UI.Scripts.PageViewModels.Popup.SubPage
 
         public IObservable<IChatMainViewModel> Refresh()
         {
-            // The loading object returned here is dropped; EndLoading gets null. EndLoading runs
-            // only on success.
-            LoadingShortTransition.StartLoading();
+            // The loading object returned here is passed to EndLoading on success or on error.
+            var loading = LoadingShortTransition.StartLoading();
             return ChatComponent.Instance.GetChatMainList()
-                .Do(_ => { LoadingShortTransition.EndLoading(null); })
+                .Do(_ => { LoadingShortTransition.EndLoading(loading); },
+                    _ => { LoadingShortTransition.EndLoading(loading); })
                 .Select(Update);
         }
 
