@@ -121,6 +121,12 @@ namespace UI.Scripts.PageViewModels.Popup.SubPage
                         {
                             OpenPopup(FAILED_FEDERATION_POPUP_ID);
                         }
+                    },
+                    ex =>
+                    {
+                        LoadingShortTransition.EndLoading();
+
+                        OpenPopup(FAILED_FEDERATION_POPUP_ID);
                     }
                 );
         }
