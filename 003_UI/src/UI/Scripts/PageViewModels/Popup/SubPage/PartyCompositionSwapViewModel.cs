@@ -108,6 +108,7 @@ namespace UI.Scripts.PageViewModels.Popup.SubPage
             IPartyMemberThumbnailViewModel partyMemberThumbnailViewModels)
         {
             _havingCharacterList = havingCharacterList;
+            _havingCharacterCount.Value = havingCharacterList.Count;
             _characterSortFilterViewModel = new CharacterSortFilterViewModel();
             _formation = formation;
             _equipments = equipments;
@@ -171,13 +172,9 @@ namespace UI.Scripts.PageViewModels.Popup.SubPage
         public void OnClickSortOrderToggle(SortOrder sortOrder)
         {
             _sortOrder = sortOrder;
-            // The new order is applied only when the sort-filter popup next reports a change; this
-            // method itself does not re-sort the list.
-            _characterSortFilterViewModel.OnClickChangeButtonAsObservable().Subscribe(sortCondition =>
-            {
-                _characterStatusViewModels.Value = ExecuteSortAndFilter();
-                _sortName.Value = sortCondition.CharacterSortViewModel.SortType.ToDisplayName();
-            });
+            // The new order is applied to the list immediately, and the sort's name is shown.
+            _characterStatusViewModels.Value = ExecuteSortAndFilter();
+            _sortName.Value = _characterSortFilterViewModel.CharacterSortViewModel.SortType.ToDisplayName();
         }
 
         /// <summary>
