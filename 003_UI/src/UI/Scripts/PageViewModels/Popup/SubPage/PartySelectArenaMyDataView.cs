@@ -88,6 +88,7 @@ namespace UI.Scripts.PageViewModels.Popup.SubPage
         private const string NEED_RANKING_POINT_TEXT_FORMAT = "{0}<size=20>RP</size>";
         
         private readonly ReactiveProperty<IPartySelectArenaMyDataViewModel> _viewModel = new ReactiveProperty<IPartySelectArenaMyDataViewModel>();
+        private readonly SerialDisposable _beginnerClassDisposable = new SerialDisposable();
 
         public void Bind(IPartySelectArenaMyDataViewModel viewModel)
         {
@@ -107,8 +108,8 @@ namespace UI.Scripts.PageViewModels.Popup.SubPage
                 .Subscribe(SetBPRecoveryTime)
                 .AddTo(this);
             
-            // Each emission of either the personal data or the BP stream runs this handler again,
-            // and every run adds three more subscriptions. They are disposed only when this
+            // Only the first emission of either the personal data or the BP stream runs this
+            // handler, which adds three subscriptions. They are disposed only when this
             // component is destroyed.
             Observable
                 .Merge(
@@ -118,6 +119,7 @@ namespace UI.Scripts.PageViewModels.Popup.SubPage
                     viewModel
                         .BpModelAsObservable
                         .AsUnitObservable())
+                .First()
                 .Subscribe(_ =>
                 {
                     // These subscriptions are made inside the merged handler, so they only begin
@@ -308,11 +310,10 @@ namespace UI.Scripts.PageViewModels.Popup.SubPage
                 CalucurateWinRate(parsonalDataViewModel.TotalGameCount, parsonalDataViewModel.TotalWinGameCount);
             _winRateText.text = string.Format(WIN_RATE_TEXT_FORMAT, winRate * 100);
             
-            // A new subscription is added every time arena information is set, so the animation
-            // can be played once for each subscription made so far.
-            parsonalDataViewModel.IsBeginnerClassAsObservable
-                .Subscribe(PlayBeginnerGroupNodeAnimation)
-                .AddTo(this);
+            // Setting arena information replaces the previous subscription, so only the latest
+            // one plays the animation.
+            _beginnerClassDisposable.Disposable = parsonalDataViewModel.IsBeginnerClassAsObservable
+                .Subscribe(PlayBeginnerGroupNodeAnimation);
         }
 
         private void SetBPInformation(Program.Scripts.Domains.GameUser.BPModel bpModel)
@@ -356,6 +357,7 @@ namespace UI.Scripts.PageViewModels.Popup.SubPage
             // ReactiveProperty replays its current value, so Bind works whether it is called
             // before or after Start. Null is skipped. Each later non-null Bind runs Initialize
             // again without disposing the earlier subscriptions.
+            _beginnerClassDisposable.AddTo(this);
             this._viewModel
                 .Where(x => x != null)
                 .Subscribe(Initialize)
