@@ -156,12 +156,12 @@ namespace UI.Scripts.PageViewModels.Profile
         /// </summary>
         public void OnClickSetButton()
         {
-            GameUserComponent.Instance.SetPartner(_selectChara.Value.UniqueID.Value)
+            var select = _selectChara.Value;
+            GameUserComponent.Instance.SetPartner(select.UniqueID.Value)
                 .Subscribe(_ =>
                 {
-                    // The selection is read again when the server replies, so it is the value
-                    // current at that moment, which may differ from the one sent.
-                    var select = _selectChara.Value;
+                    // The selection is captured before the request is sent, so the value shown
+                    // when the server replies is the one that was sent.
                     _isOnClickButton = true;
                     _selectData.Value = new SelectPartnerDataViewModel(select);
                     _updateProfile.OnNext(Unit.Default);
