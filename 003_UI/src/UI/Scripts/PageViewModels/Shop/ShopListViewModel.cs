@@ -404,8 +404,8 @@ namespace UI.Scripts.PageViewModels.Shop
 
         private void OnGoodsCheckedOther(CheckSalesItemResult result)
         {
-            // The loading overlay stays on here and on the confirm path; only the caller's popups
-            // follow.
+            // The loading overlay is ended on the shortage path and stays on for the confirm path;
+            // only the caller's popups follow.
             if (!result.CanBuy)
             {
                 if (_goods.Currency.CurrencyType == CurrencyType.MainCurrency)
@@ -417,6 +417,7 @@ namespace UI.Scripts.PageViewModels.Shop
                     ShowCurrencyShortagePopup();
                 }
 
+                LoadingShortTransition.EndLoading(null);
                 return;
             }
 
