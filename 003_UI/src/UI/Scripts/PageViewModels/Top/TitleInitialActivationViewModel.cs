@@ -90,10 +90,11 @@ namespace UI.Scripts.PageViewModels.Top
 
         private IObservable<Unit> AwaitErrorPopup()
         {
-            // Waits for the next Closed event; if no error popup ever opens or closes, the page
-            // never leaves.
+            // The state replays its current value, so this passes at once unless an error popup is
+            // up; only the first Closed moves the page on.
             return ErrorPopupController.OnPopupStateChanged
                 .Where(popupState => popupState == ErrorPopupController.ErrorPopupState.Closed)
+                .Take(1)
                 .AsUnitObservable();
         }
 
