@@ -76,13 +76,16 @@ namespace UI.Scripts.PageViewModels.Top
 
         public void DownloadAssetBundle()
         {
-            // Movie data starts only after the split bundle download finishes; errors are ignored,
-            // so the completion handler still runs and the title opens.
+            // Movie data starts only after the split bundle download finishes; an error shows the
+            // fatal error popup, otherwise the completion handler runs and the title opens.
             Observable.Concat(
                     AssetBundleSplitDownloader.DownloadBegin(),
                     AssetBundleCriMovieDataDownLoader.DownloadAssetBundle())
-                .CatchIgnore()
-                .Subscribe(_ => { }, CompletedDownload)
+                .Subscribe(_ => { }, ex =>
+                {
+                    Debug.LogException(ex);
+                    ErrorDownload();
+                }, CompletedDownload)
                 .AddTo(_ownerGameObject);
         }
 
