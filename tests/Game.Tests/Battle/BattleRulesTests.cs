@@ -149,6 +149,18 @@ namespace Game.Tests.Battle
         }
 
         [Fact]
+        public void ARedStrikeOnAFoeOfNoElementTakesNeitherAdvantageNorDisadvantage()
+        {
+            var foe = Character("foe", 400, 100, 250, 10, Attack("Claw", 1f));
+            foe.element = CharacterGroupMaster.Element.NONE;
+            StartBattle(Character("hero", 3000, 500, 250, 150, Skill("Strike", 0, "Damage",
+                "{\"type\": \"Behaviour_AttackDamage\", \"arguments\": {\"quantity\": 1, \"hitCount\": 1, \"element\": 1}}")), foe);
+
+            Assert.Same(ModelRoot.Instance.PlayerParty.Leader, PlayTurn());
+            Assert.InRange(ModelRoot.Instance.EnemyParty.Leader.Status.HP.Value, 400 - 263, 400 - 238);
+        }
+
+        [Fact]
         public void ADebuffLastsTwoTurnsOfItsTargetAndItsChangeIsUndoneWhenItEnds()
         {
             // The foe's only skill halves the hero's attack for 2 of the hero's own turns.
