@@ -2,9 +2,11 @@ using System.Collections.Generic;
 using System.Linq;
 using Program.Scripts.Components.Character;
 using Program.Scripts.Components.Item;
+using Program.Scripts.Domains.Character.Enhance;
 using Program.Scripts.Domains.Character.Master;
 using Program.Scripts.Domains.Character.Status;
 using Program.Scripts.Domains.MyData;
+using UniRx;
 using Xunit;
 using Character = Program.Scripts.Domains.Character.Character;
 
@@ -85,6 +87,21 @@ namespace Game.Tests.Jobs
             // Below the top grade the page offers no unit to break (the server refuses it too; an
             // error here would leave the client's error popup open for the other tests).
             Assert.False(Acquire(101, Grade.MAX - 1, 0).IsLimitBreakable);
+        }
+
+        [Fact]
+        public void TwoMaterialsPickedBeforeTheTableArrivesBothGiveTheirExperience()
+        {
+            // The enhance page looks each material up as it is picked; both lookups fetch the table.
+            AcquisitionExperienceTableDataStore.Instance.ClearCharacterCache();
+            var both = ServerSession.Await(Observable.Zip(
+                CharacterAcquisitionExperienceComponent.Instance.GetAcquisitionExperienceTable(1, MaterialType.Unit, false),
+                CharacterAcquisitionExperienceComponent.Instance.GetAcquisitionExperienceTable(1, MaterialType.Material, false),
+                (unit, material) => new[] { unit, material }));
+
+            Assert.Equal(ServerSession.Await(CharacterAcquisitionExperienceComponent.Instance.GetAcquisitionExperienceTable(1, MaterialType.Unit, false)), both[0]);
+            Assert.Equal(ServerSession.Await(CharacterAcquisitionExperienceComponent.Instance.GetAcquisitionExperienceTable(1, MaterialType.Material, false)), both[1]);
+            Assert.All(both, exp => Assert.True(exp > 0));
         }
 
         /// <summary>
