@@ -4,6 +4,8 @@ using Program.Scripts.Components.Battle;
 using Program.Scripts.Components.Quest;
 using Program.Scripts.Domains.Battle;
 using Program.Scripts.Domains.Party;
+using Program.Scripts.Domains.Quest;
+using Program.Scripts.Domains.World.Chapter;
 using UI.Scripts.PageTransitions.Battle;
 using Xunit;
 using DropItem = BattleStage.Scripts.Domain.Item.DropItem;
@@ -36,6 +38,17 @@ namespace Game.Tests.Jobs
             Assert.True(result.After.Exp > result.Before.Exp || result.After.Rank > result.Before.Rank);
             var again = ServerSession.Await(QuestComponent.Instance.GetChapter(listable.ID));
             Assert.True(again.EasyCollection.QuestList.Single(q => q.Id.Value == quest.Id.Value).IsCleared());
+        }
+
+        [Fact]
+        public void AChapterSentWithoutNormalAndHardListsStillAnswers()
+        {
+            var easy = new App.Models.Chapter.QuestList();
+            easy.quests.Add(new App.Models.Quest { id = 1, type = "episode", isCleared = true, episode = new App.Models.QuestEpisode() });
+            var chapter = ChapterFactory.Make(new App.Models.Chapter { easyQuestList = easy });
+
+            Assert.Equal(Difficulity.Easy, chapter.GetUnClearDifficulity());
+            Assert.Null(chapter.GetQuestByID(new global::Program.Scripts.Domains.Quest.ID(2)));
         }
     }
 }
