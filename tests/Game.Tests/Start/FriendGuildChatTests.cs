@@ -117,6 +117,32 @@ namespace Game.Tests.Start
         }
 
         [Fact]
+        public void AnUnfriendedPlayersProfileOffersAFriendRequestAgain()
+        {
+            using (var server = GameServerHost.StartNew())
+            {
+                // Aria's request approved, her profile opened from the friend list, the friendship ended.
+                var output = ProgramRun.FromTheHomePage(server,
+                    "--press", "PopupController/Information/CloseButton",
+                    "--press", FRIEND_MENU,
+                    "--press", "PopupController/IndexFriend/FriendApprovalButton",
+                    "--press", "PageRouter/FriendApprovalView/SlideListView/Prefab(Clone)/ViewNode/FriendListCardFriendApprovalView(Clone)/AppriveButton",
+                    "--press", "PopupController/CommonPopup119/Button2",
+                    "--press", "PopupController/CommonPopup120/Button1",
+                    "--press", "PageRouter/FriendApprovalView/FriendMainButton",
+                    "--press", "PageRouter/FriendMainView/NodeFactory/Prefab(Clone)/ViewNode/FriendListCardFriendMain(Clone)/FriendInformationNode/Prefab(Clone)/InputActionEventTrigger",
+                    "--press", "PopupController/OtherUserInformationView/FriendRemoveButton",
+                    "--press", "PopupController/CommonPopup101/Button1",
+                    // The profile now offers the friend request instead of the removal.
+                    "--press", "PopupController/OtherUserInformationView/FriendRequestButton",
+                    "--frames", "100");
+
+                ProgramRun.InOrder(output, "[input] press PopupController/CommonPopup101/Button1",
+                    "[input] press PopupController/OtherUserInformationView/FriendRequestButton");
+            }
+        }
+
+        [Fact]
         public void APlayerAsksToJoinOneGuildThenTakesAnotherGuildsScout()
         {
             using (var server = GameServerHost.StartNew())
