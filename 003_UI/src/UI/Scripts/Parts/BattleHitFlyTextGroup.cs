@@ -363,8 +363,8 @@ namespace UI.Scripts.Parts
 				.Where(_ => {
 					var currentStateInfo = animator.GetCurrentAnimatorStateInfo(animationLayer);
 					// Sends the event once, the first animator-move frame where normalizedTime
-					// divided by the clip length is over 0.8 while the named state plays.
-					return (currentStateInfo.normalizedTime / currentStateInfo.length) > 0.8f;
+					// is over 0.8 while the named state plays.
+					return currentStateInfo.normalizedTime > 0.8f;
 				})
 				.FirstOrDefault()
 				.Subscribe(_ => EventCenter.Fire(new Event_FlytextVisible(type)))
