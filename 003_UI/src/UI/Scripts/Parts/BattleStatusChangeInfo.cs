@@ -73,11 +73,12 @@ namespace UI.Scripts.Parts
 				unit.SetActive(true);
 
 				RemainingText.text = param.RemainCount.ToString();
+				RemainingText.gameObject.SetActive(true);
 			}
 			else
 			{
-				// For None the count text is hidden, but nothing in this method shows it again on
-				// a later Bind with another type.
+				// For None the count text is hidden; a later Bind with another type shows it
+				// again.
 				RemainingText.gameObject.SetActive(false);
 			}
 		}
