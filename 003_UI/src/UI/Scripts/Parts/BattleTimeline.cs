@@ -240,7 +240,7 @@ namespace UI.Scripts.Parts
 			var changes = new List<Tuple<int, BattleTimeline.Change>>();
 
 			// 古い数だけ回る
-			oldIDs.Skip(oldIDs.Count - STAY_ITEM_COUNTS).Foreach((x, i) =>
+			oldIDs.Foreach((x, i) =>
 			{
 				// 削除の場合.
 				var newIndex = newIDs.IndexOf(x);
