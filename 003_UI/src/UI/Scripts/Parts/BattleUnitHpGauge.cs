@@ -49,8 +49,9 @@ namespace UI.Scripts.Parts
         /// </summary>
         public IObservable<Unit> UpdateHPGaugeByRate(float rate)
         {
-            // A tween already running is not killed. Two calls close together both write
+            // A tween already running is completed and killed first, so only one tween writes
             // fillAmount.
+            if (_gaugeTween != null) { _gaugeTween.Kill(true); }
             _gaugeTween = CreateGaugeTween(rate);
             _gaugeTween.Play();
             var subject = new Subject<Unit>();
