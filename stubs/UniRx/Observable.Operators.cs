@@ -603,6 +603,38 @@ namespace UniRx
             });
         }
 
+        /// <summary>
+        /// On an error of type TException, calls onError and subscribes again; other errors pass
+        /// through.
+        /// </summary>
+        public static IObservable<T> OnErrorRetry<T, TException>(this IObservable<T> source, Action<TException> onError)
+            where TException : Exception
+        {
+            return Create<T>(o =>
+            {
+                var serial = new SerialDisposable();
+                Action subscribe = null;
+                subscribe = () =>
+                {
+                    var attempt = new SingleAssignmentDisposable();
+                    serial.Disposable = attempt;
+                    attempt.Disposable = source.Subscribe(o.OnNext, ex =>
+                    {
+                        var handled = ex as TException;
+                        if (handled == null || serial.IsDisposed)
+                        {
+                            o.OnError(ex);
+                            return;
+                        }
+                        onError(handled);
+                        subscribe();
+                    }, o.OnCompleted);
+                };
+                subscribe();
+                return serial;
+            });
+        }
+
         public static IObservable<T> Finally<T>(this IObservable<T> source, Action finallyAction)
         {
             return Create<T>(o =>

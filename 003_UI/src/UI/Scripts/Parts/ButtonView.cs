@@ -48,6 +48,7 @@ namespace UI.Scripts.Parts
             _onClickDisposable = _button.OnClickAsObservable()
                 .Do(_ => { SingletonMonoBehaviour<SoundPlayer>.Instance.PlayCommonSound(_soundType); })
                 .SelectMany(_ => viewModel.ClickStream)
+                .OnErrorRetry((Exception e) => Debug.LogError(e))
                 .Subscribe(_ => { }, Debug.LogError);
         }
 
