@@ -29,6 +29,11 @@ namespace UI.Scripts.Parts
         private ReactiveProperty<ICommonItemThumbnailViewModel> _viewModel = new ReactiveProperty<ICommonItemThumbnailViewModel>();
 
         /// <summary>
+        /// 入力イベントの購読
+        /// </summary>
+        private readonly CompositeDisposable _inputActionDisposables = new CompositeDisposable();
+
+        /// <summary>
         /// SSRの石や混魂の小やスタミナ回復などのサムネイル
         /// </summary>
         [SerializeField]
@@ -51,6 +56,8 @@ namespace UI.Scripts.Parts
         /// <param name="param">使用するViewModel</param>
         private void Initialize(ICommonItemThumbnailViewModel param)
         {
+            this._inputActionDisposables.Clear();
+
             // アイコン画像のロード
             SetLoadIcon(param);
 
@@ -97,7 +104,7 @@ namespace UI.Scripts.Parts
             this._inputActionEventTrigger.OnInputActionAsObservable(InputActionType.Click)
                 .Where(inputActionType => inputActionType == InputActionType.Click)
                 .Subscribe(_ => viewModel.OnClick())
-                .AddTo(this);
+                .AddTo(this._inputActionDisposables);
         }
 
         /// <summary>
@@ -110,15 +117,17 @@ namespace UI.Scripts.Parts
             this._inputActionEventTrigger.OnInputActionAsObservable(InputActionType.Click)
                 .Where(inputActionType => inputActionType == InputActionType.LongPress)
                 .Subscribe(_ => viewModel.OnLongPress())
-                .AddTo(this);
+                .AddTo(this._inputActionDisposables);
         }
 
         /// <summary>
-        /// Initialize runs for every non-null view model, adding subscriptions tied to this object
-        /// each time, so rebinding stacks handlers.
+        /// Initialize runs for every non-null view model, replacing the input subscriptions
+        /// of the previous one.
         /// </summary>
         private void Start()
         {
+            this._inputActionDisposables.AddTo(this);
+
             // xが現在のViewModel
             this._viewModel.Where(x => x != null)
                 .Subscribe(Initialize)
