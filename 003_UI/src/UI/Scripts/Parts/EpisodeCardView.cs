@@ -53,12 +53,14 @@ namespace UI.Scripts.Parts
         [Header("TouchOnTrigger")]
         private InputActionEventTrigger _inputActionEventTrigger;
 
+        private readonly CompositeDisposable _bindDisposables = new CompositeDisposable();
+
         /// <summary>
-        /// Every Bind adds new tap and selection subscriptions without removing old ones, so
-        /// binding twice fires the click and sound twice.
+        /// Every Bind replaces the tap and selection subscriptions of the previous Bind.
         /// </summary>
         public void Bind(IEpisodeCardViewModel viewModel)
         {
+            _bindDisposables.Clear();
             SetIsRead(viewModel.IsRead);
             SetChapter(viewModel);
             SetEpisode(viewModel);
@@ -66,7 +68,7 @@ namespace UI.Scripts.Parts
             _inputActionEventTrigger
                 .OnInputActionAsObservable()
                 .Subscribe(_ => { viewModel.OnClickEvent(); })
-                .AddTo(this);
+                .AddTo(_bindDisposables);
             viewModel.IsSelected
                 .Subscribe(isOn =>
                 {
@@ -78,7 +80,7 @@ namespace UI.Scripts.Parts
                     }
                     _selectedImage.gameObject.SetActive(isOn);
                 })
-                .AddTo(this);
+                .AddTo(_bindDisposables);
 
             // Runs last so the chapter group is shown only for main episodes, overriding the
             // side-episode branch that SetChapter turned on.
@@ -86,6 +88,11 @@ namespace UI.Scripts.Parts
             {
                 _chapterBase.SetActive(viewModel.EpisodeType == EpisodeType.Main);
             }
+        }
+
+        private void OnDestroy()
+        {
+            _bindDisposables.Dispose();
         }
 
         private void SetEpisode(IEpisodeCardViewModel viewModel)
