@@ -33,6 +33,7 @@ namespace UI.Scripts.Parts
         Button _nextButton;
 
         readonly ReactiveProperty<IEtherExchangeViewModel> _viewModel = new ReactiveProperty<IEtherExchangeViewModel>();
+        readonly CompositeDisposable _bindDisposables = new CompositeDisposable();
         ReactiveProperty<int> _exchangeCount = new ReactiveProperty<int>(0);
         Image _etherImage;
         int _overlimitCount;
@@ -48,6 +49,7 @@ namespace UI.Scripts.Parts
         /// <param name="viewModel"></param>
         void Initialize(IEtherExchangeViewModel viewModel)
         {
+            _bindDisposables.Clear();
             // Resets before subscribing, so the first emitted value seen by the view model is
             // zero.
             _exchangeCount.Value = 0;
@@ -76,12 +78,12 @@ namespace UI.Scripts.Parts
             _previousButton.OnClickAsObservable()
                .TakeUntil(viewModel.ClickCancelButtton)
                .Subscribe(_ => _exchangeCount.Value = PreviousExchangeCountProperty())
-               .AddTo(this);
+               .AddTo(_bindDisposables);
 
             _nextButton.OnClickAsObservable()
                .TakeUntil(viewModel.ClickCancelButtton)
                .Subscribe(_ => _exchangeCount.Value = NextExchangeCountProperty())
-               .AddTo(this);
+               .AddTo(_bindDisposables);
         }
 
         /// <summary>
@@ -101,7 +103,7 @@ namespace UI.Scripts.Parts
                 SetExchangeCount(viewModel);
                 SetHaveEtherAfter(viewModel);
             })
-               .AddTo(this);
+               .AddTo(_bindDisposables);
         }
 
         /// <summary>
@@ -177,7 +179,8 @@ namespace UI.Scripts.Parts
         void Start()
         {
             // Initialize runs on every non-null Bind, so a rebind resets the count to zero and
-            // adds new subscriptions without removing the earlier ones.
+            // replaces the earlier subscriptions with new ones.
+            _bindDisposables.AddTo(this);
             _viewModel
                .Where(x => x != null)
                .Subscribe(Initialize)
