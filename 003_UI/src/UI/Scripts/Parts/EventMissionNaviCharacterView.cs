@@ -32,6 +32,7 @@ namespace UI.Scripts.Parts
         readonly IReactiveProperty<IEventMissionListViewModel> _viewModel = new ReactiveProperty<IEventMissionListViewModel>();
         IDictionary<OnTransitionVoiceType, List<VoiceAndFaceData>> _voiceAndFaceData;
         CompositeDisposable _subscriptions;
+        IDisposable _transitionSubscription;
 
         public void Bind(IEventMissionListViewModel viewModel)
         {
@@ -80,13 +81,21 @@ namespace UI.Scripts.Parts
         void OnEnable()
         {
             // Plays a transition voice for the current view model and for each later Bind. The
-            // lookup uses the dictionary built in Bind. The subscription is neither stored nor
-            // disposed.
-            _viewModel
+            // lookup uses the dictionary built in Bind. The subscription is disposed in
+            // OnDisable.
+            _transitionSubscription?.Dispose();
+            _transitionSubscription = _viewModel
+                .Where(viewModel => viewModel != null)
                 .SelectMany(viewModel =>
                     PlayRandomVoiceAndChangeExpression(viewModel.EventNaviCharaViewModel,
                         _voiceAndFaceData[viewModel.EventNaviCharaViewModel.OnTransitionVoiceType]))
                 .Subscribe(_ => { }, Debug.LogException);
+        }
+
+        void OnDisable()
+        {
+            _transitionSubscription?.Dispose();
+            _transitionSubscription = null;
         }
 
         /// <summary>
