@@ -176,6 +176,9 @@ namespace UI.Scripts.Parts
                         FriendApplicantComponent.GetInstance().GetApplicantList().Subscribe(x =>
                         {
                             LoadingShortTransition.EndLoading(shortLoadingObject);
+                        }, reloadEx =>
+                        {
+                            LoadingShortTransition.EndLoading(shortLoadingObject);
                         }).AddTo(_parent);
                     }
                     else
