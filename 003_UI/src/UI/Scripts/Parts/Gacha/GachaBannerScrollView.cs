@@ -169,7 +169,7 @@ namespace UI.Scripts.Parts.Gacha
         {
             int itemCount = _pickerItemList.Count;
             var beforeIndex = _pickerItemList.IndexOf(_currentPickerItem.Value);
-            return (beforeIndex - _slideAmount + itemCount) % itemCount;
+            return ((beforeIndex - _slideAmount) % itemCount + itemCount) % itemCount;
         }
 
         /// <summary>
