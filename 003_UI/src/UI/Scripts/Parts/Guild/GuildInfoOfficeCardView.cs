@@ -230,19 +230,6 @@ namespace UI.Scripts.Parts.Guild
                 })
                 .AddTo(this);
             
-            viewModel.ShowEntryDontNotExistsPopup
-                .Subscribe(_ =>
-                {
-                    SetShowRequestResultPopupParameter(JOIN_REQUEST_SUCCESS_POPUP_ID, POPUP_JOIN_REQUEST_SUCCESS_BODY_FORMAT, GuildName);
-                        SubscribePopUpSelectButton(JOIN_REQUEST_SUCCESS_POPUP_ID).Subscribe(selectType =>
-                        {
-                            PopupController.Instance.CloseAll().ToObservable().Subscribe(x =>
-                            {
-                                viewModel.OnClickCloseButtonOfJoinRequestSuccessPopup();
-                            }).AddTo(this);
-                        }).AddTo(this);
-                })
-                .AddTo(this);
             //ギルド加入申請の応答ポップアップ（失敗）の表示イベントを購読する
             viewModel.ShowJoinRequestFailurePopup
                 .Subscribe(_ =>
