@@ -25,6 +25,7 @@ namespace UI.Scripts.Parts.Infomation
         [SerializeField]
         private UI.Scripts.Common.InputActionEventTrigger _inputActionEventTrigger = null;
         private IInformationVisualViewModel _viewModel;
+        private readonly SerialDisposable _imageLoadDisposable = new SerialDisposable();
 
         /// <summary>
         /// バインド
@@ -32,8 +33,9 @@ namespace UI.Scripts.Parts.Infomation
         public void Bind(IInformationVisualViewModel viewModel)
         {
             _viewModel = viewModel;
-            // Each Bind adds a new load subscription; an older, slower load could finish last and
+            // Each Bind replaces the previous load subscription, so an older, slower load cannot
             // overwrite the newer sprite.
+            _imageLoadDisposable.Disposable = null;
             switch (viewModel.ImageType)
             {
                 case NoticeImageType.Gacha:
@@ -70,7 +72,7 @@ namespace UI.Scripts.Parts.Infomation
         private void GachaImage(string resourceId)
         {
             // The image is only made visible once the sprite arrives.
-            GachaImageLoader.LoadImage(resourceId)
+            _imageLoadDisposable.Disposable = GachaImageLoader.LoadImage(resourceId)
                 .Subscribe(sprite =>
                 {
                     _informationImage.sprite = sprite;
@@ -84,7 +86,7 @@ namespace UI.Scripts.Parts.Infomation
         /// </summary>
         private void ShopImage(string resourceId)
         {
-            ShopImageLoader.LoadImage(resourceId)
+            _imageLoadDisposable.Disposable = ShopImageLoader.LoadImage(resourceId)
                 .Subscribe(sprite =>
                 {
                     _informationImage.sprite = sprite;
@@ -95,7 +97,7 @@ namespace UI.Scripts.Parts.Infomation
         
         private void NoticeImage(string resourceId)
         {
-            NoticeImageLoader.LoadImage(resourceId)
+            _imageLoadDisposable.Disposable = NoticeImageLoader.LoadImage(resourceId)
                 .Subscribe(sprite =>
                 {
                     _informationImage.sprite = sprite;
