@@ -35,28 +35,31 @@ namespace UI.Scripts.Parts
 
         private bool _isTouchable;
         private readonly ReactiveProperty<IItemListNodeBGWhiteViewModel> _viewModel = new ReactiveProperty<IItemListNodeBGWhiteViewModel>();
+        private readonly SerialDisposable _touchSubscription = new SerialDisposable();
 
         /// <summary>
         /// Both fields must be set before Start subscribes, since Initialize reads _isTouchable; a
-        /// later Bind with a new view model runs Initialize again and adds another tap
+        /// later Bind with a new view model runs Initialize again and replaces the tap
         /// subscription.
         /// </summary>
         public void Bind(IItemListNodeBGWhiteViewModel viewModel, bool isTouchable)
         {
-            _viewModel.Value = viewModel;
             _isTouchable = isTouchable;
+            _viewModel.Value = viewModel;
         }
 
         private void SetUpTouchEvent()
         {
+            _touchSubscription.Disposable = null;
+
             if (!_isTouchable)
             {
                 return;
             }
 
             // Only called from Initialize, so every non-null view model pushed into _viewModel
-            // adds one more subscription to the same trigger.
-            _trigger.OnInputActionAsObservable(10).Subscribe(_ => OpenPopup()).AddTo(this);
+            // replaces the previous subscription to the same trigger.
+            _touchSubscription.Disposable = _trigger.OnInputActionAsObservable(10).Subscribe(_ => OpenPopup());
         }
 
         private void SetPopupParameters(CommonPopupTransition transition)
@@ -133,6 +136,8 @@ namespace UI.Scripts.Parts
 
         void Start()
         {
+            _touchSubscription.AddTo(this);
+
             // Null values are skipped, so nothing is drawn until Bind supplies a view model.
             _viewModel.Where(x => x != null)
                 .Subscribe(Initialize)
