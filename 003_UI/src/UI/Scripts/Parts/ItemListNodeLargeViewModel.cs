@@ -65,9 +65,8 @@ namespace UI.Scripts.Parts
         private static readonly ReactiveProperty<int> _haveMainCurrency = new ReactiveProperty<int>();
 
         /// <summary>
-        /// The subscriptions are tied to the given view, but the count is read once right away, so
-        /// the returned model shows whatever total was cached at that moment, possibly 0 on first
-        /// use.
+        /// The subscriptions are tied to the given view, and the returned model's count follows the
+        /// cached total as it changes.
         /// </summary>
         public static ItemListNodeLargeViewModel ShowMainCurrency(GameObject view)
         {
@@ -81,7 +80,9 @@ namespace UI.Scripts.Parts
             Program.Scripts.Domains.Item.Item mainCurrency = new Program.Scripts.Domains.Item.Item(new MasterData(MAIN_CURRENCY_MASTER_ID,
                 new ResourceID(MAIN_CURRENCY_RESOURCE_ID), MAIN_CURRENCY_NAME, string.Empty, Category.HavingItems, 0),(uint)_haveMainCurrency.Value, DateTime.MinValue);
 
-            return new ItemListNodeLargeViewModel(mainCurrency,false);
+            var model = new ItemListNodeLargeViewModel(mainCurrency,false);
+            _haveMainCurrency.Subscribe(count => model.ItemCount = (uint)count).AddTo(view);
+            return model;
         }
     }
 }
