@@ -117,8 +117,9 @@ namespace UI.Scripts.Parts
                     //通信エラー時
                     if (sendPersonalMessageOperation.HasError)
                     {
-                        // On a network error the loading display is not ended here, because
-                        // SendPostResult is skipped.
+                        // SendPostResult is skipped on a network error, so the loading display is
+                        // ended here.
+                        LoadingShortTransition.EndLoading(null);
                         ErrorPopupController.ShowErrorPopup(new NetworkUnavailableException());
                         yield break;
                     }
@@ -126,6 +127,10 @@ namespace UI.Scripts.Parts
                     var personalPostResult = sendPersonalMessageOperation.Result;
                     
                     SendPostResult(personalPostResult);
+                }
+                else
+                {
+                    LoadingShortTransition.EndLoading(null);
                 }
             }
 
@@ -141,6 +146,7 @@ namespace UI.Scripts.Parts
                     //通信エラー時
                     if (sendGuildMessageOperation.HasError)
                     {
+                        LoadingShortTransition.EndLoading(null);
                         ErrorPopupController.ShowErrorPopup(new NetworkUnavailableException());
                         yield break;
                     }
@@ -149,6 +155,10 @@ namespace UI.Scripts.Parts
                     var guildPostResult = sendGuildMessageOperation.Result;
                     
                     SendPostResult(guildPostResult);
+                }
+                else
+                {
+                    LoadingShortTransition.EndLoading(null);
                 }
             }
         }
