@@ -72,8 +72,8 @@ namespace UI.Scripts.Parts
         }
 
         /// <summary>
-        /// Starts the short loading overlay first; only SendPostResult ends it, so a network error
-        /// or a skipped send leaves it running.
+        /// Starts the short loading overlay first; a result, a network error or a skipped send each
+        /// end it.
         /// </summary>
         IEnumerator SendChatMessage()
         {
@@ -91,12 +91,17 @@ namespace UI.Scripts.Parts
                     {
                         // A transport failure shows the generic network popup and stops without
                         // reading a result.
+                        LoadingShortTransition.EndLoading();
                         ErrorPopupController.ShowErrorPopup(new NetworkUnavailableException());
                         yield break;
                     }
 
                     var personalPostResult = sendPersonalMessageOperation.Result;
                     SendPostResult(personalPostResult);
+                }
+                else
+                {
+                    LoadingShortTransition.EndLoading();
                 }
             }
             if (_chatPartsType == ChatListPartsType.GUILD)
@@ -109,12 +114,17 @@ namespace UI.Scripts.Parts
                     yield return sendGuildMessageOperation;
                     if (sendGuildMessageOperation.HasError)
                     {
+                        LoadingShortTransition.EndLoading();
                         ErrorPopupController.ShowErrorPopup(new NetworkUnavailableException());
                         yield break;
                     }
 
                     var guildPostResult = sendGuildMessageOperation.Result;
                     SendPostResult(guildPostResult);
+                }
+                else
+                {
+                    LoadingShortTransition.EndLoading();
                 }
             }
         }
