@@ -89,15 +89,15 @@ namespace UI.Scripts.Parts
         {
             SetRewardThumbnailParts(missionListCardViewModel);
             
-            // This subscription has no AddTo, so it lives as long as the Condition property rather
-            // than this card.
+            // This subscription is tied to this card with AddTo, so it ends when the card is destroyed.
             missionListCardViewModel.Condition
                 .Subscribe(_ =>
                 {
                     // Reads Condition.Value instead of the emitted argument; both hold the same
                     // value at emission time.
                     ChangeMissionRewardView(missionListCardViewModel.Condition.Value);
-                });
+                })
+                .AddTo(this);
 
             // Example: a reward amount of 5 prints as "×5".
             _missionRewardAmountTextView.text = String.Format(MISSION_REWARD_AMOUNT_TEXT_FORMAT, missionListCardViewModel.RewardAmount);
