@@ -72,7 +72,7 @@ namespace UI.Scripts.Parts
         /// パーティメンバーに設定されているかどうか
         /// </summary>
         public bool IsSettedPartyMember =>
-            PartyMemberThumbnailViewModels.Any(viewModel => viewModel.CharacterModel != null);
+            PartyMemberThumbnailViewModels.Any(viewModel => viewModel != null && viewModel.CharacterModel != null);
 
         public void SetTheSupporterStatus(Program.Scripts.Domains.Character.Character character, bool isFriend, bool hasSupporter, bool isNPC = false)
         {
@@ -96,7 +96,7 @@ namespace UI.Scripts.Parts
 
         public bool IsSetLeader()
         {
-            return PartyMemberThumbnailViewModels.Any(viewModel => viewModel.Position == 0 && viewModel.CharacterModel != null);
+            return PartyMemberThumbnailViewModels.Any(viewModel => viewModel != null && viewModel.Position == 0 && viewModel.CharacterModel != null);
         }
 
         /// <summary>
