@@ -106,6 +106,7 @@ namespace UI.Scripts.Parts.Quest
                 _currentDifficultyNormalButton.gameObject.SetActive(viewModel.CurrentDifficulty == Difficulity.Normal);
                 _currentDifficultyHardButton.gameObject.SetActive(viewModel.CurrentDifficulty == Difficulity.Hard);
                 _achievementRateText.text = viewModel.AchievementRate.ToString();
+                OnDifficulityChanged.OnNext(difficulty);
             }).AddTo(this);
 
 
