@@ -139,6 +139,7 @@ namespace UI.Scripts.Parts.Quest
                 return;
             }
 
+            _manaNode.SetActive(true);
             _manaText.text = _recommendedMana.ToDisplayName();
             _manaText.color = _recommendedMana.ToColor();
             CommonIconLoader.LoadManaIconImage(_recommendedMana)
