@@ -77,8 +77,10 @@ namespace UI.Scripts.Parts
                 .Subscribe(grade => {
                     var skillList = slideListwiewModel.ParameterSkillMap[grade];
 
-                    // Slots for categories absent from the new grade are not hidden again and keep
-                    // earlier content.
+                    // Slots are hidden first so categories absent from the new grade are not shown.
+                    foreach (var skillToggle in _skillToggles) {
+                        skillToggle.SetActive(false);
+                    }
                     InitUISkill(skillList);
                 })
                 .AddTo(this);
