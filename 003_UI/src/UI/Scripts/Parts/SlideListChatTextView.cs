@@ -71,6 +71,11 @@ namespace UI.Scripts.Parts
         private Subject<Unit> _isHeightOfScrollUpdated = new Subject<Unit>();
 
         /// <summary>
+        /// 会話情報のModelからの通知の購読
+        /// </summary>
+        private readonly CompositeDisposable _viewModelEventDisposables = new CompositeDisposable();
+
+        /// <summary>
         /// 画面遷移時の初期化
         /// </summary>
         /// <param name="chatPartsType"></param>
@@ -85,17 +90,18 @@ namespace UI.Scripts.Parts
             //Prefab内の会話からのPush通知
             var pushNotificationSignObservableList = viewModelList
                 .Select(x => x.OnClickPersonalChatStartObservable);
-            // The merge only covers the view models passed to this Bind; models added later
-            // through UpdateList are not forwarded.
+            // The merges are held in _viewModelEventDisposables so UpdateList can replace them
+            // with ones for its new view models.
+            _viewModelEventDisposables.AddTo(this);
             Observable.Merge(pushNotificationSignObservableList)
                 .Subscribe(_onClickPersonalChatStartSubject.OnNext)
-                .AddTo(this);
+                .AddTo(_viewModelEventDisposables);
             
             var pushChatPersonalName = viewModelList
                 .Select(x => x.ChatPersonalNameChangeObservable);
             Observable.Merge(pushChatPersonalName)
                 .Subscribe(_chatPersonalNameChangeObservable.OnNext)
-                .AddTo(this);
+                .AddTo(_viewModelEventDisposables);
             
             //Scroll Viewのの高さが更新したら、最下部に移動する
             _isHeightOfScrollUpdated
@@ -109,8 +115,7 @@ namespace UI.Scripts.Parts
         }
 
         /// <summary>
-        /// Only Bind subscribes to the click and name streams, so Bind must run before this is
-        /// used.
+        /// Bind must run before this is used.
         /// </summary>
         public void UpdateList(List<ISlideListChatTextViewModel> viewModelList)
         {
@@ -118,6 +123,14 @@ namespace UI.Scripts.Parts
             // both sets.
             DeleteThumbnail();
             RenderSlideListChatText(viewModelList);
+
+            _viewModelEventDisposables.Clear();
+            Observable.Merge(viewModelList.Select(x => x.OnClickPersonalChatStartObservable))
+                .Subscribe(_onClickPersonalChatStartSubject.OnNext)
+                .AddTo(_viewModelEventDisposables);
+            Observable.Merge(viewModelList.Select(x => x.ChatPersonalNameChangeObservable))
+                .Subscribe(_chatPersonalNameChangeObservable.OnNext)
+                .AddTo(_viewModelEventDisposables);
         }
         
         /// <summary>
