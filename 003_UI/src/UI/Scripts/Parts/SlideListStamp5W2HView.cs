@@ -54,9 +54,9 @@ namespace UI.Scripts.Parts
         /// <param name="viewModel">このViewを描くのに必要な情報</param>
         public void UpdateList(ISlideListStamp5W2HViewModel viewModel)
         {
-            // Only the thumbnails are removed here, and the view model passed in is not bound
-            // again.
+            // The thumbnails are removed here, and the view model passed in is bound again.
             DeleteThumbnail();
+            Bind(viewModel);
         }
 
         void DeleteThumbnail()
