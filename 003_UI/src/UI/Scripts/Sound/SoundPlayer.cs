@@ -272,7 +272,16 @@ namespace UI.Scripts.Sound
 				return;
 			}
 
-			SoundManager.PlayBgm(audioClip, true);
+			var keepSetting = _nowPlayingBgm != null &&
+				_nowPlayingBgm.AudioClip == audioClip &&
+				_nowPlayingBgm.LoopSetting != null;
+			SoundManager.PlayBgm(audioClip, !keepSetting || _nowPlayingBgm.LoopSetting.IsIntoroLoop() == false);
+
+			if (keepSetting)
+			{
+				BgmPlayTime = _nowPlayingBgm.LoopSetting.IntroBeginAt;
+				return;
+			}
 
 			_nowPlayingBgm =
 				new BgmData(audioClip);
@@ -283,7 +292,7 @@ namespace UI.Scripts.Sound
 		/// </summary>
 		public void ResumeGameBgmFromADV()
 		{
-			ForcedPlayBgm(_nowPlayingBgm.AudioClip);
+			ForcedPlayBgm(_nowPlayingBgm?.AudioClip);
 		}
 		#endregion
 		#region　個別
