@@ -146,6 +146,7 @@ namespace UI.Scripts.SubPage
 					if (pair.value.gameObject == selectedItem)
 					{
 						index = pair.index;
+						this._pageIndex = pair.index;
 						break;
 					}
 				}
@@ -169,8 +170,8 @@ namespace UI.Scripts.SubPage
 			this._pageIndex = Mathf.Clamp(this._pageIndex + pageStep, 0, this._adviceImageList.Count - 1);
 			// Each advice image must have a PickerItem component. Otherwise ScrollTo gets null.
 			var nextPage = this._adviceImageList[this._pageIndex].GetComponent<Picker.PickerItem>();
-			// _pageIndex is changed only by button presses, not by swipe selection. After a swipe,
-			// the next button press steps from the last button position.
+			// _pageIndex is also updated by swipe selection. After a swipe, the next button press
+			// steps from the page that is shown.
 			this._pickerScrollRect.ScrollTo(nextPage,false);
 		}
 
