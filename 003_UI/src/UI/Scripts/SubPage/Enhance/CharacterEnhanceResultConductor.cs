@@ -230,8 +230,14 @@ namespace UI.Scripts.SubPage.Enhance
             var lastLevel = isMaxLevelAfter
                                 ? _after.Strength.Level
                                 : _after.Strength.MaxLevel;
-            var requireExperience = RequireExperianceToNextLevel(lastLevel);
-            var gaugeLength = GetExperianceRateInLevel(_after.Strength.Experience, lastLevel);
+            var requireExperience = isMaxLevelAfter
+                                        ? RequireExperianceToNextLevel(lastLevel)
+                                        : _experienceTable.NeedExperiences
+                                                          .FirstOrDefault(x => x.Key == lastLevel)
+                                                          .Value;
+            var gaugeLength = isMaxLevelAfter
+                                  ? GetExperianceRateInLevel(_after.Strength.Experience, lastLevel)
+                                  : 1f;
 
             if (_before.Strength.Level < _after.Strength.Level)
             {
