@@ -40,8 +40,15 @@ namespace UI.Scripts.SubPage.Equipment
         public void AnimationStart()
         {
             _animationView.PlayPageInAnimation()
-                .Where(_ => !_isSkip)
-                .Subscribe(_ => OnPageInAnimationEnd())
+                .Subscribe(_ =>
+                {
+                    if (_isSkip)
+                    {
+                        OnGaugeUpEnd();
+                        return;
+                    }
+                    OnPageInAnimationEnd();
+                })
                 .AddTo(_view);
 
             var beforeExperience = _parametersViewModel.BeforeEquipmentStatusViewModel.CurrentLevelExperience;
@@ -267,6 +274,7 @@ namespace UI.Scripts.SubPage.Equipment
             // The flag ends the chain at the next gauge callback, and the view completes the tween
             // that is still playing.
             _isSkip = true;
+            _currentGaugeLevel = _parametersViewModel.AfterEquipmentStatusViewModel.Level;
             
             _animationView.OnSkip();
             var levelUp = !(_parametersViewModel.AfterEquipmentStatusViewModel.Level == _parametersViewModel.MaxLevel);
@@ -276,7 +284,7 @@ namespace UI.Scripts.SubPage.Equipment
             // If the new level is max, the gauge is drawn full; otherwise it shows the experience
             // actually held at the new level.
             var nextLevel = levelUp ? afterLevel : _parametersViewModel.MaxLevel;
-            var maxExperience = GetNextNeedExp(nextLevel);
+            var maxExperience = levelUp ? GetNextNeedExp(nextLevel) : _parametersViewModel.ExperienceTable[_parametersViewModel.MaxLevel - 1];
             var experience = _parametersViewModel.AfterEquipmentStatusViewModel.CurrentLevelExperience;
 
             if (!levelUp)
