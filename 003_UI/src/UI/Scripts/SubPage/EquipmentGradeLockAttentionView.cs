@@ -56,6 +56,11 @@ namespace UI.Scripts.SubPage
         /// </summary>
         private readonly Queue<GameObject> _attentionTextGameObjects = new Queue<GameObject>();
 
+        /// <summary>
+        /// True while the close/open animation to the next warning is playing.
+        /// </summary>
+        private bool _isSwitchingAttentionText;
+
         public void Bind(IEquipmentGradeLockAttentionViewModel equipmentGradeLockAttentionViewModel)
         {
             CreateThumbnail(equipmentGradeLockAttentionViewModel.CommonEquipThumbnailViewModels);
@@ -121,6 +126,8 @@ namespace UI.Scripts.SubPage
         {
             // Empty queue means every warning has already been seen, so this press confirms;
             // otherwise the popup replays close/open with the next warning.
+            // Presses made while that switch is still playing are ignored.
+            if (_isSwitchingAttentionText) return;
             if (_attentionTextGameObjects.Count <= 0)
             {
                 FinalizeDrowingUpdate(equipmentGradeLockAttentionViewModel);
@@ -128,6 +135,7 @@ namespace UI.Scripts.SubPage
             else
             {
                 PlayCommonSoundByCondition(equipmentGradeLockAttentionViewModel);
+                _isSwitchingAttentionText = true;
                 StartCoroutine(OpenSubPageAgain());
             }
         }
@@ -197,6 +205,7 @@ namespace UI.Scripts.SubPage
             ShowAttentionText();
 
             yield return OpenAnimation();
+            _isSwitchingAttentionText = false;
         }
 
         private void CloseSelf()
