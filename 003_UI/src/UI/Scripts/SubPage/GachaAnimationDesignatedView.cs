@@ -483,6 +483,7 @@ namespace UI.Scripts.SubPage
             
             //各演出をタップ待機、スキップボタンで待機、結果待機
             OnClickTap()
+                .First()
                 .Subscribe(e =>
                 {
                     // The steps run one after another: tap-to-next, background start, the optional
