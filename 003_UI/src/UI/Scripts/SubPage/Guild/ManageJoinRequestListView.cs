@@ -91,9 +91,9 @@ namespace UI.Scripts.SubPage.Guild
             SubscribeButton(viewModel);
             SubscribePopup(viewModel);
 
-            // When there are no join requests this returns before subscribing to the list, so the
-            // slide list is never bound in that case, even if requests arrive later.
-            if(UpdateNumberOfMemberAndView(_viewModel)) return;
+            // The slide list is bound even when there are no join requests yet, so requests that
+            // arrive later still appear.
+            UpdateNumberOfMemberAndView(_viewModel);
 
             viewModel.ListData.SlideListGuildAndGuildMemberViewModel
                 .Subscribe(slideListGuildAndGuildMemberViewModel => {
@@ -114,8 +114,7 @@ namespace UI.Scripts.SubPage.Guild
         }
 
         /// <summary>
-        /// Returns true when there are no join requests, which Bind uses to skip binding the slide
-        /// list.
+        /// Returns true when there are no join requests.
         /// </summary>
         bool UpdateNumberOfMemberAndView(IManageJoinRequestListViewModel viewModel) {
             var memberCount = viewModel.GuildMembers.Count;

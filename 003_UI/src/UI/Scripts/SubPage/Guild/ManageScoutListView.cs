@@ -90,7 +90,7 @@ namespace UI.Scripts.SubPage.Guild
             // and button state; the list data is written back onto itself.
             UpdateListViewOverViewModel(_viewModel);
             
-            // Unlike the join request view, the list is bound even when empty, so later data still
+            // As in the join request view, the list is bound even when empty, so later data still
             // reaches it; this subscription has no AddTo.
             viewModel.ListData.SlideListGuildAndGuildMemberViewModel
                 .Subscribe(slideListGuildAndGuildMemberViewModel => {
