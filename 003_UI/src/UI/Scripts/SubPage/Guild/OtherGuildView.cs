@@ -470,6 +470,12 @@ namespace UI.Scripts.SubPage.Guild
         private readonly ReactiveProperty<IOtherGuildViewModel> _viewModel =
             new ReactiveProperty<IOtherGuildViewModel>();
 
+        /// <summary>
+        /// Holds the button click and result popup subscriptions made by SetupButtons; cleared each
+        /// time it runs.
+        /// </summary>
+        private readonly CompositeDisposable _buttonDisposables = new CompositeDisposable();
+
         #endregion
 
         #region public method
@@ -498,10 +504,8 @@ namespace UI.Scripts.SubPage.Guild
             // The background node's scale is reset to 1 so the captured background is drawn at
             // full size.
             _backgroundGroupNode.transform.localScale = new Vector3(1f, 1f, 1f);
-            // Each emission re-runs SetupButtons, which subscribes to the click streams again;
-            // every earlier subscription stays alive because all are tied to this component's
-            // lifetime with AddTo, so one click can reach more than one handler after several
-            // updates.
+            // Each emission re-runs SetupButtons, which clears the earlier click and result popup
+            // subscriptions before subscribing again.
             viewModel.UpdateButtonsObservable.Subscribe(_ => { SetupButtons(viewModel); });
         }
 
@@ -532,18 +536,19 @@ namespace UI.Scripts.SubPage.Guild
 
         /// <summary>
         /// The close and information-office handlers are subscribed here rather than in Initialize,
-        /// so they are added again every time UpdateButtonsObservable fires.
+        /// so they are replaced every time UpdateButtonsObservable fires.
         /// </summary>
         private void SetupButtons(IOtherGuildViewModel viewModel)
         {
+            _buttonDisposables.Clear();
             _closeButton.OnClickAsObservable().Subscribe(_ =>
             {
                 PopupController.Instance.CloseStartAsCoroutine();
-            }).AddTo(this);
+            }).AddTo(_buttonDisposables);
             _guildInfomationOfficeButton.OnClickAsObservable().Subscribe(_ =>
             {
                 viewModel.OnClickInformationOfficeButton();
-            }).AddTo(this);
+            }).AddTo(_buttonDisposables);
 
             // The state is computed once per call and shared by both button groups, so scout and
             // request buttons never disagree about which group is visible.
@@ -574,11 +579,11 @@ namespace UI.Scripts.SubPage.Guild
             _scoutAcceptButton.OnClickAsObservable().Subscribe(_ =>
             {
                 ShowConfirmAcceptPopup(viewModel);
-            }).AddTo(this);
+            }).AddTo(_buttonDisposables);
             _scoutRejectButton.OnClickAsObservable().Subscribe(_ =>
             {
                 ShowConfirmRejectPopup(viewModel);
-            }).AddTo(this);
+            }).AddTo(_buttonDisposables);
 
             SetupSubscribeScoutResult(viewModel);
         }
@@ -618,7 +623,7 @@ namespace UI.Scripts.SubPage.Guild
                     {
                         viewModel.TransitToMyGuild();
                     }).AddTo(this);
-                }).AddTo(this);
+                }).AddTo(_buttonDisposables);
             //スカウトを受け取る際に所属人数のオーバーでで失敗した時の通常ダイアログを開く
             viewModel.ShowAcceptMemberCapacityFailurePopup
                 .Subscribe(_ =>
@@ -632,7 +637,7 @@ namespace UI.Scripts.SubPage.Guild
                         viewModel.RefreshListAndNoticeIcon();                                           //リストの更新とお知らせアイコンの更新通知を発火
                         StartCoroutine(PopupController.Instance.CloseAll());                            //ポップアップを全部閉じる                          
                     }).AddTo(this);
-                }).AddTo(this);
+                }).AddTo(_buttonDisposables);
             //スカウト受入が失敗したときに出る通常ダイアログを開く
             viewModel.ShowAcceptFailurePopup
                 .Subscribe(_ =>
@@ -645,7 +650,7 @@ namespace UI.Scripts.SubPage.Guild
                         viewModel.RefreshListAndNoticeIcon();                                           //リストの更新とお知らせアイコンの更新通知を発火
                         PopupController.Instance.CloseAllStartAsCoroutine();                            //ポップアップを全部閉じる 
                     }).AddTo(this);
-                }).AddTo(this);
+                }).AddTo(_buttonDisposables);
             //スカウトを拒否する際に成功時に表示する通常ダイアログを開く
             viewModel.ShowRejectSuccessPopup
                 .Subscribe(_ =>
@@ -655,7 +660,7 @@ namespace UI.Scripts.SubPage.Guild
                     {
                         viewModel.OnClickButtonRejectSuccessPopup();
                     }).AddTo(this);
-                }).AddTo(this);
+                }).AddTo(_buttonDisposables);
             //スカウト拒否が失敗したときに出る通常ダイアログを開く
             viewModel.ShowRejectFailPopup
                 .Subscribe(_ =>
@@ -668,7 +673,7 @@ namespace UI.Scripts.SubPage.Guild
                         viewModel.RefreshListAndNoticeIcon();                                           //リストの更新とお知らせアイコンの更新通知を発火
                         PopupController.Instance.CloseAllStartAsCoroutine();                            //ポップアップを全部閉じる 
                     }).AddTo(this);
-                }).AddTo(this);
+                }).AddTo(_buttonDisposables);
         }
 
         private void SetupRequestButtons(IOtherGuildViewModel viewModel, PlayerGuildState state)
@@ -686,7 +691,7 @@ namespace UI.Scripts.SubPage.Guild
                 {
                     SetShowConfirmRequestPopupButton(viewModel);
                     SetShowConfirmRequestPopupParameter(viewModel.GuildInformation.Name);
-                }).AddTo(this);
+                }).AddTo(_buttonDisposables);
 
                 SetRequestSubscribe(viewModel);
             }
@@ -697,7 +702,7 @@ namespace UI.Scripts.SubPage.Guild
                 {
                     SetShowConfirmRequestCancelPopupButton(viewModel);
                     SetShowConfirmRequestCancelPopupParameter(viewModel.GuildInformation.Name);
-                }).AddTo(this);
+                }).AddTo(_buttonDisposables);
 
                 SetRequestCancelSubscribe(viewModel);
             }
@@ -734,7 +739,7 @@ namespace UI.Scripts.SubPage.Guild
                             viewModel.OnClickButtonJoinRequestSuccessPopup();
                         }).AddTo(this);
                     }
-                }).AddTo(this);
+                }).AddTo(_buttonDisposables);
             //加入申請が失敗したときに開く
             viewModel.ShowJoinRequestFailurePopup
                 .Subscribe(_ =>
@@ -745,7 +750,7 @@ namespace UI.Scripts.SubPage.Guild
                         StartCoroutine(PopupController.Instance.CloseAll());
                     }).AddTo(this);
                 })
-                .AddTo(this);
+                .AddTo(_buttonDisposables);
             //プレイヤーの加入上限オーバーで加入申請が失敗したときに開く
             viewModel.ShowJoinRequestPlayerCapacityFailurePopup
                 .Subscribe(_ =>
@@ -755,7 +760,7 @@ namespace UI.Scripts.SubPage.Guild
                     {
                         StartCoroutine(PopupController.Instance.CloseAll());
                     }).AddTo(this);
-                }).AddTo(this);
+                }).AddTo(_buttonDisposables);
             //ギルドメンバーの人数上限オーバーで申請に失敗したときに開く
             viewModel.ShowGuildMemberCapacityFailurePopup
                 .Subscribe(_ =>
@@ -767,7 +772,7 @@ namespace UI.Scripts.SubPage.Guild
                         // leaving the confirmation chain below it open.
                         StartCoroutine(PopupController.Instance.Close());
                     }).AddTo(this);
-                }).AddTo(this);
+                }).AddTo(_buttonDisposables);
             //ギルド加入申請の数の上限オーバーで申請に失敗したときに開く
             viewModel.ShowJoinRequestCapacityFailurePopup
                 .Subscribe(_ =>
@@ -780,7 +785,7 @@ namespace UI.Scripts.SubPage.Guild
                          StartCoroutine(PopupController.Instance.CloseAll());
                          viewModel.OnClickJoinRequestCapacityFailureButton();
                      }).AddTo(this);
-                }).AddTo(this);
+                }).AddTo(_buttonDisposables);
             //ギルドが解散されているためギルド加入申請送信出来なかった場合の表示
             viewModel.ShowDissolutionFailurePopup
                 .Subscribe(_ =>
@@ -791,7 +796,7 @@ namespace UI.Scripts.SubPage.Guild
                         StartCoroutine(PopupController.Instance.CloseAll());
                         viewModel.OnClickDissolutionFailureButton();
                     }).AddTo(this);
-                }).AddTo(this);
+                }).AddTo(_buttonDisposables);
         }
 
         /// <summary>
@@ -808,7 +813,7 @@ namespace UI.Scripts.SubPage.Guild
                     {
                         viewModel.OnClickButonCancelJoinRequestSuccessPopup();
                     }).AddTo(this);
-                }).AddTo(this);
+                }).AddTo(_buttonDisposables);
             //ギルド加入申請取り消しが失敗したときに開く
             viewModel.ShowEntryDontNotExistsPopup
                 .Subscribe(_ =>
@@ -821,7 +826,7 @@ namespace UI.Scripts.SubPage.Guild
                         var targetTransition = PopupController.Instance.GetTransition<OtherGuildTransition>();
                         Observable.FromCoroutine(() => PopupController.Instance.CloseToSelectedPageQuickly(targetTransition)).Subscribe().AddTo(this);
                     }).AddTo(this);
-                }).AddTo(this);
+                }).AddTo(_buttonDisposables);
             //ギルド加入申請の取消が失敗したときに開く
             viewModel.ShowRequestFailurePopup
                 .Subscribe(_ =>
@@ -831,7 +836,7 @@ namespace UI.Scripts.SubPage.Guild
                     {
                         viewModel.TransitToMyGuild();
                     }).AddTo(this);
-                }).AddTo(this);
+                }).AddTo(_buttonDisposables);
         }
         /// <summary>
         /// 該当ギルドに対して押すボタンの種類を判定する
@@ -1125,6 +1130,7 @@ namespace UI.Scripts.SubPage.Guild
         private void OnDestroy()
         {
             RenderTextureNode.RemoveRenderTexture(RENDER_TEXTURE_CAMERA_INDEX);
+            _buttonDisposables.Dispose();
         }
 
         private void Start()
