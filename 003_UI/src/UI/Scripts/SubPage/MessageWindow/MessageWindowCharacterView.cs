@@ -38,8 +38,8 @@ namespace UI.Scripts.SubPage.MessageWindow
 
             gameObject.active = true;
             LoadCharacterImage(_viewModel.CharacterImageID);
-            // The flip negates the current scale rather than setting it, so binding twice with the
-            // flag on restores the original orientation.
+            // The flip sets the sign of the scale from the flag, so binding twice with the
+            // flag on keeps the same orientation.
             ApplyHorizontalFlip(_viewModel.HorizontalFlip);
         }
 
@@ -79,7 +79,7 @@ namespace UI.Scripts.SubPage.MessageWindow
         private void ApplyHorizontalFlip(bool horizontalFlip)
         {
             Vector3 localScale = gameObject.transform.localScale;
-            gameObject.transform.localScale = new Vector3(horizontalFlip ? localScale.x * -1 : localScale.x, localScale.y, localScale.z);
+            gameObject.transform.localScale = new Vector3(horizontalFlip ? -Mathf.Abs(localScale.x) : Mathf.Abs(localScale.x), localScale.y, localScale.z);
         }
 
         public bool IsCharacterImageLoadCompleted()
