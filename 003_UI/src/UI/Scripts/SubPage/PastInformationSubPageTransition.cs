@@ -33,11 +33,11 @@ namespace UI.Scripts.SubPage
             _loading.Value = true;
 
             // ToYieldInstruction(false) keeps errors from being thrown, so a failed request leaves
-            // Result at its default and the loop in BindLoadedModels would fail on it.
+            // Result at its default and an empty list is used instead.
             var announceOperation = AnnounceComponent.Instance.GetList()
                 .ToYieldInstruction(false);
             yield return announceOperation;
-            _announceList = announceOperation.Result;
+            _announceList = announceOperation.Result ?? new List<Announce>();
 
             _loading.Value = false;
             LoadingShortTransition.EndLoading(loadingGameObject);
