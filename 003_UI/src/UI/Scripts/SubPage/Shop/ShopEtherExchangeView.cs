@@ -91,6 +91,7 @@ namespace UI.Scripts.SubPage.Shop
 		private EtherExchangedRateBase _meditumToLargeRateBase;
 
 		private readonly ReactiveProperty<IShopEtherExchangeViewModel> _viewModel = new ReactiveProperty<IShopEtherExchangeViewModel>();
+		private readonly CompositeDisposable _bindingDisposables = new CompositeDisposable();
 		private GameObject _ownerGameObject;
 
 		public void Bind(IShopEtherExchangeViewModel viewModel)
@@ -103,6 +104,8 @@ namespace UI.Scripts.SubPage.Shop
 
 		private void Initialaize(IShopEtherExchangeViewModel viewModel)
 		{
+			_bindingDisposables.Clear();
+
 			UpdateTextData(viewModel);
 
 			SubscribeButton(viewModel);
@@ -119,7 +122,7 @@ namespace UI.Scripts.SubPage.Shop
 					// ボタン入力が押された時
 					.Subscribe(_unit => { PopupController.Instance.CloseStartAsCoroutine(); }, Debug.LogException)
 					.AddTo(_ownerGameObject)
-			).AddTo(this);
+			).AddTo(_bindingDisposables);
 
 			// The view model must supply at least ETHER_EXCHANGE_PARTS_NUMBER (2) exchange
 			// entries.
@@ -156,14 +159,14 @@ namespace UI.Scripts.SubPage.Shop
 				{
 					viewModel.OnClickCancelButton();
 				})
-				.AddTo(this);
+				.AddTo(_bindingDisposables);
 
 			//キャンセル時アニメーション
 			viewModel.ClickCancel.Subscribe(_ =>
 				{
 					_animator.Play(SHOP_ETHER_EXCHANGE);
 				})
-				.AddTo(this);
+				.AddTo(_bindingDisposables);
 
 			//交換ボタン
 			_exchangeButton.OnClickAsObservable()
@@ -172,7 +175,7 @@ namespace UI.Scripts.SubPage.Shop
 				{
 					viewModel.OnClickExchangeButton();
 				})
-				.AddTo(this);
+				.AddTo(_bindingDisposables);
 		}
 
 		private void LoadEtherExchangeRateIcon(IShopEtherExchangeViewModel viewModel)
@@ -265,7 +268,7 @@ namespace UI.Scripts.SubPage.Shop
 				{
 					_haveGoldText.text = haveGold.ToString();
 				}
-			).AddTo(this);
+			).AddTo(_bindingDisposables);
 
 			//消費ゴールド
 			var acquisition = 0;
@@ -277,7 +280,7 @@ namespace UI.Scripts.SubPage.Shop
 				_requireGoldText[YELLOW_COLOR].text = requireGold > viewModel.HaveGold ? requireGold.ToString() : string.Empty;
 
 				UpdateButton(acquisition);
-			}).AddTo(this);
+			}).AddTo(_bindingDisposables);
 
 			//獲得数
 			viewModel.Acquisition.Subscribe(
@@ -295,7 +298,7 @@ namespace UI.Scripts.SubPage.Shop
 
 					UpdateButton(acquisition);
 				}
-			).AddTo(this);
+			).AddTo(_bindingDisposables);
 		}
 
 		private void UpdateButton(int acquisition)
@@ -310,6 +313,8 @@ namespace UI.Scripts.SubPage.Shop
 
 		private void Start()
 		{
+			_bindingDisposables.AddTo(this);
+
 			_viewModel.Where(x => x != null)
 				.Subscribe(Initialaize)
 				.AddTo(this);
