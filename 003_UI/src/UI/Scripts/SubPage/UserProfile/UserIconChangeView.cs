@@ -102,6 +102,12 @@ namespace UI.Scripts.SubPage.UserProfile
 
         /// <summary> ユーザーアイコン変更ページのビューモデル</summary>
         private ReactiveProperty<IUserIconChangeViewModel> _viewModel = new ReactiveProperty<IUserIconChangeViewModel>();
+
+        /// <summary> キャラクターリストの件数 </summary>
+        private int _characterCount;
+
+        /// <summary> 特殊リストの件数 </summary>
+        private int _specialCount;
         
         /// <summary>
         /// ビューモデルのセット
@@ -147,6 +153,7 @@ namespace UI.Scripts.SubPage.UserProfile
             .Where(isOn => isOn)
             .Subscribe(_ =>
             {
+                UpdateNotingText();
                 viewModel.ChangeToggle();
             })
             .AddTo(this);
@@ -156,6 +163,7 @@ namespace UI.Scripts.SubPage.UserProfile
             .Where(isOn => isOn)
             .Subscribe(_ =>
             {
+                UpdateNotingText();
                 viewModel.ChangeToggle();
             })
             .AddTo(this);
@@ -203,15 +211,15 @@ namespace UI.Scripts.SubPage.UserProfile
             viewModel.CharacterListData
                 .Subscribe(characterData =>
                 {
-                    // An empty character list leaves the placeholder text as it is and skips
-                    // binding, so the tab's new-icon mark is not refreshed either.
+                    // The placeholder follows the list of the active tab.
+                    _characterCount = characterData.UserImageDataList.Count;
+                    UpdateNotingText();
+                    // An empty character list skips binding, so the tab's new-icon mark is not
+                    // refreshed either.
                     if (characterData.UserImageDataList.Count == 0)
                     {
                         return;
                     }
-                    // Only the character list hides the placeholder, and only the special list
-                    // shows it, so what is shown depends on which stream emitted last.
-                    _notingText.gameObject.SetActive(false);
                     // スライドリストの作成
                     _characterList.Instance.GetComponent<SlideListUserIconView>().Bind(characterData);
 
@@ -225,11 +233,11 @@ namespace UI.Scripts.SubPage.UserProfile
             viewModel.SpecialListData
                 .Subscribe(specialData =>
                 {
-                    // An empty special list turns the placeholder text on and leaves the special
-                    // tab's new-icon mark untouched.
+                    // An empty special list leaves the special tab's new-icon mark untouched.
+                    _specialCount = specialData.UserImageDataList.Count;
+                    UpdateNotingText();
                     if (specialData.UserImageDataList.Count == 0)
                     {
-                        _notingText.gameObject.SetActive(true);
                         return;
                     }
                     // スライドリストの作成
@@ -301,6 +309,15 @@ namespace UI.Scripts.SubPage.UserProfile
             _statusUpValueText.text = string.Format(STATUS_UP_VALUE_FORMAT, data.StatusUpValue);
             _statusUpValueText.gameObject.SetActive(true);
 
+        }
+
+        /// <summary>
+        /// 表示中タブの未取得時テキストの切り替え
+        /// </summary>
+        private void UpdateNotingText()
+        {
+            var count = _specialListToggle.isOn ? _specialCount : _characterCount;
+            _notingText.gameObject.SetActive(count == 0);
         }
 
         /// <summary>
