@@ -36,8 +36,8 @@ namespace UI.Scripts.SubPage.View
         {
             InitView(characterAbilityTypeViewModel);               
 
-            // Every change copies all five toggle states into the model. The subscription is not
-            // tied to this object's lifetime, so each Bind adds another one.
+            // Every change copies all five toggle states into the model. The subscription is
+            // disposed with this object.
             characterAbilityTypeViewModel.OnChange.Subscribe(_ =>
             {
                 var toggles = new[]
@@ -53,7 +53,7 @@ namespace UI.Scripts.SubPage.View
                 {
                     characterAbilityTypeViewModel.CharacterAbilityFilter[(CharacterAbillityFilterType)item.i] = toggles[item.i].isOn;
                 }
-            });
+            }).AddTo(this);
         }
 
         /// <summary>

@@ -26,7 +26,7 @@ namespace UI.Scripts.SubPage.View
         {
             InitView(characterAffiliationWorldFilterViewModel);
 
-            // Each Bind adds another subscription, and none of them is disposed with this object.
+            // Each Bind adds another subscription, disposed with this object.
             characterAffiliationWorldFilterViewModel.OnChange.Subscribe(_ =>
             {
                 var toggles = new[]
@@ -43,7 +43,7 @@ namespace UI.Scripts.SubPage.View
                     characterAffiliationWorldFilterViewModel.CharacterAffiliationWorldFilter[(CharacterAffiliationWorldCategory)item.i] = item.value.isOn;
                 }
 
-            });
+            }).AddTo(this);
         }
 
         /// <summary>

@@ -52,8 +52,8 @@ namespace UI.Scripts.SubPage.View
         {
             InitView(characterAttributeFilterViewModel);
 
-            // Writes all six toggle states into the model on every change, and each Bind adds
-            // another subscription that is not disposed with this object.
+            // Writes all six toggle states into the model on every change; the subscription is
+            // disposed with this object.
             characterAttributeFilterViewModel.OnChange.Subscribe(_ =>
             {
                 var toggles = new[]
@@ -70,7 +70,7 @@ namespace UI.Scripts.SubPage.View
                 {
                     characterAttributeFilterViewModel.CharacterAttributeFilter[(CharacterAttributeType)(item.i + OFFSET_INDEX_ATTRIBUTE)] = toggles[item.i].isOn;
                 }
-            });
+            }).AddTo(this);
         }
 
 

@@ -47,7 +47,7 @@ namespace UI.Scripts.SubPage.View
                     {
                         characterGradeFilterViewModel.GradeFilter[(CharacterGradeType)v.i] = toggles[v.i].isOn;
                     }
-                });
+                }).AddTo(this);
         }
 
         public void UpdateView(ICharacterGradeFilterViewModel characterGradeFilterViewModel)

@@ -53,7 +53,7 @@ namespace UI.Scripts.SubPage.View {
                         characterSortViewModel.SortType = (CharacterSortType)x.i;
                     }
                 }
-            });
+            }).AddTo(this);
         }
 
         /// <summary>
