@@ -41,7 +41,7 @@ namespace UI.Scripts.Utils
 				return;
 			}
 
-			var clockworkUrl = string.Format(CLOCKWORK_URL_FORMAT, url.Scheme, url.Host, clockworkId);
+			var clockworkUrl = string.Format(CLOCKWORK_URL_FORMAT, url.Scheme, url.Authority, clockworkId);
 			ObservableProtobufWebRequest.Get(clockworkUrl, null, null).Subscribe(WriteOperationLog, ex =>
 			{
 				var webError = ex as UnityWebRequestErrorException;
