@@ -3,6 +3,7 @@ using App.Models;
 using BattleStage.Scripts.Controller;
 using BattleStage.Scripts.Domain.Models.Timeline;
 using Program.Scripts.Domains.Battle;
+using UniRx;
 using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -83,6 +84,26 @@ namespace Game.Tests.Battle
             // The fastest unit of both sides acts first.
             var next = TimelineModel.Instance.PeekNext();
             Assert.Equal("chara_102", next.Unit.MasterData.Name);
+        }
+
+        /// <summary>
+        /// A unit hit down to 20 % and healed to 50 % right after: its HP gauge ends at 50 %, the later rate.
+        /// </summary>
+        [Fact]
+        public void HpGaugeHitThenHealedEndsAtTheHealedRate()
+        {
+            var go = new GameObject("HpGauge");
+            var image = go.AddComponent<UnityEngine.UI.Image>();
+            var gauge = go.AddComponent<global::UI.Scripts.Parts.BattleUnitHpGauge>();
+            EngineLoop.RunFrame();
+
+            gauge.UpdateHPGaugeByRate(0.2f).Subscribe();
+            EngineLoop.RunFrame();
+            gauge.UpdateHPGaugeByRate(0.5f).Subscribe();
+            EngineLoop.RunFrames(60);
+
+            Assert.Equal(0.5f, image.fillAmount, 3);
+            Object.Destroy(go);
         }
     }
 }
