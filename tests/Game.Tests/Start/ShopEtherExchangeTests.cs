@@ -31,5 +31,23 @@ namespace Game.Tests.Start
             // The gold left (200 spent), none to make, two medium ethers held; two small ones left.
             ProgramRun.InOrder(output, "[show] " + EXCHANGE + ": 4800 | 0 | 2 | Red Ether M |", "| Red Ether S | 2 |");
         }
+
+        [Fact]
+        public void APlayerWhoChoosesTheEtherAgainCountsOneTradeATap()
+        {
+            var output = ProgramRun.FromTheHomePage(
+                "--press", "PopupController/Information/CloseButton",
+                "--press", "PageRouter/MyPageView/ShopButton",
+                "--press", "PageRouter/ShopMainView/EtherButtonNode/Prefab(Clone)/EtherButton",
+                // The medium ether chosen twice; its line of small ones counted up once.
+                "--press", "PopupController/ShopEtherExchangeListView/EtherListNode1/Prefab(Clone)/InputActionEventTrigger",
+                "--press", "PopupController/ShopEtherExchangeListView/EtherListNode1/Prefab(Clone)/InputActionEventTrigger",
+                "--press", EXCHANGE + "/EtherExchangeNode0/Prefab(Clone)/NextButton",
+                "--show", EXCHANGE,
+                "--frames", "60");
+
+            // One medium ether to make, for five small ones (100 gold): seven small ones left.
+            ProgramRun.InOrder(output, "[show] " + EXCHANGE + ": 5000 | 1 | 0 | Red Ether M |", "| Red Ether S | 12 | 7 | 1 |");
+        }
     }
 }
