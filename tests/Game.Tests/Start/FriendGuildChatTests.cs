@@ -189,6 +189,39 @@ namespace Game.Tests.Start
                 Assert.DoesNotContain(store.GuildScouts, e => e.UserId == player.Id);
             }
         }
+
+        [Fact]
+        public void AJoinRequestTakenBackAndSentAgainIsSentOnce()
+        {
+            using (var server = GameServerHost.StartNew())
+            {
+                var output = ProgramRun.FromTheHomePage(server,
+                    "--press", "PopupController/Information/CloseButton",
+                    "--press", "PageRouter/MyPageView/GuildButton",
+                    "--type", "PageRouter/GuildInfoOfficeView/SearchNameInputField", "Dawn",
+                    "--press", "PageRouter/GuildInfoOfficeView/SearchButton",
+                    "--press", "PageRouter/GuildInfoOfficeView/SlideList/Prefab(Clone)/ViewNode/GuildInformationOfficeCardView(Clone)/GuildInformationPartNode/Prefab(Clone)/OtherGuildButton",
+                    "--press", "PopupController/OtherGuildView/JoinRequestButton",
+                    "--press", "PopupController/CommonPopup206/Button1",
+                    "--press", "PopupController/CommonPopup207/Button1",
+                    // The page's buttons set up again after each answer: the request taken back, then sent again.
+                    "--press", "PopupController/OtherGuildView/JoinRequestCancelButton",
+                    "--press", "PopupController/CommonPopup209/Button1",
+                    "--press", "PopupController/CommonPopup210/Button1",
+                    "--press", "PopupController/OtherGuildView/JoinRequestButton",
+                    "--press", "PopupController/CommonPopup206/Button1",
+                    "--press", "PopupController/CommonPopup207/Button1",
+                    "--frames", "200");
+
+                // Sent once, so its success popup opens (twice sent, the second is refused with an error popup).
+                ProgramRun.InOrder(output, "[input] press PopupController/CommonPopup210/Button1",
+                    "[input] press PopupController/CommonPopup206/Button1", "[input] press PopupController/CommonPopup207/Button1");
+                var store = server.Store;
+                var player = store.Users.Single(u => !store.MasterPlayers.ContainsKey(u.Id));
+                var dawnRiders = store.Guilds.Values.Single(g => g.Name == "Dawn Riders");
+                Assert.Single(store.GuildEntries, e => e.UserId == player.Id && e.GuildId == dawnRiders.Id);
+            }
+        }
         [Fact]
         public void APlayerTalksInTheGuildsRoomWhileAMemberAnswersAndTalksToAFriend()
         {
