@@ -162,8 +162,8 @@ namespace UI.Scripts.Parts.Gacha
         }
 
         /// <summary>
-        /// Adding itemCount keeps the result non-negative: index 1, slide 4, 6 items gives (1 - 4 +
-        /// 6) % 6 = 3.
+        /// Adding itemCount to the remainder keeps the result non-negative: index 1, slide 4, 2
+        /// items gives ((1 - 4) % 2 + 2) % 2 = 1.
         /// </summary>
         int CalculatePreviousIndex()
         {
