@@ -1,5 +1,6 @@
 // The Read and Write methods of the models from EnhancementUnitParameter to EquipmentAttachDetachParameter, which the
-// key switches call and no other piece holds (ProtoSerializer.14 has EnhancementUnitParameter's Write).
+// key switches call and no other piece holds (EnhancementUnitParameter's Write is in
+// ProtoSerializer.EndBattleResultToEnhancementUnitParameter.cs).
 using System.Collections.Generic;
 using App.Models;
 using ProtoBuf;
