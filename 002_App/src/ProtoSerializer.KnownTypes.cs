@@ -380,8 +380,6 @@ public sealed partial class ProtoSerializer : TypeModel
         knownTypes.Add(typeof(App.Models.SubtutorialInfo), 346);
         knownTypes.Add(typeof(App.Models.SupportUsageResult), 347);
         knownTypes.Add(typeof(App.Models.Telop), 348);
-        // Last entry. The highest key, 365, is one less than the capacity given above. A type
-        // added after Word continues the sequence at 366 and raises the capacity to 367.
         knownTypes.Add(typeof(App.Models.Token), 349);
         knownTypes.Add(typeof(App.Models.TransferEtherItemParameter), 350);
         knownTypes.Add(typeof(App.Models.TransferEtherParameter), 351);
@@ -398,5 +396,7 @@ public sealed partial class ProtoSerializer : TypeModel
         knownTypes.Add(typeof(App.Models.UserIcon), 362);
         knownTypes.Add(typeof(App.Models.UserProfile), 363);
         knownTypes.Add(typeof(App.Models.Wave), 364);
+        // Last entry. The highest key, 365, is one less than the capacity given above. A type
+        // added after Word continues the sequence at 366 and raises the capacity to 367.
         knownTypes.Add(typeof(App.Models.Word), 365);
     }}
