@@ -154,9 +154,9 @@ sealed public partial class ProtoSerializer : TypeModel
 	            if(value == null) { App.Models.Chapter _object = new App.Models.Chapter(); ProtoReader.NoteObject(_object, reader); value = _object; }
 		            // The current list is passed into the nested Read, so a repeated tag 20 merges
 		            // into the same QuestList instead of replacing it.
-		            App.Models.Chapter.QuestList value_easyQuestList = value.easyQuestList; // [ORIGINAL]
+		            App.Models.Chapter.QuestList value_easyQuestList = value.easyQuestList;
 					SubItemToken token_easyQuestList = ProtoReader.StartSubItem(reader);
-					App.Models.Chapter.QuestList value_easyQuestList2 = ProtoSerializer.Read(value_easyQuestList, reader); // [DECORATED]
+					App.Models.Chapter.QuestList value_easyQuestList2 = ProtoSerializer.Read(value_easyQuestList, reader);
 					ProtoReader.EndSubItem(token_easyQuestList, reader);
 					{ App.Models.Chapter.QuestList item = value_easyQuestList2; if(item != null) value.easyQuestList = item; }
 				}
@@ -164,9 +164,9 @@ sealed public partial class ProtoSerializer : TypeModel
 			case 21: // Generated.Generated_Serializer+Sub_Type_Reader_1+Model.App_Models_Chapter_QuestList where Model == App.Models.Chapter.QuestList [Value]
 				{
 	            if(value == null) { App.Models.Chapter _object = new App.Models.Chapter(); ProtoReader.NoteObject(_object, reader); value = _object; }
-		            App.Models.Chapter.QuestList value_normalQuestList = value.normalQuestList; // [ORIGINAL]
+		            App.Models.Chapter.QuestList value_normalQuestList = value.normalQuestList;
 					SubItemToken token_normalQuestList = ProtoReader.StartSubItem(reader);
-					App.Models.Chapter.QuestList value_normalQuestList2 = ProtoSerializer.Read(value_normalQuestList, reader); // [DECORATED]
+					App.Models.Chapter.QuestList value_normalQuestList2 = ProtoSerializer.Read(value_normalQuestList, reader);
 					ProtoReader.EndSubItem(token_normalQuestList, reader);
 					{ App.Models.Chapter.QuestList item = value_normalQuestList2; if(item != null) value.normalQuestList = item; }
 				}
@@ -174,9 +174,9 @@ sealed public partial class ProtoSerializer : TypeModel
 			case 22: // Generated.Generated_Serializer+Sub_Type_Reader_1+Model.App_Models_Chapter_QuestList where Model == App.Models.Chapter.QuestList [Value]
 				{
 	            if(value == null) { App.Models.Chapter _object = new App.Models.Chapter(); ProtoReader.NoteObject(_object, reader); value = _object; }
-		            App.Models.Chapter.QuestList value_hardQuestList = value.hardQuestList; // [ORIGINAL]
+		            App.Models.Chapter.QuestList value_hardQuestList = value.hardQuestList;
 					SubItemToken token_hardQuestList = ProtoReader.StartSubItem(reader);
-					App.Models.Chapter.QuestList value_hardQuestList2 = ProtoSerializer.Read(value_hardQuestList, reader); // [DECORATED]
+					App.Models.Chapter.QuestList value_hardQuestList2 = ProtoSerializer.Read(value_hardQuestList, reader);
 					ProtoReader.EndSubItem(token_hardQuestList, reader);
 					{ App.Models.Chapter.QuestList item = value_hardQuestList2; if(item != null) value.hardQuestList = item; }
 				}
@@ -255,7 +255,7 @@ sealed public partial class ProtoSerializer : TypeModel
 				        SubItemToken token = ProtoReader.StartSubItem(reader);
 				        // Each element is read into a fresh Quest; passing null means no existing
 				        // element is merged into.
-				        App.Models.Quest newItem = ProtoSerializer.Read((App.Models.Quest)null, reader); // [DECORATED]
+				        App.Models.Quest newItem = ProtoSerializer.Read((App.Models.Quest)null, reader);
 				        ProtoReader.EndSubItem(token, reader);
 				        // Elements are appended in wire order, and duplicates are kept.
 				        list.Add(newItem);
@@ -274,9 +274,9 @@ sealed public partial class ProtoSerializer : TypeModel
 	            if(value == null) { App.Models.Chapter.QuestList _object = new App.Models.Chapter.QuestList(); ProtoReader.NoteObject(_object, reader); value = _object; }
 		            // The existing reward is merged into, so a partial reward message only updates
 		            // the fields it carries.
-		            App.Models.PresentContent value_completeReward = value.completeReward; // [ORIGINAL]
+		            App.Models.PresentContent value_completeReward = value.completeReward;
 					SubItemToken token_completeReward = ProtoReader.StartSubItem(reader);
-					App.Models.PresentContent value_completeReward2 = ProtoSerializer.Read(value_completeReward, reader); // [DECORATED]
+					App.Models.PresentContent value_completeReward2 = ProtoSerializer.Read(value_completeReward, reader);
 					ProtoReader.EndSubItem(token_completeReward, reader);
 					{ App.Models.PresentContent item = value_completeReward2; if(item != null) value.completeReward = item; }
 				}
@@ -398,9 +398,9 @@ sealed public partial class ProtoSerializer : TypeModel
 			case 102: // Generated.Generated_Serializer+Sub_Type_Reader_1+Model.App_Models_CharacterGroupMaster where Model == App.Models.CharacterGroupMaster [Value]
 				{
 	            if(value == null) { App.Models.Character _object = new App.Models.Character(); ProtoReader.NoteObject(_object, reader); value = _object; }
-		            App.Models.CharacterGroupMaster value_group = value.group; // [ORIGINAL]
+		            App.Models.CharacterGroupMaster value_group = value.group;
 					SubItemToken token_group = ProtoReader.StartSubItem(reader);
-					App.Models.CharacterGroupMaster value_group2 = ProtoSerializer.Read(value_group, reader); // [DECORATED]
+					App.Models.CharacterGroupMaster value_group2 = ProtoSerializer.Read(value_group, reader);
 					ProtoReader.EndSubItem(token_group, reader);
 					{ App.Models.CharacterGroupMaster item = value_group2; if(item != null) value.group = item; }
 				}
@@ -408,9 +408,9 @@ sealed public partial class ProtoSerializer : TypeModel
 			case 500: // Generated.Generated_Serializer+Sub_Type_Reader_1+Model.App_Models_Skill where Model == App.Models.Skill [Value]
 				{
 	            if(value == null) { App.Models.Character _object = new App.Models.Character(); ProtoReader.NoteObject(_object, reader); value = _object; }
-		            App.Models.Skill value_defaultSkill = value.defaultSkill; // [ORIGINAL]
+		            App.Models.Skill value_defaultSkill = value.defaultSkill;
 					SubItemToken token_defaultSkill = ProtoReader.StartSubItem(reader);
-					App.Models.Skill value_defaultSkill2 = ProtoSerializer.Read(value_defaultSkill, reader); // [DECORATED]
+					App.Models.Skill value_defaultSkill2 = ProtoSerializer.Read(value_defaultSkill, reader);
 					ProtoReader.EndSubItem(token_defaultSkill, reader);
 					{ App.Models.Skill item = value_defaultSkill2; if(item != null) value.defaultSkill = item; }
 				}
@@ -425,7 +425,7 @@ sealed public partial class ProtoSerializer : TypeModel
 					int field = reader.FieldNumber;
 				    do {
 				        SubItemToken token = ProtoReader.StartSubItem(reader);
-				        App.Models.Skill newItem = ProtoSerializer.Read((App.Models.Skill)null, reader); // [DECORATED]
+				        App.Models.Skill newItem = ProtoSerializer.Read((App.Models.Skill)null, reader);
 				        ProtoReader.EndSubItem(token, reader);
 				        list.Add(newItem);
 				    } while(reader.TryReadFieldHeader(field));
@@ -439,7 +439,7 @@ sealed public partial class ProtoSerializer : TypeModel
 					int field = reader.FieldNumber;
 				    do {
 				        SubItemToken token = ProtoReader.StartSubItem(reader);
-				        App.Models.Skill newItem = ProtoSerializer.Read((App.Models.Skill)null, reader); // [DECORATED]
+				        App.Models.Skill newItem = ProtoSerializer.Read((App.Models.Skill)null, reader);
 				        ProtoReader.EndSubItem(token, reader);
 				        list.Add(newItem);
 				    } while(reader.TryReadFieldHeader(field));
@@ -453,7 +453,7 @@ sealed public partial class ProtoSerializer : TypeModel
 					int field = reader.FieldNumber;
 				    do {
 				        SubItemToken token = ProtoReader.StartSubItem(reader);
-				        App.Models.EvolutionMaterial newItem = ProtoSerializer.Read((App.Models.EvolutionMaterial)null, reader); // [DECORATED]
+				        App.Models.EvolutionMaterial newItem = ProtoSerializer.Read((App.Models.EvolutionMaterial)null, reader);
 				        ProtoReader.EndSubItem(token, reader);
 				        list.Add(newItem);
 				    } while(reader.TryReadFieldHeader(field));
@@ -462,9 +462,9 @@ sealed public partial class ProtoSerializer : TypeModel
 			case 800: // Generated.Generated_Serializer+Sub_Type_Reader_1+Model.App_Models_CharacterStatusMaster where Model == App.Models.CharacterStatusMaster [Value]
 				{
 	            if(value == null) { App.Models.Character _object = new App.Models.Character(); ProtoReader.NoteObject(_object, reader); value = _object; }
-		            App.Models.CharacterStatusMaster value_statusMaster = value.statusMaster; // [ORIGINAL]
+		            App.Models.CharacterStatusMaster value_statusMaster = value.statusMaster;
 					SubItemToken token_statusMaster = ProtoReader.StartSubItem(reader);
-					App.Models.CharacterStatusMaster value_statusMaster2 = ProtoSerializer.Read(value_statusMaster, reader); // [DECORATED]
+					App.Models.CharacterStatusMaster value_statusMaster2 = ProtoSerializer.Read(value_statusMaster, reader);
 					ProtoReader.EndSubItem(token_statusMaster, reader);
 					{ App.Models.CharacterStatusMaster item = value_statusMaster2; if(item != null) value.statusMaster = item; }
 				}
@@ -518,9 +518,9 @@ sealed public partial class ProtoSerializer : TypeModel
 	            if(value == null) { App.Models.CharacterAcquisition _object = new App.Models.CharacterAcquisition(); ProtoReader.NoteObject(_object, reader); value = _object; }
 		            // The existing character is reused, so a nested Character read merges its
 		            // fields rather than building a new one.
-		            App.Models.Character value_character = value.character; // [ORIGINAL]
+		            App.Models.Character value_character = value.character;
 					SubItemToken token_character = ProtoReader.StartSubItem(reader);
-					App.Models.Character value_character2 = ProtoSerializer.Read(value_character, reader); // [DECORATED]
+					App.Models.Character value_character2 = ProtoSerializer.Read(value_character, reader);
 					ProtoReader.EndSubItem(token_character, reader);
 					{ App.Models.Character item = value_character2; if(item != null) value.character = item; }
 				}
