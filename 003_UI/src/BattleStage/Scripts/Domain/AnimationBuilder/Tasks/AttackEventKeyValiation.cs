@@ -65,30 +65,30 @@ namespace BattleStage.Scripts.Domain.AnimationBuilder.Tasks
         {
             var errors = new StringBuilder();
 
-            var max = AvatarAnimationKeyType.FlytextLast.ToStringValue();
-            var log = AvatarAnimationKeyType.EffectFlytextLast.ToStringValue();
+            var flytextLastKey = AvatarAnimationKeyType.FlytextLast.ToStringValue();
+            var effectFlytextLastKey = AvatarAnimationKeyType.EffectFlytextLast.ToStringValue();
 
             //group1
-            if (_watchKeys[max] == false && _watchKeys[log] == false)
+            if (_watchKeys[flytextLastKey] == false && _watchKeys[effectFlytextLastKey] == false)
             {
-                errors.AppendFormat("{0}または{1}", max, log);
+                errors.AppendFormat("{0}または{1}", flytextLastKey, effectFlytextLastKey);
                 errors.AppendLine("の発火キーがありません。");
             }
 
-            var max2 = AvatarAnimationKeyType.EffectLast.ToStringValue();
-            if (_watchKeys[max2] == false)
+            var effectLastKey = AvatarAnimationKeyType.EffectLast.ToStringValue();
+            if (_watchKeys[effectLastKey] == false)
             {
-                errors.Append(max2);
+                errors.Append(effectLastKey);
                 errors.AppendLine("の発火キーがありません。");
             }
 
-            var max3 = AvatarAnimationKeyType.DamageLast.ToStringValue();
-            var log3 = AvatarAnimationKeyType.EffectDamageLast.ToStringValue();
+            var damageLastKey = AvatarAnimationKeyType.DamageLast.ToStringValue();
+            var effectDamageLastKey = AvatarAnimationKeyType.EffectDamageLast.ToStringValue();
 
             //group3
-            if (_watchKeys[max3] == false && _watchKeys[log3] == false)
+            if (_watchKeys[damageLastKey] == false && _watchKeys[effectDamageLastKey] == false)
             {
-                errors.AppendFormat("{0}または{1}", max3, log3);
+                errors.AppendFormat("{0}または{1}", damageLastKey, effectDamageLastKey);
                 errors.AppendLine("の発火キーがありません。");
             }
 
