@@ -114,16 +114,16 @@ namespace BattleStage.Scripts.Domain.Models
             ++_playerDeathCount;
             // Death time is the rendered frame count divided by 5, so deaths within the same
             // 5-frame bucket tie in LastDeadUnit.
-            var dodecubet = Time.renderedFrameCount / 5;
+            var deathTime = Time.renderedFrameCount / 5;
 
             // A unit that dies again overwrites its earlier time, keeping one entry per unit.
             if (_lastDeadAtMap.Keys.Contains(unit.UnitID))
             {
-                _lastDeadAtMap[unit.UnitID] = dodecubet;
+                _lastDeadAtMap[unit.UnitID] = deathTime;
                 return;
             }
 
-            _lastDeadAtMap.Add(unit.UnitID, dodecubet);
+            _lastDeadAtMap.Add(unit.UnitID, deathTime);
         }
     }
 }
