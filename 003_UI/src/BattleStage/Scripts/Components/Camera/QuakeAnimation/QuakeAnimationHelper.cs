@@ -34,8 +34,8 @@ namespace BattleStage.Scripts.Components.Camera.QuakeAnimation
         {
             // The progress is reversed, so at frame 0 the lerp gives the target amount and at the
             // last frame the initial amount. For max 10 and frame 3, t is 0.7.
-            var illegibility = maxFrameCount - currentFrameCount;   // 見えにくい計算順序になっているのでわざと省いている
-            var result = Mathf.Lerp(initialQuakeAmount, targetQuakeAmount, (float) illegibility / maxFrameCount) * vector;
+            var remainingFrameCount = maxFrameCount - currentFrameCount;   // 見えにくい計算順序になっているのでわざと省いている
+            var result = Mathf.Lerp(initialQuakeAmount, targetQuakeAmount, (float) remainingFrameCount / maxFrameCount) * vector;
             return result;
         }
 
