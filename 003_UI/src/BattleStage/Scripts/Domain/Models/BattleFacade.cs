@@ -142,8 +142,8 @@ new HitData(0, HitDataType.TemporalMain, HitType.Normal)
         public static HitType DetermineHitType(SkillProcessData processData, CharacterUnit operatorUnit, CharacterUnit targetUnit)
         {
             // A failed normal-attack test is a Miss, and the critical and block rolls are skipped.
-            var beats = BattleFormulas.Instance.TestNormalAttackFailed(processData, operatorUnit, targetUnit);
-            if (beats)
+            var missed = BattleFormulas.Instance.TestNormalAttackFailed(processData, operatorUnit, targetUnit);
+            if (missed)
             {
                 SetHitType(targetUnit.UnitID, HitType.Miss);
                 return HitType.Miss;
@@ -168,10 +168,10 @@ new HitData(0, HitDataType.TemporalMain, HitType.Normal)
 
             // Both rolls are always made. When critical and block both occur, or neither does, the
             // result is Normal, so a block only shows without a critical and the reverse.
-            bool engulfsBoth = skillLottery.IsOccurred == blocked.IsOccurred;
+            bool bothOrNeither = skillLottery.IsOccurred == blocked.IsOccurred;
 
             //どれも起こらないか、どちらも起こるならノーマルなヒットタイプを渡す
-            if(engulfsBoth){
+            if(bothOrNeither){
 				return HitType.Normal;
 			}
 			if (skillLottery.IsOccurred)
