@@ -190,9 +190,9 @@ namespace BattleStage.Scripts.Domain.Models
             switch (quantityType)
             {
                 case QuantityTypeSpec.HEAL:
-                    var ram = Random.Main.Range(0.95f, 1.05f);
+                    var rand = Random.Main.Range(0.95f, 1.05f);
                     var plain = (float)operatorUnit.Status.Attack * skillBaseValue / HealingValueParam_n;
-                    healValue = (float)(plain * ram);
+                    healValue = (float)(plain * rand);
                     break;
 
                 case QuantityTypeSpec.FIXED:
