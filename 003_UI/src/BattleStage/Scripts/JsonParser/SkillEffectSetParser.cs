@@ -95,13 +95,13 @@ namespace BattleStage.Scripts.JsonParser
 				return null;
 			}
 
-			var node2 = node["statusInfo"];
-			if (node2 == null || node2.IsNullOrEmpty())
+			var statusInfoNode = node["statusInfo"];
+			if (statusInfoNode == null || statusInfoNode.IsNullOrEmpty())
 			{
 				return null;
 			}
 
-			return new ExtraStateStaticInfoParser().Parse(skillMaster, node2);
+			return new ExtraStateStaticInfoParser().Parse(skillMaster, statusInfoNode);
 		}
 
 		private ActivateEffectSetting ParseEffectSetting(SkillMaster skillMaster, JSONNode node)
