@@ -69,10 +69,10 @@ namespace BattleStage.Scripts.Domain.Models.Skill.Behaviours
             var owner = processData.OwnerUnit;
             var param = GetParameter(owner);
             var currentValue = param.Value;
-            var currentA = owner.Status.Attack.Value;
+            var currentAttack = owner.Status.Attack.Value;
             // This must come before the damage is computed, since NewTemporalDamage reads the
             // owner's attack.
-            owner.Status.Attack.AddTemporalVariation(behaviour, currentValue - currentA);
+            owner.Status.Attack.AddTemporalVariation(behaviour, currentValue - currentAttack);
             var hitType = BattleFacade.DetermineHitType(processData, owner, target);
             var hitData = BattleFormulas.Instance.NewTemporalDamage(owner, target, _quantity, hitType, element);
             BattleFacade.GiveTemporalDamage(processData, target, behaviour, new[] { hitData });
