@@ -25,7 +25,7 @@ namespace BattleStage.Scripts.Domain.AnimationBuilder
         /// </summary>
         protected abstract AnimationScenario BuildAttakingSteps(AnimationScenario scenario);
 
-        protected IVisualTask Create2<T>() where T : ITemporalTask, new()
+        protected IVisualTask CreateTask<T>() where T : ITemporalTask, new()
         {
             return Create<T>().ToTask(typeof(T).Name);
         }
@@ -45,8 +45,8 @@ namespace BattleStage.Scripts.Domain.AnimationBuilder
 
             scenario += GetApplySnapshotTask(AttackAnimationTiming.BeginTurn).ToTask("Snapshot(BeginTurn)");
             scenario += GetExtraStatusAnimations(AttackAnimationTiming.BeginTurn).ToTask("ExtraStatus(BeginTurn)");
-            scenario += Create2<SkillCutIn>();
-            scenario += isBurst ? Create2<SetAvatarEffectsForBurst>() : Create2<SetAvatarEffects>();
+            scenario += CreateTask<SkillCutIn>();
+            scenario += isBurst ? CreateTask<SetAvatarEffectsForBurst>() : CreateTask<SetAvatarEffects>();
             // The key check listens to the operator's events for the whole attack without holding it up.
             scenario += ParallelPlay(Create<AttackEventKeyValiation>()).ToTask("KeyValidation");
 
@@ -70,7 +70,7 @@ namespace BattleStage.Scripts.Domain.AnimationBuilder
             scenario += Create<DieMotion, Func<AttackAnimationTiming, bool>>(x => true).ToTask("DieMotion");
             scenario += Create<RemoveStateEffects, Func<AttackAnimationTiming, bool>>(x => true).ToTask("RemoveEffect");
             scenario += ApplyDropItemTask(AttackAnimationTiming.BeforeEndTurn).ToTask("ApplyDropItem(BeforeEndTurn)");
-            scenario += Create2<ResetAvatarEffects>();
+            scenario += CreateTask<ResetAvatarEffects>();
             scenario += GetResetLayerForAllAvatarsAnimation().ToTask("ResetLayer");
 
             // The blow that ends the last wave gets the finishing flash; whether the enemies are

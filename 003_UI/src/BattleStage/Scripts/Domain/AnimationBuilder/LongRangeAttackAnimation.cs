@@ -29,7 +29,7 @@ namespace BattleStage.Scripts.Domain.AnimationBuilder
             var attacker = RequestData.EffectTarget.OperatorUnit;
             var attackerAvatar = attacker.Avater;
             
-            scenario += Create2<LongRangeAttack>();
+            scenario += CreateTask<LongRangeAttack>();
             scenario += attackerAvatar.WaitForPlayAnimation()
                 .ToTask("WaitForHit")
                 .SetTimeout(25, OnTimeouted)
@@ -39,13 +39,13 @@ namespace BattleStage.Scripts.Domain.AnimationBuilder
                         .ToTask("LongRange")
                 );
 
-            scenario += Create2<OperatorSetWaitMotion>()
+            scenario += CreateTask<OperatorSetWaitMotion>()
                 .AddPararell(
                     PlayEffectAsObservable()
                         .ToTask("PlayEffect")
                 );
 
-            scenario += Create2<SkillOnUseExtraEffect>();
+            scenario += CreateTask<SkillOnUseExtraEffect>();
 
             return scenario;
         }

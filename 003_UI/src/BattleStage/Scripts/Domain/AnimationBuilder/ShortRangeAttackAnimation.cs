@@ -29,7 +29,7 @@ namespace BattleStage.Scripts.Domain.AnimationBuilder
             scenario +=  GetMoveAnimation().ToTask("Move");
             // The strike task and the effect playback run in parallel, so the effect is not
             // delayed until the strike animation completes.
-            scenario +=  Create2<ShortRangeAttack>().AddPararell(PlayEffectAsObservable().ToTask("PlayEffect"));
+            scenario +=  CreateTask<ShortRangeAttack>().AddPararell(PlayEffectAsObservable().ToTask("PlayEffect"));
                 
             var avater = RequestData.EffectTarget.OperatorUnit.Avater;
             // The timeout keeps a stalled animation from blocking the whole scenario; after 25
@@ -42,13 +42,13 @@ namespace BattleStage.Scripts.Domain.AnimationBuilder
             
             #region エキストラエフェクト
 
-            scenario += Create2<SkillOnUseExtraEffect>();
+            scenario += CreateTask<SkillOnUseExtraEffect>();
 
             #endregion
 
             #region オペレーターの自動待機アニメーションの再生処理
 
-            scenario += Create2<OperatorSetWaitMotion>();
+            scenario += CreateTask<OperatorSetWaitMotion>();
 
             #endregion
             

@@ -23,12 +23,12 @@ namespace BattleStage.Scripts.Domain.AnimationBuilder
         /// <returns></returns>
         protected override AnimationScenario BuildAttakingSteps(AnimationScenario scenario)
         {
-            scenario += Create2<SpecialSkillAttack>();
+            scenario += CreateTask<SpecialSkillAttack>();
             // The camera switch runs as a coroutine task, so the restore task starts only after
             // the avatar has stopped playing.
             scenario +=  Observable.FromCoroutine(_ => SwitchCameraCoroutine()).ToTask("SwitchCamera");
             scenario +=  RestoreAnimation().ToTask(nameof(RestoreAnimation));
-            scenario += Create2<SkillOnUseExtraEffect>();
+            scenario += CreateTask<SkillOnUseExtraEffect>();
 
             return scenario;
         }
