@@ -273,8 +273,7 @@ namespace BattleStage.Scripts.Domain.Models
         /// </summary>
         public static int AdjustDamage(float damageValue)
         {
-            var irv = Mathf.CeilToInt(damageValue);
-            return irv;
+            return Mathf.CeilToInt(damageValue);
         }
 
         /// <summary>
@@ -282,8 +281,7 @@ namespace BattleStage.Scripts.Domain.Models
         /// </summary>
         public static float AdjustRate(float rateValue)
         {
-            var irv = Mathf.Clamp01(rateValue);
-            return irv;
+            return Mathf.Clamp01(rateValue);
         }
 
         /// <summary>
