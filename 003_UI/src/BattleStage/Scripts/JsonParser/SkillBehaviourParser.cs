@@ -33,8 +33,7 @@ namespace BattleStage.Scripts.JsonParser
 
 		private ISkillBehaveTriggerFilter[] ParseTriggerFilters(JSONNode node)
 		{
-			var x = ParseUtil.ParseWithTypeArray<ISkillBehaveTriggerFilter>(node["filters"]);
-			return x;
+			return ParseUtil.ParseWithTypeArray<ISkillBehaveTriggerFilter>(node["filters"]);
 		}
 	}
 }
