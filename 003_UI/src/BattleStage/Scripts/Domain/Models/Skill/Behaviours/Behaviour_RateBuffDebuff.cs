@@ -73,8 +73,7 @@ namespace BattleStage.Scripts.Domain.Models.Skill.Behaviours
         
         private float CalcValue(SkillProcessData processData, ParameterBase param)
         {
-            var val = CalcFinalQuantity(param);
-            return val;
+            return CalcFinalQuantity(param);
         }
 
         public void OnBeforeStateEnd(ISkillBehaviour behaviour, CharacterUnit target, IPersistentState state,
