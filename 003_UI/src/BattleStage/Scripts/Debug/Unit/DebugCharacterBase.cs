@@ -309,7 +309,7 @@ namespace BattleStage.Scripts.Debug.Unit
         /// </summary>
         public static implicit operator PlainCharacterStatus(DebugCharacterStatus source)
         {
-            var a = new PlainCharacterStatus
+            return new PlainCharacterStatus
             {
                 Level = source.Level,
                 HP = source.HP,
@@ -327,7 +327,6 @@ namespace BattleStage.Scripts.Debug.Unit
                 EvadeRate = source.EvadePercentage / 100f,
                 BadStateResistRate = source.BadStateResistPercentage / 100f,
             };
-            return a;
         }
     }
 }
