@@ -9,8 +9,8 @@ namespace BattleStage.Scripts.Avatar.AnimationAction
         private const int INDEX_FRAME_COUNT = 2;
         private const int INDEX_TARGET_TYPE = 3;
         /// <summary>
-        /// This constant is not used; the division below uses a literal 100. Since the field is
-        /// parsed as a float, the division is in floating point: "150" becomes 1.5.
+        /// Divisor for the motion speed field. Since the field is parsed as a float, the division
+        /// is in floating point: "150" becomes 1.5.
         /// </summary>
         private const int DIVIDE_VALUE = 100;
         private readonly Subject<AvatarMotionSpeedChangeAction> _subject = new Subject<AvatarMotionSpeedChangeAction>();
@@ -21,7 +21,7 @@ namespace BattleStage.Scripts.Avatar.AnimationAction
 
         public void Parse(List<string> splitData, Script_SpriteStudio_Root root, int partID)
         {
-            MotionSpeed = float.Parse(splitData[INDEX_MOTION_SPEED]) / 100;
+            MotionSpeed = float.Parse(splitData[INDEX_MOTION_SPEED]) / DIVIDE_VALUE;
             FrameCount = int.Parse(splitData[INDEX_FRAME_COUNT]);
             // The numeric codes here are 1 Operator, 2 Target, 3 OperatorAndTarget, 4 All. Any
             // other value gives All.
