@@ -244,7 +244,7 @@ namespace BattleStage.Scripts.Controller
                 var mirIndex = a.index;
                 // Enemy member indices start at 6 (MaxPartyMemberCount), so player and enemy units
                 // share one MemberIndexSpec range without collisions.
-                if (isEnemy) mirIndex += 6;
+                if (isEnemy) mirIndex += MaxPartyMemberCount;
                 unit.MemberIndex = (MemberIndexSpec)mirIndex;
                 unit.MyPartyController = this;
 
