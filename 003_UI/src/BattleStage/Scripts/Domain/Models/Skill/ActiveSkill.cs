@@ -77,7 +77,7 @@ namespace BattleStage.Scripts.Domain.Models.Skill
         {
             // Freezing stores the turn it began. Unfreezing shifts the ready turn by the frozen
             // span: next 8, frozen at 5 and unfrozen at 10 gives next 13.
-            get { return _recastTurnFreezedAt > 0; }
+            get { return _recastTurnFreezedAt > NOT_FREEZED_TURN; }
             set
             {
                 if (value)
