@@ -190,9 +190,9 @@ namespace BattleStage.Scripts.Domain.Models
             switch (quantityType)
             {
                 case QuantityTypeSpec.HEAL:
-                    var ram = Random.Main.Range(0.95f, 1.05f);
+                    var rand = Random.Main.Range(0.95f, 1.05f);
                     var plain = (float)operatorUnit.Status.Attack * skillBaseValue / HealingValueParam_n;
-                    healValue = (float)(plain * ram);
+                    healValue = (float)(plain * rand);
                     break;
 
                 case QuantityTypeSpec.FIXED:
@@ -273,8 +273,7 @@ namespace BattleStage.Scripts.Domain.Models
         /// </summary>
         public static int AdjustDamage(float damageValue)
         {
-            var irv = Mathf.CeilToInt(damageValue);
-            return irv;
+            return Mathf.CeilToInt(damageValue);
         }
 
         /// <summary>
@@ -282,8 +281,7 @@ namespace BattleStage.Scripts.Domain.Models
         /// </summary>
         public static float AdjustRate(float rateValue)
         {
-            var irv = Mathf.Clamp01(rateValue);
-            return irv;
+            return Mathf.Clamp01(rateValue);
         }
 
         /// <summary>
