@@ -1,6 +1,6 @@
 namespace BattleStage.Scripts.Domain.Models.Core
 {
-    // The enum BattlePhase itself stands in BattlePhase.2.cs (the phases the turn runs through).
+    // The enum BattlePhase itself stands in BattlePhase.Enum.cs (the phases the turn runs through).
 
     public static class BattlePhaseExtensions
     {
