@@ -216,8 +216,7 @@ public class WavePrologue : IWave
         // becomes 0.0055 units.
         var scale = 0.0055f;
         gameObject.transform.localScale = new Vector3(scale, scale, scale);
-        var avatar = gameObject.GetComponent<Avatar>();
-        return avatar;
+        return gameObject.GetComponent<Avatar>();
     }
 
     public bool IsInitialized
