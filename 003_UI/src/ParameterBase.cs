@@ -182,8 +182,7 @@ public class ParameterBase : IDisposable
     public OccasionID AddTemporalVariation(ISkillBehaviour behaviour, float quantity)
     {
         _cachedValue = default(float?);
-        var occasionId = _temporalModifiers.AddModifier(behaviour, quantity);
-        return occasionId;
+        return _temporalModifiers.AddModifier(behaviour, quantity);
     }
 
     /// <summary>
