@@ -22,8 +22,7 @@ namespace DebugScenes.AssetBundleTestScene
             {
                 // The whole response is held in memory and loaded from bytes, bypassing the bundle
                 // cache.
-                var asset = AssetBundle.LoadFromMemory(x.downloadHandler.data);
-                return asset;
+                return AssetBundle.LoadFromMemory(x.downloadHandler.data);
             }).Subscribe(asset =>
             {
                 _previewImage.gameObject.SetActive(true);
