@@ -40,8 +40,7 @@ namespace Tutorial
         public int CompareTo(ITimelineItem other) {
             var ret = Math.Sign(Ticks - other.Ticks);
             if (ret != 0) return ret;
-            var index = Math.Sign(SlotIndex - other.SlotIndex);
-            return index;
+            return Math.Sign(SlotIndex - other.SlotIndex);
         }
 
         /// <summary>
