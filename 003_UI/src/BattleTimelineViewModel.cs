@@ -95,8 +95,7 @@ public class BattleTimelineViewModel : MonoBehaviour
             .Select(x =>
             {
                 // 画像を生成する
-                var imageData = new TimelineImageData(x.Identifier, x.ImageType, x.Unit.ResourceID);
-                return imageData;
+                return new TimelineImageData(x.Identifier, x.ImageType, x.Unit.ResourceID);
             }).ToArray();
 
         // 挿入アニメーションを行うか
