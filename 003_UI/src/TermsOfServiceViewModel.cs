@@ -45,8 +45,8 @@ public class TermsOfServiceViewModel : MonoBehaviour
                                            .PlayCommonSound(CommonSoundType.SpecialSE1);
 
         // PopupController.Close runs as a coroutine, tied to this object's lifetime.
-        var obs = Observable.FromCoroutine(PopupController.Instance.Close, false);
-        obs.Subscribe()
-           .AddTo(this);
+        Observable.FromCoroutine(PopupController.Instance.Close, false)
+                  .Subscribe()
+                  .AddTo(this);
     }
 }
