@@ -33,8 +33,7 @@ public class LimitedTitleBackgroundSetting : MonoBehaviour
 		{
 			// The Image is fetched from this same GameObject when the sprite arrives. AddTo drops
 			// the subscription if the object is destroyed first.
-			Image component = base.gameObject.GetComponent<Image>();
-			component.sprite = sprite;
+			base.gameObject.GetComponent<Image>().sprite = sprite;
 		}).AddTo(this);
 	}
 	[Serializable]
