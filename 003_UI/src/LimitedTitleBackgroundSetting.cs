@@ -23,9 +23,9 @@ public class LimitedTitleBackgroundSetting : MonoBehaviour
 		DateTime now = DateTime.Now;
 		// Both ends are inclusive to the minute and use local time. Invalid date fields throw
 		// here.
-		DateTime t = new DateTime(_startDate.Year, _startDate.Month, _startDate.Day, _startDate.Hour, _startDate.Minute, 0);
-		DateTime t2 = new DateTime(_endDate.Year, _endDate.Month, _endDate.Day, _endDate.Hour, _endDate.Minute, 0);
-		if (now >= t && now <= t2)
+		DateTime start = new DateTime(_startDate.Year, _startDate.Month, _startDate.Day, _startDate.Hour, _startDate.Minute, 0);
+		DateTime end = new DateTime(_endDate.Year, _endDate.Month, _endDate.Day, _endDate.Hour, _endDate.Minute, 0);
+		if (now >= start && now <= end)
 		{
 			resourceId = _limitedBackgroundId;
 		}
