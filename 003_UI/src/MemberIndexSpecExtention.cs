@@ -15,7 +15,7 @@ public static class MemberIndexSpecExtention
 
     public static bool IsLeaderIndex(this MemberIndexSpec source)
     {
-        return 0 == (int)source || MemberIndexSpec.ENEMY_UNIT_1 == source;
+        return MemberIndexSpec.PLAYER_UNIT_1 == source || MemberIndexSpec.ENEMY_UNIT_1 == source;
     }
 
     public static bool IsReserveIndex(this MemberIndexSpec source)
