@@ -111,11 +111,11 @@ namespace Tutorial
 			var gachaResultTransitionCloseEvents = popupAndSubPageTransitionCloseEvents
 				.Merge(popupTransition.TransitionEvent.Where(e => e == Event.Close));
 
-			// Counts the page's own events with value 0 plus every Close, then stops after four so
+			// Counts the page's own Open events plus every Close, then stops after four so
 			// the last value is GachaResultClose; StartWith emits Init first, before any event.
 			GachaProgress = TransitionEvent
 				.Merge(gachaResultTransitionCloseEvents)
-				.Where(evnt => (int)evnt == 0 || evnt == Event.Close)
+				.Where(evnt => evnt == Event.Open || evnt == Event.Close)
 				.Scan(0, (acc, _) => acc + 1)
 				.Take(Enum.GetNames(typeof(Progress)).Length - 1)
 				.Cast<int, Progress>()
