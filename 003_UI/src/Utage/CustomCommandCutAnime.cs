@@ -31,8 +31,8 @@ namespace Utage
       // Other IDs return without setting command, which leaves them to other handlers.
       if (!(id == "CutAnime"))
         return;
-      command = (AdvCommand) new AdvCommandCutAnime(row, this._simpleMovieObjects, this.mSkipDisp, this.mSkipButton);
-      this.mCommandObj.Add((object) (AdvCommandCutAnime) command);
+      command = new AdvCommandCutAnime(row, this._simpleMovieObjects, this.mSkipDisp, this.mSkipButton);
+      this.mCommandObj.Add((AdvCommandCutAnime) command);
     }
 
     public override void Update()

@@ -43,8 +43,8 @@ namespace Utage
       if (!(id == "SimpleMovieTex"))
         return;
       // Each command gets the shared scene references and both zoom images when it is parsed.
-      command = (AdvCommand) new AdvCommandSimpleMovieTex(row, this.SimpleMovieObjects, this._zoomInImage, this._zoomOutImage);
-      this.mCommandObj.Add((object) (AdvCommandSimpleMovieTex) command);
+      command = new AdvCommandSimpleMovieTex(row, this.SimpleMovieObjects, this._zoomInImage, this._zoomOutImage);
+      this.mCommandObj.Add((AdvCommandSimpleMovieTex) command);
     }
 
     public override void Update()
@@ -66,7 +66,7 @@ namespace Utage
         {
           ((AdvCommandSimpleMovieTex) this.mCommandObj[index]).MoviePlay = false;
           // A nulled entry drops out of later Update and scale-button passes.
-          this.mCommandObj[index] = (object) null;
+          this.mCommandObj[index] = null;
         }
       }
     }
