@@ -91,26 +91,26 @@ public class DebugAnimationChecker
 	/// </summary>
 	public static void AnimationEnd()
 	{
-		var flag = true;
-		var t = new List<string>() { "ShockStart" };
-		flag = IsAnimationErrorContainsCheck("Shot", t);
-		Assert(flag, ERROR_MESSAGE_SHOT);
-		t = new List<string>(){"Voice_Battle_01_S"};
-	    flag = IsAnimationErrorContainsCheck("Damage",t);
-	    Assert(flag,ERROR_MESSAGE_DAMAGE_KEY);
+		var hasError = true;
+		var requiredKeys = new List<string>() { "ShockStart" };
+		hasError = IsAnimationErrorContainsCheck("Shot", requiredKeys);
+		Assert(hasError, ERROR_MESSAGE_SHOT);
+		requiredKeys = new List<string>(){"Voice_Battle_01_S"};
+	    hasError = IsAnimationErrorContainsCheck("Damage",requiredKeys);
+	    Assert(hasError,ERROR_MESSAGE_DAMAGE_KEY);
 	    // The same three-key list is reused for Strike, Shock and Special.
-	    t = new List<string> (){"Effect_last","Damage_last","Flytext_last"};
-	    flag = IsAnimationErrorContainsCheck("Strike", t);
-	    Assert(flag,ERROR_MESSAGE_STRIKE);
-	    flag = IsAnimationErrorContainsCheck("Shock", t);
-	    Assert(flag,ERROR_MESSAGE_SHOCK);
-		flag = IsAnimationErrorContainsCheck("Special", t);
-	    Assert(flag,ERROR_MESSAGE_SPECIAL);
+	    requiredKeys = new List<string> (){"Effect_last","Damage_last","Flytext_last"};
+	    hasError = IsAnimationErrorContainsCheck("Strike", requiredKeys);
+	    Assert(hasError,ERROR_MESSAGE_STRIKE);
+	    hasError = IsAnimationErrorContainsCheck("Shock", requiredKeys);
+	    Assert(hasError,ERROR_MESSAGE_SHOCK);
+		hasError = IsAnimationErrorContainsCheck("Special", requiredKeys);
+	    Assert(hasError,ERROR_MESSAGE_SPECIAL);
 	    if (_isSkill2SpecialContainInsert)
 	    {
-		    t = new List<string>() { "reset"};
-		    flag = IsAnimationErrorContainsCheck("skill2_special", t);
-		    Assert(flag,ERROR_MESSAGE_INSERT);
+		    requiredKeys = new List<string>() { "reset"};
+		    hasError = IsAnimationErrorContainsCheck("skill2_special", requiredKeys);
+		    Assert(hasError,ERROR_MESSAGE_INSERT);
 	    }
 	    _keylist.Clear();
 		_isSkill2SpecialContainInsert = false;
@@ -131,15 +131,15 @@ public class DebugAnimationChecker
 			}
 			foreach (var check in checklist)
 			{
-				bool flag = false;
+				bool found = false;
 				foreach (var keyData in namePair.Value)
 				{
 					if (keyData.IndexOf(check) >= 0)
 					{
-						flag = true;
+						found = true;
 					}
 				}
-				if (!flag)
+				if (!found)
 				{
 					return true;
 				}
@@ -151,15 +151,15 @@ public class DebugAnimationChecker
 
 	public static void NodeCheck(Script_SpriteStudio_Root InstanceRoot)
 	{
-		var flag = false;
-		var t = new List<string>() { "damage_voice" };
-		flag = NodeCheckCore(InstanceRoot, "Damage", t);
-		Assert(flag,ERROR_MESSAGE_DAMAGE_NODE);
-		t = new List<string>(){"effect_pos_head","effect_pos_bottom","effect_pos_top","effect_pos_center","move_stopper"};
-	    flag = NodeCheckCore(InstanceRoot, "Wait", t);
-	    Assert(flag,ERROR_MESSAGE_WAIT_NODE);
-		flag = NodeCheckCore(InstanceRoot, "Debuff", t);
-	    Assert(flag,ERROR_MESSAGE_DEBUFF_NODE);
+		var hasError = false;
+		var requiredParts = new List<string>() { "damage_voice" };
+		hasError = NodeCheckCore(InstanceRoot, "Damage", requiredParts);
+		Assert(hasError,ERROR_MESSAGE_DAMAGE_NODE);
+		requiredParts = new List<string>(){"effect_pos_head","effect_pos_bottom","effect_pos_top","effect_pos_center","move_stopper"};
+	    hasError = NodeCheckCore(InstanceRoot, "Wait", requiredParts);
+	    Assert(hasError,ERROR_MESSAGE_WAIT_NODE);
+		hasError = NodeCheckCore(InstanceRoot, "Debuff", requiredParts);
+	    Assert(hasError,ERROR_MESSAGE_DEBUFF_NODE);
 	}
 
 	private static bool NodeCheckCore(Script_SpriteStudio_Root InstanceRoot, string animationtype,List<string> chefcklist)
@@ -171,16 +171,16 @@ public class DebugAnimationChecker
 		}
 		foreach (var check in chefcklist)
 		{
-			var checkflag = false;
+			var found = false;
 			foreach (var parts in InstanceRoot.DataAnimation.ListDataParts)
 			{
 				// Part names must match exactly, unlike the substring match used for key text.
 				if (parts.Name == check)
 				{
-					checkflag = true;
+					found = true;
 				}
 			}
-			if (!checkflag)
+			if (!found)
 			{
 				return true;
 			}
@@ -188,10 +188,10 @@ public class DebugAnimationChecker
 		return false;
 	}
 
-	public static void Assert(bool flag, string message)
+	public static void Assert(bool hasError, string message)
 	{
-		// A true flag means an error was found.
-		if (flag)
+		// True means an error was found.
+		if (hasError)
 		{
 			var popup = AnimationCheckErrorPopup.Instance;
 			popup.SetText(message);
