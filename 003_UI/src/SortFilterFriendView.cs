@@ -61,8 +61,8 @@ public class SortFilterFriendView : Popup
         // Picks the sort type from the label text of the first active toggle. Renaming or
         // localising a label makes it fall back to FriendRegister. If no toggle is active, First
         // throws.
-        var t = _filterToggleGroup.ActiveToggles().First().GetComponentsInChildren<Text>().First().text;
-        switch (t)
+        var label = _filterToggleGroup.ActiveToggles().First().GetComponentsInChildren<Text>().First().text;
+        switch (label)
         {
             case "プレイヤーランク":
                 return FriendSortType.PlayerRank;
