@@ -26,9 +26,9 @@ namespace DebugScenes.AssetBundleTestScene
             }).Subscribe(asset =>
             {
                 _previewImage.gameObject.SetActive(true);
-                var obj = asset.LoadAsset<Sprite>(AssetName);
+                var sprite = asset.LoadAsset<Sprite>(AssetName);
                 asset.Unload(false);
-                _previewImage.sprite = obj;
+                _previewImage.sprite = sprite;
             }).AddTo(this);
         }
     }
