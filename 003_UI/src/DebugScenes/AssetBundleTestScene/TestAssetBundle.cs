@@ -22,14 +22,13 @@ namespace DebugScenes.AssetBundleTestScene
             {
                 // The whole response is held in memory and loaded from bytes, bypassing the bundle
                 // cache.
-                var asset = AssetBundle.LoadFromMemory(x.downloadHandler.data);
-                return asset;
+                return AssetBundle.LoadFromMemory(x.downloadHandler.data);
             }).Subscribe(asset =>
             {
                 _previewImage.gameObject.SetActive(true);
-                var obj = asset.LoadAsset<Sprite>(AssetName);
+                var sprite = asset.LoadAsset<Sprite>(AssetName);
                 asset.Unload(false);
-                _previewImage.sprite = obj;
+                _previewImage.sprite = sprite;
             }).AddTo(this);
         }
     }

@@ -1,70 +1,90 @@
-using System;
-using System.ComponentModel;
-using System.Globalization;
+namespace TORVATRA.Unity.Api
+{
+    using System;
+    using System.ComponentModel;
+    using System.Globalization;
 
-namespace TORVATRA.Unity.Api {
-	/// <summary>
-	/// Dmm日付コンバーター
-	/// <br>日付(文字列・<see cref="System.DateTime" />)の相互変換を行う。</br>
-	/// </summary>
-	[System.Obsolete("use TORVATRA.Unity.RestApiHelper instead.")]
-	class TorvatraDateTimeConverter : TypeConverter {
-		public TorvatraDateTimeConverter() {
-			// This is a fixed 24-hour pattern with no zone or fraction. Text must match it
-			// exactly.
-			FormatString = "yyyy-MM-dd HH:mm:ss";
-		}
+    using Json;
 
-		public virtual string FormatString { get; set; }
+    /// <summary>
+    /// Jsonの日付型を変更するやつ
+    /// </summary>
+    class TorvatraDateTimeConverter : TypeConverter
+    {
+        /// <summary>
+        /// Json側で使われている形式
+        /// </summary>
+        public virtual string FormatString { get; set; }
 
-		public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType) {
-			if (destinationType == typeof(string) || destinationType == typeof(DateTime) || destinationType == typeof(DateTime?)) {
-				return true;
-			}
-			return base.CanConvertTo(context, destinationType);
-		}
+        public TorvatraDateTimeConverter()
+        {
+            // Default pattern with a literal "+0000" suffix, such as "Sun, 01 Jan 2000 00:00:00
+            // +0000". Subclasses may override FormatString.
+            FormatString = "ddd, dd MMM yyyy HH:mm:ss +0000";
+        }
 
-		public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType) {
-			if (sourceType == typeof(string) || sourceType == typeof(DateTime) || sourceType == typeof(DateTime?)) {
-				return true;
-			}
-			return base.CanConvertFrom(context, sourceType);
-		}
+        public override bool CanConvertTo(ITypeDescriptorContext context, System.Type destinationType)
+        {
+            return destinationType == typeof(string);
+        }
 
-		/// <summary>
-		/// Converts both ways: string becomes DateTime, and DateTime becomes string.
-		/// </summary>
-		public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value) {
-			if (value is string) {
-				// ParseExact throws FormatException on text that does not match FormatString. A
-				// null provider means the current culture.
-				return DateTime.ParseExact(value as string, FormatString, null);
-			}
-			if (value is DateTime) {
-				return ((DateTime)value).ToString(FormatString);
-			}
-			if (value is DateTime?) {
-				var dt = (DateTime?)value;
-				return (dt.HasValue ? dt.Value.ToString(FormatString) : null);
-			}
-			return base.ConvertFrom(context, culture, value);
-		}
+        public override object ConvertTo(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, System.Type destinationType)
+        {
+            // A boxed DateTime? arrives either as a plain DateTime or as null. Null ends up as an
+            // empty string.
+            if (value is DateTime)
+            {
+                return ((DateTime)value).ToString(FormatString, CultureInfo.InvariantCulture);
+            }
+            else if (value is DateTime?)
+            {
+                var dt = (DateTime?)value;
 
-		public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType) {
-			// Null passes through unchanged for every destination type.
-			if (value == null) {
-				return value;
-			}
-			// When the value is already the requested type, it is returned as is, with no
-			// formatting.
-			if (destinationType == value.GetType()) {
-				return value;
-			}
-			// The result type follows the input type, not destinationType.
-			if (CanConvertTo(context, destinationType)) {
-				return ConvertFrom(context, culture, value);
-			}
-			return base.ConvertTo(context, culture, value, destinationType);
-		}
-	}
+                if (dt.HasValue)
+                {
+                    return ((DateTime)dt).ToString(FormatString, CultureInfo.InvariantCulture);
+                }
+                else
+                {
+                    return "";
+                }
+            }
+            else
+            {
+                return "";
+            }
+        }
+
+        public override bool CanConvertFrom(ITypeDescriptorContext context, System.Type sourceType)
+        {
+            return sourceType == typeof(string);
+        }
+
+        public override object ConvertFrom(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value)
+        {
+            // Any input other than a non-empty string gives null, even though CanConvertFrom
+            // admits only strings.
+            if (value is float)
+            {
+                return (DateTime?)null;
+            }
+            else if (value is string)
+            {
+                if (((string)value) == "")
+                {
+                    return (DateTime?)null;
+                }
+                else
+                {
+                    // Throws FormatException when the text does not match. AssumeUniversal reads
+                    // zone-less text as UTC, and AdjustToUniversal keeps the result in UTC.
+                    return DateTime.ParseExact((string)value, FormatString, CultureInfo.InvariantCulture, DateTimeStyles.AssumeUniversal | DateTimeStyles.AdjustToUniversal); ;
+                }
+            }
+            else
+            {
+                return (DateTime?)null;
+            }
+        }
+    }
 }
