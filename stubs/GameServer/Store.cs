@@ -329,18 +329,18 @@ namespace GameServer
         public void AddItem(UserState user, int itemId, int count)
         {
             Master.Item(itemId);
-            int now;
-            user.Items.TryGetValue(itemId, out now);
-            user.Items[itemId] = now + count;
+            int held;
+            user.Items.TryGetValue(itemId, out held);
+            user.Items[itemId] = held + count;
         }
 
         public void UseItem(UserState user, int itemId, int count)
         {
-            int now;
-            user.Items.TryGetValue(itemId, out now);
-            if (now < count) throw ApiError.PreconditionFailed("not enough of item " + itemId);
-            if (now == count) user.Items.Remove(itemId);
-            else user.Items[itemId] = now - count;
+            int held;
+            user.Items.TryGetValue(itemId, out held);
+            if (held < count) throw ApiError.PreconditionFailed("not enough of item " + itemId);
+            if (held == count) user.Items.Remove(itemId);
+            else user.Items[itemId] = held - count;
         }
 
         public void SpendGold(UserState user, int amount)

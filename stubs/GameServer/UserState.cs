@@ -101,15 +101,15 @@ namespace GameServer
 
         public void Count(string counter, int by = 1)
         {
-            int now;
-            Counters.TryGetValue(counter, out now);
-            Counters[counter] = now + by;
+            int counted;
+            Counters.TryGetValue(counter, out counted);
+            Counters[counter] = counted + by;
         }
 
         public int Counter(string counter)
         {
-            int now;
-            return Counters.TryGetValue(counter, out now) ? now : 0;
+            int counted;
+            return Counters.TryGetValue(counter, out counted) ? counted : 0;
         }
     }
 
