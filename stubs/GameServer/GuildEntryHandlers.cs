@@ -23,7 +23,7 @@ namespace GameServer
         private const uint NO_ENTRY = 11013;
         private const uint GUILD_FULL_ON_SCOUT = 11006;
         private const uint GUILD_GONE_ON_SCOUT = 11016;
-        private const uint NO_SCOUT = 40403;
+        internal const uint NO_SCOUT = 40403;
 
         public static void Add(Router router)
         {

@@ -54,7 +54,7 @@ namespace GameServer
             {
                 var guild = ManagedGuild(c, c.IntArg(0));
                 var removed = c.Store.GuildScouts.RemoveAll(s => s.GuildId == guild.Id && s.Id == c.IntArg(1)) > 0;
-                return UserHandlers.One(new AbandonScoutResult { isSuccess = removed, error = removed ? null : Models.Error(40403, "no scout") });
+                return UserHandlers.One(new AbandonScoutResult { isSuccess = removed, error = removed ? null : Models.Error(GuildEntryHandlers.NO_SCOUT, "no scout") });
             });
             router.Get("/guilds/{}/guild_icons", GuildIcons);
             router.Put("/guilds/{}/guild_icons", c =>
