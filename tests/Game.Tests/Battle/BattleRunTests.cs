@@ -49,7 +49,7 @@ namespace Game.Tests.Battle
         /// A two-wave quest battle built from the server's messages as the battle page builds it, handed
         /// to the battle controller, and its first wave started by the wave controller on the first frame.
         /// The run stops there: the avatars' attack presentation waits on SpriteStudio user-data cues
-        /// that the stand-in does not fire, so the turns can't be played through the views yet.
+        /// that the stand-in does not fire, so the turns can't be played through the views.
         /// </summary>
         [Fact]
         public void QuestBattleFromServerMessagesStartsItsFirstWaveWithTheTimelineByAgility()
