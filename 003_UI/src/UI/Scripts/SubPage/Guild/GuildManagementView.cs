@@ -220,12 +220,12 @@ namespace UI.Scripts.SubPage.Guild
 
 		public override IEnumerator Open()
 		{
-			yield return _popupAnimation.PlayAsync("SubPageIndexAnimation_Open");
+			yield return _popupAnimation.PlayAsync(POPUP_ANIMATION_OPEN);
 		}
 
 		public override IEnumerator Close()
 		{
-			yield return _popupAnimation.PlayAsync("SubPageIndexAnimation_Close");
+			yield return _popupAnimation.PlayAsync(POPUP_ANIMATION_CLOSE);
 			// The object is deactivated only after the close animation has finished playing.
 			base.gameObject.SetActive(value: false);
 		}
