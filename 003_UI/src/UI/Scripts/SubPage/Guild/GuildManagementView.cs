@@ -188,9 +188,8 @@ namespace UI.Scripts.SubPage.Guild
 				}).AddTo(this);
 				viewModel.ShowSuccessDisolutedPopup.Subscribe(delegate
 				{
-					// Uses the literal 193, the same value as GUILD_DISOLUTION_SUCCESS_POPUP_ID;
-					// any button on the success popup leads to the guild info office.
-					PopupController.Instance.ObservableCommonPopupSelectButton(193).Subscribe(delegate(SelectType selectType)
+					// Any button on the success popup leads to the guild info office.
+					PopupController.Instance.ObservableCommonPopupSelectButton(GUILD_DISOLUTION_SUCCESS_POPUP_ID).Subscribe(delegate(SelectType selectType)
 					{
 						viewModel.OnClickGuildInfoOffice();
 					}).AddTo(this);
@@ -236,8 +235,7 @@ namespace UI.Scripts.SubPage.Guild
 		/// </summary>
 		private void SetShowConfirmDisolutionPopupButton(IGuildManagementViewModel viewModel)
 		{
-			// Uses the literal 192, the same value as GUILD_DISOLUTION_CONFIRM_POPUP_ID.
-			PopupController.Instance.ObservableCommonPopupSelectButton(192).Subscribe(delegate(SelectType selectType)
+			PopupController.Instance.ObservableCommonPopupSelectButton(GUILD_DISOLUTION_CONFIRM_POPUP_ID).Subscribe(delegate(SelectType selectType)
 			{
 				if (selectType == SelectType.Button2)
 				{
