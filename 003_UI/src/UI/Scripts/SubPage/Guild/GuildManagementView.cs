@@ -174,9 +174,9 @@ namespace UI.Scripts.SubPage.Guild
 		/// </summary>
 		private void SubscribeMasterAuthorityIfNeeded(IGuildManagementViewModel viewModel)
 		{
-			bool flag = viewModel.Post == GuildPost.Master;
-			_masterGroupNode.SetActive(flag);
-			if (flag)
+			bool isMaster = viewModel.Post == GuildPost.Master;
+			_masterGroupNode.SetActive(isMaster);
+			if (isMaster)
 			{
 				_masterDelegationButton.OnClickAsObservable().Subscribe(delegate
 				{
