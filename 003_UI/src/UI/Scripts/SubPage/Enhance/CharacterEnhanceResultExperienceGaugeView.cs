@@ -101,7 +101,7 @@ namespace UI.Scripts.SubPage.Enhance
         {
             _fillAmount.Value = fillAmount;
             // Truncates, so 0.999 shows 99%.
-            _expRate.Value = (int)(fillAmount * 100);
+            _expRate.Value = (int)(fillAmount * CONVERT_PERCENTAGE_VALUE);
 
             var nextExp = Mathf.Floor(maxExperience * fillAmount);
             // Remaining experience, e.g. span 200 at fill 0.25 gives 200 - 50 = 150.

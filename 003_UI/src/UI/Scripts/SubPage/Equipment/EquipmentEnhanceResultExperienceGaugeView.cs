@@ -86,7 +86,7 @@ namespace UI.Scripts.SubPage.Equipment
             if (isTooFast)
             {
                 toValue = _fillAmount.Value;
-                _expRate.Value = (int)(_fillAmount.Value * 100);
+                _expRate.Value = (int)(_fillAmount.Value * CONVERT_PERCENTAGE_VALUE);
                 _nextExp.Value = maxExperience - currentExperience;
             }
             _experienceGaugeAnimation = DOTween.To(() => _fillAmount.Value, setValue => { _fillAmount.Value = setValue; }, toValue, tweenTime)
@@ -109,7 +109,7 @@ namespace UI.Scripts.SubPage.Equipment
         void UpdateExperienceGaugeSmoothTween(float fillAmount, long maxExperience)
         {
             _fillAmount.Value = fillAmount;
-            _expRate.Value = (int)(fillAmount * 100);
+            _expRate.Value = (int)(fillAmount * CONVERT_PERCENTAGE_VALUE);
             
             // Rounded down so the remainder is never under the true value, e.g. 150 × 0.333 =
             // 49.95 → 49, leaving 101.
