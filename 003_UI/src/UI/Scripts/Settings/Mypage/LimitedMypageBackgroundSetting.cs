@@ -20,7 +20,7 @@ namespace UI.Scripts.Settings.Mypage
 			// DateTime is built in Awake.
 			DateTime t = new DateTime(StartDate.Year, StartDate.Month, StartDate.Day, StartDate.Hour, StartDate.Minute, 0);
 			DateTime t2 = new DateTime(EndDate.Year, EndDate.Month, EndDate.Day, EndDate.Hour, EndDate.Minute, 0);
-			string resourceId = "Mybg0001";
+			string resourceId = DEFAULT_BACKGROUND_RESOURCE_ID;
 			if (now >= t && now <= t2)
 			{
 			}
