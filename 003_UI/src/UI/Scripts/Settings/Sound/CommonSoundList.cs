@@ -20,7 +20,7 @@ namespace UI.Scripts.Settings.Sound
 			{
 				// Common types map to value + 1, so value 0 gives 1. Special types subtract 3
 				// first, so value 4 gives 2.
-				return (int)(type - 3 + 1);
+				return (int)(type - COMMONSE_NUM + 1);
 			}
 			return (int)(type + 1);
 		}
