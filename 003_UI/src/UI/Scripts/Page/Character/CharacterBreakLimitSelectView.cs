@@ -115,8 +115,8 @@ namespace UI.Scripts.Page.Character
         /// </summary>
         private void UpdateListNode(List<ICommonCharacterThumbnailViewModel> characterList)
         {
-            var slideListLView = _slideListDNode.Instance.GetComponent<SlideListDView>();
-            slideListLView.UpdateCharacterList(characterList);
+            var slideListDView = _slideListDNode.Instance.GetComponent<SlideListDView>();
+            slideListDView.UpdateCharacterList(characterList);
             if (characterList.Count == 0)
             {
                 _nothingText.gameObject.SetActive(true);

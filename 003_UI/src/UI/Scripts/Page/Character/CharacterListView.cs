@@ -70,8 +70,8 @@ namespace UI.Scripts.Page.Character
 
             viewModel.CharacterThumbnailList.Subscribe(characterList =>
             {
-                var nodeFactory = _slideListViewNode.Instance.GetComponent<SlideListDView>();
-                nodeFactory.UpdateCharacterList(characterList);
+                var slideListDView = _slideListViewNode.Instance.GetComponent<SlideListDView>();
+                slideListDView.UpdateCharacterList(characterList);
             }).AddTo(this);
 
             // The argument 30 is passed to this project's OnClickAsObservable overload; the same
@@ -100,8 +100,8 @@ namespace UI.Scripts.Page.Character
                     viewModel.OnClickSortOrderToggle(sortOrder);
                     // After the order changes the list is scrolled back to the top so the first
                     // item of the new order is in view.
-                    var nodeFactory = _slideListViewNode.Instance.GetComponent<SlideListDView>();
-                    nodeFactory.ChangeScrollMoveTop();
+                    var slideListDView = _slideListViewNode.Instance.GetComponent<SlideListDView>();
+                    slideListDView.ChangeScrollMoveTop();
                 }).AddTo(this);
 
             var plusButtonViewNode = _plusButtonViewNode.Instance.GetComponent<PlusButtonView>();
