@@ -96,7 +96,7 @@ namespace UI.Scripts.PageTransitions.Unit
             // The new-flag update runs inside this chain, so the first phase does not finish until
             // the characters have also been marked as seen.
             return GetHavingCharacterComponent.Instance.GetHavingCharacterListNoCache()
-                .Do(temp => _havingCharacterList = temp)
+                .Do(charaList => _havingCharacterList = charaList)
                 .SelectMany(charaList => GetHavingCharacterComponent.Instance.SeeCharacters(charaList))
                 .AsUnitObservable();
         }
@@ -104,9 +104,9 @@ namespace UI.Scripts.PageTransitions.Unit
         private IObservable<UniRx.Unit> LoadHavingEvolutionMaterialList()
         {
             return HavingItemComponent.Instance.GetEvolutionMaterialList()
-                .Do(tmp =>
+                .Do(materialList =>
                 {
-                    _havingMaterialList = tmp;
+                    _havingMaterialList = materialList;
                 })
                 .AsUnitObservable();
         }
@@ -114,9 +114,9 @@ namespace UI.Scripts.PageTransitions.Unit
         private IObservable<UniRx.Unit> LoadEvolutionConsumptionGoldTable()
         {
             return CharacterEvolutionConsumptionGoldComponent.Instance.GetEvolutionConsumptionGoldTable()
-                .Do(tmp =>
+                .Do(goldTable =>
                 {
-                    _evolutionConsumptionGoldTable = tmp;
+                    _evolutionConsumptionGoldTable = goldTable;
                 })
                 .AsUnitObservable();
         }
