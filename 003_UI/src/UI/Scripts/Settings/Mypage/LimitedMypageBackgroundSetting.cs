@@ -18,10 +18,10 @@ namespace UI.Scripts.Settings.Mypage
 			DateTime now = DateTime.Now;
 			// Seconds are zeroed and local time is used. Out-of-range date fields throw when the
 			// DateTime is built in Awake.
-			DateTime t = new DateTime(StartDate.Year, StartDate.Month, StartDate.Day, StartDate.Hour, StartDate.Minute, 0);
-			DateTime t2 = new DateTime(EndDate.Year, EndDate.Month, EndDate.Day, EndDate.Hour, EndDate.Minute, 0);
+			DateTime startTime = new DateTime(StartDate.Year, StartDate.Month, StartDate.Day, StartDate.Hour, StartDate.Minute, 0);
+			DateTime endTime = new DateTime(EndDate.Year, EndDate.Month, EndDate.Day, EndDate.Hour, EndDate.Minute, 0);
 			string resourceId = DEFAULT_BACKGROUND_RESOURCE_ID;
-			if (now >= t && now <= t2)
+			if (now >= startTime && now <= endTime)
 			{
 			}
 			// If the image fails to load, the background is hidden instead of keeping an old
