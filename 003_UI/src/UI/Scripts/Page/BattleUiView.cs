@@ -242,8 +242,7 @@ namespace UI.Scripts.Page
             GameObject prefab = isEnemy ? Instantiate(_battleUnitStatusOpponent, _battleStatusNode, false) : Instantiate(_battleUnitStatusPlayer, _battleStatusNode, false);
             // The name encodes side and member number, for example "BattleUnitStatusPlayer_2".
             prefab.name = isEnemy ? "BattleUnitStatusOpponent_" + menberNum : "BattleUnitStatusPlayer_" + menberNum;
-            BattleUnitStatus battleUnitStatus = prefab.GetComponent<BattleUnitStatus>();
-            return battleUnitStatus;
+            return prefab.GetComponent<BattleUnitStatus>();
         }
 
         /// <summary>

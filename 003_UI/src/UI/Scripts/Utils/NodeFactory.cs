@@ -39,8 +39,7 @@ namespace UI.Scripts.Utils
 
 		private GameObject CreateInstance()
 		{
-			var go = Object.Instantiate(Prefab, transform, false);
-			return go;
+			return Object.Instantiate(Prefab, transform, false);
 		}
 
 		private void Awake()

@@ -36,9 +36,8 @@ namespace UI.Scripts.PageTransitions.Popup.SubPage
 		IOpenEffectListViewModel MakeDummyData()
 		{
 			var list      = DummyDataList();
-			var viewModel = new OpenEffectListViewModel(list);
 
-			return viewModel;
+			return new OpenEffectListViewModel(list);
 		}
 
 		/// <summary>
