@@ -76,9 +76,8 @@ namespace UI.Scripts.PageTransitions.Battle
                     ex =>
                     {
                         Debug.LogError("Failed to AvatarData:" + ex.Message);
-                        // Despite the name, this only shows an error popup; nothing is thrown, so
-                        // _avatars stays as it was.
-                        ThrowBattleInitializationException(ex);
+                        // Nothing is thrown, so _avatars stays as it was.
+                        ShowBattleInitializationErrorPopup(ex);
                         avatarLoadFailed = true;
                     });
             // Like the initialize data load, a failure leaves loading waiting after the popup.
@@ -90,7 +89,7 @@ namespace UI.Scripts.PageTransitions.Battle
             _loading.Value = false;
         }
 
-        void ThrowBattleInitializationException(System.Exception ex)
+        void ShowBattleInitializationErrorPopup(System.Exception ex)
         {
             ErrorPopupController.ShowErrorPopup(new BattleInitializationException(ex));
         }
