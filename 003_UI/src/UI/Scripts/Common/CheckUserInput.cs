@@ -237,12 +237,10 @@ namespace UI.Scripts.Common
         /// </summary>
         public bool DetectIsAdobeJapanString(string userInput)
         {
-            var isAdobeJapanString =
+            return
                 userInput.AsEnumerable()
                     .Where(ch => ch != NEW_LINE && ch != NEWLINE_WINDOWS[0])
                     .All(character => ListAdobeJapanPro.Contains(character.ToString()));
-
-            return isAdobeJapanString;
         }
 
         public bool DetectWhitespaceAndEmptyInput(string userInput)
