@@ -110,12 +110,12 @@ namespace UI.Scripts.Common
 
         private void UpdateListSJIS()
         {
-            var tmpTextAsset = Resources.Load<TextAsset>(SJIS_CODE_PATH);
+            var textAsset = Resources.Load<TextAsset>(SJIS_CODE_PATH);
 
-            Stream memoryStream2 = GenerateStreamFromString(tmpTextAsset.text);
+            Stream memoryStream = GenerateStreamFromString(textAsset.text);
 
             var line = "";
-            var sr = new StreamReader(memoryStream2);
+            var sr = new StreamReader(memoryStream);
             using (sr)
             {
                 while (line != null)
@@ -166,9 +166,9 @@ namespace UI.Scripts.Common
 
         private void UpdateListAdobeJapanPro()
         {
-            var tmpTextAsset = Resources.Load<TextAsset>(ADOBE_JAPAN_CODE_PATH);
+            var textAsset = Resources.Load<TextAsset>(ADOBE_JAPAN_CODE_PATH);
 
-            Stream memoryStream = GenerateStreamFromString(tmpTextAsset.text);
+            Stream memoryStream = GenerateStreamFromString(textAsset.text);
 
             var line = "";
             var sr = new StreamReader(memoryStream);
