@@ -67,8 +67,8 @@ namespace UI.Scripts.PageTransitions.Popup.SubPage
         public override void BindLoadedModels()
         {
             var pageView = PageInstance.GetComponent<GachaResultView>();
-            var workingPageView = new GachaResultViewModel(_receivedGachaResultList, _gachaVisualViewModel);
-            pageView.Bind(workingPageView);
+            var viewModel = new GachaResultViewModel(_receivedGachaResultList, _gachaVisualViewModel);
+            pageView.Bind(viewModel);
             
             // The null check and the count check keep a draw with no new characters from opening
             // the introduction page.
