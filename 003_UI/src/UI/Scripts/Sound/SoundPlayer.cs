@@ -355,12 +355,12 @@ namespace UI.Scripts.Sound
 
 		public void PlayJingle(JingleType jingleid)
 		{
-			var goodSe = this.JingleList.GetAudioClip(jingleid);
-			if (goodSe == null)
+			var audioClip = this.JingleList.GetAudioClip(jingleid);
+			if (audioClip == null)
 			{
 				return;
 			}
-			SoundManager.PlayJingle(goodSe, false);
+			SoundManager.PlayJingle(audioClip, false);
 		}
 
 		public bool IsPlayJingle()
