@@ -225,14 +225,12 @@ namespace UI.Scripts.SubPage
             ChangeEquipmentComponent.Instance.AttachEquipment(new Program.Scripts.Domains.Character.ID(uniqueCharacterID), equipment.ID)
             .Subscribe(result =>
             {
-                // This local shadows the field; the field of the same name is still read below
-                // through this._equipmentList.
-                var _equipmentList = _equipments.HavingEquipments.ToList();
+                var havingEquipmentList = _equipments.HavingEquipments.ToList();
 
                 int resultCharacterID = result.UniqueID.Value;
                 // The server result names the character; whatever it wore in this slot before is
                 // marked unequipped so a slot never shows two items.
-                var currentCharacterEquipment = _equipmentList.Find(x => x.EquippedCharacterID.Value == resultCharacterID && x.TypeId == _equipType);
+                var currentCharacterEquipment = havingEquipmentList.Find(x => x.EquippedCharacterID.Value == resultCharacterID && x.TypeId == _equipType);
                 if (currentCharacterEquipment != null)
                 {
                     currentCharacterEquipment.SetEquipedCharacterID(0);
@@ -245,7 +243,7 @@ namespace UI.Scripts.SubPage
                 if (tryAttachedEquipment != null)
                 {
                     tryAttachedEquipment.SetEquipedCharacterID(uniqueCharacterID);
-                    _equipments.ReloadEquipments(_equipmentList);
+                    _equipments.ReloadEquipments(havingEquipmentList);
                 }
 
                 EndShortLoading();
@@ -270,12 +268,12 @@ namespace UI.Scripts.SubPage
             {
                 // Works on a copy of HavingEquipments and hands it back through ReloadEquipments
                 // so the change reaches the shared list.
-                var _equipmentList = _equipments.HavingEquipments.ToList();
-                var tryDetachedEquipment = _equipmentList.Find(x => x.ID.Value == equipment.ID);
+                var havingEquipmentList = _equipments.HavingEquipments.ToList();
+                var tryDetachedEquipment = havingEquipmentList.Find(x => x.ID.Value == equipment.ID);
                 if (tryDetachedEquipment != null)
                 {
                     tryDetachedEquipment.SetEquipedCharacterID(0);
-                    _equipments.ReloadEquipments(_equipmentList);
+                    _equipments.ReloadEquipments(havingEquipmentList);
                 }
 
                 EndShortLoading();
