@@ -410,8 +410,7 @@ namespace UI.Scripts.Page.View
         public void UpdateCurrentEquipment(Equipments equipments)
         {
             Debug.Log("UpdateCurrentEquipment");
-            var currentEquipments = equipments;
-            _equipments = currentEquipments;
+            _equipments = equipments;
             _equipments.UpdateEquipmentsUpwordValue(_targetCharacterNodeViewModel);
 
             _hpUpwordValueText.text = string.Format(PARAMETER_UPWARD_TEXT, _equipments.HpUpwordValue);
