@@ -254,8 +254,7 @@ namespace UI.Scripts.PageViewModels.Mypage
                     // The friend page gets the same two badge streams, so its own badges track the
                     // state shown here.
                     IndexFriendTransition transition =
-                        PopupController.Instance.GetTransition<IndexFriendTransition>()
-                            as IndexFriendTransition;
+                        PopupController.Instance.GetTransition<IndexFriendTransition>();
                     // Reads _myPageViewModel.Value at click time, so a model bound later is used
                     // instead of the one captured when the buttons were set up.
                     IndexFriendViewModel friendViewModel =
@@ -271,7 +270,7 @@ namespace UI.Scripts.PageViewModels.Mypage
                 .Subscribe(_ =>
                 {
                     var transition =
-                        PopupController.Instance.GetTransition<IndexQuestTransition>() as IndexQuestTransition;
+                        PopupController.Instance.GetTransition<IndexQuestTransition>();
                     transition.Bind(_myPageViewModel.Value.MyPageCharacterViewModel.MyPageCharacterModel
                         .CharacterResourceID);
                     TransitionController.Instance.Transition(transition);
@@ -283,7 +282,7 @@ namespace UI.Scripts.PageViewModels.Mypage
                 .Subscribe(_ =>
                 {
                     var transition =
-                        PopupController.Instance.GetTransition<IndexCharaTransition>() as IndexCharaTransition;
+                        PopupController.Instance.GetTransition<IndexCharaTransition>();
                     transition.Bind(_myPageViewModel.Value.MyPageCharacterViewModel.MyPageCharacterModel
                         .CharacterResourceID);
                     TransitionController.Instance.Transition(transition);
@@ -295,7 +294,7 @@ namespace UI.Scripts.PageViewModels.Mypage
                 .Subscribe(_ =>
                 {
                     var transition =
-                        PopupController.Instance.GetTransition<IndexEquipTransition>() as IndexEquipTransition;
+                        PopupController.Instance.GetTransition<IndexEquipTransition>();
                     transition.Bind(_myPageViewModel.Value.MyPageCharacterViewModel.MyPageCharacterModel
                         .CharacterResourceID);
                     TransitionController.Instance.Transition(transition);
@@ -367,7 +366,7 @@ namespace UI.Scripts.PageViewModels.Mypage
                     // type before it is passed in, so PageOutTransition uses this instance and
                     // does not fetch a fresh one.
                     var transition =
-                        PageRouter.Instance.GetTransition<EpisodeReadingTransition>() as EpisodeReadingTransition;
+                        PageRouter.Instance.GetTransition<EpisodeReadingTransition>();
                     transition.Bind(EpisodeType.Character);
                     PageOutTransition<EpisodeReadingTransition>(transition);
                 })
