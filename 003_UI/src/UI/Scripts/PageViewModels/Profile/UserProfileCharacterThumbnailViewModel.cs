@@ -33,7 +33,7 @@ namespace UI.Scripts.PageViewModels.Profile
             UniqueID = character.UniqueID.Value;
             ResourceID = character.ResourceID.Value;
             CharacterLevel = character.Strength.Level;
-            Grade = (int) character.Spec.Grade.Value;
+            Grade = character.Spec.Grade.Value;
             CharacterType = character.Spec.CharacterType;
             DoesDisplayBreakLimt = true;
             CurrentBreakLimitCount = character.Strength.Burst;
