@@ -72,7 +72,7 @@ namespace UI.Scripts.Parts
             var equipmentThumbnailParts = _commonEquipThumbnailPartsNode.transform.GetComponentInChildren<CommonEquipmentThumbnail>();
             if (equipmentThumbnailParts == null)
             {
-                equipmentThumbnailParts = (CommonEquipmentThumbnail)Instantiate(_commonEquipThumbnailParts, _commonEquipThumbnailPartsNode.transform, WORLD_POSITION_STAYS);
+                equipmentThumbnailParts = Instantiate(_commonEquipThumbnailParts, _commonEquipThumbnailPartsNode.transform, WORLD_POSITION_STAYS);
                 // The inner thumbnail's own trigger is turned off, so taps and long presses reach
                 // only this view's _eventTrigger.
                 equipmentThumbnailParts.GetComponent<InputActionEventTrigger>().DisableTrigger();
