@@ -59,7 +59,7 @@ namespace UI.Scripts.PageViewModels.EventLimitedQuest
             ChapterTitle = new ChapterTitleViewModel(eventInfo.EventQuestChapter);
             // One card per quest in the chapter's normal collection, in list order; episode quests
             // open the story, all others open a battle.
-            Cards = eventInfo.EventQuestChapter.NormalCollection.QuestList.Select((Func<Quest, ICardViewModel>) (quest => CardFactory.Make(quest, eventInfo.ResourceID, CreateCardClickHandler(eventInfo, quest)))).ToList();
+            Cards = eventInfo.EventQuestChapter.NormalCollection.QuestList.Select(quest => CardFactory.Make(quest, eventInfo.ResourceID, CreateCardClickHandler(eventInfo, quest))).ToList();
             // The unlock popup shows only while the play period is on; it is marked viewed
             // whatever button is pressed, and only Button2 goes on to the quest subpage.
             OnPageEnter = new PageEnterViewModel(Observable.Return(eventInfo.Notifications.QuestUnlocked)
