@@ -173,8 +173,7 @@ namespace UI.Scripts.PageViewModels.Equipment.Enhance
                 var costOfMaterial = SelectedMaterialEquipList.Count > 0
                     ? CostTable.First(row => row.Valuation == _selectedBaseEquipment.Valuation).Cost
                     : 0;
-                var cost = SelectedMaterialEquipList.Count * costOfMaterial;
-                return cost;
+                return SelectedMaterialEquipList.Count * costOfMaterial;
             }
         }
 
