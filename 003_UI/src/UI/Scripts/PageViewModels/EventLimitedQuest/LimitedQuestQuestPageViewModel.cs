@@ -79,8 +79,7 @@ namespace UI.Scripts.PageViewModels.EventLimitedQuest
         {
             if (quest.QuestType == QuestType.Episode)
             {
-                var viewModel = new EventQuestStoryCardClickHandlerViewModel(eventInfo.EventQuestChapter, quest, eventInfo.ResourceID);
-                return viewModel;
+                return new EventQuestStoryCardClickHandlerViewModel(eventInfo.EventQuestChapter, quest, eventInfo.ResourceID);
             }
             else
             {
