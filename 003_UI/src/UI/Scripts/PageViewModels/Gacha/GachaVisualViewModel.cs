@@ -102,8 +102,7 @@ namespace UI.Scripts.PageViewModels.Gacha
         private GachaButtonListViewModel CreateGachaButtonListViewModelByGacha(GachaCategory gachaCategory, GachaTimesType gachaTimesType)
         {
             var gacha                  = gachaCategory.GetGachaByTimesType(gachaTimesType);
-            var gachaButtonListViewModel = new GachaButtonListViewModel(gacha);
-            return gachaButtonListViewModel;
+            return new GachaButtonListViewModel(gacha);
         }
 
         /// <summary>
