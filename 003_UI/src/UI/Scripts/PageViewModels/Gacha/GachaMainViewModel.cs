@@ -114,8 +114,7 @@ namespace UI.Scripts.PageViewModels.Gacha
 
         private List<GoodsType[]> CreateGoodsTypeList( List<GachaCategory> listGacha )
         {
-            List<GoodsType[]> list = listGacha.Select( gc => gc.GoodsTypes.ToArray() ).ToList();
-            return list;
+            return listGacha.Select( gc => gc.GoodsTypes.ToArray() ).ToList();
         }
 
         private List<IGachaVisualViewModel> CreateGachaVisualViewModelList( List<GachaCategory> listGacha )
