@@ -23,8 +23,7 @@ namespace UI.Scripts.Parts
 
         protected override CommonUnitThumbnail CreateInstance()
         {
-            var instance = UnityEngine.Object.Instantiate(_prefab, _parenTransform);
-            return instance;
+            return UnityEngine.Object.Instantiate(_prefab, _parenTransform);
         }
     }
 }
