@@ -132,8 +132,7 @@ namespace UI.Scripts.Parts.RelicEnhancer
             var lineSettingNodeName =
                 string.Format(LIE_POSITION_NAME, lineViewModel.FromCellViewModel.CellPositionNumber,
                         lineViewModel.ToCellViewModel.CellPositionNumber);
-            var lineSetingPosition = transform.Find(lineSettingNodeName);
-            return lineSetingPosition;
+            return transform.Find(lineSettingNodeName);
         }
 
         private GameObject FindBlankCell(int cellNum)
