@@ -145,8 +145,7 @@ namespace UI.Scripts.Parts.Library
             var currentNumber = Math.Max(MIN_NUMBER, normalizePosition);
             currentNumber = Math.Min(MAX_NUMBER, currentNumber);
             // Shifts the 0..1 value by half before it is scaled by the scroll range.
-            var destNumber = currentNumber - NUMBER_FOR_DECODING;
-            return destNumber;
+            return currentNumber - NUMBER_FOR_DECODING;
         }
 
         private IEnumerator SmoothSnap(float destYPosition)
