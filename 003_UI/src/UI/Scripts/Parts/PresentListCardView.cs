@@ -41,8 +41,7 @@ namespace UI.Scripts.Parts
         public void Bind(IPresentViewModel presentExpirationViewModel)
         {
             // Each Bind instantiates another thumbnail without removing earlier ones.
-            var temp = presentExpirationViewModel;
-            SetPresentThumbnail(temp);
+            SetPresentThumbnail(presentExpirationViewModel);
             SetPresentInformationView(presentExpirationViewModel);
             SetRecievedIcon();
 
@@ -120,10 +119,9 @@ namespace UI.Scripts.Parts
 
         private void SetPresentInformationView(IPresentViewModel presentExpirationViewModel)
         {
-            var temp = presentExpirationViewModel;
-            _name.text = temp.Name;
+            _name.text = presentExpirationViewModel.Name;
             // For example, an Amount of 3 shows "×3".
-            _amount.text = "×" + temp.Amount;
+            _amount.text = "×" + presentExpirationViewModel.Amount;
             _acquisitionHistory.text = presentExpirationViewModel.AcquisitionHistory;
             SetReceiveCnditionView(presentExpirationViewModel);
         }
