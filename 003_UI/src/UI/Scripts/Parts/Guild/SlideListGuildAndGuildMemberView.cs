@@ -61,32 +61,32 @@ namespace UI.Scripts.Parts.Guild
         {
             // Passing false keeps the prefab's local layout under the parent instead of preserving
             // its world position.
-            var tmp = Instantiate(_subMasterChangeList, _partsNode.transform, false);
-            tmp.Bind(viewModel);
+            var card = Instantiate(_subMasterChangeList, _partsNode.transform, false);
+            card.Bind(viewModel);
         }
 
         void InitializeMasterDelegationView(IMasterDelegationCardViewModel viewModel)
         {
-            var tmp = Instantiate(_masterDelegationList, _partsNode.transform, false);
-            tmp.Bind(viewModel);
+            var card = Instantiate(_masterDelegationList, _partsNode.transform, false);
+            card.Bind(viewModel);
         }
 
         void InitializeScoutManagementView(IScoutManagementCardViewModel viewModel)
         {
-            var tmp = Instantiate(_scoutManagementCardList, _partsNode.transform, false);
-            tmp.Bind(viewModel);
+            var card = Instantiate(_scoutManagementCardList, _partsNode.transform, false);
+            card.Bind(viewModel);
         }
 
         void InitializeMemberManagementView(IMemberCardViewModel viewModel)
         {
-            var tmp = Instantiate(_memberManagementCardList, _partsNode.transform, false);
-            tmp.Bind(viewModel);
+            var card = Instantiate(_memberManagementCardList, _partsNode.transform, false);
+            card.Bind(viewModel);
         }
 
         void InitializeJoinRequestManagementView(IJoinRequestManagementCardViewModel viewModel)
         {
-            var tmp = Instantiate(_joinRequestManagementCardList, _partsNode.transform, false);
-            tmp.Bind(viewModel);
+            var card = Instantiate(_joinRequestManagementCardList, _partsNode.transform, false);
+            card.Bind(viewModel);
         }
 
         /// <summary>

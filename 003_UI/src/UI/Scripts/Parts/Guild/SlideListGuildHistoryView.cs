@@ -36,8 +36,8 @@ namespace UI.Scripts.Parts.Guild
 
         void InitializeThumbnailView(IGuildHistoryViewModel guildHistoryViewModel)
         {
-            var tmp = Instantiate(_guildHistoryNode, _partsNode.transform, false);
-            tmp.Bind(guildHistoryViewModel);
+            var historyView = Instantiate(_guildHistoryNode, _partsNode.transform, false);
+            historyView.Bind(guildHistoryViewModel);
         }
 
         public void UpdateList(ISlideListGuildHistoryViewModel listViewModel)

@@ -26,8 +26,8 @@ namespace UI.Scripts.Parts.Guild
 
         void InitializeThumbnailView(ISelectedGuildIconViewModel selectedGuildIcon)
         {
-            var tmp = Instantiate(_guildIconImage, _partsNode.transform, false);
-            tmp.Bind(selectedGuildIcon);
+            var iconView = Instantiate(_guildIconImage, _partsNode.transform, false);
+            iconView.Bind(selectedGuildIcon);
         }
 
         public void UpdateList(ISlideListGuildIconSelectViewModel listViewModel)

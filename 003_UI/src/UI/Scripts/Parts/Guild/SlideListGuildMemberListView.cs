@@ -23,8 +23,8 @@ namespace UI.Scripts.Parts.Guild
 
         void InitializeThumbnailView(IMyGuildMemberCardViewModel myGuildMemberCard)
         {
-            var tmp = Instantiate(_myGuildMemberCard, _partsNode.transform, false);
-            tmp.Bind(myGuildMemberCard);
+            var card = Instantiate(_myGuildMemberCard, _partsNode.transform, false);
+            card.Bind(myGuildMemberCard);
         }
 
         public void UpdateList(ISlideListGuildMemberViewModel listViewModel)

@@ -42,14 +42,14 @@ namespace UI.Scripts.Parts.Guild
 
         void InitializeApplyingView(IGuildApplyingCardViewModel viewModel)
         {
-            var tmp = Instantiate(_applyingCardView, _partsNode.transform, false);
-            tmp.Bind(viewModel);
+            var card = Instantiate(_applyingCardView, _partsNode.transform, false);
+            card.Bind(viewModel);
         }
         
         void InitializeScoutView(IGuildScoutCardViewModel viewModel)
         {
-            var tmp = Instantiate(_scoutCardView, _partsNode.transform, false);
-            tmp.Bind(viewModel);
+            var card = Instantiate(_scoutCardView, _partsNode.transform, false);
+            card.Bind(viewModel);
         }
 
         public void UpdateList(ISlideListGuildViewModel listViewModel)
