@@ -187,11 +187,11 @@ namespace UI.Scripts.Parts
         /// </summary>
         private SlideDirection ScrollPositionToSlideDirection(float horizontalNormalizedPosition)
         {
-            var temp = horizontalNormalizedPosition - SlidePositionCenter;
-            if (Mathf.Abs(temp) > DistanceFromCenterToSlide)
+            var offsetFromCenter = horizontalNormalizedPosition - SlidePositionCenter;
+            if (Mathf.Abs(offsetFromCenter) > DistanceFromCenterToSlide)
             {
                 // A positive offset means the content was dragged towards the next banner.
-                return temp > 0 ? SlideDirection.Left : SlideDirection.Right;
+                return offsetFromCenter > 0 ? SlideDirection.Left : SlideDirection.Right;
             }
 
             return SlideDirection.Center;
