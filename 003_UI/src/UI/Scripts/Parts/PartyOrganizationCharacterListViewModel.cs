@@ -78,10 +78,10 @@ namespace UI.Scripts.Parts
         {
             // The supporter is always the last entry, so the list must not be empty. The
             // replacement keeps that entry's Party and Position.
-            var temp = PartyMemberThumbnailViewModels[PartyMemberThumbnailViewModels.Count - 1];
+            var lastMember = PartyMemberThumbnailViewModels[PartyMemberThumbnailViewModels.Count - 1];
 
             // 助っ人はtrue、に固定する
-            var partyMemberThumbnailViewModelSupporter = new PartyMemberThumbnailViewModel(temp.Party, character, temp.Position, PartyInformationPage.QUEST_MAIN, true, isNPC);
+            var partyMemberThumbnailViewModelSupporter = new PartyMemberThumbnailViewModel(lastMember.Party, character, lastMember.Position, PartyInformationPage.QUEST_MAIN, true, isNPC);
             // Party changes from the new supporter are forwarded through
             // OnPartyChangedAsObservable.
             partyMemberThumbnailViewModelSupporter.OnPartyChangeAsObservable.Subscribe(newParty =>
