@@ -260,7 +260,7 @@ namespace UI.Scripts.Parts
 		/// <returns>有効化した GameObject</returns>
 		private GameObject ActivateNodeChild(Node parent, int index)
 		{
-			GameObject obj = null;
+			GameObject activatedChild = null;
 			var parentTransform = parent.Instance.transform;
 			for (var i = 0; i < parentTransform.childCount; ++i)
 			{
@@ -270,7 +270,7 @@ namespace UI.Scripts.Parts
 				if (i == index)
 				{
 					parentChildTransform.gameObject.SetActive(true);
-					obj = parentChildTransform.gameObject;
+					activatedChild = parentChildTransform.gameObject;
 				}
 				// 指定されたインデックス以外のオブジェクトを無効化
 				else
@@ -278,7 +278,7 @@ namespace UI.Scripts.Parts
 					parentChildTransform.gameObject.SetActive(false);
 				}
 			}
-			return obj;
+			return activatedChild;
 		}
 
 		private static float GetTextNumberSize(NumberSizeType sizeType)
