@@ -69,8 +69,8 @@ namespace UI.Scripts.PageViewModels.Popup.SubPage
                 _views[i].transform.SetParent(prefab.transform);
 
                 prefab.transform.SetParent(_pageContent);
-                var t = new DownloadCharaInfoViewModel(contractPages[i]);
-                _views[i].Bind(t);
+                var viewModel = new DownloadCharaInfoViewModel(contractPages[i]);
+                _views[i].Bind(viewModel);
             }
         }
 
