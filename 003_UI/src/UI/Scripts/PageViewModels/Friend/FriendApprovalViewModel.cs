@@ -168,7 +168,7 @@ namespace UI.Scripts.PageViewModels.Friend
         private void ShowBulkApprovalConfirmPopup()
         {
             // The request runs only for Button2. The popup closes whichever button was pressed.
-            CommonPopupUtil.Open(124, _parent, (selectType)=> {
+            CommonPopupUtil.Open(FriendPopupIDList.BULK_APPROVAL_CONFIRM_POPUP_ID, _parent, (selectType)=> {
                 if(selectType == SelectType.Button2) RequestBulkApproval();
                 CommonPopupUtil.Close(_parent);
                 });
@@ -176,7 +176,7 @@ namespace UI.Scripts.PageViewModels.Friend
 
         private void ShowBulkRejectConfirmPopup()
         {
-            CommonPopupUtil.Open(129, _parent, (selectType) => {
+            CommonPopupUtil.Open(FriendPopupIDList.BULK_REJECT_CONFIRM_POPUP_ID, _parent, (selectType) => {
                 if(selectType == SelectType.Button2) RequestBulkReject();
                 CommonPopupUtil.Close(_parent);
                 }); 
@@ -191,32 +191,32 @@ namespace UI.Scripts.PageViewModels.Friend
             }
             else
             {
-                ShowResultPopup(125);
+                ShowResultPopup(FriendPopupIDList.BULK_APPROVAL_SUCCESS_POPUP_ID);
             }
         }
 
         private void ShowBulkRejectSuccessPopup()
         {
-            ShowResultPopup(130);
+            ShowResultPopup(FriendPopupIDList.BULK_REJECT_SUCCESS_POPUP_ID);
         }
 
         private void ShowBulkRejectFailedPopup()
         {
-            ShowResultPopup(140);
+            ShowResultPopup(FriendPopupIDList.BULK_REJECT_FAILED_POPUP_ID);
         }
 
         private int GetApprovalSuccessPopupID()
         {
-            int popupID = 128;
+            int popupID = FriendPopupIDList.BULK_APPROVAL_FRIEND_ERROR_POPUP_ID;
             // For example, code 3 shows popup 127, code 2 shows popup 126, and any other code
             // shows popup 128.
             switch (FriendApplicantComponent.GetInstance().ErrorCode)
             {
                 case OTHER_FRIEND_ERROR:
-                    popupID = 127;
+                    popupID = FriendPopupIDList.BULK_APPROVAL_FAILED_OTHER_POPUP_ID;
                     break;
                 case OWNER_MAX_FRIEND_ERROR:
-                    popupID = 126;
+                    popupID = FriendPopupIDList.BULK_APPROVAL_FAILED_FRIEND_MAX_POPUP_ID;
                     break;
                 default:
                     break;
