@@ -140,7 +140,7 @@ namespace UI.Scripts.Parts
         /// </summary>
         private void ShowApprovalConfirmPopup()
         {
-            CommonPopupUtil.Open(119, _friendInformation.UserName, _parent, selectType =>
+            CommonPopupUtil.Open(FriendPopupIDList.APPROVAL_CONFIRM_POPUP_ID, _friendInformation.UserName, _parent, selectType =>
             {
                 if (selectType == CommonPopup.SelectType.Button2)
                 {
@@ -151,7 +151,7 @@ namespace UI.Scripts.Parts
         }
         private void ShowRejectConfirmPopup()
         {
-            CommonPopupUtil.Open(122, _friendInformation.UserName, _parent, selectType =>
+            CommonPopupUtil.Open(FriendPopupIDList.REJECT_CONFIRM_POPUP_ID, _friendInformation.UserName, _parent, selectType =>
             {
                 if (selectType == CommonPopup.SelectType.Button2)
                 {
@@ -172,19 +172,19 @@ namespace UI.Scripts.Parts
         }
         private void ShowApprovalSuccessPopup()
         {
-            ShowResultPopup(120);
+            ShowResultPopup(FriendPopupIDList.APPROVAL_SUCCESS_POPUP_ID);
         }
         private void ShowApprovalFailedPopup()
         {
-            ShowResultPopup(121);
+            ShowResultPopup(FriendPopupIDList.APPROVAL_FAILED_POPUP_ID);
         }
         private void ShowRejectSuccessPopup()
         {
-            ShowResultPopup(123);
+            ShowResultPopup(FriendPopupIDList.REJECT_SUCCESS_POPUP_ID);
         }
         private void ShowRejectFailedPopup()
         {
-            ShowResultPopup(131);
+            ShowResultPopup(FriendPopupIDList.REJECT_FAILED_POPUP_ID);
         }
     }
 }
