@@ -64,7 +64,7 @@ namespace UI.Scripts.Parts
 
         public void OnClickFriendDeleteButton()
         {
-            CommonPopupUtil.Open(101, _friendInformation.UserName, _parent,
+            CommonPopupUtil.Open(FriendPopupIDList.DELETE_FRIEND_CONFIRM_POPUP_ID, _friendInformation.UserName, _parent,
                 select =>
                 {
 	                CommonPopupUtil.Close(_parent);
