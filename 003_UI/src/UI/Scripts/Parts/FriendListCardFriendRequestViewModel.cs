@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Program.Scripts.Components.Friend.FriendApplicant;
+using Program.Scripts.Domains.Friend;
 using Program.Scripts.Domains.Friend.FriendApplicant;
 using Program.Scripts.Exceptions;
 using UI.Scripts.Interfaces.Friend;
@@ -59,9 +60,9 @@ namespace UI.Scripts.Parts
         private void ShowRequestCancelResultPopup()
         {
 
-            CommonPopupTransition commonPopupTransition = PopupController.Instance.GetCommonPopupTransition(116);
+            CommonPopupTransition commonPopupTransition = PopupController.Instance.GetCommonPopupTransition(FriendPopupIDList.RESULT_FRIEND_REQUEST_CANCEL_POPUP_ID);
             commonPopupTransition.Config.BodyText = string.Format(REQUEST_CANCEL_SUCCESS_POPUP_TEXT, _friendInfomation.UserName);
-            PopupController.Instance.ObservableCommonPopupSelectButton(116)
+            PopupController.Instance.ObservableCommonPopupSelectButton(FriendPopupIDList.RESULT_FRIEND_REQUEST_CANCEL_POPUP_ID)
                 .Subscribe(_ =>
                 {
                     PopupController.Instance.CloseStartAsCoroutine();
@@ -103,10 +104,10 @@ namespace UI.Scripts.Parts
         /// </summary>
         private void ShowConfirmPopup()
         {
-            CommonPopupTransition commonPopupTransition = PopupController.Instance.GetCommonPopupTransition(115);
+            CommonPopupTransition commonPopupTransition = PopupController.Instance.GetCommonPopupTransition(FriendPopupIDList.CONFIRM_FRIEND_REQUEST_CANCEL_POPUP_ID);
             commonPopupTransition.Config.BodyText = string.Format(REQUEST_CANCEL_CONFIRM_POPUP_TEXT, _friendInfomation.UserName);
             //PopupのObservableの購読
-            PopupController.Instance.ObservableCommonPopupSelectButton(115)
+            PopupController.Instance.ObservableCommonPopupSelectButton(FriendPopupIDList.CONFIRM_FRIEND_REQUEST_CANCEL_POPUP_ID)
                 .Subscribe(type =>
                 {
                     if (type == CommonPopup.SelectType.Button2)
