@@ -292,9 +292,9 @@ namespace UI.Scripts.Parts
         {
             // The popup ID passed here and to ObservableCommonPopupSelectButton must match, or the
             // body text and the button stream refer to different popups.
-            var popup = PopupController.Instance.GetCommonPopupTransition(112);
+            var popup = PopupController.Instance.GetCommonPopupTransition(FriendPopupIDList.REQUEST_CONFIRM_POPUP_ID);
             popup.Config.BodyText = string.Format(REQUEST_CONFIRM_POPUP_TEXT, _friendInformation.UserName);
-            PopupController.Instance.ObservableCommonPopupSelectButton(112).Subscribe(
+            PopupController.Instance.ObservableCommonPopupSelectButton(FriendPopupIDList.REQUEST_CONFIRM_POPUP_ID).Subscribe(
                 selectType =>
                 {
                     // Only Button2 confirms. Any other button just closes the popup.
@@ -311,9 +311,9 @@ namespace UI.Scripts.Parts
         // 申請キャンセルポップアップ表示 
         private void ShowCancelConfirmPopup()
         {
-            var popup = PopupController.Instance.GetCommonPopupTransition(115);
+            var popup = PopupController.Instance.GetCommonPopupTransition(FriendPopupIDList.CONFIRM_FRIEND_REQUEST_CANCEL_POPUP_ID);
             popup.Config.BodyText = string.Format(REQUEST_CANCEL_CONFIRM_POPUP_TEXT, _friendInformation.UserName);
-            PopupController.Instance.ObservableCommonPopupSelectButton(115).Subscribe(
+            PopupController.Instance.ObservableCommonPopupSelectButton(FriendPopupIDList.CONFIRM_FRIEND_REQUEST_CANCEL_POPUP_ID).Subscribe(
                 type =>
                 {
                     if(type == SelectType.Button2)
@@ -327,9 +327,9 @@ namespace UI.Scripts.Parts
         /// 申請承認ポップアップ表示 
         private void ShowApprovalConfirmPopup()
         {
-            var popup = PopupController.Instance.GetCommonPopupTransition(119);
+            var popup = PopupController.Instance.GetCommonPopupTransition(FriendPopupIDList.APPROVAL_CONFIRM_POPUP_ID);
             popup.Config.BodyText = string.Format(REQUEST_APPROVAL_CONFIRM_POPUP_TEXT, _friendInformation.UserName);
-            PopupController.Instance.ObservableCommonPopupSelectButton(119).Subscribe(
+            PopupController.Instance.ObservableCommonPopupSelectButton(FriendPopupIDList.APPROVAL_CONFIRM_POPUP_ID).Subscribe(
                 type =>
                 {
                     if(type == SelectType.Button2)
@@ -343,9 +343,9 @@ namespace UI.Scripts.Parts
         /// 申請却下ポップアップ表示 
         private void ShowRejectConfirmPopup()
         {
-            var popup = PopupController.Instance.GetCommonPopupTransition(122);
+            var popup = PopupController.Instance.GetCommonPopupTransition(FriendPopupIDList.REJECT_CONFIRM_POPUP_ID);
             popup.Config.BodyText = string.Format(REQUEST_REJECT_CONFIRM_POPUP_TEXT, _friendInformation.UserName);
-            PopupController.Instance.ObservableCommonPopupSelectButton(122).Subscribe(
+            PopupController.Instance.ObservableCommonPopupSelectButton(FriendPopupIDList.REJECT_CONFIRM_POPUP_ID).Subscribe(
                 type =>
                 {
                     if(type == SelectType.Button2)
@@ -359,9 +359,9 @@ namespace UI.Scripts.Parts
         // フレンド申請成功ポップアップ表示
         private void ShowRequestSuccessPopup()
         {
-            var popup = PopupController.Instance.GetCommonPopupTransition(113);
+            var popup = PopupController.Instance.GetCommonPopupTransition(FriendPopupIDList.REQUEST_SUCCESS_POPUP_ID);
             popup.Config.BodyText = string.Format(REQUEST_SUCCESS_POPUP_TEXT, _friendInformation.UserName);
-            PopupController.Instance.ObservableCommonPopupSelectButton(113).Subscribe(
+            PopupController.Instance.ObservableCommonPopupSelectButton(FriendPopupIDList.REQUEST_SUCCESS_POPUP_ID).Subscribe(
                 type =>
                 {           
                     PopupController.Instance.CloseStartAsCoroutine();  
@@ -371,9 +371,9 @@ namespace UI.Scripts.Parts
         // フレンド申請失敗ポップアップ表示
         private void ShowRequestFailedPopup()
         {
-            var popup = PopupController.Instance.GetCommonPopupTransition(114);
+            var popup = PopupController.Instance.GetCommonPopupTransition(FriendPopupIDList.REQUEST_FAILD_POPUP_ID);
             popup.Config.BodyText = string.Format(REQUEST_FAILED_POPUP_TEXT, _friendInformation.UserName);
-            PopupController.Instance.ObservableCommonPopupSelectButton(114).Subscribe(
+            PopupController.Instance.ObservableCommonPopupSelectButton(FriendPopupIDList.REQUEST_FAILD_POPUP_ID).Subscribe(
                 type =>
                 {           
                     PopupController.Instance.CloseStartAsCoroutine();  
@@ -383,9 +383,9 @@ namespace UI.Scripts.Parts
         // フレンド申請キャンセル成功ポップアップ表示
         private void ShowRequestCancelResultPopup()
         {
-            var popup = PopupController.Instance.GetCommonPopupTransition(116);
+            var popup = PopupController.Instance.GetCommonPopupTransition(FriendPopupIDList.RESULT_FRIEND_REQUEST_CANCEL_POPUP_ID);
             popup.Config.BodyText = string.Format(REQUEST_CANCEL_SUCCESS_POPUP_TEXT, _friendInformation.UserName);
-            PopupController.Instance.ObservableCommonPopupSelectButton(116).Subscribe(
+            PopupController.Instance.ObservableCommonPopupSelectButton(FriendPopupIDList.RESULT_FRIEND_REQUEST_CANCEL_POPUP_ID).Subscribe(
                 type =>
                 {           
                     PopupController.Instance.CloseStartAsCoroutine();  
@@ -395,9 +395,9 @@ namespace UI.Scripts.Parts
         // フレンド申請承認成功ポップアップ表示
         private void ShowApprovalSuccessPopup()
         {
-            var popup = PopupController.Instance.GetCommonPopupTransition(120);
+            var popup = PopupController.Instance.GetCommonPopupTransition(FriendPopupIDList.APPROVAL_SUCCESS_POPUP_ID);
             popup.Config.BodyText = string.Format(REQUEST_APPROVAL_SUCCESS_POPUP_TEXT, _friendInformation.UserName);
-            PopupController.Instance.ObservableCommonPopupSelectButton(120).Subscribe(
+            PopupController.Instance.ObservableCommonPopupSelectButton(FriendPopupIDList.APPROVAL_SUCCESS_POPUP_ID).Subscribe(
                 type =>
                 {           
                     PopupController.Instance.CloseStartAsCoroutine();  
@@ -407,9 +407,9 @@ namespace UI.Scripts.Parts
         // フレンド申請承認失敗ポップアップ表示
         private void ShowApprovalFailedPopup()
         {
-            var popup = PopupController.Instance.GetCommonPopupTransition(121);
+            var popup = PopupController.Instance.GetCommonPopupTransition(FriendPopupIDList.APPROVAL_FAILED_POPUP_ID);
             popup.Config.BodyText = string.Format(REQUEST_APPROVAL_FAILED_POPUP_TEXT, _friendInformation.UserName);
-            PopupController.Instance.ObservableCommonPopupSelectButton(121).Subscribe(
+            PopupController.Instance.ObservableCommonPopupSelectButton(FriendPopupIDList.APPROVAL_FAILED_POPUP_ID).Subscribe(
                 type =>
                 {           
                     PopupController.Instance.CloseStartAsCoroutine();  
@@ -419,9 +419,9 @@ namespace UI.Scripts.Parts
         // フレンド申請拒否成功ポップアップ表示
         private void ShowRejectSuccessPopup()
         {
-            var popup = PopupController.Instance.GetCommonPopupTransition(123);
+            var popup = PopupController.Instance.GetCommonPopupTransition(FriendPopupIDList.REJECT_SUCCESS_POPUP_ID);
             popup.Config.BodyText = string.Format(REQUEST_REJECT_SUCCESS_POPUP_TEXT, _friendInformation.UserName);
-            PopupController.Instance.ObservableCommonPopupSelectButton(123).Subscribe(
+            PopupController.Instance.ObservableCommonPopupSelectButton(FriendPopupIDList.REJECT_SUCCESS_POPUP_ID).Subscribe(
                 type =>
                 {           
                     PopupController.Instance.CloseStartAsCoroutine();  
@@ -433,7 +433,7 @@ namespace UI.Scripts.Parts
         {
             // This is the only result popup here that gets no body text, so it shows whatever
             // popup 131 already holds.
-            PopupController.Instance.ObservableCommonPopupSelectButton(131).Subscribe(
+            PopupController.Instance.ObservableCommonPopupSelectButton(FriendPopupIDList.REJECT_FAILED_POPUP_ID).Subscribe(
                 type =>
                 {           
                     PopupController.Instance.CloseStartAsCoroutine();  
