@@ -24,11 +24,11 @@ namespace UI.Scripts.PageViewModels.Popup.SubPage
                 .Find(DOWNLOAD_PAGE_CHARACTER_CONTROLLER_GROUP_NODE_NAME)
                 .GetComponent<DownloadPageCharacterView>();
 
-            float e;
+            float axisDelta;
             float sensitive;
             if (layout == RectTransform.Axis.Horizontal)
             {
-                e = deltaPosition.x;
+                axisDelta = deltaPosition.x;
                 // The threshold is a fraction of the screen size along the scroll axis. For
                 // example a width of 1080 with a sensitivity of 0.1 needs a drag of at least 108
                 // px.
@@ -36,17 +36,17 @@ namespace UI.Scripts.PageViewModels.Popup.SubPage
             }
             else
             {
-                e = deltaPosition.y;
+                axisDelta = deltaPosition.y;
                 sensitive = Screen.height * _swipeSensitive;
             }
 
-            if (Mathf.Abs(e) < sensitive)
+            if (Mathf.Abs(axisDelta) < sensitive)
             {
                 return;
             }
 
             // A positive drag, right or up, goes to the previous character, like dragging a page.
-            if (e > 0)
+            if (axisDelta > 0)
             {
                 downloadPageScrollController.ScrollToPrevious();
             }
