@@ -23,12 +23,12 @@ namespace UI.Scripts.PageViewModels.RelicEnhancers
         {
             get
             {
-                EnhancerConditionCellType cond = FromCellViewModel.Condition;
-                EnhancerConditionCellType cond2 = ToCellViewModel.Condition;
+                EnhancerConditionCellType fromCondition = FromCellViewModel.Condition;
+                EnhancerConditionCellType toCondition = ToCellViewModel.Condition;
 
                 // The line counts as open only when both ends are at Opend; any other pair
                 // of conditions, including just one end at Opend, reads as closed.
-                if (cond == EnhancerConditionCellType.Opend && cond2 == EnhancerConditionCellType.Opend)
+                if (fromCondition == EnhancerConditionCellType.Opend && toCondition == EnhancerConditionCellType.Opend)
                 {
                     return true;
                 }
@@ -37,10 +37,10 @@ namespace UI.Scripts.PageViewModels.RelicEnhancers
             }
         }
 
-        public LineViewModel(ICellViewModel cellViewModel1, ICellViewModel cellViewModel2)
+        public LineViewModel(ICellViewModel fromCellViewModel, ICellViewModel toCellViewModel)
         {
-            FromCellViewModel = cellViewModel1;
-            ToCellViewModel = cellViewModel2;
+            FromCellViewModel = fromCellViewModel;
+            ToCellViewModel = toCellViewModel;
 
             // These subscriptions are never disposed, so this line stays subscribed to both cells
             // for as long as they emit.
