@@ -205,13 +205,13 @@ namespace UI.Scripts.Parts.Battle
             DisableOracleAsssistButton(false);
         }
 
-        public void DisableOracleAsssistButton(bool flag)
+        public void DisableOracleAsssistButton(bool isDisabled)
         {
-            _oracleAssistButtonDisableImage.gameObject.SetActive(flag);
-            _oracleAssistAnimations.enabled = !flag;
-            _gaugeBorderAnimationNode.gameObject.SetActive(!flag);
+            _oracleAssistButtonDisableImage.gameObject.SetActive(isDisabled);
+            _oracleAssistAnimations.enabled = !isDisabled;
+            _gaugeBorderAnimationNode.gameObject.SetActive(!isDisabled);
 
-            _isDisable = flag;
+            _isDisable = isDisabled;
         }
     }
 }
