@@ -1,119 +1,155 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using Program.Scripts.Components.EventLimitedQuest;
+using Program.Scripts.Domains.Episode.Scenario;
+using Program.Scripts.Domains.Event;
 using Program.Scripts.Domains.EventLimitedQuest;
 using UI.Scripts.Interfaces.EventLimitedQuest;
+using UI.Scripts.Interfaces.Parts;
 using UI.Scripts.PageTransitions;
-using UI.Scripts.PageTransitions.LimitedQuest;
 using UI.Scripts.PageTransitions.Popup.SubPage;
-using UI.Scripts.PageViewModels.Item;
+using UI.Scripts.PageViewModels.Event;
 using UI.Scripts.PageViewModels.PartsViewModels;
 using UI.Scripts.Parts;
-using UI.Scripts.Parts.CommonPopup;
 using UI.Scripts.Route;
 using UniRx;
 
 namespace UI.Scripts.PageViewModels.EventLimitedQuest
 {
-    /// <summary>
-    /// Loot period: both buttons have empty streams, only the loot date image shows, and page enter
-    /// just emits once.
-    /// </summary>
-    public class LimitedQuestMainLootPeriodViewModel : LimitedQuestMainViewModel, ILimitedQuestMainViewModel
+    public class LimitedQuestMainViewModel : ILimitedQuestMainViewModel
     {
-        public LimitedQuestMainLootPeriodViewModel(EventLimitedQuestInfo eventInfo) : base(eventInfo.EventID)
-        {
-            UpdateBase(eventInfo);
-            EventQuestButton = new ButtonViewModel(Observable.Empty<Unit>(), false, true);
-            LimitedQuestButton = new ButtonWithExclamationViewModel(Observable.Empty<Unit>(), false, false, true);
-            LootPeriodDate = new ImageViewModel(eventInfo.ResourceID, true);
-            // The date image not used in this period gets an empty resource id and is hidden.
-            PlayPeriodDate = new ImageViewModel(string.Empty, false);
-            OnPageEnter = new PageEnterViewModel(Observable.ReturnUnit());
-        }
-    }
+        private readonly IObservable<EventLimitedQuestInfo> _modelStream;
 
-    public class LimitedQuestMainPlayPeriodViewModel : LimitedQuestMainViewModel, ILimitedQuestMainViewModel
-    {
-        private const int EXPLAIN_UNLOCK_CONDITIONS_POPUP_ID = 2004;
-        private const int KEY_ITEMS_RECEIVED_POPUP_ID = 2000;
-
-        public LimitedQuestMainPlayPeriodViewModel(EventLimitedQuestInfo eventInfo) : base(eventInfo.EventID)
+        /// <summary>
+        /// Picks the period-specific view model for each emitted info; a period missing from this
+        /// map makes the lookup throw KeyNotFoundException, and Inactive throws on purpose so the
+        /// stream errors instead of showing a closed event.
+        /// </summary>
+        private static readonly Dictionary<EventPeriod, Func<EventLimitedQuestInfo, ILimitedQuestMainViewModel>> _viewModelFactory = new Dictionary<EventPeriod, Func<EventLimitedQuestInfo, ILimitedQuestMainViewModel>>
         {
-            UpdateBase(eventInfo);
-            // Observable.Return evaluates GetTransition once, in the constructor, so every click
-            // reuses that transition. Bind runs before Transition so the event id is set first.
-            EventQuestButton = new ButtonViewModel(
-                Observable.Return(PageRouter.Instance.GetTransition<QuestLimitedQuestTransition>())
-                    .Do(transition => { transition.Bind(eventInfo.EventID); })
-                    .Do(SingletonMonoBehaviour<TransitionController>.Instance.Transition)
-                    .AsUnitObservable(),
-                true,
-                true
-            );
-            // When every limited quest is locked, ExplainHowToUnlockLimitedQuests completes
-            // without emitting, so no transition happens. Otherwise a fresh transition is fetched
-            // on each click.
-            LimitedQuestButton = new ButtonWithExclamationViewModel(
-                Observable.Return(eventInfo)
-                    .SelectMany(ExplainHowToUnlockLimitedQuests)
-                    .Select(_ => PopupController.Instance.GetTransition<LimitedQuestLimitedQuestTransition>())
-                    .Do(transition => { transition.Bind(eventInfo.EventID); })
-                    .Do(SingletonMonoBehaviour<TransitionController>.Instance.Transition)
-                    .AsUnitObservable(),
-                eventInfo.HasPlayableUnclearedQuests(),
-                true,
-                true
-            );
-            PlayPeriodDate = new ImageViewModel(eventInfo.ResourceID, true);
-            LootPeriodDate = new ImageViewModel(string.Empty, false);
-            // The Where drops a gifted amount of zero or less, so the key-items popup appears only
-            // when something was gifted.
-            OnPageEnter = new PageEnterViewModel(Observable.ReturnUnit()
-                .OpenAndCloseCommonPopup(
-                    Observable.Return(eventInfo.Notifications.KeyItemGiftedAmount).Where(amount => amount > 0),
-                    KEY_ITEMS_RECEIVED_POPUP_ID,
-                    transition => { SetupItemGainedPopupTransition(transition, eventInfo); }
-                )
-                .Do(_ =>
-                {
-                    // Marks the gifted-item notification as viewed so it is not announced again.
-                    EventLimitedQuestComponent.Instance.NotifyGiftedCurrencyPopupViewed();
-                }).AsUnitObservable()
-            );
+            { EventPeriod.PlayPeriod, info => new LimitedQuestMainPlayPeriodViewModel(info) },
+            { EventPeriod.LootPeriod, info => new LimitedQuestMainLootPeriodViewModel(info) },
+            { EventPeriod.Inactive, info => { throw new Exception("Event is not in session"); } },
+        };
+
+        public LimitedQuestMainViewModel(Program.Scripts.Domains.Event.ID eventID)
+        {
+            _modelStream = EventLimitedQuestComponent.Instance.WatchEventLimitedQuestInfo(eventID);
         }
 
-        private void SetupItemGainedPopupTransition(
-            CommonPopupTransition transition,
-            EventLimitedQuestInfo eventInfo)
+        public IButtonViewModel EventQuestButton { get; protected set; }
+        public IButtonWithExclamationViewModel LimitedQuestButton { get; protected set; }
+        public IImageViewModel LootPeriodDate { get; protected set; }
+        public IImageViewModel PlayPeriodDate { get; protected set; }
+        public IPageEnterViewModel OnPageEnter { get; protected set; }
+        public string BgmResourceID { get; private set; }
+        public List<ILockableStoryCardViewModel> Stories { get; private set; }
+        public IItemViewModel KeyItem { get; private set; }
+        public IItemViewModel CurrencyItem { get; private set; }
+        public IButtonViewModel HowToPlayButton { get; private set; }
+        public IButtonWithExclamationViewModel MissionButton { get; private set; }
+        public IButtonWithExclamationViewModel ShopButton { get; private set; }
+        public IImageViewModel Background { get; private set; }
+        public IImageViewModel Title { get; private set; }
+        public IImageViewModel Character { get; private set; }
+
+        /// <summary>
+        /// Each emission yields a fresh view model from the factory, not this instance, so
+        /// subscribers must use the emitted value rather than this object's properties.
+        /// </summary>
+        public IObservable<ILimitedQuestMainViewModel> Watch() => _modelStream.Select(Update);
+
+
+        private ILimitedQuestMainViewModel Update(EventLimitedQuestInfo eventInfo)
         {
-            // Fills the body with the key item's name and the gifted amount, e.g. its name and
-            // "3".
-            transition.FormatBodyText(
-                eventInfo.EventQuestKey.Name,
-                eventInfo.Notifications.KeyItemGiftedAmount.ToString()
-            );
-
-            var itemData = new ItemThumbnailViewModel(eventInfo.EventQuestKey.ResourceID);
-
-            transition.Config.BindForOtherPrefab = o =>
-            {
-                o.GetComponent<ItemGetView>().SetItemData(itemData);
-            };
+            // Never returns this; the base properties here stay unset unless a subclass calls
+            // UpdateBase.
+            return _viewModelFactory[eventInfo.EventPeriod].Invoke(eventInfo);
         }
 
         /// <summary>
-        /// Passes eventInfo through when at least one limited quest is unlocked. Otherwise it shows
-        /// the unlock-conditions popup and ends empty.
+        /// Called by the period subclasses to fill the shared fields; it rebuilds every child view
+        /// model on each call.
         /// </summary>
-        private IObservable<EventLimitedQuestInfo> ExplainHowToUnlockLimitedQuests(EventLimitedQuestInfo eventInfo)
+        protected void UpdateBase(EventLimitedQuestInfo eventInfo)
         {
-            if (!eventInfo.AreAllLimitedQuestsLocked())
+            BgmResourceID = eventInfo.BgmID;
+
+            Background = new ImageViewModel(eventInfo.ResourceID, true);
+            Title = new ImageViewModel(eventInfo.ResourceID, true);
+            Character = new ImageViewModel(eventInfo.ResourceID, true);
+
+            // Unlocked cards come first, then locked, each kept in its given order. With unlocked
+            // A,B and locked C this gives A,B,C.
+            Stories = eventInfo.UnlockedStories
+                          .Select(story => MakeCard(story, eventInfo, true))
+                          .Concat(eventInfo.LockedStories.Select(story => MakeCard(story, eventInfo, false)))
+                          .ToList<ILockableStoryCardViewModel>();
+
+            KeyItem = new ItemViewModel(eventInfo.EventQuestKey, true);
+            CurrencyItem = new ItemViewModel(eventInfo.EventCurrency, true);
+            HowToPlayButton = new ButtonViewModel(SubTutorialTransition.ShowSubPage(UIEnum.SubTutorialPage.LimitedQuest,
+                                                                                    eventInfo.HowToPlayPageCount,
+                                                                                    eventInfo.HowToPlayResourceID),
+                                                  true,
+                                                  true);
+
+            // The popup transition is fetched once when the button is built, not on each click, so
+            // every click reuses that same transition instance.
+            MissionButton = new ButtonWithExclamationViewModel(
+                Observable.Return(PopupController.Instance.GetTransition<LimitedQuestShopMissionTransition>())
+                               .Do(transition => transition.SetSelectMission())
+                               .Do(transition => transition.Bind(eventInfo.EventID))
+                               .Do(TransitionController.Instance.Transition).SelectMany(transition => RefreshDirtyEventInfo(transition, eventInfo)),
+                eventInfo.MissionRewardCount > 0,
+                true,
+                true);
+
+            ShopButton = new ButtonWithExclamationViewModel(
+                Observable.Return(PopupController.Instance.GetTransition<LimitedQuestShopMissionTransition>())
+                               .Do(transition => transition.SetSelectShop())
+                               .Do(transition => transition.Bind(eventInfo.EventID))
+                               .Do(TransitionController.Instance.Transition).SelectMany(transition => RefreshDirtyEventInfo(transition, eventInfo)),
+                eventInfo.ShopRewardCount > 0,
+                true,
+                true);
+        }
+
+        /// <summary>
+        /// Ignores every transition event except Close, then re-reads the event info;
+        /// AsSingleUnitObservable turns that into one Unit.
+        /// </summary>
+        private IObservable<Unit> RefreshDirtyEventInfo(PopupTransition transition, EventLimitedQuestInfo eventInfo)
+        {
+            return transition.TransitionEvent
+                             .Where(@event => @event == PopupTransition.Event.Close)
+                             .SelectMany(_ => EventLimitedQuestComponent.Instance.WatchEventLimitedQuestInfo(eventInfo.EventID))
+                             .AsSingleUnitObservable();
+        }
+
+        private ILockableStoryCardViewModel MakeCard(
+            Scenario story,
+            EventLimitedQuestInfo eventInfo,
+            bool unlocked)
+        {
+            var storyName = story.Title;
+            var thumbnailId = eventInfo.EventQuestChapter.CardResourceId;
+            // The lock flag is passed the unlocked value unchanged, so LockableStoryCardViewModel
+            // gets true for unlocked cards.
+            var showsLock = unlocked;
+            IButtonViewModel clickHandler;
+            if (unlocked)
             {
-                return Observable.Return(eventInfo);
+                clickHandler = new EventStoryCardClickHandlerViewModel(eventInfo.EventQuestChapter, story, eventInfo.ResourceID);
+            }
+            else
+            {
+                // Locked cards get a disabled button whose action is empty, so a tap does nothing.
+                clickHandler = new ButtonViewModel(Observable.Empty<Unit>(), false, true);
             }
 
-            return Observable.ReturnUnit()
-                .OpenAndCloseCommonPopup(EXPLAIN_UNLOCK_CONDITIONS_POPUP_ID)
-                .SelectMany(_ => Observable.Empty<EventLimitedQuestInfo>());
+            return new LockableStoryCardViewModel(storyName, thumbnailId, showsLock, clickHandler);
         }
     }
 }
