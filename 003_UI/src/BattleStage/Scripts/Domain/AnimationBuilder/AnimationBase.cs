@@ -698,10 +698,10 @@ namespace BattleStage.Scripts.Domain.AnimationBuilder
                     v.Consumed = true;
 
                     lastHP = v.TargetHPRate;
-                    var breastObservable = target.Avater.GetEffectViewTypePosition(PositionType.Center);
+                    var centerTransform = target.Avater.GetEffectViewTypePosition(PositionType.Center);
 
                     var delayObservable = Observable.AsUnitObservable(Observable.Timer(TimeSpan.FromMilliseconds(i * 100)))
-                        .Concat(BattleController.Instance.UIView.PlayHitFlyTextNoWait(v, breastObservable));
+                        .Concat(BattleController.Instance.UIView.PlayHitFlyTextNoWait(v, centerTransform));
                     return delayObservable;
                 });
 

@@ -101,8 +101,8 @@ namespace UI.Scripts.SubPage.Battle
         {
             var battleStatistics = SingletonMonoBehaviour<BattleController>.Instance.Model.Statistics;
             // The voice line for continuing is played by the unit that died last in this battle.
-            var gackUnit = battleStatistics.LastDeadUnit.ToBattleUnit();
-            gackUnit.VoicePlayer.Play(VoiceType.Continue);
+            var lastDeadUnit = battleStatistics.LastDeadUnit.ToBattleUnit();
+            lastDeadUnit.VoicePlayer.Play(VoiceType.Continue);
 
             _youLoseNode.Instance.SetActive(true);
             MyPageCharacterImageLoader.LoadWholeCharacter(viewModel.ResourceID)

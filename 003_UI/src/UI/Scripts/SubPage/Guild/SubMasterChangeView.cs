@@ -71,8 +71,8 @@ namespace UI.Scripts.SubPage.Guild {
         void SetMemberCountText(int memberCount)
         {
             _memberCountText.text = memberCount.ToString();
-            var condor = memberCount == GUILD_MEMBER_MAX_COUNT ? MAX_COLOR : STANDARD_COLOR;
-            _memberCountText.color = new HtmlColor(condor);
+            var countColor = memberCount == GUILD_MEMBER_MAX_COUNT ? MAX_COLOR : STANDARD_COLOR;
+            _memberCountText.color = new HtmlColor(countColor);
         }
 
         void InitializeSubMasterChangeListIfNeeded(ISubMasterChangeViewModel viewModel)

@@ -343,8 +343,8 @@ namespace UI.Scripts.SubPage.Present
                 
                     // Page 2 shows items from offset 100 to 149, at most 50 nodes.
                     var indexOffset = pageIndex * NODE_COUNTIN_PAGE;
-                    var things = expirationListViewModel.CreateViewModelList(indexOffset, NODE_COUNTIN_PAGE);
-                    slideList.Bind(things);
+                    var viewModels = expirationListViewModel.CreateViewModelList(indexOffset, NODE_COUNTIN_PAGE);
+                    slideList.Bind(viewModels);
                 }).AddTo(_subscriptions);
         }
 

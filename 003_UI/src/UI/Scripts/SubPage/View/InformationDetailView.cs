@@ -86,15 +86,15 @@ namespace UI.Scripts.SubPage.View
             _webViewObject.SetVisibility(true);
 
             //お知らせ一覧パーツを表示
-            var faycloneObject = GameObject.Instantiate(_titleListGameObject);
-            _titleViewNode.transform.AddChild(faycloneObject);
+            var titleListObject = GameObject.Instantiate(_titleListGameObject);
+            _titleViewNode.transform.AddChild(titleListObject);
             // The clone must have a child named "InformationList", or the lines below fail on
             // null.
-            var _batchingComp = faycloneObject.transform.Find(INFORMATION_TITLENAME);
-            _batchingComp.GetComponent<InformationTitleView>().Bind(_viewModel.TitleViewModel, false);
+            var informationTitle = titleListObject.transform.Find(INFORMATION_TITLENAME);
+            informationTitle.GetComponent<InformationTitleView>().Bind(_viewModel.TitleViewModel, false);
             // Disabling the button keeps the title shown here from reacting to taps the way it
             // does in the list.
-            _batchingComp.GetComponent<UnityEngine.UI.Button>().enabled = false;
+            informationTitle.GetComponent<UnityEngine.UI.Button>().enabled = false;
         }
 
         public override IEnumerator Open()
