@@ -36,8 +36,7 @@ namespace BattleStage.Scripts.Domain.AnimationBuilder
         // 移動の座標計算
         private IEnumerator MoveAction()
         {
-            // Despite its name this is the operator unit's position, not the camera's.
-            var originCameraPosition = RequestData.EffectTarget.OperatorUnit.transform.position;
+            var originOperatorPosition = RequestData.EffectTarget.OperatorUnit.transform.position;
             var originTargetPosition = RequestData.EffectTarget.TargetPoint;
 
             // Moves over LimitFrame frames and never lands exactly on the target, since the factor
@@ -47,7 +46,7 @@ namespace BattleStage.Scripts.Domain.AnimationBuilder
                 localFrame++)
             {
                 var deltaPosition = Vector3.Lerp(
-                    originCameraPosition,
+                    originOperatorPosition,
                     originTargetPosition,
                     (float) localFrame / RequestData.SkillData.LimitFrame
                 );

@@ -52,16 +52,16 @@ namespace BattleStage.Scripts.View.VisualTask
         public float? TimeoutSeconds { get; private set; }
 
         /// <summary>
-        /// Despite the name, the value is used as seconds. Allowed only in Pending or StandBy,
+        /// The value is in seconds. Allowed only in Pending or StandBy,
         /// because EndObservable reads it when building the chain.
         /// </summary>
-        public void SetTimeout(float frames, Action<Exception> callback)
+        public void SetTimeout(float seconds, Action<Exception> callback)
         {
             if (State != TaskState.Pending && State != TaskState.StandBy)
             {
                 throw new InvalidOperationException("Cannot set timeout after Playing.");
             }
-            TimeoutSeconds = frames;
+            TimeoutSeconds = seconds;
             if (callback != null)
             {
                 // Subscriptions go into _disposables so Dispose removes the callback.

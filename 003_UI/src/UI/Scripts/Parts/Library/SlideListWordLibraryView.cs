@@ -127,11 +127,11 @@ namespace UI.Scripts.Parts.Library
                 return;
             }
 
-            // Despite the name, this is the content's height; subtracting it from the scroll
+            // Subtracting the content's height from the scroll
             // rect's height gives a negative scroll range when content overflows.
-            var viewportHeight = _scrollRect.content.GetComponent<RectTransform>().rect.height;
+            var contentHeight = _scrollRect.content.GetComponent<RectTransform>().rect.height;
             var scrollRectHeight = _scrollRect.GetComponent<RectTransform>().rect.height;
-            var scrollHeight = scrollRectHeight - viewportHeight;
+            var scrollHeight = scrollRectHeight - contentHeight;
             var destYPosition = scrollHeight * CalculateNormalizedPosition(type);
 
             StartCoroutine(SmoothSnap(destYPosition));
