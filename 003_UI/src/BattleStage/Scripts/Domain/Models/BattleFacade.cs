@@ -105,10 +105,10 @@ new HitData(0, HitDataType.TemporalMain, HitType.Normal)
         public static void Heal(
     SkillProcessData processData, CharacterUnit target, ISkillBehaviour behaviour, HitData healValue)
         {
-            var density = HealMultiplier.Invoke(processData, target);
+            var multiplier = HealMultiplier.Invoke(processData, target);
 
             // Scaled before truncation, for example 100 × 1.25 = 125.
-            var calced = healValue * density;
+            var calced = healValue * multiplier;
 
 			if (!target.Heal(behaviour, (int)calced))
             {
