@@ -18,7 +18,6 @@ using Program.Scripts.Components.Telop;
 
 using Program.Scripts.Domains.Chat;
 using Program.Scripts.Domains.MyData;
-using ProtoBuf;
 
 namespace Program.Scripts.Components.SocketIO
 {
@@ -134,7 +133,7 @@ namespace Program.Scripts.Components.SocketIO
             // response as a Telop.
             var responses = ProtobufConverter.DeserializeResponseData(packet.Attachments[0]);
 
-            App.Models.Telop response = (App.Models.Telop)(IExtensible)responses[0];
+            App.Models.Telop response = (App.Models.Telop)responses[0];
             Debug.Log(response.message);
         }
 

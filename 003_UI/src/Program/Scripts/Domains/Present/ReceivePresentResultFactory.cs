@@ -99,7 +99,7 @@ namespace Program.Scripts.Domains.Present
                 // The 0, the empty eponym and CharacterType.None are filled in because the reply
                 // carries no such values.
                 var character = new CharacterMasterInfo(
-                    new Character.ID((int) receivedCharacter.id),
+                    new Character.ID(receivedCharacter.id),
                     resourceID,
                     0,
                     receivedCharacter.name,
