@@ -161,12 +161,12 @@ namespace Program.Scripts.Components.Friend.FriendApplicant
         }
 
         /// <summary>
-        /// 50 here is the same value as the friend cap MAX_FRIEND_COUNT.
+        /// Approving a request is limited by the friend cap.
         /// </summary>
         public bool CanApproval()
         {
             //フレンド上限:50
-            int maxCount = 50;
+            int maxCount = FriendComponent.MAX_FRIEND_COUNT;
             bool result = _context.CanApproval(maxCount);
             return result;
         }
