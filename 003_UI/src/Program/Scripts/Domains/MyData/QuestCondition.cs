@@ -58,14 +58,14 @@ namespace Program.Scripts.Domains.MyData
         /// </summary>
         public void ReflesheQuestConditions(Chapter chapter)
         {
-            var list1 =
+            var easyBattles =
                 chapter.EasyCollection.QuestList.Where(x => x.IsBattle()).Select(x => x.GetQuestBattle());
-            var list2 =
+            var normalBattles =
                 chapter.NormalCollection.QuestList.Where(x => x.IsBattle()).Select(x => x.GetQuestBattle());
-            var list3 =
+            var hardBattles =
                 chapter.HardCollection.QuestList.Where(x => x.IsBattle()).Select(x => x.GetQuestBattle());
             var limitedQuest =
-                list1.Concat(list2).Concat(list3)
+                easyBattles.Concat(normalBattles).Concat(hardBattles)
                     .Where(x => x.Conditions.HasChallangeLimit || x.Conditions.HasOpenTimeLimit);
 
             var grouped = limitedQuest.GroupBy(x => x.QuestGroupId);
