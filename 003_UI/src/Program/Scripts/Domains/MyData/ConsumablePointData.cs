@@ -156,14 +156,14 @@ namespace Program.Scripts.Domains.MyData
                 {
                     return;
                 }
-                var one = TimeHandler.RepeatTimer(TimeSpan.FromSeconds(1))
+                var everySecond = TimeHandler.RepeatTimer(TimeSpan.FromSeconds(1))
                     .StartWith(0);
                 // A server value of zero or less falls back to the full interval, so the first
                 // tick always has a positive delay.
                 var recoverySecond = model.RecoverySeconds > 0 ? model.RecoverySeconds : BPModel.BP_RECOVEY_INTERVAL;
                 // First tick after recoverySecond, then one every BP_RECOVEY_INTERVAL; each tick
                 // asks the server for fresh BP.
-                var two = TimeHandler.RepeatTimer(TimeSpan.FromSeconds(recoverySecond),
+                var recoveryTimes = TimeHandler.RepeatTimer(TimeSpan.FromSeconds(recoverySecond),
                             TimeSpan.FromSeconds(BPModel.BP_RECOVEY_INTERVAL)
                         ).Do(time => {
                             RefleshBPModel()
@@ -194,8 +194,8 @@ namespace Program.Scripts.Domains.MyData
 
                 // The one-second ticker only makes the countdown update every second; the value
                 // comes from the time of the last recovery tick.
-                _timerDisposableBP = one
-                    .CombineLatest(two, (oneValue, twoValue) => twoValue)
+                _timerDisposableBP = everySecond
+                    .CombineLatest(recoveryTimes, (tick, recoveryTime) => recoveryTime)
                     .Select(
                         startTime => {
                             TimeSpan timeSpan = DateTime.Now - startTime;
