@@ -69,8 +69,8 @@ namespace Program.Scripts.Domains.Character.Evolution
                 .EvolutionMaterials ?? new List<EvolutionMaterial>())
                 .Select(x =>
                         {
-                            Item.Item himasya = _havingMaterials.FirstOrDefault(y => x.ItemMasterId == y.ID);
-                            return new CharacterEvolutionRequierdMaterialViewModel(x, himasya);
+                            Item.Item havingMaterial = _havingMaterials.FirstOrDefault(y => x.ItemMasterId == y.ID);
+                            return new CharacterEvolutionRequierdMaterialViewModel(x, havingMaterial);
                         })
                 .Cast<ICharacterEvolutionRequierdMaterialViewModel>()
                 .ToList();
@@ -101,8 +101,8 @@ namespace Program.Scripts.Domains.Character.Evolution
 
             return beforeMaterials.Any(x =>
                                    {
-                                       Item.Item himasya = _havingMaterials.FirstOrDefault(y => y.ID == x.ItemMasterId);
-                                       return himasya == null || himasya.Count < x.Amount;
+                                       Item.Item havingMaterial = _havingMaterials.FirstOrDefault(y => y.ID == x.ItemMasterId);
+                                       return havingMaterial == null || havingMaterial.Count < x.Amount;
                                    });
         }
     }
