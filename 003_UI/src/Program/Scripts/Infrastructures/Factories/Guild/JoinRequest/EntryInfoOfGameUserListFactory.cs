@@ -14,21 +14,21 @@ namespace Program.Scripts.Infrastructures.Factories.Guild.JoinRequest
         {
             var entryGameUser = dto.entryGameUser;
 
-            return entryGameUser.Select(MakeEntryInfoOfGuild).ToList();
+            return entryGameUser.Select(MakeEntryInfoOfGameUser).ToList();
         }
         
         /// <summary>
         /// The fully qualified GameUserFactory is needed because this file has no using for that
         /// namespace.
         /// </summary>
-        private static EntryInfoOfGameUser MakeEntryInfoOfGuild(EntryGameUser entryGameUser)
+        private static EntryInfoOfGameUser MakeEntryInfoOfGameUser(EntryGameUser entryGameUser)
         {
             var entryId = entryGameUser.ID;
             var gameUser = entryGameUser.gameUser;
             var gameUserModel = Program.Scripts.Infrastructures.Factories.GameUser.GameUserFactory.Make(gameUser);
-            var entryInfoOfGuild = new EntryInfoOfGameUser(entryId, gameUserModel);
+            var entryInfoOfGameUser = new EntryInfoOfGameUser(entryId, gameUserModel);
             
-            return entryInfoOfGuild;
+            return entryInfoOfGameUser;
         }
     }
 }
