@@ -10,7 +10,7 @@ using Program.Scripts.Domains.GameUser;
 using Program.Scripts.Domains.MyData;
 using Program.Scripts.Infrastructures.Factories.GameUser;
 using ProtoBuf;
-using ProtoUnit = UniRx.Unit;
+using Unit = UniRx.Unit;
 using UniRx;
 
 namespace Program.Scripts.Infrastructures.Http.Chat
@@ -73,7 +73,7 @@ namespace Program.Scripts.Infrastructures.Http.Chat
         //1対1チャットを既読化
         //URI/chat/personal/read
         //body:offset_id
-        public IObservable<ProtoUnit> PutPersonalChatLog(int roomID, int offsetID)
+        public IObservable<Unit> PutPersonalChatLog(int roomID, int offsetID)
         {
             var body = new ChatPersonalGetRequestParameter()
             {
@@ -128,7 +128,7 @@ namespace Program.Scripts.Infrastructures.Http.Chat
 
         //ギルドチャットを既読化
         //URI/chat/guild/read
-        public IObservable<ProtoUnit> PutGuildChatLog(int offsetID)
+        public IObservable<Unit> PutGuildChatLog(int offsetID)
         {
             var body = new ChatGuildGetRequestParameter()
             {
