@@ -156,8 +156,7 @@ namespace Program.Scripts.Components.Friend.FriendApplicant
         /// </summary>
         public bool CanRequest()
         {
-            bool result = _context.CanRequest(FRIEND_REQUEST_MAX_COUNT);
-            return result;
+            return _context.CanRequest(FRIEND_REQUEST_MAX_COUNT);
         }
 
         /// <summary>
@@ -167,8 +166,7 @@ namespace Program.Scripts.Components.Friend.FriendApplicant
         {
             //フレンド上限:50
             int maxCount = FriendComponent.MAX_FRIEND_COUNT;
-            bool result = _context.CanApproval(maxCount);
-            return result;
+            return _context.CanApproval(maxCount);
         }
 
         /// <summary>

@@ -122,8 +122,7 @@ namespace Program.Scripts.Domains.Character.Sale {
                     // Sum of sub-currency per character; three characters worth 10, 10 and 30 give
                     // 60. An empty selection gives 0.
                     var profits = profitCharacters.Select(x => x.TotalMap[SellCharacterProfitType.SUB_CURRENCY]);
-                    var result = profits.Sum();
-                    return result;
+                    return profits.Sum();
                 });
             }
         }
@@ -138,8 +137,7 @@ namespace Program.Scripts.Domains.Character.Sale {
                         table.Valuation == x.Group.Valuation)
                     );
                     var profits = profitCharacters.Select(x => x.TotalMap[SellCharacterProfitType.GOLD]);
-                    var result = profits.Sum();
-                    return result;
+                    return profits.Sum();
                 });
             }
         }
@@ -187,8 +185,7 @@ namespace Program.Scripts.Domains.Character.Sale {
         }
         public bool IsSelectCharaHasEquipment() {
             return SelelectCharacterCollection.Any(chara => {
-                bool isExistEquipped = _havingEquipments.Any(equip => equip.EquippedCharacterID == chara.UniqueID);
-                return isExistEquipped;
+                return _havingEquipments.Any(equip => equip.EquippedCharacterID == chara.UniqueID);
             });
         }
         public bool IsShowGradeLock()
