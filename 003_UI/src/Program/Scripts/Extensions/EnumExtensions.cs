@@ -58,8 +58,7 @@ namespace Program.Scripts.Extensions
             // number, gives a null field, and the next line then throws.
             var field = type.GetField(enumInstance.ToString());
 
-            T[] attr = field.GetCustomAttributes(typeof(T), false) as T[];
-            return attr;
+            return field.GetCustomAttributes(typeof(T), false) as T[];
         }
 
         public static bool TryParse<T>(

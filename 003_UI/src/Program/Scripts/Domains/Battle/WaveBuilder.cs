@@ -111,8 +111,7 @@ namespace Program.Scripts.Domains.Battle
         {
             var backgroundList = _waveListProtobuf.Select(x => x.background).ToList();
 
-            var cameraSequence = CreateCameraSequence(backgroundList);
-            return cameraSequence;
+            return CreateCameraSequence(backgroundList);
         }
 
         private List<IWave> MakeWave(App.Models.Wave wave, bool finalWave, WaveProgressType progressType)
@@ -218,8 +217,7 @@ namespace Program.Scripts.Domains.Battle
             List<string> backgroundList)
         {
             var backGroundModel = new BackGroundModel(backgroundList);
-            var cameraSequence = new BattleStage.Scripts.Components.Camera.CameraSequence(backGroundModel);
-            return cameraSequence;
+            return new BattleStage.Scripts.Components.Camera.CameraSequence(backGroundModel);
         }
     }
 }

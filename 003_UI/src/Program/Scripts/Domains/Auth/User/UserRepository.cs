@@ -79,8 +79,7 @@ namespace Program.Scripts.Domains.Auth.User
         private User MakeByProtobufs(IList<IExtensible> protobufs)
         {
             var model = (AuthUser)protobufs[0];
-            var user = _factory.Make(model);
-            return user;
+            return _factory.Make(model);
         }
 
         /// <summary>

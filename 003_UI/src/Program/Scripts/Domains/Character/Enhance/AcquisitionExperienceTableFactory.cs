@@ -19,8 +19,7 @@ namespace Program.Scripts.Domains.Character.Enhance
             MaterialType materialType = MaterialTypeFactory.Make(protobuf);
             long experience = protobuf.experience;
 
-            AcquisitionExperienceTable table = new AcquisitionExperienceTable(grade, materialType, experience);
-            return table;
+            return new AcquisitionExperienceTable(grade, materialType, experience);
         }
 
     }

@@ -50,8 +50,7 @@ namespace Program.Scripts.Infrastructures.Factories.Equipment
         /// </summary>
         public static IEnhancementEquipmentResult Make(App.Models.EnhancementEquipmentResult result)
         {
-            var enhancementEquipmentResult = new Domains.Equipment.EnhancementEquipmentResult(result.result, Make(result.equipment));
-            return enhancementEquipmentResult;
+            return new Domains.Equipment.EnhancementEquipmentResult(result.result, Make(result.equipment));
         }
 
         /// <summary>

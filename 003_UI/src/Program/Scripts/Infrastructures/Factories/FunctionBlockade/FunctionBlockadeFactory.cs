@@ -15,8 +15,7 @@ namespace Program.Scripts.Infrastructures.Factories.FunctionBlockade
         /// </summary>
         public static FunctionBlockadeInfo Make(string jsonString)
         {
-            var functionBlockadeInfo = Domains.FunctionBlockade.FunctionBlockadeInfo.CreateFromJSON(jsonString);
-            return functionBlockadeInfo;
+            return Domains.FunctionBlockade.FunctionBlockadeInfo.CreateFromJSON(jsonString);
         }
     }
 }
