@@ -105,9 +105,7 @@ namespace Program.Scripts.Domains.Equipment
         public IEnumerable<Equipment> FindByEquipper(UniqueID characterID)
         {
             var equipped = _havingEquipments.Value.Where(equip => equip.EquippedCharacterID == characterID);
-            var list = equipped.ToList();
-
-            return list;
+            return equipped.ToList();
         }
 
         /// <summary>
@@ -115,9 +113,7 @@ namespace Program.Scripts.Domains.Equipment
         /// </summary>
         public Equipment Find(int havingID)
         {
-            var found = _havingEquipments.Value.FirstOrDefault(e => e.UserEquipID == havingID);
-
-            return found;
+            return _havingEquipments.Value.FirstOrDefault(e => e.UserEquipID == havingID);
         }
 
         /// <summary>
@@ -126,9 +122,7 @@ namespace Program.Scripts.Domains.Equipment
         /// </summary>
         public Equipment Find(UniqueID ID, EquipType type)
         {
-            var found = _havingEquipments.Value.FirstOrDefault(e => e.EquippedCharacterID == ID && e.TypeId == type);
-
-            return found;
+            return _havingEquipments.Value.FirstOrDefault(e => e.EquippedCharacterID == ID && e.TypeId == type);
         }
 
         public IEnumerable<Equipment> EnumurateNewEquipment() => _havingEquipments.Value.Where(e => e.IsNew);

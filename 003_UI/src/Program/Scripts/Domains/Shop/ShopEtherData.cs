@@ -82,9 +82,7 @@ namespace Program.Scripts.Domains.Shop
                 },
             };
             // The suffix always follows the looked-up word.
-            var name = dict[manaType][sizeType] + ETHER_NAME_TEXT;
-
-            return name;
+            return dict[manaType][sizeType] + ETHER_NAME_TEXT;
         }
     }
 }
