@@ -203,7 +203,7 @@ namespace Program.Scripts.Controllers
             // may start before the socket finishes closing.
             StartCoroutine(LogOut());
 
-            var __ = Authenticate().First().Subscribe().AddTo(_disposable);
+            Authenticate().First().Subscribe().AddTo(_disposable);
         }
 
         private IEnumerator LogOut()
