@@ -5,15 +5,14 @@ using UniRx;
 namespace Program.Scripts.Domains.MyData.Quest
 {
     /// <summary>
-    /// Thin pass-through to the world repository. The parameter name notwithstanding, it takes a
-    /// world repository.
+    /// Thin pass-through to the world repository.
     /// </summary>
     public class ListableWorldLoader
     {
         private IWorldRepository _worldRepository;
-        public ListableWorldLoader(IWorldRepository chapterRepository)
+        public ListableWorldLoader(IWorldRepository worldRepository)
         {
-            _worldRepository = chapterRepository;
+            _worldRepository = worldRepository;
         }
 		public IObservable<List<Domains.World.ID>> GetListableWorldID()
 		{
