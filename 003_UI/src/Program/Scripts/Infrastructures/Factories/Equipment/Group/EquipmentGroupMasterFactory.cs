@@ -22,11 +22,9 @@ namespace Program.Scripts.Infrastructures.Factories.Equipment.Group
             // the server fails the whole conversion.
             var mainEffectMaster = new MainEffectMaster(ToEquipType(dto.site), dto.mainEffect.maxValue,
                 dto.mainEffect.minValue);
-            var multiplicationID = dto.subEffect;
-            // Despite its name, multiplicationID holds the whole sub-effect message, not just an
-            // ID.
-            var subEffectMaster = new SubEffectMaster(new SubEffectID((int)multiplicationID.ID), multiplicationID.name,
-                multiplicationID.type, multiplicationID.isRaiseRatio, multiplicationID.value);
+            var subEffect = dto.subEffect;
+            var subEffectMaster = new SubEffectMaster(new SubEffectID((int)subEffect.ID), subEffect.name,
+                subEffect.type, subEffect.isRaiseRatio, subEffect.value);
             var publishedAt = new PublishedAt(new UnixTime(dto.publishedAt));
             return new EquipmentGroupMaster(
                 groupID,
