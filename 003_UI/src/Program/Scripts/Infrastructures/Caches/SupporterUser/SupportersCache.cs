@@ -34,10 +34,10 @@ namespace Program.Scripts.Infrastructures.Caches.SupporterUser
             return Supporters != null;
         }
 
-        public void Add(List<Supporter> listPartyCache)
+        public void Add(List<Supporter> supporters)
         {
             Clear();
-            Supporters = listPartyCache;
+            Supporters = supporters;
         }
 
         public IObservable<List<Supporter>> Get()
