@@ -3,7 +3,7 @@ using App.Models;
 using Program.Scripts.Domains.GameUser;
 using Program.Scripts.Domains.Guild.GuildMembers;
 using UI.Scripts.UIEnum;
-using Gu = Program.Scripts.Infrastructures.Factories.GameUser.GameUserFactory;
+using GameUserFactory = Program.Scripts.Infrastructures.Factories.GameUser.GameUserFactory;
 using Post = App.Models.Post;
 using System.Linq;
 
@@ -28,7 +28,7 @@ namespace Program.Scripts.Infrastructures.Factories.Guild
         {
             var guildMemberId = guildMember.ID;
             var gameUserModel = guildMember.gameUser;
-            var gameUser = Gu.Make(gameUserModel);
+            var gameUser = GameUserFactory.Make(gameUserModel);
             // Any post type not handled below stays GuildPost.None.
             var guildPost = GuildPost.None;
             switch (guildMember.post.type)
