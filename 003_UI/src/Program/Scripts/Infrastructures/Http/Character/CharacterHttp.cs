@@ -144,7 +144,7 @@ namespace Program.Scripts.Infrastructures.Http.Character
         public IObservable<List<BreakLimitMaterial>> GetBreakLimitMaterial()
         {
             return _apiClient.Get(CHARACTER_BREAKLIMIT_MATERIAL_END_POINT)
-                .Select(protobufs => MakeCharacterByProtobufs(protobufs.Cast<BreakLimitMaterials>()))
+                .Select(protobufs => MakeBreakLimitMaterialsByProtobufs(protobufs.Cast<BreakLimitMaterials>()))
                 .First();
         }
 
@@ -212,7 +212,7 @@ namespace Program.Scripts.Infrastructures.Http.Character
         {
             return _apiClient
                 .Get(ENHANCEMENT_CONSUME_GOLD_END_POINT)
-                .Select(protobufs => MakeUnitByProtobufs(protobufs.Cast<EnhancementGoldTable>()))
+                .Select(protobufs => MakeEnhancementGoldByProtobufs(protobufs.Cast<EnhancementGoldTable>()))
                 .First();
         }
 
@@ -233,7 +233,7 @@ namespace Program.Scripts.Infrastructures.Http.Character
         private List<Domains.Character.Character> MakeCharacterByProtobufs(IEnumerable<App.Models.Unit> protobufs) =>
             protobufs.Select(source => CharacterFactory.Make(source,isOwn: true)).ToList();
 
-        private List<CharacterEnhancementGold> MakeUnitByProtobufs(IEnumerable<EnhancementGoldTable> protobufs)
+        private List<CharacterEnhancementGold> MakeEnhancementGoldByProtobufs(IEnumerable<EnhancementGoldTable> protobufs)
         {
             // Each gold table row maps one-to-one to a CharacterEnhancementGold, and the order is
             // kept.
@@ -267,7 +267,7 @@ namespace Program.Scripts.Infrastructures.Http.Character
         /// Only the first BreakLimitMaterials message is used, and its factory already returns the
         /// whole list. An empty reply makes First throw.
         /// </summary>
-        private List<BreakLimitMaterial> MakeCharacterByProtobufs(IEnumerable<BreakLimitMaterials> protobufs) =>
+        private List<BreakLimitMaterial> MakeBreakLimitMaterialsByProtobufs(IEnumerable<BreakLimitMaterials> protobufs) =>
             protobufs.Select(BreakLimitMaterialFactory.Make).First();
 
         private EnhanceResponse MakeByEnhanceProtobufs(IList<IExtensible> protobufs)
