@@ -42,7 +42,7 @@ namespace Program.Scripts.Infrastructures.Http.Guild.Scout
             // First() ends the sequence after one reply, so subscribers get exactly one result and
             // then completion.
             return _client.Post(url, new List<IExtensible> { param })
-                .Select(this.MakeCreateGuildResultByProtobufs)
+                .Select(this.MakeScoutGameUserResultByProtobufs)
                 .First()
                 .AsObservable();
         }
@@ -111,7 +111,7 @@ namespace Program.Scripts.Infrastructures.Http.Guild.Scout
         /// Takes IList rather than List so it can be passed straight to Select on the client's
         /// reply.
         /// </summary>
-        private ScoutGameUserResult MakeCreateGuildResultByProtobufs(IList<IExtensible> protobufs)
+        private ScoutGameUserResult MakeScoutGameUserResultByProtobufs(IList<IExtensible> protobufs)
         {
             return protobufs.Cast<App.Models.ScoutGameUserResult>().Select(ScoutGameUserResultFactory.Make).First();
         }
