@@ -156,19 +156,17 @@ namespace Program.Scripts.Components.Friend.FriendApplicant
         /// </summary>
         public bool CanRequest()
         {
-            bool result = _context.CanRequest(FRIEND_REQUEST_MAX_COUNT);
-            return result;
+            return _context.CanRequest(FRIEND_REQUEST_MAX_COUNT);
         }
 
         /// <summary>
-        /// 50 here is the same value as the friend cap MAX_FRIEND_COUNT.
+        /// Approving a request is limited by the friend cap.
         /// </summary>
         public bool CanApproval()
         {
             //フレンド上限:50
-            int maxCount = 50;
-            bool result = _context.CanApproval(maxCount);
-            return result;
+            int maxCount = FriendComponent.MAX_FRIEND_COUNT;
+            return _context.CanApproval(maxCount);
         }
 
         /// <summary>
