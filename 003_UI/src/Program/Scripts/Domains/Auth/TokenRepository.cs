@@ -29,8 +29,8 @@ namespace Program.Scripts.Domains.Auth
         public IObservable<Token> GetToken(User.Credential credential)
         {
             // Sends the stored ID and password as a single protobuf message.
-            var autheqoRequest = new AuthParameter {id = credential.Id.ToInt(), password = credential.Password.ToString()};
-            var request = new List<IExtensible>(){ autheqoRequest };
+            var authParameter = new AuthParameter {id = credential.Id.ToInt(), password = credential.Password.ToString()};
+            var request = new List<IExtensible>(){ authParameter };
             return _apiClient
                 .Post(AUTH_TOKEN_END_POINT, request)
                 .Select((List<IExtensible> protobufs) =>
