@@ -392,9 +392,9 @@ namespace BattleStage.Scripts.Domain.Models
 
             // The swap sends the displaced unit into the newcomer's old slot, so nobody is lost
             // from the slots.
-            var invokedUnit = this[slotIndex];
+            var displacedUnit = this[slotIndex];
             this[slotIndex] = newUnit;
-            this[newUnitIndex] = invokedUnit;
+            this[newUnitIndex] = displacedUnit;
 
             // Null only while construction is still running; see the constructor.
             if (_autoSkillNotInvokedUnits == null)
