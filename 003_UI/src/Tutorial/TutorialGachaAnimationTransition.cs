@@ -153,7 +153,7 @@ namespace Tutorial
 
 			var _resourceID = new ResourceID(data.ResourceId);
 
-			var _withSurfaceDensityEffect = true;
+			var _isNew = true;
 
 			var _spec = new Status.Spec(
 				new Master.Group(
@@ -197,7 +197,7 @@ namespace Tutorial
 				_uniqueId,
 				_characterId,
 				_resourceID,
-				_withSurfaceDensityEffect,
+				_isNew,
 				_spec,
 				strength,
 				userSetting,
