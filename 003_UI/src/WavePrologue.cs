@@ -267,10 +267,10 @@ public class WavePrologue : IWave
 
         // The timeline snapshot is read after the units are built, so the turn order display
         // reflects this wave's parties.
-        var busReadyEvents = TimelineModel.Instance.GetSnapshot()
+        var battleTimelineDataList = TimelineModel.Instance.GetSnapshot()
             .Select(x => (BattleTimelineData) x)
             .ToList();
-        BattleController.Instance.BattleTimelineViewModel.ApplyEvents(busReadyEvents);
+        BattleController.Instance.BattleTimelineViewModel.ApplyEvents(battleTimelineDataList);
 
         ShowEnemy();
 
