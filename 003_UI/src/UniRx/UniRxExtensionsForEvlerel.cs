@@ -50,8 +50,8 @@ namespace UniRx {
             // Emits the first value failing the selector and then completes. CatchIgnore swallows
             // the error First raises when the source ends without such a value. The source is
             // subscribed twice. With source 1,2,5,3 and x < 3, the output is 1,2,5.
-            var trueAndFirstTrueObservable = source.Where(x => selector(x) == false).First().CatchIgnore();
-            return source.TakeWhile(selector).Merge(trueAndFirstTrueObservable);
+            var firstUnsatisfiedObservable = source.Where(x => selector(x) == false).First().CatchIgnore();
+            return source.TakeWhile(selector).Merge(firstUnsatisfiedObservable);
         }
 
         public static IObservable<T> Debug<T>(this IObservable<T> source, string name) {
