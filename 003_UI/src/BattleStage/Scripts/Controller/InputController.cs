@@ -211,8 +211,8 @@ namespace BattleStage.Scripts.Controller
         {
             // シーンにオラクルアシストボタンを作る
             var battleOracleAssistNode = _UIRootobj.GetBattleOracleAssistButtonGroupPartsNode();
-            var oraSkill = UnityEngine.Object.Instantiate(_battleOracleAssistButtonGroupPrefab, battleOracleAssistNode.transform, false);
-            _oracleAssistButton = oraSkill.GetComponent<UI.Scripts.Parts.Battle.OracleAssistButtonGroupView>();
+            var oracleAssistButtonGroup = UnityEngine.Object.Instantiate(_battleOracleAssistButtonGroupPrefab, battleOracleAssistNode.transform, false);
+            _oracleAssistButton = oracleAssistButtonGroup.GetComponent<UI.Scripts.Parts.Battle.OracleAssistButtonGroupView>();
             _oaButtonGroupViewModel = new UI.Scripts.PageViewModels.Battle.OracleAssistButtonGroupViewModel(
                 _playerPartyController.OracleAssistSlot.ActivateOracleAssistAsObservable()
             );
