@@ -181,10 +181,10 @@ namespace Program.Scripts.Commands
             }
         }
 
-        static void ShowObjectNode(GameObject go, int stage)
+        static void ShowObjectNode(GameObject go, int depth)
         {
             // Depth 1 gives 2 spaces and depth 3 gives 6.
-            string prefix = new String(' ', stage * 2); // print indent
+            string prefix = new String(' ', depth * 2); // print indent
             // activeSelf is used, so a child that is active but sits under an inactive parent is
             // printed without the INACTIVE mark.
             var message = $"{prefix}{go.name} #{go.GetInstanceID()} {(go.activeSelf ? string.Empty : "<INACTIVE> ")}[lyr={go.layer}, tag={go.tag}]";
@@ -193,7 +193,7 @@ namespace Program.Scripts.Commands
             Transform t = go.transform;
             foreach (Transform child in t)
             {
-                ShowObjectNode(child.gameObject, stage + 1);
+                ShowObjectNode(child.gameObject, depth + 1);
             }
         }
     }
