@@ -15,9 +15,9 @@ namespace Program.Scripts.Infrastructures.Factories.LoginBonus
         {
             var loginBonus = dto.loginBonus;
             var acquiredIndex = (int) dto.thisHavingLoginBonusReward.dayCount;
-            var currentBgmCueSheet = loginBonus.naviCharacterVoiceResourceID;
+            var voice = loginBonus.naviCharacterVoiceResourceID;
             // On the last day the voice cue is always "final", ignoring the set ID.
-            var currentBgmCueName = dto.isMaxDay ? "final" : loginBonus.naviCharacterVoiceSetID;
+            var voiceSetID = dto.isMaxDay ? "final" : loginBonus.naviCharacterVoiceSetID;
 
             var domain = new Domains.LoginBonus.LoginBonus(
                 loginBonus.bgResourceID,
@@ -30,8 +30,8 @@ namespace Program.Scripts.Infrastructures.Factories.LoginBonus
                 (acquiredIndex - LIST_NUM),
                 loginBonus.isLoop,
 			new Dictionary<UI.Scripts.UIEnum.LoginBonusSEKind,UnityEngine.AudioClip>(),
-                currentBgmCueSheet,
-                currentBgmCueName,
+                voice,
+                voiceSetID,
                 dto.existsNextLoginBonus
             );
             return domain;
