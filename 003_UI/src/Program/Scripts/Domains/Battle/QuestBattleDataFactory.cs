@@ -22,18 +22,18 @@ namespace Program.Scripts.Domains.Battle
         {
             // The server progress id is cast to int.
             var progressId = new ProgressID((int) protobuf.progressId);
-            var protoConvert = protobuf.party;
+            var playerParty = protobuf.party;
             var battleSeed = protobuf.battleSeed;
             // Sets the global battle random seed as a side effect, so this must run before
             // anything that draws from it.
             BattleStage.Scripts.Domain.Random.SetMainSeed(battleSeed);
             var continueCount = protobuf.continueCount;
 
-            var convert = protobuf.battle;
+            var battle = protobuf.battle;
             
             // WaveBuilder takes the player party and the wave list, then supplies both the waves
             // and the resource list.
-            var waveBuilder = new WaveBuilder(protoConvert, convert.waves);
+            var waveBuilder = new WaveBuilder(playerParty, battle.waves);
             var waves = waveBuilder.Build();
             var resourceIdList = waveBuilder.GetResourceIdList();
 
