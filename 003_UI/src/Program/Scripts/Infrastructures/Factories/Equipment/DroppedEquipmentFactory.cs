@@ -10,8 +10,8 @@ namespace Program.Scripts.Infrastructures.Factories.Equipment
     {
         public static DroppedEquipment Make(EquipmentDrop havingEquipment)
         {
-            var character = EquipmentFactory.Make(havingEquipment.equipment);
-            return new DroppedEquipment(character, havingEquipment.count, havingEquipment.rarity);
+            var equipment = EquipmentFactory.Make(havingEquipment.equipment);
+            return new DroppedEquipment(equipment, havingEquipment.count, havingEquipment.rarity);
         }
     }
 }
