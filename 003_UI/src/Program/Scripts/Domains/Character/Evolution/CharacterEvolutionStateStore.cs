@@ -187,8 +187,8 @@ namespace Program.Scripts.Domains.Character.Evolution
         {
             CommonPopupTransition popupTransition = PopupController.Instance.GetCommonPopupTransition(POPUP_RELEASE_CHARECTER_EPISODE);
             // Button2's own sound is cleared because a different sound is played for it below.
-            var sound = popupTransition.Config.Button2.ButtonPrefab.GetComponent<ButtonController>();
-            sound.ClearSound();
+            var buttonController = popupTransition.Config.Button2.ButtonPrefab.GetComponent<ButtonController>();
+            buttonController.ClearSound();
 
             PopupController.Instance.ObservableCommonPopupSelectButton(POPUP_RELEASE_CHARECTER_EPISODE)
                 .Subscribe(selectType =>
