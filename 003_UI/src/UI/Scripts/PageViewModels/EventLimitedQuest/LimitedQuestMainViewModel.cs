@@ -135,9 +135,7 @@ namespace UI.Scripts.PageViewModels.EventLimitedQuest
         {
             var storyName = story.Title;
             var thumbnailId = eventInfo.EventQuestChapter.CardResourceId;
-            // The lock flag is passed the unlocked value unchanged, so LockableStoryCardViewModel
-            // gets true for unlocked cards.
-            var showsLock = unlocked;
+            var isUnlocked = unlocked;
             IButtonViewModel clickHandler;
             if (unlocked)
             {
@@ -149,7 +147,7 @@ namespace UI.Scripts.PageViewModels.EventLimitedQuest
                 clickHandler = new ButtonViewModel(Observable.Empty<Unit>(), false, true);
             }
 
-            return new LockableStoryCardViewModel(storyName, thumbnailId, showsLock, clickHandler);
+            return new LockableStoryCardViewModel(storyName, thumbnailId, isUnlocked, clickHandler);
         }
     }
 }
