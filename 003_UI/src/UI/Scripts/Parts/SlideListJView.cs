@@ -83,10 +83,10 @@ namespace UI.Scripts.Parts
 
         public void Bind(ISlideListGuildInfoOfficeViewModel viewModel)
         {
-            foreach (var session in viewModel.GuildInfoOfficeCardViewModelList)
+            foreach (var guildInfoOfficeCardViewModel in viewModel.GuildInfoOfficeCardViewModelList)
             {
                 var guildInfoOfficeCardView = Instantiate(_guildInformationOfficeCardView, _viewNode.transform);
-                guildInfoOfficeCardView.Bind(session);
+                guildInfoOfficeCardView.Bind(guildInfoOfficeCardViewModel);
             }
         }
 
