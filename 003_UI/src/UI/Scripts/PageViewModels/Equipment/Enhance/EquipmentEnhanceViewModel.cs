@@ -258,16 +258,16 @@ namespace UI.Scripts.PageViewModels.Equipment.Enhance
             }
             else
             {
-                var random = false;
+                var added = false;
                 // Once the predicted level has reached the maximum, a new material is not added.
                 if (!_onMaxLevel.Value)
                 {
                     _selectedEquipmentList.Add(material);
-                    random = true;
+                    added = true;
                 }
-                // random is only set on a branch where _onMaxLevel is false, so this popup
+                // added is only set on a branch where _onMaxLevel is false, so this popup
                 // condition cannot be true as written.
-                if(_onMaxLevel.Value &&random)PopupController.Instance
+                if(_onMaxLevel.Value &&added)PopupController.Instance
                     .ObservableCommonPopupSelectButton(POPUP_ID_IF_SELECTED_ITEM_MAX_LEVEL)
                     .Subscribe(selectType =>
                     {
