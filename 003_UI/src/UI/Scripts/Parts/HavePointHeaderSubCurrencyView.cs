@@ -12,18 +12,18 @@ namespace UI.Scripts.Parts
 		#pragma warning restore 0649
 
 		/// <summary>
-		/// Despite the field and method names, this displays the sub currency.
+		/// Despite the field name, this displays the sub currency.
 		/// </summary>
-		public void Bind(IHavePointHeaderSubCurrencyViewModel havePointHeaderSubCurrencyView)
+		public void Bind(IHavePointHeaderSubCurrencyViewModel viewModel)
 		{
-			SetMainCurrencyTextView(havePointHeaderSubCurrencyView);
+			SetSubCurrencyTextView(viewModel);
 		}
 
-		private void SetMainCurrencyTextView(IHavePointHeaderSubCurrencyViewModel havePointHeaderSubCurrencyView)
+		private void SetSubCurrencyTextView(IHavePointHeaderSubCurrencyViewModel viewModel)
 		{
-			havePointHeaderSubCurrencyView.ChangeSubCurrencyAsObservable.Subscribe(mainCurrency =>
+			viewModel.ChangeSubCurrencyAsObservable.Subscribe(subCurrency =>
 			{
-				_mainCurrencyTextView.text = mainCurrency.ToString();
+				_mainCurrencyTextView.text = subCurrency.ToString();
 			}).AddTo(this);
 		}
 	}
