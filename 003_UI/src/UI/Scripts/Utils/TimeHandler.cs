@@ -29,16 +29,16 @@ namespace UI.Scripts.Utils
 				.Select(_ =>
 				{
 					// 経過時間
-					var margin = DateTime.Now.Subtract(startTime);
+					var elapsed = DateTime.Now.Subtract(startTime);
 					// 遅延を考慮した経過時間を周期で割り、現在の経過時間が何度めの経過時間かを取得
 					return Convert.ToInt32(
 					(
-						margin.Subtract(firstDelay).Ticks / periodTime.Ticks)
+						elapsed.Subtract(firstDelay).Ticks / periodTime.Ticks)
 						) + firstCount;
 				})
-				.Where(dueTime =>
+				.Where(cycle =>
 				{
-					if (dueTime == count)
+					if (cycle == count)
 					{
 						return false;
 					}
@@ -52,7 +52,7 @@ namespace UI.Scripts.Utils
 						firstCount = 1;
 					}
 
-					count = dueTime;
+					count = cycle;
 
 					return true;
 				});
