@@ -179,9 +179,9 @@ namespace UI.Scripts.SubPage.Battle
             // A new node is instantiated on every call, so repeated Initialize runs stack up face
             // images.
             var myPageCharacterNodeView = Instantiate(_characterStandingPictureImage, _characterImagePartsNode.transform, false);
-            var depth = 8;
+            var faceID = 8;
             var currentSelectedCharacter = new MyPageCharacterModel(resourceId, null);
-            myPageCharacterNodeView.InitCharacterImage(currentSelectedCharacter, depth);
+            myPageCharacterNodeView.InitCharacterImage(currentSelectedCharacter, faceID);
         }
 
         private void SubscribePopup(IContinueConfirmViewModel viewModel)
