@@ -133,10 +133,10 @@ namespace UI.Scripts.SubPage.Contact
             var dateFormat = "{0}/{1}/{2}";
             // Only the current year is used, so 2/29 passes in a leap year and is reset to the 1st
             // otherwise.
-            var testDay = DateTime.Now.Year;
+            var currentYear = DateTime.Now.Year;
             // Example: month 4 and day 31 build "2024/4/31", which fails to parse because April
             // has 30 days.
-            var dateString = string.Format(dateFormat, testDay, month ,day);
+            var dateString = string.Format(dateFormat, currentYear, month ,day);
 
             DateTime result;
             // Parsing follows the current culture; the year/month/day order is what makes the

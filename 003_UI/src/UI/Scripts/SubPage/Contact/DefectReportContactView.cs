@@ -104,10 +104,10 @@ namespace UI.Scripts.SubPage.Contact
             // 今は証明である必要がないため
             var dateFormat = "{0}/{1}/{2}";
             // Only the current year is used, so 2/29 is accepted only in a leap year.
-            var testDay = DateTime.Now.Year;
+            var currentYear = DateTime.Now.Year;
             // Example: month 2 and day 30 give a string that fails to parse, so the day picker is
             // scrolled back to its first item, day 1.
-            var dateString = string.Format(dateFormat, testDay, month ,day);
+            var dateString = string.Format(dateFormat, currentYear, month ,day);
 
             DateTime result;
             if (DateTime.TryParse(dateString, out result) == false)
