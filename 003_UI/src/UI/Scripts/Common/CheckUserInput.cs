@@ -251,19 +251,19 @@ namespace UI.Scripts.Common
 
         public string LimitLineCount(string userInput, int maxLineCount)
         {
-            var linesCount = userInput;
+            var limitedInput = userInput;
 
             // Normalises CRLF first, so each line break is a single '\n'.
-            linesCount = linesCount.Replace(NEWLINE_WINDOWS, NEW_LINE.ToString());
+            limitedInput = limitedInput.Replace(NEWLINE_WINDOWS, NEW_LINE.ToString());
 
             // Removes breaks from the end, joining the last lines. For example, "a\nb\nc" with 2
             // gives "a\nbc". A maxLineCount below 1 throws once no '\n' is left.
-            while (linesCount.Split(NEW_LINE).Length > maxLineCount)
+            while (limitedInput.Split(NEW_LINE).Length > maxLineCount)
             {
-                linesCount = linesCount.Remove(linesCount.LastIndexOf(NEW_LINE), 1);
+                limitedInput = limitedInput.Remove(limitedInput.LastIndexOf(NEW_LINE), 1);
             }
 
-            return linesCount;
+            return limitedInput;
         }
 
         public int CountNewLineIn(string text)
