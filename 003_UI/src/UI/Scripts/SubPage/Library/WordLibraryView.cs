@@ -229,8 +229,8 @@ namespace UI.Scripts.SubPage.Library
                 var npcVoicePlayButtonView = _voiceButtonList[pair.i].Instance.GetComponent<NPCVoicePlayButtonView>();
                 npcVoicePlayButtonView.Bind(pair.model);
 
-                var buttonIsTrue = pair.model.HasVoice();
-                _voiceButtonList[pair.i].gameObject.SetActive(buttonIsTrue);
+                var hasVoice = pair.model.HasVoice();
+                _voiceButtonList[pair.i].gameObject.SetActive(hasVoice);
                 // Hiding or showing buttons changes the horizontal layout, so a rebuild is
                 // requested for every button.
                 LayoutRebuilder.MarkLayoutForRebuild(_voiceButtonLayoutGroup.GetComponent<RectTransform>());

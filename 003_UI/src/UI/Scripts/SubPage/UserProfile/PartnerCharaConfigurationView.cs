@@ -330,8 +330,8 @@ namespace UI.Scripts.SubPage.UserProfile
                     // transition; the selected button is not checked.
                     PopupController.Instance.ObservableCommonPopupSelectButton(RELEASE_SUCCESS_POPUP_ID)
                         .Subscribe(selectType => {
-                            var scene = PopupController.Instance.GetTransition<UserProfileTransition>();
-                            PopupController.Instance.CloseSelectStartAsCoroutine(scene, false);
+                            var userProfileTransition = PopupController.Instance.GetTransition<UserProfileTransition>();
+                            PopupController.Instance.CloseSelectStartAsCoroutine(userProfileTransition, false);
                         })
                         .AddTo(this);
                 })
@@ -342,8 +342,8 @@ namespace UI.Scripts.SubPage.UserProfile
                 .Subscribe(_ => {
                     PopupController.Instance.ObservableCommonPopupSelectButton(SET_SUCCESS_POPUP_ID)
                         .Subscribe(selectType => {
-                            var scene = PopupController.Instance.GetTransition<UserProfileTransition>();
-                            PopupController.Instance.CloseSelectStartAsCoroutine(scene, false);
+                            var userProfileTransition = PopupController.Instance.GetTransition<UserProfileTransition>();
+                            PopupController.Instance.CloseSelectStartAsCoroutine(userProfileTransition, false);
                         })
                         .AddTo(this);
                 })

@@ -89,8 +89,8 @@ namespace UI.Scripts.SubPage.View
             for (var i = startCount; i < endCount; i++)
             {
                 var titleViewModel = _viewModel.Value.TitleViewModelList[i];
-                var picker = Instantiate(_titleListGameObject, _noticeViewNode.transform);
-                var titleList = picker.transform.Find(INFORMATION_TITLENAME);
+                var titleListObject = Instantiate(_titleListGameObject, _noticeViewNode.transform);
+                var titleList = titleListObject.transform.Find(INFORMATION_TITLENAME);
                 var titleView = titleList.GetComponent<InformationTitleView>();
                 titleView.Bind(titleViewModel, true);
                 // A touch opens the detail page and then clears the new mark on both the row's
