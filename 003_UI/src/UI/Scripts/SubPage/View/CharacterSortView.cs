@@ -43,13 +43,13 @@ namespace UI.Scripts.SubPage.View {
                 // Toggle order must match CharacterSortType values, because a toggle's position is
                 // cast straight to the sort type; the same order is repeated in InitView and
                 // ResetView.
-                Toggle[] originalEnumArray = { _defaultToggle , _characterGradeToggle , _characterNameToggle, _characterLevelToggle , _characterHpToggle,
+                Toggle[] toggles = { _defaultToggle , _characterGradeToggle , _characterNameToggle, _characterLevelToggle , _characterHpToggle,
                  _characterAttackToggle , _characterDefenseToggle ,_characterAgilityToggle};
-                foreach (var x in originalEnumArray.Select((value, i) => new { i, value })) {
+                foreach (var x in toggles.Select((value, i) => new { i, value })) {
 
                     // Every toggle that is on gets written, so if several are on at once, the one
                     // later in the array wins.
-                    if (originalEnumArray[x.i].isOn) {
+                    if (toggles[x.i].isOn) {
                         characterSortViewModel.SortType = (CharacterSortType)x.i;
                     }
                 }
@@ -69,23 +69,23 @@ namespace UI.Scripts.SubPage.View {
         /// Viewの初期化
         /// </summary>
         private void InitView(ICharacterSortViewModel characterSortViewModel) {
-            Toggle[] originalEnumArray = { _defaultToggle , _characterGradeToggle , _characterNameToggle, _characterLevelToggle , _characterHpToggle, 
+            Toggle[] toggles = { _defaultToggle , _characterGradeToggle , _characterNameToggle, _characterLevelToggle , _characterHpToggle, 
                 _characterAttackToggle , _characterDefenseToggle ,_characterAgilityToggle};
 
             // SortType is used as an array index, so any value outside 0–7 throws.
-            originalEnumArray[(int)characterSortViewModel.SortType].isOn = true;
+            toggles[(int)characterSortViewModel.SortType].isOn = true;
         }
 
         /// <summary>
         /// Viewを初期化
         /// </summary>
         private void ResetView(ICharacterSortViewModel characterSortViewModel) {
-            Toggle[] originalEnumArray = { _defaultToggle , _characterGradeToggle , _characterNameToggle, _characterLevelToggle , _characterHpToggle, 
+            Toggle[] toggles = { _defaultToggle , _characterGradeToggle , _characterNameToggle, _characterLevelToggle , _characterHpToggle, 
                 _characterAttackToggle , _characterDefenseToggle ,_characterAgilityToggle};
 
             // Index 0 is the default toggle; this sets the view only, and SortType follows only if
             // the toggle change reaches OnChange.
-            originalEnumArray[0].isOn = true;
+            toggles[0].isOn = true;
         }
         #endregion
 
