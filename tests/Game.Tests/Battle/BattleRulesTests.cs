@@ -23,10 +23,12 @@ namespace Game.Tests.Battle
     {
         private const string ONE_OPPONENT = "{\"source\": {\"type\": \"TargetSource_Unit\", \"arguments\": {\"opponent\": true, \"fellow\": false, \"self\": false}}, \"filters\": [{\"type\": \"TargetFilter_DeploySlot\", \"arguments\": {\"deployed\": true}}, {\"type\": \"TargetFilter_Existence\", \"arguments\": {\"exist\": true}}, {\"type\": \"TargetFilter_HateWeightedRandom\", \"arguments\": {\"count\": 1}}]}";
 
-        // A skill on one opponent with one effect set of the given category, parts and persistent state.
-        private static string Skill(string name, int recastTurn, string category, string parts, string persistentState = "null") =>
+        private const string ON_USE = "{\"type\": \"Factory_OnUseHandler\", \"arguments\": null}";
+
+        // A skill on one opponent with one effect set of the given category, parts, persistent state, trigger and tags.
+        private static string Skill(string name, int recastTurn, string category, string parts, string persistentState = "null", string trigger = ON_USE, string tags = "") =>
             "{\"type\": \"active\", \"name\": \"" + name + "\", \"element\": 6, \"recastTurn\": " + recastTurn + ", \"targetSelector\": " + ONE_OPPONENT +
-            ", \"effectSet\": [{\"id\": 1, \"category\": \"" + category + "\", \"behaviours\": [{\"trigger\": {\"type\": \"Factory_OnUseHandler\", \"arguments\": null}, \"filters\": [], \"parts\": [" + parts +
+            ", \"effectSet\": [{\"id\": 1, \"category\": \"" + category + "\", \"categoryTags\": \"" + tags + "\", \"behaviours\": [{\"trigger\": " + trigger + ", \"filters\": [], \"parts\": [" + parts +
             "]}], \"persistentState\": " + persistentState + ", \"accuracy\": 1.0}], \"evaluators\": [{\"testers\": [], \"priority\": \"Normal\", \"weight\": 1.0}]}";
 
         private static string Attack(string name, float quantity, int recastTurn = 0) =>
@@ -188,6 +190,28 @@ namespace Game.Tests.Battle
             Assert.Same(hero, PlayTurn());
             Assert.Equal(500f, hero.Status.Attack.Value);
             Assert.Empty(hero.Status.PersistentStateCollection.GetEffectList());
+        }
+
+        [Fact]
+        public void AStateTriggeredByItsHolderGivingAnEffectSetFiresOnTheHoldersOwnSkill()
+        {
+            // The foe marks the hero: while the mark lasts, each Claw the hero gives raises its hate by 100 * 0.5.
+            const string onClaw = "{\"type\": \"Factory_OnTargetGiveEffectSetHandler\", \"arguments\": {\"categories\": \"Claw\"}}";
+            const string twoTurns = "{\"statusInfo\": {\"name\": \"Marked\", \"sortGroup\": \"Debuff\"}, \"expirators\": [{\"type\": \"StateExpirator_AtTurnCount\", \"arguments\": {\"turns\": 2}}]}";
+            var claw = Skill("Claw", 0, "Damage", "{\"type\": \"Behaviour_AttackDamage\", \"arguments\": {\"quantity\": 0.01, \"hitCount\": 1, \"element\": 0}}", tags: "Claw");
+            StartBattle(Character("hero", 3000, 500, 250, 150, claw),
+                Character("foe", 99999, 100, 250, 10, Skill("Mark", 0, "Debuff", "{\"type\": \"Behaviour_Hate\", \"arguments\": {\"quantity\": 0.5}}", twoTurns, onClaw)));
+            var hero = ModelRoot.Instance.PlayerParty.Leader;
+            var foe = ModelRoot.Instance.EnemyParty.Leader;
+
+            for (var i = 0; PlayTurn() != foe; i++)
+            {
+                Assert.True(i < 30);
+            }
+            Assert.Equal(100f, hero.Status.Hate.Value);
+
+            Assert.Same(hero, PlayTurn());
+            Assert.Equal(150f, hero.Status.Hate.Value);
         }
 
         [Fact]

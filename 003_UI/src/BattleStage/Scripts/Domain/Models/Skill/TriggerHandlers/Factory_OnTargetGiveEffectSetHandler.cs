@@ -39,17 +39,11 @@ namespace BattleStage.Scripts.Domain.Models.Skill.TriggerHandlers
 
         public HandlerBase NewHandler(SkillBehaviourProcessor processor)
         {
-            // The user is resolved once when the handler is built: the state's origin unit if
-            // there is a state, otherwise the operator of the current turn's skill.
-            var operatorUser = processor.State != null
-                ? processor.State.OriginUnit
-                : TurnSituation.Current.CurrentSkillSitutation.Operator;
-
-            // This test ignores the event and compares two values fixed at creation, so its result
-            // is the same for every event.
+            // The giver is read from each event: the owner of the skill whose effect set begins.
             Func<Event_ProcessEffectSetBegin, bool> targetUnitMatch = eventProcessEffectSetBegin =>
             {
-                return processor.Target.UnitID == operatorUser.UnitID;
+                var giver = ((SkillProcessData) eventProcessEffectSetBegin.SkillProcessData).OwnerUnit;
+                return processor.Target.UnitID == giver.UnitID;
             };
 
             Func<Event_ProcessEffectSetBegin, bool> categoryMatch = eventProcessEffectSetBegin =>
