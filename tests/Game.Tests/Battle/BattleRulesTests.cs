@@ -5,8 +5,11 @@ using BattleStage.Scripts.Controller;
 using BattleStage.Scripts.Domain.Models;
 using BattleStage.Scripts.Domain.Models.Core;
 using BattleStage.Scripts.Domain.Models.Events;
+using BattleStage.Scripts.Domain.Models.Skill;
+using BattleStage.Scripts.Domain.Models.Skill.Behaviours;
 using BattleStage.Scripts.Domain.Models.Timeline;
 using Program.Scripts.Domains.Battle;
+using SimpleJSON;
 using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -190,6 +193,20 @@ namespace Game.Tests.Battle
             Assert.Same(hero, PlayTurn());
             Assert.Equal(500f, hero.Status.Attack.Value);
             Assert.Empty(hero.Status.PersistentStateCollection.GetEffectList());
+        }
+
+        [Fact]
+        public void AHateRaiseWithoutALastingStateAddsTheFormulasShareOnly()
+        {
+            // The foe's hate of 100 raised by a quantity of 0.5: 100 * 0.5 = 50 more.
+            StartBattle(Character("hero", 3000, 500, 250, 150, Attack("Strike", 0.01f)), Character("foe", 99999, 100, 250, 10, Attack("Claw", 0.01f)));
+            var foe = ModelRoot.Instance.EnemyParty.Leader;
+            var hate = new Behaviour_Hate();
+            hate.Initialize(JSON.Parse("{\"arguments\": {\"quantity\": 0.5}}"));
+
+            hate.OnTriggered(new SkillBehaviour(new[] { hate }, null), null, foe);
+
+            Assert.Equal(150f, foe.Status.Hate.Value);
         }
 
         [Fact]

@@ -55,10 +55,8 @@ namespace BattleStage.Scripts.Domain.Models.Skill.Behaviours
 			CharacterUnit target,
 			IPersistentState state = null)
 		{
-			// The temporal branch adds both the raw quantity and the formula result, whereas the
-			// persistent branch adds only the formula result.
+			// Both branches add the formula result only.
 			if (state == null || state is TemporalState) {
-				target.Status.Hate.AddTemporalVariation (behaviour, _quantity);
 				var variation = BattleFormulas.Instance.NewHateValue (target, _quantity);
 				target.Status.Hate.AddTemporalVariation (behaviour, variation);
 			} else {
