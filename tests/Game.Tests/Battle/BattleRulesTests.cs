@@ -1,7 +1,9 @@
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using App.Models;
 using BattleStage.Scripts.Controller;
+using BattleStage.Scripts.Debug.Skill.Edit;
 using BattleStage.Scripts.Domain.Models;
 using BattleStage.Scripts.Domain.Models.Core;
 using BattleStage.Scripts.Domain.Models.Events;
@@ -9,6 +11,7 @@ using BattleStage.Scripts.Domain.Models.Skill;
 using BattleStage.Scripts.Domain.Models.Skill.Behaviours;
 using BattleStage.Scripts.Domain.Models.Timeline;
 using Program.Scripts.Domains.Battle;
+using Script.Debug.Skills.Prototypes;
 using SimpleJSON;
 using UnityEngine;
 using Xunit;
@@ -229,6 +232,22 @@ namespace Game.Tests.Battle
 
             Assert.Same(hero, PlayTurn());
             Assert.Equal(150f, hero.Status.Hate.Value);
+        }
+
+        [Fact]
+        public void TwoTargetFiltersOfOneTypeEachExportTheirOwnSettings()
+        {
+            var selector = new GameObject("Selector").AddComponent<PrototypeTargetSelector>();
+            var first = new TF_HateWeightedRandom();
+            typeof(TF_HateWeightedRandom).GetField("_count", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(first, 3);
+            selector._filters = new PrototypeTargetFilter[] { first, new TF_HateWeightedRandom() };
+            var node = new CustomizerNode_TargetSelector();
+            node.UpdateChildren(selector);
+
+            var filters = JSON.Parse(selector.ToJson(false, node))["filters"];
+
+            Assert.Equal(new[] { 3, 1 }, new[] { filters[0]["arguments"]["count"].AsInt, filters[1]["arguments"]["count"].AsInt });
+            Object.DestroyImmediate(selector.gameObject);
         }
 
         [Fact]

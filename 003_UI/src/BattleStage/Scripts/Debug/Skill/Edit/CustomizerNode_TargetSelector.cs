@@ -62,7 +62,8 @@ namespace BattleStage.Scripts.Debug.Skill.Edit
 			UpdateTargetSource(selector);
 
 			//リストアイテム
-			selector._filters.Foreach(UpdateTargetFilter);
+			var keysCount = new Dictionary<string, int>();
+			selector._filters.Foreach(filter => UpdateTargetFilter(filter, keysCount));
 		}
 
 		/// <summary>
@@ -79,21 +80,25 @@ namespace BattleStage.Scripts.Debug.Skill.Edit
 		/// <summary>
 		/// ターゲットフィルターに、コスチマイズ可能ノードを設置
 		/// </summary>
-		private void UpdateTargetFilter(PrototypeTargetFilter filter)
+		private void UpdateTargetFilter(PrototypeTargetFilter filter, Dictionary<string, int> keysCountMap)
 		{
 			if (filter == null) return;
-			string key = GenerateKeyFor(filter);
+			string key = GenerateKeyFor(filter, keysCountMap);
 			SetWithoutOverride(key, filter);
 		}
 
 		/// <summary>
 		/// ターゲットフィルターに対応したキーを生成
 		/// </summary>
-		private string GenerateKeyFor(PrototypeTargetFilter filter)
+		private string GenerateKeyFor(PrototypeTargetFilter filter, Dictionary<string, int> keysCountMap)
 		{
-			// Keys use only the filter's type name, so two filters of the same type share one key
-			// and one customization entry.
-			return String.Format(KEY_FILTERS_FORMAT, filter.GetType().Name);
+			// Keys use the filter's type name; a second filter of the same type gets key+"1", a
+			// third key+"2", so each keeps its own customization entry.
+			string keyBase = String.Format(KEY_FILTERS_FORMAT, filter.GetType().Name);
+			int keyCount = 0;
+			keysCountMap.TryGetValue(keyBase, out keyCount);
+			keysCountMap[keyBase] = keyCount + 1;
+			return (keyCount == 0) ? keyBase : keyBase + keyCount;
 		}
 
 		/// <summary>
@@ -110,8 +115,9 @@ namespace BattleStage.Scripts.Debug.Skill.Edit
 		public IEnumerable<PrototypeTargetFilter> ApplyCustomize(PrototypeTargetFilter[] filters)
 		{
 			// Deferred LINQ: each filter is looked up when enumerated, not when this method
-			// returns.
-			return filters.Select(x => ApplyCustomize(GenerateKeyFor(x), x));
+			// returns; the keys count up again if the result is enumerated twice.
+			var keysCount = new Dictionary<string, int>();
+			return filters.Select(x => ApplyCustomize(GenerateKeyFor(x, keysCount), x));
 		}
 	}
 }
