@@ -1,9 +1,11 @@
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using App.Models;
 using BattleStage.Scripts.Controller;
 using BattleStage.Scripts.Debug.Skill.Edit;
+using BattleStage.Scripts.Debug.Skill.EffectSet;
 using BattleStage.Scripts.Domain.Models;
 using BattleStage.Scripts.Domain.Models.Core;
 using BattleStage.Scripts.Domain.Models.Events;
@@ -232,6 +234,26 @@ namespace Game.Tests.Battle
 
             Assert.Same(hero, PlayTurn());
             Assert.Equal(150f, hero.Status.Hate.Value);
+        }
+
+        [Fact]
+        public void AnEffectSetPrefabAndItsCopyExportIdsOfTheirOwn()
+        {
+            var tags = typeof(PrototypeEffectSet).GetField("_categoryTags", BindingFlags.Instance | BindingFlags.NonPublic);
+            int Id(PrototypeEffectSet set)
+            {
+                tags.SetValue(set, new List<string>());
+                return JSON.Parse(set.ToJson(false))["id"].AsInt;
+            }
+            var burn = new GameObject("Burn").AddComponent<PrototypeEffectSet>();
+            var id = Id(burn);
+            var copy = Object.Instantiate(burn.gameObject).GetComponent<PrototypeEffectSet>();
+
+            Assert.NotEqual(0, id);
+            Assert.NotEqual(id, Id(copy));
+            Assert.Equal(id, Id(burn));
+            Object.DestroyImmediate(burn.gameObject);
+            Object.DestroyImmediate(copy.gameObject);
         }
 
         [Fact]

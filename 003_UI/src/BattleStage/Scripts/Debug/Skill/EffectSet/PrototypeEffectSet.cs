@@ -154,11 +154,11 @@ namespace BattleStage.Scripts.Debug.Skill.EffectSet
 
         public EffectSetID GetID()
         {
-            return new EffectSetID(this._effectSetID);
+            return new EffectSetID(this.GetPersistentId());
         }
 
         /// <summary>
-        /// The returned id is not used; the call only reads the current value.
+        /// The returned id is not used; the call issues the copy's new persistent id at once.
         /// </summary>
         protected override void OnPrefabDuplicated()
         {
