@@ -1,5 +1,6 @@
 using Program.Scripts.Components.Chat;
 using Program.Scripts.Components.GameUser;
+using Program.Scripts.Domains.Chat;
 using UI.Scripts.UIEnum;
 using Program.Scripts.Domains.MyData;
 using Xunit;
@@ -40,6 +41,33 @@ namespace Game.Tests.Jobs
                 Assert.Equal("See you in the arena", message.ChatText);
                 Assert.Equal(ChatUserType.PLAYER, message.ChatUserType);
                 Assert.Equal(friend.Id, message.OpponentGameUserID);
+            }
+            finally
+            {
+                MyData.GameUser = before;
+            }
+        }
+
+        [Fact]
+        public void AMessageFromAFriendNamesTheFriendInTheIndex()
+        {
+            var before = MyData.GameUser;
+            MyData.GameUser = ServerSession.Await(GameUserComponent.Instance.FindMyself());
+            try
+            {
+                var fromFriend = new App.Models.ChatIndexMessage
+                {
+                    chat_personal_message = new App.Models.ChatPersonalMessage
+                    {
+                        sender_game_user_id = 777, sender_name = "Pen Pal",
+                        another_game_user_id = _session.User.Id, another_name = _session.User.Name, message = "Hello"
+                    }
+                };
+
+                var message = new ChatIndexMessageFactory().Make(fromFriend);
+
+                Assert.Equal(777, message.GameUserId);
+                Assert.Equal("Pen Pal", message.Name);
             }
             finally
             {
