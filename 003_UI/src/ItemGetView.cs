@@ -72,12 +72,10 @@ public class ItemGetView : MonoBehaviour
     /// <param name="viewModel"></param>
     public void SetItemData(ICompleteRewardPopupViewModel viewModel)
     {
-        // The Character case also passes EquipThumbnailViewModel, so it binds to the equipment
-        // base.
         switch (viewModel.GoodsType)
         {
             case GoodsType.Character:
-                SetItemData(viewModel.EquipThumbnailViewModel);
+                SetItemData(viewModel.CharaThumbanilViewModel);
                 break;
             case GoodsType.Equipment:
                 SetItemData(viewModel.EquipThumbnailViewModel);

@@ -3,10 +3,14 @@ using System.Linq;
 using Program.Scripts.Components.Battle;
 using Program.Scripts.Components.Quest;
 using Program.Scripts.Domains.Battle;
+using Program.Scripts.Domains.Character;
 using Program.Scripts.Domains.Party;
 using Program.Scripts.Domains.Quest;
 using Program.Scripts.Domains.World.Chapter;
+using Start;
 using UI.Scripts.PageTransitions.Battle;
+using UI.Scripts.PageViewModels.Battle;
+using UnityEngine;
 using Xunit;
 using DropItem = BattleStage.Scripts.Domain.Item.DropItem;
 
@@ -38,6 +42,23 @@ namespace Game.Tests.Jobs
             Assert.True(result.After.Exp > result.Before.Exp || result.After.Rank > result.Before.Rank);
             var again = ServerSession.Await(QuestComponent.Instance.GetChapter(listable.ID));
             Assert.True(again.EasyCollection.QuestList.Single(q => q.Id.Value == quest.Id.Value).IsCleared());
+        }
+
+        [Fact]
+        public void ACharacterRewardOfTheResultShowsInTheCharacterThumbnail()
+        {
+            var view = (ItemGetView)SceneKit.Add(SceneKit.Root("ItemGetView"), "ItemGetView");
+            var character = (GameObject)Scripts.Get(view, "_characterGameObject");
+            var equipment = (GameObject)Scripts.Get(view, "_equipmentGameObject");
+            SceneKit.Add(character, "UI.Scripts.Parts.CommonUnitThumbnail");
+            SceneKit.Add(equipment, "UI.Scripts.Parts.CommonEquipmentThumbnail");
+            SceneKit.Add((GameObject)Scripts.Get(view, "_itemGameObject"), "UI.Scripts.Parts.CommonItemThumbnail");
+
+            view.SetItemData(new CompleteRewardPopupViewModel("Chapter 1", 1, "Erwin",
+                new CompleteRewardCharacterThmbanilViewModel("unit_1", 3, CharacterType.Attacker), 1, "Easy"));
+
+            Assert.True(character.activeSelf);
+            Assert.False(equipment.activeSelf);
         }
 
         [Fact]
