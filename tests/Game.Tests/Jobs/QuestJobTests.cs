@@ -8,8 +8,12 @@ using Program.Scripts.Domains.Party;
 using Program.Scripts.Domains.Quest;
 using Program.Scripts.Domains.World.Chapter;
 using Start;
+using UI.Scripts.PageTransitions;
 using UI.Scripts.PageTransitions.Battle;
 using UI.Scripts.PageViewModels.Battle;
+using UI.Scripts.PageViewModels.Quest;
+using UI.Scripts.Route;
+using UniRx;
 using UnityEngine;
 using Xunit;
 using DropItem = BattleStage.Scripts.Domain.Item.DropItem;
@@ -59,6 +63,28 @@ namespace Game.Tests.Jobs
 
             Assert.True(character.activeSelf);
             Assert.False(equipment.activeSelf);
+        }
+
+        [Fact]
+        public void AChapterThatFailsToLoadEndsTheLoading()
+        {
+            var popups = new GameObject("Popups").AddComponent<PopupController>();
+            try
+            {
+                // A card of a chapter the server doesn't have: its fetch answers an error.
+                var gone = new ListableChapter(new MasterData(new global::Program.Scripts.Domains.World.Chapter.ID(99), "Gone", 99, "Gone"),
+                    new AchievementRate(0, 0, 0), false, null, false, new List<ClearStatus>());
+                var card = ServerSession.Await(new QuestMainViewModel(new List<ListableChapter> { gone }).ChapterCardViewModelList.First()).Single();
+
+                card.OnClickCard();
+
+                Assert.True(EngineLoop.RunUntil(() => !LoadingShortTransition.IsLoading(), 300), "the loading stayed");
+            }
+            finally
+            {
+                LoadingShortTransition.EndLoading(null);
+                Object.Destroy(popups.gameObject);
+            }
         }
 
         [Fact]

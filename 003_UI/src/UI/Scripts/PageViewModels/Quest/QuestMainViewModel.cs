@@ -93,8 +93,8 @@ namespace UI.Scripts.PageViewModels.Quest
 
             _selectChapterSubject.Subscribe(x =>
             {
-                // The loading object is ended in TransitionQuestList's completion handler. On
-                // error that handler does not run.
+                // The loading object is ended in TransitionQuestList's completion or error
+                // handler.
                 _loadingObject = LoadingShortTransition.StartLoading(true);
                 TransitionQuestList(x);
                 // Assigned after TransitionQuestList starts. The chapter load is asynchronous, so
@@ -148,6 +148,7 @@ namespace UI.Scripts.PageViewModels.Quest
                     _selectChapter.Value = new MainQuestSelectionGroupViewModel(chapter, _updateQuestSubject);
                 }, ex =>
                 {
+                    LoadingShortTransition.EndLoading(_loadingObject);
                     Debug.LogException(ex);
                     ErrorPopupController.ShowErrorPopup(new QuestOperationException(ex));
                 }, () =>
@@ -323,9 +324,10 @@ namespace UI.Scripts.PageViewModels.Quest
                         {
                             TransitionQuestList(listableChapter);
                         })
-                        .Subscribe();
+                        .Subscribe(_ => { }, ex => LoadingShortTransition.EndLoading(_loadingObject));
                 }, ex =>
                 {
+                    LoadingShortTransition.EndLoading(_loadingObject);
                     Debug.LogErrorFormat("[QuestMainView][EndQuestStroy] Notify Error\n{0}    {1}\n{2}",
                         listableChapter.Title, quest.Name, ex.Message);
                     Debug.unityLogger.LogException(ex);
