@@ -2,6 +2,7 @@ using System;
 using Program.Scripts.Domains.Item;
 using UI.Scripts.Interfaces.Common;
 using UI.Scripts.Interfaces.SelectScreen;
+using UI.Scripts.Parts;
 using UI.Scripts.Parts.CommonPopup;
 using UI.Scripts.Route;
 using UniRx;
@@ -47,12 +48,16 @@ namespace UI.Scripts.PageViewModels.SelectedTicket
         }
 
         /// <summary>
-        /// A long press listens for a button on the item info common popup and closes the popup
-        /// when any button is chosen.
+        /// A long press shows this item on the item info common popup and closes the popup when
+        /// any button is chosen.
         /// </summary>
         public void OnLongPress()
         {
             var popupTransition =  PopupController.Instance.GetCommonPopupTransition(ITEM_INFO_POPUP_ID);
+            var viewModelData = new ItemListNodeLargeViewModel(_item, false);
+            popupTransition.Config.BindForOtherPrefab = o =>
+                o.GetComponent<ItemListNodeLargeView>().Bind(viewModelData, false);
+            popupTransition.Config.BodyText = _item.Description;
             
             PopupController.Instance.ObservableCommonPopupSelectButton(ITEM_INFO_POPUP_ID).Subscribe(selectType =>
             {
