@@ -85,12 +85,12 @@ namespace UI.Scripts.SubPage
 
             }).AddTo(this);
 
-            // Only the first back-filter click is handled, and only while this popup's transition
-            // is current, so a click aimed at a popup stacked above does not fire the close
+            // Only the first back-filter click made while this popup's transition is current is
+            // handled, so a click aimed at a popup stacked above does not fire the close
             // callback.
             PopupController.Instance.OnClickBackFilter
-                .First()
                 .Where(x => PopupController.Instance.CurrentPopupTransition is BPShortageTransition)
+                .First()
                 .Subscribe(_ =>
                 {
                     bpShortageViewModel.OnClickCloseButton();

@@ -89,14 +89,14 @@ namespace UI.Scripts.SubPage.Battle
                 .Subscribe(_ => { battlePauseAViewModel.OnClickConfigButton(); })
                 .AddTo(this);
 
-            // Only the first back-filter tap is taken, and it resumes play only while this pause
-            // screen is the current transition. A tap that arrives while another transition is
-            // current is dropped, and later taps are ignored.
+            // Only the first back-filter tap made while this pause screen is the current
+            // transition is taken, and it resumes play. A tap that arrives while another
+            // transition is current is dropped.
             PopupController.Instance
                 .OnClickBackFilter
-                .First()
                 .Where(x => PopupController.Instance.CurrentPopupTransition is
                                 PageTransitions.Battle.BattlePauseATransition)
+                .First()
                 .Subscribe(_ => { battlePauseAViewModel.OnClickContinueButton(); })
                 .AddTo(this);
         }

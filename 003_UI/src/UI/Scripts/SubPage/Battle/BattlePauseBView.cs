@@ -143,12 +143,12 @@ namespace UI.Scripts.SubPage.Battle
                 .Subscribe(_ => { viewModel.OnClickConfigButton(); })
                 .AddTo(this);
 
-            // Only the first back-filter tap is taken, and it resumes only while this screen's
-            // transition is current.
+            // Only the first back-filter tap made while this screen's transition is current is
+            // taken, and it resumes.
             PopupController.Instance
                 .OnClickBackFilter
-                .First()
                 .Where(x => PopupController.Instance.CurrentPopupTransition is BattlePauseBTransition)
+                .First()
                 .Subscribe(_ => { viewModel.OnClickResumeButton(); })
                 .AddTo(this);
         }
