@@ -87,16 +87,16 @@ namespace UI.Scripts.Parts
             _thumbnail.gameObject.SetActive(false);
             _characterTypeIcon.gameObject.SetActive(false);
 
+            // These flags are set before the view model is assigned, so an Initialize running
+            // from that assignment reads this bind's values.
+            _isGrayOutedPage = confirmPage;
+            _isSelectable = isSelectable;
+            _isLibrary = isLibrary;
+            
             // Clearing first makes the property emit even when the same view model is bound again,
             // since ReactiveProperty skips equal values.
             _viewModel.Value = null;
             _viewModel.Value = viewModel;
-            
-            // These flags are set after the view model is assigned, so an Initialize already
-            // running from that assignment reads the previous bind's values.
-            _isGrayOutedPage = confirmPage;
-            _isSelectable = isSelectable;
-            _isLibrary = isLibrary;
         }
 
 
