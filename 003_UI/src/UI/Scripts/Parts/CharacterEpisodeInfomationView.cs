@@ -122,8 +122,8 @@ namespace UI.Scripts.Parts
         }
 
         /// <summary>
-        /// Each release-state value hides or shows the black cover, then waits for taps and
-        /// passes along the release state at the time of the tap.
+        /// Each release-state value hides or shows the black cover, then waits for taps until the
+        /// next value and passes along the release state at the time of the tap.
         /// </summary>
         private void UpdateWithReleaseStatus(ICharacterEpisodeViewModel viewModel)
         {
@@ -137,6 +137,7 @@ namespace UI.Scripts.Parts
                 .SelectMany(isReleased =>
                 {
                     return _inputActionEventTrigger.OnInputActionAsObservable(InputActionType.Click)
+                        .TakeUntil(viewModel.IsReleased.Skip(1))
                         .Select(_ => isReleased);
                 })
                 .Subscribe(isReleased =>
