@@ -222,6 +222,23 @@ namespace Game.Tests.Start
                 Assert.Single(store.GuildEntries, e => e.UserId == player.Id && e.GuildId == dawnRiders.Id);
             }
         }
+
+        [Fact]
+        public void AJoinedGuildsPageListsItsMembersInItsOpeningOrder()
+        {
+            // Silver Wings' scout taken: its page opens on the default sort, ascending (the order toggle on).
+            var output = ProgramRun.FromTheHomePage(
+                "--press", "PopupController/Information/CloseButton",
+                "--press", "PageRouter/MyPageView/GuildButton",
+                "--press", "PageRouter/GuildInfoOfficeView/ScoutListButton",
+                "--press", "PopupController/ScoutListView/SlideListNodeFactory/Prefab(Clone)/PartsNode/ScoutCardView(Clone)/AcceptButton",
+                "--press", "PopupController/CommonPopup195/Button2",
+                "--press", "PopupController/CommonPopup197/Button1",
+                "--show", "PageRouter/MyGuildView",
+                "--frames", "100");
+
+            Assert.Matches(@"\| Default \| Player \| 1 \|.* \| Dain \| 4 \|.* \| Aria \| 12 \|", output);
+        }
         [Fact]
         public void APlayerTalksInTheGuildsRoomWhileAMemberAnswersAndTalksToAFriend()
         {

@@ -213,15 +213,14 @@ namespace UI.Scripts.Page
                                   .Do(x => viewModel.OnClickSortOrderToggle(x));
 
             // The toggle is seeded from the view model's first value before user changes are
-            // listened to, so the initial state drives the sort. Note the mapping is inverted
-            // relative to the stream below: Descending sets isOn true, while isOn true maps to
-            // Ascending.
+            // listened to, so the initial state drives the sort. The mapping matches the stream
+            // above: Ascending sets isOn true, and isOn true maps to Ascending.
             var sortOrderObservable = viewModel.SortOrderToggle
                                                .First()
                                                .Do(sortOrder =>
                                                {
                                                    _sortOrderToggle.isOn =
-                                                       sortOrder.Equals(SortOrder.Descending);
+                                                       sortOrder.Equals(SortOrder.Ascending);
                                                })
                                                .Concat(sortOrderStream)
                                                .DistinctUntilChanged();
