@@ -239,6 +239,30 @@ namespace Game.Tests.Start
 
             Assert.Matches(@"\| Default \| Player \| 1 \|.* \| Dain \| 4 \|.* \| Aria \| 12 \|", output);
         }
+
+        [Fact]
+        public void AMasterSeesAPlayersJoinRequestOnHisProfileNotAScout()
+        {
+            // A guild founded (Bram asks to join it), then Bram's profile from the friend search.
+            var output = ProgramRun.FromTheHomePage(
+                "--press", "PopupController/Information/CloseButton",
+                "--press", "PageRouter/MyPageView/GuildButton",
+                "--press", "PageRouter/GuildInfoOfficeView/FormedAGuildButton",
+                "--type", "PopupController/GuildFormationView/GuildNameInputField", "Guild1",
+                "--press", "PopupController/GuildFormationView/EstablishButton",
+                "--press", "PopupController/CommonPopup204/Button1",
+                "--press", "PageRouter/MyGuildView/CategoryPlateNode/Prefab(Clone)/MypageButton",
+                "--press", FRIEND_MENU,
+                "--press", "PopupController/IndexFriend/FriendSearchButton",
+                "--type", "PageRouter/FriendSearchView/FriendSearchInputFiledView", "Bram",
+                "--press", "PageRouter/FriendSearchView/FriendSearchButton",
+                "--press", SEARCH_CARD + "/FriendInformationViewNode/FriendInformationView(Clone)/InputActionEventTrigger",
+                // His request's button is shown (the scout button is not).
+                "--press", "PopupController/OtherUserInformationView/OtherUserGuildInformationView/SubscriptionRequestGuild",
+                "--frames", "100");
+
+            Assert.Contains("[start] popup: OtherUserInformationTransition", output);
+        }
         [Fact]
         public void APlayerTalksInTheGuildsRoomWhileAMemberAnswersAndTalksToAFriend()
         {

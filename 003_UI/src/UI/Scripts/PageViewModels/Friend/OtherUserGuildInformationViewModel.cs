@@ -50,9 +50,9 @@ namespace UI.Scripts.PageViewModels.Friend
         }
         
         /// <summary>
-        /// Order matters: an unsent invitation wins over a sent one, and a pending join request
-        /// from the player only shows when no invitation exists. Example: a SubMaster viewing a
-        /// non-Master with no invitation gets CanScout even if that player also requested to join.
+        /// Order matters: a sent invitation wins over a pending join request from the player, which
+        /// wins over recruiting. Example: a SubMaster viewing a non-Master with no invitation gets
+        /// ApproveRequestSubscription, not CanScout, when that player requested to join.
         /// </summary>
         private OtherUserInformationGuildState DetectScoutGuild(GuildPost otherUserGuildPost, GuildPost userGuildPost, int otherUserGuidID, int userGuidID)
         {
@@ -78,9 +78,9 @@ namespace UI.Scripts.PageViewModels.Friend
                 IsShowAffiliationSameGuild = true;
             }
 
-            // Only a Master or SubMaster may recruit, and never another guild's Master; the
-            // player's own guild membership does not block recruiting.
-            var canScout = isUserMasterOrSubMaster && !isOtherUserMaster && !_isSentScout;
+            // Only a Master or SubMaster may recruit, and never another guild's Master nor a player
+            // who asked to join; the player's own guild membership does not block recruiting.
+            var canScout = isUserMasterOrSubMaster && !isOtherUserMaster && !_isSentScout && !_isSentSubscriptionToUserGuild;
             if (canScout || (canScout && IsJoinedOtherGuild))
             {
                 return OtherUserInformationGuildState.CanScout;
