@@ -324,7 +324,11 @@ namespace UI.Scripts.PageViewModels.Quest
                         {
                             TransitionQuestList(listableChapter);
                         })
-                        .Subscribe(_ => { }, ex => LoadingShortTransition.EndLoading(_loadingObject));
+                        .Subscribe(_ => { }, ex =>
+                        {
+                            LoadingShortTransition.EndLoading(_loadingObject);
+                            Debug.LogException(ex);
+                        });
                 }, ex =>
                 {
                     LoadingShortTransition.EndLoading(_loadingObject);
