@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Program.Scripts.Components.Battle;
 using Program.Scripts.Components.Quest;
 using Program.Scripts.Domains.Battle;
@@ -12,6 +13,7 @@ using UI.Scripts.PageTransitions;
 using UI.Scripts.PageTransitions.Battle;
 using UI.Scripts.PageViewModels.Battle;
 using UI.Scripts.PageViewModels.Quest;
+using UI.Scripts.Popup;
 using UI.Scripts.Route;
 using UniRx;
 using UnityEngine;
@@ -83,6 +85,9 @@ namespace Game.Tests.Jobs
             finally
             {
                 LoadingShortTransition.EndLoading(null);
+                // The error popup the failed fetch opened is never answered here: its state is put back for the tests after.
+                var errorPopupState = typeof(ErrorPopupController).GetField("_popupState", BindingFlags.NonPublic | BindingFlags.Static);
+                ((ReactiveProperty<ErrorPopupController.ErrorPopupState>)errorPopupState.GetValue(null)).Value = ErrorPopupController.ErrorPopupState.Closed;
                 Object.Destroy(popups.gameObject);
             }
         }
