@@ -115,9 +115,10 @@ namespace BattleStage.Scripts.Debug.Skill.Edit
 		public IEnumerable<PrototypeTargetFilter> ApplyCustomize(PrototypeTargetFilter[] filters)
 		{
 			// Deferred LINQ: each filter is looked up when enumerated, not when this method
-			// returns; the keys count up again if the result is enumerated twice.
+			// returns; its key is fixed here, so a second enumeration finds the same entries.
 			var keysCount = new Dictionary<string, int>();
-			return filters.Select(x => ApplyCustomize(GenerateKeyFor(x, keysCount), x));
+			var keys = filters.Select(x => GenerateKeyFor(x, keysCount)).ToArray();
+			return filters.Select((x, index) => ApplyCustomize(keys[index], x));
 		}
 	}
 }
