@@ -61,15 +61,14 @@ namespace Tutorial
                 Debug.Log("highlight object not found: " + _viewModel.GameObjectName);
                 return;
             }
-            // The sibling index is read before the Path lookup, so it belongs to the named object
-            // and not to any child. RestoreGameObject reapplies it to whichever object was
-            // actually moved.
-            _highlightObjectIdx = _highlightGameObject.transform.GetSiblingIndex();
             if (!string.IsNullOrEmpty(_viewModel.Path))
             {
                 _highlightGameObject = _highlightGameObject.transform.Find(_viewModel.Path).gameObject;
             }
 
+            // The sibling index is read after the Path lookup, so it belongs to the object that is
+            // moved, and RestoreGameObject puts that object back at its own place.
+            _highlightObjectIdx = _highlightGameObject.transform.GetSiblingIndex();
             _parent = _highlightGameObject.transform.parent;
             // worldPositionStays is true, so the object stays where it is on screen after being
             // lifted above the dimming.

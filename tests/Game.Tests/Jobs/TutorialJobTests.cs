@@ -1,4 +1,6 @@
 using Program.Scripts.Components.Tutorial;
+using Tutorial;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests.Jobs
@@ -23,6 +25,26 @@ namespace Game.Tests.Jobs
 
             ServerSession.Await(tutorial.Finish());
             Assert.True(ServerSession.Await(TutorialComponent.Instance.GetTutorial()).IsFinished());
+        }
+
+        [Fact]
+        public void HighlightedChildGoesBackToItsOwnPlace()
+        {
+            // The named object is its parent's second child, the highlighted child its first.
+            var parent = new GameObject("HighlightParent").transform;
+            new GameObject("Before").transform.SetParent(parent);
+            var named = new GameObject("HighlightNamed").transform;
+            named.SetParent(parent);
+            var child = new GameObject("Child").transform;
+            child.SetParent(named);
+            new GameObject("Sibling").transform.SetParent(named);
+            new GameObject("TouchShieldCanvas");
+            var view = new GameObject("Tutorial").AddComponent<HighlightView>();
+
+            view.Bind(new HighlightViewModel("HighlightNamed", "Child", 0));
+            view.Restore();
+
+            Assert.Equal(0, child.GetSiblingIndex());
         }
     }
 }
