@@ -17,8 +17,9 @@ namespace UI.Scripts.PageTransitions.Popup.SubPage
 
         public override IEnumerator LoadAsync()
         {
-            // Loading is set to true and never set back to false here.
+            // Nothing is loaded, so the loading flag is dropped again before the page is built.
             _loading.Value = true;
+            _loading.Value = false;
             yield break;
         }
 
