@@ -1,7 +1,12 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
+using Program.Scripts.Components.Communication;
 using Program.Scripts.Components.Item;
 using Program.Scripts.Components.Present;
+using Program.Scripts.Domains.MyData.Present;
 using Program.Scripts.Domains.Present;
+using Program.Scripts.Domains.Present.ReceivedHistory;
 using Program.Scripts.Domains.Present.PresentContent;
 using UniRx;
 using Xunit;
@@ -30,6 +35,19 @@ namespace Game.Tests.Jobs
             var left = ServerSession.Await(PresentComponent.Instance.GetPresentListNoCache());
             Assert.DoesNotContain(left, p => p.ID.Value == present.ID.Value);
             Assert.Equal(held + present.PresentContent.Amount, HeldCount(itemId));
+        }
+
+        [Fact]
+        public void AClaimAddedToTheHistoryCacheIsDatedNowNotByItsDeadline()
+        {
+            var loader = new ReceivedHistoryLoader(new ReceivedHistoryRepository(ApiClient.GetInstance()));
+            ServerSession.Await(loader.LoadReceivedHistoryList());
+            var present = ServerSession.Await(PresentComponent.Instance.GetPresentListNoCache()).First();
+
+            loader.UpdateReceivedHistoryCache(new IPresent[] { present }, new List<int> { present.ID.Value });
+
+            var claimed = ServerSession.Await(loader.LoadReceivedHistoryList()).Last().ReceivedDateTime;
+            Assert.True(Math.Abs((claimed - DateTime.Now).TotalMinutes) < 1, claimed.ToString());
         }
 
         private static long HeldCount(int itemId)

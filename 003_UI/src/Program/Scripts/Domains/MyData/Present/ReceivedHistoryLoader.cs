@@ -36,14 +36,14 @@ namespace Program.Scripts.Domains.MyData.Present
         }
 
         /// <summary>
-        /// Appends history entries for the given gifts whose IDs were claimed, using each gift's
-        /// receive-limit time. It needs a loaded cache, because it throws if the cache is null.
+        /// Appends history entries for the given gifts whose IDs were claimed, stamped with the
+        /// time of the claim. It needs a loaded cache, because it throws if the cache is null.
         /// </summary>
         public void UpdateReceivedHistoryCache(IPresent[] presents, List<int> receivedPresentIds)
         {
             var receivedHistories = presents.Where(p => receivedPresentIds.Any(id => id == p.ID.Value))
                 .Select(p => new Domains.Present.ReceivedHistory.ReceivedHistory(p.PresentContent, 
-                    p.Limit.ReceiveLimitDateTime)).ToList();
+                    System.DateTime.Now)).ToList();
             
             _cache.AddRange(receivedHistories);
         }
