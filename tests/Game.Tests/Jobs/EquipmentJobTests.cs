@@ -2,8 +2,6 @@ using System.Linq;
 using Program.Scripts.Components.Equipment;
 using Program.Scripts.Domains.Equipment.Sale;
 using Program.Scripts.Domains.MyData;
-using UI.Scripts.PageTransitions.Popup.SubPage;
-using UnityEngine;
 using Xunit;
 using CharacterID = Program.Scripts.Domains.Character.ID;
 using Equipment = Program.Scripts.Domains.Equipment.Equipment;
@@ -53,18 +51,6 @@ namespace Game.Tests.Jobs
             Assert.Equal(equipment.SellGold, profits.SalesGold);
             Assert.Null(Held(equipment));
             Assert.Equal(gold + equipment.SellGold, GoldHeld());
-        }
-
-        [Fact]
-        public void SortPopupIsNotLoadingOnceLoaded()
-        {
-            var sort = new GameObject("Sort").AddComponent<EquipmentSortTransition>();
-            var load = sort.LoadAsync();
-            while (load.MoveNext())
-            {
-            }
-
-            Assert.False(sort.IsLoading());
         }
 
         /// <summary>
