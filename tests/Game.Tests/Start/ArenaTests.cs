@@ -106,6 +106,25 @@ namespace Game.Tests.Start
             }
         }
 
+        [Fact]
+        public void ABpRecoveryClosedInItsConfirmSpendsNoGems()
+        {
+            var master = ArenaMaster();
+            using (var server = GameServerHost.StartNew(master))
+            {
+                ProgramRun.FromTheHomePage(server,
+                    "--press", "PopupController/Information/CloseButton", "--press", ARENA_BUTTON,
+                    "--press", "PopupController/SubTutorialView/CloseButton",
+                    "--press", "PopupController/ArenaRewardObtainView/AcceptButton",
+                    "--press", "PageRouter/ArenaMainView/ArenaPreparationButton",
+                    "--press", "PopupController/BpShortageView/RecoverSmallBpButton",
+                    "--press", "PopupController/CommonPopup149/CloseButton", "--frames", "100");
+
+                var player = server.Store.Users.Single(u => u.Name == "Player");
+                Assert.Equal(((int)JsonNode.Parse(File.ReadAllText(master))["start"]["freeGem"] + 30, 0), (player.FreeGem, player.Bp));
+            }
+        }
+
         // The master data, with a start state of chapter 1 cleared, 120 arena points and no BP.
         private static string ArenaMaster()
         {

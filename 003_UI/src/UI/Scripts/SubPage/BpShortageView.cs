@@ -205,11 +205,11 @@ namespace UI.Scripts.SubPage
         {
             var popupTransition = PopupController.Instance.GetCommonPopupTransition(POPUP_ID_BP_RECOVERY_CONFIRM);
             popupTransition.SetBodyText(GetRecoveryAmountFrom(recoveryType));
-            // The recovery request is sent only after all popups have closed, whichever select
-            // type is pressed.
+            // Every choice closes all popups; the recovery request is sent after that only when
+            // Button1 (the confirm) is pressed.
             SubscribePopUpSelectButton(POPUP_ID_BP_RECOVERY_CONFIRM).Subscribe(type =>
             {
-                Observable.FromCoroutine(PopupController.Instance.CloseAll).Subscribe(_ =>
+                Observable.FromCoroutine(PopupController.Instance.CloseAll).Where(_ => type == SelectType.Button1).Subscribe(_ =>
                 {
                     bpShortageViewModel.OnClickBpRecoveryConfirmButton(recoveryType);
                 })
