@@ -1,4 +1,7 @@
+using System;
+using System.IO;
 using System.Linq;
+using System.Text.Json.Nodes;
 using Start;
 using Xunit;
 
@@ -54,6 +57,28 @@ namespace Game.Tests.Start
             Assert.Equal(1, output.Split("[Utage] scenario Home01_S1").Length - 1);
             // The server kept it read: the second reading reports nothing.
             Assert.Equal(2, output.Split("PUT /quest_episodes/myself/1000/progress -> ").Length - 1);
+        }
+
+        [Fact]
+        public void TheEpisodeThatClearsTheFirstChapterAnnouncesTheSecond()
+        {
+            var master = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "master.json")));
+            master["start"]["clearedQuests"] = new JsonArray(1001, 1002, 1003);
+            var path = Path.Combine(Directory.CreateTempSubdirectory().FullName, "master.json");
+            File.WriteAllText(path, master.ToJsonString());
+            using var server = GameServerHost.StartNew(path);
+            var output = ProgramRun.FromTheHomePage(server,
+                "--press", "PopupController/Information/CloseButton",
+                "--press", "PageRouter/MyPageView/QuestButtonData/Button(Clone)",
+                "--press", "PopupController/IndexQuest/MainQuestButton",
+                "--press", "PageRouter/QuestMainView/SlideListPartsNode/SlideListChapterCardPartsPrefab(Clone)/ContentGameObject/ChapterCardPrefab(Clone)/ChapterCardButton",
+                "--press", MAIN_QUEST_STORY_CARD,
+                "--press", "PopupController/CommonPopup22/Button2",
+                // The chapter's last quest read: the second chapter is announced, then the chapters shown.
+                "--press", "PopupController/CommonPopup33/Button1",
+                "--show", "PageRouter/QuestMainView/SlideListPartsNode");
+
+            Assert.Contains("[show] PageRouter/QuestMainView/SlideListPartsNode: 2 | Ashen Town | 1 | The Gate", output);
         }
 
         [Fact]

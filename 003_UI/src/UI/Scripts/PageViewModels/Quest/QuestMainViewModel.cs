@@ -183,8 +183,8 @@ namespace UI.Scripts.PageViewModels.Quest
                             return;
                         }
 
-                        // Read later by ShowNewChapterPopup, which runs only after a
-                        // new-difficulty popup is closed.
+                        // Read later by ShowNewChapterPopup, which runs after the chapter
+                        // reload, or after a new-difficulty popup is closed.
                         _hasReleaseNewChapter = true;
                         _chapterList = list;
                         _chapterCardViewModelList.Value =
@@ -378,9 +378,11 @@ namespace UI.Scripts.PageViewModels.Quest
 
         private void ShowNewDifficultyPopup(Chapter prevChapter, Chapter newChapter)
         {
-            // No popup when the lowest uncleared difficulty is unchanged.
+            // No difficulty popup when the lowest uncleared difficulty is unchanged; a new chapter
+            // released is still announced.
             if (prevChapter.GetUnClearDifficulity() == newChapter.GetUnClearDifficulity())
             {
+                ShowNewChapterPopup();
                 return;
             }
 
